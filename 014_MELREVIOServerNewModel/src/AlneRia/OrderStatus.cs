@@ -1,0 +1,33 @@
+using System;
+
+namespace MELREVIO.Server.NewModel.AlneRia
+{
+    /// <summary>
+    /// Values are sequential codes, not bits: Cancelled | InHouse gives 3, which equals CheckedOut,
+    /// and Confirmed is 0.
+    /// </summary>
+    [Flags]
+    public enum Orderstatus
+    {
+        /// <summary>
+        /// Confirmed :确认
+        /// </summary>
+        Confirmed =0,
+        /// <summary>
+        /// Cancelled :取消
+        /// </summary>
+        Cancelled =1,
+        /// <summary>
+        /// InHouse :入住
+        /// </summary>
+        InHouse=2,
+        /// <summary>
+        /// CheckedOut  : 离店
+        /// </summary>
+        CheckedOut=3,
+        /// <summary>
+        /// NoShow: 未到
+        /// </summary>
+        NoShow=4,
+    }
+}

@@ -1,0 +1,13 @@
+using MELREVIO.Server.Models.Depot;
+using Model;
+
+namespace Model
+{
+    /// <summary>
+    /// Adds no members and behaves exactly as TWGoodsIn.
+    /// </summary>
+    public class GoodsIn : TWGoodsIn
+    {
+         
+    }
+}

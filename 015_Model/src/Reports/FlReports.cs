@@ -1,0 +1,13 @@
+using System;
+
+
+namespace Model.Reports
+{
+    /// <summary>
+    /// Visibility switch for one report group; Reports creates it set to true.
+    /// </summary>
+    public class FlReports
+    {
+        public Boolean Display { get; set; }
+    }
+}

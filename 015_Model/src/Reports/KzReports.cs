@@ -1,0 +1,12 @@
+using System;
+
+namespace Model.Reports
+{
+    /// <summary>
+    /// Visibility switch for one report group; Reports creates it set to true.
+    /// </summary>
+    public class KzReports
+    {
+        public Boolean Display { get; set; }
+    }
+}

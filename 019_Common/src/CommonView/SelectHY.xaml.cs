@@ -1,0 +1,48 @@
+using System.Windows;
+using System.Windows.Controls;
+using Common.CommonViewModel;
+using Model.HotelModels;
+using Telerik.Windows;
+using Telerik.Windows.Controls;
+using Telerik.Windows.Controls.GridView;
+using Common.Control;
+using MELREVIO.Server.NewModel.Hotel;
+using Model.UserModels;
+using MELREVIO.Server.Models.Hotel;
+
+namespace Common.CommonView
+{
+    /// <summary>
+    /// SelectHY.xaml 的交互逻辑
+    /// </summary>
+    public partial class SelectHY
+    {
+        private SelectHYVm _vm;
+
+        /// <summary>
+        /// Same pattern as the agency list: own view model, selection mode taken from the guest
+        /// state.
+        /// </summary>
+        public SelectHY(GuestState guestState)
+        {
+            InitializeComponent();
+            _vm = new SelectHYVm(guestState);
+            DataContext = _vm;
+            HYGrid.SelectionMode = guestState.SelectionMode;
+        }
+
+        private void dataPager1_PageChanged(object sender, PageChangedEventArgs e)
+        {
+            // Recovers the view model from DataContext if the field is null; a page change is
+            // silently ignored when neither is available.
+            if (_vm == null)
+            {
+                _vm = DataContext as SelectHYVm;
+            }
+            if (_vm != null)
+            {
+                _vm.Refresh(e.CurrentPageIndex, Constants.Pagesize);
+            }
+        }
+    }
+}

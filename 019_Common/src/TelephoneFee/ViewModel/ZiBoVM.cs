@@ -1,0 +1,36 @@
+namespace Common.TelephoneFee.ViewModel
+{
+    /// <summary>
+    /// File-based switchboard settings; holds only the record file path.
+    /// </summary>
+    public class ZiBoVM : MELREVIO.Shared.BaseModel.BaseViewModel
+    {
+        #region  private
+
+        private string _filePath;
+
+        #endregion
+
+        #region public
+
+        public string FilePath
+        {
+            get { return _filePath; }
+            set { _filePath = value; RaisePropertyChanged("FilePath"); }
+        }
+
+        #endregion
+
+        #region structor
+
+        /// <summary>
+        /// The path is stored unchecked.
+        /// </summary>
+        public ZiBoVM(string filePath)
+        {
+            FilePath = filePath;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+using MELREVIO.Client.Services.ServiceBusiness.UserService;
+using Model.UserModels;
+using System.Windows.Forms;
+using System.Windows.Controls;
+using System.Windows;
+using Telerik.Windows.Controls;
+
+namespace Common.Utils
+{
+    /// <summary>
+    /// Caller-supplied yes/no comparison of two values of one type.
+    /// </summary>
+    public delegate bool CompareDelegate<T>(T x, T y);
+}

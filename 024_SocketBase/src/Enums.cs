@@ -1,0 +1,160 @@
+namespace SocketBase
+{
+    public class Enums
+    {
+		/// <summary>
+		/// Byte-sized model codes; values are shared with peers, so renumbering breaks decoding on
+		/// the other side.
+		/// </summary>
+		public enum ClassModel:byte
+        {
+            Undefine = 0,
+			MessageHandle = 1,
+			RegisterModel = 2,
+            BusinessSendMsg = 3,
+            NotificationMsg = 4
+        }
+        /// <summary>
+        /// 消息来源
+        /// </summary>
+        public enum MsgSource
+        {
+            SingleHotel = 0, // 单机版
+            WeChatWeb,
+            Crit,
+            Yilong,
+            QuNaEr,
+            Other,
+            QuA,
+            OfficalWeb,
+            CenterYd
+        }
+
+        /// <summary>
+        /// 消息状态
+        /// </summary>
+		public enum MsgState
+        {
+            Created = 0x01, 
+            Received = 0x04, 
+			Handled = 0x08
+        }
+        public enum MainMsgType
+        {
+            FwNotice = 1, 
+            YdNotice = 2, 
+			EmNotice = 3, 
+			ROOM_CTRL = 4,
+            TV_MSG = 5 
+        }
+        /// <summary>
+        /// Numbers are grouped by area (room 1-5, booking 11-14, alerts 21-25); they travel as
+        /// ints, so existing values must not change.
+        /// </summary>
+        public enum SecondMsgType
+        {
+            UnDefine = 0, 
+            /// <summary>
+            /// 退房
+            /// </summary>
+            CheckOut = 1, 
+            /// <summary>
+            /// 入住
+            /// </summary>
+            CheckIn = 2,  
+            /// <summary>
+            /// 待查
+            /// </summary>
+            ROOM_CHK_WAIT_STATE = 3, 
+            /// <summary>
+            /// 查房中
+            /// </summary>
+            ROOM_CHKING_STATE = 4, 
+            /// <summary>
+            /// 查房OK
+            /// </summary>
+            ROOM_CHK_OK = 5, 
+            /// <summary>
+            /// 预计到店
+            /// </summary>
+            AddYd = 11, 
+            /// <summary>
+            /// 修改预约
+            /// </summary>
+            ModifyYd = 12,  
+            /// <summary>
+            /// 取消预约
+            /// </summary>
+            CancelYd = 13, 
+            /// <summary>
+            /// 预约确认
+            /// </summary>
+            SureYd = 14, 
+            /// <summary>
+            /// 钟点房-即将到期
+            /// </summary>
+            ClockPre = 21, 
+            /// <summary>
+            /// 钟点房-已到期
+            /// </summary>
+            ClockIn = 22, 
+            /// <summary>
+            /// 异地异常登录
+            /// </summary>
+            ExceptLogin = 23, 
+            /// <summary>
+            /// 保险柜
+            /// </summary>
+            ClockBox = 24,
+
+            WXOrderClock = 25
+        }
+
+		public enum BizMsgType
+		{
+			ROOMCODE = 0x01, 
+			SYN_MSG = 0x02, 
+			TableCode  = 0x04 
+		}
+
+        /// <summary>
+        /// ALL is 10, not a bit union of the modules; module codes are plain numbers 1-6.
+        /// </summary>
+        public enum PmsTargetModule
+        {
+			ALL = 0x0000000A, // 1010 全部
+            QT = 0x00000001, // 1
+            HT = 0x00000002, // 2
+            KC = 0x00000003, // 3
+            FW = 0x00000004, // 4
+            CW = 0x00000005, // 5
+            FG = 0x00000006  // 6
+        }
+
+        /// <summary>
+        /// Catering module codes sit in the 21-30 range so they do not collide with the PMS codes.
+        /// </summary>
+        public enum CYTargetModule
+        {
+            ALL = 30, // 全部
+            QT = 21,
+            HT = 22,
+            KC = 23,
+            FW = 24,
+            CW = 25,
+            FG = 26
+        }
+
+        /// <summary>
+        /// This group uses 41-50, again kept apart from the other module ranges.
+        /// </summary>
+        public enum MFWTargetModule
+        {
+            ALL = 50, // 全部
+            FT = 41,
+            FS = 42,
+            CF = 43,
+            RZ = 44
+        }
+    }
+}

@@ -1,0 +1,188 @@
+using ALMERO.FrontManage.Model;
+using ALMERO.FrontManage.ViewModel;
+using GalaSoft.MvvmLight.Messaging;
+using MELREVIO.Controls.NotificationShowMessage;
+using MahApps.Metro.Controls;
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Markup;
+namespace ALMERO.FrontManage.ChildView
+{
+	/// <summary>
+	/// Dialog for taking an other-method payment; the caller reads result after it closes, true
+	/// only when the view model sent "CloseOther".
+	/// </summary>
+	public class OtherCollectionView : MetroWindow, IComponentConnector
+	{
+		internal OtherCollectionVM _vm;
+
+		internal Button clickbtn;
+
+		internal RadioButton zpCheck;
+
+		internal RadioButton zdyCheck;
+
+		internal StackPanel zp;
+
+		internal TextBox chequeNo;
+
+		internal StackPanel zdy;
+
+		internal CheckBox IsMLChecked;
+
+		internal TextBox txtML;
+
+		public bool result;
+
+		private bool _contentLoaded;
+
+		public OtherCollectionView(OrderAccountsSet accountSet, List<ALMERO.SvcModel.User.YUOrderDishes> OrderDishesList, List<ALMERO.SvcModel.User.OrderSurcharge> OrderSurchargeList, List<ALMERO.SvcModel.User.YUOperation> OperationList)
+		{
+			InitializeComponent();
+			this.Owner = Application.Current.MainWindow;
+			this._vm = new OtherCollectionVM(accountSet, OrderDishesList, OrderSurchargeList, OperationList);
+			base.DataContext = this._vm;
+			this.chequeNo.Focus();
+			// Any string message on the default messenger closes this window, not only
+			// "CloseOther"; only that one sets result to true. The registration is never removed
+			// here.
+			Messenger.Default.Register<string>(this, delegate(string msg)
+			{
+				if (msg == "CloseOther")
+				{
+					this.result = true;
+				}
+				base.Close();
+			});
+		}
+
+		private void MetroWindow_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			// Moving focus to a button commits any pending TextBox binding before the user clicks
+			// elsewhere.
+			this.clickbtn.Focus();
+		}
+
+		private void RadioButton_Click(object sender, RoutedEventArgs e)
+		{
+			// Exactly one of the two panels is shown: zp for cheque, zdy for custom method.
+			if (this.zpCheck.IsChecked.Value)
+			{
+				this.zp.Visibility = Visibility.Visible;
+				this.zdy.Visibility = Visibility.Collapsed;
+				return;
+			}
+			if (this.zdyCheck.IsChecked.Value)
+			{
+				this.zp.Visibility = Visibility.Collapsed;
+				this.zdy.Visibility = Visibility.Visible;
+			}
+		}
+
+		private void CheckBox_Click(object sender, RoutedEventArgs e)
+		{
+			if (this.IsMLChecked.IsChecked.Value)
+			{
+				this.txtML.Visibility = Visibility.Visible;
+				return;
+			}
+			// Unticking rounding-off resets the typed amount, the oddment and the receivable back
+			// to the full balance Ye.
+			this.txtML.Visibility = Visibility.Hidden;
+			this.txtML.Text = "0";
+			this._vm.RemoveOddment = new int?(0);
+			this._vm.Receivable = this._vm.OrderAccountsInfo.Ye;
+		}
+
+		private void txtML_SourceUpdated(object sender, DataTransferEventArgs e)
+		{
+			if (this._vm.RemoveOddment < 0)
+			{
+				this._vm.RemoveOddment = new int?(0);
+			}
+			// RemoveOddment is held in cents; for example 150 becomes 1.50 to compare with limits.
+			double x = (double)this._vm.RemoveOddment.Value / 100.0;
+			double y = this._vm.limits;
+			// A limit of 0 disables rounding-off entirely; a positive limit rejects amounts above
+			// it, compared to two decimals. A negative limit lets any amount through.
+			if (this._vm.limits == 0.0 || (this._vm.limits > 0.0 && Math.Round((decimal)x, 2) > Math.Round((decimal)y, 2)))
+			{
+				this._vm.RemoveOddment = new int?(0);
+				return;
+			}
+			// Receivable is balance minus oddment, floored at 0; for example Ye 1000 and oddment
+			// 150 give 850.
+			int? num = this._vm.OrderAccountsInfo.Ye - this._vm.RemoveOddment;
+			this._vm.Receivable = ((num >= 0) ? num : new int?(0));
+			this._vm.ActualReceipt = this._vm.Receivable;
+		}
+
+		private void CancelClick(object sender, RoutedEventArgs e)
+		{
+			base.Close();
+		}
+
+		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		public void InitializeComponent()
+		{
+			if (this._contentLoaded)
+			{
+				return;
+			}
+			this._contentLoaded = true;
+			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/othercollectionview.xaml", UriKind.Relative);
+			Application.LoadComponent(this, resourceLocator);
+		}
+
+		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
+		void IComponentConnector.Connect(int connectionId, object target)
+		{
+			switch (connectionId)
+			{
+			case 1:
+				((OtherCollectionView)target).MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.MetroWindow_MouseDown);
+				return;
+			case 2:
+				this.clickbtn = (Button)target;
+				return;
+			case 3:
+				this.zpCheck = (RadioButton)target;
+				this.zpCheck.Click += new RoutedEventHandler(this.RadioButton_Click);
+				return;
+			case 4:
+				this.zdyCheck = (RadioButton)target;
+				this.zdyCheck.Click += new RoutedEventHandler(this.RadioButton_Click);
+				return;
+			case 5:
+				this.zp = (StackPanel)target;
+				return;
+			case 6:
+				this.chequeNo = (TextBox)target;
+				return;
+			case 7:
+				this.zdy = (StackPanel)target;
+				return;
+			case 8:
+				this.IsMLChecked = (CheckBox)target;
+				this.IsMLChecked.Click += new RoutedEventHandler(this.CheckBox_Click);
+				return;
+			case 9:
+				this.txtML = (TextBox)target;
+				this.txtML.SourceUpdated += new EventHandler<DataTransferEventArgs>(this.txtML_SourceUpdated);
+				return;
+			case 10:
+				((Button)target).Click += new RoutedEventHandler(this.CancelClick);
+				return;
+			default:
+				this._contentLoaded = true;
+				return;
+			}
+		}
+	}
+}

@@ -1,0 +1,76 @@
+using ALMERO.FrontManage.Model;
+using ALMERO.FrontManage.ViewModel;
+using ALMERO.SvcModel.User;
+using GalaSoft.MvvmLight.Messaging;
+using MahApps.Metro.Controls;
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Markup;
+namespace ALMERO.FrontManage.ChildView
+{
+	/// <summary>
+	/// Refund dialog; result is true only when the view model sent "CloseRefund".
+	/// </summary>
+	public class RefundView : MetroWindow, IComponentConnector
+	{
+		public bool result;
+
+		private RefundVM _vm;
+
+		private bool _contentLoaded;
+
+		public RefundView(OrderAccountsSet accountSet, YUAccounts accounts, int operationType)
+		{
+			this.InitializeComponent();
+			// operationType 2 is the return-cash variant and only changes the title here.
+			if (operationType == 2)
+			{
+				base.Title = "退现";
+			}
+			this.Owner = Application.Current.MainWindow;
+			this._vm = new RefundVM(accountSet, accounts, operationType);
+			base.DataContext = this._vm;
+			// Any string message closes the window; only "CloseRefund" marks success.
+			Messenger.Default.Register<string>(this, delegate(string msg)
+			{
+				if (msg == "CloseRefund")
+				{
+					this.result = true;
+				}
+				base.Close();
+			});
+		}
+
+		private void CancelClick(object sender, RoutedEventArgs e)
+		{
+			base.Close();
+		}
+
+		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+		public void InitializeComponent()
+		{
+			if (this._contentLoaded)
+			{
+				return;
+			}
+			this._contentLoaded = true;
+			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/refundview.xaml", UriKind.Relative);
+			Application.LoadComponent(this, resourceLocator);
+		}
+
+		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
+		void IComponentConnector.Connect(int connectionId, object target)
+		{
+			if (connectionId != 1)
+			{
+				this._contentLoaded = true;
+				return;
+			}
+			((Button)target).Click += new RoutedEventHandler(this.CancelClick);
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using ALMERO.SvcModel.Dining;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Messaging;
+using System.Windows;
+using System.Windows.Controls;
+using ALMERO.Common;
+using ALMERO.SvcModel.User;
+using ALMERO.Services.ServiceConnect;
+using MELREVIO.Controls;
+using ALMERO.Reports;
+using MELREVIO.Controls.CustomWindow;
+using MELREVIO.Shared.Utils;
+using MELREVIO.Shared.EventMessage;
+using MELREVIO.Shared.BaseModel;
+using ALMERO.SvcModel.Food;
+using ALMERO.FrontManage.View;
+using ALMERO.SvcModel.Common;
+using ALMERO.FrontManage.Local;
+using MELREVIO.CommonWindows;
+using ALMERO.FrontManage.Converter;
+using ALMERO.FrontManage.ExtendControl;
+using System.Timers;
+using ALMERO.FrontManage.Model;
+using ALMERO.FrontManage.ChildView;
+using ALMERO.FrontManageDAO;
+using MELREVIO.Controls.CustomControl;
+using MELREVIO.Shared.UserCommon;
+using ALMERO.FrontPrint;
+using ALMERO.SvcModel.Business;
+using ALMERO.SvcModel.Member;
+using ALMERO.SvcModel.Marketing;
+using System.IO.Ports;
+
+namespace ALMERO.FrontManage.ViewModel
+{
+    /// <summary>
+    /// Empty view model whose only job is to give the view a BaseViewModel data context; the
+    /// imports are not used by any member.
+    /// </summary>
+    public class AddDetailsMemberInfoManagerVM : BaseViewModel
+    {
+    }
+}

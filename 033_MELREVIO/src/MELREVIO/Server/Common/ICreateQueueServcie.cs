@@ -1,0 +1,9 @@
+namespace MELREVIO.Server.Common
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class ICreateQueueServcie
+    {
+    }
+}

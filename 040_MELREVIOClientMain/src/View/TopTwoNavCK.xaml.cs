@@ -1,0 +1,49 @@
+using System.Linq;
+using System.Windows.Controls;
+using ALMERO.SvcModel.SpecialModel;
+using MELREVIO.Client.Main.ViewModel;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+
+namespace MELREVIO.Client.Main.View
+{
+    /// <summary>
+    /// TopTwoNavCK.xaml 的交互逻辑
+    /// </summary>
+    public partial class TopTwoNavCK : UserControl, ITopTwoNav
+    {
+        public TopTwoNavCKViewModel _vm;
+        /// <summary>
+        /// 接受依赖注入
+        /// </summary>
+        public TopTwoNavCK(IUnityContainer container, IRegionManager regionManager)
+        {
+            InitializeComponent();
+            _vm = new TopTwoNavCKViewModel(container, regionManager);
+            this.DataContext = _vm;
+        }
+
+        /// <summary>
+        /// Appends the header and selects it. Duplicates are not filtered, so adding the same view
+        /// twice gives two entries.
+        /// </summary>
+        public void AddNewItem(NavigtionHeaderModel navigation)
+        {
+            _vm.TopTwoList.Add(navigation);
+            _vm.SelectTopTwoList = _vm.TopTwoList.Last();
+        }
+
+
+        public NavigtionHeaderModel FirstOrDefaultTopTwoView(string viewName)
+        {
+            // Ordinal, case-sensitive match on ModelName. Returns null when nothing matches.
+            return _vm.TopTwoList.FirstOrDefault(x => x.ModelName.Equals(viewName));
+        }
+
+
+        public void SetSelectedTopTwoView(NavigtionHeaderModel viewHeader)
+        {
+            _vm.SelectTopTwoList = viewHeader;
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using GalaSoft.MvvmLight.Messaging;
+using MELREVIO.Shared.BaseModel;
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+using ALMERO.SvcModel.SpecialModel;
+using Common;
+using Model;
+using Common.ViewModelBase;
+using System.Windows.Input;
+using System.Collections.Generic;
+using MELREVIO.Shared;
+
+namespace MELREVIO.Client.Main.ViewModel
+{
+    /// <summary>
+    /// Top navigation for reports: opens report tabs from a command or from messages sent through
+    /// the default messenger.
+    /// </summary>
+    public class LS_TopNavReportViewModel : BaseViewModel
+    {
+        private readonly IRegionManager _regionManager;
+        private readonly IUnityContainer _container;
+        private ObservableCollection<Model.UserModels.CustomedMenuItem> _BbMenuItems = new ObservableCollection<Model.UserModels.CustomedMenuItem>();
+
+        public LS_TopNavReportViewModel(IUnityContainer container, IRegionManager regionManager)
+        {
+            _container = container;
+            this._regionManager = regionManager;
+            InitMenu();
+            // Only messages tagged "AddTabItemHandleReport" open a tab; the content is the report
+            // name.
+            Messenger.Default.Register<NotificationMessage<string>>(this, (nm) =>
+            {
+                if (nm.Notification.Equals("AddTabItemHandleReport"))
+                {
+                    this.AddTabItemHandle(nm.Content);
+                }
+            });
+            Messenger.Default.Register<NotificationMessage<ItemParamsMsg>>(this, (nm) =>
+            {
+                // FirstOrDefault returns null when no module is checked, and the next line then
+                // reads ModelName from null.
+                var seleccedtMt = _container.Resolve<ObservableCollection<NavigtionHeaderModel>>(Constants.CURRENT_MODULE).FirstOrDefault(x => x.IsCheck);
+                // Parameterised report tabs open only while the report centre module is the
+                // checked one.
+                if ("报表中心".Equals(seleccedtMt.ModelName) && nm.Notification.Equals("AddBBSysTabReportItem"))
+                {
+                    List<ResolverOverride> ro = new List<ResolverOverride>();
+                    ((Dictionary<string, object>)nm.Content.Params).ToList().ForEach(x => {
+                       ParameterOverride param = new ParameterOverride(x.Key, x.Value);
+                        ro.Add(param);
+                    });
+                    // The report name together with the overrides is passed through to
+                    // ViewKey.AddTabItem.
+                    this.AddTabItemHandleParams(nm.Content.ItemName,ro.ToArray());
+                }
+            });
+        }
+
+        private void InitMenu()
+        {
+            this.BbMenuItems = new ObservableCollection<Model.UserModels.CustomedMenuItem>();
+        }
+        public ICommand AddTabItemCommand
+        {
+            get
+            {
+                // A new command is built on every read, so a binding gets a fresh instance each
+                // time.
+                return new DelegateCommand<string>(AddTabItemHandle);
+            }
+        }
+
+        void AddTabItemHandle(string name)
+        {
+            ViewKey.AddTabItem<ReportViews>(name, _container, _regionManager, PopWndAction);
+        }
+        void AddTabItemHandleParams(string name, params Microsoft.Practices.Unity.ResolverOverride[] exParams)
+        {
+            ViewKey.AddTabItem<ReportViews>(name, _container, _regionManager, PopWndAction, exParams);
+        }
+
+        /// <summary>
+        /// Passed as the pop-window callback; it does nothing here.
+        /// </summary>
+        void PopWndAction(string name)
+        { }
+
+        public ObservableCollection<Model.UserModels.CustomedMenuItem> BbMenuItems
+        {
+            get
+            {
+                return _BbMenuItems;
+            }
+            set
+            {
+                _BbMenuItems = value;
+                this.RaisePropertyChanged("BbMenuItems");
+            }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Windows;
+using Common;
+using Common.Command;
+using Common.Event.CustomShowMessage;
+using Common.ViewModelBase;
+using Common.Windows;
+using MELREVIO.Client.Services;
+using MELREVIO.Server.ErrorCode;
+using MELREVIO.Server.Models.Member;
+using MELREVIO.Server.Models.User;
+using MELREVIO.Server.Models.Utils;
+using MELREVIO.Shared.Models.Member;
+using MELREVIO.Shared.Utils;
+using Microsoft.Practices.Prism.Commands;
+using Model.Common;
+using Model.Member;
+using Model.UserModels;
+using Telerik.Windows.Controls.GridView;
+
+namespace MemberManagement.ViewModel
+{
+    /// <summary>
+    /// This class declares no members; everything it offers comes from BaseViewModel.
+    /// </summary>
+    public class MemberLossViewModel : BaseViewModel
+    {
+    }
+}

@@ -1,0 +1,67 @@
+using Common;
+using MELREVIO.Client.Services;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.NewModel.Common;
+using System.Collections.Generic;
+using System.Windows.Controls;
+
+namespace Reports.ReportCommon
+{
+    /// <summary>
+    /// Fills and reads the salesperson checkbox filter.
+    /// </summary>
+    public class SalesComm
+    {
+        /// <summary>
+        /// 设置销售员创建人
+        /// </summary>
+        /// <param name="wp"></param>
+        public static void SetSalesWrapPanel(WrapPanel wp)
+        {
+            THUser user = new THUser();
+            user.Salesman = 1;//销售员
+            user.HotelCode = CommonEnums.ReportHotelCode;
+            List<THUser> tHUsers = ServiceConnect.WareHouseConnect.SearchHUser(user);
+            foreach (var item in tHUsers)
+            {
+                CheckBox box = new CheckBox();
+                box.FontSize = 15;
+                box.Width = 80;
+                box.IsChecked = false;
+                box.Content = item.Name;
+                box.Tag = item.UserId;
+                wp.Children.Add(box);
+            }
+        }
+
+        /// <summary>
+        /// 设置销售员查询条件
+        /// </summary>
+        /// <param name="wp"></param>
+        /// <param name="par"></param>
+        public static void SetPar(WrapPanel wp, ReportInPutPar par)
+        {
+            bool IsNothing = true;
+            List<string> list = new List<string>();
+            foreach (var item in wp.Children)
+            {
+                CheckBox box = item as CheckBox;
+                if (box.IsChecked.Value)
+                {
+                    list.Add(box.Tag.ToString());
+                    IsNothing = false;
+                }
+            }
+            // Nothing checked gives a null list, which means no creator filter; it is not an empty
+            // list.
+            if (IsNothing)
+            {
+                par.CreaterList = null;
+            }
+            else
+            {
+                par.CreaterList = list;
+            }
+        }
+    }
+}

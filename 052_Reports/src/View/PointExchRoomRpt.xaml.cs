@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using GrapeCity.ActiveReports;
+using ALMERO.Common.Report;
+using GrapeCity.ActiveReports.Viewer.Wpf;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Client.Services;
+using MELREVIO.Server.NewModel.Hotel;
+using NewHotel=MELREVIO.Server.NewModel.Hotel;
+using MELREVIO.Server.Models.User;
+using MELREVIO.Client.Common;
+
+namespace Reports.View
+{
+    public partial class PointExchRoomRpt : UserControl
+    {
+        CommReport crp = new CommReport();
+        private string reportPath = "Reports\\AR\\PointExchRoomRpt.rdlx";
+        private String hotelName = string.Empty;
+        /// <summary>
+        /// Report filter sent to the service; each data request overwrites only the exchange time
+        /// range, member name, operator and card number.
+        /// </summary>
+        private THEventPointExchRoomLog PAR = new THEventPointExchRoomLog() { HotelCode = Common.CommonEnums.ReportHotelCode };
+        private DateTime? begintime;
+        private DateTime? endtime;
+
+        public PointExchRoomRpt()
+        {
+            InitializeComponent();
+            crp.OnLoadData += OnLocateDataSource;
+            hotelName = ServiceConnect.HotelConnect.SearchHHotel(
+                   new THHotel() { HotelCode = Common.CommonEnums.ReportHotelCode }).First().Name;
+            // Runs after the event hookup so the first report load already has its data handler.
+            init();
+        }
+        /// <summary>
+        /// 载入报表数据
+        /// </summary>
+        private void Load_Reprot()
+        {
+            crp.DisplayReport(ReportViewer, reportPath, hotelName);
+        }
+        /// <summary>
+        /// 导出按钮
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void Export_Button_Click(object sender, RoutedEventArgs e)
+        {
+            crp.ExprtOut("积分换房明细表", 0);
+        }
+        /// <summary>
+        /// 查询按钮
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void RadButton_Click(object sender, RoutedEventArgs e)
+        {
+            Load_Reprot();
+        }
+        private void init()
+        {
+            var tmpDate =  DateTime.Now;
+
+            var firstDate = new DateTime(tmpDate.Year, tmpDate.Month, 1);
+            // Midnight of tomorrow, so the end picker shows 23:59:59 today once one second is
+            // taken off below. On the 15th the range runs from the 1st at 00:00:00 to the 15th at
+            // 23:59:59.
+            var lastDate = new DateTime(tmpDate.Year, tmpDate.Month, tmpDate.Day).AddDays(1);
+            BeginDate.SelectedValue = firstDate;
+            EndDate.SelectedValue = lastDate.AddSeconds(-1);
+
+            Load_Reprot();
+        }
+        private object OnLocateDataSource(ReportDataSet rds)
+        {
+            // The report engine may call back off the UI thread, so the filter controls are read
+            // through the dispatcher before the service query uses them.
+            this.Dispatcher.Invoke(new Action(
+                () =>
+                {
+                    PAR.ExchBeginTime = BeginDate.SelectedValue;
+                    PAR.ExchEndTime = EndDate.SelectedValue;
+                    PAR.VipName = MemberName.Text;
+                    PAR.Operator = Operater.Text;
+                    PAR.CardNo = CardNo.Text;
+                }));
+            // DataSet1 holds the exchange log rows and DataSet2 holds one row with the queried
+            // range for the header. Any other name gets null.
+            if (rds.DataSource == "DataSource1" && rds.DataSet == "DataSet1")
+            {
+                return load_data();
+            }
+            else if (rds.DataSource == "DataSource1" && rds.DataSet == "DataSet2")
+            {
+                return GetDateData();
+            }
+            else return null;
+        }
+        private object load_data()
+        {
+            return ServiceConnect.HotelConnect.SearchTHEventPointExchRoomLogReport(PAR);
+        }
+        private object GetDateData()
+        {
+            List<ReportDateModel> lists = new List<ReportDateModel>();
+            ReportDateModel model = new ReportDateModel();
+            // Throws if either picker was cleared, because the nullable times are cast straight to
+            // DateTime.
+            model.StartTime = (DateTime)PAR.ExchBeginTime;
+            model.EndTime = (DateTime)PAR.ExchEndTime;
+            lists.Add(model);
+
+            return lists;
+
+        }
+
+    }
+}
