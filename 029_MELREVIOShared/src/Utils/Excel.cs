@@ -465,7 +465,7 @@ namespace MELREVIO.Shared.Utils
 
             // A new style and font are created for each header cell, giving one pair per column.
             ICellStyle style = _book.CreateCellStyle();
-            style.Alignment = HorizontalAlignment.Center;
+            style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
 
             IFont font = _book.CreateFont();
             font.FontHeightInPoints = 12;

@@ -314,7 +314,7 @@ namespace MELREVIO.Shared.Utils
         private ICellStyle GetHeaderStyle()
         {
             ICellStyle style = _workbook.CreateCellStyle();
-            style.Alignment = HorizontalAlignment.Center;
+            style.Alignment = NPOI.SS.UserModel.HorizontalAlignment.Center;
             //设置表头字体
             IFont font = _workbook.CreateFont();
             font.FontHeightInPoints = 12;

@@ -1,0 +1,80 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Linq;
+using MELREVIO.Shared.UserCommon;
+using MELREVIO.Shared.Utils;
+using Xunit;
+
+namespace Base.Tests
+{
+    /// <summary>MELREVIO.Shared：版本权限、Excel 列名排序、动态排序</summary>
+    public class SharedTests
+    {
+        [Fact]
+        public void VerifyByVersiontype_GatesFeaturesByEdition()
+        {
+            var v5 = StockUsers.VerifyByVersiontype("V5");
+            Assert.False(v5.ZwzqInterFace);
+            Assert.True(v5.BatchBookingOrCheckIn);
+            Assert.False(v5.CostAndProfitAccounting);
+
+            var vzu = StockUsers.VerifyByVersiontype("VZU2");
+            Assert.True(vzu.ZwzqInterFace);
+            Assert.True(vzu.CostAndProfitAccounting);
+            Assert.True(vzu.PriceCodeManagement);
+
+            var sx = StockUsers.VerifyByVersiontype("SX");
+            Assert.False(sx.Yxmale);
+            Assert.False(sx.BbMenuItems);
+            Assert.False(StockUsers.IsBatchBookingOrCheckInByStock("J"));
+        }
+
+        [Fact]
+        public void VerifyByVersiontype_BlankOrUnmatchedNumberTakesDefaultBranch()
+        {
+            var none = StockUsers.VerifyByVersiontype(null);
+            Assert.False(none.ZwzqInterFace);
+            Assert.False(none.ZjMenuItems);
+            Assert.False(StockUsers.VerifyByVersiontype("-1").ZjMenuItems);
+            Assert.Equal(-1, StockUsers.HandleVersionType("-1"));
+        }
+
+        [Fact]
+        public void HandleVersionType_UnknownNameThrowsWithTheText()
+        {
+            var ex = Assert.Throws<Exception>(() => StockUsers.HandleVersionType("v5"));
+            Assert.Contains("v5", ex.Message);
+            Assert.NotNull(ex.InnerException);
+        }
+
+        [Fact]
+        public void CustomComparer_OrdersColumnNamesByLengthThenChars()
+        {
+            var names = new ArrayList { "col10", "col9", "col2", "col1" };
+            names.Sort(new CustomComparer());
+            Assert.Equal(new object[] { "col1", "col2", "col9", "col10" }, names.ToArray());
+        }
+
+        class Row { public int No { get; set; } public string Name { get; set; } public Row Parent { get; set; } }
+
+        enum Kind { [Description("散客")] Walkin, Group }
+
+        [Fact]
+        public void Extensions_SortByPropertyNameAndReadDigitsAndDescriptions()
+        {
+            var rows = new[] { new Row { No = 3 }, new Row { No = 1 }, new Row { No = 2 } }.AsQueryable();
+            Assert.Equal(new[] { 3, 2, 1 }, rows.OrderBy("No", true).Select(r => r.No).ToArray());
+            Assert.Equal(new[] { 1, 2, 3 }, rows.OrderBy("No", false).Select(r => r.No).ToArray());
+
+            var byParentName = IEnumerableExtensions.CreateSelectorExpression<Row>("Parent.Name");
+            Assert.Equal("A", byParentName(new Row { Parent = new Row { Name = "A" } }));
+
+            Assert.Equal(12, "A12-3".OrderStringNo());
+            Assert.Throws<FormatException>(() => "ABC".OrderStringNo());
+            Assert.Equal("散客", IEnumerableExtensions.GetEnumDesc(Kind.Walkin));
+            Assert.Equal("Group", IEnumerableExtensions.GetEnumDesc(Kind.Group));
+            Assert.Equal(-1, ((Row)null).Value(r => r.No, -1));
+        }
+    }
+}

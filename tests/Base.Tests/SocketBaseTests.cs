@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using SocketBase;
+using Xunit;
+
+namespace Base.Tests
+{
+    /// <summary>SocketBase：推送消息模型的 protobuf 编解码、消息号与模块位标志、字节转十六进制</summary>
+    public class SocketBaseTests
+    {
+        [Fact]
+        public void NotificationMsg_RoundTripsThroughProtobuf()
+        {
+            var msg = new NotificationMsg
+            {
+                Id = 7, MsgId = "pms170000000012345", MsgContent = "8101 退房", HotelCode = "H01",
+                Modules = new List<int> { 1, 4 }, SecondType = Enums.SecondMsgType.CheckOut,
+                State = Enums.MsgState.Received, MainType = Enums.MainMsgType.FwNotice,
+                CreateTime = new DateTime(2026, 12, 1, 8, 30, 0, DateTimeKind.Utc), RoomNo = "8101"
+            };
+
+            var back = SocketObjectExt<NotificationMsg>.BytesToObject(SocketObjectExt<NotificationMsg>.ObjectToBytes(msg));
+
+            Assert.Equal(msg.MsgId, back.MsgId);
+            Assert.Equal(msg.MsgContent, back.MsgContent);
+            Assert.Equal(new List<int> { 1, 4 }, back.Modules);
+            Assert.Equal(Enums.SecondMsgType.CheckOut, back.SecondType);
+            Assert.Equal(Enums.MsgState.Received, back.State);
+            Assert.Equal(msg.CreateTime, back.CreateTime);
+            Assert.Null(back.HandleTime);
+        }
+
+        [Fact]
+        public void BytesToObject_OfEmptyArray_GivesDefaults()
+        {
+            var handle = SocketObjectExt<MessageHandle>.BytesToObject(new byte[0]);
+            Assert.Null(handle.MsgId);
+            Assert.Equal(0, handle.SecondType);
+        }
+
+        [Fact]
+        public void GetPushMsgId_PrefixesByTypeAndIsEmptyForUnknownType()
+        {
+            Assert.StartsWith("msg", PushMsgUtils.GetPushMsgId(0));
+            var id = PushMsgUtils.GetPushMsgId(1);
+            Assert.StartsWith("pms", id);
+            Assert.Equal(3 + 10 + 5, id.Length);
+            Assert.StartsWith("mfw", PushMsgUtils.GetPushMsgId(3));
+            Assert.Equal(string.Empty, PushMsgUtils.GetPushMsgId(4));
+        }
+
+        [Fact]
+        public void ModuleFlags_PackAndUnpackByDeclarationOrder()
+        {
+            var flag = PushMsgUtils.ListOfEnums2Int(new List<Enums.MsgState> { Enums.MsgState.Created, Enums.MsgState.Handled });
+            Assert.Equal(0x01 + 0x08, flag);
+            // 第 i+1 位选第 i 个声明值：0b101 选 Created 与 Handled
+            Assert.Equal(new List<Enums.MsgState> { Enums.MsgState.Created, Enums.MsgState.Handled },
+                PushMsgUtils.Int2ListOfEnums<Enums.MsgState>(0b101));
+            Assert.Equal(Enums.MainMsgType.ROOM_CTRL, PushMsgUtils.Int2Enums<Enums.MainMsgType>(4));
+        }
+
+        [Fact]
+        public void ToHexString_SplitsAndClampsRange()
+        {
+            var bytes = new byte[] { 0x00, 0x1A, 0xFF, 0x7F, 0x80 };
+            Assert.Equal("001AFF7F80", bytes.ToHexString());
+            Assert.Equal("7F-80", bytes.ToHexString(3, 10, '-'));
+            Assert.Equal(string.Empty, bytes.ToHexString(5, 1, '-'));
+            Assert.Null(((byte[])null).ToHexString());
+        }
+    }
+}
