@@ -1,0 +1,20 @@
+// Stand-in for MahApps.Metro, written from this project's callers: the arguments of the
+// pickers' SelectedDateChanged / SelectedTimeChanged events (NewValue is read).
+using System.Windows;
+
+namespace MahApps.Metro.Controls
+{
+    public class TimePickerBaseSelectionChangedEventArgs<T> : RoutedEventArgs
+    {
+        public TimePickerBaseSelectionChangedEventArgs(RoutedEvent eventId, T oldValue, T newValue)
+            : base(eventId)
+        {
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public T OldValue { get; }
+
+        public T NewValue { get; }
+    }
+}
