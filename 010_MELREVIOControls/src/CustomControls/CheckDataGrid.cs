@@ -111,6 +111,23 @@ namespace MELREVIO.Controls.CustomControls
                 SetValue(RowNumProperty, value);
             }
         }
+
+        /// <summary>
+        /// 是否启用选中勾选
+        /// </summary>
+        public static readonly DependencyProperty IsSelectCheckedEnabledProperty = DependencyProperty.Register(
+            "IsSelectCheckedEnabled",
+            typeof(bool),
+            typeof(CheckDataGrid), new PropertyMetadata(false));
+
+        /// <summary>
+        /// 是否启用选中勾选
+        /// </summary>
+        public bool IsSelectCheckedEnabled
+        {
+            get { return (bool)GetValue(IsSelectCheckedEnabledProperty); }
+            set { SetValue(IsSelectCheckedEnabledProperty, value); }
+        }
         #endregion
 
         #region  列表项序号

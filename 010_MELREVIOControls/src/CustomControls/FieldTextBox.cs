@@ -203,6 +203,56 @@ namespace MELREVIO.Controls.CustomControls
             return (intResult < 0) ? 0 : intResult;
         }
 
+        #region 短信内容（其他部分的 XAML 设置的属性）
+
+        /// <summary>
+        /// 内容文本，与 Text 同步，默认双向绑定
+        /// </summary>
+        public static readonly DependencyProperty FieldTextProperty = DependencyProperty.Register("FieldText"
+            , typeof(string), typeof(FieldTextBox)
+            , new FrameworkPropertyMetadata(string.Empty, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnFieldTextChanged));
+
+        public string FieldText
+        {
+            get { return (string)GetValue(FieldTextProperty); }
+            set { SetValue(FieldTextProperty, value); }
+        }
+
+        private static void OnFieldTextChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var textBox = (FieldTextBox)d;
+            if (textBox.Text != (string)e.NewValue)
+            {
+                textBox.Text = (string)e.NewValue;
+            }
+        }
+
+        /// <summary>
+        /// 条数
+        /// </summary>
+        public static readonly DependencyProperty TotalNumberProperty = DependencyProperty.Register("TotalNumber"
+            , typeof(int), typeof(FieldTextBox), new FrameworkPropertyMetadata(0));
+
+        public int TotalNumber
+        {
+            get { return (int)GetValue(TotalNumberProperty); }
+            set { SetValue(TotalNumberProperty, value); }
+        }
+
+        /// <summary>
+        /// 获得焦点时的背景
+        /// </summary>
+        public static readonly DependencyProperty FocusedBackgroundProperty = DependencyProperty.Register("FocusedBackground"
+            , typeof(System.Windows.Media.Brush), typeof(FieldTextBox), new FrameworkPropertyMetadata(null));
+
+        public System.Windows.Media.Brush FocusedBackground
+        {
+            get { return (System.Windows.Media.Brush)GetValue(FocusedBackgroundProperty); }
+            set { SetValue(FocusedBackgroundProperty, value); }
+        }
+
+        #endregion
+
         #region TextBox delegation
 
         private int _lastCaretIndex;
@@ -269,6 +319,7 @@ namespace MELREVIO.Controls.CustomControls
             // caret, which both checks roll back to.
             CheckInputType();
             CheckMaxByteLength();
+            SetCurrentValue(FieldTextProperty, Text);
             base.OnTextChanged(e);
         }
 

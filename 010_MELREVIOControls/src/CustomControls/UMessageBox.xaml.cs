@@ -73,6 +73,20 @@ namespace MELREVIO.Controls.CustomControls
         }
 
 
+        /// <summary>
+        /// 只有确定按钮的提示
+        /// </summary>
+        public static bool? ShowNoCancel(string title, string msg)
+        {
+            UMessageBox messageBox = new UMessageBox
+            {
+                Title = title,
+                Message = msg,
+            };
+            messageBox.no.Visibility = Visibility.Collapsed;
+            return messageBox.ShowDialog();
+        }
+
         private void ButtonBase_OnClick(object sender, RoutedEventArgs e)
         {
             DialogResult = true;

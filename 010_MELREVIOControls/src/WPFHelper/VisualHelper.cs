@@ -7,7 +7,7 @@ namespace MELREVIO.Controls.WPFHelper
     /// <summary>
     /// 可视化树帮助类
     /// </summary>
-    public class VisualHelper
+    public static class VisualHelper
     {
         /// <summary>
         /// 获取指定类型的所有子对象
@@ -15,7 +15,7 @@ namespace MELREVIO.Controls.WPFHelper
         /// <typeparam name="T"></typeparam>
         /// <param name="obj">父对象</param>
         /// <returns></returns>
-        public static List<T> GetChildObjects<T>(DependencyObject obj) where T : FrameworkElement
+        public static List<T> GetChildObjects<T>(this DependencyObject obj) where T : FrameworkElement
         {
             // Searches the whole visual subtree depth first, so a match is listed before its own
             // descendants and siblings come in child-index order.
@@ -45,7 +45,7 @@ namespace MELREVIO.Controls.WPFHelper
         /// <typeparam name="T"></typeparam>
         /// <param name="obj">子对象</param>
         /// <returns></returns>
-        public static T GetParentObject<T>(DependencyObject obj) where T : FrameworkElement
+        public static T GetParentObject<T>(this DependencyObject obj) where T : FrameworkElement
         {
             // The search starts at the parent, so obj itself is never returned even when it is a
             // T.

@@ -1,0 +1,70 @@
+// 缺失类型补写：MultiSelector 的基类，成员取自 MultiSelector、MultiSelectorWithToggle 与 021 的视图模型
+// （SelectorBase.SourceFilter 委托）所用的部分。
+using System.Collections;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace MELREVIO.Controls.CustomControls
+{
+    /// <summary>
+    /// 带搜索框的选择控件基类：ItemsSource 经过滤得到 FilteredSource，供模板显示
+    /// </summary>
+    public class SelectorBase : Control
+    {
+        /// <summary>
+        /// 源项过滤规则：数据源与搜索框文本，返回要显示的项
+        /// </summary>
+        public delegate IEnumerable SourceFilter(IEnumerable src, string txt);
+
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register("ItemsSource", typeof(IEnumerable),
+                typeof(SelectorBase), new PropertyMetadata(null, OnFilterInputChanged));
+
+        public static readonly DependencyProperty SearchBoxTextProperty =
+            DependencyProperty.Register("SearchBoxText", typeof(string),
+                typeof(SelectorBase), new PropertyMetadata(null, OnFilterInputChanged));
+
+        public static readonly DependencyProperty FilteredSourceProperty =
+            DependencyProperty.Register("FilteredSource", typeof(IEnumerable),
+                typeof(SelectorBase), new PropertyMetadata(null));
+
+        public IEnumerable ItemsSource
+        {
+            get { return (IEnumerable)GetValue(ItemsSourceProperty); }
+            set { SetValue(ItemsSourceProperty, value); }
+        }
+
+        public string SearchBoxText
+        {
+            get { return (string)GetValue(SearchBoxTextProperty); }
+            set { SetValue(SearchBoxTextProperty, value); }
+        }
+
+        public IEnumerable FilteredSource
+        {
+            get { return (IEnumerable)GetValue(FilteredSourceProperty); }
+            set { SetValue(FilteredSourceProperty, value); }
+        }
+
+        private static void OnFilterInputChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            (d as SelectorBase).FilterSourceItems();
+        }
+
+        /// <summary>
+        /// 重新过滤数据源
+        /// </summary>
+        protected void FilterSourceItems()
+        {
+            FilteredSource = OnFilterSourceItems();
+        }
+
+        /// <summary>
+        /// 过滤规则，默认不过滤
+        /// </summary>
+        protected virtual IEnumerable OnFilterSourceItems()
+        {
+            return ItemsSource;
+        }
+    }
+}
