@@ -2,7 +2,6 @@ using System;
 namespace MELREVIO.Server.NewModel.Hotel
 {
     using MELREVIO.Shared.BaseModel;
-    using MELREVIO.Server.NewModel.Base;
     /// <summary>
     /// Entity row with change tracking: every setter ORs into _isChanged, so the flag only ever
     /// goes from false to true and nothing in this class clears it.

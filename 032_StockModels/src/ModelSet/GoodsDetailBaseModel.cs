@@ -1,7 +1,5 @@
 using System;
 using System.Windows;
-using MELREVIO.Shared.DataAnnotations;
-using MELREVIO.Shared.Helper;
 using System.Collections.Generic;
 using MELREVIO.Shared.BaseModel;
 

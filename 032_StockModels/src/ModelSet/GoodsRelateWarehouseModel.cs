@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MELREVIO.Shared.BaseModel;
-using StockModels.WareHouseModels;
 
 namespace StockModels.ModelSet
 {

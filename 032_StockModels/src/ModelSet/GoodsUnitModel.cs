@@ -1,7 +1,5 @@
 using System;
 using System.Windows;
-using MELREVIO.Shared.DataAnnotations;
-using MELREVIO.Shared.Helper;
 using MELREVIO.Shared.BaseModel;
 
 namespace StockModels.ModelSet

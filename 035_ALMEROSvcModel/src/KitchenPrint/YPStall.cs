@@ -1,6 +1,5 @@
 using System;
 using MELREVIO.Shared.BaseModel;
-using ALMERO.SvcModel.Public;
 
 namespace ALMERO.SvcModel.KitchenPrint
 {

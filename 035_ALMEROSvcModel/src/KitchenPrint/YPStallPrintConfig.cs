@@ -1,6 +1,5 @@
 using System;
 using MELREVIO.Shared.BaseModel;
-using ALMERO.SvcModel.Public;
 using System.Collections.Generic;
 using ALMERO.SvcModel.Print.PrintSetting;
 

@@ -1,5 +1,4 @@
 using System;
-using MELREVIO.Server.Models.DBActions;
 using MELREVIO.Shared.BaseModel;
 
 namespace ALMERO.SvcModel.Member

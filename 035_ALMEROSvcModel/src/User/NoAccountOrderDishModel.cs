@@ -1,7 +1,6 @@
 using System;
 
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Extensions;
 
 
 

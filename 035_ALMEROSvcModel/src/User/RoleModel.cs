@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MELREVIO.Shared.Utilities;
 
 namespace ALMERO.SvcModel.User
 { 

@@ -1,5 +1,4 @@
 using System;
-using MELREVIO.Shared.Utilities;
 
 namespace ALMERO.SvcModel.User
 { 

@@ -1,6 +1,5 @@
 using System;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Server.Models.CommonUtils.Reflection; 
 
 namespace MELREVIO.Server.Models.Hotel
 {

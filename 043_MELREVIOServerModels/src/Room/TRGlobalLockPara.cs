@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using MELREVIO.Shared.Contract.Context;
-using MELREVIO.Shared.Contract.Domain.Model;
 using MELREVIO.Shared.BaseModel;
 
 

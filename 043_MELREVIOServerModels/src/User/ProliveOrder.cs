@@ -5,11 +5,9 @@ using System.Collections.Generic;
 
 using MELREVIO.Shared.BaseModel;
 
-using MELREVIO.Server.Models.Guest;
 
 using MELREVIO.Server.Models.Hotel;
 
-using MELREVIO.Server.Models.Query;
 
 using MELREVIO.Server.Models.Room;
 

@@ -3,7 +3,6 @@ namespace MELREVIO.Server.Models.User
 	using System;
 	using System.ServiceModel;
 	using MELREVIO.Shared;
-	using MELREVIO.Shared.Extensions;        
     using MELREVIO.Shared.BaseModel;
     using System.Xml.Serialization;
 

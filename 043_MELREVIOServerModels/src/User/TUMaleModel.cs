@@ -1,9 +1,7 @@
 using System;
-using System.Ext;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Cache;
 
 namespace MELREVIO.Server.Models.User
 {

@@ -1,6 +1,5 @@
 using System;
 using MELREVIO.Shared.BaseModel;
-using System.Ext;
 
 namespace MELREVIO.Server.Models.User
 {

@@ -143,7 +143,16 @@ namespace MELREVIO.Server.Common
         public enum LogType    //日志类型，Y预订类型日志，F非预订类型日志
         {
             Y = 0,
-            F = 1
+            F = 1,
+            // 各日志大类的“其他”编号，值即大类编号（见 Logtype.GetBusinesstype）
+            Z = 2,
+            V = 3,
+            W = 4,
+            X = 5,
+            U = 6,
+            T = 7,
+            S = 8,
+            R = 9
         }
         
         /// <summary>

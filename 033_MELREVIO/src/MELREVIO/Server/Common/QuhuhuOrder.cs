@@ -1,5 +1,4 @@
 using MELREVIO.Server.Core.Common;
-using MELREVIO.Server.Core.Constants;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Utils;
 using log4net;

@@ -1,5 +1,4 @@
 using System;
-using Utilities;
 namespace MELREVIO.Server.Common.Delegates
 {
     /// <summary>

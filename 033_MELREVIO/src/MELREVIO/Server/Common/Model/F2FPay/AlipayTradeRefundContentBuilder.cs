@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web.Script.Serialization;
-using MELREVIO.Server.Common.Log;
 using MELREVIO.Server.Common.Model;
 using MELREVIO.Server.Common.Model.F2FPay;
 using Newtonsoft.Json;

@@ -1,6 +1,5 @@
 using System;
 using System.Web.Script.Serialization;
-using MELREVIO.Server.Common.Log;
 using MELREVIO.Server.Common.Model;
 using MELREVIO.Server.Common.Model.F2FPay;
 using Newtonsoft.Json;
