@@ -16,6 +16,14 @@ namespace MELREVIO.Server.Models.Utils
             this._pageIndex = pageIndex;
         }
 
+        /// <summary>
+        /// Callers that set PageIndex in an object initializer use this one (added: it was
+        /// missing); PageIndex starts at 0, which getStartRow treats as page 1.
+        /// </summary>
+        public PageUtil()
+        {
+        }
+
         public int PageIndex
         {
             get { return _pageIndex; }

@@ -1,6 +1,5 @@
 using MELREVIO.Server.Common.Model;
 using MELREVIO.Server.Common.Model.F2FPay;
-using MELREVIO.Server.NewModel.BDModel;
 using MELREVIO.Server.NewModel.Hotel;
 using log4net;
 using System;
