@@ -29,5 +29,10 @@ namespace MELREVIO.Server.NewModel.AlneRia
         /// NoShow: 未到
         /// </summary>
         NoShow=4,
+        // Reserved, CheckOut and Cancel are used by 033 AlneriaOrderByException (sent by name as
+        // ResStatus) and 008 DestineOrderManagementVM; the numbers are the next free ones.
+        Reserved=5,
+        CheckOut=6,
+        Cancel=7,
     }
 }

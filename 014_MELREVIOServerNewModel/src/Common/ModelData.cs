@@ -14,7 +14,10 @@ namespace MELREVIO.Server.NewModel.Common
         Add = 1,
         Update = 2,
         Delete = 3,
-        Search = 4
+        Search = 4,
+        // Edit and Remote are used by the park interface (033 Park.cs); the numbers are the next free ones.
+        Edit = 5,
+        Remote = 6
     }
     #region  中间库枚举
 
@@ -35,6 +38,9 @@ namespace MELREVIO.Server.NewModel.Common
         /// </summary>
         德徕=3,
         乐视=4,
+        // 好彩头 and 明腾 are matched by name (TypeName) in 033 TvSystem.cs; the numbers are the next free ones.
+        好彩头 = 5,
+        明腾 = 6,
     }
     #endregion
     /// <summary>
@@ -43,7 +49,11 @@ namespace MELREVIO.Server.NewModel.Common
     [FlagsAttribute]
     public enum NaviGationSystemTypeEnum
     {
-        欧维客 = 1
+        欧维客 = 1,
+        // DS, ROOMCONTROl and 退房 are passed by 019 DoorLockNew and 051 AccountsProcessVm; the numbers are the next free ones.
+        DS = 2,
+        ROOMCONTROl = 3,
+        退房 = 4
     }
     /// <summary>
     /// 停车场收费系统中间库接口对应系统类型（枚举）
@@ -51,7 +61,9 @@ namespace MELREVIO.Server.NewModel.Common
     [FlagsAttribute]
     public enum ParkSystemTypeEnum
     {
-        zalvitec = 1
+        zalvitec = 1,
+        // DralaVan is matched by name (TypeName) in 033 Park.cs; the number is the next free one.
+        DralaVan = 2
     }
     /// <summary>
     /// 远程门禁接口
@@ -223,7 +235,9 @@ namespace MELREVIO.Server.NewModel.Common
     [FlagsAttribute]
     public enum FinancialSystemTypeEnum
     {
-        用友 = 1
+        用友 = 1,
+        // 用友通 is matched by name (TypeName) in 033 FinancialDocking.cs; the number is the next free one.
+        用友通 = 2
     }
 
 }

@@ -60,5 +60,7 @@ namespace MELREVIO.Server.NewModel.Common
        /// 携住
        /// </summary>
        携住 = 1,
+       // 启用 is matched by name (TypeName) in 033 XiezhuSystems.cs; the number is the next free one.
+       启用 = 2,
    }
 }

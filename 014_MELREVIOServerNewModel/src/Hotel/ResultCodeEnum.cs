@@ -20,5 +20,10 @@ namespace MELREVIO.Server.NewModel.Hotel
         /// 成功
         /// </summary>
         ALLSUCCESS = 2,
+        /// <summary>
+        /// 退房成功，完成退房 (051 AccountsProcessVm checks for it after a checkout); the number is
+        /// the next free one.
+        /// </summary>
+        退房成功_完成退房 = 3,
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in: TUTogether (同住客人) was missing from the first commit. Written from its callers (022,
 // 041 UserConnect, 003 TogetherViewModel, 015, 019, 050, 051, 053) with the members they use;
-// TUTogetherNew (this folder) derives from it and sets _isChanged itself, so that field is protected.
+// TUTogetherNew (this folder) derives from it.
 namespace MELREVIO.Server.Models.User
 {
 	using System;
@@ -14,7 +14,7 @@ namespace MELREVIO.Server.Models.User
 	{
 		#region Fileds
 
-		protected bool _isChanged;
+		private bool _isChanged;
 		private System.Nullable<Int64> _id;
 		private string _hotel_code;
 		private string _check_in_no;
