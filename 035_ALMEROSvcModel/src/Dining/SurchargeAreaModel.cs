@@ -1,0 +1,15 @@
+// 补写：原工程缺此类（ALMERO.SvcModel.Dining.SurchargeAreaModel），成员按调用方（009、018、022）用到的写出，类型参照同名字段的近似模型。
+using System;
+using System.Collections.Generic;
+using MELREVIO.Shared.BaseModel;
+
+namespace ALMERO.SvcModel.Dining
+{
+    /// <summary>
+    /// 附加费适用的餐桌区域
+    /// </summary>
+    [Serializable]
+    public class SurchargeAreaModel : BaseViewModel
+    {
+    }
+}

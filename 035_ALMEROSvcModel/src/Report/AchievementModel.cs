@@ -1,0 +1,63 @@
+// 补写：原工程缺此类（ALMERO.SvcModel.Report.AchievementModel），成员按调用方（009、022、031）用到的写出，类型参照同名字段的近似模型。
+using System;
+using System.Collections.Generic;
+using MELREVIO.Shared.BaseModel;
+
+namespace ALMERO.SvcModel.Report
+{
+    /// <summary>
+    /// 业绩报表查询条件
+    /// </summary>
+    [Serializable]
+    public class AchievementModel : BaseViewModel
+    {
+        private DateTime? _beginTime;
+        public DateTime? BeginTime
+        {
+            get { return _beginTime; }
+            set { _beginTime = value; RaisePropertyChanged("BeginTime"); }
+        }
+
+        private short? _businessSource;
+        public short? BusinessSource
+        {
+            get { return _businessSource; }
+            set { _businessSource = value; RaisePropertyChanged("BusinessSource"); }
+        }
+
+        private DateTime? _endTime;
+        public DateTime? EndTime
+        {
+            get { return _endTime; }
+            set { _endTime = value; RaisePropertyChanged("EndTime"); }
+        }
+
+        private string _hotelCode;
+        public string HotelCode
+        {
+            get { return _hotelCode; }
+            set { _hotelCode = value; RaisePropertyChanged("HotelCode"); }
+        }
+
+        private string _keyCode;
+        public string KeyCode
+        {
+            get { return _keyCode; }
+            set { _keyCode = value; RaisePropertyChanged("KeyCode"); }
+        }
+
+        private string _name;
+        public string Name
+        {
+            get { return _name; }
+            set { _name = value; RaisePropertyChanged("Name"); }
+        }
+
+        private string _siteCode;
+        public string SiteCode
+        {
+            get { return _siteCode; }
+            set { _siteCode = value; RaisePropertyChanged("SiteCode"); }
+        }
+    }
+}

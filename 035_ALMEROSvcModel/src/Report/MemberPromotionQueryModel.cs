@@ -1,0 +1,63 @@
+// 补写：原工程缺此类（ALMERO.SvcModel.Report.MemberPromotionQueryModel），成员按调用方（009、031）用到的写出，类型参照同名字段的近似模型。
+using System;
+using System.Collections.Generic;
+using MELREVIO.Shared.BaseModel;
+
+namespace ALMERO.SvcModel.Report
+{
+    /// <summary>
+    /// 会员升级报表查询条件
+    /// </summary>
+    [Serializable]
+    public class MemberPromotionQueryModel : BaseViewModel
+    {
+        private DateTime? _beginTime;
+        public DateTime? BeginTime
+        {
+            get { return _beginTime; }
+            set { _beginTime = value; RaisePropertyChanged("BeginTime"); }
+        }
+
+        private string _cardNo;
+        public string CardNo
+        {
+            get { return _cardNo; }
+            set { _cardNo = value; RaisePropertyChanged("CardNo"); }
+        }
+
+        private DateTime? _endTime;
+        public DateTime? EndTime
+        {
+            get { return _endTime; }
+            set { _endTime = value; RaisePropertyChanged("EndTime"); }
+        }
+
+        private string _hotelCode;
+        public string HotelCode
+        {
+            get { return _hotelCode; }
+            set { _hotelCode = value; RaisePropertyChanged("HotelCode"); }
+        }
+
+        private string _memberName;
+        public string MemberName
+        {
+            get { return _memberName; }
+            set { _memberName = value; RaisePropertyChanged("MemberName"); }
+        }
+
+        private string _operator;
+        public string Operator
+        {
+            get { return _operator; }
+            set { _operator = value; RaisePropertyChanged("Operator"); }
+        }
+
+        private string _siteCode;
+        public string SiteCode
+        {
+            get { return _siteCode; }
+            set { _siteCode = value; RaisePropertyChanged("SiteCode"); }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// 补写：原工程缺此类（ALMERO.SvcModel.Report.OrderAnalysisItemModel），成员按调用方（009、022）用到的写出，类型参照同名字段的近似模型。
+using System;
+using System.Collections.Generic;
+using MELREVIO.Shared.BaseModel;
+
+namespace ALMERO.SvcModel.Report
+{
+    /// <summary>
+    /// 订单分析报表行
+    /// </summary>
+    [Serializable]
+    public class OrderAnalysisItemModel : BaseViewModel
+    {
+    }
+}

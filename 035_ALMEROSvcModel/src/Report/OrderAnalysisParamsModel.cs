@@ -1,0 +1,49 @@
+// 补写：原工程缺此类（ALMERO.SvcModel.Report.OrderAnalysisParamsModel），成员按调用方（009、022、031）用到的写出，类型参照同名字段的近似模型。
+using System;
+using System.Collections.Generic;
+using MELREVIO.Shared.BaseModel;
+
+namespace ALMERO.SvcModel.Report
+{
+    /// <summary>
+    /// 订单分析报表查询条件
+    /// </summary>
+    [Serializable]
+    public class OrderAnalysisParamsModel : BaseViewModel
+    {
+        private string _areaCode;
+        public string AreaCode
+        {
+            get { return _areaCode; }
+            set { _areaCode = value; RaisePropertyChanged("AreaCode"); }
+        }
+
+        private DateTime? _endTime;
+        public DateTime? EndTime
+        {
+            get { return _endTime; }
+            set { _endTime = value; RaisePropertyChanged("EndTime"); }
+        }
+
+        private string _hotelCode;
+        public string HotelCode
+        {
+            get { return _hotelCode; }
+            set { _hotelCode = value; RaisePropertyChanged("HotelCode"); }
+        }
+
+        private string _siteCode;
+        public string SiteCode
+        {
+            get { return _siteCode; }
+            set { _siteCode = value; RaisePropertyChanged("SiteCode"); }
+        }
+
+        private DateTime? _startTime;
+        public DateTime? StartTime
+        {
+            get { return _startTime; }
+            set { _startTime = value; RaisePropertyChanged("StartTime"); }
+        }
+    }
+}

@@ -1,0 +1,70 @@
+// 补写：原工程缺此类（ALMERO.SvcModel.Report.UnitConsumptionDetailRptModel），成员按调用方（009、022、025、031）用到的写出，类型参照同名字段的近似模型。
+using System;
+using System.Collections.Generic;
+using MELREVIO.Shared.BaseModel;
+
+namespace ALMERO.SvcModel.Report
+{
+    /// <summary>
+    /// 单位消费明细报表查询条件与结果
+    /// </summary>
+    [Serializable]
+    public class UnitConsumptionDetailRptModel : BaseViewModel
+    {
+        private DateTime? _beginTime;
+        public DateTime? BeginTime
+        {
+            get { return _beginTime; }
+            set { _beginTime = value; RaisePropertyChanged("BeginTime"); }
+        }
+
+        private DateTime? _endTime;
+        public DateTime? EndTime
+        {
+            get { return _endTime; }
+            set { _endTime = value; RaisePropertyChanged("EndTime"); }
+        }
+
+        private string _hotelCode;
+        public string HotelCode
+        {
+            get { return _hotelCode; }
+            set { _hotelCode = value; RaisePropertyChanged("HotelCode"); }
+        }
+
+        private int _isForSale;
+        public int IsForSale
+        {
+            get { return _isForSale; }
+            set { _isForSale = value; RaisePropertyChanged("IsForSale"); }
+        }
+
+        private string _salesMan;
+        public string SalesMan
+        {
+            get { return _salesMan; }
+            set { _salesMan = value; RaisePropertyChanged("SalesMan"); }
+        }
+
+        private string _siteCode;
+        public string SiteCode
+        {
+            get { return _siteCode; }
+            set { _siteCode = value; RaisePropertyChanged("SiteCode"); }
+        }
+
+        private string _unitId;
+        public string UnitId
+        {
+            get { return _unitId; }
+            set { _unitId = value; RaisePropertyChanged("UnitId"); }
+        }
+
+        private string _unitName;
+        public string UnitName
+        {
+            get { return _unitName; }
+            set { _unitName = value; RaisePropertyChanged("UnitName"); }
+        }
+    }
+}
