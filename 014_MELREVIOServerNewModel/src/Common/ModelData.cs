@@ -109,7 +109,12 @@ namespace MELREVIO.Server.NewModel.Common
         /// <summary>
         /// Code 10 covers a guest with no document.
         /// </summary>
-        未携带证件 = 10
+        未携带证件 = 10,
+        // 社会保障将 and 港澳通行证 are used by 037 ShuZhouApiPoliceType, which sends the number
+        // (ToString("d")) to the police system. No caller shows their codes, so these are the next
+        // free numbers and must be checked against that system's code table.
+        社会保障将 = 100,
+        港澳通行证 = 101
     }
 
     /// <summary>

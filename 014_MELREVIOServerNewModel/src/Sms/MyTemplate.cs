@@ -1,0 +1,30 @@
+// Stand-in: MyTemplate (酒店自己的短信模板) was missing from the first commit (namespace MELREVIO.Server.NewModel.Sms,
+// which nothing declared). Written from its callers (022 IUUserService, 012 SmsConnect and the
+// template view models, 054) with the members they use; the names are the cloud SMS platform's.
+using System;
+
+namespace MELREVIO.Server.NewModel.Sms
+{
+    /// <summary>
+    /// 酒店短信模板: the template text, its two-level type and its function, the hotel that owns it
+    /// and, when copied from a common template, that template's code (commonCode).
+    /// </summary>
+    [Serializable]
+    public class MyTemplate
+    {
+        public long? id { get; set; }
+        public string templateCode { get; set; }
+        public string commonCode { get; set; }
+        public string hotelCode { get; set; }
+        public string loginName { get; set; }
+        /// <summary>一级分类 (LevelInfo.typeCode)</summary>
+        public string firstType { get; set; }
+        /// <summary>二级分类 (LevelInfo.typeCode)</summary>
+        public string secondType { get; set; }
+        /// <summary>模板功能 (TempletFunInfo.functionCode)</summary>
+        public string functionCode { get; set; }
+        public string content { get; set; }
+        /// <summary>审核状态</summary>
+        public int? auditingStatus { get; set; }
+    }
+}

@@ -1,0 +1,44 @@
+// Stand-in: NationInfo (民族) was missing from the first commit. Written from its callers (019
+// CommonFun.InitNation, 003 CheckInNewVM, 039 GuestCheckInfoVm and MoreGuestInfoViewModel, which all
+// import this namespace) with the members they use.
+using System;
+using MELREVIO.Shared.BaseModel;
+
+namespace MELREVIO.Server.Models.Hotel
+{
+    /// <summary>
+    /// 民族: one entry of the nation list; NationId is what TUGuest.Nation stores.
+    /// </summary>
+    [Serializable]
+    public class NationInfo : BaseViewModel
+    {
+        private string _nation_id;
+        private string _nation;
+
+        public NationInfo()
+        {
+            _nation_id = null;
+            _nation = null;
+        }
+
+        public string NationId
+        {
+            get { return _nation_id; }
+            set
+            {
+                _nation_id = value;
+                RaisePropertyChanged("NationId");
+            }
+        }
+
+        public string Nation
+        {
+            get { return _nation; }
+            set
+            {
+                _nation = value;
+                RaisePropertyChanged("Nation");
+            }
+        }
+    }
+}

@@ -1,0 +1,163 @@
+// Stand-in: GuestBalanceModel (客人余额查询的一行) was missing from the first commit. Written from its
+// callers (022 IUOrderService.QueryGuestBalanceAcc, 041 UserConnect, 051 GuestBalanceInquiryVm) with the
+// members they use; GuestBalanceInquiryVm sums each amount into a decimal? total.
+using System;
+using MELREVIO.Shared.BaseModel;
+
+namespace MELREVIO.Server.Models.User
+{
+    /// <summary>
+    /// 客人余额: the amounts of one order's account, which the inquiry totals.
+    /// </summary>
+    [Serializable]
+    public class GuestBalanceModel : BaseViewModel
+    {
+        private decimal? _price;
+        private decimal? _exist_deposit;
+        private decimal? _ysq;
+        private decimal? _zsk;
+        private decimal? _zxf;
+        private decimal? _ye;
+        private decimal? _hydb;
+        private decimal? _totalys;
+        private decimal? _xj;
+        private decimal? _yhk;
+        private decimal? _qtsk;
+
+        public GuestBalanceModel()
+        {
+            _price = null;
+            _exist_deposit = null;
+            _ysq = null;
+            _zsk = null;
+            _zxf = null;
+            _ye = null;
+            _hydb = null;
+            _totalys = null;
+            _xj = null;
+            _yhk = null;
+            _qtsk = null;
+        }
+
+        /// <summary>房价</summary>
+        public decimal? Price
+        {
+            get { return _price; }
+            set
+            {
+                _price = value;
+                RaisePropertyChanged("Price");
+            }
+        }
+
+        /// <summary>押金</summary>
+        public decimal? ExistDeposit
+        {
+            get { return _exist_deposit; }
+            set
+            {
+                _exist_deposit = value;
+                RaisePropertyChanged("ExistDeposit");
+            }
+        }
+
+        /// <summary>预授权</summary>
+        public decimal? Ysq
+        {
+            get { return _ysq; }
+            set
+            {
+                _ysq = value;
+                RaisePropertyChanged("Ysq");
+            }
+        }
+
+        /// <summary>总收款</summary>
+        public decimal? Zsk
+        {
+            get { return _zsk; }
+            set
+            {
+                _zsk = value;
+                RaisePropertyChanged("Zsk");
+            }
+        }
+
+        /// <summary>总消费</summary>
+        public decimal? Zxf
+        {
+            get { return _zxf; }
+            set
+            {
+                _zxf = value;
+                RaisePropertyChanged("Zxf");
+            }
+        }
+
+        /// <summary>余额</summary>
+        public decimal? Ye
+        {
+            get { return _ye; }
+            set
+            {
+                _ye = value;
+                RaisePropertyChanged("Ye");
+            }
+        }
+
+        /// <summary>会员担保</summary>
+        public decimal? Hydb
+        {
+            get { return _hydb; }
+            set
+            {
+                _hydb = value;
+                RaisePropertyChanged("Hydb");
+            }
+        }
+
+        /// <summary>其它应收</summary>
+        public decimal? Totalys
+        {
+            get { return _totalys; }
+            set
+            {
+                _totalys = value;
+                RaisePropertyChanged("Totalys");
+            }
+        }
+
+        /// <summary>现金</summary>
+        public decimal? Xj
+        {
+            get { return _xj; }
+            set
+            {
+                _xj = value;
+                RaisePropertyChanged("Xj");
+            }
+        }
+
+        /// <summary>银行卡</summary>
+        public decimal? Yhk
+        {
+            get { return _yhk; }
+            set
+            {
+                _yhk = value;
+                RaisePropertyChanged("Yhk");
+            }
+        }
+
+        /// <summary>其它收款</summary>
+        public decimal? Qtsk
+        {
+            get { return _qtsk; }
+            set
+            {
+                _qtsk = value;
+                RaisePropertyChanged("Qtsk");
+            }
+        }
+    }
+}
