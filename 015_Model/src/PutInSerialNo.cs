@@ -1,6 +1,5 @@
 using System;
 using System.Data.Entity;
-using MELREVIO.Server.Models.NewVipModel;
 using MELREVIO.Server.Models.Depot;
 using System.Linq.Expressions;
 

@@ -295,10 +295,11 @@ namespace Model
             var type1 = obj.GetType();
             // Walks the target's properties. Each one must exist on the source with an assignable
             // type, or GetProperty returns null and the call throws. Source-only properties are
-            // ignored.
+            // ignored. Read-only target properties (TRRoomType.IsChanged) are skipped.
             PropertyInfo[] props1 = obj1.GetType().GetProperties();
             foreach (PropertyInfo info in props1)
             {
+                if (!info.CanWrite) continue;
                 var source = type1.GetProperty(info.Name).GetValue(obj, null);
                 info.SetValue(obj1, source, null);
             }

@@ -1,4 +1,3 @@
-using MELREVIO.Server.Models.NewVipModel;
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;

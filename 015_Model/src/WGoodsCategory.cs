@@ -1,7 +1,5 @@
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Models.Depot;
-using MELREVIO.Server.Models.RoomInfo;
-using MELREVIO.Server.Models.Product;
 
 namespace Model
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Entity;
 using System.ComponentModel;
-using MELREVIO.Server.Models.NewVipModel;
 using MELREVIO.Server.Models.Depot;
 using System.Linq.Expressions;
 

@@ -1,5 +1,4 @@
 using System.Data.Entity;
-using MELREVIO.Server.Models.NewVipModel;
 using MELREVIO.Server.Models.Depot;
 using System.Linq.Expressions;
 

@@ -8,7 +8,6 @@ using System.Windows.Markup;
 using ALMERO.Common;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
-using ALMERO.SvcModel.Order;
 using ALMERO.SvcModel.Print.PrintSetting;
 using ALMERO.SvcModel.Print.RealPrint;
 using log4net;

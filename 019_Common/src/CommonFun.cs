@@ -9,10 +9,7 @@ using System.Windows.Media.Imaging;
 using MELREVIO.Server.Models.Hotel;
 using Model;
 using Model.Common;
-using Model.Extend;
-using Model.FileManagementService;
 using Telerik.Windows.Controls;
-using MELREVIO.Server.Models.QLy;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.User;
 

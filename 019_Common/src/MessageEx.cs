@@ -1,6 +1,6 @@
 using GalaSoft.MvvmLight.Messaging;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
-using Common.HardwareEquipment.Hardware;
-using Common.PmsAuthorized;
 using Model.Common;
-using Model.LocalDataModel;
 using log4net;
 
 namespace Common

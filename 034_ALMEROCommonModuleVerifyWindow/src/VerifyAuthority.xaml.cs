@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ALMERO.SvcModel.User;
 using ALMERO.Services.ServiceConnect;
 using System.Linq;
-using ALMERO.Common.Module.Properties;
 using System;
 namespace ALMERO.Common.Module.VerifyWindow {
     /// <summary>

@@ -1,4 +1,3 @@
-using MELREVIO.Controls.Converters;
 using System;
 
 namespace ALMERO.Common
@@ -37,9 +36,9 @@ namespace ALMERO.Common
                 // Random.Next excludes its upper bound, so the suffix is in the range 100..998.
                 int suffix = rd.Next(100, 999);
                 // The suffix is added to the timestamp as a number, not appended. For example,
-                // 1700000000000 + 500 gives "1700000000500". The id is created once and then
+                // 1700000000 + 500 gives "1700000500". The id is created once and then
                 // reused.
-                _sessionId = (TimeSpanToLongConverter.GetTimeSpan() + suffix).ToString();
+                _sessionId = (Utils.Utils.GetTimeSpan() + suffix).ToString();
             }
             return _sessionId;
         }
@@ -53,7 +52,7 @@ namespace ALMERO.Common
             {
                 // The first call stores the current timestamp and returns it. Later calls return
                 // that stored value until SetSessionTime replaces it.
-                return _sessionTime = TimeSpanToLongConverter.GetTimeSpan();
+                return _sessionTime = Utils.Utils.GetTimeSpan();
             }
             return _sessionTime;
         }

@@ -1,4 +1,3 @@
-using MELREVIO.Server.NewModel.NewLibrary;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -4,9 +4,7 @@ using System.Windows.Media.Imaging;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using MELREVIO.Shared;
-using MELREVIO.Shared.TableUtility;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Shared.MELREVIODataModel;
 
 namespace Model.HotelModels
 {

@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Shared.Converters;
 
 
 namespace Model.Member

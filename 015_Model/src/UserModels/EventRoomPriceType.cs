@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using MELREVIO.Shared.CommDefine;
 using MELREVIO.Server.NewModel.Hotel;
 
 namespace Model.UserModels

@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Room;
 using System.Collections.ObjectModel;
-using MELREVIO.Server.Models.DataBase;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.Models.Finance;
 
 namespace Model.UserModels
 {

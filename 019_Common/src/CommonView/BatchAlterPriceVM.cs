@@ -1,7 +1,6 @@
 using Common.ViewModelBase;
 using MELREVIO.CommonWindows;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.JtWeb;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Shared;
@@ -18,7 +17,6 @@ using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.User;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
-using Common.Converter;
 namespace Common.CommonView
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using Common.CommonViewModel;
 using Common.Control;
+using Common.ViewModelBase;
 using MELREVIO.CommonWindows;
 using System;
 using System.Windows;

@@ -2,9 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Common.CommonViewModel;
 using Model.UserModels;
-using MELREVIO.Server.Models.Order.Enums;
 using MELREVIO.Server.NewModel.User;
-using MELREVIO.Server.Models.Order;
 
 namespace Common.CommonView
 {

@@ -5,11 +5,7 @@ using Common;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Team;
-using MELREVIO.Server.Models.HotelReserveInfo;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.Line;
-using MELREVIO.Server.Models.JtOrder;
 using Common.Event;
 using Common.CommonViewModel;
 

@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using Common.CommonViewModel;
-using ExceptionMgr;
-using MELREVIO.Server.Models.Order;
 using MELREVIO.Server.Models.Room;
 using MessageBox = System.Windows.MessageBox;
 

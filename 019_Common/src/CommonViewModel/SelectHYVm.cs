@@ -7,7 +7,6 @@ using Common.Command;
 using Common.CommonView;
 using Common.Event;
 using Common.InterfaceFile.Mcard;
-using Common.Services;
 using Common.Utils;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using Common.Command;
 using Common.CommonView;
 using Common.Event;
-using Common.Services;
 using Common.Utils;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.CacheCenter;
 using MELREVIO.Server.Models.Hotel;
 using System.Windows;
 

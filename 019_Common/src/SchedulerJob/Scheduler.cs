@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using log4net;
-using Common.CacheCenter;
 
 namespace Common.SchedulerJob
 {

@@ -5,7 +5,6 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
 using log4net;
 using Model.Common;
-using Model.DepotModels;
 using System.Collections.ObjectModel;
 
 namespace Common.Utils

@@ -252,7 +252,7 @@ namespace MELREVIO.Server.Contracts.Hotel
         /// <param name="cardcode"></param>
         /// <returns></returns>
         [OperationContract]
-        Member GetMemCardByBigMember(string cardcode);
+        MELREVIO.Server.NewModel.ThirdMember.Member GetMemCardByBigMember(string cardcode);
 
         /// <summary>
         /// 更新会员的余额
@@ -273,7 +273,7 @@ namespace MELREVIO.Server.Contracts.Hotel
         /// <param name="point">修改积分</param>
         /// <returns></returns>
         [OperationContract]
-        MemberByBlance ChangeMemberPoint(string orderno, string cardno, double point, Common.BigMemberTypeByIntegal.Type type);
+        MemberByBlance ChangeMemberPoint(string orderno, string cardno, double point, MELREVIO.Server.Common.BigMemberTypeByIntegal.Type type);
 
 
 

@@ -91,6 +91,12 @@ namespace MELREVIO.Server.Contracts.User
         List<FWardRoomState> SelectFwardRoomStates(DateTime _checkintime, TRRoomType _rtype);
 
         /// <summary>
+        /// 联网房间状态预报：同 SelectFwardRoomStates，另按酒店编码（按 041 UserConnect.GetLinkForwardRoomStateData 的调用补写）
+        /// </summary>
+        [OperationContract]
+        List<FWardRoomState> SelectLinkFwardRoomStates(DateTime _checkintime, TRRoomType _rtype, string hotelcode);
+
+        /// <summary>
         /// Same result type as SelectFwardRoomStates, but narrowed to a single room instead of a
         /// room type.
         /// </summary>

@@ -6,7 +6,6 @@ using GrapeCity.ActiveReports;
 using System.IO;
 using GrapeCity.ActiveReports.Document;
 using GrapeCity.ActiveReports.PageReportModel;
-using GrapeCity.ActiveReports.Export.Excel.Section;
 using GrapeCity.ActiveReports.Export.Excel.Page;
 using Microsoft.Win32; 
 using GrapeCity.ActiveReports.Rendering.IO;
@@ -142,6 +141,21 @@ namespace ALMERO.Common.Report
             // The change is written to the report file on disk, so it also applies the next time
             // the report is loaded.
             report.Save(new FileInfo(path));
+        }
+
+        /// <summary>
+        /// 获取表头字段显示及隐藏（与 SetColumnVisibility 顺序一致，未设隐藏的列为显示）
+        /// </summary>
+        /// <returns></returns>
+        public System.Collections.ObjectModel.ObservableCollection<ReportColumn> GetColumnVisibility()
+        {
+            System.Collections.ObjectModel.ObservableCollection<ReportColumn> colList = new System.Collections.ObjectModel.ObservableCollection<ReportColumn>();
+            TableColumnCollection Columns = (report.Report.Body.ReportItems.Where(x => x.Name == "Table1").First() as Table).TableColumns;
+            foreach (TableColumn column in Columns)
+            {
+                colList.Add(new ReportColumn() { HidValue = column.Visibility.Hidden == null ? "false" : column.Visibility.Hidden.ToString() });
+            }
+            return colList;
         }
 
         /// <summary>

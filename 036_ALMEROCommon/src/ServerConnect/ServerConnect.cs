@@ -7,8 +7,6 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Contracts.Member;
 using MELREVIO.Server.Models.Member;
-using MELREVIO.Server.Contracts.Parent;
-using MELREVIO.Server.Models.Parent;
 using System.Collections.ObjectModel;
 
 namespace ALMERO.Common.ServerConnect

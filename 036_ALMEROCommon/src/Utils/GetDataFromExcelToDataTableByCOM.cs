@@ -208,11 +208,11 @@ namespace ALMERO.Common.Utils
                 switch (cell.CellType)
                 {
 
-                    case CellType.BLANK: //BLANK:
+                    case CellType.Blank: //BLANK:
                         return null;
-                    case CellType.BOOLEAN: //BOOLEAN:
+                    case CellType.Boolean: //BOOLEAN:
                         return cell.BooleanCellValue;
-                    case CellType.NUMERIC: //NUMERIC:
+                    case CellType.Numeric: //NUMERIC:
                         if (DateUtil.IsCellDateFormatted(cell))
                         {
                             return cell.DateCellValue;
@@ -221,13 +221,13 @@ namespace ALMERO.Common.Utils
                         {
                             return cell.NumericCellValue;
                         }
-                    case CellType.STRING: //STRING:
+                    case CellType.String: //STRING:
                         return cell.StringCellValue;
-                    case CellType.ERROR: //ERROR:
+                    case CellType.Error: //ERROR:
                         return cell.ErrorCellValue;
                     // Formulas are returned as their text with a leading "=", not as their cached
                     // result.
-                    case CellType.FORMULA:
+                    case CellType.Formula:
                     default:
                         return "=" + cell.CellFormula;
                 }
@@ -246,11 +246,11 @@ namespace ALMERO.Common.Utils
                 {
 
 
-                    case CellType.BLANK: //BLANK:
+                    case CellType.Blank: //BLANK:
                         return null;
-                    case CellType.BOOLEAN: //BOOLEAN:
+                    case CellType.Boolean: //BOOLEAN:
                         return cell.BooleanCellValue;
-                    case CellType.NUMERIC: //NUMERIC:
+                    case CellType.Numeric: //NUMERIC:
                         if (DateUtil.IsCellDateFormatted(cell))
                         {
                             return cell.DateCellValue;
@@ -259,13 +259,13 @@ namespace ALMERO.Common.Utils
                         {
                             return cell.NumericCellValue;
                         }
-                    case CellType.STRING: //STRING:
+                    case CellType.String: //STRING:
                         return cell.StringCellValue;
-                    case CellType.ERROR: //ERROR:
+                    case CellType.Error: //ERROR:
                         return cell.ErrorCellValue;
                     // Same mapping as the xls version, so both file types give the same column
                     // values.
-                    case CellType.FORMULA:
+                    case CellType.Formula:
                     default:
                         return "=" + cell.CellFormula;
                 }

@@ -5,7 +5,6 @@ using System.Windows;
 using MELREVIO.Shared.Utils;
 using NPOI.HSSF.UserModel;
 using System.Windows.Threading;
-using MELREVIO.Shared.OfflineCache;
 
 namespace ALMERO.Common.Utils
 {

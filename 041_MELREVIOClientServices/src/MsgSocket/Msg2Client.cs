@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.User;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using SocketClient;
 using System;
 using System.Timers;

@@ -1,5 +1,4 @@
 using SocketBase;
-using SocketBase.Enums;
 using SocketClient;
 
 namespace MELREVIO.Client.Services.MsgSocket

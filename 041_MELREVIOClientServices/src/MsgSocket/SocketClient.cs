@@ -3,7 +3,6 @@ using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.User;
 using log4net;
 using SocketBase;
-using SocketBase.Enums;
 using SocketClient;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using MELREVIO.Server.Models.OTA;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;

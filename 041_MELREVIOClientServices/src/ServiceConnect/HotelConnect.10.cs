@@ -1,9 +1,7 @@
 using MELREVIO.Server.Contracts.Hotel;
-using MELREVIO.Server.Contracts.Pro.SnackBarConsumption;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Models.Workjob;
 using MELREVIO.Server.NewModel;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Hotel;

@@ -2,13 +2,9 @@ using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.Group;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewModel.Hotel.StandardQueryResult;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Client.Services;
-using MELREVIO.CommonServices;
-using MELREVIO.CommonServices.Hotel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,7 +16,6 @@ using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using MELREVIO.Server.NewModel.ApiPolice;
 using MELREVIO.Server.NewCommon.ApiPolice;
 using Model.HotelModels;
-using MELREVIO.Server.NewModel.UserArea;
 using MELREVIO.Server.NewModel.User;
 namespace MELREVIO.Client.Services.ServiceConnect
 {

@@ -6,8 +6,6 @@ using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Contracts.User;
 using Model.Common;
 using System.ServiceModel;
-using MELREVIO.Server.Models.Common;
-using MELREVIO.Server.Contracts.Elec;
 using System.Linq;
 using MELREVIO.Server.Models;
 using MELREVIO.Shared.ServiceInvoke;

@@ -3,15 +3,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
     using MELREVIO.Server.Contracts.Hotel;
     using MELREVIO.Server.Models.Hotel;
     using MELREVIO.Server.Models.User;
-    using MELREVIO.Server.NewCommon.Models;
     using MELREVIO.Server.NewModel.Hotel;
     using MELREVIO.Server.NewModel.Hotel.PrintModel;
     using MELREVIO.Server.NewModel.User;
     using MELREVIO.Shared;
-    using MELREVIO.Shared.ModelConstruct;
     using MELREVIO.Shared.ServiceInvoke;
-    using MELREVIO.Shared.Socket;
-    using MELREVIO.Shared.Socket.SocketInvoke;
     using MELREVIO.Shared.Utils;
     using Model.HotelModels;
     using System;

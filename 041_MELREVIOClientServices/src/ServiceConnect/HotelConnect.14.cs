@@ -8,19 +8,12 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
 using System.Security.Cryptography;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.Models.Basic;
 using MELREVIO.Server.Contracts;
-using MELREVIO.Server.Contracts.PMS;
 using Model.Common;
 using MELREVIO.Shared;
-using Model.ActivityModels;
 using Model.HotelModels;
-using Model.OrderManageModels;
-using Model.RightModels;
-using Model.VipModels;
 using ALMERO.SvcModel.Member;
 using MELREVIO.Server.Contracts.Common;
-using MELREVIO.Server.Contracts.Catering;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Shared.Utils;
 
@@ -750,7 +743,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 double fouceSize = 12;
                 // The cache key does not include hotelcode, so while the entry lives, every hotel
                 // code gets the size cached for the first hotel that was read.
-                if (!CacheHelper.IsContains(casheEnum.HSysKnowFont))
+                if (!CacheHelper.IsContains(casheEnum.GuestsKnowFont))
                 {
                     var thsyslist = SearchHSysConstant(new THSysConstant {Code = "P-KNOW-Font",HotelCode =hotelcode});
                     if (thsyslist.Any())
@@ -762,12 +755,12 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     }
                     // Cached for 480 in CacheHelper's time unit, so later calls skip the service
                     // round trip until the entry expires.
-                    CacheHelper.Add(casheEnum.HSysKnowFont, fouceSize, 480);
+                    CacheHelper.Add(casheEnum.GuestsKnowFont, fouceSize, 480);
                 }
                 else {
                     // Read as double; this depends on the value having been stored as a double by
                     // the branch above.
-                    fouceSize = CacheHelper.Get<double>(casheEnum.HSysKnowFont);
+                    fouceSize = CacheHelper.Get<double>(casheEnum.GuestsKnowFont);
                 }
                 return fouceSize;
             }

@@ -1,12 +1,7 @@
 using ALMERO.SvcModel;
-using MELREVIO.Client.Services.BaseService;
-using MELREVIO.Server.Contracts.Billiards;
 using MELREVIO.Server.Contracts.Hotel;
-using MELREVIO.Server.Contracts.System;
 using MELREVIO.Server.Models;
-using MELREVIO.Server.Models.Billiards;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.System;
 using MELREVIO.Server.NewModel.Account;
 using MELREVIO.Server.NewModel.Hotel;
 using GalaSoft.MvvmLight;

@@ -2,7 +2,6 @@ using System.Linq;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Shared.EntConvert;
 using Model;
 using Model.Common;
 using ICSharpCode.SharpZipLib.Zip;

@@ -5,20 +5,14 @@ using System.Collections.ObjectModel;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Contracts.User;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Order;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.Hotel;
 using Model.HotelModels;
 using System.Linq;
-using MELREVIO.Server.Models.WeChat;
-using MELREVIO.Server.Models.Report;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Server.Contracts.MiniBar;
-using MELREVIO.Server.Contracts.Invoice;
 using MELREVIO.Server.NewModel.Common;
-using MELREVIO.Server.NewModel.OTA;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {

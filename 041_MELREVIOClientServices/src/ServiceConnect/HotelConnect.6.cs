@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Server.Models.Hotel.Bussinesstype;
+using static MELREVIO.Server.Models.Hotel.Bussinesstype;
 using Model.Common;
 using Model.MianModels;
 using MELREVIO.Server.Contracts.Hotel;
@@ -604,9 +604,9 @@ namespace MELREVIO.Client.Services.ServiceConnect
            bool a = false;
            try
            {
-               // The edition flag is cached under casheEnum.a, so only the first call in each
+               // The edition flag is cached under casheEnum.IsLinkVersion, so only the first call in each
                // cache period goes to the server and later calls read the cached bool.
-               if (!CacheHelper.IsContains(casheEnum.a))
+               if (!CacheHelper.IsContains(casheEnum.IsLinkVersion))
                {
                    a = CommonServiceInvoke.Invoke<IHotelService, bool>
                       (
@@ -615,13 +615,13 @@ namespace MELREVIO.Client.Services.ServiceConnect
                    // Stores the result with a lifetime of 480; the unit is whatever
                    // CacheHelper.Add expects. If the service call throws, nothing is cached, and
                    // the next call tries the server again.
-                   CacheHelper.Add(casheEnum.a, a, 480);
+                   CacheHelper.Add(casheEnum.IsLinkVersion, a, 480);
                }
                else
                {
                    // The stored value must be a bool, because it is read back as one; this holds
                    // as long as only the branch above writes this key.
-                   a = CacheHelper.Get<bool>(casheEnum.a);
+                   a = CacheHelper.Get<bool>(casheEnum.IsLinkVersion);
                } 
            }
            catch(Exception)

@@ -8,19 +8,17 @@ using MELREVIO.Server.Common;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Shared.ServiceInvoke;
-using Common = MELREVIO.Server.Models.Common;
 using User = MELREVIO.Server.Models.User;
-using Log = MELREVIO.Common.Log;
-using MELREVIO.Main.FileCopy.DataAccess;
 using MELREVIO.Server.Contracts;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Shared.Utils;
-using Server = MELREVIO.Server.NewModel;
 using Model;
 using Model.Common;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {
+    using Server = MELREVIO.Server.NewModel;
+
     public partial class HotelConnect
     {
 

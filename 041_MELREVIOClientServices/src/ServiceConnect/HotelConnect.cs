@@ -13,7 +13,6 @@ using MELREVIO.Server.Models.Utils;
 using Model.HotelModels;
 using MELREVIO.Shared.ServiceInvoke;
 using Model.Common;
-using MELREVIO.Shared.Log;
 namespace MELREVIO.Client.Services.ServiceConnect
 {
     /// <summary>

@@ -1,9 +1,6 @@
 using ALMERO.SvcModel;
-using MELREVIO.Client.Services.BaseService;
 using MELREVIO.Server.Contracts.LongPolling;
-using MELREVIO.Server.Contracts.System;
 using MELREVIO.Server.Models;
-using MELREVIO.Server.Models.System;
 using GalaSoft.MvvmLight;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,10 +1,7 @@
 using ALMERO.SvcModel;
-using MELREVIO.Client.Services.BaseService;
 using MELREVIO.Server.Contracts.Market;
-using MELREVIO.Server.Contracts.System;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Market;
-using MELREVIO.Server.Models.System;
 using GalaSoft.MvvmLight;
 using System;
 using System.Collections.Generic;

@@ -6,7 +6,6 @@ using System.Collections;
 using System.ServiceModel;
 using System.Windows;
 
-using MELREVIO.Shared.Consts;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Server.Models.Room;
@@ -17,7 +16,6 @@ using MELREVIO.Server.Contracts.Hotel;
 using Model.Common;
 using Model.RoomModels;
 using Model;
-using MELREVIO.Client.Services.FrmLog;
 using MELREVIO.Server.NewModel.User;
 using MELREVIO.Server.Contracts.User;
 using MELREVIO.Server.NewModel.Hotel;

@@ -10,7 +10,6 @@ using System.Windows;
 using System.Xml;
 using FenreNo.SharpZipLib.Zip;
 using MELREVIO.Client.Services.Common;
-using MELREVIO.Server.Common.Config;
 using MELREVIO.Server.Contracts.FilesDownload;
 using GalaSoft.MvvmLight.Messaging;
 using System.Reflection;

@@ -1,6 +1,5 @@
 using System;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Server.Common.Config;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {

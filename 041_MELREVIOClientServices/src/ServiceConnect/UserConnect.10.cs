@@ -8,7 +8,6 @@ using MELREVIO.Server.Contracts.User;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Server.Contracts.OdWiFi;
 using MELREVIO.Shared.Utils;
 using Model.Common;
 using Model.UserModels;

@@ -3,19 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using MELREVIO.Client.Log;
-using MELREVIO.Client.Model.Common;
-using MELREVIO.Client.Model.RoomModels;
-using MELREVIO.Client.Model.UserModels;
+using Model.Common;
+using Model.UserModels;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Server.Contracts.User;
-using MELREVIO.Client.Shared.Log;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Shared.Post;
-using MELREVIO.Client.Model.ExternModel;
-using MELREVIO.Client.Model.BaseInfo;
-using MELREVIO.Client.Model.HotelBase;
 using MELREVIO.Server.Models.Room;
 
 namespace MELREVIO.Client.Services.ServiceConnect

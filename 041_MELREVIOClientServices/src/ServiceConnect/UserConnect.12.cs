@@ -5,20 +5,15 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Model.UserModels;
 using Model.Common;
-using Model.Utils;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Server.Contracts.User;
 using MELREVIO.Shared;
-using MELREVIO.Client.Services.SocketClient;
-using MELREVIO.Server.Common.Handle;
-using MELREVIO.Server.NewCommon.Constant;
 using Model.RoomModels;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.AlneRia;
-using MELREVIO.Server.Models.AlneRiaRedis;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {

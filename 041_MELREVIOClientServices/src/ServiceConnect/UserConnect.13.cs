@@ -9,7 +9,7 @@ using System.Collections;
 using System;
 using System.Collections.ObjectModel;
 using Model.UserModels;
-using Model.Common;using Model.Token;
+using Model.Common;
 using System.Linq;
 
 

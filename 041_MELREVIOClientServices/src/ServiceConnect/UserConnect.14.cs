@@ -12,11 +12,7 @@ using Model.UserModels;
 using MELREVIO.Server.Models.Utils;
 using Model.Common;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Common;
-using MELREVIO.Server.Models.User.Queue;
 using MELREVIO.Server.Models.Member;
-using MELREVIO.Server.Models.Hotel.PMS_CASH_SP;
-using MELREVIO.Server.Models.Member.Queue;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {

@@ -1,4 +1,3 @@
-using MELREVIO.Server.Models.Payment;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,23 +12,18 @@ using CY.Contracts.User;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Contracts.User;
 using MELREVIO.Shared.ServiceInvoke;
-using Model.Common.Http;
 using Model.Common;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.User;
-using MELREVIO.Server.NewModel.BussinessModel.Stat;
-using MELREVIO.Server.NewModel.ParamModel.Stat;
 using MELREVIO.Server.NewModel.ParamModel.Guest;
 using MELREVIO.Server.NewModel.BussinessModel.Guest;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.QueryModel;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Server.NewModel;
 using MELREVIO.Server.Contracts;
-using MELREVIO.Server.NewModel.Finance;
 using MELREVIO.Server.Models.Member;
 
 namespace MELREVIO.Client.Services.ServiceConnect
@@ -555,108 +549,6 @@ namespace MELREVIO.Client.Services.ServiceConnect
         public static bool IsNotChangeTimeDur(DateTime time, DateTime ydOryl)
         {
             return CommonServiceInvoke.Invoke<IUReserveService, bool>(client => client.IsNotChangeTimeDur(time, ydOryl));
-        }
-
-        #endregion
-
-        #region[团队媒体单位]
-
-        public static List<TUMember> SearchUMember(TUMember tuMember)
-        {
-            // ToList runs inside the lambda, so the list is materialised before the invoke
-            // returns. A null reply from SearchUMember throws inside the call.
-            return CommonServiceInvoke.Invoke<IUMemberService, List<TUMember>>(client => client.SearchUMember(tuMember).ToList());
-        }
-
-        #endregion
-
-        #region[媒体客户]
-
-        public static List<TUMedi> SearchUMedi(TUMedi tuMedi)
-        {
-            return CommonServiceInvoke.Invoke<IUnitMediService, List<TUMedi>>(client => client.SearchUMedi(tuMedi));
-        }
-
-        public static List<TUMedi> SearchUMediNew(TUMedi tuMedi)
-        {
-            return CommonServiceInvoke.Invoke<IUnitMediService, List<TUMedi>>(client => client.SearchUMediNew(tuMedi));
-        }
-
-        #endregion
-
-        #region[媒体客户返点]
-
-        public static List<TUMedRakeBack> SearchUMedRakeBack(TUMedRakeBack uMedRakeBack)
-        {
-            return CommonServiceInvoke.Invoke<IUMedRakeBackService, List<TUMedRakeBack>>(client => client.SearchUMedRakeBack(uMedRakeBack));
-        }
-
-        #endregion
-
-        #region[预订 - 房间状态]
-
-        public static List<FWardRoomState> GetForwardRoomStateData(DateTime beginDate, TRRoomType roomType)
-        {
-            // Both forward room-state queries return the service list directly. Any null or empty
-            // handling is left to the caller.
-            var roomStates = CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUReserveRoomService, List<FWardRoomState>>(client => client.GetForwardRoomStateData(beginDate, roomType));
-            return roomStates;
-        }
-
-        public static List<FWardRoomState> GetLinkForwardRoomStateData(DateTime beginDate, TRRoomType roomType, string hotelcode)
-        {
-            // This differs from GetForwardRoomStateData only by the explicit hotelcode passed to
-            // the linked query.
-            var roomStates = CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUReserveRoomService, List<FWardRoomState>>(client => client.GetLinkForwardRoomStateData(beginDate, roomType, hotelcode));
-            return roomStates;
-        }
-
-        #endregion
-
-        #region[媒体销售模式]
-
-        public static List<TUMaleModel> SearchUMaleModel(TUMaleModel tuMaleModel)
-        {
-            return CommonServiceInvoke.Invoke<IUMaleModelService, List<TUMaleModel>>(client => client.SearchUMaleModel(tuMaleModel));
-        }
-
-        #endregion
-
-        #region[预留单历史查找]
-
-        public static List<TUHistoryOrder> SearchUHistoryOrder(TUHistoryOrder tuHistoryOrder)
-        {
-            return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUHistoryOrderService, List<TUHistoryOrder>>(client => client.SearchUHistoryOrder(tuHistoryOrder));
-        }
-
-        public static List<TUHistoryOrderByPhone> SearchUHistoryOrderByPhone(TUHistoryOrderByPhone tuHistoryOrder)
-        {
-            return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUHistoryOrderService, List<TUHistoryOrderByPhone>>(client => client.SearchUHistoryOrderByPhone(tuHistoryOrder));
-        }
-
-
-        public static List<TUHistoryOrder> LS_SearchUHistoryOrder(TUHistoryOrder tuHistoryOrder)
-        {
-            // This method uses the same contract and types as SearchUHistoryOrder but calls the
-            // service's LS_SearchUHistoryOrder operation.
-            return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUHistoryOrderService, List<TUHistoryOrder>>(client => client.LS_SearchUHistoryOrder(tuHistoryOrder));
-        }
-        #endregion
-
-        #region[21-特殊价格维护]
-
-        public static List<TUProtocolPrice> SearchUProtocolPrice(TUProtocolPrice uProtocolPrice)
-        {
-            return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUProtocolPriceService, List<TUProtocolPrice>>(client =>
-                                                                                                  client.SearchUProtocolPrice(uProtocolPrice));
-        }
-        #endregion
-
-        #region[图片模版管理 - 结合接待人员维护]
-
-        public static List<TUTogether> SearchUTogether(TUTogether tuTogether)
-        {
-            return CommonServiceInvoke.Invoke<IUTogtherService, List<TUTogether>>(client => client.SearchUTogether(tuTogether));
         }
 
         #endregion

@@ -1,5 +1,3 @@
-using MELREVIO.Server.Common.Constants;
-using MELREVIO.Server.Common.Enums;
 using MELREVIO.Server.Contracts.User;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
@@ -7,22 +5,16 @@ using MELREVIO.Shared.ServiceInvoke;
 using Model;
 using Model.Common;
 using Model.HotelModels;
-using Model.CheckinModels;
-using RoomSate.Services.Connect;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Model.StateModel;
 using System.ServiceModel;
-using Model.JsonClass;
 using ALMERO.SvcModel;
 using CY.Contracts;
 using Model.Member;
-using CY.Contracts.Remote;
 using Model.UserModels;
-using MELREVIO.Server.NewModel.Entities.Enum;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {

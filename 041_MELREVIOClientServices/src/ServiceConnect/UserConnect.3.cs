@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MELREVIO.Client.Services.Utils;
 using MELREVIO.Server.Contracts.User;
-using MELREVIO.Server.Models.Oms;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Server.Contracts.Depot;
@@ -11,11 +9,9 @@ using MELREVIO.Server.Models.Depot;
 using MELREVIO.Server.Models.User;
 using System.Collections.ObjectModel;
 using System.Collections;
-using MELREVIO.Client.Services.Utils.Util;
 using Model.Common;
 using Model;
 using Model.UserModels;
-using Model.HouseCardModel;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {

@@ -6,7 +6,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using Model;
 using Model.Common;
-using Model.DST;
 using Model.UserModels;
 using System;
 using System.Collections;

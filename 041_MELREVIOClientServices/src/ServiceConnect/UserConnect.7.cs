@@ -19,7 +19,7 @@ using System.Linq;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {
-    public class UserConnect
+    public partial class UserConnect
     {
 
         /// <summary>

@@ -3,13 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using MELREVIO.Server.Contracts.StatementModel;
 using MELREVIO.Server.Contracts.User;
 using Model.Common;
 using Model.RoomModels;
 using Model.UserModels;
 using System.Windows;
-using MELREVIO.Server.Contracts.Utils;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
@@ -20,7 +18,7 @@ using ALMERO.SvcModel.Member;
 
 namespace MELREVIO.Client.Services.ServiceConnect
 {
-    public class UserConnect
+    public partial class UserConnect
     {
         /// <summary>
         /// 服务端校验登陆

@@ -6,7 +6,6 @@ using MELREVIO.CommonWindows.View;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Shared.Enum;
 using Microsoft.Practices.Prism.Commands;
 using System;
 using System.Collections.Generic;

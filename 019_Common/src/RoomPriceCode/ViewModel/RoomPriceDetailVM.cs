@@ -13,7 +13,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Client.Services;
 using MELREVIO.Client.Services.Services.Hotel;
 using Common.ViewModelBase;
-using Common.Ctrls;
 using MELREVIO.Client.Services.Services.Users;
 using MELREVIO.Server.Models.Utils;
 

@@ -7,8 +7,6 @@ using System.Windows.Threading;
 
 using Telerik.Windows.Controls;
 
-using MELREVIO.Server.Models.MemberCenter;
-using MELREVIO.Server.Models.Share;
 using Common.SelfHelpToolForPay.ViewModel;
 using Model.UserModels;
 using MELREVIO.Server.Models.User;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using Common.TelephoneFee.Util.ReceiveMsg;
+using static Common.TelephoneFee.Util.ReceiveMsg;
 
 namespace Common.TelephoneFee.Sockets
 {

@@ -1,7 +1,6 @@
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.User;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.NewModel.Sys;
 using Common.TelephoneFee.TelFee.Product;
 
 namespace Common.TelephoneFee.Util

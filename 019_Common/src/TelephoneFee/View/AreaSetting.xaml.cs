@@ -4,7 +4,6 @@ using Common.TelephoneFee.ViewModel;
 using Common.Control;
 using MELREVIO.Server.NewModel.User;
 using Common.TelephoneFee.ChildView;
-using Common.Event.CustomShowMessage;
 
 namespace Common.TelephoneFee.View
 {

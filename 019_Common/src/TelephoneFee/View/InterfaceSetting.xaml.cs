@@ -1,19 +1,15 @@
 using Common.Event;
-using Common.TelephoneFee.TelFee.Callback;
 using Common.TelephoneFee.TelType;
-using Common.TelephoneFee.TelType.base1;
 using Common.TelephoneFee.Util;
 using Common.TelephoneFee.ViewModel;
 using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Common;
-using MELREVIO.Server.NewModel.Time;
 using MELREVIO.Server.NewModel.User;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.TreeView;
 
 namespace Common.TelephoneFee.View
 {

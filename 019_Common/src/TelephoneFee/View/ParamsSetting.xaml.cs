@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Common.TelephoneFee.ViewModel;
-using Common.Event.CustomShowMessage;
 using Common.Event;
 
 namespace Common.TelephoneFee.View

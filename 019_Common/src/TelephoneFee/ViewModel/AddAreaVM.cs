@@ -11,12 +11,9 @@ using Telerik.Windows.Data;
 using Telerik.Windows.Controls.GridView;
 using MELREVIO.Client.Services.Util;
 using MELREVIO.Server.NewModel;
-using MELREVIO.Server.NewModel.Time;
 using Model.UserModels;
-using Model.Util;
 using MELREVIO.Server.Models.Room;
 using System.Windows.Interop;
-using MELREVIO.Server.NewModel.Order;
 
 namespace Common.TelephoneFee.ViewModel
 {

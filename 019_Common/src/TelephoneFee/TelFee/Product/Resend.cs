@@ -1,6 +1,3 @@
-using Common.TelephoneFee.Coding;
-using Common.TelephoneFee.Register;
-using Common.TelephoneFee.TelFee.Access;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;

@@ -11,7 +11,6 @@ using MELREVIO.Server.Models.User;
 using System.Globalization;
 using MELREVIO.Server.Models.Hotel;
 using System.Xml.Serialization;
-using CY.ServiceModel;
 using MELREVIO.Server.NewCommon;
 using System.ServiceModel;
 using ALMERO.SvcModel;
