@@ -2,7 +2,6 @@ using System.ServiceModel;
 using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Models.User;
 using System.ServiceModel.Web;
-using AppModels;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.OTA;
 

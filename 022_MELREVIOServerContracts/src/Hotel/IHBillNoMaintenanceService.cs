@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.NewModel.Admin;
 
 namespace MELREVIO.Server.Contracts.Hotel
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel;
-using MELREVIO.Server.NewModel.Admin;
 
 namespace MELREVIO.Server.Contracts.Hotel
 {

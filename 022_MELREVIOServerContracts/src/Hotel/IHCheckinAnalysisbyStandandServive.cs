@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.NewModel.Admin;
 using MELREVIO.Server.Models.Utils;
 
 namespace MELREVIO.Server.Contracts.Hotel

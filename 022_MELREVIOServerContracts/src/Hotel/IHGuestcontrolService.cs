@@ -3,7 +3,6 @@ using System.ServiceModel;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.NewModel.Admin;
 using MELREVIO.Server.NewModel.Common;
 
 namespace MELREVIO.Server.Contracts.Hotel

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using MELREVIO.Server.Models.Member;
+using ALMERO.SvcModel.Member;
 using System.Collections;
 #endregion
 namespace MELREVIO.Server.Contracts.Member

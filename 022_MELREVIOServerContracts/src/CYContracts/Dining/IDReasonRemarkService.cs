@@ -1,0 +1,24 @@
+// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
+// 调用处：009_ALMEROServices/src/ServiceConnect/SysConnect.cs
+using System.Collections.Generic;
+using System.ServiceModel;
+using ALMERO.SvcModel.Dining;
+
+namespace CY.Contracts.Dining
+{
+    [ServiceContract]
+    public interface IDReasonRemarkService
+    {
+        [OperationContract]
+        string AddReasonRemark(ReasonRemarkModel reasonRemark);
+
+        [OperationContract]
+        bool DeleteReasonRemark(ReasonRemarkModel reasonRemark);
+
+        [OperationContract]
+        string ModifyReasonRemark(ReasonRemarkModel reasonRemark);
+
+        [OperationContract]
+        List<ReasonRemarkModel> SearchReasonRemarkForList(ReasonRemarkModel reasonRemark);
+    }
+}

@@ -1,0 +1,27 @@
+// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
+// 调用处：009_ALMEROServices/src/ServiceConnect/SysConnect.cs
+using System.Collections.Generic;
+using System.ServiceModel;
+using ALMERO.SvcModel.Dining;
+
+namespace CY.Contracts.Dining
+{
+    [ServiceContract]
+    public interface IDTableAreaService
+    {
+        [OperationContract]
+        string AddTableArea(TableAreaModel tableArea);
+
+        [OperationContract]
+        bool DeleteTableArea(TableAreaModel tableArea);
+
+        [OperationContract]
+        string EditTableArea(TableAreaModel tableArea);
+
+        [OperationContract]
+        TableAreaModel SearchTableArea(TableAreaModel tableArea);
+
+        [OperationContract]
+        List<TableAreaModel> SearchTableAreaForList(TableAreaModel tableArea);
+    }
+}

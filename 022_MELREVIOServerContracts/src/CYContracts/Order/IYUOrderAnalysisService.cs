@@ -1,0 +1,54 @@
+// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
+// 调用处：009_ALMEROServices/src/ServiceConnect/ReportConnect.cs
+using System.Collections.Generic;
+using System.ServiceModel;
+using ALMERO.SvcModel.Report;
+
+namespace CY.Contracts.Order
+{
+    [ServiceContract]
+    public interface IYUOrderAnalysisService
+    {
+        [OperationContract]
+        List<OrderAnalysisItemModel> SearchCapitaAnalysisItemModels(OrderAnalysisParamsModel model);
+
+        [OperationContract]
+        List<OrderAnalysisItemModel> SearchCapitaAnalysisItemModelsWithArea(OrderAnalysisParamsModel model);
+
+        [OperationContract]
+        List<AchievementCookDetailModel> SearchCookAchievementDetailModels(AchievementModel query);
+
+        [OperationContract]
+        List<AchievementCookModel> SearchCookAchievementModels(AchievementModel query);
+
+        [OperationContract]
+        List<OrderAnalysisItemModel> SearchPerOrderAnalysisItemModels(OrderAnalysisParamsModel model);
+
+        [OperationContract]
+        List<OrderAnalysisItemModel> SearchPerOrderAnalysisItemModelsWithArea(OrderAnalysisParamsModel model);
+
+        [OperationContract]
+        List<AchievementSalespersonModel> SearchSalespersonAchievementModels(AchievementModel query);
+
+        [OperationContract]
+        List<ASMemberConsumeModel> SearchSalespersonAchivementMemberConsumeModels(AchievementModel query);
+
+        [OperationContract]
+        List<ASRechargeDetailModel> SearchSalespersonAchivementRechargeGiftModels(AchievementModel query);
+
+        [OperationContract]
+        List<ASRechargeDetailModel> SearchSalespersonAchivementRechargeModels(AchievementModel query);
+
+        [OperationContract]
+        List<AchievementWaiterWithDishDetailModel> SearchWaiterAchievementWithDishDetailModels(AchievementModel query);
+
+        [OperationContract]
+        List<AchievementWaiterWithDishModel> SearchWaiterAchievementWithDishModels(AchievementModel query);
+
+        [OperationContract]
+        List<AchievementWaiterWithOrderDetailModel> SearchWaiterAchievementWithOrderDetailModels(AchievementModel query);
+
+        [OperationContract]
+        List<AchievementWaiterWithOrderModel> SearchWaiterAchievementWithOrderModels(AchievementModel query);
+    }
+}

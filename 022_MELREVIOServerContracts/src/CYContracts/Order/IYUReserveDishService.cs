@@ -1,0 +1,21 @@
+// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
+// 调用处：009_ALMEROServices/src/ServiceConnect/FrontConnect.cs
+using System.Collections.Generic;
+using System.ServiceModel;
+using ALMERO.SvcModel.User;
+
+namespace CY.Contracts.Order
+{
+    [ServiceContract]
+    public interface IYUReserveDishService
+    {
+        [OperationContract]
+        bool AddYUReserveDish(YUReserveDish dish);
+
+        [OperationContract]
+        List<YUReserveDish> SearchYUReserveDishForList(YUReserveDish dish);
+
+        [OperationContract]
+        bool UpdateYUReserveDish(YUReserveDish dish);
+    }
+}

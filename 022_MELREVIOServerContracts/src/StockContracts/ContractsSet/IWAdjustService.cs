@@ -1,0 +1,30 @@
+// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
+// 调用处：023_ALMEROStockManage/src/ServiceConnect/StockConnect.cs
+using System.Collections.Generic;
+using System.ServiceModel;
+using MELREVIO.Shared;
+using StockModels.ModelSet;
+using StockModels.PageSplit;
+using StockModels.PrintModel;
+
+namespace StockContracts.ContractsSet
+{
+    [ServiceContract]
+    public interface IWAdjustService
+    {
+        [OperationContract]
+        bool EditAdjust(AdjustModel adjustModel, YWOperateRecordModel operateModel);
+
+        [OperationContract]
+        GoodsAdjustPrintModel GetAdjustInPrintData(long id, string no, string strType, string hotelCode);
+
+        [OperationContract]
+        GoodsAdjustPrintModel GetAdjustPrintData(AdjustModel model, string hotelCode, string userId, StockTypeEnum changeType);
+
+        [OperationContract]
+        ReturnModel SaveAdjustAndDetail(AdjustModel adjustModel, List<AdjustDetailModel> list, int operate_type);
+
+        [OperationContract]
+        Page<AdjustModel> SearchAdjustForPage(AdjustModel adjustModel, PageUtil pageUtil);
+    }
+}

@@ -1,0 +1,28 @@
+// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
+// 调用处：023_ALMEROStockManage/src/ServiceConnect/StockConnect.cs
+using System.Collections.Generic;
+using System.ServiceModel;
+using StockModels.ModelSet;
+using StockModels.PageSplit;
+
+namespace StockContracts.ContractsSet
+{
+    [ServiceContract]
+    public interface IYWEnterWarehouseDetailService
+    {
+        [OperationContract]
+        string AddEnterWarehouseDetail(YWEnterWarehouseDetailModel enterwarehouse);
+
+        [OperationContract]
+        bool DeleteEnterWarehouseDetail(YWEnterWarehouseDetailModel enterwarehouse);
+
+        [OperationContract]
+        List<YWEnterWarehouseDetailModel> SearchEnterWarehouseDetailForList(YWEnterWarehouseDetailModel enterwarehouse);
+
+        [OperationContract]
+        Page<ExpirationWarningModel> SearchExpirationWarningForList(ExpirationWarningModel expirationWarning, PageUtil pageUtil);
+
+        [OperationContract]
+        List<GoodsInPriceChangeModel> SearchInPriceChangeForList(GoodsInPriceChangeModel goodsInPriceChange);
+    }
+}

@@ -1,0 +1,28 @@
+// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
+// 调用处：023_ALMEROStockManage/src/ServiceConnect/StockConnect.cs
+using System.Collections.Generic;
+using System.ServiceModel;
+using StockModels.ModelSet;
+using StockModels.PageSplit;
+
+namespace StockContracts.ContractsSet
+{
+    [ServiceContract]
+    public interface IYWOpentingStockService
+    {
+        [OperationContract]
+        string AddOpentingStock(OpentingStockModel opentingStockModel, List<OpentingStockDetailModel> detailList);
+
+        [OperationContract]
+        string DeleteOpentingStock(OpentingStockModel opentingStockModel);
+
+        [OperationContract]
+        string EditOpentingStock(OpentingStockModel opentingStockModel, List<OpentingStockDetailModel> detailList);
+
+        [OperationContract]
+        List<WarehouseModel> GetOpengtingWarehouseList(OpentingStockModel opentingStockModel, List<WarehouseModel> warehousesList);
+
+        [OperationContract]
+        Page<OpentingStockModel> SearchOpentingStockForList(OpentingStockModel opentingStockModel, PageUtil pageUtil);
+    }
+}
