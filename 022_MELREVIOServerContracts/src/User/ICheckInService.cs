@@ -10,7 +10,6 @@ using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.AlneRia;
 using MELREVIO.Server.NewModel.Common;
 using ALMERO.SvcModel;
-using MELREVIO.Server.NewModel.BussinessModel.Common;
 
 namespace MELREVIO.Server.Contracts.User
 {
