@@ -87,5 +87,58 @@ namespace Model.Common
         /// 公安推送 住客须知 字体
         /// </summary>
         GuestsKnowFont,
+        // 以下键按调用方（003、019、040、053）补在末尾，不改前面各键的值
+        /// <summary>
+        /// 入住标准
+        /// </summary>
+        HStandradList,
+        /// <summary>
+        /// 连锁信息
+        /// </summary>
+        link,
+        /// <summary>
+        /// 连锁门店
+        /// </summary>
+        sites,
+        /// <summary>
+        /// 仓库商品类别
+        /// </summary>
+        WareHouse,
+        /// <summary>
+        /// 营业点
+        /// </summary>
+        salepoint,
+        /// <summary>
+        /// 阿里离线授权标志
+        /// </summary>
+        AuthorizedConfig,
+        /// <summary>
+        /// 性别模板
+        /// </summary>
+        MaleModel,
+        /// <summary>
+        /// 酒店操作员
+        /// </summary>
+        HUser,
+        /// <summary>
+        /// 治安接入配置
+        /// </summary>
+        Access_Security,
+        /// <summary>
+        /// 房态图大小
+        /// </summary>
+        RoomItemSize,
+        /// <summary>
+        /// 房态盘模式（大房态/小房态）
+        /// </summary>
+        RoomStateSize,
+        /// <summary>
+        /// 房态图大小模式
+        /// </summary>
+        太房态模式,
+        /// <summary>
+        /// 安全设置规则
+        /// </summary>
+        规则,
     }
 }

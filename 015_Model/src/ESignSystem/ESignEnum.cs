@@ -9,5 +9,9 @@ namespace Model.ESignSystem
     public enum ESignEnum
     {
         汉王ESP1331 = 1,
+        // 以下成员按调用方（001、050）补写；值接在原有之后且各不相同，调用方取的 ToString() 才是各自的名字
+        XingYi = 2,
+        山石 = 3,
+        HandWrite = 4,
     }
 }

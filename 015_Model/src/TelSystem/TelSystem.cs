@@ -18,5 +18,16 @@ namespace Model.TelSystem
         ThreeCJ= 7,
         C18 = 8,
         Resend = 9,
+        // 以下成员按调用方（019）补写；值接在原有之后且各不相同，调用方取的 ToString() 才是各自的名字
+        淄博 = 10,
+        沈欧 = 11,
+        亚鸿 = 12,
+        亚技术 = 13,
+        第三次集成 = 14,
+        Records = 15,
+        _411 = 16,
+        ASU = 17,
+        ZhongXing = 18,
+        Sihua = 19,
     }
 }
