@@ -75,6 +75,10 @@ namespace SocketBase
             /// </summary>
             ROOM_CHK_OK = 5, 
             /// <summary>
+            /// 修改入住记录（041 Msg2Client 按此转发；取房间段下一个空号）
+            /// </summary>
+            EditCheckInRecord = 6,
+            /// <summary>
             /// 预计到店
             /// </summary>
             AddYd = 11, 
@@ -107,7 +111,11 @@ namespace SocketBase
             /// </summary>
             ClockBox = 24,
 
-            WXOrderClock = 25
+            WXOrderClock = 25,
+            /// <summary>
+            /// 删除行李寄存（041 Msg2Client 按此转发；取提醒段下一个空号）
+            /// </summary>
+            DeleteBaggageCheck = 26
         }
 
 		public enum BizMsgType
