@@ -1,3 +1,4 @@
+using MELREVIO.Server.Models.OTA;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;

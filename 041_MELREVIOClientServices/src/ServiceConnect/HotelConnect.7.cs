@@ -73,14 +73,14 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 (cl => isRecCk ?
                     cl.SearchHMsg(new Server.Hotel.THMsg
                     {
-                        CondStateInequal = (int)THMsg.HMsgState.Handled,
+                        CondStateInequal = (int)Server.Hotel.THMsg.HMsgState.Handled,
                         TargetModule = modulesFlag
                     }).ToList() :
                     cl.SearchHMsg(new Server.Hotel.THMsg
                     {
-                        CondStateInequal = (int)THMsg.HMsgState.Handled,
+                        CondStateInequal = (int)Server.Hotel.THMsg.HMsgState.Handled,
                         TargetModule = modulesFlag,
-                        CondMainInequal = (int)THMsg.isMainHMsg.TheReply
+                        CondMainInequal = (int)Server.Hotel.THMsg.isMainHMsg.TheReply
                     }).ToList());
         }
 
@@ -99,14 +99,14 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 (cl => isRecCk ?
                     cl.SearchHMsg(new Server.Hotel.THMsg
                     {
-                        MsgState = (int)THMsg.HMsgState.Handled,
+                        MsgState = (int)Server.Hotel.THMsg.HMsgState.Handled,
                         TargetModule = modulesFlag
                     }).ToList() :
                     cl.SearchHMsg(new Server.Hotel.THMsg
                     {
-                        MsgState = (int)THMsg.HMsgState.Handled,
+                        MsgState = (int)Server.Hotel.THMsg.HMsgState.Handled,
                         TargetModule = modulesFlag,
-                        CondMainInequal = (int)THMsg.isMainHMsg.TheReply
+                        CondMainInequal = (int)Server.Hotel.THMsg.isMainHMsg.TheReply
                     }).ToList());
         }
 

@@ -55,6 +55,10 @@ namespace MELREVIO.Server.Models.User
 		private System.Nullable<DateTime> _where_out_time;
 		private System.Nullable<DateTime> _where_out_time2;
 		private string _where_condition;
+		private System.Nullable<DateTime> _invoic_time;
+		private string _invoic_shift;
+		private string _invoic_creater;
+		private System.Nullable<Int16> _roomprice_secrecy;
 		#endregion
 
 		#region Properties
@@ -409,6 +413,31 @@ namespace MELREVIO.Server.Models.User
 		{
 			get { return _where_condition; }
 			set { _where_condition = value; RaisePropertyChanged("WhereCondition"); }
+		}
+
+		/// <summary>开票时间、班次、开票人与房价保密：041 从查询结果填入，只作显示</summary>
+		public System.Nullable<DateTime> InvoicTime
+		{
+			get { return _invoic_time; }
+			set { _invoic_time = value; RaisePropertyChanged("InvoicTime"); }
+		}
+
+		public string InvoicShift
+		{
+			get { return _invoic_shift; }
+			set { _invoic_shift = value; RaisePropertyChanged("InvoicShift"); }
+		}
+
+		public string InvoicCreater
+		{
+			get { return _invoic_creater; }
+			set { _invoic_creater = value; RaisePropertyChanged("InvoicCreater"); }
+		}
+
+		public System.Nullable<Int16> RoompriceSecrecy
+		{
+			get { return _roomprice_secrecy; }
+			set { _roomprice_secrecy = value; RaisePropertyChanged("RoompriceSecrecy"); }
 		}
 
 		public bool IsChanged

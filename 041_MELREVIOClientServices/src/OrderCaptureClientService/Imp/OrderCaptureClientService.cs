@@ -1,5 +1,6 @@
 using MELREVIO.Server.Contracts.Common;
 using MELREVIO.Server.Models;
+using MELREVIO.Server.Models.OTA;
 using MELREVIO.Shared.ServiceInvoke;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using MELREVIO.Client.Services.OrderCaptureClientService.Imp;
+using MELREVIO.Client.Services.ServiceConnect;
+using MELREVIO.Server.Models.OTA;
+using MELREVIO.Server.Models.User;
+using Xunit;
+
+namespace ClientServices.Tests
+{
+    /// <summary>订单捕获转发、按电话查客史订单的住店区间文字</summary>
+    public class OrderAndHistoryTests
+    {
+        [Fact]
+        public void OrderCapture_EmptyBatchIsAnsweredLocallyAndOrdersAreForwarded()
+        {
+            var host = LocalHost.Open(typeof(OrderCaptureServiceHost), typeof(IOrderCaptureServiceHost), "IOrderCaptureService");
+            try
+            {
+                OrderCaptureServiceHost.Calls.Clear();
+                var service = new OrderCaptureClientService();
+
+                Assert.Equal("没有订单信息", service.SaveByCatchOTAOrder(null));
+                Assert.Equal("没有订单信息", service.SaveByCatchOTAOrder(new List<MeiTuanModel>()));
+                Assert.Empty(OrderCaptureServiceHost.Calls);
+
+                Assert.Equal("已保存2", service.SaveByCatchOTAOrder(new List<MeiTuanModel> { new MeiTuanModel(), new MeiTuanModel() }));
+                Assert.Equal(new[] { 2 }, OrderCaptureServiceHost.Calls);
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void HistoryByPhone_WritesTheStayAsDateRangeAndFailsOnAnOpenStay()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            var host = LocalHost.Open(typeof(UHistoryOrderServiceHost), typeof(IUHistoryOrderServiceHost), "IUHistoryOrderService");
+            try
+            {
+                UHistoryOrderServiceHost.Reply = new List<TUHistoryOrderByPhone>
+                {
+                    new TUHistoryOrderByPhone { CheckIntime = new DateTime(2026, 12, 1, 14, 0, 0), Duecheckouttime = new DateTime(2026, 12, 3, 12, 0, 0), Time = "server" }
+                };
+                var orders = UserConnect.SearchUHistoryOrderByPhone(new TUHistoryOrderByPhone());
+                Assert.Equal("2026/12/01-2026/12/03", orders.Single().Time);
+
+                // 未填预离时间的记录无法写出区间，异常原样抛出
+                UHistoryOrderServiceHost.Reply = new List<TUHistoryOrderByPhone>
+                {
+                    new TUHistoryOrderByPhone { CheckIntime = new DateTime(2026, 12, 1) }
+                };
+                Assert.Throws<InvalidOperationException>(() => UserConnect.SearchUHistoryOrderByPhone(new TUHistoryOrderByPhone()));
+            }
+            finally
+            {
+                host.Close();
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+    }
+}

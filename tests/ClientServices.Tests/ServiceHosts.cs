@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using MELREVIO.Server.Models.OTA;
+using MELREVIO.Server.Models.User;
+using Xunit;
+
+// 各测试在同一端口开宿主，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ClientServices.Tests
+{
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18741 开宿主（basicHttpBinding）</summary>
+    internal static class LocalHost
+    {
+        public static ServiceHost Open(Type service, Type contract, string path)
+        {
+            var host = new ServiceHost(service, new Uri("http://127.0.0.1:18741/"));
+            host.AddServiceEndpoint(contract, new BasicHttpBinding(), path);
+            host.Open();
+            return host;
+        }
+    }
+
+    /// <summary>本机宿主上的 IOrderCaptureService（契约名同客户端契约），记下收到的订单数</summary>
+    [ServiceContract(Name = "IOrderCaptureService")]
+    public interface IOrderCaptureServiceHost
+    {
+        [OperationContract]
+        string SaveByCatchOTAOrder(List<MeiTuanModel> models);
+    }
+
+    public class OrderCaptureServiceHost : IOrderCaptureServiceHost
+    {
+        public static readonly List<int> Calls = new List<int>();
+
+        public string SaveByCatchOTAOrder(List<MeiTuanModel> models)
+        {
+            Calls.Add(models.Count);
+            return "已保存" + models.Count;
+        }
+    }
+
+    /// <summary>本机宿主上的 IUHistoryOrderService，只实现按电话查客史订单</summary>
+    [ServiceContract(Name = "IUHistoryOrderService")]
+    public interface IUHistoryOrderServiceHost
+    {
+        [OperationContract]
+        List<TUHistoryOrderByPhone> SearchUHistoryOrderByPhone(TUHistoryOrderByPhone uHistoryOrder);
+    }
+
+    public class UHistoryOrderServiceHost : IUHistoryOrderServiceHost
+    {
+        public static List<TUHistoryOrderByPhone> Reply = new List<TUHistoryOrderByPhone>();
+
+        public List<TUHistoryOrderByPhone> SearchUHistoryOrderByPhone(TUHistoryOrderByPhone uHistoryOrder)
+        {
+            return Reply;
+        }
+    }
+}
