@@ -9,7 +9,6 @@ using System.Windows.Media.Imaging;
 using MELREVIO.Server.Models.Hotel;
 using Model;
 using Model.Common;
-using Telerik.Windows.Controls;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.User;
 

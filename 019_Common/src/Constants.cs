@@ -713,6 +713,16 @@ namespace Common
 
         public static string YYXM_JS_YJ_WxAuth = "YW-JS-YJ-WxYSQ";
 
+        // 按调用方补写：BillPrintVisibilityConverter 在 switch 里按这些编码判断，须为常量；编码同上面的 YYXM_JS_* 与各模块所用
+        public const string YW_JS_YJ_XJ = "YW-JS-YJ-XJ";
+        public const string YW_JS_YJ_YHK = "YW-JS-YJ-YHK";
+        public const string YW_JS_YJ_WXinPay = "YW-JS-YJ-WXinPay";
+        public const string YW_JS_YJ_AliPay = "YW-JS-YJ-AliPay";
+        public const string YW_JS_SK_WXinPay = "YW-JS-SK-WXinPay";
+        public const string YW_JS_SK_AliPay = "YW-JS-SK-AliPay";
+        public const string YW_JS_TK_WeChatPay = "YW-JS-TK-WeChatPay";
+        public const string YW_JS_TK_AliPay = "YW-JS-TK-AliPay";
+
         /// <summary>
         /// 收入分类
         /// </summary>

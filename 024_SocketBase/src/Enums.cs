@@ -27,7 +27,11 @@ namespace SocketBase
             Other,
             QuA,
             OfficalWeb,
-            CenterYd
+            CenterYd,
+            // 以下由客户端自己发出（019 MessageEx、053 房态图），接在已有值之后
+            当前机器,
+            Returned,
+            FrontDesk
         }
 
         /// <summary>

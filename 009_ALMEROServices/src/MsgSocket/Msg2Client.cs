@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight.Messaging;
 using log4net;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using SocketClient;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 using SocketClient;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 
 namespace ALMERO.Services.MsgSocket
 {
@@ -22,7 +22,7 @@ namespace ALMERO.Services.MsgSocket
             MessageHandle mh = new MessageHandle
             {
                 MsgId = nm.MsgId,
-                MsgState = (byte)MessageState.Read,
+                MsgState = (byte)MsgState.Handled,
                 SecondType = (int)nm.SecondType,
             };
             byte[] data = SocketObjectExt<MessageHandle>.ObjectToBytes(mh);

@@ -1,6 +1,6 @@
 using log4net;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using SocketClient;
 using SuperSocket.ClientEngine;
 using System;

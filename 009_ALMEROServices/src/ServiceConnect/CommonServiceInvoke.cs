@@ -1,28 +1,11 @@
 using System;
 using System.ServiceModel;
 using ALMERO.Common;
-using ALMERO.Contracts.Dining;
 using ALMERO.SvcModel.Dining;
-using ALMERO.Contracts.DailyWork;
-using ALMERO.SvcModel.DailyWork;
-using ALMERO.Contracts.Unit;
-using ALMERO.SvcModel.Access;
 using ALMERO.SvcModel.Hotel;
-using ALMERO.Contracts.Hotel;
-using ALMERO.SvcModel.Purchases;
-using ALMERO.Contracts.Purchases;
-using ALMERO.SvcModel.Store;
-using ALMERO.SvcModel.System;
 
-using ALMERO.Contracts.System;
 using ALMERO.SvcModel.User;
-using ALMERO.SvcModel.Unit;
 using ALMERO.SvcModel.PageSplit;
-using ALMERO.Contracts.User;
-using ALMERO.Contracts.Store;
-using ALMERO.Contracts.Stock;
-using ALMERO.SvcModel.Account;
-using ALMERO.Contracts.Account;
 
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Models.Hotel;
@@ -32,19 +15,8 @@ using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Contracts.Room;
 using MELREVIO.Server.Contracts.Member;
 using ALMERO.SvcModel.Member;
-using ALMERO.Contracts.Member;
 using MELREVIO.Server.Models.Utils;
-using ALMERO.Contracts.UpdateHotel;
-using ALMERO.SvcModel.UpdateHotel;
-using MELREVIO.Server.Contracts.GManage;
-using MELREVIO.Server.NewModel.GManage;
-using StockModels.StockMG;
-using StockContracts.StockMG;
-using StockModels.StockSearch;
-using StockContracts.StockSearch;
-using ALMERO.Contracts.Base;
 using MELREVIO.Server.NewModel.User;
-using StockContracts.Redis;
 using MELREVIO.Server.NewModel.Hotel;
 
 namespace ALMERO.Services.ServiceConnect

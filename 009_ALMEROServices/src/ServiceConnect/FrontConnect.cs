@@ -17,7 +17,6 @@ using ALMERO.SvcModel.User;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewServices;
 using MELREVIO.Shared.Utils;
 using Print.Contracts.PrintContracts;
 using ALMERO.SvcModel.Hotel;

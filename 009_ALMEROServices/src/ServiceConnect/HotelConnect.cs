@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using ALMERO.Common;
-using ALMERO.Contracts.Hotel;
+using CY.Contracts.Hotel;
+using CY.Contracts.Order;
+using CY.Contracts.Dining;
 using ALMERO.SvcModel.Hotel;
 using MELREVIO.Shared.Utils;
-using ALMERO.Contracts.Room;
-using ALMERO.SvcModel.Room;
 using ALMERO.SvcModel.PageSplit;
-using ALMERO.Contracts.Member;
-using ALMERO.Contracts.Cache;
+using CY.Contracts.Member;
 using ALMERO.SvcModel.Member;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Contracts.User;
@@ -18,35 +17,17 @@ using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Contracts.Room;
 using MELREVIO.Server.Contracts.Hotel;
 using ALMERO.SvcModel.User;
-using ALMERO.Contracts.User;
-using MELREVIO.Server.Contracts.Bill;
-using ALMERO.Contracts.System;
-using ALMERO.Contracts.UpdateHotel;
-using ALMERO.SvcModel.UpdateHotel;
-using ALMERO.Contracts.Account;
-using ALMERO.SvcModel.Account;
-using ALMERO.SvcModel.RedisCache;
+using CY.Contracts.User;
+using CY.Contracts.Account;
 using MELREVIO.Server.Contracts.Member;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.NewModel.User;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewModel.GManage;
-using MELREVIO.Server.Models.GManage;
-using StockModels.Order;
-
-using StockContracts.StockMG;
-
-using StockContracts.StockSearch;
 
 
-using StockModels.StockSearch;
+
+
 using GalaSoft.MvvmLight.Messaging;
-using ALMERO.Contracts.Base;
-using StockContracts.Redis;
-using MELREVIO.Server.NewModel.Check;
-using MELREVIO.Server.Models.Stock;
-using MELREVIO.Server.NewModel.Stock;
-using ALMERO.Common.Helper;
 
 namespace ALMERO.Services.ServiceConnect
 {
@@ -344,7 +325,7 @@ namespace ALMERO.Services.ServiceConnect
             {
                 HotelCode = user.HotelCode,
                 SiteCode = user.SiteCode,
-                CondStateInequal = (int)MsgStatusType.Handled,
+                CondStateInequal = (int)SocketBase.Enums.MsgState.Handled,
                 TargetModule = modulesFlag,
          
                 BeginTime= DateTime.Now.Date,
@@ -360,7 +341,7 @@ namespace ALMERO.Services.ServiceConnect
             {
                 HotelCode = user.HotelCode,
                 SiteCode = user.SiteCode,
-                MsgState = (int)MsgStatusType.Handled,
+                MsgState = (int)SocketBase.Enums.MsgState.Handled,
                 TargetModule = modulesFlag,
             }));
         }

@@ -1,6 +1,6 @@
 namespace ALMERO.Services.ServiceConnect
 {
-    using ALMERO.Contracts.Update;
+    using CY.Contracts.Update;
     using ALMERO.SvcModel.Update;
     using System;
     using System.Diagnostics;

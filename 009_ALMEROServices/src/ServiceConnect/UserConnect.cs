@@ -1,16 +1,13 @@
 using ALMERO.Common;
 
-using ALMERO.Contracts.Dining;
-using ALMERO.Contracts.User;
+using CY.Contracts.Dining;
+using CY.Contracts.User;
 using ALMERO.SvcModel.PageSplit;
-using ALMERO.Contracts.Core;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using ALMERO.SvcModel.User;
-using ALMERO.SvcModel.Core;
-using ALMERO.SvcModel.Bill;
 using MELREVIO.Server.Contracts.User;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Shared.Utils;

@@ -1,5 +1,6 @@
 using GalaSoft.MvvmLight.Command;
 using MELREVIO.CommonBusiness.Model;
+using Model.UserModels;
 using MELREVIO.CommonBusiness.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Shared;

@@ -1,9 +1,7 @@
-using MELREVIO.Client.Services.ServiceBusiness.UserService;
 using Model.UserModels;
 using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Windows;
-using Telerik.Windows.Controls;
 
 namespace Common.Utils
 {

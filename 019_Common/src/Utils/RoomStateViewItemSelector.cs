@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Telerik.Windows.Controls;
 using Model;
 using Model.Common;
 namespace Common.Utils

@@ -2,7 +2,6 @@ using Common.Command;
 using System.Windows;
 using System.Windows.Controls;
 using Common.ViewModel;
-using Telerik.Windows.Controls;
 
 namespace Common.View
 {

@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight;
 using System.Runtime.CompilerServices;
 using log4net;
 using Microsoft.Practices.Prism.Events;
-using Telerik.Windows.Controls;
 using System.Windows;
 
 namespace Common.ViewModelBase

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Helper;
 
 namespace MELREVIO.CommonWindows.Model
 {

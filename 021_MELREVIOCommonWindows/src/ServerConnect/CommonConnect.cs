@@ -8,32 +8,21 @@ using StockModels.ModelSet;
 using StockContracts.ContractsSet;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Server.Models.User;
-using ALMERO.SvcModel.Contract;
 using CY.Contracts.Member;
 using MELREVIO.Server.Models.Member;
 using CY.Contracts.User;
 using ALMERO.SvcModel.Member;
 using MELREVIO.Server.Contracts.User;
-using MELREVIO.Shared.StockEntity;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Contracts.Hotel;
-using StockModels.SystemService;
 using ALMERO.SvcModel.Marketing;
 using CY.Contracts.Marketing;
-using ALMERO.SvcModel.Pms;
 using CY.Contracts.Dining;
 using ALMERO.SvcModel.Dining;
 using MELREVIO.Shared;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
-using MELREVIO.Shared.Session;
-using ALMERO.SvcModel.RateControl;
-using CY.Contracts.Task;
-using ALMERO.SvcModel.Task;
-using MELREVIO.Server.Models.Print;
-using MELREVIO.Server.Contracts.Print;
 using CY.Contracts;
-using ALMERO.Common.Models;
 
 namespace MELREVIO.CommonWindows.ServerConnect
 {
@@ -162,7 +151,7 @@ namespace MELREVIO.CommonWindows.ServerConnect
         /// <param name="model"></param>
         /// <param name="pageUtil"></param>
         /// <returns></returns>
-        public static DataPage<YMCouponManagement> SearchCouponManagementForPage(YMCouponManagement model, PageUtil pageUtil)
+        public static DataPage<YMCouponManagement> SearchCouponManagementForPage(YMCouponManagement model, PageUtil pageUtil = null)
         {
             DataPage<YMCouponManagement> page = new DataPage<YMCouponManagement>();
 

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using MELREVIO.CommonWindows.ServerConnect;
-using MELREVIO.CommonWindows.Util;
 using MELREVIO.Shared;
 using MELREVIO.Shared.UserCommon;
 using ALMERO.SvcModel.User;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.CommonWindows.ServerConnect;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.CommonWindows.Model;
 using MELREVIO.CommonWindows.ServerConnect;
 using MELREVIO.Shared.BaseModel;

@@ -1,4 +1,3 @@
-using StockContracts.LocalServiceInterface;
 using StockModels;
 using StockModels.ModelSet;
 using MELREVIO.Shared.UserCommon;
@@ -10,9 +9,6 @@ using System.Linq;
 using System;
 using MELREVIO.Server.Models;
 using StockContracts;
-using StockModels.Results;
-using StockModels.ModelBases;
-using MELREVIO.Server.Contracts.ServiceInterface;
 using CY.Contracts;
 using System.Windows;
 using MELREVIO.CommonWindows.ServerConnect;

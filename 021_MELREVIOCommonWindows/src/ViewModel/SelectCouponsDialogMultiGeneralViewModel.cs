@@ -1,6 +1,7 @@
-using MELREVIO.Controls.CustomControls.MultiSelector;
-using MELREVIO.Controls.CustomControls.SelectorBase;
+using static MELREVIO.Controls.CustomControls.MultiSelector;
+using static MELREVIO.Controls.CustomControls.SelectorBase;
 using MELREVIO.Controls.NotificationShowMessage;
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,8 +10,8 @@ namespace MELREVIO.CommonWindows.ViewModel
     using System.Reflection;
 
     using MELREVIO.CommonWindows.ServerConnect;
-    using MELREVIO.Controls.CustomControls.MultiSelector;
-    using MELREVIO.Controls.CustomControls.MultiSelectorWithToggle;
+    using static MELREVIO.Controls.CustomControls.MultiSelector;
+    using static MELREVIO.Controls.CustomControls.MultiSelectorWithToggle;
     using MELREVIO.Controls.NotificationShowMessage;
 
     using GalaSoft.MvvmLight.Command;

@@ -8,7 +8,7 @@ namespace MELREVIO.CommonWindows.ViewModel
 
     using MELREVIO.CommonWindows.ServerConnect;
     using MELREVIO.CommonWindows.View;
-    using MELREVIO.Controls.CustomControls.SelectorBase;
+    using static MELREVIO.Controls.CustomControls.SelectorBase;
     using MELREVIO.Controls.NotificationShowMessage;
 
     using GalaSoft.MvvmLight.Command;

@@ -14,11 +14,10 @@ namespace MELREVIO.CommonWindows.ViewModel
     using MELREVIO.CommonWindows.ServerConnect;
     using MELREVIO.CommonWindows.View;
     using MELREVIO.Controls.NotificationShowMessage;
-    using MELREVIO.Server.Models.MarketingMgr;
-    using MELREVIO.Server.Models.UserMgr;
     using MELREVIO.Shared.BaseModel;
 
     using GalaSoft.MvvmLight.Command;
+    using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
     using GalaSoft.MvvmLight.Messaging;
 
     using MELREVIO.Shared.Utils;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using MELREVIO.CommonWindows.Model;
-using MELREVIO.Server.Models.MarketingMgr;
-using MELREVIO.Server.Models.UserMgr;
 using MELREVIO.Shared.BaseModel;
 
 namespace MELREVIO.CommonWindows.ViewModel

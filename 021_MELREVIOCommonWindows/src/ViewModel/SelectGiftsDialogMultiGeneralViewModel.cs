@@ -4,9 +4,9 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using System.Collections;
 using ALMERO.SvcModel.Marketing;
-using MELREVIO.Controls.CustomControls.MultiSelector;
+using static MELREVIO.Controls.CustomControls.MultiSelector;
 using System.Linq.Expressions;
-using MELREVIO.Controls.CustomControls.SelectorBase;
+using static MELREVIO.Controls.CustomControls.SelectorBase;
 using MELREVIO.Controls.NotificationShowMessage;
 
 namespace MELREVIO.CommonWindows.ViewModel

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using System.Linq.Expressions;
-using MELREVIO.Controls.CustomControls.SelectorBase;
+using static MELREVIO.Controls.CustomControls.SelectorBase;
 using ALMERO.SvcModel.Marketing;
 using MELREVIO.Shared.Utils;
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows.ServerConnect;
 using MELREVIO.CommonWindows.View;

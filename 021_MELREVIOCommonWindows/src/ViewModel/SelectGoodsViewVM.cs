@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using ALMERO.SvcModel.Base;
 using GalaSoft.MvvmLight.Command;
 using MELREVIO.CommonWindows.ServerConnect;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Utils;
 using StockModels.ModelSet;
 using StockModels.PageSplit;
-using StockModels.SystemSet;
 using MELREVIO.Shared.UserCommon;
 
 namespace MELREVIO.CommonWindows.ViewModel

@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight.Command;
 using System.Collections.ObjectModel;
 using MELREVIO.Shared.BaseModel;
 using ALMERO.SvcModel.Member;
-using ALMERO.SvcModel.Common;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 

@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows.ServerConnect;
 using MELREVIO.CommonWindows.View;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.Utils;
+using PageUtil = MELREVIO.Server.Models.Utils.PageUtil;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Utils;
 

@@ -1640,7 +1640,7 @@ namespace Common.InterfaceFile.DoorLock
             LockMobileSystemByMeiTuan setilmsModel = MELREVIO.Client.Services.ServiceConnect.HotelConnect.GetLockMSystemByMeiTuan(setilms);
             if (setilmsModel.IsOpen)
             {
-                if (setilmsModel.TypeName == LockMobileEnum.jwm.ToString())
+                if (setilmsModel.TypeName == Model.LockMSystem.LockMobileEnum.jwm.ToString())
                 {
                     isJMM = true;
                 }

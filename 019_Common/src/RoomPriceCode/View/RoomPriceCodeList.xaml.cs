@@ -73,7 +73,7 @@ namespace Common.RoomPriceCode.View
             {
                 // Invoke on the UI dispatcher; from a click handler this runs synchronously on the
                 // same thread.
-                App.Current.Dispatcher.Invoke(new Action(() =>
+                Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs()
                     {
@@ -224,7 +224,7 @@ namespace Common.RoomPriceCode.View
             }
             else
             {
-                App.Current.Dispatcher.Invoke(new Action(() =>
+                Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs()
                     {

@@ -7,7 +7,6 @@ using System.Linq;
 using Common.RoomPriceCode.BaseClass;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Client.Services.ServicesUtils;
 using System.Windows;
 using Common.Event;
 using MELREVIO.Client.Services;

@@ -11,9 +11,7 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Client.Services;
-using MELREVIO.Client.Services.Services.Hotel;
 using Common.ViewModelBase;
-using MELREVIO.Client.Services.Services.Users;
 using MELREVIO.Server.Models.Utils;
 
 namespace Common.RoomPriceCode.ViewModel
@@ -90,7 +88,7 @@ namespace Common.RoomPriceCode.ViewModel
             };
             // Each row comes back as a Hashtable keyed by column name; keys not listed below are
             // ignored.
-            ArrayList ret = ServiceConnect.HotelConnect.SelectTHRoomForwardPriceByRoomType(ref param);
+            System.Collections.Generic.List<Hashtable> ret = ServiceConnect.HotelConnect.SelectTHRoomForwardPriceByRoomType(ref param);
 
             // Every Hashtable in ret is cast, so any other element type throws
             // InvalidCastException.

@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Data;
 
-namespace Common.TelephoneFee.Convert
+// 命名空间不叫 Common.TelephoneFee.Convert：那样 Common.TelephoneFee 下各文件里的 Convert.ToInt32 等会找到这个命名空间而不是 System.Convert
+namespace Common.TelephoneFee
 {
     /// <summary>
     /// Turns an eight-digit period string into "HH:MM-HH:MM", e.g. "08301730" becomes

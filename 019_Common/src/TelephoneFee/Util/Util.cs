@@ -11,7 +11,7 @@ namespace Common.TelephoneFee.Util
         /// Formats seconds as HH:mm:ss, e.g. 3725 gives "01:02:05". Zero or less gives "00:00:00";
         /// hours are not capped at 24.
         /// </summary>
-        public static string getTimeBySeconds(int seconds)
+        public static string getTimeBySeconds(this int seconds)
         {
             //秒
             int SECONDS = 60;

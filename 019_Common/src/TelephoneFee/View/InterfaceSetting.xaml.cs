@@ -9,7 +9,6 @@ using MELREVIO.Server.NewModel.User;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Telerik.Windows.Controls;
 
 namespace Common.TelephoneFee.View
 {

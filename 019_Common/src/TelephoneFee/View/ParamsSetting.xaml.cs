@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Common.TelephoneFee.ViewModel;
 using Common.Event;
+using static Common.Event.CustomShowMessage;
 
 namespace Common.TelephoneFee.View
 {

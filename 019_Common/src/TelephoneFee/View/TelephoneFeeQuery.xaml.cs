@@ -4,8 +4,6 @@ using Common.TelephoneFee.ViewModel;
 using Model.UserModels;
 using System.Windows;
 using System.Windows.Controls;
-using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.GridView;
 
 namespace Common.TelephoneFee.View
 {

@@ -13,7 +13,6 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
-using Telerik.Windows.Controls;
 
 namespace Common.TelephoneFee.TelFee.Product
 {

@@ -1,0 +1,57 @@
+// 补写（代用）：首次提交缺少会员卡免密支付判断。006 ReceiptVM/ReceiptViewModel、027 BrushMemCardVM、
+// 044 SettleReceiptVM 在会员卡支付前调用 IsNoPwdPay：返回 false 时弹 VerifyPasswordWindow 验证密码，
+// isAlert 为 true 时先提示“会员卡单次支付超过限额,需要密码验证”。
+// 免密限额存放在哪里（系统参数或会员类型设置）首次提交里没有出处，所以这里不知道任何限额：
+// 一律返回 false、isAlert 为 false，即每次都按原有流程验证密码。
+// platform 取值同 StockUsers.BusinessSource：1 前台（酒店），2 餐饮（044 直接传 BusinessSource，006 传 1）。
+namespace MELREVIO.CommonBusiness.Model
+{
+    /// <summary>
+    /// 会员卡免密支付
+    /// </summary>
+    public class MemberNoPwdPayment
+    {
+        /// <summary>
+        /// 本次金额是否可免密支付
+        /// </summary>
+        /// <param name="money">支付金额</param>
+        /// <param name="platform">支付平台（1 前台，2 餐饮）</param>
+        /// <param name="isAlert">是否因超过单次免密限额而需要密码</param>
+        /// <param name="hotelCode">酒店编码</param>
+        /// <param name="siteCode">门店编码</param>
+        /// <returns>true 免密</returns>
+        public static bool IsNoPwdPay(decimal money, short platform, out bool isAlert, string hotelCode, string siteCode)
+        {
+            isAlert = false;
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// 免密支付平台
+    /// </summary>
+    public enum MemberNoPwdPaymentEnum : short
+    {
+        /// <summary>
+        /// 餐饮收银
+        /// </summary>
+        HubPayment = 2
+    }
+
+    /// <summary>
+    /// 会员密码支付
+    /// </summary>
+    public class MemberPwdPayment
+    {
+        /// <summary>
+        /// 支付方式
+        /// </summary>
+        public enum WechatPayType : short
+        {
+            /// <summary>
+            /// 线下消费（前台）
+            /// </summary>
+            OfflineConsumption = 1
+        }
+    }
+}
