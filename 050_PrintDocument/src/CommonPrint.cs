@@ -8,14 +8,12 @@ using PrintDocument.DocumentRenderer;
 using PrintDocument.PrintModel;
 using System.Windows.Controls;
 using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
-using PrintDocument.PrintDemo;
 using MELREVIO.Server.Models.Hotel;
 using Common.ShowWindow;
 using Common;
 using Common.Event;
 using System.Windows.Threading;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
-using PrintDocument.PrintDemo.NEW;
 
 namespace PrintDocument
 {
@@ -137,7 +135,9 @@ namespace PrintDocument
             
             if (PrintType == 1)
             {
-                new PreviewWindow(printDocStr, pringModel, renderer).ShowDialog();
+                var previewWindow = new PreviewWindowNew();
+                previewWindow.Innit(printDocStr, pringModel, renderer);
+                previewWindow.ShowDialog();
             }
             else
             {
@@ -145,7 +145,7 @@ namespace PrintDocument
                 {
                     // Rendered up front so the same document can be handed to the direct-print
                     // path below.
-                    FlowDocument wDoc = PrintPreviewWindow.LoadDocumentAndRender(printDocStr, pringModel, renderer);
+                    FlowDocument wDoc = PrintPreviewWindowNew.LoadDocumentAndRender(printDocStr, pringModel, renderer);
 
                     // FirstOrDefault().FirstValue throws when the server holds no PRINTYL row, so
                     // that constant must exist.
@@ -153,7 +153,7 @@ namespace PrintDocument
                     //预览打印
                     if (ishs == "1")
                     {
-                        new PrintPreviewWindow(printDocStr, pringModel, renderer).ShowDialog();
+                        new PrintPreviewWindowNew(printDocStr, pringModel, renderer).ShowDialog();
                     }
                     else if (ishs == "0")
                     {

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using MELREVIO.Client.Services;
+using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
 using StockModels.PrintModel;
 using Common;

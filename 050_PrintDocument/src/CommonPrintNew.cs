@@ -2,12 +2,11 @@ using Common;
 using Common.ShowWindow;
 using Model.ESignSystem;
 using MELREVIO.Client.Services;
-using MELREVIO.Client.Services.ServiceClient.Hotel;
+using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using PrintDocument.DocumentRenderer;
-using PrintDocument.PreviewWindow;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +16,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Threading;
-using PrintPreviewWindowNew = PrintDocument.PreviewWindow.PrintPreviewWindowNew;
+using ESignEnum = Model.ESignSystem.ESignEnum;
 
 namespace PrintDocument
 {
@@ -222,7 +221,7 @@ namespace PrintDocument
                         // The serial number must be assigned before rendering so that it appears
                         // on the printed document.
                         SaveSerialNo(data);
-                        FlowDocument document = PrintPreviewWindow.LoadDocumentAndRender(docName, data, renderer);
+                        FlowDocument document = PrintPreviewWindowNew.LoadDocumentAndRender(docName, data, renderer);
                         // Printing is deferred to ApplicationIdle so the current UI work finishes
                         // first. The job name is the current timestamp.
                         Dispatcher.CurrentDispatcher.BeginInvoke(
@@ -305,7 +304,7 @@ namespace PrintDocument
                         // Serial numbers come from the document type, so a deposit slip gets a
                         // deposit number here unless InvoiceNo was already set.
                         SaveSerialNo(data);
-                        FlowDocument document = PrintPreviewWindow.LoadDocumentAndRender(docName, data, renderer);
+                        FlowDocument document = PrintPreviewWindowNew.LoadDocumentAndRender(docName, data, renderer);
                         Dispatcher.CurrentDispatcher.BeginInvoke(
                             new Action<PrintDialog, DocumentPaginator>((_pdlg, _paginator) =>
                             {
@@ -380,7 +379,7 @@ namespace PrintDocument
                         pdlg.PrintTicket.CopyCount = Convert.ToInt32(LocalConfigProperties.GetBillCopies());
 
                         SaveSerialNo(data);
-                        FlowDocument document = PrintPreviewWindow.LoadDocumentAndRender(docName, data, renderer);
+                        FlowDocument document = PrintPreviewWindowNew.LoadDocumentAndRender(docName, data, renderer);
                         Dispatcher.CurrentDispatcher.BeginInvoke(
                             new Action<PrintDialog, DocumentPaginator>((_pdlg, _paginator) =>
                             {

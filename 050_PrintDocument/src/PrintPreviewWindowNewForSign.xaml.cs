@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Telerik.Windows.Controls;
 using System.IO.Packaging;
 using System.IO;
 using System.Windows.Xps.Packaging;

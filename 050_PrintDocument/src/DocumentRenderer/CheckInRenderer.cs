@@ -4,6 +4,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Documents;
 using Common;
 using MELREVIO.Client.Services;
+using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using Common;
 using MELREVIO.Client.Services;
+using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using MELREVIO.Shared.Utils;

@@ -3,13 +3,12 @@ using System.Windows.Documents;
 using System;
 using System.Collections.Generic;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
-using Telerik.Windows.Controls.DragDrop;
 using System.Linq;
 using Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Client.Services;
+using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Utils;
-using AxHWPENSIGNLib;
 namespace PrintDocument.DocumentRenderer
 {
     public class DetailBillRendererNew : IDocumentRenderer

@@ -9,6 +9,7 @@ using PrintDocument.PrintModel;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using log4net;
 using MELREVIO.Client.Services;
+using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
 
 namespace PrintDocument.DocumentRenderer

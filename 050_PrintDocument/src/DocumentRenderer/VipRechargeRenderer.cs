@@ -1,6 +1,5 @@
 using System;
 using Common;
-using MELREVIO.Server.Models.Hotel.Vip;
 using MELREVIO.Server.NewModel;
 using System.Windows;
 using System.Windows.Controls;

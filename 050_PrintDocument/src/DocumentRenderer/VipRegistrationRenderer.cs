@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Documents;
 using PrintDocument.PrintModel;
-using MELREVIO.Server.Models.Hotel.Vip;
 using log4net;
 
 namespace PrintDocument.DocumentRenderer
