@@ -154,7 +154,12 @@ namespace SocketBase
             KC = 23,
             FW = 24,
             CW = 25,
-            FG = 26
+            FG = 26,
+            // 009 Msg2Client 只转发 Basic 到 PMS 之间的模块号，027 以 AshcanManage、消息中心 为消息令牌；取未用的号
+            Basic = 20,
+            AshcanManage = 27,
+            消息中心 = 28,
+            PMS = 29
         }
 
         /// <summary>
