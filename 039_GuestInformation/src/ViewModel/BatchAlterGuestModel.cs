@@ -7,7 +7,7 @@ using Model;
 using Model.Common;
 using Common;
 using Common.Event;
-using Common.InterfaceFile;
+using ID = Common.InterfaceFile.ID;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;
 using GuestInformation.ViewModel;

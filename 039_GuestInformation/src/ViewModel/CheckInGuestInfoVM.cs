@@ -1,5 +1,4 @@
 using Common;
-using Common.Constants;
 using Common.Event;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.User;

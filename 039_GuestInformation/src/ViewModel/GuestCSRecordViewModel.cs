@@ -1,7 +1,6 @@
 using Common.ViewModelBase;
 using Common.Event;
 using ALMERO.SvcModel;
-using ALMERO.SvcModel.BussinessModel;
 using Model;
 using Model.Common;
 using System.Collections.Generic;
@@ -11,14 +10,10 @@ using System.Linq;
 using System.Windows.Input;
 using MELREVIO.Server.Models.Utils;
 using Common;
-using ALMERO.SvcModel.ParamModel;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel;
-using MELREVIO.Shared.ModelClass;
-using MELREVIO.Server.Models.Ordering.Order;
 using Microsoft.Practices.Prism.Commands;
-using GuestInformation.ViewModel.ResultModel;
 namespace GuestInformation.ViewModel
 {
     public class GuestCSRecordViewModel : BaseViewModel

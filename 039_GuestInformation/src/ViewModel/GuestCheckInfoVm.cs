@@ -1,5 +1,4 @@
 using Common;
-using Common.Constants;
 using Common.Event;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
@@ -13,10 +12,7 @@ using System.Linq;
 using System.Windows.Input;
 using System.Collections;
 using System.Collections.ObjectModel;
-using MELREVIO.Server.NewModel.RoomMan;
 using System.Collections.Generic;
-using MELREVIO.Server.NewModel.Admins;
-using Model.Hotel;
 
 namespace GuestInformation.ViewModel
 {

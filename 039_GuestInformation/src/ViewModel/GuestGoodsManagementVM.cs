@@ -9,7 +9,6 @@ using Microsoft.Practices.Prism.Commands;
 using Model.UserModels;
 using MELREVIO.Server.Models.User;
 using Model.Common;
-using Common.Constants;
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Models.Utils;
 using System.Windows;

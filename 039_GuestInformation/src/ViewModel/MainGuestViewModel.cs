@@ -9,21 +9,18 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Client.Services;
 using Common.Command;
 using System.Collections.ObjectModel;
-using Common.Event.CustomMessage;
 using Model.UserModels;
 
 using MELREVIO.Shared.Utils;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.SvcProduct;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows.Controls;
-using Common.Controls;
 
 using Common.Event;
 using MELREVIO.Server.Models.Utils;
 using Model.Common;
-using Customization.ELRAVIK.Imp;
+using Customization.FSDL.Imp;
 
 namespace GuestInformation.ViewModel
 {

@@ -477,7 +477,7 @@ namespace GuestInformation.ViewModel
                     }
                     else
                     {
-                        TUGuest tuGuest = IdInterface.ReadCard(ref errStr);
+                        TUGuest tuGuest = IdInterface.ReadCard(out errStr);
                         // A null CertNo is treated as "no card present", and the form is left
                         // unchanged.
                         if (tuGuest.CertNo != null)

@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using Model.HotelModels;
-using Common.Constants;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using Model.UserModels;
-using MELREVIO.Shared.Enums;
 using Microsoft.Practices.Prism.Commands;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using PrintDocument.DocumentRenderer;
@@ -17,6 +15,7 @@ using PrintDocument;
 using MELREVIO.Shared.Utils;
 using PrintDocument.PrintModel;
 using MELREVIO.Server.Models.Room;
+using MELREVIO.Server.Common;
 using MELREVIO.Shared.UserCommon;
 using Common.Print;
 using Common;
@@ -1009,8 +1008,8 @@ namespace GuestInformation.ViewModel
             }
             // The card balance and points are printed only for member market types. Other types
             // leave them null.
-            hzzd.VipCardBalance = newOrder.MarketType == HotelBaseInfo.KYHY ? (tumember.ConsumeMoney == null ? "0" : tumember.ConsumeMoney.ToString()) : null; // 会员卡余额 
-            hzzd.AvailablePoints = newOrder.MarketType == HotelBaseInfo.KYHY ? (tumember.RemainPoint == null ? "0" : tumember.RemainPoint.ToString()) : null;
+            hzzd.VipCardBalance = newOrder.MarketType == Common.Constants.KYHY ? (tumember.ConsumeMoney == null ? "0" : tumember.ConsumeMoney.ToString()) : null; // 会员卡余额 
+            hzzd.AvailablePoints = newOrder.MarketType == Common.Constants.KYHY ? (tumember.RemainPoint == null ? "0" : tumember.RemainPoint.ToString()) : null;
 
             hzzd.CustomerNew = PrintAccounts2Common.SetCustomerNewInfor(newOrder, tumember);
 

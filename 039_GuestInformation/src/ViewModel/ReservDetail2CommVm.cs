@@ -18,6 +18,7 @@ using Common.ViewModelBase;
 using Common.Event;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Common;
+using Constants = Common.Constants;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;

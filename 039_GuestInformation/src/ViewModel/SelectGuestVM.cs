@@ -1,4 +1,3 @@
-using MELREVIO.Server.Common;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using Model.UserModels;
