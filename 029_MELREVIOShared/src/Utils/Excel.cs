@@ -517,7 +517,7 @@ namespace MELREVIO.Shared.Utils
         /// page shorter than partialCount, or when a write fails. rowCount should be a multiple of
         /// partialCount, so that each new file begins on a page whose offset modulo rowCount is 0.
         /// </summary>
-        public static void ExcelPartial<T, U>(string exportName, Dictionary<string, string> customExportData, Func<int, List<T>> CreateExportDataSoure, Func<string, Object, Object> DataTransformFunc, Action beginAction, Action endActoin, int partialCount = 1000, int rowCount = 10000) where T : class where U : List<T>
+        public static void ExcelPartial<T, U>(string exportName, Dictionary<string, string> customExportData, Func<int, List<T>> CreateExportDataSoure, Func<string, Object, Object> DataTransformFunc, Action beginAction, Action endActoin = null, int partialCount = 1000, int rowCount = 10000) where T : class where U : List<T>
         {
             // Page 1 is fetched here only to test for emptiness. The loop below fetches it again.
             var count = CreateExportDataSoure.Invoke(1);

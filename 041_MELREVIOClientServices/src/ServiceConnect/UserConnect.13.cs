@@ -544,7 +544,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
 
 
           //根据关联码查询关联订单
-        public static DataPage<OrderQueryModel> QueryAllTUOrderRelaPage(TUOrderRela uOrderRela, PageUtil pageUtil)
+        public static DataPage<OrderQueryModel> QueryAllTUOrderRelaPage(TUOrderRela uOrderRela, PageUtil pageUtil = null)
         {
             // The service returns one page of raw rows. They are mapped into OrderQueryModel, and
             // the paging info is passed through unchanged for the caller to request the next page.

@@ -545,9 +545,21 @@ namespace MELREVIO.Client.Services.ServiceConnect
         }
 
         //更新客人信息
-        public static bool UpdateUGuest(TUGuest tuGuest, string orderNo, bool isEdit)
+        public static bool UpdateUGuest(TUGuest tuGuest, string orderNo = null, bool isEdit = true)
         {
             return CommonServiceInvoke.Invoke<IUGuestService, bool>(client => client.UpdateUGuest(tuGuest, orderNo, isEdit));
+        }
+
+        //按关联码查询各房间的客人信息
+        public static IList<TuGuestByRoom> GetGuestInfoByRoom(string relano)
+        {
+            return CommonServiceInvoke.Invoke<IUOrderService, IList<TuGuestByRoom>>(client => client.GetGuestInfoByRoom(relano));
+        }
+
+        //批量保存各房间的客人信息
+        public static bool SaveGuestByBatch(TuGuestByRoom[] guestroom)
+        {
+            return CommonServiceInvoke.Invoke<IUGuestService, bool>(client => client.SaveGuestByBatch(new List<TuGuestByRoom>(guestroom)));
         }
 
         public static bool UpdateUGuestNew(TUGuest tuGuest)

@@ -432,7 +432,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
 
         #region 登记管理
 
-        public static DataPage<TUCheckInLog> SearchUCheckInLog(TUCheckInLog uCheckInLog, PageUtil pageUtil)
+        public static DataPage<TUCheckInLog> SearchUCheckInLog(TUCheckInLog uCheckInLog, PageUtil pageUtil = null)
         {
             var uCheckInLogList = new DataPage<TUCheckInLog>();
             try

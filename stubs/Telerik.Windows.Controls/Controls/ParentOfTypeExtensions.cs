@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for WPF, written from this project's callers: the ParentOfType,
-// ChildrenOfType and FindChildByType extensions.
+// ChildrenOfType, FindChildByType and GetVisualParent extensions.
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -18,6 +18,18 @@ namespace Telerik.Windows.Controls
             {
                 if (current is T found) return found;
                 current = GetParent(current);
+            }
+            return null;
+        }
+
+        /// <summary>The nearest visual ancestor of type T (visual tree only), or null.</summary>
+        public static T GetVisualParent<T>(this DependencyObject element) where T : DependencyObject
+        {
+            var current = element is Visual || element is System.Windows.Media.Media3D.Visual3D ? VisualTreeHelper.GetParent(element) : null;
+            while (current != null)
+            {
+                if (current is T found) return found;
+                current = current is Visual || current is System.Windows.Media.Media3D.Visual3D ? VisualTreeHelper.GetParent(current) : null;
             }
             return null;
         }
