@@ -8,33 +8,20 @@ using MELREVIO.Shared;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Controls;
-using CY.MonadNumberMaker.Utils;
-using MELREVIO.MemberManagement.Models;
-using MELREVIO.Server.Contracts.Orders;
 using ALMERO.Common;
 using ALMERO.Common.Utils;
-using ALMERO.SvcModel.Query;
 
-using MELREVIO.Server.Models.DiningAccount;
 using ALMERO.SvcModel.Dining;
 using CY.Contracts.Dining;
 using ALMERO.SvcModel.Member;
 using CY.Contracts.Member;
-using CY.Contracts.Common;
 using ALMERO.SvcModel.Marketing;
 using CY.Contracts.Marketing;
 using ALMERO.SvcModel.PageSplit;
 
 using MELREVIO.Server.Models.Member;
-using MELREVIO.Server.Attribute.Common.Util;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Attribute.HotelServerAttribute.Query;
-using MELREVIO.Server.Models.Holiday;
-using MELREVIO.Server.Models.Const;
-using MELREVIO.Server.Attribute.HotelServerAttribute.Common.Const;
-using MELREVIO.Server.Attribute.Sms;
-using MELREVIO.MemberManagement.ServerConnect.LinqCriteria;
 using MELREVIO.Server.Contracts.Sms;
 using MELREVIO.Server.Models.Sms;
 using MELREVIO.Server.Contracts.Member;
@@ -42,12 +29,9 @@ using MELREVIO.Server.Contracts.User;
 using MELREVIO.Server.Models.Market;
 using MELREVIO.Server.Contracts.Market;
 using MELREVIO.Server.Contracts.Hotel;
-using MELREVIO.Server.Contracts.Hotel.HotelPms;
-using MELREVIO.Server.Models.HotelPms;
 using MELREVIO.Server.Contracts;
 using MELREVIO.Server.NewModel.User;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewModel.Hotel.HotelPms;
 using MELREVIO.Server.NewModel;
 
 namespace MELREVIO.MemberManagement.ServerConnect

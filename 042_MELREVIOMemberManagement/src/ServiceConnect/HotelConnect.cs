@@ -9,7 +9,6 @@ using ALMERO.SvcModel.User;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.User;
-using MELREVIO.Shared.ConfigUtils;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Shared.Utils;

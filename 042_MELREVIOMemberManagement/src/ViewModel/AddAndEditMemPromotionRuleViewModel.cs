@@ -3,8 +3,6 @@ using ALMERO.SvcModel.Member;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.CommonWindows.Helper;
-using MELREVIO.Controls.DisplayMessage;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.MemberManagement.ChildWindow;
 using MELREVIO.MemberManagement.ServerConnect;

@@ -278,7 +278,7 @@ namespace MELREVIO.MemberManagement.ViewModel
             }
 
             //制卡
-            McardInterface.MakeCard(ref msgstr, cardno, ref uid);
+            McardInterface.MakeCard(out msgstr, cardno, out uid);
 
             // The interface reports success only through the literal "Success"; if msgstr is left
             // null, Equals throws.
@@ -369,7 +369,7 @@ namespace MELREVIO.MemberManagement.ViewModel
                     return;
                 }
 
-                var b = IdInterface.ReadCard(ref msgStr);
+                var b = IdInterface.ReadCard(out msgStr);
                 // Fields are overwritten only when the name and the certificate number both differ
                 // from the current guest, so re-reading the same card does not reset edits.
                 if (b.CertNo != null && b.Name != GuestModelItem.Name && b.CertNo != GuestModelItem.CertNo)

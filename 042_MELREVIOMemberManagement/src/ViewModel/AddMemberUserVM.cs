@@ -34,6 +34,7 @@ using BusinessSourceEnum = ALMERO.Common.Constants.BusinessSourceEnum;
 using UserCommon = MELREVIO.Shared.UserCommon;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Server.Models.Hotel;
 
 namespace MELREVIO.MemberManagement.ViewModel {

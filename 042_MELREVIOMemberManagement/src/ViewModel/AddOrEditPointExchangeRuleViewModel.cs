@@ -3,6 +3,7 @@ using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.Member;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.CommonWindows.View;
 using MELREVIO.CommonWindows.ViewModel;
 using MELREVIO.Controls;
@@ -71,7 +72,7 @@ namespace MELREVIO.MemberManagement.ViewModel
 
         public AddOrEditPointExchangeRuleViewModel(long? id, Window hostWindow = null)
         {
-            _hostWindow = hostWindow ?? App.Current.MainWindow;
+            _hostWindow = hostWindow ?? Application.Current.MainWindow;
             Title = id.HasValue == false ? "新增积分兑换规则" : "修改积分兑换规则";
             IsEdit = id.HasValue ? true : false;
             // This blocks until Init finishes, so the dialog opens fully loaded. Any exception
@@ -374,12 +375,12 @@ namespace MELREVIO.MemberManagement.ViewModel
             // Result to true. A duplicate name keeps the dialog open.
             switch (result)
             {
-                case Constants.SUCCESS:
+                case var r when r == Constants.SUCCESS:
                     NotificationShow.ShowSuccessBox(Constants.SUCCESS);
                     Result = true;
                     CloseFunc();
                     break;
-                case Constants.Exists:
+                case var r when r == Constants.Exists:
                     NotificationShow.ShowWarningBox("兑换名称已存在");
                     break;
                 default:
@@ -410,7 +411,7 @@ namespace MELREVIO.MemberManagement.ViewModel
             {
                 case 0:
                     var selectedGift = new YMStockGift { GiftCode = ItemCode };
-                    var selectGiftsDialog = SelectGiftsDialog.CreateDialog(SelectGiftsDialog.DialogType.Single, hotelCode, selectedGift);
+                    var selectGiftsDialog = SelectGiftsDialog.CreateDialog(SelectGiftsDialog.DialogType.SingleGeneral, hotelCode, selectedGift);
                     selectGiftsDialog.Owner = _hostWindow;
                     selectGiftsDialog.ShowDialog();
                     if (selectGiftsDialog.ViewModel.State)
@@ -425,7 +426,7 @@ namespace MELREVIO.MemberManagement.ViewModel
 
                 case 1:
                     var selectedCoupon = new CoupnonsSelectionModel { CouponBatchNo = ItemCode };
-                    var selectCouponsDialog = SelectCouponsDialog.CreateDialog(SelectCouponsDialog.DialogType.Single, hotelCode, selectedCoupon);
+                    var selectCouponsDialog = SelectCouponsDialog.CreateDialog(SelectCouponsDialog.DialogType.SingleGeneral, hotelCode, selectedCoupon);
                     selectCouponsDialog.Owner = _hostWindow;
                     selectCouponsDialog.ShowDialog();
                     if (selectCouponsDialog.ViewModel.State)

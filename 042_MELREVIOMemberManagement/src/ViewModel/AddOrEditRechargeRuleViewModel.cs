@@ -572,7 +572,7 @@ namespace MELREVIO.MemberManagement.ViewModel
                                                                                  Amount = v.Amount ?? 0,
                                                                                  GiftCode = v.RelateNo
                                                                              }).ToArray());
-            var dialog = SelectGiftsDialog.CreateDialog(SelectGiftsDialog.DialogType.MEMBER_RECHARGE_RULE,strHotelCode, giftArray);
+            var dialog = SelectGiftsDialog.CreateDialog(SelectGiftsDialog.DialogType.MultiGeneral,strHotelCode, giftArray);
             dialog.Owner = Application.Current.MainWindow;
             dialog.ShowDialog();
 
@@ -610,7 +610,7 @@ namespace MELREVIO.MemberManagement.ViewModel
                     SendAmount = x.Amount
                 }).ToList();
             }
-            var dialog = SelectCouponsDialog.CreateDialog(SelectCouponsDialog.DialogType.MEMBER_RECHARGE_RULE, strHotelCode, dataSource);
+            var dialog = SelectCouponsDialog.CreateDialog(SelectCouponsDialog.DialogType.MultiGeneral, strHotelCode, dataSource);
             dialog.Owner = Application.Current.MainWindow;
             dialog.ShowDialog();
 

@@ -6,6 +6,7 @@ using MELREVIO.Shared.BaseModel;
 using System.Windows;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using ALMERO.SvcModel.Member;
 using ALMERO.Common;
 using MELREVIO.MemberManagement.ServiceConnect;
@@ -68,12 +69,12 @@ namespace MELREVIO.MemberManagement.ViewModel
                     if (mFinds.Count == 1)
                     {
                         MemberModel mem = mFinds.Single();
-                        if (mem.MemberState == (int)EmMemberState.LOSTED)
+                        if (mem.MemberState == (int)MELREVIO.CommonWindows.MemberState.会员状态挂失)
                         {
                             Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("该会员卡已挂失，不能提现！");
                             return false;
                         }
-                        else if (mem.MemberState == (int)EmMemberState.LOGOUT)
+                        else if (mem.MemberState == (int)MELREVIO.CommonWindows.MemberState.会员状态注销)
                         {
                             Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("该会员卡已注销，不能提现！");
                             return false;
@@ -90,7 +91,7 @@ namespace MELREVIO.MemberManagement.ViewModel
                         }
                         // Reached also when InvalidDate is null or still in the future; only the
                         // VAILD state is accepted, any other state shows the generic warning.
-                        if (mem.MemberState == (int)EmMemberState.VAILD)
+                        if (mem.MemberState == (int)MELREVIO.CommonWindows.MemberState.会员状态正常)
                         {
                             Member = mem;
                          

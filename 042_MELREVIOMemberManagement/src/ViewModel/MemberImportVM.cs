@@ -624,7 +624,7 @@ namespace MELREVIO.MemberManagement.ViewModel
                             if (tl.Count <= 0)//如果找不到「卡类型」就进行插入
                             {
                                 var code = SysConnect.GetSerialNo(Constants.UHYLX);
-                                int n = SysConnect.UpdateorAddUMemberType(new TUMemberType()
+                                string n = SysConnect.UpdateorAddUMemberType(new TUMemberType()
                                 {
                                     TypeCode = code,
                                     TypeName = tpyename, Level = "2", Recharge = 1, Overdraw = 0, BusinessSource = StockUsers.GetStockUser().BusinessSource,

@@ -4,9 +4,9 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.MemberManagement.ChildView;
 using MELREVIO.MemberManagementChildView;
-using MELREVIO.Server.DataSearch.Contracts;
 using MELREVIO.Server.Models.Hotel;
 using ALMERO.Common;
 using ALMERO.SvcModel.Member;
@@ -19,10 +19,7 @@ using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Thread;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
-using ALMERO.Common.Thread;
-using ALMERO.Common.LinkMenu;
 using ALMERO.Common.InterfaceFile.Mcard;
-using MELREVIO.MemberManagement.MemberManagementUI;
 
 
 namespace MELREVIO.MemberManagement.ViewModel

@@ -7,6 +7,7 @@ using System.Windows;
 using ALMERO.Common;
 using ALMERO.SvcModel.Marketing;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.MemberManagement.Helper;
 using MELREVIO.MemberManagement.MemberPrint;
@@ -15,7 +16,6 @@ using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.UserCommon;
 using formWin = System.Windows.Forms;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
-using MELREVIO.Server.Contracts.Hotel.Domain;
 
 namespace MELREVIO.MemberManagement.ViewModel
 {

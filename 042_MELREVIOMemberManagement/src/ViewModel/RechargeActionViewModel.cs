@@ -5,6 +5,7 @@ using ALMERO.SvcModel.Member;
 using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.MemberManagement.Helper;

@@ -19,6 +19,7 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
+using MELREVIO.MemberManagement;
 
 
 namespace MELREVIO.MemberManagementChildView
@@ -310,7 +311,7 @@ namespace MELREVIO.MemberManagementChildView
                 _VM.Member.ArchivesNo = zdh;//客户编号
                 _VM.Member.AccNo = SysConnect.GetSerialNo(Constants.HYA);//账号
                 _VM.GuestModelItem.ArchivesNo = zdh;
-                _VM.Member.MemberState = (short)MemberState.Open;//更改状态为正常 
+                _VM.Member.MemberState = (short)MELREVIO.CommonWindows.MemberState.会员状态正常;//更改状态为正常 
                 // A validity date already set is kept. Otherwise it is 20 years from now, e.g. a
                 // card saved in year N expires in year N+20.
                 _VM.Member.InvalidDate = _VM.Member.InvalidDate ?? DateTime.Now.AddYears(20);//增加会员卡的有效期限：从制卡之日起为20年
@@ -422,7 +423,7 @@ namespace MELREVIO.MemberManagementChildView
             // Fills the birthday from the ID number only when none is set (null or default), so a
             // birthday typed in or loaded is not overwritten.
             if (_VM.GuestModelItem.CertNo != null && (!_VM.GuestModelItem.Birthday.HasValue || _VM.GuestModelItem.Birthday == default(DateTime))
-                                                      && GuestModel.ParseCertNoToDate(_VM.GuestModelItem.CertNo.Trim(), out birthday) == true)
+                                                      && GuestModel.ParseCertNoToDate(_VM.GuestModelItem.CertNo.Trim(), ref birthday) == true)
             {
                 _VM.GuestModelItem.Birthday = birthday;
             }
