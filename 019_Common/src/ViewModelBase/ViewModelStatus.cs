@@ -2,7 +2,6 @@ using System;
 using GalaSoft.MvvmLight;
 using System.Runtime.CompilerServices;
 using log4net;
-using Microsoft.Practices.Prism.Events;
 using System.Windows;
 
 namespace Common.ViewModelBase

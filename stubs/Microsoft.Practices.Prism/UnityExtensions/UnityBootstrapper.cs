@@ -1,11 +1,9 @@
 // Stand-in for Prism 4's UnityBootstrapper, written from this project's callers (the MELREVIO start sets up
-// its shell, regions and MainModulesNew through it). Run() does, in order: logger, module catalog
-// (ConfigureModuleCatalog), Unity container (ConfigureContainer registers the logger, the catalog, and as
-// singletons the service locator, module manager, region manager and event aggregator), service locator,
+// its shell, regions and MainModulesNew through it). Run() does, in order: module catalog
+// (ConfigureModuleCatalog), Unity container (ConfigureContainer registers the catalog, and as singletons the
+// service locator, module manager and region manager), service locator,
 // shell (CreateShell; the region manager is set on it; InitializeShell), then the modules (InitializeModules).
 using System.Windows;
-using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Logging;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.ServiceLocation;
@@ -16,8 +14,6 @@ namespace Microsoft.Practices.Prism.UnityExtensions
     public abstract class UnityBootstrapper
     {
         private bool _useDefaultConfiguration = true;
-
-        protected ILoggerFacade Logger { get; set; }
 
         protected IModuleCatalog ModuleCatalog { get; set; }
 
@@ -30,12 +26,11 @@ namespace Microsoft.Practices.Prism.UnityExtensions
             Run(true);
         }
 
-        /// <param name="runWithDefaultConfiguration">false 时 ConfigureContainer 只登记日志与模块目录，其余由派生类登记。</param>
+        /// <param name="runWithDefaultConfiguration">false 时 ConfigureContainer 只登记模块目录，其余由派生类登记。</param>
         public virtual void Run(bool runWithDefaultConfiguration)
         {
             _useDefaultConfiguration = runWithDefaultConfiguration;
 
-            Logger = CreateLogger();
             ModuleCatalog = CreateModuleCatalog();
             ConfigureModuleCatalog();
 
@@ -57,11 +52,6 @@ namespace Microsoft.Practices.Prism.UnityExtensions
             }
         }
 
-        protected virtual ILoggerFacade CreateLogger()
-        {
-            return new TextLogger();
-        }
-
         protected virtual IModuleCatalog CreateModuleCatalog()
         {
             return new ModuleCatalog();
@@ -78,14 +68,12 @@ namespace Microsoft.Practices.Prism.UnityExtensions
 
         protected virtual void ConfigureContainer()
         {
-            Container.RegisterInstance<ILoggerFacade>(Logger);
             Container.RegisterInstance<IModuleCatalog>(ModuleCatalog);
             if (_useDefaultConfiguration)
             {
                 Container.RegisterType<IServiceLocator, UnityServiceLocatorAdapter>(new ContainerControlledLifetimeManager());
                 Container.RegisterType<IModuleManager, ModuleManager>(new ContainerControlledLifetimeManager());
                 Container.RegisterType<IRegionManager, RegionManager>(new ContainerControlledLifetimeManager());
-                Container.RegisterType<IEventAggregator, EventAggregator>(new ContainerControlledLifetimeManager());
             }
         }
 
