@@ -1,6 +1,6 @@
 // Stand-in for Prism 4's Microsoft.Practices.Prism.Commands, written from this project's callers:
 // new DelegateCommand(execute[, canExecute]) and new DelegateCommand<T>(execute[, canExecute]), bound to
-// controls as ICommand. CanExecuteChanged is raised by RaiseCanExecuteChanged only, as in Prism 4.
+// controls as ICommand. No caller asks for CanExecuteChanged to be raised, so it never is.
 using System;
 using System.Windows.Input;
 
@@ -33,13 +33,6 @@ namespace Microsoft.Practices.Prism.Commands
         public bool CanExecute()
         {
             return _canExecuteMethod == null || _canExecuteMethod();
-        }
-
-        /// <summary>通知绑定的控件重新询问 CanExecute。</summary>
-        public void RaiseCanExecuteChanged()
-        {
-            var handler = CanExecuteChanged;
-            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         void ICommand.Execute(object parameter)
@@ -80,13 +73,6 @@ namespace Microsoft.Practices.Prism.Commands
         public bool CanExecute(T parameter)
         {
             return _canExecuteMethod == null || _canExecuteMethod(parameter);
-        }
-
-        /// <summary>通知绑定的控件重新询问 CanExecute。</summary>
-        public void RaiseCanExecuteChanged()
-        {
-            var handler = CanExecuteChanged;
-            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         void ICommand.Execute(object parameter)
