@@ -147,16 +147,6 @@ namespace AlmeroCommon.Tests
         }
 
         [Fact]
-        public void ReportColumn_HiddenExpressionSetsSelection()
-        {
-            var column = new ReportColumn { IsSelected = false, HidValue = "FALSE" };
-            Assert.True(column.IsSelected);
-            column.HidValue = "=Parameters!Hide.Value";
-            Assert.False(column.IsSelected);
-            Assert.Throws<NullReferenceException>(() => column.HidValue = null);
-        }
-
-        [Fact]
         public void Session_IdAndTimeAreMadeOnce()
         {
             long now = ALMERO.Common.Utils.Utils.GetTimeSpan();

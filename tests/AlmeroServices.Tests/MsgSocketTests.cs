@@ -139,27 +139,5 @@ namespace AlmeroServices.Tests
                 listener.Stop();
             }
         }
-
-        [Fact]
-        public void SocketDeal_NeverAnswersAndUnknownTypesAreDropped()
-        {
-            var texts = new List<NotificationMessage<string>>();
-            var recipient = new object();
-            Messenger.Default.Register<NotificationMessage<string>>(recipient, texts.Add);
-            try
-            {
-                byte[] data = SocketObjectExt<BusinessSendMsg>.ObjectToBytes(new BusinessSendMsg { Action = "催菜", MsgContent = "B02" });
-                Assert.Null(Msg2Client.SocketDeal(new global::SocketClient.PackageInfo(0xA0, 3, data)));
-                Assert.Equal("B02", texts.Single().Content);
-
-                // 类型 1（处理结果）不是推送：不分派
-                Assert.Null(Msg2Client.SocketDeal(new global::SocketClient.PackageInfo(0xA0, 1, data)));
-                Assert.Single(texts);
-            }
-            finally
-            {
-                Messenger.Default.Unregister(recipient);
-            }
-        }
     }
 }

@@ -9,7 +9,7 @@ namespace AlmeroServices.Tests
     public class UpdateConnectTests
     {
         [Fact]
-        public void CopyDirectory_CopiesTheTreeButSkipsThumbs()
+        public void CopyDirectory_CopiesTheTreeButSkipsThumbsAndWrapsFailures()
         {
             string root = Path.Combine(Path.GetTempPath(), "almero-copy-" + Guid.NewGuid().ToString("N"));
             string source = Path.Combine(root, "AutoUpdater");
@@ -25,29 +25,13 @@ namespace AlmeroServices.Tests
                 Assert.Equal("exe", File.ReadAllText(Path.Combine(target, "AutoUpdater.exe")));
                 Assert.Equal("<zh/>", File.ReadAllText(Path.Combine(target, "lang", "zh-CN.xml")));
                 Assert.False(File.Exists(Path.Combine(target, "Thumbs.db")));
-            }
-            finally
-            {
-                Directory.Delete(root, true);
-            }
-        }
 
-        [Fact]
-        public void CopyDirectory_ReportsAnyFailureAsOneMessage()
-        {
-            string missing = Path.Combine(Path.GetTempPath(), "almero-missing-" + Guid.NewGuid().ToString("N"));
-            string target = Path.Combine(Path.GetTempPath(), "almero-target-" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                var ex = Assert.Throws<Exception>(() => UpdateConnect.CopyDirectory(missing, target));
+                var ex = Assert.Throws<Exception>(() => UpdateConnect.CopyDirectory(Path.Combine(root, "missing"), Path.Combine(root, "other")));
                 Assert.Equal("复制文件错误", ex.Message);
             }
             finally
             {
-                if (Directory.Exists(target))
-                {
-                    Directory.Delete(target, true);
-                }
+                Directory.Delete(root, true);
             }
         }
     }

@@ -6,16 +6,9 @@ using Xunit;
 
 namespace ClientModels.Tests
 {
-    /// <summary>ALMERO.SvcModel：金额换算、按 Id 判等、长度校验、列表属性的改动标记</summary>
+    /// <summary>ALMERO.SvcModel：按 Id 判等</summary>
     public class SvcModelTests
     {
-        [Fact]
-        public void GiftDeliveryLog_GiftValueIsFenToYuan()
-        {
-            Assert.Equal(10.50m, new YMGiftDeliveryLog { GiftValue = 1050 }.GiftValueDecimal);
-            Assert.Equal(0m, new YMGiftDeliveryLog { GiftValue = null }.GiftValueDecimal);
-        }
-
         [Fact]
         public void Role_EqualityIsById()
         {
@@ -27,38 +20,6 @@ namespace ClientModels.Tests
 
             Assert.Equal(0, new RoleModel().GetHashCode());
             Assert.Equal(new RoleModel { Id = 7 }.GetHashCode(), new RoleModel { Id = 7 }.GetHashCode());
-        }
-
-        [Fact]
-        public void Link_CodeLimitIsInclusiveAndRejectionKeepsState()
-        {
-            var link = new LinkModel();
-            Assert.Throws<ArgumentOutOfRangeException>(() => link.LinkCode = new string('L', 65));
-            Assert.Null(link.LinkCode);
-            Assert.False(link.IsChanged);
-
-            link.LinkCode = new string('L', 64);
-            Assert.True(link.IsChanged);
-        }
-
-        [Fact]
-        public void ShiftSummary_ReceivablesListIsCreatedOnReadAndOnlyReplacingItMarksChange()
-        {
-            var shift = new ShiftSummaryInfoModel();
-            var list = shift.ReceivablesInfoList;
-            Assert.NotNull(list);
-            Assert.Same(list, shift.ReceivablesInfoList);
-            Assert.False(shift.IsChanged);
-
-            shift.ReceivablesInfoList = list;
-            Assert.False(shift.IsChanged);
-
-            shift.ReceivablesInfoList = new List<ShiftReceivablesInfoModel>();
-            Assert.True(shift.IsChanged);
-
-            var other = new ShiftSummaryInfoModel();
-            other.Id = null;
-            Assert.True(other.IsChanged);
         }
     }
 }

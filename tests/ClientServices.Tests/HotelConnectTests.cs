@@ -57,17 +57,18 @@ namespace ClientServices.Tests
                 HotelConnect.SearchHandleHMsg(6, false);
 
                 THMsg q1 = HMsgServiceHost.Received[0], q2 = HMsgServiceHost.Received[1], q3 = HMsgServiceHost.Received[2];
-                Assert.Equal((int)THMsg.HMsgState.Handled, q1.CondStateInequal);
+                // 已处理 = 8（SocketBase.Enums.MsgState.Handled），回复 = 1：服务端与 041 所用的数
+                Assert.Equal(8, q1.CondStateInequal);
                 Assert.Equal(2, q1.TargetModule);
                 Assert.Null(q1.CondMainInequal);
                 Assert.Null(q1.MsgState);
 
-                Assert.Equal((int)THMsg.HMsgState.Handled, q2.CondStateInequal);
-                Assert.Equal((int)THMsg.isMainHMsg.TheReply, q2.CondMainInequal);
+                Assert.Equal(8, q2.CondStateInequal);
+                Assert.Equal(1, q2.CondMainInequal);
 
-                Assert.Equal((int)THMsg.HMsgState.Handled, q3.MsgState);
+                Assert.Equal(8, q3.MsgState);
                 Assert.Null(q3.CondStateInequal);
-                Assert.Equal((int)THMsg.isMainHMsg.TheReply, q3.CondMainInequal);
+                Assert.Equal(1, q3.CondMainInequal);
                 Assert.Equal(6, q3.TargetModule);
             }
             finally

@@ -100,20 +100,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void WebService_SetValueFillsOnlyAnEmptyFile()
-        {
-            File.WriteAllText(Constants.WebServiceConfigName, "");
-            ConfigProperties.SetValue("WebService.IP", "1.2.3.4");
-            // 空文件时三个键都写入同一个值
-            Assert.Equal(new[] { "WebService.IP=1.2.3.4", "WebService.Port=1.2.3.4", "WebService.TcpPort=1.2.3.4" },
-                Lines(Constants.WebServiceConfigName));
-
-            ConfigProperties.SetValue("WebService.IP", "5.6.7.8");
-            Assert.Equal("1.2.3.4", ConfigProperties.GetWebServiceIp());
-        }
-
-        [Fact]
-        public void WebService_DefaultTcpPortIsAddedAfterTheAddress()
+        public void WebService_DefaultTcpPortAndEmptyFileRules()
         {
             File.WriteAllText(Constants.WebServiceConfigName, "WebService.IP=10.0.0.1\nWebService.Port=8080\n");
             ConfigProperties.SetDefualtTcpPort();
@@ -129,6 +116,13 @@ namespace Common.Tests
             File.WriteAllText(Constants.WebServiceConfigName, "Socket.Port=1\n");
             ConfigProperties.SetDefualtTcpPort();
             Assert.Equal(string.Empty, File.ReadAllText(Constants.WebServiceConfigName));
+
+            // 空文件时三个键都写入同一个值，之后不再改写
+            ConfigProperties.SetValue("WebService.IP", "1.2.3.4");
+            Assert.Equal(new[] { "WebService.IP=1.2.3.4", "WebService.Port=1.2.3.4", "WebService.TcpPort=1.2.3.4" },
+                Lines(Constants.WebServiceConfigName));
+            ConfigProperties.SetValue("WebService.IP", "5.6.7.8");
+            Assert.Equal("1.2.3.4", ConfigProperties.GetWebServiceIp());
         }
     }
 }

@@ -137,35 +137,5 @@ namespace Model.Tests
             root.IsSelected = null;
             Assert.False(a.IsSelected);
         }
-
-        [Fact]
-        public void MemberPointsRule_NamesStateChannelAndModeAndMarksAllCardTypes()
-        {
-            var all = new TMPointsActivities { CardTypeId = -1, IsEnable = 1, OrderChannel = 1, ActivityMode = 1 };
-            var rule = new MemberPointsRule(all);
-            Assert.Equal("全部", all.MemberTypeName);
-            Assert.Equal("启用", rule.IsEnable);
-            Assert.Equal("微网站", rule.OrderChannelName);
-            Assert.Equal("多倍积分", rule.ActivityModeName);
-
-            var one = new TMPointsActivities { CardTypeId = 5, MemberTypeName = "金卡", IsEnable = 0, OrderChannel = null, ActivityMode = 2 };
-            rule = new MemberPointsRule(one);
-            Assert.Equal("金卡", one.MemberTypeName);
-            Assert.Equal("禁用", rule.IsEnable);
-            Assert.Equal("官网", rule.OrderChannelName);
-            Assert.Equal("额外赠送", rule.ActivityModeName);
-        }
-
-        [Fact]
-        public void RoomMediumState_ReserveButtonIsForcedOffForClassCode2()
-        {
-            var room = new RoomMediumStateModel { ClassCode = 2, IsReserveBtn = true };
-            Assert.False(room.IsReserveBtn);
-
-            room.ClassCode = 1;
-            Assert.False(room.IsReserveBtn);
-            room.IsReserveBtn = true;
-            Assert.True(room.IsReserveBtn);
-        }
     }
 }

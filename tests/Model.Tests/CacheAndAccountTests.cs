@@ -9,7 +9,7 @@ namespace Model.Tests
     public class CacheAndAccountTests
     {
         [Fact]
-        public void CacheHelper_KeepsTheFirstEntryOfAKeyUntilItIsRemoved()
+        public void CacheHelper_KeepsTheFirstEntryOfAKey_StringKeyMeetsEnumKey_NullOrExpiredNotKept()
         {
             CacheHelper.Remove(casheEnum.RoomItemSize);
             Assert.False(CacheHelper.IsContains(casheEnum.RoomItemSize));
@@ -25,11 +25,7 @@ namespace Model.Tests
             CacheHelper.Add(casheEnum.RoomItemSize, "小房态", 480);
             Assert.Equal("小房态", CacheHelper.Get<string>(casheEnum.RoomItemSize));
             CacheHelper.Remove(casheEnum.RoomItemSize);
-        }
 
-        [Fact]
-        public void CacheHelper_StringKeyMeetsTheEnumKeyOfTheSameName_AndNullOrExpiredDataIsNotKept()
-        {
             CacheHelper.Remove(casheEnum.Commodity2);
             var list = new ObservableCollection<string> { "矿泉水" };
             // 019 CommodityCache 用 "Commodity" + 类型 作键

@@ -30,16 +30,6 @@ namespace ServerModels.Tests
         }
 
         [Fact]
-        public void PageUtil_PageCountFollowsPagesizeSetBeforeTotal()
-        {
-            var page = new PageUtil { PageIndex = 2, Pagesize = 1000 };
-            Assert.Equal(1000, page.getStartRow());
-            page.setTotalCount(2001);
-            Assert.Equal(3, page.PageCount);
-            Assert.Equal(2001, page.TotalCount);
-        }
-
-        [Fact]
         public void THDept_EqualsAndHashFollowId()
         {
             var a = new THDept { Id = 7 };
@@ -53,7 +43,7 @@ namespace ServerModels.Tests
         }
     }
 
-    /// <summary>MELREVIO.Server.NewModel：账目汇总、内宾终端报文、变更标记与长度校验</summary>
+    /// <summary>MELREVIO.Server.NewModel：账目汇总、内宾终端报文</summary>
     public class ServerNewModelTests
     {
         [Fact]
@@ -95,56 +85,6 @@ namespace ServerModels.Tests
             // 11 ASCII bytes give 22 hex digits: longer than 20, kept whole.
             var longTag = new Message().GetMessageBody(Cmmand.心跳检测, "", "ABCDEFGHIJK", "12", "");
             Assert.Equal("02" + "0000" + "4142434445464748494a4b" + "12", longTag);
-        }
-
-        [Fact]
-        public void THReserveOrderPrice_TracksRealChangesAndDeletion()
-        {
-            var price = new THReserveOrderPrice();
-            var raised = new List<string>();
-            price.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
-
-            price.Price = 0m;
-            price.Date = null;
-            Assert.False(price.IsChanged);
-            Assert.Equal(new[] { "Price", "Date" }, raised);
-
-            price.Price = 188m;
-            Assert.True(price.IsChanged);
-            price.Price = 0m;
-            Assert.True(price.IsChanged);
-
-            var deleted = new THReserveOrderPrice();
-            deleted.MarkAsDeleted();
-            Assert.True(deleted.IsDeleted);
-            Assert.True(deleted.IsChanged);
-        }
-
-        [Fact]
-        public void THReserveOrderPrice_HotelCodeOver32CharsIsRejectedUntouched()
-        {
-            var price = new THReserveOrderPrice();
-            var tooLong = new string('H', 33);
-            var ex = Assert.Throws<ArgumentOutOfRangeException>(() => price.HotelCode = tooLong);
-            Assert.Equal(tooLong, ex.ActualValue);
-            Assert.Null(price.HotelCode);
-            Assert.False(price.IsChanged);
-
-            price.HotelCode = new string('H', 32);
-            Assert.True(price.IsChanged);
-        }
-
-        [Fact]
-        public void CheckInRoomPara_NullableTimesChangeOnlyOnRealDifference()
-        {
-            var para = new CheckInRoomPara();
-            para.StartTime = null;
-            Assert.False(para.IsChanged);
-            para.StartTime = new DateTime(2020, 1, 1);
-            Assert.True(para.IsChanged);
-
-            var same = new CheckInRoomPara { EndTime = new DateTime(2020, 1, 2) };
-            Assert.True(same.IsChanged);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace ALMERO.Services.MsgSocket
         /// <param name="nm">消息推送对象</param>
         public static void HandleMsg(NotificationMsg nm)
         {
-            // The acknowledgement reports this message id as Read and echoes its second type, so
+            // The acknowledgement reports this message id as Handled and echoes its second type, so
             // the server can match the reply to the push.
             MessageHandle mh = new MessageHandle
             {

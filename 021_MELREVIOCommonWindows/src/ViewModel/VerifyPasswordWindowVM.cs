@@ -1,5 +1,5 @@
 // 补写：首次提交缺少此类。VerifyPasswordWindow 用它做会员卡支付的密码验证（构造参数卡号、账号，
-// CollectionMethod 返回是否通过）；做法照 027 BrushMemCardVM.CheckPasseWord：按账号查会员，比对密码。
+// CollectionMethod 返回是否通过）；做法照 027 BrushMemCardVM.CheckPasseWord：按账号查状态正常的会员，比对密码。
 using System.Linq;
 using ALMERO.SvcModel.Member;
 using MELREVIO.CommonWindows.ServerConnect;
@@ -46,7 +46,7 @@ namespace MELREVIO.CommonWindows.ViewModel
                 NotificationShow.ShowWarningBox("请输入密码！");
                 return false;
             }
-            var member = CommonConnect.SearchMemberInfo(new MemberModel { AccNo = _accNo, CardNo = _cardNo }).FirstOrDefault();
+            var member = CommonConnect.SearchMemberInfo(new MemberModel { AccNo = _accNo, CardNo = _cardNo, MemberState = System.Convert.ToInt16(MemberState.会员状态正常) }).FirstOrDefault();
             if (member == null)
             {
                 NotificationShow.ShowWarningBox("没有会员信息！");
