@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（GlobalParametersSetting.ViewModel.CheckBoxAndTextBoxVm，GlobalSettingVm 按 ControlType "6" 复选框+文本框创建）。
+// 补写：首次提交缺少此类（GlobalParametersSetting.ViewModel.CheckBoxAndTextBoxVm，GlobalSettingVm 按 ControlType "6" 复选框+文本框创建）。
 // 照 018 ALMERO.SysConfig.ParameterViewModel.CheckBoxAndTextBoxVm 写出，参数实体换成 THSysConstant。
 using Common.ViewModelBase;
 using MELREVIO.Server.Models.Hotel;

@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（GlobalParametersSetting.ViewModel.CostModeVm，GlobalSettingVm 按 ControlType "8" 创建）。
+// 补写：首次提交缺少此类（GlobalParametersSetting.ViewModel.CostModeVm，GlobalSettingVm 按 ControlType "8" 创建）。
 // 仓库里没有它的界面，调用方只用到构造函数；只持有参数供界面绑定，同 TextBoxVm。
 using Common.ViewModelBase;
 using MELREVIO.Server.Models.Hotel;

@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（GlobalParametersSetting.ViewModel.DateTimeVm，GlobalSettingVm 与 046 LS_GlobalSettingVm 按 ControlType "3" 创建）。
+// 补写：首次提交缺少此类（GlobalParametersSetting.ViewModel.DateTimeVm，GlobalSettingVm 与 046 LS_GlobalSettingVm 按 ControlType "3" 创建）。
 // 照 018 ALMERO.SysConfig.ParameterViewModel.DateTimeVm 写出，参数实体换成 THSysConstant。
 using System;
 using System.Collections.Generic;

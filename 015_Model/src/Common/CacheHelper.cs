@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（Model.Common.CacheHelper），首个提交里没有它，按调用方（003、019、040、041、053）写出。
+// 补写：首次提交缺少此类（Model.Common.CacheHelper），按调用方（003、019、040、041、053）写出。
 // 行为与 036 ALMERO.Common.CacheHelper 相同：进程内 MemoryCache.Default，键为枚举名（或调用方给的字符串），
 // 时间单位为分钟，绝对过期；Add 不覆盖已有的键（要换值先 Remove），null 数据不缓存。
 using System;

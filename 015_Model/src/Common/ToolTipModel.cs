@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（Model.Common.ToolTipModel），首个提交里没有它，按调用方（053 RoomStateViewModel 的
+// 补写：首次提交缺少此类（Model.Common.ToolTipModel），按调用方（053 RoomStateViewModel 的
 // SetRoomPriceToolTip/ShowOrderDailyRoomPrice、019 ShowRoomDetailPriceVM/ShowRoomDetailPriceWin）写出。
 namespace Model.Common
 {

@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（Model.DepotModels.SupplierSchedule），首个提交里没有它，按调用方（041 WareHouseConnect 的
+// 补写：首次提交缺少此类（Model.DepotModels.SupplierSchedule），按调用方（041 WareHouseConnect 的
 // SelectTWAccountsPayable/SearchWSupplierSchedule、007 SupplierSettlementViewModel）写出。
 // 007 把表格行既按 SupplierSchedule 又按 TWSupplierSchedule 取用（obj as TWSupplierSchedule），
 // 所以它是往来明细表 TWSupplierSchedule 加上供应商名称的一行。

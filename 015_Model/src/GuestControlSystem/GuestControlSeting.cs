@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（Model.GuestControlSystem.GuestControlSeting），首个提交里没有它，
+// 补写：首次提交缺少此类（Model.GuestControlSystem.GuestControlSeting），
 // 按调用方（001 ThirdConfigViewModel/ThirdCofig、040 ItvSystemSetingViewModel/ItvSystemSetting 及其 XAML 绑定）写出，
 // 样式同 ItvSystemSeting、IpadSystemSeting。
 using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（Model.HotelModels.BalanceMode<T>），首个提交里没有它，按调用方（041 HotelConnect、039、051、053）写出。
+// 补写：首次提交缺少此类（Model.HotelModels.BalanceMode<T>），按调用方（041 HotelConnect、039、051、053）写出。
 // 与服务端 MELREVIO.Server.Models.Utils.Balance<T> 对应：List 为账务明细，OrderAccount 为订单账务汇总（余额）。
 using System.Collections.ObjectModel;
 

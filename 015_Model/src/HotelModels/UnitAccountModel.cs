@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（Model.HotelModels.UnitAccountModel），首个提交里没有它，按调用方（041 UserConnect 的
+// 补写：首次提交缺少此类（Model.HotelModels.UnitAccountModel），按调用方（041 UserConnect 的
 // ConvertuMedi/ConvertuOTA、006 的挂账结算/预收款/OTA 账务各界面）用到的成员写出，样式同 UnitAccountQueryModel。
 using System.Collections.ObjectModel;
 using CustomerManagement.Bussiness;

@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.GoodsWarningModel），按调用方（023 库存预警提示，022 IWGoodsStoreService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.GoodsWarningModel），按调用方（023 库存预警提示，022 IWGoodsStoreService）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.InWarehouseSumModel），按调用方（023 入库汇总表，022 IYWStockRecordService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.InWarehouseSumModel），按调用方（023 入库汇总表，022 IYWStockRecordService）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.OpentingStockDetailModel），按调用方（023 期初入库单明细，022 IYWOpentingStockService、
+// 补写：首次提交缺少此类（StockModels.ModelSet.OpentingStockDetailModel），按调用方（023 期初入库单明细，022 IYWOpentingStockService、
 // IYWOpentingStockDetailService）用到的成员写出；单号、货品、单位、数量沿用货品明细基类 GoodsDetailBaseModel（领用出库明细也用它）。
 
 namespace StockModels.ModelSet

@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.OpentingStockModel），按调用方（023 期初入库单新增/编辑/查看，022 IYWOpentingStockService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.OpentingStockModel），按调用方（023 期初入库单新增/编辑/查看，022 IYWOpentingStockService）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.PaymentDetail），按调用方（023 付款明细对话框，022 ICashflowManagementService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.PaymentDetail），按调用方（023 付款明细对话框，022 ICashflowManagementService）用到的成员写出。
 using MELREVIO.Shared.BaseModel;
 
 namespace StockModels.ModelSet

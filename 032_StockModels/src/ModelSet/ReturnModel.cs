@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.ReturnModel），按调用方（023 调整/盘点/领用/退货/出库的保存，022 各库存服务契约）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.ReturnModel），按调用方（023 调整/盘点/领用/退货/出库的保存，022 各库存服务契约）用到的成员写出。
 namespace StockModels.ModelSet
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.StockSysParaModel），按调用方（023 库存参数设置与各处的 W-EJCK 等参数查询、007 选择货品，
+// 补写：首次提交缺少此类（StockModels.ModelSet.StockSysParaModel），按调用方（023 库存参数设置与各处的 W-EJCK 等参数查询、007 选择货品，
 // 022 IWSysParameterService）用到的成员写出。WSystemParameterVM 监听 FirstValue、SecondValue、ThirdValue 的变更通知来收集待保存的参数。
 using System;
 using MELREVIO.Shared.BaseModel;

@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.SupplierCategoryModel），按调用方（023 供应商分类维护、供应商树、应付统计，022 IWSupplierService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.SupplierCategoryModel），按调用方（023 供应商分类维护、供应商树、应付统计，022 IWSupplierService）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

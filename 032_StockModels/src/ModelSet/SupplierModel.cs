@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.SupplierModel），按调用方（023 供应商维护、选择供应商、入库/退货/出库/期初应付，022 IWSupplierService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.SupplierModel），按调用方（023 供应商维护、选择供应商、入库/退货/出库/期初应付，022 IWSupplierService）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

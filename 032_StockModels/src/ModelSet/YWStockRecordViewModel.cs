@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（StockModels.ModelSet.YWStockRecordViewModel），按调用方（023 库存变动记录、入库明细表、库房明细表，022 IYWStockRecordService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.YWStockRecordViewModel），按调用方（023 库存变动记录、入库明细表、库房明细表，022 IYWStockRecordService）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,4 +1,4 @@
-// 补写：原工程缺 ALMERO.SvcModel.Dining.EnumDbType（031 的附加费明细报表查区域时用）。
+// 补写：首次提交缺少 ALMERO.SvcModel.Dining.EnumDbType（031 的附加费明细报表查区域时用）。
 // YNFlag.N 用作 IsDelete 的“未删除”，与各调用方直接写的 IsDelete = 0 一致。
 namespace ALMERO.SvcModel.Dining
 {

@@ -1,4 +1,4 @@
-// 补写：原工程缺 ALMERO.SvcModel.Member.MPromotionrule（009 SysConnect 由会员升级规则 TMPromotionrule
+// 补写：首次提交缺少 ALMERO.SvcModel.Member.MPromotionrule（009 SysConnect 由会员升级规则 TMPromotionrule
 // 加上新旧会员类型名称拼出，042 会员升级窗口显示它）。照 015 Model.MPromotionrule 的写法：
 // 继承 TMPromotionrule，只加调用方用到的两个名称。
 using MELREVIO.Server.Models.Market;

@@ -1,4 +1,4 @@
-// 补写：原工程缺 ALMERO.SvcModel.PageSplit.Page<T>；餐饮服务（009）与契约（022）按页取回数据用它。
+// 补写：首次提交缺少 ALMERO.SvcModel.PageSplit.Page<T>；餐饮服务（009）与契约（022）按页取回数据用它。
 // 照 StockModels.PageSplit（032）里同一模型写出，命名空间按调用方与服务端契约所用。
 using System;
 using System.Collections.Generic;

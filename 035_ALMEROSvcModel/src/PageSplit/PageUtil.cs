@@ -1,4 +1,4 @@
-// 补写：原工程缺 ALMERO.SvcModel.PageSplit.PageUtil；餐饮各模块查询时带上页码、每页条数，
+// 补写：首次提交缺少 ALMERO.SvcModel.PageSplit.PageUtil；餐饮各模块查询时带上页码、每页条数，
 // 服务端按它取一页并回填总数。照 StockModels.PageSplit（032）里同一模型写出。
 using System;
 

@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（ALMERO.SvcModel.Report.TempDishRptModel），成员按调用方（009、022、031）用到的写出，类型参照同名字段的近似模型。
+// 补写：首次提交缺少此类（ALMERO.SvcModel.Report.TempDishRptModel），成员按调用方（009、022、031）用到的写出，类型参照同名字段的近似模型。
 using System;
 using System.Collections.Generic;
 using MELREVIO.Shared.BaseModel;

@@ -1,4 +1,4 @@
-// 补写：原工程缺 ALMERO.SvcModel.User.BusinessType。只写调用方用到的成员，取值与其它调用方在同一处直接写的数一致：
+// 补写：首次提交缺少 ALMERO.SvcModel.User.BusinessType。只写调用方用到的成员，取值与其它调用方在同一处直接写的数一致：
 // 查当前用户隶属的营业点（031 各报表、027 QueryOperationLogVM）与 025 MemberCashOutReport、045 AddUserViewVM 所写
 // BusinessType = 1 一致；Deposit 用作预订收订金账务的 AccAttr，与 027 PayReservationView 同一收订金所写
 // AccAttr = 1（收款）一致。

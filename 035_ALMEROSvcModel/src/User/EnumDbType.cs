@@ -1,4 +1,4 @@
-// 补写：原工程缺 ALMERO.SvcModel.User.EnumDbType（031 的报表按它查当前用户隶属的营业点）。
+// 补写：首次提交缺少 ALMERO.SvcModel.User.EnumDbType（031 的报表按它查当前用户隶属的营业点）。
 // 只写调用方用到的成员；取值与其它调用方对同一查询直接写的数一致
 // （025 MemberCashOutReport、045 AddUserViewVM：BusinessType = 1，State = 1）。
 namespace ALMERO.SvcModel.User

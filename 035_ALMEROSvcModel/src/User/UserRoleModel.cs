@@ -1,4 +1,4 @@
-// 补写：第一次提交缺此类（ALMERO.SvcModel.User.UserRoleModel），按调用方（045 新增用户取角色，022 IURoleService、IUUserRoleService）用到的成员写出。
+// 补写：首次提交缺少此类（ALMERO.SvcModel.User.UserRoleModel），按调用方（045 新增用户取角色，022 IURoleService、IUUserRoleService）用到的成员写出。
 using System;
 
 namespace ALMERO.SvcModel.User

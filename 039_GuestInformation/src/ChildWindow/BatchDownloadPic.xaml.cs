@@ -1,4 +1,4 @@
-// 补写：原工程缺此窗口（BatchDownloadPic，MainGuest 的“下载图片”打开，无参构造）。
+// 补写：首次提交缺少此窗口（BatchDownloadPic，MainGuest 的“下载图片”打开，无参构造）。
 // 照单个客人的 ConfirmPassword 写出批量版：同样先校验密码、选保存目录，再按页取全部客人档案，
 // 把有证件照的客人照片逐个存为 “姓名-证件号.jpg”。
 using System.IO;

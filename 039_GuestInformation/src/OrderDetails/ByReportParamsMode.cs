@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（GuestInformation.OrderDetails.ByReportParamsMode），成员按调用方（052 BusinessChildrenRpt 填写，
+// 补写：首次提交缺少此类（GuestInformation.OrderDetails.ByReportParamsMode），成员按调用方（052 BusinessChildrenRpt 填写，
 // 039 ReservDetail2CommVm / OrderDetialsVM 读取）用到的写出。
 using System;
 

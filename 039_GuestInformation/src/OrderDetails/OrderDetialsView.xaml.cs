@@ -1,4 +1,4 @@
-// 补写：原工程缺此窗口（GuestInformation.OrderDetails.OrderDetialsView，订单详情），由 051 OrderInquiry、052 报表打开；
+// 补写：首次提交缺少此窗口（GuestInformation.OrderDetails.OrderDetialsView，订单详情），由 051 OrderInquiry、052 报表打开；
 // 界面逻辑全在 OrderDetialsVM，这里只建视图模型、按所选页签调 QueryInfo。
 using System.Windows;
 using GuestInformation.ViewModel;

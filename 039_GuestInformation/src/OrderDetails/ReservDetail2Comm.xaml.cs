@@ -1,4 +1,4 @@
-// 补写：原工程缺此窗口（GuestInformation.OrderDetails.ReservDetail2Comm，预订详情），由 005、008、052、053 打开；
+// 补写：首次提交缺少此窗口（GuestInformation.OrderDetails.ReservDetail2Comm，预订详情），由 005、008、052、053 打开；
 // 界面逻辑全在 ReservDetail2CommVm，这里只建视图模型、按所选页签调 QueryInfo。
 using System.Windows;
 using GuestInformation.ViewModel;

@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（GuestInformation.ViewModel.StoreGuestGoodsVM，物品存储窗口 StoreGuestGoods 的视图模型）。
+// 补写：首次提交缺少此类（GuestInformation.ViewModel.StoreGuestGoodsVM，物品存储窗口 StoreGuestGoods 的视图模型）。
 // 成员按 StoreGuestGoods.xaml.cs 用到的写出：Init 建一条待存物品记录，GetGuestInfo 把选客窗口返回的
 // 住客行（SearchInAndOutUGuestPage 的 name / mobile / order_no / room_no 四列）填入，SaveGoodsInfo 经
 // UserConnect.SaveGuestsGoodsInfo 保存；物品类型取 GuestGoodsManagementVM 查询用的 "WPLX-GZ"（贵重物品）/"WPLX-YL"（遗留物品）。

@@ -1,5 +1,4 @@
-// 服务契约（服务端实现，不在本项目中）：按客户端的调用补写，只含客户端调用到的操作。
-// 调用处：009_ALMEROServices/src/ServiceConnect/SysConnect.cs
+// 补写：首次提交缺少此服务契约（服务端实现，不在本项目中），按调用方（009_ALMEROServices/src/ServiceConnect/SysConnect.cs）写出，只含客户端调用到的操作。
 using System.Collections.Generic;
 using System.ServiceModel;
 using ALMERO.SvcModel.Dining;

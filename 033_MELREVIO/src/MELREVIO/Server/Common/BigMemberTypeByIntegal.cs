@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（MELREVIO.Server.Common.BigMemberTypeByIntegal），首个提交里没有它，按调用方
+// 补写：首次提交缺少此类（MELREVIO.Server.Common.BigMemberTypeByIntegal），按调用方
 // （022 IHotelService.ChangeMemberPoint、041 HotelConnect.ChangeMemberPoint、051 OtherVM/RichVM）写出：
 // 只用到嵌套的积分变更类型 Type 的两个成员；调用方只按名字取用，值按顺序从 0 起。
 namespace MELREVIO.Server.Common

@@ -1,4 +1,4 @@
-// 补写：原工程缺此枚举（MELREVIO.Server.Common.CheckIntype），首个提交里没有它，按调用方
+// 补写：首次提交缺少此枚举（MELREVIO.Server.Common.CheckIntype），按调用方
 // （003 CheckInNewVM、022 ICheckInService、041 UserConnect）写出。调用方只按名字取用、经 WCF 传给服务端
 // （枚举按成员名序列化），没有与整数或字符串的换算，所以值按顺序从 0 起。
 namespace MELREVIO.Server.Common

@@ -1,4 +1,4 @@
-// 补写：原工程缺此类（MELREVIO.Server.Common.HttpRequestByJson），首个提交里没有它，按调用方
+// 补写：首次提交缺少此类（MELREVIO.Server.Common.HttpRequestByJson），按调用方
 // （TvSystem、Registerbypad）写出：以 POST 提交 JSON 文本并返回应答文本，写法同 QuhuhuOrder.WebRequestPostJson。
 // 网络错误、超时与 HTTP 错误状态以 WebException 抛给调用方（调用方各自 try/catch）。
 using System.IO;
