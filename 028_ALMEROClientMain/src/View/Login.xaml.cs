@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using ALMERO.FrontManage.AccountsView;
-using MELREVIO.Shared.Dictionary;
 using MELREVIO.Shared.Utils;
 
 namespace ALMERO.Client.Main.View
@@ -12,8 +11,6 @@ namespace ALMERO.Client.Main.View
     using System.Windows.Input;
     using System.Windows.Media;
     using ALMERO.FrontManage;
-    using ALMERO.SvcModel.Sys;
-    using MELREVIO.CommonWindows.Windows;
     using ALMERO.Services.ServiceConnect;
     using ALMERO.Client.Main.ViewModel;
     using ALMERO.Common;

@@ -1,4 +1,3 @@
-using MELREVIO.Shared.Dictionary;
 
 namespace ALMERO.Client.Main.View
 {
@@ -6,7 +5,6 @@ namespace ALMERO.Client.Main.View
     using MahApps.Metro.Controls;
     using ALMERO.Client.Main.ViewModel;
     using MELREVIO.Shared.Utils;
-    using MELREVIO.Shared.Const;
 
     /// <summary>
     /// SetBusinessWindows.xaml 的交互逻辑

@@ -5,7 +5,6 @@ using ALMERO.Client.Main.ViewModel;
 using ALMERO.Common.Config;
 using MahApps.Metro.Controls;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.Shared.Dictionary;
 using Constants = ALMERO.Common.Constants;
 
 namespace ALMERO.Client.Main.View

@@ -3,7 +3,6 @@ namespace ALMERO.Client.Main.View
     using System.Windows;
     using MahApps.Metro.Controls;
     using MELREVIO.Controls.NotificationShowMessage;
-    using MELREVIO.Shared.Dictionary;
     using ALMERO.Common.Config;
     using ALMERO.Client.Main.ViewModel;
     using Constants = ALMERO.Common.Constants;

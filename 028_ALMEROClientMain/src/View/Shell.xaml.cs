@@ -9,7 +9,6 @@ using MELREVIO.Shared.UserCommon;
 using ALMERO.Common;
 using MahApps.Metro.Controls;
 using MELREVIO.Controls.CustomControls;
-using ALMERO.Client.Main.View.ModuleView;
 using System.Linq;
 using ALMERO.SvcModel.User;
 using System.IO;

@@ -9,7 +9,6 @@ using System.Windows.Threading;
 using ALMERO.Common;
 using ALMERO.Common.ConfigurationCommon;
 using ALMERO.Common.Config;
-using ALMERO.Common.Session;
 using ALMERO.Common.Utils;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Hotel;
@@ -19,7 +18,6 @@ using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.Client.Main.View;
-using ALMERO.Common.Alert;
 using MELREVIO.Controls.CustomControls;
 using log4net;
 using ALMERO.Services.MsgSocket;
@@ -154,13 +152,13 @@ namespace ALMERO.Client.Main.ViewModel
                     // its first 12 characters.
                     if (Common.Constants.SUCCESS.Equals(loginUser.Result))
                     {
-                        User.SetCurrentModel(SelectModel == PCModel ? SignInModel.Pc : SignInModel.Touch);
+                        User.SetCurrentModel(SelectModel == PCModel ? SignInModel.PCModel : SignInModel.TouchModel);
                         User.SetUser(loginUser);
                         VerifySuccess = true;
                         // The session expiry is the current time span plus SessionInvalidTime
                         // minutes converted to seconds; a missing value counts as 0. For example,
                         // 30 minutes adds 1800.
-                        Session.GetSession.SetSessionTime(TimeSpanToLongConverter.GetTimeSpan() + loginUser.SessionInvalidTime.GetValueOrDefault() * 60);
+                        Session.GetSession.SetSessionTime(Utils.GetTimeSpan() + loginUser.SessionInvalidTime.GetValueOrDefault() * 60);
                         // Registers this user and site with the message socket server. This needs
                         // User.SetUser to have run first, so that GetSiteCode reads the new user.
                         Msg2Server.RegisterOrNot(loginUser.UserId, User.GetSiteCode().SiteCode, true);

@@ -10,7 +10,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.Services.MsgSocket;
-using ALMERO.Client.Main.Common;
 using MELREVIO.Controls.NotificationShowMessage;
 
 #endregion

@@ -1,5 +1,4 @@
 using ALMERO.Common;
-using ALMERO.FrontManage;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Server.Models;
 using MELREVIO.Shared.BaseModel;

@@ -1,7 +1,6 @@
 using ALMERO.Common;
 using ALMERO.Common.Config;
 using ALMERO.Common.ConfigurationCommon;
-using ALMERO.FrontManage;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 using System;

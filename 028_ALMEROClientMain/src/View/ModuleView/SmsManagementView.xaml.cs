@@ -5,8 +5,6 @@ using MELREVIO.Controls.CustomControls;
 using ALMERO.Client.Main.ViewModel.ModuleViewModel;
 using ALMERO.Common;
 using System.Xml;
-using ALMERO.Client.Main.Utility;
-using ALMERO.SvcModel.Common;
 using System.Windows.Threading;
 
 namespace ALMERO.Client.Main.View.ModuleView

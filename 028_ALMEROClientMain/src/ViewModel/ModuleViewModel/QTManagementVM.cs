@@ -8,7 +8,6 @@ using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Shared.BaseModel;
 using MahApps.Metro.Controls;
 using MELREVIO.Controls.CustomControls;
-using ALMERO.Client.Main.Extensions;
 
 namespace ALMERO.Client.Main.ViewModel.ModuleViewModel
 {

@@ -5,7 +5,6 @@ using MELREVIO.Shared.BaseModel;
 using System.Collections.ObjectModel;
 using MELREVIO.Controls.CustomControls;
 using ALMERO.Common;
-using ALMERO.Client.Main.Extensions;
 using GalaSoft.MvvmLight.Command;
 
 namespace ALMERO.Client.Main.ViewModel.ModuleViewModel

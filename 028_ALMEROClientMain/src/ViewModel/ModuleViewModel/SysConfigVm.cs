@@ -1,6 +1,5 @@
 using ALMERO.Common;
 using ALMERO.Services;
-using ALMERO.StockManage.View.Product;
 using GalaSoft.MvvmLight.Command;
 using MahApps.Metro.Controls;
 using System;
@@ -8,30 +7,13 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using MELREVIO.Controls.CustomControls;
-using MELREVIO.Shared.SendData;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using ALMERO.StockManage.View.Ciphering;
-using ALMERO.Client.Main.Window;
 using ALMERO.Client.Main.Navigate;
-using ALMERO.StockManage.View.ExtraFee;
-using ALMERO.StockManage.View.Region;
-using ALMERO.StockManage.View.TableManage;
-using ALMERO.StockManage.View.Menu;
-using ALMERO.StockManage.View.MenuType;
-using ALMERO.StockManage.View.PrintMachine;
-using ALMERO.StockManage.View.PrintShift;
 
 using System.Windows.Controls;
-using MELREVIO.Controls.ControlsTool;
-using ALMERO.Client.Main.Vm.ModuleVm;
 
-using ALMERO.StockManage.View.Vipcard;
-using ALMERO.StockManage.View.Unit;
-using ALMERO.StockManage.View.UnitType;
-using ALMERO.StockManage.View.MenuOfNecessary;
 using MELREVIO.Shared.BaseModel;
-using ALMERO.StockManage.View.QuickMenu;
 
 
 namespace ALMERO.Client.Main.ViewModel.ModuleViewModel
