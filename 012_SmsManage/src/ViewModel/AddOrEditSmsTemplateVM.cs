@@ -263,11 +263,11 @@ namespace SmsManage.ViewModel
             // Only the exact string "Success" counts as saved. A null result would throw here.
             if (result.Equals("Success"))
             {
-                NotificationShow.ShowSuccessBox(MELREVIO.Server.NewModel.Sms.SmsConstants.SUCCESS);
+                NotificationShow.ShowSuccessBox(SmsManage.SmsConstants.SUCCESS);
                 //关闭
                 Messenger.Default.Send("CloseEditSmsTempalte");
             }
-            else { NotificationShow.ShowErrorBox(MELREVIO.Server.NewModel.Sms.SmsConstants.Failure); }
+            else { NotificationShow.ShowErrorBox(SmsManage.SmsConstants.Failure); }
 
         }
 
@@ -301,11 +301,11 @@ namespace SmsManage.ViewModel
             
             if (result.Equals("Success"))
             {
-                NotificationShow.ShowSuccessBox(MELREVIO.Server.NewModel.Sms.SmsConstants.SUCCESS);
+                NotificationShow.ShowSuccessBox(SmsManage.SmsConstants.SUCCESS);
                 //关闭
                 Messenger.Default.Send("CloseEditSmsTempalte");
             }
-            else { NotificationShow.ShowErrorBox(MELREVIO.Server.NewModel.Sms.SmsConstants.Failure); }
+            else { NotificationShow.ShowErrorBox(SmsManage.SmsConstants.Failure); }
         }
 
 

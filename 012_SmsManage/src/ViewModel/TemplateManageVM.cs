@@ -4,7 +4,6 @@ using MELREVIO.Server.NewModel.Sms;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.UserCommon;
-using MahApps.Metro.Controls.Dialogs;
 using SmsManage.Model;
 using SmsManage.ServiceConnect;
 using SmsManage.View;

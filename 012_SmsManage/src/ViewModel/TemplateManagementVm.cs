@@ -3,11 +3,8 @@ using System.Linq;
 using MELREVIO.Server.Models.Sms;
 using MELREVIO.Shared.BaseModel;
 
-using MELREVIO.Shared.Interface;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Shared.UserCommon;
-using MELREVIO.Shared.WpfUtility;
-using MELREVIO.Controls.ExtendedMessageDialog;
 using MELREVIO.Controls.NotificationShowMessage;
 using System.Collections.ObjectModel;
 

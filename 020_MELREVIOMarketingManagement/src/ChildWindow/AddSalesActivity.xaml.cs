@@ -11,7 +11,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using MELREVIO.Shared.UI.POS;
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.Marketing;
@@ -272,7 +271,7 @@ namespace MELREVIO.MarketingManagement.ChildWindow
                 models.Add(model);
             }
 
-            var dialog = SelectCouponsDialog.CreateDialog(SelectCouponsDialog.DialogType.Multi, StockUsers.GetStockUser().HotelCode, models);
+            var dialog = SelectCouponsDialog.CreateDialog(SelectCouponsDialog.DialogType.MultiGeneral, StockUsers.GetStockUser().HotelCode, models);
 
             dialog.Owner = Application.Current.MainWindow;
 

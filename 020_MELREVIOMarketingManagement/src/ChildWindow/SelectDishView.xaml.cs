@@ -1,9 +1,7 @@
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.Controls.Windows;
 using MELREVIO.MarketingManagement.ViewModel;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -97,7 +95,7 @@ namespace MELREVIO.MarketingManagement.ChildWindow
         /// </summary>
         private void pageChanged(object sender, PageChangedEventArgs e)
         {
-            _vm.Refresh(pageIndex: e.CurrentPageIndex);
+            _vm.Refresh(e.CurrentPageIndex, null);
         }
 
         private void Clear_Click(object sender, RoutedEventArgs e)

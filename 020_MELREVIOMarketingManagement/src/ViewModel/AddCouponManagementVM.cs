@@ -5,6 +5,7 @@ using System.Linq.Expressions;
 using System.Security.Cryptography;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.ValidationRules;
 using MELREVIO.Shared.BaseModel;
 using ALMERO.SvcModel.Marketing;
@@ -15,11 +16,9 @@ using MELREVIO.Controls.NotificationShowMessage;
 using GalaSoft.MvvmLight.Messaging;
 
 using MELREVIO.MarketingManagement.ChildWindow;
-using MELREVIO.Controls.LoadingView;
 using MELREVIO.MarketingManagement.ServiceConnect;
 using System.Windows.Controls;
 using System.Windows;
-using MELREVIO.Shared.Common;
 
 namespace MELREVIO.MarketingManagement.ViewModel
 {

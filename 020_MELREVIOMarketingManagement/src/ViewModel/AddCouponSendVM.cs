@@ -1,5 +1,6 @@
 using ALMERO.SvcModel;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.ValidationRules;
 using MELREVIO.MarketingManagement.ChildWindow;
 using MELREVIO.MarketingManagement.ServiceConnect;

@@ -2,6 +2,7 @@ using ALMERO.SvcModel;
 using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.MarketingManagement.ServiceConnect;

@@ -8,7 +8,6 @@ using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Controls.CustomControls;
 using ALMERO.Common;
-using MarketingManagement.Resources;
 using ALMERO.SvcModel.User;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -9,7 +9,6 @@ using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Controls.CustomControls;
 using ALMERO.Common;
-using MarketingManagement.Resources;
 using MELREVIO.Controls.NotificationShowMessage;
 using System.Collections.ObjectModel;
 using System;

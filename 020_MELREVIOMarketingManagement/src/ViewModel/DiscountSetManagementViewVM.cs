@@ -9,7 +9,6 @@ using MELREVIO.Shared.UserCommon;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.Utils;
-using MarketingManagement.Resources;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,6 +5,7 @@ using System.Linq;
 using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.PageSplit;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.MarketingManagement.ServiceConnect;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.UserCommon;
@@ -282,7 +283,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
         {
             // Export is paged by ExportToExcel with the sizes given here; the callback only shows
             // a notice that the export continues in the background.
-            ExportToExcel.ExcelPartial(
+            ExportToExcel.ExcelPartial<YMGiftDeliveryLog, List<YMGiftDeliveryLog>>(
                 "礼品发放日志", 
                 CreateDic(),
                 CreateExportDataSoure,

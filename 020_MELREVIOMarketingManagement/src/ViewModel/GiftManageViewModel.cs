@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.PageSplit;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.MarketingManagement.ChildWindow;

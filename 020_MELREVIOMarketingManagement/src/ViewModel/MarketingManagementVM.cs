@@ -7,11 +7,9 @@ namespace MELREVIO.MarketingManagement.ViewModel
     using ALMERO.SvcModel.User;
     using MELREVIO.Server.Models.Hotel;
     using MELREVIO.Shared.UserCommon;
-    using MELREVIO.Shared.FrameWork;
     using MELREVIO.Shared.Utils;
     using System.Windows;
     using System.Collections.ObjectModel;
-    using MELREVIO.Shared.SysFactory;
     using ALMERO.Common;
     using ALMERO.SvcModel.Hotel;
     using ALMERO.SvcModel.Marketing;
@@ -19,7 +17,6 @@ namespace MELREVIO.MarketingManagement.ViewModel
     using LiveCharts;
     using LiveCharts.Defaults;
     using LiveCharts.Wpf;
-    using MELREVIO.Shared.Mvvm;
     using MELREVIO.Shared.Thread;
     public class MarketingManagementVM : BaseViewModel
     {

@@ -5,7 +5,6 @@ namespace MELREVIO.MarketingManagement.ViewModel
     using GalaSoft.MvvmLight.Command;
     using MELREVIO.Controls.NotificationShowMessage;
     using MELREVIO.MarketingManagement.ServiceConnect;
-    using MELREVIO.MarketingManagement.Windows;
     using MELREVIO.Shared.BaseModel;
     using MELREVIO.Shared.Thread;
     using MELREVIO.Shared.UserCommon;

@@ -4,7 +4,6 @@ namespace MELREVIO.MarketingManagement.ViewModel
     using ALMERO.SvcModel.Dining;
     using GalaSoft.MvvmLight.Command;
     using MELREVIO.MarketingManagement.ServiceConnect;
-    using MELREVIO.MarketingManagement.Windows;
     using MELREVIO.Shared.BaseModel;
     using MELREVIO.Shared.UserCommon;
     using MELREVIO.Shared.Utils;

@@ -1,6 +1,5 @@
 namespace MELREVIO.MarketingManagement.ViewModel
 {
-    using ALMERO.Common;
     using ALMERO.SvcModel.Food;
     using ALMERO.SvcModel.PageSplit;
     using GalaSoft.MvvmLight.Command;

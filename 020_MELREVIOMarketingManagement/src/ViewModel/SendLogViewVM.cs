@@ -3,13 +3,9 @@ using ALMERO.SvcModel.PageSplit;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.MarketingManagement.ServiceConnect;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Message;
 using MELREVIO.Shared.Thread;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Shared.Utils.Export;
-using MELREVIO.Shared.Utils.Export.Base;
-using MELREVIO.Shared.Utils.Export.ExportHelper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -335,6 +331,12 @@ namespace MELREVIO.MarketingManagement.ViewModel
         }
 
         #endregion
+
+        // 补写：基类 BaseViewModel 只按属性名通知，本类按表达式通知，取表达式的属性名转交基类。
+        private void RaisePropertyChanged<T>(System.Linq.Expressions.Expression<Func<T>> property)
+        {
+            RaisePropertyChanged(((System.Linq.Expressions.MemberExpression)property.Body).Member.Name);
+        }
 
         /// <summary>
         /// 构造函数
