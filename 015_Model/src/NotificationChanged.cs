@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（Model.NotificationChanged），按调用方（015 Chooserq、NavigationTwoHeaderItemModel，019 Common.ViewModelBase.BaseViewModel）写出。
 using System;
 using System.ComponentModel;
 using System.Linq.Expressions;

@@ -1,5 +1,5 @@
-// 按调用方补写：首次提交缺少网络设备的基类 Device（Concentrator、Router、Switcher 继承它并调用它的无参构造，
-// 001 的 OperatorRightsMaintenanceVM 以它为选中项的类型）；调用方不读它的任何成员。
+// 补写：首次提交缺少网络设备的基类（Common.Device），按调用方（Concentrator、Router、Switcher 继承它并调用它的无参构造，
+// 001 的 OperatorRightsMaintenanceVM 以它为选中项的类型）写出；调用方不读它的任何成员。
 namespace Common
 {
     /// <summary>

@@ -1,4 +1,5 @@
-// 按项目调用方补写：首次提交缺少此控件。012 SmsAccounts 以它包住一组设置项，设 Title 与 Style（样式在 012 的资源里）。
+// 补写：首次提交缺少此控件（MELREVIO.Controls.CustomControls.BaseSettingControl），按调用方（012 SmsAccounts）写出。
+// 012 SmsAccounts 以它包住一组设置项，设 Title 与 Style（样式在 012 的资源里）。
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,6 @@
-// 按项目调用方补写：首次提交缺少此类型。012 SelectSmsTemplet / SelectComTemplateToHotel 把它放进 CheckDataGrid.Columns；
-// 它是 CheckDataGrid 的勾选列：表头复选框走 CheckDataGrid 的 IsSelectAllChecked 与 CheckAllItemsCommand（全选），
-// 行复选框绑定行数据的 IsChecked 并走 UpdateSelectAllStateCommand（以行数据为参数）。
+// 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.CheckDataGridColumnAttach），按调用方（012 SelectSmsTemplet、SelectComTemplateToHotel）写出。
+// 两者把它放进 CheckDataGrid.Columns；它是 CheckDataGrid 的勾选列：表头复选框走 CheckDataGrid 的 IsSelectAllChecked 与
+// CheckAllItemsCommand（全选），行复选框绑定行数据的 IsChecked 并走 UpdateSelectAllStateCommand（以行数据为参数）。
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

@@ -1,5 +1,6 @@
-// 按项目调用方补写：首次提交缺少此控件。045 AddDepts 放置它并处理 SelectionChanged（AddedItems[0] 为 ComboxTreeCommom），
-// 018 AddDishTypeManage、023 AddGoods 的同名处理方法同样如此；各视图模型以 ComboxTreeCommom 树（Children）为数据源，
+// 补写：首次提交缺少此控件（MELREVIO.Controls.CustomControls.ComboBoxTreeView），按调用方（045 AddDepts、018 AddDishTypeManage、023 AddGoods）写出。
+// 045 AddDepts 放置它并处理 SelectionChanged（AddedItems[0] 为 ComboxTreeCommom），018、023 的同名处理方法同样如此；
+// 各视图模型以 ComboxTreeCommom 树（Children）为数据源，
 // 选中项可以是不在树里的新节点（只带 Code、Title），所以选中项放在 SelectedTreeItem，不走 ComboBox 的 SelectedItem。
 // 模板在 Themes/Generic.xaml。
 using System.Windows;

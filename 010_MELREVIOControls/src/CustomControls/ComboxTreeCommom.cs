@@ -1,5 +1,6 @@
-// 按项目调用方补写：首次提交缺少此类型。树形下拉框（ComboBoxTreeView）的节点，成员取自 018 AddDishTypeManageVM、
-// 023 GoodsCategoryManageVm / AddGoodsVM / AddGoodsTypeVM / AddSupplierVM 与 045 AddDepts 的用法。
+// 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.ComboxTreeCommom），按调用方（018 AddDishTypeManageVM，
+// 023 GoodsCategoryManageVm / AddGoodsVM / AddGoodsTypeVM / AddSupplierVM，045 AddDepts）的用法写出。
+// 它是树形下拉框（ComboBoxTreeView）的节点。
 using System.Collections.ObjectModel;
 
 namespace MELREVIO.Controls.CustomControls

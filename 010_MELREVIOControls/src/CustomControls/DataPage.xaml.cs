@@ -1,5 +1,5 @@
-// 按项目调用方补写：首次提交缺少分页控件 DataPage（012、016、020、021、023、027、031、044 的视图放置它，
-// 处理 PageChanged / PageRefresh，016 读 PageIndex、PageSize，012 设 PageIndex、PageSize）。
+// 补写：首次提交缺少分页控件（MELREVIO.Controls.CustomControls.DataPage），按调用方（012、016、020、021、023、027、031、044 的视图）写出。
+// 这些视图放置它，处理 PageChanged / PageRefresh，016 读 PageIndex、PageSize，012 设 PageIndex、PageSize。
 // 调用方的 XAML 不给总数：各视图模型都以 Page 属性（DataPage<T>，其 PageUtil 含 PageIndex、TotalCount、Pagesize）
 // 承载当前页，所以控件默认把 TotalCount、PageIndex、PageSize 绑到 DataContext 的 Page.PageUtil；
 // 调用方在 XAML 里另给值或绑定时，以调用方为准。

@@ -1,4 +1,4 @@
-// 缺失类型补写：ExtendedTreeView 的项容器，成员取自 ExtendedTreeView 的调用（CreateItemWithBinding、OnHierarchyMouseUp）。
+// 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.ExtendedTreeViewItem，ExtendedTreeView 的项容器），按调用方（ExtendedTreeView 的 CreateItemWithBinding、OnHierarchyMouseUp）写出。
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

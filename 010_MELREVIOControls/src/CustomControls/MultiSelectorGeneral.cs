@@ -1,5 +1,5 @@
-// 按项目调用方补写：首次提交缺少此类型。021 SelectCouponsDialogMultiGeneralViewModel.2.cs 用它的 SourceFilter 委托
-// （数据源与一组判断条件，返回要显示的项）编出 Expression<SourceFilter> 交给控件；写法照 MultiSelectorWithToggle。
+// 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.MultiSelectorGeneral），按调用方（021 SelectCouponsDialogMultiGeneralViewModel.2.cs）写出。
+// 调用方用它的 SourceFilter 委托（数据源与一组判断条件，返回要显示的项）编出 Expression<SourceFilter> 交给控件；写法照 MultiSelectorWithToggle。
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// 缺失类型补写：屏幕键盘布局类型，成员取自本部分调用方（OSKManager、OSKBase、OSKViewModel）。
+// 补写：首次提交缺少此枚举（MELREVIO.Controls.CustomControls.OSKType，屏幕键盘布局类型），按调用方（本部分的 OSKManager、OSKBase、OSKViewModel）写出。
 namespace MELREVIO.Controls.CustomControls
 {
     /// <summary>

@@ -1,5 +1,5 @@
-// 按项目调用方补写：首次提交缺少此类型。分页控件 DataPage 的 PageChanged 事件参数与委托，
-// 成员取自 012、016、018、020、021、023、027、031、042、044 各视图的 pageChanged 处理方法（CurrentPageIndex）。
+// 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.PageChangedEventArgs 及其委托），按调用方（012、016、018、020、021、023、027、031、042、044 各视图的 pageChanged 处理方法）写出。
+// 它是分页控件 DataPage 的 PageChanged 事件参数与委托，成员取自这些处理方法（CurrentPageIndex）。
 using System;
 using System.Windows;
 

@@ -1,5 +1,5 @@
-// 按项目调用方补写：首次提交缺少此类型。分页控件 DataPage 的 PageRefresh（按列排序）事件参数与委托，
-// 成员取自 018、020、023、027 各视图的 pageRefresh 处理方法（SortId、TypeName）。
+// 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.PageRefreshEventArgs 及其委托），按调用方（018、020、023、027 各视图的 pageRefresh 处理方法）写出。
+// 它是分页控件 DataPage 的 PageRefresh（按列排序）事件参数与委托，成员取自这些处理方法（SortId、TypeName）。
 using System;
 using System.Windows;
 

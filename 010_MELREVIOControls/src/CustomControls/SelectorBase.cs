@@ -1,5 +1,5 @@
-// 缺失类型补写：MultiSelector 的基类，成员取自 MultiSelector、MultiSelectorWithToggle 与 021 的视图模型
-// （SelectorBase.SourceFilter 委托）所用的部分。
+// 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.SelectorBase，MultiSelector 的基类），按调用方（MultiSelector、MultiSelectorWithToggle 与 021 的视图模型）写出。
+// 成员取自它们所用的部分（021 的视图模型用 SelectorBase.SourceFilter 委托）。
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;

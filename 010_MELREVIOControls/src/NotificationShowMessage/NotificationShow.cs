@@ -1,5 +1,6 @@
-// 缺失类型补写：全项目共用的提示框入口（ErrorWnd 与各模块调用 ShowSuccessBox/ShowWarningBox/ShowErrorBox/ShowInformationBox，
-// 每个都只传一条消息文本），以 WPF 的 MessageBox 显示，图标按提示类别区分。
+// 补写：首次提交缺少此类（MELREVIO.Controls.NotificationShowMessage.NotificationShow，全项目共用的提示框入口），按调用方（ErrorWnd 与各模块）写出。
+// 调用方用 ShowSuccessBox/ShowWarningBox/ShowErrorBox/ShowInformationBox，每个都只传一条消息文本；
+// 这里以 WPF 的 MessageBox 显示，图标按提示类别区分。
 using System.Windows;
 
 namespace MELREVIO.Controls.NotificationShowMessage

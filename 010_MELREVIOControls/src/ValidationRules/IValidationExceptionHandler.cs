@@ -1,4 +1,5 @@
-// 缺失类型补写：ValidationExceptionBehavior 从 DataContext 取得的验证结果接收者，成员取自调用方与各实现的视图模型。
+// 补写：首次提交缺少此接口（MELREVIO.Controls.ValidationRules.IValidationExceptionHandler），按调用方（ValidationExceptionBehavior 与实现它的各视图模型）写出。
+// 它是 ValidationExceptionBehavior 从 DataContext 取得的验证结果接收者。
 namespace MELREVIO.Controls.ValidationRules
 {
     /// <summary>

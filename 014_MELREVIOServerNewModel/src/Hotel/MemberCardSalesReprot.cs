@@ -1,7 +1,5 @@
-// Stand-in: MELREVIO.Server.NewModel.Hotel.MemberCardSalesReprot was missing from the first commit.
-// Its callers (022 IHAccounts.SelectMemberCardSalesReprot, 041 HotelConnect, 052 the report of the
-// same name, which hands the rows to the report as they come) read none of its members, so it
-// declares none.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.MemberCardSalesReprot），按调用方（022 IHAccounts.SelectMemberCardSalesReprot、041 HotelConnect、052 同名报表）写出。
+// 调用方不读它的任何成员（052 把取回的行原样交给报表），所以它不声明成员。
 using System;
 using MELREVIO.Shared.BaseModel;
 

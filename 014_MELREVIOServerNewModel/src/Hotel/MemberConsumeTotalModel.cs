@@ -1,7 +1,6 @@
-// Stand-in: MemberConsumeTotalModel (会员卡消费统计报表的一行) was missing from the first commit. Written
-// from its callers (022 IHUnitAccountService.SelectMemberConsumeTotal, 041 HotelConnect, 052
-// MemberConsumeTotal and LinkMemberConsumeTotal) with the members they use. The report only shows
-// the values, so the names are text and the amounts decimal?.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.MemberConsumeTotalModel，会员卡消费统计报表的一行），
+// 按调用方（022 IHUnitAccountService.SelectMemberConsumeTotal、041 HotelConnect、052 MemberConsumeTotal 与 LinkMemberConsumeTotal）用到的成员写出。
+// 报表只显示这些值，所以名称为文本，金额为 decimal?。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,6 @@
-// Stand-in: ReceptionistResult (接待员业绩报表的一行) was missing from the first commit. Written from its
-// callers (022 IHAccounts.SelectReceptionistTotal, 041 HotelConnect, 052 ReceptionistReport) with
-// the members they use; ReceptionistReport fills the two counts with Convert.ToInt32.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.ReceptionistResult，接待员业绩报表的一行），
+// 按调用方（022 IHAccounts.SelectReceptionistTotal、041 HotelConnect、052 ReceptionistReport）用到的成员写出。
+// ReceptionistReport 以 Convert.ToInt32 填两个计数。
 using System;
 using MELREVIO.Shared.BaseModel;
 

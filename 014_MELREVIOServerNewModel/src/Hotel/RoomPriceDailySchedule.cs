@@ -1,7 +1,6 @@
-// Stand-in: RoomPriceDailySchedule (每日房价表: the price of a room type for each day of a stay) was
-// missing from the first commit. Written from its callers (022 IThStandardService, 041 HotelConnect,
-// 003 CheckInNewVM, 008 DestineBussinessViewModel, 051, 053 ChangeRoom/ChangedStandard) with the
-// members they use. Callers sum RoomPrice into decimal and read PriceDate.Date, so both are not nullable.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.RoomPriceDailySchedule，每日房价表：一个房型在住期内每天的价格），
+// 按调用方（022 IThStandardService、041 HotelConnect、003 CheckInNewVM、008 DestineBussinessViewModel、051、053 ChangeRoom/ChangedStandard）用到的成员写出。
+// 调用方把 RoomPrice 加总为 decimal，并读 PriceDate.Date，所以两者都不可为空。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,6 @@
-// Stand-in: THForwardPriceMember (会员远期房价) was missing from the first commit. Written from its
-// callers (022 IHForwardPriceService, 041 HotelConnect, 006 MemberForwardPriceSettingVM) with the
-// members they use; the fields and types follow its siblings THForwardPriceUnit and THForwardPriceMedi.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.THForwardPriceMember，会员远期房价），
+// 按调用方（022 IHForwardPriceService、041 HotelConnect、006 MemberForwardPriceSettingVM）用到的成员写出。
+// 字段与类型照同类的 THForwardPriceUnit 与 THForwardPriceMedi。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,6 @@
-// Stand-in: THLiveOrderPrice (在住订单每日房价) was missing from the first commit. Written from its
-// callers (022 IOrderPriceService/IRRoomService/IHotelService/IUOrderService, 041, 003, 015, 019,
-// 051, 053) after its sister row THReserveOrderPrice (预订每日房价), with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.THLiveOrderPrice，在住订单每日房价），
+// 按调用方（022 IOrderPriceService/IRRoomService/IHotelService/IUOrderService、041、003、015、019、051、053）用到的成员写出，
+// 照它的姊妹行 THReserveOrderPrice（预订每日房价）。
 namespace MELREVIO.Server.NewModel.Hotel
 {
 	using System;

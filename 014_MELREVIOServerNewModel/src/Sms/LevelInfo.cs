@@ -1,6 +1,5 @@
-// Stand-in: LevelInfo (短信模板分类) was missing from the first commit (namespace MELREVIO.Server.NewModel.Sms,
-// which nothing declared). Written from its callers (022 IUUserService, 012 SmsConnect and the
-// template view models, 054) with the members they use; the names are the cloud SMS platform's.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Sms.LevelInfo，短信模板分类；首次提交里没有声明这个命名空间），
+// 按调用方（022 IUUserService、012 SmsConnect 与各模板视图模型、054）用到的成员写出；成员名是云短信平台的名称。
 using System;
 
 namespace MELREVIO.Server.NewModel.Sms

@@ -1,7 +1,5 @@
-// Stand-in: MELREVIO.Server.NewModel.Sms.MarketingCustomerModel was missing from the first commit.
-// Written from its callers (022 IUUserService.SendMassSmsServer, 012 SmsConnect and MassSmsVm) with
-// the members they use; 054 keeps a view-side class of the same name and members
-// (SmsManagement.ViewModel.MarketingCustomerModel, on 015's ModelsBase) for its own screens.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Sms.MarketingCustomerModel），按调用方（022 IUUserService.SendMassSmsServer、012 SmsConnect 与 MassSmsVm）用到的成员写出。
+// 054 为自己的界面另有一个同名同成员的视图端类（SmsManagement.ViewModel.MarketingCustomerModel，基于 015 的 ModelsBase）。
 using System;
 using MELREVIO.Shared.BaseModel;
 

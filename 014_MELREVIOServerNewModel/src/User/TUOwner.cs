@@ -1,5 +1,4 @@
-// Stand-in: TUOwner (业主) was missing from the first commit. Written from its callers (022 IOwnerService
-// and IROwnerRelatedRoomService, 041, 053 HomeOwnerVm and EditHomeOwnerVm) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.User.TUOwner，业主），按调用方（022 IOwnerService 与 IROwnerRelatedRoomService、041、053 HomeOwnerVm 与 EditHomeOwnerVm）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

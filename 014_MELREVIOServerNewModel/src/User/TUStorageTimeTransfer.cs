@@ -1,6 +1,5 @@
-// Stand-in: TUStorageTimeTransfer (累计储值时长转移) was missing from the first commit. Written from its
-// callers (022 IUAccumulateStorageTimeService, 041, 039 CheckInGuestInfoVM) with the members they
-// use; it sits next to TUAccumulateStorageTime.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.User.TUStorageTimeTransfer，累计储值时长转移），
+// 按调用方（022 IUAccumulateStorageTimeService、041、039 CheckInGuestInfoVM）用到的成员写出；它放在 TUAccumulateStorageTime 旁边。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: TWParkingLots (车位) was missing from the first commit. Written from its callers (022
-// IUParkingManagementService, 041 UserConnect, 003 CarRegistrationVM and CarRenewalVM, which name it
-// MELREVIO.Server.NewModel.User.TWParkingLots) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.User.TWParkingLots，车位），按调用方（022 IUParkingManagementService、041 UserConnect、
+// 003 CarRegistrationVM 与 CarRenewalVM，后两者以 MELREVIO.Server.NewModel.User.TWParkingLots 称呼它）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: UnionSelection (可联房的订单) was missing from the first commit. Written from its callers
-// (022 IUOrderRelaService.SearchUnion, 041 UserConnect, 053 ChooseUnionViewModel) with the members
-// they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.User.UnionSelection，可联房的订单），
+// 按调用方（022 IUOrderRelaService.SearchUnion、041 UserConnect、053 ChooseUnionViewModel）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,8 +1,6 @@
-// Stand-in: AccountDetailRptModel (结账明细表的一行) was missing from the first commit (namespace
-// MELREVIO.Server.NewModel.Util, which nothing declared and which its one caller, 052
-// AccountDetailReport, imports). Written from that caller, which fills each row from the service's
-// hashtable and then computes the totals, with the members it uses. Not ALMERO.SvcModel.Report's
-// class of the same name (035), which is the restaurant's report row with other members.
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Util.AccountDetailRptModel，结账明细表的一行），按调用方（唯一的调用方 052 AccountDetailReport）用到的成员写出。
+// 首次提交里没有声明 MELREVIO.Server.NewModel.Util 这个命名空间，而该调用方引入它；调用方以服务返回的哈希表填每一行，再算合计。
+// 它不是 035 ALMERO.SvcModel.Report 的同名类，那是餐饮的报表行，成员不同。
 using System;
 
 namespace MELREVIO.Server.NewModel.Util

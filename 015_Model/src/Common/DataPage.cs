@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（Model.Common.DataPage<T>），按调用方（041 各 Connect，003、006、007、008、019、039、040、046、049、051、052、053、054 的视图模型）写出。
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Shared.BaseModel;

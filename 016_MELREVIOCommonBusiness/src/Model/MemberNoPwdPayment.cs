@@ -1,5 +1,5 @@
-// 补写（代用）：首次提交缺少会员卡免密支付判断。006 ReceiptVM/ReceiptViewModel、027 BrushMemCardVM、
-// 044 SettleReceiptVM 在会员卡支付前调用 IsNoPwdPay：返回 false 时弹 VerifyPasswordWindow 验证密码，
+// 补写：首次提交缺少会员卡免密支付判断（MELREVIO.CommonBusiness.Model.MemberNoPwdPayment），按调用方（006 ReceiptVM/ReceiptViewModel、027 BrushMemCardVM、
+// 044 SettleReceiptVM）写出，是代用实现。调用方在会员卡支付前调用 IsNoPwdPay：返回 false 时弹 VerifyPasswordWindow 验证密码，
 // isAlert 为 true 时先提示“会员卡单次支付超过限额,需要密码验证”。
 // 免密限额存放在哪里（系统参数或会员类型设置）首次提交里没有出处，所以这里不知道任何限额：
 // 一律返回 false、isAlert 为 false，即每次都按原有流程验证密码。

@@ -1,5 +1,5 @@
-// 按调用方补写：首次提交缺少 Common.Command.ConnDbForAcccess。ReadPoliceAccess 以 OLEDB 连接串构造它，
-// 再以 ReturnDataSet(查询语句) 从公安接口的 Access 库取回数据集。
+// 补写：首次提交缺少此类（Common.Command.ConnDbForAcccess），按调用方（ReadPoliceAccess）写出。
+// ReadPoliceAccess 以 OLEDB 连接串构造它，再以 ReturnDataSet(查询语句) 从公安接口的 Access 库取回数据集。
 using System.Data;
 using System.Data.OleDb;
 

@@ -1,5 +1,5 @@
-// 按调用方补写：首次提交缺少 BatchShowRoomPriceWin 的视图模型。窗口以传入的每日房价列表构造它，
-// XAML 绑定 DateList（每项的 Date、NewPrice），与 ShowRoomPriceVM 同形。
+// 补写：首次提交缺少 BatchShowRoomPriceWin 的视图模型（Common.CommonViewModel.BatchShowRoomPriceWinVm），按调用方（BatchShowRoomPriceWin 窗口）写出。
+// 窗口以传入的每日房价列表构造它，XAML 绑定 DateList（每项的 Date、NewPrice），与 ShowRoomPriceVM 同形。
 using System.Collections.ObjectModel;
 using Common.ViewModelBase;
 using MELREVIO.Server.NewModel.Hotel;

@@ -1,4 +1,4 @@
-// 按调用方补写：首次提交缺少“加入房间或团队”窗口 SelectLivingRoomOrTeam 的视图模型。
+// 补写：首次提交缺少“加入房间或团队”窗口的视图模型（Common.CommonViewModel.SelectLivingRoomOrTeamVM），按调用方（SelectLivingRoomOrTeam 窗口）写出。
 // 窗口以 ParamModel2MultBatches（Mode：2 在住团队，3、4 预订订单，其余在住房间）构造它，翻页时调用 Refresh(页码)，
 // 确定时读 TuSelection；XAML 把三张表分别绑到 LivingList、TeamList、ReserveList，分页控件读 Page.PageUtil。
 // 数据来自 UserConnect.GetSourceByMultBatches（003、008 以同一参数查询多批次来源）。

@@ -1,6 +1,6 @@
-// 按项目调用方补写：首次提交缺少分页控件 Common.Control.DataPager（本部件与 003、006、007、039、046、051 等
-// 模块的视图以 clr-namespace:Common.Control 放置它，处理 PageChanged（读 e.CurrentPageIndex），
-// 代码里读写 PageIndex、读 PageSize）。调用方的 XAML 不给总数：各视图模型以 Page 属性（Model.Common.DataPage<T>，
+// 补写：首次提交缺少分页控件（Common.Control.DataPager），按调用方（本部件与 003、006、007、039、046、051 等模块的视图）写出。
+// 这些视图以 clr-namespace:Common.Control 放置它，处理 PageChanged（读 e.CurrentPageIndex），代码里读写 PageIndex、读 PageSize。
+// 调用方的 XAML 不给总数：各视图模型以 Page 属性（Model.Common.DataPage<T>，
 // 其 PageUtil 含 PageIndex、TotalCount、Pagesize）承载当前页，所以控件默认把 TotalCount、PageSize、PageIndex
 // 绑到 DataContext 的 Page.PageUtil；调用方另给值时以调用方为准。
 using System.Windows;

@@ -1,6 +1,5 @@
-// 按调用方补写：各视图的 XAML 以 clr-namespace:Common.Control;assembly=Common 放置 FieldTextBox 与 CustomedMenu，
-// 首次提交的 Common 里没有它们；同一对控件在 010 的 MELREVIO.Controls.CustomControls 里，这里只以 Common.Control
-// 的名字承接那一份，不另写逻辑。
+// 补写：首次提交缺少控件 Common.Control.FieldTextBox 与 CustomedMenu，按调用方（各视图的 XAML，以 clr-namespace:Common.Control;assembly=Common 放置它们）写出。
+// 同一对控件在 010 的 MELREVIO.Controls.CustomControls 里，这里只以 Common.Control 的名字承接那一份，不另写逻辑。
 namespace Common.Control
 {
     /// <summary>

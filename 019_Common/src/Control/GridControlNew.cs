@@ -1,6 +1,6 @@
-// 按调用方补写：首次提交缺少远期房态格子控件 Common.Control.GridControlNew。008 的 ForwardRoomStateNew 在每个房间行
-// （Model.UserModels.ForWardRoomsModel）的模板里放它，处理 Hit 事件读 e.OrderNo：行里每个日期格（_FwrRooms 的
-// FWRoomModel，显示 _Content）点一下就抛出 Hit，带上这一格的预订单号（空格子为空）。
+// 补写：首次提交缺少远期房态格子控件（Common.Control.GridControlNew），按调用方（008 ForwardRoomStateNew）写出。
+// ForwardRoomStateNew 在每个房间行（Model.UserModels.ForWardRoomsModel）的模板里放它，处理 Hit 事件读 e.OrderNo：行里每个日期格
+// （_FwrRooms 的 FWRoomModel，显示 _Content）点一下就抛出 Hit，带上这一格的预订单号（空格子为空）。
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,4 +1,4 @@
-// 按调用方补写：首次提交缺少 Common.Control.HousekeepSetControl 与 ThirdMember。
+// 补写：首次提交缺少 Common.Control.HousekeepSetControl 与 ThirdMember，按调用方（各模块与 040 的消息提示）写出。
 // 各模块以 HousekeepSetControl.HousekeepingSet()、SearchHouseSet() 读服务端的两项系统开关
 // （041 的 HotelConnect 同名方法），040 收到通知、预订、房态与叫醒消息时以 MsgTx() 响提示音
 // （开关为 HotelConnect.HouseTx()，铃声与 036 的 BoxRemindingSetControl.MsgTx 同为程序目录下 File\msg.wav）；

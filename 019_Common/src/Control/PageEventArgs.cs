@@ -1,6 +1,6 @@
-// 按调用方补写：首次提交的 PageChangedEventArgs.cs 只留下委托 PageChangedRouteEventHandler /
-// PageChangingRouteEventHandler，缺少它们的参数类。各视图的 PageChanged 处理方法读 e.CurrentPageIndex
-// （要加载的页码，从 1 开始）；PageChangingEventArgs 只有委托用到，没有调用方读它的成员。
+// 补写：首次提交缺少分页事件的参数类（Common.Control.PageChangedEventArgs、PageChangingEventArgs），按调用方（各视图的 PageChanged 处理方法）写出。
+// 首次提交的 PageChangedEventArgs.cs 只留下委托 PageChangedRouteEventHandler / PageChangingRouteEventHandler。
+// 处理方法读 e.CurrentPageIndex（要加载的页码，从 1 开始）；PageChangingEventArgs 只有委托用到，没有调用方读它的成员。
 using System;
 using System.Windows;
 

@@ -1,4 +1,4 @@
-// 按调用方补写：首次提交缺少 Common.Event.CustomShowMessage。
+// 补写：首次提交缺少此类（Common.Event.CustomShowMessage），按调用方（各处的提示、Login、ClientInterpector、ClearSessionSchedulerJob）写出。
 // 各处以 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "..." }) 或 ShowMessage.Invoke(...)
 // 弹出提示（ShowMessage 是可替换的委托，主程序可换成自己的提示方式）；登录窗口打开时
 // Login 把 IsLoginOpen 置 "true"，关闭后置 "false"，ClientInterpector 以它为锁并据此只弹一次登录；

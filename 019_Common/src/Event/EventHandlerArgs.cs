@@ -1,4 +1,4 @@
-// 按调用方补写：首次提交缺少 Common.Event 的事件参数类。
+// 补写：首次提交缺少 Common.Event 的事件参数类（EventHandlerArgs、ShowEventArgs、CustomEventArgs），按调用方（CustomShowMessage 的调用处、各视图模型与视图）写出。
 // EventHandlerArgs 由各处以 new EventHandlerArgs { Message = "..." } 交给 CustomShowMessage.ShowMessage；
 // ShowEventArgs 由视图模型的 OnNotfityOpenWindowEvent/OnNotfityCloseWindowEvent/OnNotfityViewEvent 抛给视图，
 // 视图按 DisPlayName 区分；CustomEventArgs 由 NotfityStoreManagerEvent 抛出，处理方读 DisPlayName 与 Obj。

@@ -1,5 +1,5 @@
-// 按调用方补写：首次提交缺少 Common.Utils.DeepCopyHelper。003、007、051 以
-// DeepCopyHelper.DeepCopy<TIn, TOut>(源) 或 源.DeepCopy<TIn, TOut>() 复制一份订单、库房等模型，
+// 补写：首次提交缺少此类（Common.Utils.DeepCopyHelper），按调用方（003、007、051）写出。
+// 调用方以 DeepCopyHelper.DeepCopy<TIn, TOut>(源) 或 源.DeepCopy<TIn, TOut>() 复制一份订单、库房等模型，
 // 再改副本而不动原对象：新建一个 TOut，把源对象上同名、可读写、类型相容的公共属性逐个赋过去。
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// 按调用方补写：首次提交缺少 Common.Utils.ListItemTV（049、052 的下拉框选项：Text 显示，Value 为值），
+// 补写：首次提交缺少此类（Common.Utils.ListItemTV），按调用方（049、052 的下拉框选项：Text 显示，Value 为值）写出，
 // 与 042 在自己命名空间里的同名类同形。
 namespace Common.Utils
 {

@@ -1,6 +1,6 @@
-// 按调用方补写：ConfigProperties、LocalConfigProperties、WulianSettings 读写 .properties 配置文件时用
-// Common.Utils.PropertiesUtil，首次提交的 Common 里没有它；同一个类在 036 的 ALMERO.Common.Config 里
-// （构造与 Load、Save、Update、InsertKey、PropertiesFileEmpty 俱全），这里只以 Common.Utils 的名字承接那一份。
+// 补写：首次提交缺少此类（Common.Utils.PropertiesUtil），按调用方（ConfigProperties、LocalConfigProperties、WulianSettings 读写 .properties 配置文件）写出。
+// 同一个类在 036 的 ALMERO.Common.Config 里（构造与 Load、Save、Update、InsertKey、PropertiesFileEmpty 俱全），
+// 这里只以 Common.Utils 的名字承接那一份。
 namespace Common.Utils
 {
     /// <summary>

@@ -1,5 +1,5 @@
-// 按调用方补写：Session、ClientInfo、ClientInterpector、ClearSessionSchedulerJob 读 Common.Utils.Utils 的
-// GetTimeSpan()、CurrentVersion、CurrentApplicationDirectory，首次提交的 Common 里没有这个类；
+// 补写：首次提交缺少此类（Common.Utils.Utils），按调用方（Session、ClientInfo、ClientInterpector、ClearSessionSchedulerJob，
+// 读 GetTimeSpan()、CurrentVersion、CurrentApplicationDirectory）写出。
 // 同名同义的成员在 033 的 MELREVIO.Server.Common.Utils.Utils 里，这里只以 Common.Utils 的名字承接那一份。
 namespace Common.Utils
 {

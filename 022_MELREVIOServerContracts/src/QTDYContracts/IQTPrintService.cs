@@ -1,4 +1,4 @@
-// 服务契约：011_ALMEROQTDYServices 的 QTPrintService 实现它；按该实现补写，只含它公开的两个操作。
+// 补写：首次提交缺少此服务契约（ALMERO.QTDY.Contracts.IQTPrintService），按调用方（011_ALMEROQTDYServices 的 QTPrintService，它实现此契约）写出，只含它公开的两个操作。
 using System.ServiceModel;
 using ALMERO.QTDY.PrintModel;
 

@@ -1,5 +1,6 @@
-// 放在 029：酒店各部分经 Common.Utils（019，其中有同名子类）取用，餐饮各部分经 MELREVIO.Shared.Utils 取用。
-// 汉字转拼音（GetPingyin）：补写。没有可用的拼音包，按 GB2312 一级汉字（0xB0A1-0xD7F9，按拼音排序）
+// 补写：首次提交缺少此类（MELREVIO.Shared.Utils.GetPingyin，汉字转拼音），按调用方（酒店各部分经 019 Common.Utils 的同名子类取用，
+// 餐饮各部分经 MELREVIO.Shared.Utils 取用：018、023、042、044）写出，放在 029。
+// 没有可用的拼音包，按 GB2312 一级汉字（0xB0A1-0xD7F9，按拼音排序）
 // 的区段取每个汉字的拼音首字母（大写）；二级汉字、GB2312 以外的字及非汉字字符原样保留。
 // 手上没有汉字拼音表，所以全拼（isFull 为 true）也只能给出首字母。
 using System.Text;

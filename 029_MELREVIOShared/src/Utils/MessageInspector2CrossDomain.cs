@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（MELREVIO.Shared.Utils.MessageInspector2CrossDomain），按调用方（029 WcfClient.cs 的 ServiceHostBehavior）写出。
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;

@@ -1,4 +1,4 @@
-// 补写：MoneyToString 缺失（050、006、008、027、039、044、051 的押金/预收打印调用 GetCnString），只有调用方用到的成员。
+// 补写：首次提交缺少此类（MELREVIO.Shared.Utils.MoneyToString），按调用方（050、006、008、027、039、044、051 的押金/预收打印调用 GetCnString）写出，只有调用方用到的成员。
 using System;
 using System.Globalization;
 using System.Text;

@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（StockModels.ModelSet.WarehouseManagerModel），按调用方（023 StockConnect、仓库维护、选择管理员与各报表，022 IWWarehouseService，032 WarehouseModel）用到的成员写出。
 using System;
 
 namespace StockModels.ModelSet

@@ -1,4 +1,4 @@
-// 补写：微信支付 SDK 中缺失的 WxPayApi（OrderQuery 调用），只有调用方用到的成员：订单查询。
+// 补写：首次提交缺少微信支付 SDK 中的 WxPayApi，按调用方（OrderQuery）写出，只有调用方用到的成员：订单查询。
 using System;
 using System.IO;
 using System.Net;

@@ -1,4 +1,4 @@
-// 补写：微信支付 SDK 中缺失的 WxPayData / WxPayException / Log（OrderQuery 调用），只有调用方用到的成员。
+// 补写：首次提交缺少微信支付 SDK 中的 WxPayData / WxPayException / Log，按调用方（OrderQuery）写出，只有调用方用到的成员。
 // 数据按微信支付 V2 接口规则：参数按键名排序，XML 收发，MD5 签名（key=value&...&key=KEY，大写）。
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（ALMERO.SvcModel.Hotel.HotelModel），按调用方（035 LinkModel.Hotels、036 LinkUtils）写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（ALMERO.SvcModel.Marketing.YMCoupon），按调用方（020 MarketingConnect、AddCouponManagementVM、ImportCouponViewVM，022 IMCouponService，035 80006_Coupon.cs）写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

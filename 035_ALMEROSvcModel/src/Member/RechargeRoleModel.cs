@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（ALMERO.SvcModel.Member.RechargeRoleModel），按调用方（009 SysConnect，022 IMemberService，027 SelfHelpToolForPayVM，035 MemberRechargeActionModel，042 RechargeActionViewModel、MemberConnect 等）写出。
 using System;
 using System.Collections.Generic;
 using ALMERO.SvcModel.Marketing;

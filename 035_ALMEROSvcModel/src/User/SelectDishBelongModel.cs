@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（ALMERO.SvcModel.User.SelectDishBelongModel），按调用方（027 DishBelongToView、DishBelongToViewVM，035 YUOrderDishes）写出。
 using System;
 
 namespace ALMERO.SvcModel.User

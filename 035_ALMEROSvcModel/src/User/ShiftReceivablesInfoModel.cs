@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（ALMERO.SvcModel.User.ShiftReceivablesInfoModel），按调用方（009 FrontConnect，022 IYUAccountsService，027 ShiftWindowViewVM、QueryShiftWindowViewVM、QueryShiftAccountViewVM，035 YUShift、ShiftSummaryInfoModel、SinglePrintModel）写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（ALMERO.SvcModel.User.YUOrderDishes），按调用方（009 FrontConnect，020 MarketingConnect、AddCouponVerificateVm，022 IYUOrderService、IYUOrderDishesService 等，027 AccountsOrderVM 等点菜、结账视图模型，035 YUOrderDetail 等）写出。
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

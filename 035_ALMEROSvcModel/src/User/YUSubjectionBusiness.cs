@@ -1,3 +1,4 @@
+// 补写：首次提交缺少此类（ALMERO.SvcModel.User.YUSubjectionBusiness），按调用方（001 AddUserVM，009 UserConnect，018、020、025、027、031 各视图与视图模型，022 IUSubjectionBusinessService，041、045 UserConnect 等）写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

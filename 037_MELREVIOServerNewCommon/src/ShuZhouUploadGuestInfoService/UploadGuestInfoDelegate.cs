@@ -1,5 +1,5 @@
-// 服务引用 Reference.cs 中缺失的部分：UploadGuestInfoDelegate 协定、信道接口与消息类型，
-// 按 UploadGuestInfoDelegateClient 与 ShuZhouApiPoliceType 的调用补写（stand-in）；服务端命名空间不详，沿用生成代码的默认值。
+// 补写：首次提交缺少服务引用 Reference.cs 中的 UploadGuestInfoDelegate 协定、信道接口与消息类型，按调用方（UploadGuestInfoDelegateClient 与 ShuZhouApiPoliceType）写出；
+// 服务端命名空间不详，沿用生成代码的默认值。
 namespace MELREVIO.Server.NewCommon.ShuZhouUploadGuestInfoService
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

@@ -1,5 +1,5 @@
-// 配置文件读取：原文件缺失，按 UpdateConnect.Versions 的用法补写（读取程序目录下的 xml 配置，
-// 同 009/028 读取 VersionByConfig.config 的做法）。
+// 补写：首次提交缺少配置文件读取类（MELREVIO.Client.Services.Common.ConfigUtil），按调用方（UpdateConnect.Versions）写出：
+// 读取程序目录下的 xml 配置，同 009/028 读取 VersionByConfig.config 的做法。
 using System.Xml;
 
 namespace MELREVIO.Client.Services.Common

@@ -1,6 +1,5 @@
-// 推送客户端（SocketClient 命名空间）：项目自己的封装，原程序集不在仓库中，按
-// MsgSocket.SocketClient（041、009）的用法补写；连接由 SuperSocket.ClientEngine.Core 的
-// AsyncTcpSession 承担，收到的数据经 SocketRequestFilter 拆包后交给 Initialize 给的处理方法。
+// 补写：首次提交缺少推送客户端（SocketClient 命名空间，项目自己的封装，原程序集不在仓库中）的 EasyClient，按调用方（041、009 的 MsgSocket.SocketClient）写出。
+// 连接由 SuperSocket.ClientEngine.Core 的 AsyncTcpSession 承担，收到的数据经 SocketRequestFilter 拆包后交给 Initialize 给的处理方法。
 using SuperSocket.ClientEngine;
 using System;
 using System.Net;

@@ -1,4 +1,4 @@
-// 推送客户端（SocketClient 命名空间）的报文类型：项目自己的封装，原程序集不在仓库中。
+// 补写：首次提交缺少推送客户端（SocketClient 命名空间，项目自己的封装，原程序集不在仓库中）的报文类型 PackageType，按调用方（041、009 的 MsgSocket）写出。
 // 取值与 041 MsgSocket 所发的字面值及 SocketBase.Enums.ClassModel 一致。
 namespace SocketClient
 {

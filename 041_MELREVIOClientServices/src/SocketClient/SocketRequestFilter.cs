@@ -1,4 +1,4 @@
-// 推送客户端（SocketClient 命名空间）的拆包器：项目自己的封装，原程序集不在仓库中。
+// 补写：首次提交缺少推送客户端（SocketClient 命名空间，项目自己的封装，原程序集不在仓库中）的拆包器 SocketRequestFilter，按调用方（EasyClient）写出。
 // 把收到的字节流按“标志 1 + 类型 1 + 长度 2（小端）+ 数据”切成 PackageInfo，半包留待下次。
 using System;
 using System.Collections.Generic;

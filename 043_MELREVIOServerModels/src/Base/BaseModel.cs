@@ -1,6 +1,5 @@
-// Stand-in: BaseModel (namespace MELREVIO.Server.Models.Base) was missing from the first commit.
-// Its users (Depot/TWCommodityCategory, Depot/TWCommoditySaleDetail here, 005 DestineMeetingVM)
-// only call RaisePropertyChanged, which BaseViewModel gives.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Base.BaseModel），按调用方（本部分的 Depot/TWCommodityCategory、Depot/TWCommoditySaleDetail，005 DestineMeetingVM）写出。
+// 调用方只调用 RaisePropertyChanged，BaseViewModel 已提供。
 using System;
 using MELREVIO.Shared.BaseModel;
 

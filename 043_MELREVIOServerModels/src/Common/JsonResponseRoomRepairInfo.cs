@@ -1,6 +1,5 @@
-// Stand-in: JsonResponseRoomRepairInfo was missing from the first commit (namespace MELREVIO.Server.Models.Common,
-// which nothing declared). Its one caller, 022 IAppService (the handheld app's JSON service), only
-// returns it and reads none of its members, so it declares none.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Common.JsonResponseRoomRepairInfo；首次提交里没有声明这个命名空间），按调用方（唯一的调用方 022 IAppService，手持端 App 的 JSON 服务）写出。
+// 调用方只返回它，不读它的任何成员，所以它不声明成员。
 using System;
 
 namespace MELREVIO.Server.Models.Common

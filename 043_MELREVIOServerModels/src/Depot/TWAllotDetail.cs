@@ -1,6 +1,5 @@
-// Stand-in: TWAllotDetail (调拨明细) was missing from the first commit. Written from its callers (022
-// IWAllotDetailService and IWStoreAllotService, 015 AllotDetailClient, which derives from it, 007
-// AllotDetailViewModel) with the members they use; GoodsNum is double? like TwGoodsInDetail.GoodsNum.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Depot.TWAllotDetail，调拨明细），按调用方（022 IWAllotDetailService 与 IWStoreAllotService、
+// 015 AllotDetailClient（派生自它）、007 AllotDetailViewModel）用到的成员写出；GoodsNum 与 TwGoodsInDetail.GoodsNum 一样为 double?。
 using System;
 using MELREVIO.Shared.BaseModel;
 

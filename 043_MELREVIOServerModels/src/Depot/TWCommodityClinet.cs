@@ -1,7 +1,6 @@
-// Stand-in: TWCommodityClinet (物品, client side) was missing from the first commit. Written from its
-// callers (041 WareHouseConnect.SearchWCommodityClinet, which copies every TWCommodity property onto
-// it by reflection, so it derives from TWCommodity; 019 CommodityCache; 051 MinibarsNewVM and
-// CustomGoodsNewVm) with the members they add: the custom quantity, price and memo of a sale.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Depot.TWCommodityClinet，物品，客户端用），按调用方（041 WareHouseConnect.SearchWCommodityClinet、
+// 019 CommodityCache、051 MinibarsNewVM 与 CustomGoodsNewVm）写出，只加调用方用到的成员：销售时的自定义数量、价格与备注。
+// WareHouseConnect.SearchWCommodityClinet 以反射把 TWCommodity 的每个属性复制到它上面，所以它派生自 TWCommodity。
 using System;
 
 namespace MELREVIO.Server.Models.Depot

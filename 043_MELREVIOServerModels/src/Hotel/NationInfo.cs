@@ -1,6 +1,5 @@
-// Stand-in: NationInfo (民族) was missing from the first commit. Written from its callers (019
-// CommonFun.InitNation, 003 CheckInNewVM, 039 GuestCheckInfoVm and MoreGuestInfoViewModel, which all
-// import this namespace) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.NationInfo，民族），按调用方（019 CommonFun.InitNation、003 CheckInNewVM、
+// 039 GuestCheckInfoVm 与 MoreGuestInfoViewModel，它们都引入这个命名空间）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,7 +1,6 @@
-// Stand-in: THBusiness (酒店经营日报, one row per business day) was missing from the first commit.
-// Written from its callers (022 IHBusinessService, 041 HotelConnect, 015 HBusinessReports.TuBusiness,
-// 052 report views and BusinessByCompute, 053 ReceptionReportViewModel) with the members they use:
-// amounts are decimal?, room counts int? (callers add them with ?? 0 and GetValueOrDefault()).
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THBusiness，酒店经营日报，每个营业日一行），按调用方（022 IHBusinessService、041 HotelConnect、
+// 015 HBusinessReports.TuBusiness、052 报表视图与 BusinessByCompute、053 ReceptionReportViewModel）用到的成员写出：
+// 金额为 decimal?，房数为 int?（调用方以 ?? 0 与 GetValueOrDefault() 相加）。
 using System;
 using MELREVIO.Shared.BaseModel;
 

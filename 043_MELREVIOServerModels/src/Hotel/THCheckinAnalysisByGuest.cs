@@ -1,6 +1,5 @@
-// Stand-in: THCheckinAnalysisByGuest (客源入住分析) was missing from the first commit. Written from
-// its callers (022 IHCheckinAnalysisByGuestService, 041 HotelConnect, 052 guest-source, unit and period
-// reports) with the members they use; the types follow THCheckinAnalysisByStandand.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THCheckinAnalysisByGuest，客源入住分析），按调用方（022 IHCheckinAnalysisByGuestService、
+// 041 HotelConnect、052 客源、单位与时段报表）用到的成员写出；类型照 THCheckinAnalysisByStandand。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: THInvoiceRecords (开票记录) was missing from the first commit. Written from its callers
-// (022 IHInvoiceRecordsService, 041 HotelConnect, 016 BeInvoiced/InvoiceManagement, 050
-// DetailBillRendererNew, 051 QueryInvoiceVm) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THInvoiceRecords，开票记录），按调用方（022 IHInvoiceRecordsService、041 HotelConnect、
+// 016 BeInvoiced/InvoiceManagement、050 DetailBillRendererNew、051 QueryInvoiceVm）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,5 +1,5 @@
-// Stand-in: THMessage (消息) was missing from the first commit. Its callers (022 IHMessageService)
-// only pass it to and from the service and read none of its members, so it declares none.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THMessage，消息），按调用方（022 IHMessageService）写出。
+// 调用方只把它传给服务或从服务取回，不读它的任何成员，所以它不声明成员。
 using System;
 using MELREVIO.Shared.BaseModel;
 

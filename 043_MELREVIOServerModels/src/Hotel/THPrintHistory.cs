@@ -1,6 +1,5 @@
-// Stand-in: THPrintHistory (打印记录) was missing from the first commit. Written from its callers (022
-// IHPrintHistoryService, 041 HotelConnect.SaveBillPrintInfo, 023, 042, 044, 050 print paths) with the
-// members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THPrintHistory，打印记录），按调用方（022 IHPrintHistoryService、
+// 041 HotelConnect.SaveBillPrintInfo、023、042、044、050 的打印流程）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

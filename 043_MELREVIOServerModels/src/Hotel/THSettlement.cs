@@ -1,7 +1,6 @@
-// Stand-in: THSettlement (结算方式/营业项目, table settlement) was missing from the first commit.
-// Written from its callers (022 IHSettlementService, 041/021 HotelConnect.SearchHSettlement, 001
-// pay-method maintenance, 003, 007, 051, 052, 053) with the members they use; the types follow
-// ALMERO.SvcModel.User.SettlementModel (035), which maps the same table.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THSettlement，结算方式/营业项目，表 settlement），按调用方（022 IHSettlementService、
+// 041/021 HotelConnect.SearchHSettlement、001 付款方式维护、003、007、051、052、053）用到的成员写出；
+// 类型照映射同一张表的 ALMERO.SvcModel.User.SettlementModel（035）。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,7 +1,6 @@
-// Stand-in: THSumBusiness (经营报表汇总, the totals of THBusiness over a period) was missing from the
-// first commit. Written from its callers (022 IHBusinessService.QuerySumBusiness, 041
-// HotelConnect.QuerySumBusinessReport, 015 HBusinessReports.ThSumBusiness, 052/053 report models) with
-// the members they use; the fields are the day-report amounts of THBusiness summed.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THSumBusiness，经营报表汇总：THBusiness 在一段时间内的合计），按调用方（022 IHBusinessService.QuerySumBusiness、
+// 041 HotelConnect.QuerySumBusinessReport、015 HBusinessReports.ThSumBusiness、052/053 报表模型）用到的成员写出；
+// 字段为 THBusiness 日报各金额的合计。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,7 +1,6 @@
-// Stand-in: THUser (酒店员工/操作员) was missing from the first commit. Written from its callers in
-// every part (019 User, 041 UserConnect/WareHouseConnect, 001, 003, 005, 008, 040, 051, 052, 053 ...)
-// with the members they use; the column names in 041's hashtable mapping (user_id, dept_code,
-// is_pms, discount_lower_limit ...) give the fields, and Model.HUser (015) derives from it.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THUser，酒店员工/操作员），按调用方（遍及各部分：019 User、041 UserConnect/WareHouseConnect、
+// 001、003、005、008、040、051、052、053 等）用到的成员写出；041 哈希表映射里的列名（user_id、dept_code、
+// is_pms、discount_lower_limit 等）给出字段，015 的 Model.HUser 派生自它。
 namespace MELREVIO.Server.Models.Hotel
 {
 	using System;

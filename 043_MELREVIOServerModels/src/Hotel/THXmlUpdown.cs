@@ -1,5 +1,5 @@
-// Stand-in: THXmlUpdown (数据上传下载队列) was missing from the first commit. Its callers (022 IHXmlUpdownService, 041 HotelConnect)
-// only pass it to and from the service and read none of its members, so it declares none.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Hotel.THXmlUpdown，数据上传下载队列），按调用方（022 IHXmlUpdownService、041 HotelConnect）写出。
+// 调用方只把它传给服务或从服务取回，不读它的任何成员，所以它不声明成员。
 using System;
 using MELREVIO.Shared.BaseModel;
 

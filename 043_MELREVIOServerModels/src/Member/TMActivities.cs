@@ -1,6 +1,5 @@
-// Stand-in: TMActivities (会员活动: recharge, points and exchange activities) was missing from the first
-// commit. Written from its callers (022 ITMActivitiesService, 041, 048 accrual rules, 049 member
-// activity view models) with the members they use; the types follow TMPointsActivities.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Member.TMActivities，会员活动：充值、积分与兑换活动），按调用方（022 ITMActivitiesService、041、
+// 048 的累计规则、049 会员活动视图模型）用到的成员写出；类型照 TMPointsActivities。
 using System;
 using MELREVIO.Shared.BaseModel;
 

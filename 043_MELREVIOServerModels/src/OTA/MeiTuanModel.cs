@@ -1,7 +1,5 @@
-// Stand-in: MeiTuanModel was missing from the first commit (namespace MELREVIO.Server.Models.OTA,
-// which nothing declared). Its callers (022 OrderCaptureService.SaveByCatchOTAOrder, 041
-// OrderCaptureClientService) only pass a list of it to the service and read none of its members,
-// so it declares none.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.OTA.MeiTuanModel；首次提交里没有声明这个命名空间），按调用方（022 OrderCaptureService.SaveByCatchOTAOrder、
+// 041 OrderCaptureClientService）写出。调用方只把它的列表传给服务，不读它的任何成员，所以它不声明成员。
 using System;
 using MELREVIO.Shared.BaseModel;
 

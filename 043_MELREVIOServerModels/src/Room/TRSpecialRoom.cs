@@ -1,6 +1,5 @@
-// Stand-in: TRSpecialRoom (特殊房价方案/特殊入住标准) was missing from the first commit. Written from
-// its callers (022 IRSpecialRoomService, 041 RoomConnect, 004 AddSpecialVm/SpecialStandardVm, 003, 008,
-// 019, 039, 050, 051, 053) with the members they use; the types follow TRHourRoom and THStandard.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Room.TRSpecialRoom，特殊房价方案/特殊入住标准），按调用方（022 IRSpecialRoomService、041 RoomConnect、
+// 004 AddSpecialVm/SpecialStandardVm、003、008、019、039、050、051、053）用到的成员写出；类型照 TRHourRoom 与 THStandard。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: TRSpecialRoomPrice (特殊入住标准的房型价格) was missing from the first commit. Written from
-// its callers (022 IRSpecialRoomPriceService, 041 RoomConnect, 004 SpecialSettingVm, 008 DestineViewModel,
-// 053 ProlongLivedModel) with the members they use; the types follow TRHourRoomPrice.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Room.TRSpecialRoomPrice，特殊入住标准的房型价格），按调用方（022 IRSpecialRoomPriceService、
+// 041 RoomConnect、004 SpecialSettingVm、008 DestineViewModel、053 ProlongLivedModel）用到的成员写出；类型照 TRHourRoomPrice。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: TRVirtualRoomType (虚拟房型: a room type offered under another name on a sales channel)
-// was missing from the first commit. Written from its callers (022 IRVirtualRoomTypeService, 041
-// RoomConnect, 053 VirtualRoomTypeVM and AddOrEditVirtualRoomTypeVM) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Room.TRVirtualRoomType，虚拟房型：在某个销售渠道上以另一名称出售的房型），
+// 按调用方（022 IRVirtualRoomTypeService、041 RoomConnect、053 VirtualRoomTypeVM 与 AddOrEditVirtualRoomTypeVM）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: TRWaterElectricGas (水电气抄表: one meter reading of a room) was missing from the first commit.
-// Written from its callers (022 IROwnerRelatedRoomService, 041 RoomConnect, 053 WaterElerticGasVm and
-// EditWaterEleGasVM) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Room.TRWaterElectricGas，水电气抄表：一个房间的一次抄表读数），
+// 按调用方（022 IROwnerRelatedRoomService、041 RoomConnect、053 WaterElerticGasVm 与 EditWaterEleGasVM）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

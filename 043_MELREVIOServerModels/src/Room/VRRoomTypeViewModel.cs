@@ -1,6 +1,5 @@
-// Stand-in: VRRoomTypeViewModel (虚拟房型 as the list shows it) was missing from the first commit.
-// Written from its callers (022 IRVirtualRoomTypeService.SelectVirtualRoomTypeInfor, 041 RoomConnect,
-// 053 VirtualRoomTypeVM and AddOrEditVirtualRoomTypeView) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.Room.VRRoomTypeViewModel，列表中显示的虚拟房型），按调用方（022 IRVirtualRoomTypeService.SelectVirtualRoomTypeInfor、
+// 041 RoomConnect、053 VirtualRoomTypeVM 与 AddOrEditVirtualRoomTypeView）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,7 +1,6 @@
-// Stand-in: DestineRoomState (预订房态: rooms of one type free for a booking period) was missing from
-// the first commit. Written from its callers (022 IUReserveRoomService.SelectDestineRoomState, 041
-// UserConnect, 008 DestineBussinessViewModel) with the members they use. The counts are int, as
-// DestineBussinessViewModel computes int num = Makeroomnum - rows.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.DestineRoomState，预订房态：某房型在预订期内可用的房间），按调用方（022 IUReserveRoomService.SelectDestineRoomState、
+// 041 UserConnect、008 DestineBussinessViewModel）用到的成员写出。数量为 int，因为
+// DestineBussinessViewModel 计算 int num = Makeroomnum - rows。
 using System;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Shared.BaseModel;

@@ -1,6 +1,5 @@
-// Stand-in: FWardRoomState (远期房态的一行) was missing from the first commit. Written from its callers
-// (022 IUReserveRoomService, 041 UserConnect, 008 ForwardRoomStateVM, 046 LinkForwardRoomStateVM,
-// 053 RoomStateFWViewModel and RoomStateViewModel) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.FWardRoomState，远期房态的一行），按调用方（022 IUReserveRoomService、041 UserConnect、
+// 008 ForwardRoomStateVM、046 LinkForwardRoomStateVM、053 RoomStateFWViewModel 与 RoomStateViewModel）用到的成员写出。
 using System;
 using System.Collections.Generic;
 using MELREVIO.Shared.BaseModel;

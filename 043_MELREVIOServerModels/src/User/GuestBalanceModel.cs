@@ -1,6 +1,5 @@
-// Stand-in: GuestBalanceModel (客人余额查询的一行) was missing from the first commit. Written from its
-// callers (022 IUOrderService.QueryGuestBalanceAcc, 041 UserConnect, 051 GuestBalanceInquiryVm) with the
-// members they use; GuestBalanceInquiryVm sums each amount into a decimal? total.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.GuestBalanceModel，客人余额查询的一行），按调用方（022 IUOrderService.QueryGuestBalanceAcc、
+// 041 UserConnect、051 GuestBalanceInquiryVm）用到的成员写出；GuestBalanceInquiryVm 把每项金额加总到一个 decimal? 合计。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: MemberHealth (会员健康档案: a member with his health record) was missing from the first commit.
-// Written from its callers (022 IUMemberService, 041 UserConnect, 049 MemberHealthManage and
-// EditMemberHealth) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.MemberHealth，会员健康档案：会员及其健康记录），
+// 按调用方（022 IUMemberService、041 UserConnect、049 MemberHealthManage 与 EditMemberHealth）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,8 +1,7 @@
-// Stand-in: NormalTUOrderModel (订单 with its summed charges) was missing from the first commit.
-// Written from its callers (022 IUOrderRelaService.GetNormalTUOrderModelList, 015 OrderAccountsModel,
-// which derives from it, 019 CommonSummaryBill and PrintAccounts2Common, 039, 041 UserConnect) with
-// the members they use: it is a TUOrder (Price, Remark ... come from there) plus the room charge,
-// other charges and departure time that UserConnect fills from the query.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.NormalTUOrderModel，订单及其合计费用），按调用方（022 IUOrderRelaService.GetNormalTUOrderModelList、
+// 015 OrderAccountsModel（派生自它）、019 CommonSummaryBill 与 PrintAccounts2Common、039、041 UserConnect）用到的成员写出：
+// 它是一个 TUOrder（Price、Remark 等来自那里），加上 UserConnect 按查询结果填入的房费、
+// 其他费用与离店时间。
 using System;
 
 namespace MELREVIO.Server.Models.User

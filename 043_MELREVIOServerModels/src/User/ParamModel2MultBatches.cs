@@ -1,6 +1,5 @@
-// Stand-in: ParamModel2MultBatches (多批次入住/预订: the query for joinable orders) was missing from the
-// first commit. Written from its callers (022 IUOrderService.SearchSourceByMultBatches, 041 UserConnect,
-// 003 CheckInNewVM, 008 DestineBussinessViewModel, 019 SelectLivingRoomOrTeam) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.ParamModel2MultBatches，多批次入住/预订：查询可加入的订单），按调用方（022 IUOrderService.SearchSourceByMultBatches、
+// 041 UserConnect、003 CheckInNewVM、008 DestineBussinessViewModel、019 SelectLivingRoomOrTeam）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

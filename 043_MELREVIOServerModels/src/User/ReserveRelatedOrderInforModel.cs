@@ -1,5 +1,6 @@
-// Stand-in: ReserveRelatedOrderInforModel (预订关联订单) was missing from the first commit. Its callers (022 IUReserveRoomService.SelectDestineRelatedOrders, 041 UserConnect, 015 DestineManagementBusModel, 039 ReservDetail2CommVm)
-// only pass it to and from the service and read none of its members, so it declares none.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.ReserveRelatedOrderInforModel，预订关联订单），按调用方（022 IUReserveRoomService.SelectDestineRelatedOrders、
+// 041 UserConnect、015 DestineManagementBusModel、039 ReservDetail2CommVm）写出。
+// 调用方只把它传给服务或从服务取回，不读它的任何成员，所以它不声明成员。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: ReserveRoomAndPrice (预订房间及其每日房价) was missing from the first commit. Written from
-// its callers (022 IUReserveService, 041 UserConnect, 005 DestineMeetingVM, 008
-// DestineBussinessViewModel) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.ReserveRoomAndPrice，预订房间及其每日房价），按调用方（022 IUReserveService、041 UserConnect、
+// 005 DestineMeetingVM、008 DestineBussinessViewModel）用到的成员写出。
 using System;
 using System.Collections.Generic;
 using MELREVIO.Server.NewModel.Hotel;

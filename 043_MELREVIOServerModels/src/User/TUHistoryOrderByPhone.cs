@@ -1,6 +1,5 @@
-// Stand-in: TUHistoryOrderByPhone (来电客人的历史订单) was missing from the first commit. Written from its
-// callers (022 IUHistoryOrderService.SearchUHistoryOrderByPhone, 041 UserConnect, 040 PhoneAssVM and
-// RingScreenResourceVm) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TUHistoryOrderByPhone，来电客人的历史订单），按调用方（022 IUHistoryOrderService.SearchUHistoryOrderByPhone、
+// 041 UserConnect、040 PhoneAssVM 与 RingScreenResourceVm）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

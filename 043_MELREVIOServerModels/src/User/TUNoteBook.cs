@@ -1,6 +1,5 @@
-// Stand-in: TUNoteBook (记事本: the hotel's notes of platform accounts) was missing from the first
-// commit. Written from its callers (022 IUNoteBookService, 041 UserConnect, 040 NoteBookVM and
-// AddNoteBookVM) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TUNoteBook，记事本：酒店对各平台账号的记事），按调用方（022 IUNoteBookService、041 UserConnect、
+// 040 NoteBookVM 与 AddNoteBookVM）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: TUOrder (在住订单) was missing from the first commit. Written from its callers in every
-// part (022 contracts, 041 UserConnect/HotelConnect, 003, 008, 015 AccountsOrder, 019, 050, 051,
-// 052, 053 ...) with the members they use, after its sister row TUHistoryOrder (历史订单).
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TUOrder，在住订单），按调用方（遍及各部分：022 各契约、041 UserConnect/HotelConnect、003、008、
+// 015 AccountsOrder、019、050、051、052、053 等）用到的成员写出，照它的姊妹行 TUHistoryOrder（历史订单）。
 namespace MELREVIO.Server.Models.User
 {
 	using System;

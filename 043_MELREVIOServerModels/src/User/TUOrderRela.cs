@@ -1,7 +1,6 @@
-// Stand-in: TUOrderRela (订单关系：主单/联房/团队) was missing from the first commit. Written from its
-// callers (022 contracts, 041 UserConnect/HotelConnect, 003, 008, 019, 039, 050, 051, 052, 053 ...)
-// with the members they use; Model.OrderRelaModel and Model.UserModels.OrderQueryModel (015)
-// derive from it and carry the order itself (UOrder).
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TUOrderRela，订单关系：主单/联房/团队），按调用方（022 各契约、041 UserConnect/HotelConnect、
+// 003、008、019、039、050、051、052、053 等）用到的成员写出；015 的 Model.OrderRelaModel 与 Model.UserModels.OrderQueryModel
+// 派生自它，并带上订单本身（UOrder）。
 namespace MELREVIO.Server.Models.User
 {
 	using System;

@@ -1,6 +1,5 @@
-// Stand-in: TUParkingManagement (停车管理: a car registered to a parking space) was missing from the first
-// commit. Written from its callers (022 IUParkingManagementService, 041 UserConnect, 003 car
-// registration/renewal and ParkingManagementVM, 033 Server/Common/Park) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TUParkingManagement，停车管理：登记到某个车位的车辆），按调用方（022 IUParkingManagementService、
+// 041 UserConnect、003 车辆登记/续期与 ParkingManagementVM、033 Server/Common/Park）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,6 +1,5 @@
-// Stand-in: TUTogether (同住客人) was missing from the first commit. Written from its callers (022,
-// 041 UserConnect, 003 TogetherViewModel, 015, 019, 050, 051, 053) with the members they use;
-// TUTogetherNew (this folder) derives from it.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TUTogether，同住客人），按调用方（022、041 UserConnect、003 TogetherViewModel、015、019、050、051、053）
+// 用到的成员写出；本目录的 TUTogetherNew 派生自它。
 namespace MELREVIO.Server.Models.User
 {
 	using System;

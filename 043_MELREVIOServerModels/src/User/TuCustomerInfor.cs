@@ -1,8 +1,6 @@
-// Stand-in: TuCustomerInfor (客户 of TuOrderByMultBatches)
-// was missing from the first commit. Written from its callers (022 IUOrderService and
-// ICheckInService, 041 UserConnect, 003 CheckInNewVM, 008 DestineBussinessViewModel, 019
-// SelectLivingRoomOrTeam) with the members they use.
-// The members and types are those SetKY copies into CheckInCustomer.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TuCustomerInfor，TuOrderByMultBatches 中的客户），
+// 按调用方（022 IUOrderService 与 ICheckInService、041 UserConnect、003 CheckInNewVM、008 DestineBussinessViewModel、019 SelectLivingRoomOrTeam）用到的成员写出。
+// 成员与类型即 SetKY 复制到 CheckInCustomer 的那些。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,7 +1,5 @@
-// Stand-in: TuOrderByMultBatches (多批次: an order, team or booking a new stay can join)
-// was missing from the first commit. Written from its callers (022 IUOrderService and
-// ICheckInService, 041 UserConnect, 003 CheckInNewVM, 008 DestineBussinessViewModel, 019
-// SelectLivingRoomOrTeam) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TuOrderByMultBatches，多批次：新的入住可以加入的订单、团队或预订），
+// 按调用方（022 IUOrderService 与 ICheckInService、041 UserConnect、003 CheckInNewVM、008 DestineBussinessViewModel、019 SelectLivingRoomOrTeam）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,7 +1,5 @@
-// Stand-in: TuReserveInfor (预订订单 of TuOrderByMultBatches)
-// was missing from the first commit. Written from its callers (022 IUOrderService and
-// ICheckInService, 041 UserConnect, 003 CheckInNewVM, 008 DestineBussinessViewModel, 019
-// SelectLivingRoomOrTeam) with the members they use.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.User.TuReserveInfor，TuOrderByMultBatches 中的预订订单），
+// 按调用方（022 IUOrderService 与 ICheckInService、041 UserConnect、003 CheckInNewVM、008 DestineBussinessViewModel、019 SelectLivingRoomOrTeam）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

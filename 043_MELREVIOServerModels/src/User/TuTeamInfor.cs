@@ -1,7 +1,5 @@
-// Stand-in: the type of TuOrderByMultBatches.TeamInfor (在住团队), whose name no caller states,
-// was missing from the first commit. Written from its callers (022 IUOrderService and
-// ICheckInService, 041 UserConnect, 003 CheckInNewVM, 008 DestineBussinessViewModel, 019
-// SelectLivingRoomOrTeam) with the members they use.
+// 补写：首次提交缺少 TuOrderByMultBatches.TeamInfor 的类型（在住团队；没有调用方写出它的类名，这里名为 TuTeamInfor），
+// 按调用方（022 IUOrderService 与 ICheckInService、041 UserConnect、003 CheckInNewVM、008 DestineBussinessViewModel、019 SelectLivingRoomOrTeam）用到的成员写出。
 using System;
 using MELREVIO.Shared.BaseModel;
 

@@ -1,7 +1,6 @@
-// Stand-in: Balance<T> of MELREVIO.Server.Models.Utils was missing from the first commit. Written
-// from its callers (022 IHAccounts.SearchHAccountsAndBalance/SearchAllHAccountsList and
-// IPrintDataService.GetBillDetailsDataSourceBySelect, 041 HotelConnect), which read the account
-// rows (List) and the order's summed totals (TuOrderAcc); laid out like Page<T> here.
+// 补写：首次提交缺少 MELREVIO.Server.Models.Utils 的 Balance<T>，按调用方（022 IHAccounts.SearchHAccountsAndBalance/SearchAllHAccountsList
+// 与 IPrintDataService.GetBillDetailsDataSourceBySelect、041 HotelConnect）写出：调用方读账务行（List）
+// 与订单的各项合计（TuOrderAcc）；布局同本目录的 Page<T>。
 using System;
 using System.Collections.Generic;
 using MELREVIO.Server.Models.User;

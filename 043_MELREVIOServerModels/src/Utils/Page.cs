@@ -1,6 +1,5 @@
-// Stand-in: Page<T> of MELREVIO.Server.Models.Utils was missing from the first commit; the
-// contracts (022) and services (041) take one page of rows back from the server in it. Written
-// after its copy in StockModels.PageSplit (032), paired with this folder's PageUtil.
+// 补写：首次提交缺少 MELREVIO.Server.Models.Utils 的 Page<T>，按调用方（022 各契约、041 各服务，以它从服务端取回一页数据行）写出。
+// 照 032 StockModels.PageSplit 中的同一个类写出，与本目录的 PageUtil 配对。
 using System;
 using System.Collections.Generic;
 

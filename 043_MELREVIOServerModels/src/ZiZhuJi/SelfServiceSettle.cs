@@ -1,7 +1,6 @@
-// Stand-in: SelfServiceSettle (阿里自助机结账退款请求) was missing from the first commit (namespace
-// MELREVIO.Server.Models.ZiZhuJi, which nothing declared). Written from its callers (022
-// IAliService.AliPayRefund, 051 AccountsProcessVm) with the members they use; the names are those of
-// the self-service terminal's interface, amounts in its smallest unit (long), times as long stamps.
+// 补写：首次提交缺少此类（MELREVIO.Server.Models.ZiZhuJi.SelfServiceSettle，阿里自助机结账退款请求；首次提交里没有声明这个命名空间），
+// 按调用方（022 IAliService.AliPayRefund、051 AccountsProcessVm）用到的成员写出；成员名是自助机接口的字段名，
+// 金额以其最小单位计（long），时间为 long 时间戳。
 using System;
 
 namespace MELREVIO.Server.Models.ZiZhuJi

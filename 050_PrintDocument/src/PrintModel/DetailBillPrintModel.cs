@@ -1,5 +1,5 @@
-// 前台单据打印模型（PrintDocument.PrintModel）：明细账单（MXZD、TEAMMXZD），行是旧名 BillInfo。
-// 成员取自调用方（051 的明细账单打印）与 DetailBillRenderer。
+// 补写：首次提交缺少前台单据打印模型（PrintDocument.PrintModel.DetailBillPrintModel：明细账单 MXZD、TEAMMXZD），按调用方（051 的明细账单打印与 DetailBillRenderer）写出。
+// 行是旧名 BillInfo。
 using System.Collections.Generic;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 

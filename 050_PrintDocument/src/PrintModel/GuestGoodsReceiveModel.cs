@@ -1,4 +1,4 @@
-// 物品领取单（WPLQD，模板 GuestGoodsReceiveDoc）打印模型：补写，各项取自 039 客人物品管理的调用处。
+// 补写：首次提交缺少物品领取单（WPLQD，模板 GuestGoodsReceiveDoc）的打印模型（PrintDocument.PrintModel.GuestGoodsReceiveModel），按调用方（039 客人物品管理的调用处）写出，各项取自那里。
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 
 namespace PrintDocument.PrintModel

@@ -1,5 +1,5 @@
-// 前台单据打印模型（PrintDocument.PrintModel）：单位/中介账务结算单（DWJZD、ZJJZD），行是旧名 BillInfo。
-// 成员取自调用方（006 的账务结算）。
+// 补写：首次提交缺少前台单据打印模型（PrintDocument.PrintModel.SettlementPrintModel：单位/中介账务结算单 DWJZD、ZJJZD），按调用方（006 的账务结算）写出。
+// 行是旧名 BillInfo。
 using System.Collections.Generic;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 

@@ -1,4 +1,4 @@
-// 前台单据打印模型（PrintDocument.PrintModel）：CommonPrint 按单据类型转换的旧名。
+// 补写：首次提交缺少前台单据打印模型中 CommonPrint 按单据类型转换的旧名（PrintDocument.PrintModel 的 DepositPrintModel 等），按调用方（CommonPrint）写出。
 // 这些单据不带账单行列表，与服务端模型 *PrintModelS 是同一个东西，这里只立旧名。
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 

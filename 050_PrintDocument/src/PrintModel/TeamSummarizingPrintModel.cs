@@ -1,5 +1,5 @@
-// 前台单据打印模型（PrintDocument.PrintModel）：汇总/综合账单（HZZD、ZHZD、TEAMHZZD、TEAMZHZD），
-// 行是旧名 BillInfo。成员取自调用方（051 的汇总账单打印）与 SummarizingRenderer、TeamSummarizingRenderer。
+// 补写：首次提交缺少前台单据打印模型（PrintDocument.PrintModel.TeamSummarizingPrintModel：汇总/综合账单 HZZD、ZHZD、TEAMHZZD、TEAMZHZD），
+// 按调用方（051 的汇总账单打印与 SummarizingRenderer、TeamSummarizingRenderer）写出。行是旧名 BillInfo。
 using System.Collections.Generic;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 

@@ -1,4 +1,5 @@
-// 缺失类型补写：SendInput 所用的 Win32 INPUT 结构（按 Windows SDK winuser.h 的布局），字段名取自 InputMethods 的调用。
+// 补写：首次提交缺少 SendInput 所用的 Win32 INPUT 结构（MELREVIO.Controls.Win32.Input.INPUT），按调用方（InputMethods）写出。
+// 布局按 Windows SDK winuser.h，字段名取自 InputMethods 的调用。
 using System;
 using System.Runtime.InteropServices;
 

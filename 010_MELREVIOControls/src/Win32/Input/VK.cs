@@ -1,4 +1,5 @@
-// 缺失类型补写：Win32 虚拟键码（按 Windows SDK winuser.h 的 VK_ 值，去掉前缀；数字与字母键写作 KEY_0、KEY_A）。
+// 补写：首次提交缺少 Win32 虚拟键码（MELREVIO.Controls.Win32.Input.VK），按调用方（OSKViewModel、InputMethods）写出。
+// 取值按 Windows SDK winuser.h 的 VK_ 值，去掉前缀；数字与字母键写作 KEY_0、KEY_A。
 // 屏幕键盘以成员名字符串传入按键（OSKViewModel.KeyClick 用 Enum.Parse），SendInput 取其数值。
 namespace MELREVIO.Controls.Win32.Input
 {

@@ -1,5 +1,5 @@
-// 缺失类型补写：文本服务框架（msctf）的 COM 接口与结构，按 Windows SDK msctf.idl 的声明与方法顺序，
-// 成员签名取自 TSF.cs 与 PInvokeHelper.cs 的调用；返回值为 HRESULT（0 为成功）。
+// 补写：首次提交缺少文本服务框架（msctf）的 COM 接口与结构（MELREVIO.Controls.Win32.TextServiceFramework），按调用方（TSF.cs、PInvokeHelper.cs）写出。
+// 按 Windows SDK msctf.idl 的声明与方法顺序，成员签名取自这两处的调用；返回值为 HRESULT（0 为成功）。
 using System;
 using System.Runtime.InteropServices;
 

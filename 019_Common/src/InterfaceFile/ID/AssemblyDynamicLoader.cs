@@ -1,5 +1,5 @@
-// 按调用方补写：IdInterface.ReadCard 调用而首次提交的 Common 里没有的 AssemblyDynamicLoader
-// （036 的 ALMERO.Common 有同样的一份）。在新的应用程序域中建立本部件的 RemoteLoader（MarshalByRefObject），
+// 补写：首次提交缺少此类（Common.InterfaceFile.ID.AssemblyDynamicLoader），按调用方（IdInterface.ReadCard）写出。
+// 036 的 ALMERO.Common 有同样的一份。在新的应用程序域中建立本部件的 RemoteLoader（MarshalByRefObject），
 // 由它加载读卡器 DLL 并调用其方法，Unload 卸载该应用程序域及其中加载的 DLL。
 using System;
 

@@ -1,5 +1,5 @@
-// 按调用方补写：首次提交缺少价格码列表点房型列时打开的明细窗口 RoomPriceDetail（RoomPriceCodeList 以
-// 价格码与房型构造并 ShowDialog）。它的视图模型 RoomPriceDetailVM 在首次提交里：选年、月后 SetCalendar 查这个月的
+// 补写：首次提交缺少价格码列表点房型列时打开的明细窗口（Common.RoomPriceCode.View.RoomPriceDetail），按调用方（RoomPriceCodeList，以价格码与房型构造并 ShowDialog）写出。
+// 它的视图模型 RoomPriceDetailVM 在首次提交里：选年、月后 SetCalendar 查这个月的
 // 每日价格（绑定把初始的年、月放进下拉框时即查一次），改某日价格后 UpdateRoomPrice 保存。
 using System.Windows;
 using System.Windows.Controls;

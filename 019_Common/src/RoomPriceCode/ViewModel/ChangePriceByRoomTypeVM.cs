@@ -1,5 +1,5 @@
-// 按调用方补写：首次提交缺少“按房型改价”窗口 ChangePriceByRoomType 的视图模型。窗口以价格码与房型构造它，
-// 下拉框绑定 SetPrice 的 SelectPriceList、SelectPriceType（与 ChangeRoomPriceCode 的每行同为 SetRoomPrice），
+// 补写：首次提交缺少“按房型改价”窗口的视图模型（Common.RoomPriceCode.ViewModel.ChangePriceByRoomTypeVM），按调用方（ChangePriceByRoomType 窗口）写出。
+// 窗口以价格码与房型构造它，下拉框绑定 SetPrice 的 SelectPriceList、SelectPriceType（与 ChangeRoomPriceCode 的每行同为 SetRoomPrice），
 // 保存时调用 Save()。改价与保存的规则同 ChangeRoomPriceCodeVM，这里只把价格码的改价限定到这一个房型；
 // 这一行的初值取法同 ChangeRoomPriceCode 添加房型时（起步价为门市价的一半，各星期价与封顶为门市价）。
 using MELREVIO.Server.Models.Room;

@@ -1,5 +1,5 @@
-// 按调用方补写：首次提交缺少自助收款查询窗口 SelfHelpToolForPay 的视图模型。窗口以三种构造建它
-// （酒店账、单位公共账套、单位个人账套/会员），搜索时调用 ExcSearchCommand()（查到已支付为 true，
+// 补写：首次提交缺少自助收款查询窗口的视图模型（Common.SelfHelpToolForPay.ViewModel.SelfHelpToolForPayVM），按调用方（SelfHelpToolForPay 窗口）写出。
+// 窗口以三种构造建它（酒店账、单位公共账套、单位个人账套/会员），搜索时调用 ExcSearchCommand()（查到已支付为 true，
 // 窗口据此放开“追加收款”），关闭时读 relatedNoList，表格绑定 AddAccountList（Name、Money、CardNo 等）。
 // 写法照 027 的同名视图模型（那是餐饮版，用 ALMERO 的服务）：这里向 041 的 HotelConnect.AliWeChatPayQuery
 // 查询支付结果，成功时把实付金额、交易号与时间记到要插账的对象上；本窗口不调用插账，故不写插账命令。

@@ -1,4 +1,4 @@
-// 补写：IdInterface.ReadCard 调用而项目中没有的 AssemblyDynamicLoader。
+// 补写：首次提交缺少此类（ALMERO.Common.InterfaceFile.ID.AssemblyDynamicLoader），按调用方（IdInterface.ReadCard）写出。
 // 在新的应用程序域中建立 RemoteLoader（MarshalByRefObject），由它加载读卡器 DLL 并调用其方法，
 // Unload 卸载该应用程序域及其中加载的 DLL。
 using System;

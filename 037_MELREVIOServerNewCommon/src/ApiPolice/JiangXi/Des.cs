@@ -1,4 +1,5 @@
-// 补写：Crypto.Create 选 CryptoArithmetic.DES 时用的 Des（原文件缺失），照同目录 Aes 的写法，算法换成 DES（CBC，PKCS7）。
+// 补写：首次提交缺少此类（MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Des），按调用方（Crypto.Create 选 CryptoArithmetic.DES 时）写出；
+// 照同目录 Aes 的写法，算法换成 DES（CBC，PKCS7）。
 using System;
 using System.Security.Cryptography;
 using System.IO;

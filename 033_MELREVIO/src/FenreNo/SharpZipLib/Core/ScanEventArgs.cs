@@ -1,4 +1,4 @@
-// IDirectoryHeader.cs 的委托所用的事件参数类型（原文件缺失，补写的 stand-in：只有类型，没有调用方用到的成员）。
+// 补写：首次提交缺少此事件参数类型（FenreNo.SharpZipLib.Core.ScanEventArgs），按调用方（IDirectoryHeader.cs 的委托）写出；只有类型，没有调用方用到的成员。
 using System;
 
 namespace FenreNo.SharpZipLib.Core

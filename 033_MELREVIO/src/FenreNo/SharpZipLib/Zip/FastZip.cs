@@ -1,5 +1,5 @@
-// FastZip / FastZipEvents / ZipEntry 原文件缺失，补写的 stand-in：只有调用方（升级包解压）用到的成员，
-// 解压交给 NuGet 包 SharpZipLib 的 FastZip 完成。
+// 补写：首次提交缺少 FastZip、FastZipEvents、ZipEntry（FenreNo.SharpZipLib.Zip），按调用方（041 UpdateConnect 的升级包解压、040 HardwareInterfaceSettingVm.UnZipFile）写出，
+// 只有调用方用到的成员；解压交给 NuGet 包 SharpZipLib 的 FastZip 完成。
 using System;
 
 namespace FenreNo.SharpZipLib.Zip

@@ -1,4 +1,4 @@
-// 补写：CommonMethod 缺失（TvSystem、Park 与 051 的 AccountsProcessVm 调用），只有调用方用到的成员。
+// 补写：首次提交缺少此类（MELREVIO.Server.Common.CommonMethod），按调用方（TvSystem、Park 与 051 的 AccountsProcessVm）写出，只有调用方用到的成员。
 using System;
 
 namespace MELREVIO.Server.Common

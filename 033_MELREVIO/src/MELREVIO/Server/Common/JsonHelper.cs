@@ -1,4 +1,4 @@
-// 补写：JsonHelper 缺失（AlneRiaFlashCheckout 记录网关应答时调用），只有调用方用到的成员。
+// 补写：首次提交缺少此类（MELREVIO.Server.Common.JsonHelper），按调用方（AlneRiaFlashCheckout 记录网关应答时调用）写出，只有调用方用到的成员。
 using Newtonsoft.Json;
 
 namespace MELREVIO.Server.Common

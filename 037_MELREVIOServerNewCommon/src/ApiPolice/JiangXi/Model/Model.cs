@@ -1,4 +1,4 @@
-// 补写：江西公安接口的请求/应答对象（命名空间 JiangXi.Model 缺失），成员取自 API.cs 与 003、051、053 的调用处，
+// 补写：首次提交缺少江西公安接口的请求/应答对象（命名空间 MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Model），按调用方（API.cs 与 003、051、053 的调用处）写出，
 // 属性名即接口 JSON 的字段名。
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// 服务引用 Reference.cs 中缺失的部分（PMSGatewayServiceSoap，OTA 2003/05 类型），补写的 stand-in：
-// 已有的 AlneRiaService.cs 协定所引用的类型、PMSGatewayServiceSoapClient，以及 AlneRia* 调用方用到的请求/应答类型与成员。
+// 补写：首次提交缺少服务引用 Reference.cs 中的 PMSGatewayServiceSoap 部分（OTA 2003/05 类型），按调用方（已有的 AlneRiaService.cs 协定与 AlneRia* 调用方）写出：
+// 含 AlneRiaService.cs 协定所引用的类型、PMSGatewayServiceSoapClient，以及 AlneRia* 调用方用到的请求/应答类型与成员。
 // 调用方没有用到成员的类型只有类型本身。
 namespace MELREVIO.Server.Common.AlneriaService {
     using System.Xml.Serialization;

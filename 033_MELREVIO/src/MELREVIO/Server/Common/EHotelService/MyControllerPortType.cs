@@ -1,4 +1,4 @@
-// 服务引用 Reference.cs 中缺失的部分：MyControllerPortType 协定，按 MyControllerPortTypeClient 的调用补写（stand-in）；服务端命名空间不详，沿用生成代码的默认值。
+// 补写：首次提交缺少服务引用 Reference.cs 中的 MyControllerPortType 协定，按调用方（MyControllerPortTypeClient）写出；服务端命名空间不详，沿用生成代码的默认值。
 namespace MELREVIO.Server.Common.EHotelService
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]

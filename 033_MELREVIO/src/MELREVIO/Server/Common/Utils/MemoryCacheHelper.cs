@@ -1,4 +1,4 @@
-// 补写：MemoryCacheHelper 与 CacheEnum 缺失（037 ShuZhouApiPoliceType 缓存公安接口设置时调用），只有调用方用到的成员。
+// 补写：首次提交缺少 MemoryCacheHelper 与 CacheEnum（MELREVIO.Server.Common.Utils），按调用方（037 ShuZhouApiPoliceType 缓存公安接口设置时调用）写出，只有调用方用到的成员。
 using System;
 using System.Runtime.Caching;
 

@@ -1,5 +1,5 @@
-// 补写：服务端通用工具类 Utils 缺失于本部分；这里只有调用方用到、且不依赖服务端数据库的成员，
-// 行为按调用处与名称推定。
+// 补写：首次提交缺少本部分的服务端通用工具类（MELREVIO.Server.Common.Utils.Utils），按调用方（033 ServerInfo、TvSystem 等，019 Common.Utils.Utils）写出；
+// 这里只有调用方用到、且不依赖服务端数据库的成员，行为按调用处与名称推定。
 using System;
 using System.IO;
 using System.Net;

@@ -1,4 +1,4 @@
-// 服务引用 Reference.cs 中缺失的部分：MelrevioService 协定与其消息类型，按 MelrevioServiceClient 的调用补写（stand-in）。
+// 补写：首次提交缺少服务引用 Reference.cs 中的 MelrevioService 协定与其消息类型，按调用方（MelrevioServiceClient）写出。
 // 服务端命名空间不详，沿用生成代码的默认值。
 namespace MELREVIO.Server.Common.ServiceRef.WebService {
     

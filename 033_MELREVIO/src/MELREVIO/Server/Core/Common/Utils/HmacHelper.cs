@@ -1,4 +1,4 @@
-// 补写：HmacHelper 缺失（QuhuhuOrder 调用），只有调用方用到的成员。
+// 补写：首次提交缺少此类（MELREVIO.Server.Core.Common.Utils.HmacHelper），按调用方（QuhuhuOrder）写出，只有调用方用到的成员。
 // 签名算法原文件不在，这里按名称取 HMAC-MD5（以 TOKEN 为密钥，对排序后的 key=value&... 串签名，32 位小写十六进制）。
 using System;
 using System.Collections.Generic;

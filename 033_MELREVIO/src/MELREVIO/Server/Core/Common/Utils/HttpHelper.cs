@@ -1,4 +1,4 @@
-// 补写：HttpHelper 缺失（QuhuhuCalling 调用），只有调用方用到的成员。
+// 补写：首次提交缺少此类（MELREVIO.Server.Core.Common.Utils.HttpHelper），按调用方（QuhuhuCalling）写出，只有调用方用到的成员。
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// 补写：ConfigProperties 用到的 .config（key=value）属性文件类，缺失于本部分；
+// 补写：首次提交缺少本部分的 .config（key=value）属性文件类（MELREVIO.Server.Core.Common.Utils.PropertiesUtil），按调用方（ConfigProperties）写出；
 // 只含调用方用到的成员，读写规则照 036 ALMERO.Common.Config.PropertiesUtil（同一个类的较全版本）。
 using System;
 using System.Collections;
