@@ -85,7 +85,7 @@ namespace ALMERO.StockManage
             return IsExistKey("Configured");
         }
 
-        public static void Save(string docType, string printerName, int copies, int preview, string customDoc)
+        public static void Save(string docType, string printerName, int copies, int preview, string customDoc = "")
         {
             // FileMode.Create truncates the file, so every save rewrites all six settings
             // together.

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Telerik.Windows.Controls;
-using Common.UserControls;
-using Controls;
 using MELREVIO.Client.Services;
 using Model;
 using MessageBox = System.Windows.Forms.MessageBox;

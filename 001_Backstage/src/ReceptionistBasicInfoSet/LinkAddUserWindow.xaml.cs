@@ -28,8 +28,8 @@ namespace Backstage.ReceptionistBasicInfoSet
         public LinkAddUserWindow(HUser hUser)
         {
             InitializeComponent();
-            if(App.Current.MainWindow!=null)
-                this.Owner = App.Current.MainWindow;
+            if(Application.Current.MainWindow!=null)
+                this.Owner = Application.Current.MainWindow;
             _vm = new AddUserVM(hUser);
 
 

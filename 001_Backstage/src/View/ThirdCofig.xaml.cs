@@ -21,6 +21,12 @@ using Model.IpadSystem;
 using Model.NavigationSystem;
 using Model.XiezhuSystem;
 using Model.ESignSystem;
+using LockMobileEnum = Model.LockMSystem.LockMobileEnum;
+using XiezhuEnum = Model.XiezhuSystem.XiezhuEnum;
+using ESignEnum = Model.ESignSystem.ESignEnum;
+using FinancialSystemTypeEnum = Model.FinancialSystem.FinancialSystemTypeEnum;
+using ParkSystemTypeEnum = Model.FinancialSystem.ParkSystemTypeEnum;
+using FinancialSeting = MELREVIO.Server.NewModel.Common.FinancialSeting;
 
 namespace Backstage.View
 {

@@ -10,16 +10,13 @@ using Model;
 using System;
 
 using Model.HotelModels;
-using Model.PoundageModels;
 using ALMERO.SvcModel.User;
 using MELREVIO.Server.NewModel.Hotel;
 using System.Windows;
 using MELREVIO.Server.Models.Hotel;
 using System.Windows.Controls;
 using Common.Event;
-using Model.RoomStateStatis;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Server.Models.NewO2O;
 
 namespace Backstage.ViewModel
 {

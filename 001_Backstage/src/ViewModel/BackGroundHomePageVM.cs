@@ -1,5 +1,4 @@
 using Common.ViewModelBase;
-using Telerik.Windows.Controls.TransitionEffects;
 using MELREVIO.Client.Services;
 using System.Windows;
 using MELREVIO.Server.Models.Hotel;

@@ -9,7 +9,6 @@ using Microsoft.Practices.Prism.Regions;
 using Common;
 using Microsoft.Practices.Prism;
 using System.Windows;
-using Common.Commands;
 using MELREVIO.Client.Services;
 using System.Windows.Threading;
 using MELREVIO.Server.Models.Hotel;

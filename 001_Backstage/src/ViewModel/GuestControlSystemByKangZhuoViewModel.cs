@@ -1,5 +1,4 @@
 using Common.ViewModelBase;
-using Telerik.Windows.Controls.TransitionEffects;
 
 namespace Backstage.ViewModel
 {

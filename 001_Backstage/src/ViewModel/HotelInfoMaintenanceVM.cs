@@ -6,17 +6,11 @@ using System.Windows.Input;
 using Common.Command;
 using Common.Event;
 using Common.ViewModelBase;
-using MELREVIO.Server.Models.GP;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Client.Services;
 using MELREVIO.Shared;
 using System;
-using MELREVIO.Shared.DataInteraction.MessageFactory;
-using MELREVIO.Server.Models.Erden.ErDOpera.Volume;
-using MELREVIO.Server.Models.Clean.RoomState;
-using MELREVIO.Server.Models.Kitchen.CallServer;
 using Common;
-using MELREVIO.Shared.Common;
 
 namespace Backstage.ViewModel
 {

@@ -1,7 +1,6 @@
 using Common.Event;
 using MELREVIO.Server.Models.Hotel;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Model;
 using System.Collections.ObjectModel;
@@ -10,7 +9,6 @@ using System.Windows.Input;
 using Common;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
-using MELREVIO.Client.Services.HotelService;
 using MELREVIO.Shared.Utils;
 using System;
 using System.Linq;

@@ -13,7 +13,6 @@ using MELREVIO.Client.Services;
 using System;
 using System.Linq;
 using Microsoft.Practices.Unity;
-using MELREVIO.Client.Services.HotelService;
 
 namespace Backstage.ViewModel
 {

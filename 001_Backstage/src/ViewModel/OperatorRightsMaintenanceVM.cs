@@ -11,7 +11,6 @@ using Common;
 using Common.Command;
 using Common.Event;
 using Common.ShowWindow;
-using Common.Util;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;

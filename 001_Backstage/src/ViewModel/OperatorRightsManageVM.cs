@@ -1,9 +1,6 @@
-using Backstage.Common;
 using Common;
 using Common.Command;
-using Common.Exceptions;
 using Common.ViewModelBase;
-using Common.Warehouse;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using Microsoft.Practices.Prism.Regions;

@@ -1,4 +1,3 @@
-using Backstage.Common;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.ApiPolice;
@@ -12,7 +11,6 @@ using MELREVIO.Server.Models.Hotel;
 using Common.Command;
 using System.Windows.Forms;
 
-using Model.Setting;
 namespace Backstage.ViewModel
 {
    /// <summary>

@@ -15,6 +15,11 @@ using Model.XiezhuSystem;
 using Model.ESignSystem;
 using Model.FinancialSystem;
 using Model.ParkSystem;
+using LockMobileEnum = Model.LockMSystem.LockMobileEnum;
+using XiezhuEnum = Model.XiezhuSystem.XiezhuEnum;
+using ESignEnum = Model.ESignSystem.ESignEnum;
+using FinancialSystemTypeEnum = Model.FinancialSystem.FinancialSystemTypeEnum;
+using ParkSystemTypeEnum = Model.FinancialSystem.ParkSystemTypeEnum;
 
 
 namespace Backstage.ViewModel
@@ -543,18 +548,18 @@ namespace Backstage.ViewModel
             this.ParkSeting.SelectParkType = "请选择对接类型";
 
             MELREVIO.Server.NewModel.Common.ParkSeting pS = new MELREVIO.Server.NewModel.Common.ParkSeting();
-            fS.HotelCode = ((THUser)Common.User.GetUser()).HotelCode;
+            pS.HotelCode = ((THUser)Common.User.GetUser()).HotelCode;
             MELREVIO.Server.NewModel.Common.ParkSeting parkSeting = ServiceConnect.HotelConnect.GetParkSeting(pS);
 
             if (parkSeting.TypeName != null)
             {
-                this.ParkSeting.isReboot = financialSeting.IsOpen;
-                this.ParkSeting.SelectParkType = financialSeting.TypeName;
-                this.ParkSeting.Address = financialSeting.Address;
-                this.ParkSeting.Password = financialSeting.Parameter4;
-                this.ParkSeting.DataBase = financialSeting.Parameter1;
-                this.ParkSeting.Userid = financialSeting.Parameter2;
-                this.ParkSeting.Port = financialSeting.Parameter3;
+                this.ParkSeting.isReboot = parkSeting.IsOpen;
+                this.ParkSeting.SelectParkType = parkSeting.TypeName;
+                this.ParkSeting.Address = parkSeting.Address;
+                this.ParkSeting.Password = parkSeting.Parameter4;
+                this.ParkSeting.DataBase = parkSeting.Parameter1;
+                this.ParkSeting.Userid = parkSeting.Parameter2;
+                this.ParkSeting.Port = parkSeting.Parameter3;
             }
             #endregion
         

@@ -23,7 +23,7 @@ namespace ALMERO.StockManage.ChildWindow
         public AddDrawingOutView(OperationType operationType, DrawingOutWarehouseModel yWDrawingOutWarehouseModel)
         {
             InitializeComponent();
-            if (operationType == OperationType.OperationView || yWDrawingOutWarehouseModel.State != 1) {
+            if (operationType == OperationType.Look || yWDrawingOutWarehouseModel.State != 1) {
                 this.dataGrid.Columns[4].Visibility = Visibility.Hidden;
             }
             _vm = new AddDrawingOutVM(operationType, yWDrawingOutWarehouseModel);

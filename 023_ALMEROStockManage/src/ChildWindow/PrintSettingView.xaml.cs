@@ -1,4 +1,3 @@
-using GrapeCity.ActiveReports.Extensibility.Printing;
 using MahApps.Metro.Controls;
 
 using System.Windows;

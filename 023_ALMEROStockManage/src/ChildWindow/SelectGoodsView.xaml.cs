@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MahApps.Metro.Controls;
-using StockModels.DataCommon.Criterion;
 using StockModels.ModelSet;
 
 namespace ALMERO.StockManage.ChildWindow

@@ -5,7 +5,6 @@ using ALMERO.StockManage.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.CustomControls;
 using MahApps.Metro.Controls;
-using StockModels.DataCommon.Criterion;
 
 namespace ALMERO.StockManage.ChildWindow
 {

@@ -4,11 +4,9 @@ using System.Windows.Markup;
 using System.Collections.Generic;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.CustomControls;
-using MELREVIO.Controls.SmallWindow;
 using MahApps.Metro.Controls;
 using StockModels.ModelSet;
 using System.Windows;
-using MELREVIO.Controls.AttachedProperty;
 using ALMERO.StockManage.ViewModel;
 
 

@@ -1,5 +1,4 @@
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Entities.BasicEntities;
 using System;
 using System.Collections.ObjectModel;
 

@@ -1,11 +1,11 @@
 using MELREVIO.Shared;
-using MELREVIO.Shared.Exceptions;
 using MELREVIO.Shared.ServiceInvoke;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using StockContracts.ContractsSet;
+using ALMERO.SvcModel.Print.PrintSetting;
 using StockModels.ModelSet;
 using StockModels.PageSplit;
 using StockModels.PrintModel;
@@ -195,7 +195,7 @@ namespace ALMERO.StockManage.ServiceConnect
         /// </summary>
         /// <param name="supModel"></param>
         /// <returns></returns>
-        public static DataPage<SupplierModel> SearchSupplierForList(SupplierModel supModel, PageUtil pageUtil)
+        public static DataPage<SupplierModel> SearchSupplierForList(SupplierModel supModel, PageUtil pageUtil = null)
         {
             // The service's Page is repacked into a DataPage whose list is an
             // ObservableCollection, so bound WPF views see item changes. If the service returns a
@@ -1138,7 +1138,7 @@ namespace ALMERO.StockManage.ServiceConnect
         /// <param name="goodsWarning"></param>
         /// <param name="pageUtil"></param>
         /// <returns></returns>
-        public static DataPage<GoodsWarningModel> SearchGoodsWaringForList(GoodsWarningModel goodsWarning, PageUtil pageUtil)
+        public static DataPage<GoodsWarningModel> SearchGoodsWaringForList(GoodsWarningModel goodsWarning, PageUtil pageUtil = null)
         {
             DataPage<GoodsWarningModel> data = new DataPage<GoodsWarningModel>();
             // The stock warning page is repacked the same way for binding.
@@ -1726,7 +1726,7 @@ namespace ALMERO.StockManage.ServiceConnect
         /// <param name="expirationWarning"></param>
         /// <param name="pageUtil"></param>
         /// <returns></returns>
-        public static DataPage<ExpirationWarningModel> SearchExpirationWarningForList(ExpirationWarningModel expirationWarning, PageUtil pageUtil)
+        public static DataPage<ExpirationWarningModel> SearchExpirationWarningForList(ExpirationWarningModel expirationWarning, PageUtil pageUtil = null)
         {
             DataPage<ExpirationWarningModel> data = new DataPage<ExpirationWarningModel>();
             // The expiration warning page is repacked the same way. Note that it is served by the

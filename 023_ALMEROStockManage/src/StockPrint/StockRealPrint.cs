@@ -11,6 +11,7 @@ using System.Windows.Documents;
 using System.Windows.Threading;
 using System.Windows.Xps;
 using MELREVIO.Server.Models.Hotel;
+using ALMERO.SvcModel.Print.PrintSetting;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Controls.NotificationShowMessage;
 using System.Linq;

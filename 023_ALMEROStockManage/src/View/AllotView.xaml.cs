@@ -1,9 +1,7 @@
-using ALMERO.Common.GridTool;
 using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.ViewModel;
 using MELREVIO.Server.Contracts;
 using MELREVIO.Shared;
-using MELREVIO.Shared.MsgBox;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 using StockContracts;

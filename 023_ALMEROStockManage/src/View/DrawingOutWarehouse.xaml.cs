@@ -6,7 +6,6 @@ using ALMERO.StockManage.Model;
 using ALMERO.StockManage.ViewModel;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
-using MahApps.Metro.Controls.Dialogs;
 
 namespace ALMERO.StockManage.View
 {

@@ -7,7 +7,6 @@ using ALMERO.Common.Report;
 using ALMERO.StockManage.Model;
 using ALMERO.StockManage.ViewModel;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.CommonWindows.Authority;
 
 namespace ALMERO.StockManage.View
 {

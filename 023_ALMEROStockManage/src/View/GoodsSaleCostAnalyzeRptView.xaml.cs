@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ALMERO.Common.Report;
 using ALMERO.StockManage.Model;
-using ALMERO.StockManage.ResourceDictionaries.Reports;
 using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.Document;
 using GrapeCity.ActiveReports.Viewer.Wpf;

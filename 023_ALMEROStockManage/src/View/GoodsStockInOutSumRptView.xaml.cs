@@ -8,11 +8,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using ALMERO.StockManage.ServiceConnect;
-using ALMERO.Common.Localization;
 using ALMERO.StockManage.Model;
-using ALMERO.StockManage.StockViewModel;
 using MELREVIO.Controls;
-using ALMERO.Common.Helper;
 using MELREVIO.Shared.UserCommon;
 
 

@@ -1,9 +1,6 @@
 using ALMERO.Common.Report;
 using ALMERO.StockManage.Model;
 using ALMERO.StockManage.ServiceConnect;
-using MELREVIO.Server.Contracts.DataModels;
-using MELREVIO.Server.Contracts.ServiceInterface;
-using MELREVIO.Server.Contracts.Services;
 using MELREVIO.Server.Models;
 using MELREVIO.Shared;
 using MELREVIO.Shared.Utils;

@@ -4,8 +4,6 @@ using ALMERO.StockManage.Model;
 using ALMERO.StockManage.ServiceConnect;
 using ALMERO.StockManage.ViewModel;
 using MELREVIO.Controls.CustomControls;
-using MELREVIO.Server.Contracts.ServiceInterface;
-using MELREVIO.Server.Contracts.Services;
 using MELREVIO.Server.Models;
 using MELREVIO.Shared.Utils;
 using StockModels.ModelSet;

@@ -1,9 +1,6 @@
 using ALMERO.Common.Report;
 using ALMERO.StockManage.Model;
 using ALMERO.StockManage.ServiceConnect;
-using MELREVIO.Server.Contracts.DataModels;
-using MELREVIO.Server.Contracts.ServiceInterface;
-using MELREVIO.Server.Contracts.Services;
 using StockModels.ModelSet;
 using System;
 using System.Collections.Generic;

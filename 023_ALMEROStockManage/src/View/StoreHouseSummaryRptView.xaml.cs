@@ -1,7 +1,6 @@
 using ALMERO.StockManage.Model;
 using ALMERO.StockManage.ServiceConnect;
 using MELREVIO.Shared;
-using MELREVIO.Shared.MsgBox;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 using StockModels.ModelSet;

@@ -6,21 +6,18 @@ using System.Windows;
 using System.Windows.Input;
 using ALMERO.Common.Utils;
 using ALMERO.StockManage.ChildWindow;
-using ALMERO.StockManage.FrmLogin;
 using ALMERO.StockManage.Model;
 using ALMERO.StockManage.ServiceConnect;
 using ALMERO.StockManage.StockPrint;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows.View;
+using SelectGoodsView = ALMERO.StockManage.ChildWindow.SelectGoodsView;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared;
-using MELREVIO.Shared.Args;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.PrintHelper;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Shared.ViewInterface;
 using StockModels.ModelSet;
 using StockModels.PrintModel;
 
@@ -214,7 +211,7 @@ namespace ALMERO.StockManage.ViewModel
 
 			// Only outbound types pass the warehouse and the out-goods state to the picker. Other
 			// types pass a null code and state 1.
-			if (SelectedAdjustType.Code== (int)StockTypeEnum.OtherOut || SelectedAdjustType.Code == (int)StockTypeEnum.LossOut || SelectedAdjustType.Code == (int)StockTypeEnum.CheckOut)
+			if (SelectedAdjustType.Code== (int)StockTypeEnum.OtherOutStock || SelectedAdjustType.Code == (int)StockTypeEnum.BreakageOutStock || SelectedAdjustType.Code == (int)StockTypeEnum.OtherOutStock)
 			{
 				waregouseCode = SelectedWarehouse.WarehouseCode;
 				state = (int)GoodsSelectStateEnum.outGoods;
@@ -335,7 +332,7 @@ namespace ALMERO.StockManage.ViewModel
 				NotificationShow.ShowWarningBox("调整仓库不允许为空！");
 				return;
 			}
-			if (SelectedAdjustType.Code == (int)StockTypeEnum.OtherOut || SelectedAdjustType.Code == (int)StockTypeEnum.LossOut || SelectedAdjustType.Code == (int)StockTypeEnum.CheckOut)
+			if (SelectedAdjustType.Code == (int)StockTypeEnum.OtherOutStock || SelectedAdjustType.Code == (int)StockTypeEnum.BreakageOutStock || SelectedAdjustType.Code == (int)StockTypeEnum.OtherOutStock)
 			{
 				var stocReocdModel = StockConnect.SearchStockRecordForList(new YWStockRecordModel { HotelCode = StockUsers.GetStockUser().HotelCode, ChangeWarehouseCode = SelectedWarehouse.WarehouseCode, WhereSurplusNumber = 0 });
 				var UnitRelaList = StockConnect.SearchGoodsUnitRelaForList(new GoodsUnitRelaModel());
@@ -601,7 +598,7 @@ namespace ALMERO.StockManage.ViewModel
 				return false;
 			}
 			// A price is checked only for inbound types. Zero is allowed and negative is not.
-			if (SelectedAdjustType.Code == (int)StockTypeEnum.LossIn || SelectedAdjustType.Code == (int)StockTypeEnum.CheckIn)
+			if (SelectedAdjustType.Code == (int)StockTypeEnum.OverflowInStock || SelectedAdjustType.Code == (int)StockTypeEnum.OtherInStock)
 			{
 				if (AdjustDetailList.Where(x => x.AdjustPrice < 0).ToList().Any())
 				{
@@ -703,16 +700,16 @@ namespace ALMERO.StockManage.ViewModel
 				{
 					if (type == (int)AdjustStateEnum.Audit)
 					{
-						if (AddAdjust.AdjustType == (int)StockTypeEnum.LossIn || AddAdjust.AdjustType == (int)StockTypeEnum.CheckIn)
+						if (AddAdjust.AdjustType == (int)StockTypeEnum.OverflowInStock || AddAdjust.AdjustType == (int)StockTypeEnum.OtherInStock)
 						{
 							//报溢入库，盘点入库
 							GoodsAdjustPrintModel goodsAdjustModel = StockConnect.GetAdjustPrintData(returnResult.Id, "", AddAdjust.HotelCode);
 							goodsAdjustModel.InvoiceName = "入库单";
-							if (AddAdjust.AdjustType == (int)StockTypeEnum.LossIn)
+							if (AddAdjust.AdjustType == (int)StockTypeEnum.OverflowInStock)
 							{
 								goodsAdjustModel.InvoiceName = "报溢入库单";
 							}
-							else if (AddAdjust.AdjustType == (int)StockTypeEnum.CheckIn)
+							else if (AddAdjust.AdjustType == (int)StockTypeEnum.OtherInStock)
 							{
 								goodsAdjustModel.InvoiceName = "其他入库单";
 							}
@@ -727,20 +724,20 @@ namespace ALMERO.StockManage.ViewModel
 								throw;
 							}
 						}
-						else if (AddAdjust.AdjustType == (int)StockTypeEnum.LossOut ||
-							AddAdjust.AdjustType == (int)StockTypeEnum.CheckOut)
+						else if (AddAdjust.AdjustType == (int)StockTypeEnum.BreakageOutStock ||
+							AddAdjust.AdjustType == (int)StockTypeEnum.OtherOutStock)
 						{
 							//报损出库，盘点出库
-							StockTypeEnum stockType = StockTypeEnum.vehicle;
+							StockTypeEnum stockType = default(StockTypeEnum);
 							if (SelectedAdjustType.Code != null)
 							{
 								switch (SelectedAdjustType.Code)
 								{
-									case (int)StockTypeEnum.LossOut:
-										stockType = StockTypeEnum.LossOut;
+									case (int)StockTypeEnum.BreakageOutStock:
+										stockType = StockTypeEnum.BreakageOutStock;
 										break;
-									case (int)StockTypeEnum.CheckOut:
-										stockType = StockTypeEnum.CheckOut;
+									case (int)StockTypeEnum.OtherOutStock:
+										stockType = StockTypeEnum.OtherOutStock;
 										break;
 								}
 							}

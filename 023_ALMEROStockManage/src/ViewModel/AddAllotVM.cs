@@ -1,9 +1,9 @@
 using ALMERO.Common;
 using ALMERO.StockManage.ChildWindow;
-using ALMERO.StockManage.EnumDefine;
 using ALMERO.StockManage.ServiceConnect;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows.View;
+using SelectGoodsView = ALMERO.StockManage.ChildWindow.SelectGoodsView;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;

@@ -2,12 +2,12 @@ using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.ServiceConnect;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows.View;
+using SelectGoodsView = ALMERO.StockManage.ChildWindow.SelectGoodsView;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
-using StockConstants;
 using StockModels.ModelSet;
 using System;
 using System.Collections.Generic;
@@ -390,7 +390,7 @@ namespace ALMERO.StockManage.ViewModel
                 {
                     var win = new SelectGoodsView(SelectedWarehouse.WarehouseCode, false);
                     win.ShowDialog();
-                    if (win._vm.State == WindowState.Ok)
+                    if (win._vm.State == 1)
                     {
                         var goodsInfoUnitList = win._vm.GoodsInfoUnitList;
                         var goodsUnitList = StockConnect.SearchGoodsUnitRelaForList(new GoodsUnitRelaModel());

@@ -3,6 +3,7 @@ using ALMERO.StockManage.ServiceConnect;
 using ALMERO.StockManage.StockPrint;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows.View;
+using SelectGoodsView = ALMERO.StockManage.ChildWindow.SelectGoodsView;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared;
@@ -213,13 +214,13 @@ namespace ALMERO.StockManage.ViewModel
 
                 switch (_operationType)
                 {
-                    case StockManage.OperationType.Modify:
+                    case OperationType.Modify:
                         IsShowOkBtn = Visibility.Visible;
                         IsShowDetailBtn = Visibility.Collapsed;
                         IsEnable = true;
                         IsShowTotalMoney = Visibility.Visible;
                         break;
-                    case StockManage.OperationType.Look:
+                    case OperationType.Look:
                         IsShowOkBtn = Visibility.Collapsed;
                         IsShowDetailBtn = Visibility.Visible;
                         IsEnable = false;
@@ -485,7 +486,7 @@ namespace ALMERO.StockManage.ViewModel
             bool isSuccess = false;
             switch (_operationType)
             {
-                case StockManage.OperationType.Add:
+                case OperationType.Add:
                     DrawingOutModel.Creater = StockUsers.GetStockUser().UserId;
                     // The final argument is 0 for a plain save and 1 for a confirm. Add reports
                     // success as a bool, while Edit reports it by returning the text "成功".
@@ -584,7 +585,7 @@ namespace ALMERO.StockManage.ViewModel
             isSuccess = new ReturnModel();
             switch (_operationType)
             {
-                case StockManage.OperationType.Add:
+                case OperationType.Add:
                     DrawingOutModel.Creater = StockUsers.GetStockUser().UserId;
                     isSuccess = StockConnect.AddDrawingOutWarehouse(DrawingOutModel,
                             GoodsList.ToList(), 1);

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using ALMERO.StockManage.ChildWindow;
 using System.Windows;
 using MELREVIO.Shared.UserCommon;
-using MELREVIO.Shared.Dictionary;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.Utils;

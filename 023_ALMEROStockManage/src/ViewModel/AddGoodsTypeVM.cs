@@ -1,5 +1,4 @@
 using ALMERO.StockManage.ServiceConnect;
-using ALMERO.StockManage.Views.AddWindow;
 using MELREVIO.Controls;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;

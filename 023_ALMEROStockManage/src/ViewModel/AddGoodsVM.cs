@@ -1,4 +1,3 @@
-using ALMERO.StockManage.AddResource;
 using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.ServiceConnect;
 using GalaSoft.MvvmLight.Command;

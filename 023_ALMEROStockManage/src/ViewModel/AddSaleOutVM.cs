@@ -10,6 +10,7 @@ using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.ServiceConnect;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows.View;
+using SelectGoodsView = ALMERO.StockManage.ChildWindow.SelectGoodsView;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
@@ -596,7 +597,7 @@ namespace ALMERO.StockManage.ViewModel
                         // error. Any other state leaves the window open with no message.
                         if (result.State == 0)
                         {
-                            var printData = StockConnect.GetGoodOutPrintData(new YWSaleOutModel() { SaleNo = result.No }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.调价单);
+                            var printData = StockConnect.GetGoodOutPrintData(new YWSaleOutModel() { SaleNo = result.No }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.SaleOutStock);
                             try
                             {
                                 StockPrint.StockRealPrint.FrontPrint<GoodsOutPrintModel>(printData, "GoodsOutRenderer");
@@ -635,7 +636,7 @@ namespace ALMERO.StockManage.ViewModel
                                                           StockUsers.GetStockUser().UserId, SelectAllSaleOut, operateRecordFour, 1);
                         if (result2.State == 0)
                         {
-                            var printData = StockConnect.GetGoodOutPrintData(new YWSaleOutModel() { SaleNo = result2.No }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.调价单);
+                            var printData = StockConnect.GetGoodOutPrintData(new YWSaleOutModel() { SaleNo = result2.No }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.SaleOutStock);
                             try
                             {
                                 StockPrint.StockRealPrint.FrontPrint<GoodsOutPrintModel>(printData, "GoodsOutRenderer");

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using MELREVIO.Shared.BaseModel;
 using System.Windows.Input;
-using MELREVIO.Shared.CommonClass;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows;
 using StockModels.ModelSet;

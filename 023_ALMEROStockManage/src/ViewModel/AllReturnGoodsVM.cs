@@ -843,7 +843,7 @@ namespace ALMERO.StockManage.ViewModel
                                 // message mentions insufficient stock.
                                 StockManage.StockPrint.StockRealPrint.FrontPrint(
                                     StockConnect.GetReturnPrintData(new YWReturnGoodsModel() { ReturnGoodsNo = inventoryResult.No },
-                                      MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode, MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId, StockTypeEnum.GoodsReturn),
+                                      MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode, MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId, StockTypeEnum.ReturnOutStock),
                                       "GoodsReturnRenderer");
                             }
                             catch (Exception)
@@ -899,7 +899,7 @@ namespace ALMERO.StockManage.ViewModel
                             {
                                 StockManage.StockPrint.StockRealPrint.FrontPrint(
                                     StockConnect.GetReturnPrintData(new YWReturnGoodsModel() { ReturnGoodsNo = result2.No },
-                                      MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode, MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId, StockTypeEnum.GoodsReturn),
+                                      MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode, MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId, StockTypeEnum.ReturnOutStock),
                                       "GoodsReturnRenderer");
                             }
                             catch (Exception)

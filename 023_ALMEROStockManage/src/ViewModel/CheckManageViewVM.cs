@@ -1,17 +1,9 @@
-using ALMERO.Common.UserCommon;
 using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.ServiceConnect;
 using GalaSoft.MvvmLight;
 using MELREVIO.CommonWindows.View;
 using MELREVIO.Controls;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.MELREVIODataDictionaryService;
-using MELREVIO.RAModel;
-using MELREVIO.RAService;
-using MELREVIO.RAService.RAAllocationService;
-using MELREVIO.RAService.RAInitialService;
-using MELREVIO.RAService.TransferService;
-using MELREVIO.RASystemService;
 using MELREVIO.Shared;
 using MELREVIO.Shared.Thread;
 using MahApps.Metro.Controls;
@@ -236,7 +228,7 @@ namespace ALMERO.StockManage.ViewModel
             YWOperateRecordModel operateModel = new YWOperateRecordModel()
             {
                 RecordNo = SelectCheckItem.CheckNo,
-                OperateType = (int)OperateTypeEnum.CancelOP,
+                OperateType = (int)OperateTypeEnum.CancelOperate,
                 Operator = StockUsers.GetStockUser().UserId,
                 Remark = remark
             };
@@ -251,7 +243,7 @@ namespace ALMERO.StockManage.ViewModel
                     CheckNo = SelectCheckItem.CheckNo,
                     TotalItems = null,
                     TotalMoney = null,
-                    CheckState = (short)StateTypeEnum.Cancelled,
+                    CheckState = (short)StateTypeEnum.取消,
                     Modifier = StockUsers.GetStockUser().UserId
                 };
 
@@ -335,13 +327,13 @@ namespace ALMERO.StockManage.ViewModel
                     // changed in memory even if the save fails, until the refresh below replaces
                     // the list.
                     SelectCheckItem.Modifier = StockUsers.GetStockUser().UserId;//修改人
-                    SelectCheckItem.CheckState = (short)StateTypeEnum.Confirmed;//确认
+                    SelectCheckItem.CheckState = (short)StateTypeEnum.已确认;//确认
                     SelectCheckItem.Auditor = StockUsers.GetStockUser().UserId;
                     SelectCheckItem.BusinessSource = StockUsers.GetStockUser().BusinessSource;
 
                     // The sheet and its details are saved together as a Checkup operation. Success
                     // is read from the result flag.
-                    BillsModel items = StockConnect.SaveCheckAndDetail(SelectCheckItem, list.ToList(), (int)OperateTypeEnum.Checkup);
+                    ReturnModel items = StockConnect.SaveCheckAndDetail(SelectCheckItem, list.ToList(), (int)OperateTypeEnum.ConfirmCheckOperate);
                     if (items.Result)
                     {
                         NotificationShow.ShowSuccessBox(StockConstants.SUCCESS);

@@ -423,7 +423,7 @@ namespace ALMERO.StockManage.ViewModel
                 {
                     WarehouseState = 1,
                     HotelCode = StockUsers.GetStockUser().HotelCode
-                });
+                }).ToList();
                 // Same check for the receiving warehouse, using only warehouses with state 1.
                 var listOb = list.Where(x => x.WarehouseCode == YWEnterWarehouseModelItem.InWarehouseCode).ToList();
                 if (listOb.Count == 0)
@@ -504,7 +504,7 @@ namespace ALMERO.StockManage.ViewModel
                         IsCompare = "1",
                         HotelCode = StockUsers.GetStockUser().HotelCode,
                         SiteCode = StockUsers.GetStockUser().SiteCode
-                    });
+                    }).ToList();
                     // Any stock record with this note's number means goods from it have already
                     // gone out, so un-confirming is refused.
                     if (listStock.Count > 0)

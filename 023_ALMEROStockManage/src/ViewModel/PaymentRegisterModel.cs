@@ -7,6 +7,7 @@ using ALMERO.Common;
 using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.ServiceConnect;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Controls.ValidationRules;
 using MELREVIO.Shared.BaseModel;

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Input;
 using ALMERO.Common;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 

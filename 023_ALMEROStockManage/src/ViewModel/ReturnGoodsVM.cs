@@ -8,9 +8,7 @@ using System.Windows.Input;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.CommonWindows.View;
 using MELREVIO.Shared;
-using MELREVIO.Shared.ServiceConnect;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.ServiceConnect.PrintSettings;
 using MELREVIO.Shared.Thread;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
@@ -22,8 +20,7 @@ using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.StockPrint;
 using ALMERO.StockManage.ServiceConnect;
 using GalaSoft.MvvmLight.Command;
-using MELREVIO.Shared.Twain.TwainWPF;
-using MELREVIO.Shared.UserCommon.StockUsers;
+using static ALMERO.Common.Constants;
 
 namespace ALMERO.StockManage.ViewModel
 {
@@ -664,7 +661,7 @@ namespace ALMERO.StockManage.ViewModel
                        StockConnect.GetReturnPrintData(new YWReturnGoodsModel()
                        {
                            ReturnGoodsNo = returnModel.No
-                       }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.RT);
+                       }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.ReturnOutStock);
                    try
                    {
                        // A print failure is rethrown, so the success message and the refresh are
@@ -798,7 +795,7 @@ namespace ALMERO.StockManage.ViewModel
                ReturnGoodsNo = returnGoodsNo
            },
           StockUsers.GetStockUser().HotelCode,
-          StockUsers.GetStockUser().UserId, StockTypeEnum.RT);
+          StockUsers.GetStockUser().UserId, StockTypeEnum.ReturnOutStock);
            try
            {
                StockRealPrint.FrontPrint(printInfo, "GoodsReturnRenderer");

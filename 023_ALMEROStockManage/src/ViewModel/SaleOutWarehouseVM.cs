@@ -699,7 +699,7 @@ namespace ALMERO.StockManage.ViewModel
                     GoodsOutPrintModel printmodel = StockConnect.GetGoodOutPrintData(new YWSaleOutModel()
                     {
                         SaleNo = selectAllSaleOut.SaleNo,
-                    }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, (StockTypeEnum)((int)StockTypeEnum.ExWarehouse + StockTypeEnum.HotelOut));
+                    }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.SaleOutStock);
                     try
                     {
                         StockRealPrint.FrontPrint(printmodel, "GoodsOutRenderer");
@@ -790,7 +790,7 @@ namespace ALMERO.StockManage.ViewModel
                 StockRealPrint.FrontPrint(StockConnect.GetGoodOutPrintData(new YWSaleOutModel()
                 {
                     SaleNo = no,
-                }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, (StockTypeEnum)((int)StockTypeEnum.ExWarehouse + StockTypeEnum.HotelOut)), "GoodsOutRenderer");
+                }, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().UserId, StockTypeEnum.SaleOutStock), "GoodsOutRenderer");
             }
             catch (Exception)
             {

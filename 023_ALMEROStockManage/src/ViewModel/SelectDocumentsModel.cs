@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using ALMERO.StockManage.ServiceConnect;
 using MELREVIO.Shared.Utils;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using ALMERO.StockManage.ServiceConnect;
 using MELREVIO.Shared;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Common;
 using MELREVIO.Shared.Utils;
 using StockModels.ModelSet;
 using System;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.UserCommon;

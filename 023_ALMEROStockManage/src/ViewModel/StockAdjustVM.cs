@@ -1,8 +1,6 @@
 using ALMERO.StockManage.ServiceConnect;
 using MELREVIO.Shared;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.HotelModels;
-using MELREVIO.Shared.HotelModels.ModelSet;
 using MELREVIO.Shared.Thread;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
@@ -16,12 +14,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Input;
-using MELREVIO.Shared.StockModels;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.CommonWindows.View;
 using System.Windows;
 using ALMERO.StockManage.ChildWindow;
-using MELREVIO.Shared.StockModels.PageSplit;
 
 namespace ALMERO.StockManage.ViewModel
 {
@@ -336,9 +332,8 @@ namespace ALMERO.StockManage.ViewModel
                 item.SelectUnit = item.UnitList.Where(cc => cc.UnitCode == item.UnitCode).First();
             }
             //只有报损减库存时才验证
-            if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.LossReport ||
-                SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Loss ||
-                SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.StockTaking)
+            if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.报损出库 ||
+                SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.其他出库)
             {
                 //先查询出调整到运营的仓库中符合条件物品对应的库存记录，减少循环中SQL查询
                 ObservableCollection<YWStockRecordModel> lststock = StockConnect.SearchStockRecordForList(
@@ -382,8 +377,8 @@ namespace ALMERO.StockManage.ViewModel
             // and the success message but still refreshes the list.
             if (StockConnect.SaveAdjustAndDetail(SelectAdjustItem, listdetail.ToList(), 8).Result)
             {
-                if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Spills ||
-                    SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Surplus)
+                if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.报溢入库 ||
+                    SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.其他入库)
                 {
                     // Confirmation passes the saved Id, while reprint passes 0 with the same
                     // number and hotel.
@@ -391,11 +386,11 @@ namespace ALMERO.StockManage.ViewModel
                     // Default title, replaced below for the two incoming types this branch
                     // handles.
                     adjustPrintData.InvoiceName = "入库单";
-                    if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Spills)
+                    if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.报溢入库)
                     {
                         adjustPrintData.InvoiceName = "报溢入库单";
                     }
-                    else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Surplus)
+                    else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.其他入库)
                     {
                         adjustPrintData.InvoiceName = "其他入库单";
                     }
@@ -409,22 +404,22 @@ namespace ALMERO.StockManage.ViewModel
                         throw;
                     }
                 }
-                else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.StockTaking ||
-                    SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.LossReport)
+                else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.其他出库 ||
+                    SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.报损出库)
                 {
                     // StockTaking and LossReport map to their own print kinds; the null check
                     // cannot fail inside this branch, since both conditions above compared against
                     // non-null values.
-                    var stockTakingType = StockTypeEnum.None;
+                    var stockTakingType = default(StockTypeEnum);
                     if (SelectAdjustItem.AdjustType != null)
                     {
                         switch (SelectAdjustItem.AdjustType.GetValueOrDefault())
                         {
-                            case (int)AdjustTypeEnum.StockTaking:
-                                stockTakingType = StockTypeEnum.StockTaking;
+                            case (int)AdjustTypeEnum.其他出库:
+                                stockTakingType = StockTypeEnum.OtherOutStock;
                                 break;
-                            case (int)AdjustTypeEnum.LossReport:
-                                stockTakingType = StockTypeEnum.Loss;
+                            case (int)AdjustTypeEnum.报损出库:
+                                stockTakingType = StockTypeEnum.BreakageOutStock;
                                 break;
                         }
                     }
@@ -456,18 +451,18 @@ namespace ALMERO.StockManage.ViewModel
         private void RePrintCom()
         {
             #region 补打入库单
-            if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Spills ||
-                SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Surplus)
+            if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.报溢入库 ||
+                SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.其他入库)
             {
                 // Reprint uses the same titles and report as confirmation; types outside both
                 // branches print nothing.
                 var adjustPrintData = StockConnect.GetAdjustPrintData(0, SelectAdjustItem.AdjustNo, SelectAdjustItem.HotelCode);
                 adjustPrintData.InvoiceName = "入库单";
-                if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Spills)
+                if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.报溢入库)
                 {
                     adjustPrintData.InvoiceName = "报溢入库单";
                 }
-                else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.Surplus)
+                else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.其他入库)
                 {
                     adjustPrintData.InvoiceName = "其他入库单";
                 }
@@ -483,19 +478,19 @@ namespace ALMERO.StockManage.ViewModel
             }
             #endregion
             #region 补打损耗单和盘点单
-            else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.LossReport ||
-                     SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.StockTaking)
+            else if (SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.报损出库 ||
+                     SelectAdjustItem.AdjustType == (int)AdjustTypeEnum.其他出库)
             {
-                var stockTakingType = StockTypeEnum.None;
+                var stockTakingType = default(StockTypeEnum);
                 if (SelectAdjustItem.AdjustType != null)
                 {
                     switch (SelectAdjustItem.AdjustType.GetValueOrDefault())
                     {
-                        case (int)AdjustTypeEnum.StockTaking:
-                            stockTakingType = StockTypeEnum.StockTaking;
+                        case (int)AdjustTypeEnum.其他出库:
+                            stockTakingType = StockTypeEnum.OtherOutStock;
                             break;
-                        case (int)AdjustTypeEnum.LossReport:
-                            stockTakingType = StockTypeEnum.Loss;
+                        case (int)AdjustTypeEnum.报损出库:
+                            stockTakingType = StockTypeEnum.BreakageOutStock;
                             break;
                     }
                 }

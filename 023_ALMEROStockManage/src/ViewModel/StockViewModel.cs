@@ -8,17 +8,14 @@ using System.Windows.Input;
 using System.Windows;
 using ALMERO.StockManage.ChildWindow;
 using ALMERO.StockManage.ServiceConnect;
-using ALMERO.StockManage.UserInfo;
 using ALMERO.StockManage.View;
 using GalaSoft.MvvmLight;
 using MELREVIO.Controls;
 using MELREVIO.Shared;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Error_Base;
 using MELREVIO.Shared.Thread;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Controls.WindowHelper;
 using StockModels.ModelSet;
 using StockModels.PageSplit;
 namespace ALMERO.StockManage.ViewModel

@@ -1,5 +1,4 @@
 using ALMERO.StockManage.ParameterView;
-using ALMERO.StockManage.ParameterModel;
 using ALMERO.StockManage.ServiceConnect;
 using MELREVIO.Controls.NotificationShowMessage;
 using System.Collections.ObjectModel;

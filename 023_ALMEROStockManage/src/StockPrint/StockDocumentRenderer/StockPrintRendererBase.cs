@@ -12,5 +12,10 @@ namespace ALMERO.StockManage.StockPrint.StockDocumentRenderer
         public virtual void Render(FlowDocument doc,T model)
         {
         }
+
+        void IStockDocumentRenderer.Render(FlowDocument doc, object data)
+        {
+            Render(doc, (T)data);
+        }
     }
 }
