@@ -277,6 +277,20 @@ namespace ALMERO.Common
             dirty
         }
 
+        // 补写：首次提交缺少营业来源枚举 BusinessSourceEnum，按调用方（042 AddMemberUserVM、023 ReturnGoodsVM）写出。
+        // 取值照各处对 StockUser.BusinessSource 直接写的数：1 酒店（配 TSQX 权限），2 餐饮（配 CYTSQX 权限）；
+        // ChuYi、CangYuan 是 023 对同两个值的叫法（ChuYi 配 TSQX，CangYuan 配 CYTSQX）。
+        /// <summary>
+        /// 营业来源
+        /// </summary>
+        public enum BusinessSourceEnum : short
+        {
+            PMSSource = 1,
+            CYSource = 2,
+            ChuYi = 1,
+            CangYuan = 2
+        }
+
         /// <summary>
         /// 提示
         /// </summary>

@@ -19,23 +19,10 @@ namespace MELREVIO.MemberManagement.ChildWindow
 	/// Recharge dialog for one member card; the caller reads HasResult after the window closes to
 	/// learn whether a recharge went through.
 	/// </summary>
-	public class RechargeActionView : MetroWindow, IComponentConnector
+	// 具名控件的字段、InitializeComponent 与 Connect 由 RechargeActionView.xaml 经 XAML 编译生成（首次提交在此带着这些生成的成员而缺 .xaml，窗口无从载入）
+	public partial class RechargeActionView : MetroWindow
 	{
 		internal static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register("ViewModel", typeof(RechargeActionViewModel), typeof(RechargeActionView), new PropertyMetadata(null));
-
-		internal System.Windows.Controls.TextBox CardnumberBox;
-
-		internal System.Windows.Controls.TextBox Tb_Recharge;
-
-		internal System.Windows.Controls.TextBox AuthCode;
-
-		internal System.Windows.Controls.CheckBox RPrint;
-
-		internal System.Windows.Controls.TextBox GiveBox;
-
-		internal System.Windows.Controls.TextBox Remark;
-
-		private bool _contentLoaded;
 
 		internal RechargeActionViewModel ViewModel
 		{
@@ -116,53 +103,6 @@ namespace MELREVIO.MemberManagement.ChildWindow
 			if (e.Key == Key.Return)
 			{
 				this.Remark.Focus();
-			}
-		}
-
-        [DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/MELREVIO.MemberManagement;component/childwindow/rechargeactionview.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-		[DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.CardnumberBox = (System.Windows.Controls.TextBox)target;
-				return;
-			case 2:
-				this.Tb_Recharge = (System.Windows.Controls.TextBox)target;
-				this.Tb_Recharge.KeyDown += this.RadNumericUpDown_KeyDown;
-				return;
-			case 3:
-				((System.Windows.Controls.Button)target).Click += this.RadButton_Click;
-				return;
-			case 4:
-				this.AuthCode = (System.Windows.Controls.TextBox)target;
-				return;
-			case 5:
-				this.RPrint = (System.Windows.Controls.CheckBox)target;
-				return;
-			case 6:
-				this.GiveBox = (System.Windows.Controls.TextBox)target;
-				this.GiveBox.KeyDown += this.GiftMoneyUpDown_KeyDown;
-				return;
-			case 7:
-				this.Remark = (System.Windows.Controls.TextBox)target;
-				return;
-			// An unknown connection id still marks the content as loaded.
-			default:
-				this._contentLoaded = true;
-				return;
 			}
 		}
 	}

@@ -21,7 +21,8 @@ namespace MELREVIO.MemberManagement.ChildWindow
 {
 
 
-	public class SelfHelpToolForPay : MetroWindow, IComponentConnector
+	// 具名控件的字段、InitializeComponent 与 Connect 由 SelfHelpToolForPay.xaml 经 XAML 编译生成（首次提交在此带着这些生成的成员而缺 .xaml，窗口无从载入）
+	public partial class SelfHelpToolForPay : MetroWindow
 	{
 		private string AccountType;
 
@@ -32,22 +33,6 @@ namespace MELREVIO.MemberManagement.ChildWindow
 		public List<string> relationId;
 
 		public static readonly DependencyProperty ViewModelProperty = DependencyProperty.Register("ViewModel", typeof(SelfHelpToolForPayModel), typeof(SelfHelpToolForPay), new PropertyMetadata(null));
-
-		internal SelfHelpToolForPay Win_SelfHelpTool;
-
-		internal TextBox Txt_TransactionId;
-
-		internal Button Btn_Search;
-
-		internal StackPanel sp_addAccount;
-
-		internal Button btn_addAccount;
-
-		internal Grid gd_addAccount;
-
-		internal CheckDataGrid rgv_addAccount;
-
-		private bool _contentLoaded;
 
 		public SelfHelpToolForPayModel ViewModel
 		{
@@ -252,52 +237,6 @@ namespace MELREVIO.MemberManagement.ChildWindow
 			{
 				this.Win_SelfHelpTool.Height = 400.0;
 				this.gd_addAccount.Visibility = Visibility.Collapsed;
-			}
-		}
-
-		[DebuggerNonUserCode][GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Application.LoadComponent(this, new Uri("/MELREVIO.MemberManagement;component/childwindow/selfhelptoolforpay.xaml", UriKind.Relative));
-		}
-
-		[DebuggerNonUserCode][EditorBrowsable(EditorBrowsableState.Never)][GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.Win_SelfHelpTool = (SelfHelpToolForPay)target;
-				this.Win_SelfHelpTool.Loaded += new RoutedEventHandler(Win_SelfHelpTool_Loaded);
-				break;
-			case 2:
-				this.Txt_TransactionId = (System.Windows.Controls.TextBox)target;
-				break;
-			case 3:
-				this.Btn_Search = (System.Windows.Controls.Button)target;
-				this.Btn_Search.Click += new RoutedEventHandler(Btn_Search_Click);
-				break;
-			case 4:
-				this.sp_addAccount = (System.Windows.Controls.StackPanel)target;
-				break;
-			case 5:
-				this.btn_addAccount = (System.Windows.Controls.Button)target;
-				this.btn_addAccount.Click += new RoutedEventHandler(btn_addAccount_Click);
-				break;
-			case 6:
-				this.gd_addAccount = (System.Windows.Controls.Grid)target;
-				break;
-			case 7:
-				this.rgv_addAccount = (CheckDataGrid)target;
-				break;
-			default:
-				this._contentLoaded = true;
-				break;
 			}
 		}
 	}

@@ -1,4 +1,4 @@
-// 补写（替身）：首次提交缺少会员模块的打印预览窗口，MemberRealPrint.MemberPrint 预览时打开它。
+// 补写：首次提交缺少会员模块的打印预览窗口，按调用方（MemberRealPrint.MemberPrint 预览时 new PrintPreviewWindow().Innit(模板名, 数据, 渲染器, 文档, 回调)）写出。
 // 照 044 MELREVIO.UnitManagement.UnitPrint.PrintPreviewWindow 写成本模块的一份（用本模块的 IDocumentRenderer 与 FlowDocumentRender）。
 using System;
 using System.Windows;

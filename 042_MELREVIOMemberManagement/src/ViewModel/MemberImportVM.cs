@@ -110,7 +110,7 @@ namespace MELREVIO.MemberManagement.ViewModel
                     }
                     else
                     {
-                        dic[value] = 1;
+                        dic[value] = i + 2;
                     }
                 }
                 else

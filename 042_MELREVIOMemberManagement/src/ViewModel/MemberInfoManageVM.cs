@@ -322,7 +322,7 @@ namespace MELREVIO.MemberManagement.ViewModel
                 if (_IsBusy != value)
                 {
                     _IsBusy = value;
-                    RaisePropertyChanged(()=>IsBusy);
+                    RaisePropertyChanged("IsBusy");
                 }
             }
         }
@@ -509,7 +509,7 @@ namespace MELREVIO.MemberManagement.ViewModel
             set
             {
                 _isVisibleSP = value;
-                RaisePropertyChanged(()=>IsVisibleSP);
+                RaisePropertyChanged("IsVisibleSP");
             }
         }
 

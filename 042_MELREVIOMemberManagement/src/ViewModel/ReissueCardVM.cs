@@ -1,4 +1,4 @@
-// 补写（替身）：首次提交缺少会员模块补卡窗口 ReissueCardView 的视图模型（窗口读写 MemberItem，XAML 无绑定）。
+// 补写：首次提交缺少会员模块补卡窗口 ReissueCardView 的视图模型 ReissueCardVM，按调用方（ReissueCardView 读写 MemberItem；XAML 无绑定）写出。
 // 照 027 ALMERO.FrontManage.ViewModel.ReissueCardVM（餐饮版补卡窗口的同名视图模型）写成本模块的一份。
 using ALMERO.SvcModel.Member;
 using MELREVIO.Shared.BaseModel;

@@ -1,4 +1,4 @@
-// 按调用方补写（替身）：首次提交缺少会员模块自助收款查询窗口 SelfHelpToolForPay 的视图模型 SelfHelpToolForPayModel。
+// 补写：首次提交缺少会员模块自助收款查询窗口 SelfHelpToolForPay 的视图模型 SelfHelpToolForPayModel，按调用方（SelfHelpToolForPay 的三个构造）写出。
 // 窗口以三种构造建它（YUAccounts 酒店账、HUnitAccount 单位预收/帐套、THUnitAccount+TUMember 会员充值），
 // 搜索调用 ExcSearchCommand()，读 Money；收到 "CloseSelfHelpToolForPay" 时读 relatedNoList。
 // 写法照 027 的同名视图模型 SelfHelpToolForPayVM（构造参数与本窗口一一相同），服务改走本模块的

@@ -2,7 +2,6 @@ using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.ValidationRules;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Invoice;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.UnitManagement.ViewModel;
 using MahApps.Metro.Controls;

@@ -1,14 +1,10 @@
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.MemberManagement.ChildWindow;
-using MELREVIO.MemberManagement.ViewModel.ComboSet;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Shared;
-using MELREVIO.Shared.Member;
-using MELREVIO.Shared.PrintEntity;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.UnitManagement.ServerConnect;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Shared.Member;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.UnitManagement.ServerConnect;
 using MELREVIO.UnitManagement.ViewModel;

@@ -30,7 +30,6 @@ using CY.Contracts.User;
 using CY.Contracts.Member;
 using ALMERO.SvcModel.Member;
 using CY.Contracts.Print;
-using CY.Contracts.Common;
 using MELREVIO.Server.NewModel.Hotel;
 using ServerPrintModel=MELREVIO.Server.NewModel.Hotel.PrintModel;
 #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using ALMERO.Common;
-using ALMERO.Common.Model._enum;
 using ALMERO.SvcModel.User;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Server.Models.Hotel;
@@ -54,7 +53,7 @@ namespace MELREVIO.UnitManagement.UnitPrint
                 }
                 model.DataID = new System.Collections.Generic.List<string>() { unitacc.CustomAcc };
                 // First() throws if no unit matches the account number.
-                ProtocolUnitModel protocol = ServiceConnect.SearchProtocolUnitForList(new ProtocolUnitModel() { ArchivesNo = unitacc.CustomAcc }).List.First();
+                ProtocolUnitModel protocol = ServiceConnect.SearchProtocolUnitForList(new ProtocolUnitModel() { ArchivesNo = unitacc.CustomAcc }, null).List.First();
                 model.Name = protocol.Name;
                 model.Contacts = protocol.Linkman;
                 model.Phone = protocol.Mobile;

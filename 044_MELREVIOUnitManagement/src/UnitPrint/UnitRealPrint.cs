@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.Shared.ModelHelper;
 using ALMERO.SvcModel.Print.PrintSetting;
 using MELREVIO.Controls.CustomControls;
 
@@ -20,7 +19,6 @@ using MELREVIO.MemberManagement.ServerConnect;
 using MELREVIO.Server.Models.Hotel;
 using System.Windows.Threading;
 using System.Windows.Xps;
-using MELREVIO.Server.NewModel.Unit.UnitPrint;
 
 using System.Windows.Documents.Serialization;
 using System.Windows.Xps.Serialization;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using MELREVIO.UnitManagement.ChildWindow;
 using MELREVIO.UnitManagement.ViewModel;
 using MELREVIO.Controls.CustomControls;

@@ -6,13 +6,12 @@ using System.Windows.Media.Animation;
 using ALMERO.SvcModel.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Shared;
-using MELREVIO.Shared.PrintInfo;
 using MELREVIO.UnitManagement.UnitPrint;
 using ALMERO.Common;
 using MELREVIO.CommonBusiness.ChildWindow;
 using MELREVIO.Controls.NotificationShowMessage;
-using ALMERO.Common.Constant;
 using MELREVIO.UnitManagement.ViewModel;
+using UserCommon = MELREVIO.Shared.UserCommon;
 namespace MELREVIO.UnitManagement.View
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using ALMERO.Common;
-using ALMERO.Common.Constant;
 using ALMERO.SvcModel.Hotel;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
@@ -16,6 +15,7 @@ using MELREVIO.UnitManagement.UnitPrint;
 using MELREVIO.Shared;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Thread;
+using UserCommon = MELREVIO.Shared.UserCommon;
 
 namespace MELREVIO.UnitManagement.ViewModel
 {

@@ -4,11 +4,8 @@ using System.Linq;
 using MELREVIO.Shared.Utils;
 using System;
 using System.Collections.ObjectModel;
-using MELREVIO.Shared.ServerConnect;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.UnitManagement.ServerConnect;
-using ALMERO.SvcModel.Hotel.NewModel;
-using MELREVIO.Server.Contracts.Hotel.NewModel;
 using MELREVIO.Server.Models.Hotel;
 using ALMERO.Common;
 using ALMERO.SvcModel.PageSplit;
@@ -17,17 +14,12 @@ using ALMERO.SvcModel.User;
 using MELREVIO.Controls.NotificationShowMessage;
 using System.Windows;
 using System.Windows.Controls;
-using MELREVIO.CommonBusiness.MemberControl;
 using System.Windows.Forms;
 using MELREVIO.Shared.UserCommon;
 using System.Windows.Input;
 using MELREVIO.Server.Models.User;
-using MELREVIO.CommonWindows.PayType;
 using MELREVIO.Shared.Thread;
-using MELREVIO.Server.NewModel.EntityModels;
-using MELREVIO.MemberManagement.MemberBind;
 using MELREVIO.Shared;
-using MELREVIO.CommonBusiness;
 
 namespace MELREVIO.UnitManagement.ViewModel
 {
@@ -705,7 +697,7 @@ namespace MELREVIO.UnitManagement.ViewModel
         string GetMoney()
         {
             var t1 = HUnitAccountItem.Money.ToString();
-            t1 = t1 + "  " + t1.GetCnString();
+            t1 = t1 + "  " + MoneyToString.GetCnString(t1);
             var t2 = HUnitAccountItem.BusinessDetail;
             // Keeps the text after the first '-' in BusinessDetail, or all of it if there is no
             // '-' (IndexOf returns -1, so Substring starts at 0).

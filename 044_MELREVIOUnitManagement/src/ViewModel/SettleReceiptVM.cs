@@ -261,7 +261,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                                
                 // Skips the password only when the amount is within the no-password limit.
                 // Platform.Value is always set by the constructor default.
-                if (!MemberNoPwdPayment.IsNoPwdPay(SettleMoney.Value, Platform.Value, ref verify, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().SiteCode))
+                if (!MemberNoPwdPayment.IsNoPwdPay(SettleMoney.Value, Platform.Value, out verify, StockUsers.GetStockUser().HotelCode, StockUsers.GetStockUser().SiteCode))
                 {
                     // verify tells a refusal because the limit was exceeded apart from other
                     // refusals, so the extra warning shows only for the limit case.

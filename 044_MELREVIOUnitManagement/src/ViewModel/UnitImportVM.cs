@@ -56,7 +56,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                             // Units are saved individually with no rollback, so a failure partway
                             // leaves the earlier units saved and reports only the exception
                             // message.
-                            ServerConnect.ServiceConnect.UpdateorAddUProtocolUnit(item);
+                            ServerConnect.ServiceConnect.UpdateorAddUProtocolUnit(item, null);
                         }
                     }
                     IsImportOk = true;
@@ -92,7 +92,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                 // UnitList is rebuilt on every check, so a failed check never leaves stale units
                 // behind for a later save.
                 UnitList.Clear();
-                var allDWLXlist = ServiceConnect.SearchYUSubjectionClassify(new YUSubjectionClassify() { SubjectType = Constants.DWLX });
+                var allDWLXlist = ServiceConnect.SearchYUSubjectionClassify(new YUSubjectionClassify() { SubjectType = Constants.DWLX }, false);
 
                 var DefaultDWLX = allDWLXlist.Where(x => x.TypeCode == Constants.DwlxDefault).FirstOrDefault();
                 // A single template object is reused for every new category; only TypeName and
@@ -159,7 +159,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                     if (ServiceConnect.SearchBaseProtocolUnit(new SelectProtocolUnitModel()
                     {
                         Name = dt.Rows[i]["单位名称"].ToString(),
-                    }
+                    }, null
                     ).List.Count > 0)
                     {
                         result = "第" + (i + 2) + "行的‘单位名称’系统中已存在，不可重复添加";
@@ -322,7 +322,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                                 // skipped silently and is neither saved nor reported.
                                 continue;
                             }
-                            var model = ServiceConnect.SearchYUSubjectionClassify(new YUSubjectionClassify() { Id = res }).FirstOrDefault();
+                            var model = ServiceConnect.SearchYUSubjectionClassify(new YUSubjectionClassify() { Id = res }, false).FirstOrDefault();
                             if (model == null)
                             {
                                 continue;

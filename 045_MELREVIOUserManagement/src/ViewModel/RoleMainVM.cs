@@ -5,11 +5,9 @@ namespace MELREVIO.UserManagement.ViewModel
     using System.Windows;
     using System.Windows.Input;
     using ALMERO.Common;
-    using ALMERO.SvcModel.Common;
     using MELREVIO.Controls.CustomControls;
     using MELREVIO.Controls.NotificationShowMessage;
     using MELREVIO.Shared.BaseModel;
-    using MELREVIO.Shared.Helper;
     using MELREVIO.Shared.UserCommon;
     using MELREVIO.UserManagement.ChildView;
     using MELREVIO.UserManagement.ServiceConnect;

@@ -9,7 +9,6 @@ using GalaSoft.MvvmLight.Command;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Shared.Helper;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.UserManagement.ChildView;
 using MELREVIO.UserManagement.ServiceConnect;

@@ -9,7 +9,6 @@ using MELREVIO.Server.NewModel;
 using MELREVIO.Shared;
 using System.Windows.Media;    
 using System.Windows.Input;
-using Telerik.Windows.Controls.Navigation;
 using System.Windows.Interop;
 using MemberManagement.View;
 

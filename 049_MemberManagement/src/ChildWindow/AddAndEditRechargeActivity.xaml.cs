@@ -6,7 +6,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Navigation;
 using System.Windows.Input;
 using System.Windows.Media;   
 using System.Windows.Interop;

@@ -10,7 +10,6 @@ using Common;
 using MemberManagement.ViewModel;
 using Model.UserModels;
 using Telerik.Windows.Controls;
-using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 
 namespace MemberManagement.ChildWindow
 {

@@ -147,7 +147,7 @@ namespace MemberManagement.ViewModel
             }
 
 
-            MemberAndGuest.TuMember.CardNo = Common.InterfaceFile.Mcard.McardInterface.ReadCard(ref result);
+            MemberAndGuest.TuMember.CardNo = Common.InterfaceFile.Mcard.McardInterface.ReadCard(out result);
             // The read result is compared with "Success" exactly, including letter case.
             if (!result.Equals("Success"))
             {
@@ -175,7 +175,7 @@ namespace MemberManagement.ViewModel
                 return false;
             }
 
-            Common.InterfaceFile.Mcard.McardInterface.MakeCard(ref result, cardno, ref uid);
+            Common.InterfaceFile.Mcard.McardInterface.MakeCard(out result, cardno, out uid);
             if (!result.Equals("Success"))
             {
                 System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = result })));
@@ -252,7 +252,7 @@ namespace MemberManagement.ViewModel
                     return;
                 }
 
-                tempGuest = IdInterface.ReadCard(ref result);
+                tempGuest = IdInterface.ReadCard(out result);
                 // The guest is replaced only when a card was read and both the name and the ID
                 // number differ from the current guest. This way the same card lying on the reader
                 // does not overwrite edits on every tick.

@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Common;
 using Common.Event;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.Utils;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;

@@ -1,15 +1,11 @@
 using System.Windows;
 using Common;
 using Common.Command;
-using Common.Event.CustomShowMessage;
 using Common.ViewModelBase;
-using Common.Windows;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.ErrorCode;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Shared.Models.Member;
 using MELREVIO.Shared.Utils;
 using Microsoft.Practices.Prism.Commands;
 using Model.Common;

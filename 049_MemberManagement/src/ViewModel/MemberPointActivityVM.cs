@@ -10,7 +10,6 @@ using Common.ViewModelBase;
 using MELREVIO.Client.Services;
 using Common.Command;
 using Microsoft.Practices.Prism.Commands;
-using Model.Customer;
 using MemberManagement.ChildWindow;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.Utils;

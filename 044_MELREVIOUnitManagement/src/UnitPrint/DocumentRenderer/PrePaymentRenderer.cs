@@ -1,5 +1,3 @@
-using MELREVIO.Server.NewModel.Unit.UnitPrint;
-using MELREVIO.Server.NewModel.Unit.UnitPrint.DocNodeModel;
 using System.Windows.Documents;
 
 namespace MELREVIO.UnitManagement.UnitPrint.DocumentRenderer

@@ -1,5 +1,4 @@
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
-using MELREVIO.Server.NewModel.Unit.UnitPrint.DocNodeModel;
 using System.ComponentModel.Design;
 using System.Windows.Documents;
 
