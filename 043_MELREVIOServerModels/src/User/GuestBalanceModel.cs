@@ -1,5 +1,5 @@
 // 补写：首次提交缺少此类（MELREVIO.Server.Models.User.GuestBalanceModel，客人余额查询的一行），按调用方（022 IUOrderService.QueryGuestBalanceAcc、
-// 041 UserConnect、051 GuestBalanceInquiryVm）用到的成员写出；GuestBalanceInquiryVm 把每项金额加总到一个 decimal? 合计。
+// 041 UserConnect、051 GuestBalanceInquiryVm）用到的成员写出，合计项各一个属性；GuestBalanceInquiryVm 把每项金额加总到一个 decimal? 合计。
 using System;
 using MELREVIO.Shared.BaseModel;
 
@@ -158,5 +158,19 @@ namespace MELREVIO.Server.Models.User
                 RaisePropertyChanged("Qtsk");
             }
         }
+
+        #region 合计（不分页的汇总查询只在第一行带回各项合计，051 GuestBalanceInquiryVm 读取）
+        public decimal? SumPrice { get; set; }
+        public decimal? SumHydb { get; set; }
+        public decimal? SumYj { get; set; }
+        public decimal? SumYsq { get; set; }
+        public decimal? SumQtys { get; set; }
+        public decimal? SumXf { get; set; }
+        public decimal? SumXj { get; set; }
+        public decimal? SumYhk { get; set; }
+        public decimal? SumQtsk { get; set; }
+        public decimal? SumSk { get; set; }
+        public decimal? SumYe { get; set; }
+        #endregion
     }
 }

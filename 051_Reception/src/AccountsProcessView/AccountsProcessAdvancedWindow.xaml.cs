@@ -429,7 +429,7 @@ namespace Reception.AccountsProcessView
             {
                 SetAccountsorder();
             }
-            PayDepositWindow _settlementdeposit = new PayDepositWindow(Accountsorder, new ObservableCollection<Accounts>());
+            PayDepositWindow _settlementdeposit = new PayDepositWindow(Accountsorder, new ObservableCollection<Accounts>(), "", 0);
             _settlementdeposit.ShowDialog();
             if (_vm != null)
             {
@@ -456,13 +456,13 @@ namespace Reception.AccountsProcessView
             {
                 SetAccountsorder();
             }
-            // EntryType 0 (view-only entry) is passed to the minibar window as roomType true.
+            // EntryType 0 (view-only entry) is passed to the minibar window as isKF true.
             var isRoomType = EntryType == 0 ? true : false;
             // is_meeting is copied onto the order for every entry, because SetAccountsorder may
             // have rebuilt Accountsorder without it.
             Accountsorder.IsMeeting = is_meeting;
 
-            MinibarsWindowNew minbars = new MinibarsWindowNew(Accountsorder, new ObservableCollection<Accounts>(), roomType: isRoomType);
+            MinibarsWindowNew minbars = new MinibarsWindowNew(Accountsorder, new ObservableCollection<Accounts>(), "", "", isRoomType);
             minbars.ShowDialog();
 
             if (_vm != null)
@@ -503,7 +503,7 @@ namespace Reception.AccountsProcessView
                 Accountsorder.PayDeposit = Accountsorder.Price;
             }
 
-            RoomChargeWindow _roomcharge = new RoomChargeWindow(Accountsorder, new ObservableCollection<Accounts>());
+            RoomChargeWindow _roomcharge = new RoomChargeWindow(Accountsorder, new ObservableCollection<Accounts>(), "");
 
             _roomcharge.Owner = System.Windows.Application.Current.MainWindow;
             _roomcharge.ShowDialog();
@@ -568,7 +568,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            RefundManageWindow _refundmanage = new RefundManageWindow(Accountsorder, new ObservableCollection<Accounts>());
+            RefundManageWindow _refundmanage = new RefundManageWindow(Accountsorder, new ObservableCollection<Accounts>(), "", "");
             _refundmanage.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {
@@ -610,7 +610,7 @@ namespace Reception.AccountsProcessView
                 Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = "订单状态已改变,无法操作" });
                 return;
             }
-            GuaWindow _GuaWindow = new GuaWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            GuaWindow _GuaWindow = new GuaWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "", 0);
             _GuaWindow.ShowDialog();
 
             // closeflag "1" means an account was chosen. Its number is written back to both the
@@ -776,7 +776,7 @@ namespace Reception.AccountsProcessView
 
 
             RichWindow _rich = new RichWindow(Accountsorder, addHAccounts, accounts,
-                     new ObservableCollection<Accounts>());
+                     new ObservableCollection<Accounts>(), "");
             _rich.ShowDialog();
             if (_vm != null)
             {
@@ -805,7 +805,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            FreeWindow _free = new FreeWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            FreeWindow _free = new FreeWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "");
             _free.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {
@@ -1849,7 +1849,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            AliPayWindow _alipayWindow = new AliPayWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            AliPayWindow _alipayWindow = new AliPayWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "");
             _alipayWindow.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {
@@ -1884,7 +1884,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            WXinWindow _wxWindow = new WXinWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            WXinWindow _wxWindow = new WXinWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "");
             _wxWindow.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {
@@ -2144,7 +2144,7 @@ namespace Reception.AccountsProcessView
             //同一订单只能使用一张优惠券
             if (r_flag == "2")
             {
-                var list = MELREVIO.MarketingManagement.ServiceConnect.MarketingConnect.SearchVerificateLogForPage(new YMVerificateLog { OrderNo = selectOrder.OrderNo, SiteCode = Common.User.GetUser().HotelCode, HotelCode = Common.User.GetUser().HotelCode }).List;
+                var list = MELREVIO.MarketingManagement.ServiceConnect.MarketingConnect.SearchVerificateLogForPage(new YMVerificateLog { OrderNo = selectOrder.OrderNo, SiteCode = Common.User.GetUser().HotelCode, HotelCode = Common.User.GetUser().HotelCode }, null).List;
                 if (list.Count > 0)
                 {
                     Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = "同一订单仅限一张优惠券！" });
@@ -2170,7 +2170,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            OtherWindow _others = new OtherWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            OtherWindow _others = new OtherWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "");
             _others.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {

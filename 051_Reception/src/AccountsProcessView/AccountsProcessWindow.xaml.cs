@@ -18,7 +18,6 @@ using PrintDocument;
 using PrintDocument.DocumentRenderer;
 using Model.UserModels;
 using PrintDocument.PrintModel;
-using ALMERO.Common;
 using Common;
 using Common.Event;
 using Common.Utils;
@@ -1661,7 +1660,7 @@ namespace Reception.AccountsProcessView
             if (thisorder.GroupMark == "2" && thisorder.MainMark == "1")
             {
                 CheckInPrintModelS dataContext = new CheckInPrintModelS();
-                dataContext = ServiceConnect.HotelConnect.GetCheckinTeamPrintDataSource(thisorder.RelaCode, User.GetUser().HotelCode, check: true);
+                dataContext = ServiceConnect.HotelConnect.GetCheckinTeamPrintDataSource(thisorder.RelaCode, User.GetUser().HotelCode, true);
                 dataContext.IsPintDescribe = "团队入住单";
                 dataContext.CanPrint = 2;
                 dataContext.IsLatePrint = _vm.cusLatePrint;
@@ -1672,7 +1671,7 @@ namespace Reception.AccountsProcessView
             else if (thisorder.GroupMark == "1" && AlRoomType == 1)
             {
                 CheckInPrintModelS dataContext = new CheckInPrintModelS();
-                dataContext = ServiceConnect.HotelConnect.GetCheckinTogetherRoomPrintDataSource(thisorder.RelaCode, User.GetUser().HotelCode, check: true);
+                dataContext = ServiceConnect.HotelConnect.GetCheckinTogetherRoomPrintDataSource(thisorder.RelaCode, User.GetUser().HotelCode, true);
                 dataContext.IsPintDescribe = "联房入住单";
                 dataContext.CanPrint = 2;
                 dataContext.IsLatePrint = _vm.cusLatePrint;
@@ -1683,7 +1682,7 @@ namespace Reception.AccountsProcessView
             else if (Accountsorder.Name == "全部订单")
             {
                 CheckInPrintModelS dataContext = new CheckInPrintModelS();
-                dataContext = ServiceConnect.HotelConnect.GetCheckinTeamPrintDataSource(thisorder.RelaCode, User.GetUser().HotelCode, check: true);
+                dataContext = ServiceConnect.HotelConnect.GetCheckinTeamPrintDataSource(thisorder.RelaCode, User.GetUser().HotelCode, true);
                 dataContext.IsPintDescribe = "团队入住单";
                 dataContext.CanPrint = 2;
                 dataContext.IsLatePrint = _vm.cusLatePrint;
@@ -1703,7 +1702,7 @@ namespace Reception.AccountsProcessView
                 orderNoTemplate = thisorder.RelaCode;
             }
 
-            ModeldataContext = ServiceConnect.HotelConnect.GetCheckinPrintDataSource(orderNoTemplate, User.GetUser().HotelCode, check: true);
+            ModeldataContext = ServiceConnect.HotelConnect.GetCheckinPrintDataSource(orderNoTemplate, User.GetUser().HotelCode, true);
 
 
             ModeldataContext.DataID = new List<string>() { thisorder.OrderNo };

@@ -1,10 +1,9 @@
 using Common;
 using Common.Event;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Shared.ModelHelper;
 using MELREVIO.Shared.Utils;
 using Microsoft.Practices.Unity;
 using Model;
@@ -27,9 +26,6 @@ using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using MELREVIO.Client.Services;
 using Customization;
-using CustomizeStyle;
-using Customization.Converters;
-using MELREVIO.Shared.Validation;
 
 namespace Reception.AccountsProcessView
 {
@@ -59,7 +55,7 @@ namespace Reception.AccountsProcessView
             flag = Flag;
             this.MouseLeftButtonDown += new MouseButtonEventHandler(RadWindow_MouseLeftButtonDown);
             this.KeyDown += new KeyEventHandler(Window_KeyDown);
-            this.Owner = App.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
             _vm = new CollectionVM(accountsorder, addHAccounts, accountlist,"","");
             this.AccountsOrders = accountsorder;
             this.AddAccountsList = accountlist;

@@ -21,7 +21,7 @@ namespace Reception.AccountsProcessView
         public CheckOutChooseWindow(AccountsOrder AccountsOrders, List<Accounts> ThAccountsList, bool HasAuth, List<Accounts> zeroFfAccountsList)
         {
             InitializeComponent();
-            this.Owner = App.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
             // The view model gets this window, so it can drive the window directly as well as
             // through messages.
             this.DataContext = new CheckOutChooseViewModel(AccountsOrders, this, ThAccountsList, HasAuth,zeroFfAccountsList);

@@ -16,15 +16,13 @@ using MELREVIO.Client.Services;
 using System.Windows.Threading;
 using Common.Event;
 using PrintDocument;
-using GrapeCity.ActiveReports.Export.Pdf;
 using System.Security.Cryptography;
-using GrapeCity.ActiveReports.SectionReportModel;
 using Common.SelfHelpToolForPay.ViewModel;
 using Common.SelfHelpToolForPay.View;
 using Customization;
 using Model.HotelModels;
 using MELREVIO.Server.Models.User;
-using MELREVIO.MemberManagement.ChildWindow;
+using RechargeActionView = MELREVIO.MemberManagement.ChildWindow.RechargeActionView;
 
 namespace Reception.AccountsProcessView
 {

@@ -13,7 +13,6 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using Model;
 using Model.HotelModels;
-using Model.RoomStateModel;
 using Model.UserModels;
 using Reception.ViewModel;
 using MELREVIO.Client.Services;
@@ -215,7 +214,7 @@ namespace Reception.AccountsProcessView
             {
                 SetAccountsorder();
             }
-            new PayDepositWindow(Accountsorder, new ObservableCollection<Accounts>()).ShowDialog();
+            new PayDepositWindow(Accountsorder, new ObservableCollection<Accounts>(), "", 0).ShowDialog();
             // Child windows signal a completed operation by setting IsVerifyPassword on the order
             // they were given; only then is the list reloaded.
             if (_vm != null && Accountsorder.IsVerifyPassword)
@@ -231,7 +230,7 @@ namespace Reception.AccountsProcessView
             {
                 SetAccountsorder();
             }
-            new MinibarsWindowNew(Accountsorder, new ObservableCollection<Accounts>()).ShowDialog();
+            new MinibarsWindowNew(Accountsorder, new ObservableCollection<Accounts>(), "", "", false).ShowDialog();
             if (_vm != null && Accountsorder.IsVerifyPassword)
             {
                 _vm.Refresh(true);
@@ -258,7 +257,7 @@ namespace Reception.AccountsProcessView
             {
                 Accountsorder.PayDeposit = Accountsorder.Price;
             }
-            new RoomChargeWindow(Accountsorder, new ObservableCollection<Accounts>())
+            new RoomChargeWindow(Accountsorder, new ObservableCollection<Accounts>(), "")
             {
                 Owner = Application.Current.MainWindow
             }.ShowDialog();
@@ -313,7 +312,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            RefundManageWindow refundManageWindow = new RefundManageWindow(Accountsorder, new ObservableCollection<Accounts>())
+            RefundManageWindow refundManageWindow = new RefundManageWindow(Accountsorder, new ObservableCollection<Accounts>(), "", "")
             {
             };
             refundManageWindow.ShowDialog();
@@ -339,7 +338,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            GuaWindow guaWindow = new GuaWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            GuaWindow guaWindow = new GuaWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "", 0);
             guaWindow.ShowDialog();
             // A closeflag of "1" means an account was chosen. Its number is copied into the view
             // model's AddHAccounts so later operations from this window post against the same
@@ -463,7 +462,7 @@ namespace Reception.AccountsProcessView
             // The adjustment window gets the order, the ledger header and the single selected
             // entry.
             RichWindow richWindow = new RichWindow(Accountsorder,
-                addHAccounts, accounts, new ObservableCollection<Accounts>());
+                addHAccounts, accounts, new ObservableCollection<Accounts>(), "");
             richWindow.ShowDialog();
             if (_vm != null && Accountsorder.IsVerifyPassword)
             {
@@ -483,7 +482,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            FreeWindow freeWindow = new FreeWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            FreeWindow freeWindow = new FreeWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "");
             freeWindow.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {
@@ -507,7 +506,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            OtherWindow otherWindow = new OtherWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            OtherWindow otherWindow = new OtherWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "");
             otherWindow.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {
@@ -844,7 +843,7 @@ namespace Reception.AccountsProcessView
                 addHAccounts = _vm.AddHAccounts;
                 SetAccountsorder();
             }
-            var alipayWnd = new AliPayWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>());
+            var alipayWnd = new AliPayWindow(Accountsorder, addHAccounts, new ObservableCollection<Accounts>(), "");
             alipayWnd.ShowDialog();
             if (_vm.AccountsOrders.IsOut)
             {

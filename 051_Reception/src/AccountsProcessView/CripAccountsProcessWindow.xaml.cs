@@ -11,7 +11,6 @@ using Reception.ViewModel;
 using Telerik.Windows.Controls.GridView;
 using Telerik.Windows.Controls;
 using Common;
-using Common.Attribute;
 using Common.Event;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows;
@@ -25,12 +24,8 @@ using PrintDocument;
 using Common.Print;
 using PrintDocument.PrintModel;
 using Common.Utils;
-using MarketingManagement;
 using GuestInformation;
-using Common.Enums;
 using Microsoft.Win32;
-using Reception.Interface;
-using Reception.ViewModel.Fw;
 
 namespace Reception.AccountsProcessView
 {

@@ -21,7 +21,7 @@ namespace Reception.AccountsProcessView
         public CustomGoodsWindow(GoodsStoreClient selectGoods)
         {
             InitializeComponent();
-            Owner = App.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             _vm = new ViewModel.CustomGoodsVm(selectGoods);
             DataContext = _vm;
         }

@@ -6,9 +6,6 @@ using Telerik.Windows.Controls;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Municipal;
-using MELREVIO.Server.Models.Filter;
-using MELREVIO.Server.Models.Filter.Municipal;
 using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Shared.UserCommon;
@@ -21,10 +18,8 @@ using Reception.ViewModel;
 using Model.HotelModels;
 using MELREVIO.Shared;
 using Common.CommonView;
-using Model.RemoteCallModels;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Server.Common;
-using MELREVIO.Shared.Common;
 
 namespace Reception.AccountsProcessView
 {

@@ -3,7 +3,6 @@ using MELREVIO.Client.Services;
 using MELREVIO.CommonWindows;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Municipal;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Shared;
 using MELREVIO.Shared.UserCommon;

@@ -13,7 +13,6 @@ using Model.HotelModels;
 using Model.UserModels;
 using Reception.ViewModel;
 using Telerik.Windows.Controls;
-using CommonBusiness;
 using System.Windows.Forms;
 using Application = System.Windows.Application;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;

@@ -18,7 +18,7 @@ namespace Reception.AccountsProcessView
         public PayCashWindow(Model.UserModels.AccountsOrder accountsorder, ObservableCollection<Model.HotelModels.Accounts> thAccountsList)
         {
             InitializeComponent();
-            Owner = App.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             _vm = new ViewModel.PayCashVm(accountsorder, thAccountsList);
             DataContext = _vm;
         }

@@ -34,7 +34,7 @@ namespace Reception.AccountsProcessView
         {
             flag = Flag;
             InitializeComponent();
-            Owner = App.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             _vm = new ViewModel.PayDepositVm(accountsorder, accountslist, prolong);
             DataContext = _vm;
 
@@ -54,7 +54,7 @@ namespace Reception.AccountsProcessView
         {
             // Opens the customer picker in single-selection mode, limited to state 4.
             Common.CommonView.SelectCustomer selectWindow = new Common.CommonView.SelectCustomer(new GuestState { State = 4, SelectionMode = System.Windows.Controls.SelectionMode.Single, StateList = { 4 } });
-            selectWindow.Owner = App.Current.MainWindow;
+            selectWindow.Owner = System.Windows.Application.Current.MainWindow;
             selectWindow.ShowDialog();
             if (selectWindow != null)
             {

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Common;
 using Common.Event;
-using Common.Event.CustomShowMessage;
 using Model.HotelModels;
 using Model.UserModels;
 using Reception.ViewModel;

@@ -32,7 +32,7 @@ namespace Reception.AccountsProcessView
             // the window opens help.
             this.MouseLeftButtonDown += RadWindow_MouseLeftButtonDown;
             this.KeyDown += new System.Windows.Input.KeyEventHandler(Window_KeyDown);
-            Owner = App.Current.MainWindow;
+            Owner = System.Windows.Application.Current.MainWindow;
             _vm = new ViewModel.RoomChargeVm(accountsorder, accountslist);
             DataContext = _vm;
         }

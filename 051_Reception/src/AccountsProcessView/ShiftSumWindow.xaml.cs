@@ -13,7 +13,6 @@ using MELREVIO.Server.Models.Hotel;
 using Reception.ViewModel;
 using System.Windows.Controls.Primitives;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Filtering;
 
 namespace Reception.AccountsProcessView
 {

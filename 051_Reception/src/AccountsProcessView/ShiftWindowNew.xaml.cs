@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using System.Windows.Media;
 using System.Windows;
 using Model.UserModels;
-using Messages.Results;
-using Common.Localization;
 
 namespace Reception.AccountsProcessView
 {

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows;
 using Model.UserModels;
-using Messages.Results;
-using Common.Localization;
 
 namespace Reception.AccountsProcessView
 {

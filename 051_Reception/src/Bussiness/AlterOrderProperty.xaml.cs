@@ -99,7 +99,8 @@ namespace Reception.Bussiness
         private void RadButton_Click_SelectKy(object sender, RoutedEventArgs e)
         {
             // Single selection, listing guests in sign, check-in or booking state.
-            SelectCustomer view = new SelectCustomer(new GuestState() { State = (int)GuestState.SIGN, SelectionMode = System.Windows.Controls.SelectionMode.Single,StateList={(int)GuestState.SIGN,(int)GuestState.CHECKIN,(int)GuestState.BOOK} }, Common.Constants.U_CheckIn);
+            // GuestState 没有 SIGN/CHECKIN/BOOK 常量：按 SelectCustomerVm 的编码取 4 会员、2 单位、3 中介（同 DestineMeetingVM 选客户）
+            SelectCustomer view = new SelectCustomer(new GuestState() { State = 4, SelectionMode = System.Windows.Controls.SelectionMode.Single,StateList={4,2,3} }, Common.Constants.U_CheckIn);
             view.Owner = (ContentControl)(Application.Current.MainWindow);
             view.ShowDialog();
             if (view != null)

@@ -41,7 +41,7 @@ namespace Reception.Bussiness
         {
             // Ticking the companion box gives the companion whatever the main guest has left. For
             // example, a total of 10 with 3 deducted gives the companion 7.
-            rnu_together.Value = vm.MainGuest.TotalStorageTime - vm.DetuctStorageTime;
+            rnu_together.Value = (double)(vm.MainGuest.TotalStorageTime - vm.DetuctStorageTime);
         }
 
         private void rnu_together_ValueChanged(object sender, Telerik.Windows.Controls.RadRangeBaseValueChangedEventArgs e)
@@ -49,14 +49,14 @@ namespace Reception.Bussiness
             // The two boxes always add up to the main guest's TotalStorageTime. Each ValueChanged
             // handler sets the other box, and the echo settles because the value it writes back
             // equals the current one.
-            rnu_mainguest.Value = vm.MainGuest.TotalStorageTime - rnu_together.Value;
+            rnu_mainguest.Value = (double)vm.MainGuest.TotalStorageTime - rnu_together.Value;
         }
 
         private void rnu_mainguest_ValueChanged(object sender, Telerik.Windows.Controls.RadRangeBaseValueChangedEventArgs e)
         {
             // This is the mirror of the handler above. For example, a total of 10 with the main
             // guest set to 6 gives the companion 4.
-            rnu_together.Value = vm.MainGuest.TotalStorageTime - rnu_mainguest.Value;
+            rnu_together.Value = (double)vm.MainGuest.TotalStorageTime - rnu_mainguest.Value;
         }
     }
 }

@@ -16,14 +16,12 @@ using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using MELREVIO.MarketingManagement;
-using Reception.Window;
 using GuestInformation.OrderDetails;
 using MELREVIO.Client.Services;
 using MELREVIO.Shared;
 using Model;
 using Model.HotelModels;
 using Model.UserModels;
-using MELREVIO.Shared.Roomauthorization;
 
 namespace Reception.Bussiness
 {

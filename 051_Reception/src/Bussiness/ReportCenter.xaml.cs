@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Reception.ViewModel;
-using MELREVIO.Server.Common.Consts;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;
 using Model.UserModels;

@@ -4,20 +4,11 @@ using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Unity;
-using Common.Bussiness;
 using Reception.ViewModel;
 using MELREVIO.Server.Models.Hotel;
-using Telerik.Windows.Documents.FormatProviders.Rtf;
-using Reception.CustomControl;
-using Reception.Setting;
 using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Documents.Model;
-using Reception.Paging;
-using Common.Global;
-using Common.Domain;
 using MELREVIO.CommonWindows;
 using Common;
-using Common.Helper;
 
 namespace Reception.Bussiness
 {

@@ -3,27 +3,17 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Common;
 using Telerik.Windows.Controls;
-using MELREVIO.CommonWindows.View.Report;
 using Reception.ViewModel;
 using Microsoft.Practices.Unity;
-using Telerik.Windows.Controls.Navigation;
 using Microsoft.Practices.Prism.Regions;
 using MELREVIO.Server.Models.Hotel;
 using Common.Event;
-using Common.Domain;
-using Common.Enums;
-using GuestInformation.WinTabControl;
 using System.Printing;
-using Common.Helper;
-using Common.Business;
-using Common.Global;
 using MELREVIO.Server.Common;
 using System.ServiceModel;
 using ALMERO.Common;
 using Reception.AccountsProcessView;
-using Common.HelperTools;
 using System.Windows.Threading;
-using Customization.Model;
 
 namespace Reception.Bussiness
 {

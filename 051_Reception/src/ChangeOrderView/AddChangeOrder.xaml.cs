@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Telerik.Windows.Controls;
-using Model.OrderQueryModel;
 using System.Windows.Input;
 using MELREVIO.Server.Models.User;
 

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using Model.OrderQueryModel;
 using System.Windows;
 using Reception.ViewModel;
 using Common.Control;

@@ -7,7 +7,6 @@ using MELREVIO.Server.Models.Hotel;
 using Common;
 using MELREVIO.Client.Services;
 using Common.Event;
-using Common.Event.CustomShowMessage;
 using Common.CommonView;
 using System.Windows.Controls;
 using Model.UserModels;

@@ -1,6 +1,5 @@
 using Common;
 using Common.Event;
-using Common.Event.CustomShowMessage;
 using Model;
 using Model.HotelModels;
 using Model.UserModels;

@@ -10,7 +10,6 @@ using System.Collections.ObjectModel;
 using Model.HotelModels;
 using Model;
 using System.Windows;
-using Common.Event.CustomShowMessage;
 using Common.Event;
 using Model.UserModels;
 

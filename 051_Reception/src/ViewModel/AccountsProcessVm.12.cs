@@ -4,6 +4,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using Common;
+using Common.Event;
+using Constants = Common.Constants;
+using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Command;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Common;
@@ -11,16 +14,12 @@ using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.ZiZhuJi;
-using MELREVIO.Server.Models.ZiZhuJi.YiBaiDuIdSwipeCardAndZzj;
 using MELREVIO.Server.NewCommon.ApiPolice;
 using MELREVIO.Server.NewCommon.ApiPolice.JiangXi;
 using MELREVIO.Server.NewModel.ApiPolice;
 using MELREVIO.Server.NewModel.Hotel;
 using Model.UserModels;
-using MELREVIO.Server.NewCommon.Print.CommontModule;
 using MELREVIO.Server.Models.Utils;
-using Common.CommonIdencode;
-using MELREVIO.Server.Models.ClounBedRoom;
 using log4net;
 using System.Windows.Controls;
 using MELREVIO.Server.NewModel.Account;
@@ -69,7 +68,7 @@ namespace Reception.ViewModel
         /// <summary>
         /// 设置阿里支付字段
         /// </summary>
-        private void SetAliZiZhiJi(ObservableCollection<TUOrder> OrderList, bool isInsert)
+        private void SetAliZiZhiJi(ObservableCollection<TUOrder> OrderList, bool isInsert = false)
         {
             // Amounts going to the settle call are in fen, so yuan values are multiplied by 100.
             // For example, 12.34 becomes 1234. The cast to long drops any fraction left after
@@ -112,7 +111,7 @@ namespace Reception.ViewModel
                 opera.other_fee = 0;
                 opera.out_id = AccountsOrders.OrderNo;
                 opera.room_no = AccountsOrders.RoomNo;
-                opera.check_out = CommonMethod.ConvertDateTimeLong(AccountsOrders.DueCheckOutTime);
+                opera.check_out = CommonMethod.ConvertDateTimeLong(AccountsOrders.DueCheckOutTime.Value);
                 opera.memo = "阿里自助机结账接口";
                 opera.contain_guarantee = "";
                 opera.out_uuid = "";
@@ -170,7 +169,7 @@ namespace Reception.ViewModel
                     // the id field by ref.
                     if (isInsert)
                     {
-                        string SaveResult = ServiceConnect.HotelConnect.CollectionHAccounts(wc, new TUMember() { AccNo = AccountsOrders.MemberAccNo }, ref id);
+                        string SaveResult = ServiceConnect.HotelConnect.CollectionHAccounts(wc, new TUMember() { AccNo = AccountsOrders.MemberAccNo }, out id);
                         if (!SaveResult.Equals(Constants.SUCCESS))
                         {
                             CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = SaveResult });

@@ -1,15 +1,10 @@
-using Common.AppManager;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Command;
 using MELREVIO.Server.Models;
 using Microsoft.Practices.Prism.Regions;
-using Model.GroupModel;
 using Model.HotelModels;
-using Model.Hotel;
-using Model.RoomModel;
 using Model.UserModels;
 using Customization;
-using Common.Helpers;
 using Model;
 using System;
 using System.Collections.Generic;
@@ -21,12 +16,7 @@ using Reception;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
 using Telerik.Windows.Controls.GridView;
-using MELREVIO.Server.Models.Enums;
 using MELREVIO.Server.Models.Hotel;
-using Reception.Model.UserModels;
-using MELREVIO.Server.Common.Helper;
-using MELREVIO.Server.Models.Hotel.AccountViewModel;
-using ALMERO.SvcModel.GuestInformation;
 using PrintDocument;
 
 /// <summary>

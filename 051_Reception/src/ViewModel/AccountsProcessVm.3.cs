@@ -6,8 +6,6 @@ using Common;
 using Common.ViewModelBase;
 using Model.HotelModels;
 using Model.UserModels;
-using Reception.CommonWindows;
-using Reception.ViewModel.Integrants;
 using System.ComponentModel;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using Common.Event;
-using Common.Helper;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
 using MELREVIO.MemberManagement;
@@ -17,8 +16,6 @@ using Model.UserModels;
 using Reception.AccountsProcessView;
 using Common;
 using Common.Control;
-using Model.ThirdModels;
-using Common.MemberService;
 using System.Windows;
 using MELREVIO.Server.Models.Member;
 
@@ -437,7 +434,7 @@ namespace Reception.ViewModel
                                     Remark = s,
                                     PaymentMethod = "ZFFS-AliCreditIn"
 
-                                }, new TUMember() { AccNo = AccountsOrders.MemberAccNo }, ref id);
+                                }, new TUMember() { AccNo = AccountsOrders.MemberAccNo }, out id);
                         if (result.Equals(Constants.SUCCESS))
                         {
                             THAccounts temp = new THAccounts();

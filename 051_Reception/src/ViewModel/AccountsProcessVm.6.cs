@@ -11,7 +11,6 @@ using MELREVIO.Server.Models.Hotel;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Server.Models.User;
 using Common.ViewModelBase;
-using MELREVIO.CommonWindows.Common;
 using Common.Event;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.CommonWindows;
@@ -21,7 +20,6 @@ using MELREVIO.Server.Models.Room;
 using Common;
 using GalaSoft.MvvmLight.Command;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.ViewModel;
 using Reception.AccountsProcessView;
 
 namespace Reception.ViewModel

@@ -21,15 +21,8 @@ using PrintDocument.DocumentRenderer;
 using PrintDocument;
 using System.Linq;
 using Common.Control;
-using MELREVIO.Server.NewModel.Order;
 using System.Threading;
-using Common.Business.Uploads;
-using MELREVIO.Server.Models.Customer.Credit;
-using MELREVIO.Server.NewModel.Common.Enum;
-using MELREVIO.Client.Services.WindowsService;
 using System.Windows;
-using PrintDocument.DocumentRenderer.Reception;
-using PrintDocument.DocumentRenderer.MarketingPrintDocument;
 
 namespace Reception.ViewModel
 {

@@ -13,36 +13,19 @@ using Common.ViewModelBase;
 using Common.Utils;
 using Model.HotelModels;
 using Model.Common;
-using Model.CommonBusiness;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models;
-using Client.Services;
 using Model.UserModels;
-using Common.Business;
 using Microsoft.Practices.Prism.Commands;
-using Model.DocumentModule;
-using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using Common;
 using Microsoft.Win32;
 using Reception.AccountsProcessView;
-using Microsoft.Practices.Prism.Events;
-using Client.Interfaces;
-using Common.Notification;
 using Model;
-using Reception.Business;
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.SvcModel;
-using Model.Enum;
 using CY_SvcModel = ALMERO.SvcModel;
-using Model.Scene;
-using Model.Events;
-using Model.ModelBinding;
 using GrapeCity.ActiveReports;
-using MELREVIO.Server.Models.Common.Customerization;
-using MELREVIO.Server.Models.Common.Customerization.Transaction.Message;
-using EventParameter;
 using Customization;
-using MELREVIO.Server.Models.Common.Customerization.BaseData.Entities;
 
 namespace Reception.ViewModel
 {

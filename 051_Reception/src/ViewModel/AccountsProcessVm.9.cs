@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Media.Imaging;
 using System.Linq;
 using System.Collections.ObjectModel;
-using Common.Enums;
 using System.Windows.Controls;
 using System.Collections.Concurrent;
 using Microsoft.Practices.Prism.Commands;
@@ -14,12 +13,9 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using Reception.AccountsProcessView;
 using Common;
-using Common.Msg;
-using Common.MsgQueue.DataStruct;
 using Model;
 using Model.UserModels;
 using Model.HotelModels;
-using Common.LogSystem;
 using Common.ViewModelBase;
 using Common.Event;
 using MELREVIO.Client.Services;
@@ -216,7 +212,7 @@ namespace Reception.ViewModel
                     // above is what records whether the flash checkout succeeded.
                     try
                     {
-                        var Column = ServiceConnect.HotelConnect.CollectionHAccounts(accounts, new TUMember() { AccNo = AccountsOrders.MemberAccNo }, ref id);
+                        var Column = ServiceConnect.HotelConnect.CollectionHAccounts(accounts, new TUMember() { AccNo = AccountsOrders.MemberAccNo }, out id);
                         // The balance is reloaded and the view refreshed before CheckOut runs, so
                         // checkout sees the totals that include the line just added.
                         if (Column.Equals(Constants.SUCCESS))                    //如果首添加数据成功

@@ -15,6 +15,7 @@ using System.Windows.Controls;
 using MELREVIO.Client.Services;
 using System.Linq;
 using Common.Command;
+using PrintDocument;
 using PrintDocument.PrintModel;
 using Model;
 using MELREVIO.Server.Models.Hotel;

@@ -1,7 +1,6 @@
 using Common.Command;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
-using MELREVIO.CommonWindows;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using Model;

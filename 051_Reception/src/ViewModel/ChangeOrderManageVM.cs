@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Report;
 using MELREVIO.Client.Services;
 using Common.Command;
 using Model;

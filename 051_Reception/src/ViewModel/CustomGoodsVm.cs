@@ -4,7 +4,6 @@ using Model;
 using MELREVIO.Client.Services;
 using System;
 using MELREVIO.Server.Models.Depot;
-using Model.NotifyMessageManager;
 using EventHandlerArgs = Common.Event.EventHandlerArgs;
 using CustomShowMessage = Common.Event.CustomShowMessage;
 

@@ -17,7 +17,6 @@ using ALMERO.SvcModel;
 using MELREVIO.Server.NewModel.Common;
 using PrintDocument;
 using MELREVIO.CommonBusiness;
-using PrintDocument.JLPrintFormat;
 
 namespace Reception.ViewModel
 {

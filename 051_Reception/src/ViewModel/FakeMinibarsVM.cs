@@ -1,4 +1,3 @@
-using Common.IService;
 using MELREVIO.Server.Models.Depot;
 using MELREVIO.Server.Models.User;
 using Microsoft.Practices.Prism.Commands;
@@ -12,9 +11,6 @@ using System.Windows;
 using Common;
 using System.Linq;
 using MELREVIO.Client.Services;
-using Common.Helper;
-using Common.Helper.ApplicationHelper;
-using Common.Helper.TimeHelper;
 
 namespace Reception.ViewModel
 {

@@ -6,7 +6,6 @@ using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewCommon.ApiPolice.JiangXi;
 using MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Model;
-using MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Response;
 using MELREVIO.Server.NewModel.ApiPolice;
 using log4net;
 using Model;

@@ -9,7 +9,6 @@ using Common.Command;
 using Common.Event;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
-using MELREVIO.MarketingManagement.CommonClass;
 using MELREVIO.Server.Models.Utils;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
@@ -110,7 +109,7 @@ namespace Reception.ViewModel
                                                                    {
                                                                    PageIndex = pageindex, Pagesize = pagesize
 ,
-                                                                   });
+                                                                   }, null);
                             Page = list;
 
                             // Binds the grid to the list owned by the new page, not to a copy.
@@ -458,7 +457,7 @@ namespace Reception.ViewModel
             // A null PageUtil is passed here to ask for all rows matching the last query's filter,
             // not a single page.
             var listResource = ServiceConnect.UserConnect.QueryUOrderRelaAccPage(
-                uOrderRela, null).List;
+                uOrderRela, null, null).List;
             return listResource.ToList();
         }
 

@@ -18,7 +18,6 @@ using Microsoft.Practices.Prism.Commands;
 using GrapeCity.ActiveReports;
 using Common.ViewModelBase;
 using GrapeCity.ActiveReports.Extensibility.Rendering;
-using Common.PrintCommon;
 
 #endregion
 

@@ -8,7 +8,6 @@ using Common.Command;
 using Common.Event;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
-using MELREVIO.MarketingManagement.CommonClass;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.Models.User;
 using Microsoft.Practices.Prism.Commands;

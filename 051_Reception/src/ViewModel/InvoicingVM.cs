@@ -60,7 +60,7 @@ namespace Reception.ViewModel
             this._sale = sale;
             // The transfer button is hidden when the first hotel's version type lacks
             // ZwzqInterFace. Otherwise it keeps its default value.
-            VersionType versionType = MELREVIO.Shared.UserCommon.StockUsers.VerifyByVersiontype(Common.User.GetUser().HHotels[0].VersionType);
+            MELREVIO.Shared.UserCommon.MaleControlByVesersiontype versionType = MELREVIO.Shared.UserCommon.StockUsers.VerifyByVersiontype(Common.User.GetUser().HHotels[0].VersionType);
             if (!versionType.ZwzqInterFace)
             {
                 TransVisit = Visibility.Collapsed;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 
-using Common.Action;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
@@ -12,7 +11,6 @@ using Model.UserModels;
 using MELREVIO.Server.Models.User;
 using log4net;
 using Common.Event;
-using Common.Api;
 using Common;
 using System.Collections.ObjectModel;
 

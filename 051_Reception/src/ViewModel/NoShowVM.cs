@@ -1,6 +1,4 @@
 using Model.UserModels;
-using Reception.Dialogs;
-using Reception.Views;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,9 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Common;
-using Common.Attribute;
-using Common.Consts;
-using Common.Enums;
 using Common.Event;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Command;

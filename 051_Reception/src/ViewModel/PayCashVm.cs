@@ -10,11 +10,8 @@ using Common.ViewModelBase;
 using log4net;
 using Common;
 using Common.Event;
-using Model.ComboModel;
-using Common.Enums;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
-using MELREVIO.Server.NewModel.Hotel.Model;
 using Model.HotelModels;
 namespace Reception.ViewModel
 {

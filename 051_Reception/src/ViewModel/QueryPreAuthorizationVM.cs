@@ -12,7 +12,6 @@ using System.Linq;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Hotel;
 using System;
-using MELREVIO.CommonBusiness;
 
 namespace Reception.ViewModel
 {

@@ -11,7 +11,6 @@ using MELREVIO.Client.Services.ServiceConnect;
 using Model.HotelModels;
 using MELREVIO.Server.Models.Hotel;
 using Model.UserModels;
-using Common.Enums;
 using MELREVIO.Server.Models.User;
 
 

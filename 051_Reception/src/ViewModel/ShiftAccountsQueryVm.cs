@@ -9,7 +9,7 @@ using System.Windows;
 using System.Windows.Input;
 using Common.Command;
 using Common;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.Event;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Client.Services;
@@ -19,7 +19,6 @@ using Model.HotelModels;
 using Model;
 using Reception.ViewModel;
 using MELREVIO.Shared.Utils;
-using MELREVIO.MarketingManagement.Common;
 using log4net;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.User;
@@ -234,7 +233,7 @@ namespace Reception.ViewModel
                 {
                     paramers.HotelCode = hotelCode;
                 }
-                ObservableCollection<TMemberCardConsume> tMemberCardConsumes = ServiceConnect.MemberConnect.QueryTuMembeCardConsume(paramers).List;
+                ObservableCollection<TMemberCardConsume> tMemberCardConsumes = ServiceConnect.MemberConnect.QueryTuMembeCardConsume(paramers, null).List;
                 TMemberCardConsumes.Clear();
                 foreach (var item in tMemberCardConsumes)
                 {
@@ -254,7 +253,7 @@ namespace Reception.ViewModel
             }
             else
             {
-                Page = ServiceConnect.HotelConnect.QueryHAccountsForShift(uo);
+                Page = ServiceConnect.HotelConnect.QueryHAccountsForShift(uo, null);
             }
             // Which summary row gets the details follows the current grouping. Only business-item
             // grouping writes to BusinessSummary; every other grouping writes to CreaterSummary.
@@ -319,7 +318,7 @@ namespace Reception.ViewModel
             {
                 uo.NoforTeam = null;
             }
-            Page = ServiceConnect.HotelConnect.QueryHAccountsForShift(uo);
+            Page = ServiceConnect.HotelConnect.QueryHAccountsForShift(uo, null);
             // The details are stored only when OrderSummary is still in the current list. If the
             // list has been reloaded since the row was picked, IndexOf gives -1 and the fetched
             // page stays in Page only.
@@ -410,7 +409,7 @@ namespace Reception.ViewModel
                     Page = ServiceConnect.HotelConnect.QueryHAccountsForShift(uo, new PageUtil(1) { PageIndex = pageindex, Pagesize = pagesize });
                     ThAccountsList = Page.List;
                     this.TotalRows = Page.PageUtil.TotalCount;
-                    DataPage<Accounts> wholeList = ServiceConnect.HotelConnect.QueryHAccountsForShift(uo);
+                    DataPage<Accounts> wholeList = ServiceConnect.HotelConnect.QueryHAccountsForShift(uo, null);
                     GetStatistics(wholeList.List);
                 }
                 else if (SelectBy.Creator.Equals("营业项目"))
@@ -430,7 +429,7 @@ namespace Reception.ViewModel
                     this.PageByBusiness = ServiceConnect.HotelConnect.QueryHAccountsByBusinessTypePage(uo, new PageUtil(1) { PageIndex = pageindex, Pagesize = pagesize });
                     this.BusinessSummaryList = PageByBusiness.List;
                     this.TotalRows = PageByBusiness.PageUtil.TotalCount;
-                    DataPage<QueryShiftByBusinessModel> wholePage = ServiceConnect.HotelConnect.QueryHAccountsByBusinessTypePage(uo);
+                    DataPage<QueryShiftByBusinessModel> wholePage = ServiceConnect.HotelConnect.QueryHAccountsByBusinessTypePage(uo, null);
                     this.GetStatistics(wholePage.List, uo);
                 }
                 else if (SelectBy.Creator.Equals("订单"))

@@ -88,7 +88,7 @@ namespace Reception.ViewModel
                              InvoicState = SelectState.State
                          };
 
-                         Page = ServiceConnect.UserConnect.QueryUOrderRelaAccPage(tuOrderreal, new PageUtil { PageIndex = pageindex, Pagesize = pagesize });
+                         Page = ServiceConnect.UserConnect.QueryUOrderRelaAccPage(tuOrderreal, new PageUtil { PageIndex = pageindex, Pagesize = pagesize }, null);
                          // The page's list replaces OrdersList, so the grid shows only the current
                          // page.
                          OrdersList = Page.List;
@@ -391,7 +391,7 @@ namespace Reception.ViewModel
         {
             // No PageUtil is passed here, unlike QueryUOrderRela, so the export is not limited to
             // the page on screen. If no query has run yet, tuOrderreal is still null.
-            return MELREVIO.Client.Services.ServiceConnect.UserConnect.QueryUOrderRelaAccPage(tuOrderreal).List.ToList();
+            return MELREVIO.Client.Services.ServiceConnect.UserConnect.QueryUOrderRelaAccPage(tuOrderreal, null, null).List.ToList();
         }
 
 

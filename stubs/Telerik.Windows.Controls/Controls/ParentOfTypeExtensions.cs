@@ -10,9 +10,12 @@ namespace Telerik.Windows.Controls
     /// <summary>Walks up the element tree.</summary>
     public static class ParentOfTypeExtensions
     {
-        /// <summary>The nearest ancestor of type T (visual parent first, then logical parent), or null.</summary>
+        /// <summary>The nearest ancestor of type T (visual parent first, then logical parent), or null.
+        /// Telerik hosts a RadWindow in a Window, which ParentOfType&lt;Window&gt;() returns (040's SetLink sets its
+        /// ShowInTaskbar); here the RadWindow is that Window itself.</summary>
         public static T ParentOfType<T>(this DependencyObject element) where T : DependencyObject
         {
+            if (element is RadWindow && typeof(T) == typeof(Window)) return (T)(object)element;
             var current = element == null ? null : GetParent(element);
             while (current != null)
             {

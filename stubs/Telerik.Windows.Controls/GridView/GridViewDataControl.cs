@@ -166,7 +166,7 @@ namespace Telerik.Windows.Controls.GridView
     }
 
     /// <summary>Row of the grid.</summary>
-    public class GridViewRow : DataGridRow
+    public class GridViewRow : Telerik.Windows.Controls.RadRowItem
     {
         /// <summary>The generated cells of the Telerik columns, in display order.</summary>
         public IList<GridViewCell> Cells
@@ -241,6 +241,14 @@ namespace Telerik.Windows.Controls
 
     /// <summary>The Telerik grid.</summary>
     public class RadGridView : GridViewDataControl
+    {
+    }
+}
+
+namespace Telerik.Windows.Controls
+{
+    /// <summary>Base of the grid's rows; selection comes from DataGridRow.IsSelected.</summary>
+    public class RadRowItem : DataGridRow
     {
     }
 }
