@@ -1,6 +1,5 @@
 using MELREVIO.Client.Main;
 using MELREVIO.CommonWindows;
-using MELREVIO.Customization;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Telerik.Windows.Controls.Input;
-using MELREVIO.Client.Main.Base;
 using System.Windows.Controls.Primitives;
 using Model;
 using MELREVIO.Client.Main.ViewModel;
@@ -53,7 +51,7 @@ namespace MELREVIO.Client.Main.ChildWindow
 
         void BtnShift_Click(object sender, System.Windows.RoutedEventArgs e)
         {
-            Reception.AccountsProcessView.ShiftWindow shift = new Reception.AccountsProcessView.ShiftWindow();
+            Reception.AccountsProcessView.ShiftWindowNew shift = new Reception.AccountsProcessView.ShiftWindowNew();
             shift.ShowDialog();
         }
 

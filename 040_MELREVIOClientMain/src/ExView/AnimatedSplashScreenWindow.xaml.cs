@@ -1,4 +1,3 @@
-using MELREVIO.Client.Main.Services;
 using System;
 using System.IO;
 using log4net;

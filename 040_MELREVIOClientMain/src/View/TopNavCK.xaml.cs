@@ -68,7 +68,7 @@ namespace MELREVIO.Client.Main.View
         {
             // ShowDialog is modal: this handler waits here, and the client's other windows take no
             // input until the shift window closes.
-            var shiftWindow = new ShiftWindow();
+            var shiftWindow = new ShiftWindowNew();
             shiftWindow.ShowDialog();
         }
 

@@ -4,7 +4,6 @@ using MELREVIO.Client.Main.ViewModel;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using Telerik.Windows.Controls;
-using DestineManagement.ChildWindow;
 using Common.Control;
 
 namespace MELREVIO.Client.Main.View

@@ -64,7 +64,7 @@ namespace MELREVIO.Client.Main.View
 
         private void BtnShift_Click(object sender, RoutedEventArgs e)
         {
-            ShiftWindow window = new ShiftWindow();
+            ShiftWindowNew window = new ShiftWindowNew();
             window.ShowDialog();
         }
 

@@ -10,7 +10,6 @@ using Reception.AccountsProcessView;
 using Common.Control;
 using System.Linq;
 using MELREVIO.CommonBusiness;
-using Common.Model;
 
 namespace MELREVIO.Client.Main.View
 {
@@ -64,7 +63,7 @@ namespace MELREVIO.Client.Main.View
         //班次管理
         private void BtnShift_Click(object sender, RoutedEventArgs e)
         {
-            ShiftWindow window = new ShiftWindow();
+            ShiftWindowNew window = new ShiftWindowNew();
             window.ShowDialog();
 
             // This runs only after the shift dialog closes, because ShowDialog blocks.

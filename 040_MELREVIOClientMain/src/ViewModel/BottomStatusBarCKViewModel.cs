@@ -6,7 +6,7 @@ using MELREVIO.Client.Main.View;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 
 namespace MELREVIO.Client.Main.ViewModel
 {

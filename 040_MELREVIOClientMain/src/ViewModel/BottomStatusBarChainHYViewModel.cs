@@ -4,7 +4,6 @@ using Common.ViewModelBase;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using SocketBase;
-using SocketBase.Enums;
 using MELREVIO.Client.Services.ServiceConnect;
 
 namespace MELREVIO.Client.Main.ViewModel

@@ -5,7 +5,6 @@ using System.Windows;
 using Common;
 using GalaSoft.MvvmLight.Messaging;
 using SocketBase;
-using SocketBase.Enums;
 using MELREVIO.Client.Services.ServiceConnect;
 
 namespace MELREVIO.Client.Main.ViewModel

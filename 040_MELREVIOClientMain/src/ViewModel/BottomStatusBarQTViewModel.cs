@@ -7,7 +7,7 @@ using Common.ViewModelBase;
 using log4net;
 using GalaSoft.MvvmLight.Messaging;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;

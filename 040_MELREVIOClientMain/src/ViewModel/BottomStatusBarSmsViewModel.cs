@@ -6,7 +6,7 @@ using log4net;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using System.Windows;
 
 namespace MELREVIO.Client.Main.ViewModel

@@ -1,5 +1,4 @@
 using Common.ViewModelBase;
-using SocketBase.Enums;
 
 namespace MELREVIO.Client.Main.ViewModel
 {

@@ -19,7 +19,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// View model for the KR status bar. The region manager and container are stored but not used
     /// by any member shown here.
     /// </summary>
-    public class LS_BottomStatusBarKRViewModel : BaseViewModel
+    public class LS_BottomStatusBarKRViewModel : Common.ViewModelBase.BaseViewModel
     {
         private readonly IRegionManager _regionManager;
         private readonly IUnityContainer _container;

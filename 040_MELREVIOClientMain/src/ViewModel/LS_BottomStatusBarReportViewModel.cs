@@ -16,7 +16,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// View model for the report status bar; it exposes only a version text that the bound view
     /// shows.
     /// </summary>
-    public class LS_BottomStatusBarReportViewModel : BaseViewModel
+    public class LS_BottomStatusBarReportViewModel : Common.ViewModelBase.BaseViewModel
     {
         private readonly IRegionManager _regionManager;
         private readonly IUnityContainer _container;

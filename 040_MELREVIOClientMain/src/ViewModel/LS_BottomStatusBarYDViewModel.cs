@@ -16,7 +16,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// View model for the YD status bar; it holds the version text shown at the bottom of the
     /// window.
     /// </summary>
-    public class LS_BottomStatusBarYDViewModel : BaseViewModel
+    public class LS_BottomStatusBarYDViewModel : Common.ViewModelBase.BaseViewModel
     {
         private readonly IRegionManager _regionManager;
         private readonly IUnityContainer _container;

@@ -4,7 +4,6 @@ using Microsoft.Practices.Prism.Modularity;
 using Common.ViewModelBase;
 using MELREVIO.Client.Main.View;
 using Common.Command;
-using Common.ViewModelBase.ModelHotel;
 using Model.LinkModels;
 using GalaSoft.MvvmLight.Messaging;
 using LinkManagement.ViewModel;

@@ -1,5 +1,4 @@
 using Common;
-using Common.Messages.UiMessages;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Commands;

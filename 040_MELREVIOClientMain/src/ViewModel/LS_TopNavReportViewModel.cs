@@ -20,7 +20,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// Top navigation for reports: opens report tabs from a command or from messages sent through
     /// the default messenger.
     /// </summary>
-    public class LS_TopNavReportViewModel : BaseViewModel
+    public class LS_TopNavReportViewModel : Common.ViewModelBase.BaseViewModel
     {
         private readonly IRegionManager _regionManager;
         private readonly IUnityContainer _container;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Drawing.Printing;
 using System.ServiceProcess;
-using MELREVIO.Server.Models.Finance;
 
 namespace MELREVIO.Client.Main.ViewModel
 {
@@ -77,7 +76,7 @@ namespace MELREVIO.Client.Main.ViewModel
                 Common.LocalConfigProperties.InsertProperties("LocalSetting.BillPrint");//新建项
             if (!Common.LocalConfigProperties.IsExistKey("LocalSetting.BillCopies"))//判断是否存在账单打印份数
                 Common.LocalConfigProperties.InsertProperties("LocalSetting.BillCopies");//新建项
-            var printDocument = new PrintDocument();
+            var printDocument = new System.Drawing.Printing.PrintDocument();
             var defaultName = printDocument.PrinterSettings.PrinterName;//获取默认打印机名称
 
             foreach (string sPrint in System.Drawing.Printing.PrinterSettings.InstalledPrinters)

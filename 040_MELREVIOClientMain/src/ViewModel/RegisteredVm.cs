@@ -1,7 +1,6 @@
 using Common.Command;
 using Common.Event;
 using Common.ViewModelBase;
-using Common.ViewModelBase.ModelFinance;
 using MELREVIO.Server.Models.Hotel;
 using System;
 using System.Collections.ObjectModel;

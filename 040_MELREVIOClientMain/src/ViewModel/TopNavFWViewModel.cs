@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.Client.Main.Properties;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Shared;
 using MELREVIO.Shared.BaseModel;
@@ -14,7 +13,6 @@ using MELREVIO.Shared.UserCommon;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
-using Microsoft.Practices.Unity.Utility;
 using Common;
 using Common.ViewModelBase;
 using ALMERO.SvcModel.SpecialModel;
@@ -26,7 +24,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// <summary>
     /// 菜单模块
     /// </summary>
-    internal class TopNavFWViewModel : BaseViewModel
+    internal class TopNavFWViewModel : Common.ViewModelBase.BaseViewModel
     {
         private readonly IRegionManager _regionManager;
 

@@ -1,4 +1,3 @@
-using CheckType.Method;
 using Common;
 using Common.ViewModelBase;
 using GalaSoft.MvvmLight.Messaging;
@@ -27,7 +26,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// groups, exposes per-group edition flags, and opens finance tabs on request from other
     /// screens.
     /// </summary>
-    public class TopNavFinViewModel:BaseViewModel
+    public class TopNavFinViewModel:Common.ViewModelBase.BaseViewModel
     {
         #region 字段
         private readonly IRegionManager _regionManager;

@@ -18,7 +18,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// View model behind the admin section's top navigation; its four menu groups are exposed for
     /// binding but InitMenu fills them with no entries, so every group renders empty.
     /// </summary>
-    public class TopNavLSViewModel: BaseViewModel
+    public class TopNavLSViewModel: Common.ViewModelBase.BaseViewModel
     {
         #region 字段
         private readonly IRegionManager _regionManager;

@@ -10,7 +10,6 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using ALMERO.SvcModel.SpecialModel;
 using MELREVIO.Client.Services.ServiceConnect;
-using MELREVIO.Server.Models.Customer;
 using MELREVIO.Server.Models.Hotel;
 using Model.UserModels;
 using Common;
@@ -26,7 +25,7 @@ namespace MELREVIO.Client.Main.ViewModel
     /// View model for the marketing top navigation. It exposes one item collection per dropdown and
     /// opens the chosen entry as a tab.
     /// </summary>
-    public class TopNavYXViewModel:BaseViewModel
+    public class TopNavYXViewModel:Common.ViewModelBase.BaseViewModel
     {      
         private readonly IRegionManager _regionManager;
         private readonly IUnityContainer _container;
@@ -230,7 +229,7 @@ namespace MELREVIO.Client.Main.ViewModel
                             {
                                 Id="hyxxgl",
                                 Name="会员信息管理",
-                                Visibility = User.VerifyRolePerm(Constants.YXGL00xx) && !Control.ThirdMember.SetThirdMember() ? Visibility.Visible : Visibility.Collapsed
+                                Visibility = User.VerifyRolePerm(Constants.YXGL00xx) && !Common.Control.ThirdMember.SetThirdMember() ? Visibility.Visible : Visibility.Collapsed
                             },
                             new CustomedMenuItem
                             {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using MELREVIO.Client.Main.ViewModel;
+using Backstage.ViewModel;
 
 namespace MELREVIO.Client.Main.ChildWindow.GuestSystem
 {

@@ -1,4 +1,4 @@
-using MELREVIO.Client.Main.ViewModel;
+using Backstage.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 

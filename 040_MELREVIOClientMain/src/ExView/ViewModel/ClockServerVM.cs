@@ -12,13 +12,11 @@ using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Client.Main.ExView.PhoneHelper;
 using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Request;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel.Common;
 using Microsoft.Practices.Prism.Commands;
-using JDnamespace;
 using System.Collections.ObjectModel;
 
 namespace MELREVIO.Client.Main.ExView.ViewModel

@@ -1,0 +1,21 @@
+// 补写：首次提交缺少底部状态栏视图 BottomStatusBarSms，按调用方（ViewPairList 的 SmsViews.BottomStatusBarSms；BottomStatusBarSmsViewModel 判断活动视图 is BottomStatusBarSms；ViewKey 以容器按 (IUnityContainer, IRegionManager) 建它放进
+// BottomStatusBar 区域）写出；视图模型为首次提交的 BottomStatusBarSmsViewModel。
+using System.Windows.Controls;
+using MELREVIO.Client.Main.ViewModel;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
+
+namespace MELREVIO.Client.Main.View
+{
+    /// <summary>
+    /// BottomStatusBarSms.xaml 的交互逻辑：底部状态栏
+    /// </summary>
+    public partial class BottomStatusBarSms : UserControl
+    {
+        public BottomStatusBarSms(IUnityContainer container, IRegionManager regionManager)
+        {
+            InitializeComponent();
+            DataContext = new BottomStatusBarSmsViewModel(container, regionManager);
+        }
+    }
+}
