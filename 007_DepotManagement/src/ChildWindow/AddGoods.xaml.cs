@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using DepotManagement.ViewModels;
-using MELREVIO.Service.Depot;
 using Common.Utils;
 using MELREVIO.Server.Models.Depot;
 using MELREVIO.Controls.ValidationRules;

@@ -4,11 +4,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
 using DepotManagement.ViewModels;
-using DepotManagement.ViewModels.Depot;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.Service.Depot;
 using Model;
-using DepotManagement.Resources;
 
 namespace DepotManagement.ChildWindow
 {

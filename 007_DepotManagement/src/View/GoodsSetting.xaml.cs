@@ -119,7 +119,7 @@ namespace DepotManagement.View
         /// </summary>
         private void btn_import_Click(object sender, RoutedEventArgs e)
         {
-            new RoomManager.ChildWindow.CommonImport().ShowDialog();
+            new CommonImport().ShowDialog();
 
             // After an import, the list reloads from the first page.
             vm.Refresh(Common.Constants.PageIndex, Common.Constants.Pagesize);

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Input;
 using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Depot;
-using MELREVIO.Server.NewModel.Baseinfo;
-using MELREVIO.Shared.BaseModel;
 using Microsoft.Practices.Prism.Commands;
 using Common.Event;
 using Common.ViewModelBase;

@@ -15,7 +15,6 @@ using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Depot;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.PM;
 using Microsoft.Practices.Prism.Commands;
 using Model;
 using Telerik.Windows.Controls;

@@ -90,7 +90,7 @@ namespace DepotManagement.ViewModels
             // Only the result list is cleared here; totalCount and successCount keep their values,
             // so a second Import on the same instance adds to the earlier totals.
             importResultList.Clear();
-            DataTable dt = GetDataFromExcelToDataTableByCOM.ExcelToDateTable(excelFilePath);
+            DataTable dt = ALMERO.Common.Utils.GetDataFromExcelToDataTableByCOM.ExcelToDateTable(excelFilePath);
 
             #region 导入前严格检查模板文件是否被更改表头信息，如果是就提供重新下载模板功能
             // Header check runs before any row: the column count and then each name must match

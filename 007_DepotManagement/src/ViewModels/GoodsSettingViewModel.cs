@@ -7,7 +7,6 @@ using Microsoft.Practices.Prism.Commands;
 using Model.Common;
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Models.Depot;
-using MELREVIO.Server.Models.Risk;
 using Model;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Client.Services;
@@ -43,9 +42,9 @@ namespace DepotManagement.ViewModels
                 this.RaisePropertyChanged("CommodityName");
             }
         }
-        Model.DepotModels.CommoditySetting.BusinessPoint _SelectBusinessPoint;
+        MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint _SelectBusinessPoint;
 
-        public Model.DepotModels.CommoditySetting.BusinessPoint SelectBusinessPoint
+        public MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint SelectBusinessPoint
         {
             get { return _SelectBusinessPoint; }
             set
@@ -56,15 +55,15 @@ namespace DepotManagement.ViewModels
         }
 
 
-        ObservableCollection<Model.DepotModels.CommoditySetting.BusinessPoint> _BusinessPointList;
+        ObservableCollection<MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint> _BusinessPointList;
         /// <summary>
         /// 营业点
         /// </summary>
-        public ObservableCollection<Model.DepotModels.CommoditySetting.BusinessPoint> BusinessPointList
+        public ObservableCollection<MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint> BusinessPointList
         {
             get
             {
-                if (_BusinessPointList == null) _BusinessPointList = new ObservableCollection<Model.DepotModels.CommoditySetting.BusinessPoint>();
+                if (_BusinessPointList == null) _BusinessPointList = new ObservableCollection<MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint>();
                 return _BusinessPointList;
             }
             set
@@ -245,8 +244,8 @@ namespace DepotManagement.ViewModels
             // null SalePointCode.
             SalePointList.Insert(0, new THSettlement() { ParentCode = "", Name = "全部" });
             SelectSalePoint = SalePointList[0];
-            BusinessPointList.Add(new Model.DepotModels.CommoditySetting.BusinessPoint() { code = "", name = "全部" });
-            BusinessPointList.Add(new Model.DepotModels.CommoditySetting.BusinessPoint() { code = "YYD171220000000010002", name = "客房" });
+            BusinessPointList.Add(new MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint() { code = "", name = "全部" });
+            BusinessPointList.Add(new MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint() { code = "YYD171220000000010002", name = "客房" });
 
 
             // First() throws if no CK-QT constant exists, so the constructor fails when it is
@@ -256,8 +255,8 @@ namespace DepotManagement.ViewModels
             // "全部" and "客房" are listed.
             if (isopenCK_QT == "1")
             {
-                BusinessPointList.Add(new Model.DepotModels.CommoditySetting.BusinessPoint() { code = "YYD171220000000010001", name = "客房及前厅" });
-                BusinessPointList.Add(new Model.DepotModels.CommoditySetting.BusinessPoint() { code = "YYD171220000000010003", name = "前厅" });
+                BusinessPointList.Add(new MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint() { code = "YYD171220000000010001", name = "客房及前厅" });
+                BusinessPointList.Add(new MELREVIO.Client.Services.DepotModels.CommoditySetting.BusinessPoint() { code = "YYD171220000000010003", name = "前厅" });
             }
             SelectBusinessPoint = BusinessPointList[0];
 

@@ -7,8 +7,6 @@ namespace DepotManagement.ViewModels
     using GalaSoft.MvvmLight.Messaging;
     using MELREVIO.Client.Services;
     using MELREVIO.Controls.Converters;
-    using MELREVIO.Controls.ToolTip;
-    using MELREVIO.Controls.ToolTip.PopupControl;
     using MELREVIO.Server.Models.Depot;
     using MELREVIO.Shared;
     using Microsoft.Practices.Prism.Commands;

@@ -9,7 +9,6 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Depot;
 using Common.Utils;
 using MELREVIO.Client.Services;
-using MELREVIO.Client.Services.model;
 using Microsoft.Practices.Prism.Commands;
 using Model;
 using System.Linq;
@@ -707,7 +706,7 @@ namespace DepotManagement.ViewModels
 
             string hotelCode = User.GetUser().HotelCode;
             var pingyin = new GetPingyin();
-            var dt = GetDataFromExcelToDataTableByCOM.ExcelToDateTable(excelFilePath);
+            var dt = ALMERO.Common.Utils.GetDataFromExcelToDataTableByCOM.ExcelToDateTable(excelFilePath);
 
             try
             {

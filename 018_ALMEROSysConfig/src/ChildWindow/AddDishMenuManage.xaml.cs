@@ -1,5 +1,3 @@
-using ALMERO.Services.Config;
-using ALMERO.Services.Food;
 using ALMERO.SvcModel.Food;
 using ALMERO.SysConfig.ViewModel;
 using GalaSoft.MvvmLight.Messaging;

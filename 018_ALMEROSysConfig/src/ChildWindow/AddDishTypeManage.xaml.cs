@@ -1,4 +1,3 @@
-using ALMERO.Services.Config;
 using ALMERO.SvcModel.Food;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls;

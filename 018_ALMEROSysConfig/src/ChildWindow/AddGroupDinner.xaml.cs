@@ -1,6 +1,3 @@
-using ALMERO.Services.Config;
-using ALMERO.Services.Dinning;
-using ALMERO.Services.Member;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SysConfig.ViewModel;
 using GalaSoft.MvvmLight;

@@ -1,5 +1,3 @@
-using ALMERO.Common.ClientApi;
-using ALMERO.Common.CommonApi;
 using ALMERO.SvcModel.CostCard;
 using ALMERO.SysConfig.ViewModel;
 using MahApps.Metro.Controls;

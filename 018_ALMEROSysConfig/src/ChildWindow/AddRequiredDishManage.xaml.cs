@@ -9,8 +9,6 @@ using ALMERO.SysConfig.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
 using MahApps.Metro.Controls;
 using System.Collections.ObjectModel;
-using ALMERO.Common.ClientApi;
-using ALMERO.Common.CommonApi;
 
 namespace ALMERO.SysConfig.ChildWindow
 {

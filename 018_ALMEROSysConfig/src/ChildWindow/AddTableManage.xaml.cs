@@ -5,7 +5,6 @@ using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.User;
 using ALMERO.SysConfig.ViewModel;
 using MahApps.Metro.Controls;
-using ALMERO.Common.CommonApi;
 
 namespace ALMERO.SysConfig.ChildWindow
 {

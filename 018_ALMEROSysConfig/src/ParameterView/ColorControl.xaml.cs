@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SysConfig.ParameterViewModel;
-using ALMERO.SwitchLanguage;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace ALMERO.SysConfig.ParameterView

@@ -1,5 +1,4 @@
 using ALMERO.SvcModel.Dining;
-using ALMERO.SwitchLanguage;
 using ALMERO.SysConfig.ParameterViewModel;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using ALMERO.Services.SvcResources;
 using ALMERO.SvcModel.Food;
 using ALMERO.SysConfig.ViewModel;
 

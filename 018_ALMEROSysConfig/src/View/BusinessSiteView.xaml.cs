@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using ALMERO.SvcModel.Dining;
-using ALMERO.SvcModel.Hall;
 
 namespace ALMERO.SysConfig.View
 {

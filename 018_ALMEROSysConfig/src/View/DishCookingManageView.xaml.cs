@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using ALMERO.Common;
-using ALMERO.Services.SvcResources;
 using ALMERO.SvcModel.Food;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Shared.Utils;

@@ -8,7 +8,6 @@ using ALMERO.SvcModel.Food;
 using System.IO;
 using ALMERO.Common;
 using ALMERO.SysConfig.ViewModel;
-using ALMERO.SvcModel.Food.HZ;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Controls.CustomControls;
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using ALMERO.Common;
 using ALMERO.SvcModel.Food;
-using ALMERO.SvcModel.Food.HZ;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Shared.Utils;
 using ALMERO.SysConfig.ChildWindow;

@@ -2,7 +2,6 @@ using ALMERO.Common.Control;
 using ALMERO.SvcModel.Food;
 using ALMERO.SysConfig.ChildWindow;
 using ALMERO.SysConfig.ViewModel;
-using MELREVIO.Controls.CommonControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using System;
 using System.Windows;

@@ -1,7 +1,6 @@
 using ALMERO.SvcModel.Food;
 using ALMERO.SysConfig.ChildWindow;
 using ALMERO.SysConfig.ViewModel;
-using MELREVIO.Controls.CommonControls;
 using MELREVIO.Controls.NotificationShowMessage;
 using System.Windows;
 using System.Windows.Controls;

@@ -2,11 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using ALMERO.SysConfig.ViewModel;
 using ALMERO.SvcModel.Food;
-using ALMERO.SvcModel.Food.HZ;
 using MahApps.Metro.Controls;
 using MELREVIO.Controls.NotificationShowMessage;
 using ALMERO.SysConfig.ChildWindow;
-using MELREVIO.Controls.CommonControls;
 namespace ALMERO.SysConfig.View
 {
     /// <summary>

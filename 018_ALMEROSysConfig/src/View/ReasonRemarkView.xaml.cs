@@ -4,7 +4,6 @@ using ALMERO.SvcModel.Food;
 using ALMERO.Common;
 using ALMERO.SysConfig.ViewModel;
 using ALMERO.SvcModel.User;
-using ALMERO.SvcModel.Food.HZ;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Controls.CustomControls;
 using ALMERO.SysConfig.ChildWindow;

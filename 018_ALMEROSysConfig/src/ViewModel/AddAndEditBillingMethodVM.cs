@@ -1,5 +1,6 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using ALMERO.SvcModel.Billing;
 using System.Collections.ObjectModel;
 using System;
@@ -65,12 +66,12 @@ namespace ALMERO.SysConfig.ViewModel
 			// day ticked.
 			Constants.DayOfWeek dOW = (Constants.DayOfWeek)(currentModel.DaysOfWeek ?? 127);
 			IsSunday = dOW.HasFlag(Constants.DayOfWeek.Sunday);
-			IsModay = dOW.HasFlag(Constants.DayOfWeek.Modday);
+			IsModay = dOW.HasFlag(Constants.DayOfWeek.Monday);
 			IsTuesday = dOW.HasFlag(Constants.DayOfWeek.Tuesday);
 			IsWendsday = dOW.HasFlag(Constants.DayOfWeek.Wendsday);
 			IsThusday = dOW.HasFlag(Constants.DayOfWeek.Thusday);
 			IsFriday = dOW.HasFlag(Constants.DayOfWeek.Friday);
-			IsSaturday = dOW.HasFlag(Constants.DayOfWeek.Sartday);
+			IsSaturday = dOW.HasFlag(Constants.DayOfWeek.Saturday);
 			Least_time = currentModel.LeastTime ?? 15;
 			Least = currentModel.LeastPrice ?? 0;
 			IsServiceCharge = currentModel.IsServiceCharge == 1;

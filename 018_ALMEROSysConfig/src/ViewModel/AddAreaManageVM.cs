@@ -9,7 +9,6 @@ using System.Linq;
 using ALMERO.SysConfig.ChildWindow;
 using System;
 using MELREVIO.Controls.NotificationShowMessage;
-using ALMERO.SvcModel.Operation;
 using System.Collections.ObjectModel;
 
 namespace ALMERO.SysConfig.ViewModel

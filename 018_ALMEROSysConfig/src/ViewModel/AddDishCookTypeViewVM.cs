@@ -64,7 +64,7 @@ namespace ALMERO.SysConfig.ViewModel
                     }
                     // Dishes with this cooking-type code lock the outlet so they keep their
                     // category's outlet; the null second argument is passed through as it stands.
-                    PageUtil list = ServiceConnect.SysConnect.SelectYFDishCookForList(new DishCookingModel() { CookTypeCode = dishType.TypeCode }, null);
+                    var list = ServiceConnect.SysConnect.SelectYFDishCookForList(new DishCookingModel() { CookTypeCode = dishType.TypeCode }, null);
                     if (list.List.Count > 0)
                     {
                         IsCanModifyBusiness = false;

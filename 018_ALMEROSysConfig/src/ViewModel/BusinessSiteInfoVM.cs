@@ -1,4 +1,3 @@
-using CY.ServiceClass;
 using ALMERO.SysConfig.View;
 using ALMERO.Services;
 using ALMERO.SvcModel.Dining;

@@ -1,4 +1,3 @@
-using CY.ServiceClass;
 using ALMERO.Services;
 using ALMERO.SvcModel.Dining;
 using MELREVIO.Controls.CustomControls;

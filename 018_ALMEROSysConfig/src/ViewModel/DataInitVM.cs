@@ -1,5 +1,4 @@
 using ALMERO.Common;
-using CY.ServiceClass;
 using ALMERO.Services;
 using ALMERO.SvcModel.Hotel;
 using MELREVIO.Controls;

@@ -1,5 +1,6 @@
 using ALMERO.Common;
 using ALMERO.Services;
+using ALMERO.StockManage.ViewModel;
 using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;

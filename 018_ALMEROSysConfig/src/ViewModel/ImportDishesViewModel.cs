@@ -17,6 +17,7 @@ using ALMERO.SvcModel.User;
 using ALMERO.SysConfig.ChildWindow;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;

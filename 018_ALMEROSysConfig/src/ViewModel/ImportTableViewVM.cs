@@ -11,7 +11,6 @@ using ALMERO.Services.ServiceConnect;
 using ALMERO.Common;
 using System.Windows;
 using System.Text.RegularExpressions;
-using ALMERO.Common.Redis;
 using Microsoft.Win32;
 using System.Data;
 using MELREVIO.Controls.NotificationShowMessage;

@@ -849,7 +849,7 @@ namespace ALMERO.Client.Main.Navigate
                     break;
                 case "会员消费年报":
 
-                    obj = new MemberConsumeYearReport();
+                    obj = new global::Report.View.MemberConsumeYearReport();
 
                     break;
                 case "销售员业绩汇总表":

@@ -11,7 +11,7 @@ namespace Report.ReportCommon
         /// <summary>
         /// 超链接字符串转换成字典
         /// </summary>
-        public static Dictionary<object, object> HyperLinkToDictionary(string hyperLink)
+        public static Dictionary<object, object> HyperLinkToDictionary(this string hyperLink)
         {
             Dictionary<object, object> parameters = new Dictionary<object, object>();
             // Pairs are split on '&' and then on '='. For example, "a=1&b=2" gives {a:"1", b:"2"}.

@@ -124,7 +124,7 @@ namespace Report.View
             tam.IsDelete = 0;
             tam.HotelCode = User.GetUser().HotelCode;
             tam.SiteCode = User.GetSiteCode().SiteCode;
-            List<TableAreaModel> limitation = ServiceConnect.SysConnect.SearchTableAreaForList(tam);
+            var limitation = ServiceConnect.SysConnect.SearchTableAreaForList(tam);
             foreach (TableAreaModel item in limitation)
             {
                 dics.Add(item.AreaName, item.AreaCode);

@@ -15,8 +15,6 @@ using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.Report;
 using ALMERO.SvcModel.User;
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.Controls;
-using GrapeCity.ActiveReports.Data;
 using MELREVIO.Controls.NotificationShowMessage;
 using GrapeCity.ActiveReports.Viewer.Wpf;
 

@@ -397,7 +397,7 @@ namespace Report.View
                         foreach (var text in dicHyper["Business_Type"].ToString().Split(','))
                         {
                             hUnitAccount.PaymentType = text;
-                            unitResult.AddRange(ServiceConnect.FrontConnect.SelectUnitReceipts(hUnitAccount).List.ToList<ALMERO.SvcModel.Hotel.HUnitAccount>());
+                            unitResult.AddRange(ServiceConnect.FrontConnect.SelectUnitReceipts(hUnitAccount, null).List.ToList<ALMERO.SvcModel.Hotel.HUnitAccount>());
                         }
                     }
 
@@ -409,7 +409,7 @@ namespace Report.View
                             // that only ReceivablesType narrows each query.
                             hUnitAccount.PaymentType = "预收款全部";
                             hUnitAccount.ReceivablesType = text;
-                            unitResult.AddRange(ServiceConnect.FrontConnect.SelectUnitReceipts(hUnitAccount).List.ToList<ALMERO.SvcModel.Hotel.HUnitAccount>());
+                            unitResult.AddRange(ServiceConnect.FrontConnect.SelectUnitReceipts(hUnitAccount, null).List.ToList<ALMERO.SvcModel.Hotel.HUnitAccount>());
                         }
                     }
                 }

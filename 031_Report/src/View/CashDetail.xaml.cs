@@ -1,4 +1,3 @@
-using ActiveReports.ViewModels;
 using ALMERO.Common;
 using ALMERO.Common.Report;
 using ALMERO.Services;

@@ -1,7 +1,6 @@
 using ALMERO.Common.Report;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
-using ALMERO.SvcModel.Front;
 using ALMERO.SvcModel.Report;
 using System;
 using System.Linq;

@@ -1,10 +1,8 @@
 using ALMERO.Common;
 using ALMERO.Common.Report;
-using ALMERO.SvcModel.Dining.Enlist;
 using ALMERO.SvcModel.Report;
 using ALMERO.SvcModel.User;
 using MELREVIO.Shared;
-using MELREVIO.Shared.DataAccess;
 using MahApps.Metro.Controls;
 using Report.ReportModels;
 using System;

@@ -1,10 +1,8 @@
 using ALMERO.Common;
 using ALMERO.Common.Report;
-using ALMERO.SvcModel.Dining.Enlist;
 using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.Report;
 using ALMERO.SvcModel.User;
-using MELREVIO.Shared.BaseInterface;
 using MELREVIO.Shared.BaseModel;
 using MahApps.Metro.Controls;
 using Report.ReportModels;

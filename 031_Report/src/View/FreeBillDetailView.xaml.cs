@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
-using ALMERO.SvcModel.Dining.StatementModel;
 
 namespace Report.View
 {

@@ -8,7 +8,6 @@ using ALMERO.Common.Report;
 using MELREVIO.Shared.BaseModel;
 using StockModels;
 using StockModels.ModelSet;
-using StockModels.StockModels;
 using ALMERO.StockManage.Model;
 
 namespace Report.View

@@ -1,5 +1,5 @@
 using ALMERO.Common.Report;
-using ALMERO.Common.User;
+using ALMERO.Common;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Report;
 using ALMERO.SvcModel.User;
@@ -26,7 +26,7 @@ namespace Report.View
 
 		private string SiteName;
 
-		private static string rptName = "MemberConsumeYearRpt.rdlx";
+		private static string rptName = "AR\\MemberConsumeYearRpt.rdlx";
 
 		private ObservableCollection<string> ActiveYears;
 

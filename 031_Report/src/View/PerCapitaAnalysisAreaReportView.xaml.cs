@@ -1,5 +1,5 @@
 using ALMERO.Common.Report;
-using ALMERO.Common.User;
+using ALMERO.Common;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.Report;

@@ -1,7 +1,6 @@
 using ALMERO.Common;
 using ALMERO.Common.Report;
 using ALMERO.Services;
-using ALMERO.SvcModel.Payment;
 using ALMERO.SvcModel.Report;
 using ALMERO.SvcModel.User;
 using MELREVIO.Controls.NotificationShowMessage;

@@ -9,7 +9,6 @@ using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Report;
 using Report.ReportModels;
 using ALMERO.SvcModel.User;
-using CY.Supports;
 
 namespace Report.View
 {

@@ -9,7 +9,6 @@ using MELREVIO.Controls.NotificationShowMessage;
 using MahApps.Metro.Controls;
 using Report.ReportCommon;
 using Report.ReportModels;
-using Report.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -17,9 +16,7 @@ using System.Linq;
 using System.Windows.Controls;
 using ALMERO.Common.Report;
 using GrapeCity.ActiveReports.Document;
-using GrapeCity.ActiveReports.Document.Section;
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.Extensibility.DataSources;
 using System.IO;
 
 namespace Report.View

@@ -1,7 +1,5 @@
 using ALMERO.Common;
-using ALMERO.Common.Enum;
 using ALMERO.Common.Report;
-using ALMERO.Common.User;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Report;
 using ALMERO.SvcModel.User;

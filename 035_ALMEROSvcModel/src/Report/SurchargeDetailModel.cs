@@ -18,8 +18,8 @@ namespace ALMERO.SvcModel.Report
             set { _areaCode = value; RaisePropertyChanged("AreaCode"); }
         }
 
-        private short? _dishFlag;
-        public short? DishFlag
+        private int? _dishFlag;
+        public int? DishFlag
         {
             get { return _dishFlag; }
             set { _dishFlag = value; RaisePropertyChanged("DishFlag"); }

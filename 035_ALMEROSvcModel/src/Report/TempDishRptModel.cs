@@ -11,6 +11,36 @@ namespace ALMERO.SvcModel.Report
     [Serializable]
     public class TempDishRptModel : BaseViewModel
     {
+        private decimal? _amount;
+        /// <summary>
+        /// 数量（031 TempDishRptView 取整后乘单价）
+        /// </summary>
+        public decimal? Amount
+        {
+            get { return _amount; }
+            set { _amount = value; RaisePropertyChanged("Amount"); }
+        }
+
+        private int? _price;
+        /// <summary>
+        /// 单价（分）
+        /// </summary>
+        public int? Price
+        {
+            get { return _price; }
+            set { _price = value; RaisePropertyChanged("Price"); }
+        }
+
+        private int? _money;
+        /// <summary>
+        /// 金额（分，数量×单价）
+        /// </summary>
+        public int? Money
+        {
+            get { return _money; }
+            set { _money = value; RaisePropertyChanged("Money"); }
+        }
+
         private string _dishName;
         public string DishName
         {

@@ -16,7 +16,7 @@ namespace ALMERO.SvcModel.User
         private String _site_code;
         private String _site_name;
         private String _hotel_code;
-        private Nullable<Int16> _state;
+        private Nullable<Int32> _state;
         private String _creater;
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace ALMERO.SvcModel.User
         /// <summary>
         /// 状态
         /// </summary>
-        public Nullable<Int16> State
+        public Nullable<Int32> State
         {
             get { return _state; }
             set { _state = value; RaisePropertyChanged("State"); }

@@ -1,0 +1,23 @@
+// 补写：首次提交缺少参数控件 CheckBox（.xaml 与 .xaml.cs），按调用方（ViewModel/GlobalSettingVM.ConvertTemplate：new ParameterView.CheckBox(item)）
+// 与同目录各参数控件的写法写出：以参数建 CheckBoxVm 作 DataContext。原控件的外观无从得知。
+using ALMERO.SvcModel.Dining;
+using ALMERO.SysConfig.ParameterViewModel;
+using System.Windows.Controls;
+
+namespace ALMERO.SysConfig.ParameterView
+{
+    /// <summary>
+    /// CheckBox.xaml 的交互逻辑
+    /// </summary>
+    public partial class CheckBox : UserControl
+    {
+        private CheckBoxVm _vm;
+
+        public CheckBox(SysParaModel sysPara)
+        {
+            InitializeComponent();
+            _vm = new CheckBoxVm(sysPara);
+            this.DataContext = _vm;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+// 补写：首次提交缺少 UserConnect 的叫醒、记事本与房务员调用，按调用方（040 前台助手 ClockMainVM、ClockServerVM、
+// NoteBookVM、AddNoteBookVM、PhoneMainVM、RoomManagerVM）写出，各自转给 022 已有的 IUClockService、IUNoteBookService、IUOrderService。
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using MELREVIO.Server.Contracts.User;
+using MELREVIO.Server.Models.User;
+using MELREVIO.Server.Models.Utils;
+using MELREVIO.Shared.ServiceInvoke;
+using Model.Common;
+
+namespace MELREVIO.Client.Services.ServiceConnect
+{
+    public partial class UserConnect
+    {
+        #region 叫醒记录
+        public static DataPage<TUClock> SelectClockRecord(TUClock clock, PageUtil pageUtil)
+        {
+            var pageData = CommonServiceInvoke.Invoke<IUClockService, Page<TUClock>>(client => client.SelectClockRecord(clock, pageUtil));
+            return new DataPage<TUClock> { List = new ObservableCollection<TUClock>(pageData.List), PageUtil = pageData.pageUtil };
+        }
+
+        public static bool SaveUClockRecord(TUClock clock)
+        {
+            return CommonServiceInvoke.Invoke<IUClockService, bool>(client => client.SaveUClockRecord(clock));
+        }
+
+        public static bool UpdateUClockRecord(TUClock clock)
+        {
+            return CommonServiceInvoke.Invoke<IUClockService, bool>(client => client.UpdateUClockRecord(clock));
+        }
+        #endregion
+
+        #region 记事本
+        public static DataPage<TUNoteBook> SelectClockRecord(TUNoteBook noteBook, PageUtil pageUtil)
+        {
+            var pageData = CommonServiceInvoke.Invoke<IUNoteBookService, Page<TUNoteBook>>(client => client.SelectNoteBook(noteBook, pageUtil));
+            return new DataPage<TUNoteBook> { List = new ObservableCollection<TUNoteBook>(pageData.List), PageUtil = pageData.pageUtil };
+        }
+
+        public static bool SaveUNoteBook(TUNoteBook noteBook)
+        {
+            return CommonServiceInvoke.Invoke<IUNoteBookService, bool>(client => client.SaveNoteBook(noteBook));
+        }
+
+        public static bool UpdateUNoteBook(TUNoteBook noteBook)
+        {
+            return CommonServiceInvoke.Invoke<IUNoteBookService, bool>(client => client.UpdateNoteBook(noteBook));
+        }
+        #endregion
+
+        /// <summary>设置房务员</summary>
+        public static void SetRoomManager(List<TUOrder> listorder)
+        {
+            CommonServiceInvoke.Invoke<IUOrderService>(client => client.SetRoomManager(listorder));
+        }
+    }
+}

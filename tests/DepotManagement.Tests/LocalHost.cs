@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using System.Threading;
+using Common.Event;
+using MELREVIO.Server.Models.Depot;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.Models.Utils;
+using Xunit;
+
+// 各测试在同一端口开宿主，也共用宿主的静态数据与 CustomShowMessage，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DepotManagement.Tests
+{
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18787 开宿主（basicHttpBinding），DepotHost 承担四个契约</summary>
+    internal sealed class LocalHost : IDisposable
+    {
+        // Mono 的 WCF 按配置里的契约名找类型：Type.GetType 找不到时遍历已载入程序集的全部类型，
+        // 遇到引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集
+        static LocalHost()
+        {
+            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
+                e.Name.StartsWith("MELREVIO.Server.Contracts.") ? typeof(MELREVIO.Server.Contracts.Depot.IWCommodityService).Assembly : null;
+        }
+
+        private readonly ServiceHost host;
+        private readonly EventHandler<EventHandlerArgs> oldShowMessage;
+
+        /// <summary>提示消息（CustomShowMessage.ShowMessage 收到的）</summary>
+        public readonly List<string> Messages = new List<string>();
+
+        public LocalHost()
+        {
+            DepotHost.Reset();
+            host = new ServiceHost(typeof(DepotHost), new Uri("http://127.0.0.1:18787/"));
+            host.AddServiceEndpoint(typeof(ICommodityHost), new BasicHttpBinding(), "IWCommodityService");
+            host.AddServiceEndpoint(typeof(ICategoryHost), new BasicHttpBinding(), "IWCommodityCategoryService");
+            host.AddServiceEndpoint(typeof(ISettlementHost), new BasicHttpBinding(), "IHSettlementService");
+            host.AddServiceEndpoint(typeof(ISysConstantHost), new BasicHttpBinding(), "ISysConstantService");
+            host.Open();
+            oldShowMessage = CustomShowMessage.ShowMessage;
+            CustomShowMessage.ShowMessage = (s, e) => { lock (Messages) Messages.Add(e.Message); };
+        }
+
+        public void Dispose()
+        {
+            CustomShowMessage.ShowMessage = oldShowMessage;
+            host.Close();
+        }
+
+        /// <summary>等后台线程的查询（AsyncLoadData）做完</summary>
+        public static void WaitUntil(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(20);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < until, "timed out");
+                Thread.Sleep(20);
+            }
+        }
+    }
+
+    [ServiceContract(Name = "IWCommodityService")]
+    public interface ICommodityHost
+    {
+        [OperationContract] bool SaveWCommodityBatch(List<TWCommodity> WCommodityList);
+        [OperationContract] bool UpdateTWCommodityBatch(List<TWCommodity> WCommodityList);
+        [OperationContract] int SearchWCommodityExsit(TWCommodity WCommodity);
+        [OperationContract] IList<TWCommodity> SearchWCommodity(TWCommodity WCommodity);
+        [OperationContract] Page<TWCommodity> SearchWCommodityByPage(TWCommodity WCommodity, PageUtil pageUtil);
+    }
+
+    [ServiceContract(Name = "IWCommodityCategoryService")]
+    public interface ICategoryHost
+    {
+        [OperationContract] IList<TWCommodityCategory> SearchWCommodityCategory(TWCommodityCategory WCommodityCategory);
+        [OperationContract] Page<TWCommodityCategory> SearchWCommodityCategoryByPage(TWCommodityCategory WCommodityCategory, PageUtil pageUtil);
+        [OperationContract] bool UpdateWCommodityCategory(TWCommodityCategory WCommodityCategory);
+        [OperationContract] bool SaveWCommodityCategory(TWCommodityCategory WCommodityCategory);
+    }
+
+    [ServiceContract(Name = "IHSettlementService")]
+    public interface ISettlementHost
+    {
+        [OperationContract] List<THSettlement> SearchHSettlement(THSettlement hSettlement);
+    }
+
+    [ServiceContract(Name = "ISysConstantService")]
+    public interface ISysConstantHost
+    {
+        [OperationContract] List<THSysConstant> SearchHSysConstants(THSysConstant hSys);
+    }
+
+    /// <summary>
+    /// 本机宿主：商品类别、销售点按名称查，商品分页回 Page 里的行；记下收到的查询与保存
+    /// </summary>
+    public class DepotHost : ICommodityHost, ICategoryHost, ISettlementHost, ISysConstantHost
+    {
+        public static List<TWCommodityCategory> Categories;
+        public static List<THSettlement> SalePoints;
+        public static List<TWCommodity> Commodities;
+        public static List<string> ExistingNames;
+        public static string FrontDeskSale;
+        public static List<TWCommodity> PageQueries, ExistQueries, GoodsQueries;
+        public static List<List<TWCommodity>> SavedBatches, UpdatedBatches;
+        public static List<TWCommodityCategory> SavedCategories, UpdatedCategories;
+
+        public static void Reset()
+        {
+            Categories = new List<TWCommodityCategory>();
+            SalePoints = new List<THSettlement>();
+            Commodities = new List<TWCommodity>();
+            ExistingNames = new List<string>();
+            FrontDeskSale = "0";
+            PageQueries = new List<TWCommodity>();
+            ExistQueries = new List<TWCommodity>();
+            GoodsQueries = new List<TWCommodity>();
+            SavedBatches = new List<List<TWCommodity>>();
+            UpdatedBatches = new List<List<TWCommodity>>();
+            SavedCategories = new List<TWCommodityCategory>();
+            UpdatedCategories = new List<TWCommodityCategory>();
+        }
+
+        public bool SaveWCommodityBatch(List<TWCommodity> WCommodityList) { SavedBatches.Add(WCommodityList); return true; }
+        public bool UpdateTWCommodityBatch(List<TWCommodity> WCommodityList) { UpdatedBatches.Add(WCommodityList); return true; }
+
+        public int SearchWCommodityExsit(TWCommodity WCommodity)
+        {
+            ExistQueries.Add(WCommodity);
+            return ExistingNames.Count(n => n == WCommodity.CommodityName);
+        }
+
+        public IList<TWCommodity> SearchWCommodity(TWCommodity WCommodity)
+        {
+            GoodsQueries.Add(WCommodity);
+            return Commodities.Where(c => c.CategoryCode == WCommodity.CategoryCode).ToList();
+        }
+
+        public Page<TWCommodity> SearchWCommodityByPage(TWCommodity WCommodity, PageUtil pageUtil)
+        {
+            lock (PageQueries) PageQueries.Add(WCommodity);
+            return new Page<TWCommodity> { List = Commodities, pageUtil = pageUtil };
+        }
+
+        public IList<TWCommodityCategory> SearchWCommodityCategory(TWCommodityCategory WCommodityCategory) =>
+            Categories.Where(c => WCommodityCategory.CategoryName == null || c.CategoryName == WCommodityCategory.CategoryName).ToList();
+
+        public Page<TWCommodityCategory> SearchWCommodityCategoryByPage(TWCommodityCategory WCommodityCategory, PageUtil pageUtil) =>
+            new Page<TWCommodityCategory> { List = Categories, pageUtil = pageUtil };
+
+        public bool UpdateWCommodityCategory(TWCommodityCategory WCommodityCategory) { UpdatedCategories.Add(WCommodityCategory); return true; }
+
+        public bool SaveWCommodityCategory(TWCommodityCategory WCommodityCategory)
+        {
+            SavedCategories.Add(WCommodityCategory);
+            Categories.Add(new TWCommodityCategory { CategoryName = WCommodityCategory.CategoryName, CategoryCode = "NEW" + SavedCategories.Count });
+            return true;
+        }
+
+        public List<THSettlement> SearchHSettlement(THSettlement hSettlement) =>
+            SalePoints.Where(p => hSettlement.Name == null || p.Name == hSettlement.Name).ToList();
+
+        public List<THSysConstant> SearchHSysConstants(THSysConstant hSys) =>
+            new List<THSysConstant> { new THSysConstant { Code = hSys.Code, FirstValue = FrontDeskSale } };
+    }
+}
