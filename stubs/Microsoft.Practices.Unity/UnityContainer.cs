@@ -61,6 +61,14 @@ namespace Microsoft.Practices.Unity
         public IUnityContainer RegisterType(Type from, Type to, string name, LifetimeManager lifetimeManager)
         {
             Unity5.Lifetime.ITypeLifetimeManager lifetime = lifetimeManager == null ? null : lifetimeManager.CreateForType();
+            if (lifetime != null && from != null && to != null && from != to)
+            {
+                // The old container keeps the lifetime on the mapped-to type and name, so RegisterType<object, T>(name,
+                // lifetime) followed by Resolve<T>(name) gives the one instance: register T itself with the lifetime and
+                // map from onto it.
+                _inner.RegisterType(to, to, name, lifetime);
+                lifetime = null;
+            }
             _inner.RegisterType(from, to, name, lifetime);
             return this;
         }
