@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Media;
 using MELREVIO.Shared.BaseModel;
+using Model.HotelModels;
 
 namespace SynthesisReport.ReportModels
 {

@@ -17,7 +17,6 @@ using ALMERO.SvcModel.User;
 using ALMERO.StockManage;
 using MELREVIO.Server.Contracts.Hotel;
 using MELREVIO.Server.Contracts.User;
-using MELREVIO.Server.Models.Corresponding;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel.Hotel;
 using StockContracts.ContractsSet;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ALMERO.Common.Report;
-using MELREVIO.CommonWindows.Method;
 using MELREVIO.Shared.UserCommon;
 using SynthesisReport.ReportCommon;
 using System.Windows;

@@ -1,7 +1,6 @@
 using MELREVIO.Shared.UserCommon;
 using SynthesisReport.ReportModels;
 using SynthesisReport.ServerConnect;
-using SynthesisReport.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Unity;

@@ -2,7 +2,6 @@ using ALMERO.Common.Report;
 using ALMERO.SvcModel.Report;
 using ALMERO.SvcModel.User;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.CommonWindows.Method;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Shared.UserCommon;

@@ -162,7 +162,7 @@ namespace SynthesisReport.View
 
         private object load_data()
         {
-            var ret = SynthesisReportConnect.SelectCustomXfByYear(reportCon);
+            var ret = SynthesisReportConnect.SelectCustomXfByYear(reportCon, 0); // 客户类型 0 单位（1 中介、2 会员）
             return ret;
         }
 
@@ -179,5 +179,21 @@ namespace SynthesisReport.View
             return list;
         }
         #endregion
+    }
+
+    /// <summary>
+    /// 综合的单位消费年报
+    /// </summary>
+    public class UnitConsumeYearComReport : UnitConsumeYearReport
+    {
+        /// <summary>
+        /// Defaults type to 1 so an argument-free construction gives the hotel-wide report.
+        /// </summary>
+        public UnitConsumeYearComReport(int type = 1)
+            : base(type)
+        {
+
+        }
+
     }
 }

@@ -12,8 +12,6 @@ using SynthesisReport.ReportModels;
 using SynthesisReport.ServerConnect;
 using ALMERO.SvcModel.User;
 using MELREVIO.Shared.UserCommon;
-using MELREVIO.CommonWindows.Method;
-using MELREVIO.Controls.ComboBoxEidt;
 
 namespace SynthesisReport.View
 {
@@ -169,21 +167,4 @@ namespace SynthesisReport.View
             report.ExprtOut("单位消费月统计表(消费金额)", _type == 1 ? 1 : 0);
         }
     }
-
-    /// <summary>
-    /// 综合的单位消费月统计表
-    /// </summary>
-    public class UnitConsumeYearComReport : UnitConsumeYearReport
-    {
-        /// <summary>
-        /// Defaults type to 1 so an argument-free construction gives the combined monthly report.
-        /// </summary>
-        public UnitConsumeYearComReport(int type = 1)
-            : base(type)
-        {
-
-        }
-
-    }
-    
 }

@@ -9,7 +9,6 @@ using SynthesisReport.ReportModels;
 using SynthesisReport.ServerConnect;
 using ALMERO.SvcModel.Report;
 using MELREVIO.Shared.UserCommon;
-using MELREVIO.CommonWindows.Method;
 using ALMERO.SvcModel.User;
 using System.Data;
 using MELREVIO.Server.NewModel.Common;

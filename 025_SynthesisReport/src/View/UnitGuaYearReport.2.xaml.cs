@@ -141,7 +141,7 @@ namespace SynthesisReport.View
 
         private object load_data()
         {
-            var ret = SynthesisReportConnect.SelectCustomZfByYear(reportCon);
+            var ret = SynthesisReportConnect.SelectCustomZfByYear(reportCon, 0); // 客户类型 0 单位（1 中介、2 会员）
             return ret;
         }
 
@@ -159,5 +159,21 @@ namespace SynthesisReport.View
             return list;
         }
         #endregion
+    }
+
+    /// <summary>
+    /// 单位挂账年报(综合报表)
+    /// </summary>
+    public class UnitGuaYearComReport : UnitGuaYearReport
+    {
+        /// <summary>
+        /// Defaults type to 1 so an argument-free construction yields the hotel-wide report.
+        /// </summary>
+        public UnitGuaYearComReport(int type = 1)
+            : base(type)
+        {
+
+        }
+
     }
 }

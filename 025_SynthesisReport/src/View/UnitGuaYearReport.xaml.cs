@@ -12,8 +12,6 @@ using SynthesisReport.ReportModels;
 using SynthesisReport.ServerConnect;
 using ALMERO.SvcModel.User;
 using MELREVIO.Shared.UserCommon;
-using MELREVIO.CommonWindows.Method;
-using MELREVIO.Controls.ComboBoxEidt;
 
 namespace SynthesisReport.View
 {
@@ -168,21 +166,5 @@ namespace SynthesisReport.View
             // Export mode follows the view type: 1 for combined, 0 otherwise.
             report.ExprtOut("单位往年对比表", _type == 1 ? 1 : 0);
         }
-    }
-
-    /// <summary>
-    /// 单位往年对比表(综合报表)
-    /// </summary>
-    public class UnitGuaYearComReport : UnitGuaYearReport
-    {
-        /// <summary>
-        /// Defaults type to 1 so an argument-free construction yields the combined report.
-        /// </summary>
-        public UnitGuaYearComReport(int type = 1)
-            : base(type)
-        {
-
-        }
-
     }
 }

@@ -1,0 +1,136 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using System.ServiceModel.Description;
+using ALMERO.SvcModel.Marketing;
+using ALMERO.SvcModel.PageSplit;
+using ALMERO.SvcModel.Report;
+using SynthesisReport.ServerConnect;
+using Xunit;
+
+// 各测试共用同一端口的宿主与静态的查询记录，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SynthesisReport.Tests
+{
+    /// <summary>本机宿主上的 IHBusinessService（契约名同客户端契约），只实现取有数据的年份</summary>
+    [ServiceContract(Name = "IHBusinessService")]
+    public interface IBusinessHost
+    {
+        [OperationContract]
+        IList<Hashtable> SelectAllYear();
+    }
+
+    /// <summary>本机宿主上的 IMemberService，只实现会员卡支付明细</summary>
+    [ServiceContract(Name = "IMemberService")]
+    public interface IMemberHost
+    {
+        [OperationContract]
+        List<MemberCardPayModel> SelectMemberCardPayDetail(MemberCardPayModel tUMember);
+    }
+
+    /// <summary>本机宿主上的 IMCouponManagementService，只实现优惠券汇总分页查询</summary>
+    [ServiceContract(Name = "IMCouponManagementService")]
+    public interface ICouponHost
+    {
+        [OperationContract]
+        Page<YMCouponSummaryVM> SearchCouponSummaryForPage(YMCouponSummaryVM model, PageUtil pageUtil);
+    }
+
+    /// <summary>三个契约开在同一宿主上，记下收到的查询条件</summary>
+    public class SynthesisHost : IBusinessHost, IMemberHost, ICouponHost
+    {
+        public static MemberCardPayModel LastCardPayQuery;
+
+        public IList<Hashtable> SelectAllYear()
+        {
+            // 服务端每行一张表；只有键 "years" 的值是年份
+            return new List<Hashtable>
+            {
+                new Hashtable { { "years", 2023 } },
+                new Hashtable { { "Years", 2022 }, { "count", 5 } },
+                new Hashtable { { "years", "2021" } }
+            };
+        }
+
+        public List<MemberCardPayModel> SelectMemberCardPayDetail(MemberCardPayModel tUMember)
+        {
+            LastCardPayQuery = tUMember;
+            return new List<MemberCardPayModel> { new MemberCardPayModel { ArchivesNo = "M01" } };
+        }
+
+        public Page<YMCouponSummaryVM> SearchCouponSummaryForPage(YMCouponSummaryVM model, PageUtil pageUtil)
+        {
+            return new Page<YMCouponSummaryVM>
+            {
+                List = new List<YMCouponSummaryVM> { new YMCouponSummaryVM { CouponName = model.HotelCode + "-券", SendCount = 3 } },
+                pageUtil = pageUtil
+            };
+        }
+    }
+
+    /// <summary>SynthesisReportConnect：各报表取数时对服务结果的整理</summary>
+    public class SynthesisReportConnectTests
+    {
+        static SynthesisReportConnectTests()
+        {
+            // Mono 按配置里的契约名找类型时，先 Type.GetType，找不到再遍历已载入程序集的全部类型；
+            // 引用 WPF 的程序集在 Mono 下列不全类型，故先经 TypeResolve 指到契约所在的程序集
+            AppDomain.CurrentDomain.TypeResolve += (sender, args) =>
+            {
+                var contracts = typeof(CY.Contracts.Member.IMemberService).Assembly;
+                return contracts.GetType(args.Name) != null ? contracts : null;
+            };
+        }
+
+        private static ServiceHost Open()
+        {
+            var host = new ServiceHost(typeof(SynthesisHost), new Uri("http://127.0.0.1:18825/"));
+            host.AddServiceEndpoint(typeof(IBusinessHost), new BasicHttpBinding(), "IHBusinessService");
+            host.AddServiceEndpoint(typeof(IMemberHost), new BasicHttpBinding(), "IMemberService");
+            host.AddServiceEndpoint(typeof(ICouponHost), new BasicHttpBinding(), "IMCouponManagementService");
+            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
+            host.Open();
+            return host;
+        }
+
+        [Fact]
+        public void SelectAllYear_KeepsOnlyTheYearsEntries()
+        {
+            using (Open())
+            {
+                // 年报的年份下拉由它来：键名区分大小写，别的键不算
+                Assert.Equal(new[] { "2023", "2021" }, SynthesisReportConnect.SelectAllYear().ToArray());
+            }
+        }
+
+        [Fact]
+        public void SelectMemberCardPayDetail_MarksTheQueryAsFromTheReport()
+        {
+            using (Open())
+            {
+                var query = new MemberCardPayModel { IsReport = false };
+                var rows = SynthesisReportConnect.SelectMemberCardPayDetail(query);
+
+                Assert.True(SynthesisHost.LastCardPayQuery.IsReport);
+                Assert.True(query.IsReport);
+                Assert.Equal("M01", rows.Single().ArchivesNo);
+            }
+        }
+
+        [Fact]
+        public void SearchCouponSummaryForPage_WithoutPaging_ReturnsAllRows()
+        {
+            using (Open())
+            {
+                // 优惠券汇总报表不分页（传 null），取回的行照样交给报表
+                var page = SynthesisReportConnect.SearchCouponSummaryForPage(new YMCouponSummaryVM { HotelCode = "H01" }, null);
+
+                Assert.Equal("H01-券", page.List.Single().CouponName);
+                Assert.Null(page.pageUtil);
+            }
+        }
+    }
+}
