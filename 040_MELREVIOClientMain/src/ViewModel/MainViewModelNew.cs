@@ -157,6 +157,8 @@ namespace MELREVIO.Client.Main.ViewModel
             _container.RegisterType<object, CheckInStandard.ViewModel.AddHourVm>("AddHourVm", new ContainerControlledLifetimeManager());
             //新增客户类型
             _container.RegisterType<object, UserManager.ViewModel.AddMemberTypeViewModel>("AddMemberTypeViewModel", new ContainerControlledLifetimeManager());
+            //客户类型房价（MemberTypeViewModel 与房价窗体的区域按名取同一个）
+            _container.RegisterType<object, UserManager.ViewModel.RoomPriceViewModel>("RoomPriceViewModel", new ContainerControlledLifetimeManager());
             //新增到账方式
             _container.RegisterType<object, Backstage.ViewModel.AddPayMethodViewModel>("AddPayMethodViewModel", new ContainerControlledLifetimeManager());
             // Each ContainerControlledLifetimeManager makes its named object a singleton in the

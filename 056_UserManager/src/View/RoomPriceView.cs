@@ -20,7 +20,7 @@ namespace UserManager.View
             rvm = this.DataContext as RoomPriceViewModel;
         }
 
-        private void DataGrid_LoadingRow(object sender, Microsoft.Windows.Controls.DataGridRowEventArgs e)
+        private void DataGrid_LoadingRow(object sender, System.Windows.Controls.DataGridRowEventArgs e)
         {
             // GetIndex is zero-based, so row headers start at 1.
             e.Row.Header = e.Row.GetIndex() + 1;

@@ -9,15 +9,12 @@ namespace UserManager.ViewModel
     using MELREVIO.Server.Models.Market;
     using MELREVIO.Server.Models.Room;
     using MELREVIO.Server.Models.User;
-    using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Prism.Logging;
     using Microsoft.Practices.Prism.Regions;
     using Microsoft.Practices.Unity;
     using Common;
     using Common.Event;
     using System;
     using System.Windows;
-    using Common.CommonUC;
     using System.Collections.ObjectModel;
     using Model;
     using Model.RoomModels;

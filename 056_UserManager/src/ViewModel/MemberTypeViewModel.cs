@@ -14,8 +14,6 @@ using Common;
 using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using Common.Event;
-using ALMERO.Interface;
-using ALMERO.Interface.Adapter;
 using Microsoft.Practices.Prism.Commands;
 using Common.ShowWindow;
 using MELREVIO.Server.Models.Hotel;

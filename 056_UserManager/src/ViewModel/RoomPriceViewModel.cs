@@ -8,8 +8,6 @@ using Common;
 using Common.Event;
 using Model.RoomModels;
 using System.Collections.ObjectModel;
-using ALMERO.Interface;
-using ALMERO.Interface.Adapter;
 using Microsoft.Practices.Prism.Commands;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;

@@ -90,6 +90,10 @@ namespace Microsoft.Practices.Prism.Regions
             var element = host as FrameworkElement;
             if (element != null) element.Loaded -= OnHostLoaded;
             manager.AddRegion((Region)host.GetValue(RegionObjectProperty));
+            // 对话框关闭时注销其中的区域，再次打开时才能重新登记同名区域
+            var window = Window.GetWindow(host);
+            if (window != null && Application.Current != null && !ReferenceEquals(Application.Current.MainWindow, window))
+                window.Closed += (s, e) => manager.RemoveRegionsInside(window);
         }
 
         internal void RegisterViewWithRegion(string regionName, Func<object> getContentDelegate)
@@ -216,6 +220,10 @@ namespace Microsoft.Practices.Prism.Regions
             if (parent == null && (element is Visual || element is Visual3D)) parent = VisualTreeHelper.GetParent(element);
             var frameworkElement = element as FrameworkElement;
             if (parent == null && frameworkElement != null) parent = frameworkElement.TemplatedParent;
+            // 对话框窗口没有父元素：往上接它的 Owner，没有 Owner 就接主窗口，对话框里的区域由此找到区域管理器
+            var window = element as Window;
+            if (parent == null && window != null)
+                parent = window.Owner ?? (Application.Current != null && !ReferenceEquals(Application.Current.MainWindow, window) ? Application.Current.MainWindow : null);
             return parent;
         }
 

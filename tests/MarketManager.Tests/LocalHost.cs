@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using Common.Event;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.Models.Market;
+using MELREVIO.Server.Models.Member;
+using MELREVIO.Server.Models.User;
+using Xunit;
+
+// 各测试在同一端口开宿主，也共用宿主的静态数据、登录用户与 CustomShowMessage，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MarketManager.Tests
+{
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18810 开宿主（basicHttpBinding），RuleHost 承担四个契约</summary>
+    internal sealed class LocalHost : IDisposable
+    {
+        // Mono 的 WCF 按配置里的契约名找类型：Type.GetType 找不到时遍历已载入程序集的全部类型，
+        // 遇到引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集
+        static LocalHost()
+        {
+            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
+                e.Name.StartsWith("MELREVIO.Server.Contracts.") ? typeof(MELREVIO.Server.Contracts.Hotel.IHotelService).Assembly : null;
+        }
+
+        private readonly ServiceHost host;
+        private readonly EventHandler<EventHandlerArgs> oldShowMessage;
+
+        /// <summary>提示消息（CustomShowMessage.ShowMessage 收到的）</summary>
+        public readonly List<string> Messages = new List<string>();
+
+        public LocalHost()
+        {
+            RuleHost.Reset();
+            host = new ServiceHost(typeof(RuleHost), new Uri("http://127.0.0.1:18810/"));
+            host.AddServiceEndpoint(typeof(IActivitiesHost), new BasicHttpBinding(), "ITMActivitiesService");
+            host.AddServiceEndpoint(typeof(IHotelHost), new BasicHttpBinding(), "IHotelService");
+            host.AddServiceEndpoint(typeof(IMemberTypeHost), new BasicHttpBinding(), "IUMemberTypeService");
+            host.AddServiceEndpoint(typeof(IAccruleHost), new BasicHttpBinding(), "IMAccruleService");
+            host.Open();
+            oldShowMessage = CustomShowMessage.ShowMessage;
+            CustomShowMessage.ShowMessage = (s, e) => Messages.Add(e.Message);
+        }
+
+        public void Dispose()
+        {
+            CustomShowMessage.ShowMessage = oldShowMessage;
+            host.Close();
+        }
+    }
+
+    [ServiceContract(Name = "ITMActivitiesService")]
+    public interface IActivitiesHost
+    {
+        [OperationContract] IList<Hashtable> QueryTMPointAccrule(TMActivities mTMActivities);
+        [OperationContract] string SavePointActivivies(TMAccrule mTMAccrule, TMActivities mTMActivities);
+    }
+
+    [ServiceContract(Name = "IHotelService")]
+    public interface IHotelHost
+    {
+        [OperationContract] List<THHotel> SearchHHotel_qly(THHotel hHotel);
+        [OperationContract] string GetCustomizedConfig(string CustomNode);
+    }
+
+    [ServiceContract(Name = "IUMemberTypeService")]
+    public interface IMemberTypeHost
+    {
+        [OperationContract] List<TUMemberType> SearchUMemberType(TUMemberType uMemberType);
+    }
+
+    [ServiceContract(Name = "IMAccruleService")]
+    public interface IAccruleHost
+    {
+        [OperationContract] List<TMAccrule> SearchMAccrule(TMAccrule mAccrule);
+        [OperationContract] string UpdateorAddMAccrule(TMAccrule mAccrule);
+    }
+
+    /// <summary>
+    /// 本机宿主：积分规则行（服务端的 Hashtable 行）、酒店、会员类型（按 Id 查）、提成方式；
+    /// 记下收到的查询与保存，保存按序回预设的结果
+    /// </summary>
+    public class RuleHost : IActivitiesHost, IHotelHost, IMemberTypeHost, IAccruleHost
+    {
+        public static List<Hashtable> PointRules;
+        public static List<THHotel> Hotels;
+        public static List<TUMemberType> MemberTypes;
+        public static List<TMAccrule> Accrules;
+        public static Dictionary<string, string> Config;
+        public static Queue<string> Replies;
+        public static List<TMActivities> RuleQueries;
+        public static List<Tuple<TMAccrule, TMActivities>> SavedRules;
+        public static List<TMAccrule> SavedAccrules;
+
+        public static void Reset()
+        {
+            PointRules = new List<Hashtable>();
+            Hotels = new List<THHotel>();
+            MemberTypes = new List<TUMemberType>();
+            Accrules = new List<TMAccrule>();
+            Config = new Dictionary<string, string>();
+            Replies = new Queue<string>();
+            RuleQueries = new List<TMActivities>();
+            SavedRules = new List<Tuple<TMAccrule, TMActivities>>();
+            SavedAccrules = new List<TMAccrule>();
+        }
+
+        public IList<Hashtable> QueryTMPointAccrule(TMActivities mTMActivities)
+        {
+            RuleQueries.Add(mTMActivities);
+            return PointRules;
+        }
+
+        public string SavePointActivivies(TMAccrule mTMAccrule, TMActivities mTMActivities)
+        {
+            SavedRules.Add(Tuple.Create(mTMAccrule, mTMActivities));
+            return Replies.Dequeue();
+        }
+
+        public List<THHotel> SearchHHotel_qly(THHotel hHotel) => Hotels;
+
+        public string GetCustomizedConfig(string CustomNode) => Config.TryGetValue(CustomNode, out var v) ? v : null;
+
+        public List<TUMemberType> SearchUMemberType(TUMemberType uMemberType) =>
+            MemberTypes.Where(t => uMemberType.Id == null || t.Id == uMemberType.Id).ToList();
+
+        public List<TMAccrule> SearchMAccrule(TMAccrule mAccrule) => Accrules;
+
+        public string UpdateorAddMAccrule(TMAccrule mAccrule)
+        {
+            SavedAccrules.Add(mAccrule);
+            return Replies.Dequeue();
+        }
+    }
+}
