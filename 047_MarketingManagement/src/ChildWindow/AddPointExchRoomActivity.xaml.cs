@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using MELREVIO.Server.NewModel.ModelDTO;
 using MarketingManagement.ViewModel;
 using MarketingManagement.MarketingModel;
 using GalaSoft.MvvmLight.Messaging;

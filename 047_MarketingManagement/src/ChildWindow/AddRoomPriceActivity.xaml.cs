@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using MELREVIO.Server.NewModel.ModelDTO;
 using MarketingManagement.ViewModel;
 using MarketingManagement.MarketingModel;
 using GalaSoft.MvvmLight.Messaging;

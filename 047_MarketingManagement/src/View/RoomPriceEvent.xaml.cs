@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MarketingManagement.ViewModel;
-using JTEntity.CustView;
-using Common.Function;
 
 namespace MarketingManagement.View
 {

@@ -6,6 +6,7 @@ using Common.ViewModelBase;
 using Common.Event;
 using MarketingManagement.MarketingModel;
 using MELREVIO.Server.NewModel.Hotel;
+using MELREVIO.Server.NewModel.Sms;
 using MELREVIO.Server.Models.Room;
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Models.User;

@@ -7,6 +7,7 @@ namespace MarketingManagement.ViewModel
     using System.Linq;
     using GalaSoft.MvvmLight.Messaging;
     using MELREVIO.Server.NewModel.Hotel;
+    using MELREVIO.Server.NewModel.Sms;
     using MELREVIO.Server.Models.Room;
     using System.Windows;
     using MELREVIO.Server.Models.User;
@@ -485,11 +486,11 @@ namespace MarketingManagement.ViewModel
         /// <summary>
         /// 保存
         /// </summary>
-        public DelegateCommand SaveCommand
+        public Microsoft.Practices.Prism.Commands.DelegateCommand SaveCommand
         {
             get
             {
-                return new DelegateCommand(new Action(ExecSave), new Func<bool>(CanExecSave));
+                return new Microsoft.Practices.Prism.Commands.DelegateCommand(new Action(ExecSave), new Func<bool>(CanExecSave));
             }
         }
         private void ExecSave()
@@ -730,11 +731,11 @@ namespace MarketingManagement.ViewModel
 #endregion
 
 #region 取消
-        public DelegateCommand CancelCommand
+        public Microsoft.Practices.Prism.Commands.DelegateCommand CancelCommand
         {
             get
             {
-                return new DelegateCommand(new Action(ExecCancel), new Func<bool>(CanExecCancel));
+                return new Microsoft.Practices.Prism.Commands.DelegateCommand(new Action(ExecCancel), new Func<bool>(CanExecCancel));
             }
         }
         private void ExecCancel()
@@ -772,11 +773,11 @@ namespace MarketingManagement.ViewModel
 #endregion
 
 #region 选择活动对象
-        public DelegateCommand SelectEventTargetCommand
+        public Microsoft.Practices.Prism.Commands.DelegateCommand SelectEventTargetCommand
         {
             get
             {
-                return new DelegateCommand(new Action(ExecSelectEventTarget), new Func<bool>(CanExecSelectEventTarget));
+                return new Microsoft.Practices.Prism.Commands.DelegateCommand(new Action(ExecSelectEventTarget), new Func<bool>(CanExecSelectEventTarget));
             }
         }
 
@@ -802,11 +803,11 @@ namespace MarketingManagement.ViewModel
 #endregion
 
 #region 选择活动客户
-        public DelegateCommand SelectCustomerCommand
+        public Microsoft.Practices.Prism.Commands.DelegateCommand SelectCustomerCommand
         {
             get
             {
-                return new DelegateCommand(new Action(ExecSelectCustomer), new Func<bool>(CanExecSelectCustomer));
+                return new Microsoft.Practices.Prism.Commands.DelegateCommand(new Action(ExecSelectCustomer), new Func<bool>(CanExecSelectCustomer));
             }
         }
 

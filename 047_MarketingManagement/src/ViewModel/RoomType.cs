@@ -3,7 +3,6 @@ using Common.ViewModelBase;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.NewModel.Hotel.New;
 
 namespace MarketingManagement.ViewModel
 {
