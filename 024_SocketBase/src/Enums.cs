@@ -49,7 +49,13 @@ namespace SocketBase
             YdNotice = 2, 
 			EmNotice = 3, 
 			ROOM_CTRL = 4,
-            TV_MSG = 5 
+            TV_MSG = 5,
+            // 补写：首次提交缺少以下成员，按调用方（027 BottomMsgBarQTVM：客人结账提醒、包厢到时提醒的主类型）写出；
+            // 服务端的编号无从得知，6 是推定（接在已用的 1-5 之后）
+            /// <summary>
+            /// 常规（餐饮提醒）
+            /// </summary>
+            Routine = 6
         }
         /// <summary>
         /// Numbers are grouped by area (room 1-5, booking 11-14, alerts 21-25); they travel as
@@ -119,7 +125,13 @@ namespace SocketBase
             /// <summary>
             /// 删除行李寄存（041 Msg2Client 按此转发；取提醒段下一个空号）
             /// </summary>
-            DeleteBaggageCheck = 26
+            DeleteBaggageCheck = 26,
+            // 补写：首次提交缺少以下成员，按调用方（027 BottomMsgBarQTVM）写出；服务端的编号无从得知，28 是推定
+            // （提醒段 21-26 已用，27 已由 027 的 TableMsgTypeSecond.BPTableSetOnMsg 占用）
+            /// <summary>
+            /// 客人结账提醒
+            /// </summary>
+            CheckoutReminding = 28
         }
 
 		public enum BizMsgType

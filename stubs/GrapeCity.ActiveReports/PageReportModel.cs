@@ -1,7 +1,7 @@
 // Stand-in for GrapeCity ActiveReports' PageReportModel (the object model of an .rdlx report), written
 // from this project's callers: Report.ReportParameters[i].Name / .DefaultValue.Values (Clear, Add),
 // the page size and margins (Length), Body.ReportItems with a Table's TableColumns and
-// Details.TableRows whose Visibility.Hidden is set. Every object reads and writes the report's XML
+// Details.TableRows whose Visibility.Hidden is set, Header rows whose cells' text boxes name the columns. Every object reads and writes the report's XML
 // directly, so PageReport.Save keeps the changes.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -254,7 +254,8 @@ namespace GrapeCity.ActiveReports.PageReportModel
 
         internal static ReportItem Create(XElement element)
         {
-            return element.Name.LocalName == "Table" ? new Table(element) : new ReportItem(element);
+            if (element.Name.LocalName == "Table") return new Table(element);
+            return element.Name.LocalName == "Textbox" ? new TextBox(element) : new ReportItem(element);
         }
     }
 
@@ -265,9 +266,13 @@ namespace GrapeCity.ActiveReports.PageReportModel
             TableColumns = new TableColumnCollection(
                 Rdl.Children(Rdl.Child(element, "TableColumns"), "TableColumn").Select(x => new TableColumn(x)).ToList());
             Details = new TableDetails(Rdl.Child(element, "Details"));
+            Header = new TableDetails(Rdl.Child(element, "Header"));
         }
 
         public TableColumnCollection TableColumns { get; private set; }
+
+        /// <summary>The header rows (same shape as Details: TableRows with their cells).</summary>
+        public TableDetails Header { get; private set; }
 
         public TableDetails Details { get; private set; }
     }
@@ -318,9 +323,39 @@ namespace GrapeCity.ActiveReports.PageReportModel
         {
             Element = element;
             Visibility = new ItemVisibility(element);
+            TableCells = Rdl.Children(Rdl.Child(element, "TableCells"), "TableCell").Select(x => new TableCell(x)).ToList();
         }
 
         public ItemVisibility Visibility { get; private set; }
+
+        public IList<TableCell> TableCells { get; private set; }
+    }
+
+    public class TableCell
+    {
+        internal TableCell(XElement element)
+        {
+            ReportItems = new ReportItemCollection(Rdl.Child(element, "ReportItems"));
+        }
+
+        public ReportItemCollection ReportItems { get; private set; }
+    }
+
+    /// <summary>A text box; Value is its text or expression.</summary>
+    public class TextBox : ReportItem
+    {
+        internal TextBox(XElement element) : base(element)
+        {
+        }
+
+        public ExpressionInfo Value
+        {
+            get
+            {
+                var text = Rdl.Text(Element, "Value");
+                return text == null ? null : (ExpressionInfo)text;
+            }
+        }
     }
 
     /// <summary>

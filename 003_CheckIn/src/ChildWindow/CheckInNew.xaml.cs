@@ -7,7 +7,6 @@ using System.Windows.Input;
 using Common;
 using Telerik.Windows.Controls;
 using Common.ShowWindow;
-using MELREVIO.MemberManagement.SelectWindow;
 using CheckIn.ViewModel;
 using System.Text.RegularExpressions;
 using MELREVIO.Server.Models.User;
@@ -15,7 +14,6 @@ using Telerik.Windows.Controls.GridView;
 using Model.UserModels;
 using GalaSoft.MvvmLight.Messaging;
 using Common.Control;
-using CheckIn.Window;
 
 namespace CheckIn.ChildWindow
 {

@@ -20,7 +20,7 @@ namespace CheckIn.ChildWindow
 
     public partial class PayDepositCheckinWindow : RadWindow
     {
-        private PayDepositCheckinVm _vm;
+        private Reception.ViewModel.PayDepositVm _vm;
         private Model.UserModels.GuestState guestState;
         private string flag = "";
         /// <summary>
@@ -34,7 +34,7 @@ namespace CheckIn.ChildWindow
             MouseLeftButtonDown += RadWindow_MouseLeftButtonDown;
             KeyDown += Window_KeyDown;
             Owner = Application.Current.MainWindow;
-            _vm = new PayDepositCheckinVm(accountsorder, accountslist, prolong);
+            _vm = new Reception.ViewModel.PayDepositVm(accountsorder, accountslist, prolong);
             DataContext = _vm;
             // The view model closes this window after a scanned-code payment by sending the string
             // "AliOrWXinClose".

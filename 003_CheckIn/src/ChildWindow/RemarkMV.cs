@@ -1,8 +1,6 @@
-using Common.Helpers;
 using Common.ViewModelBase;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
-using Common.Event.CustomShowMessage;
 using CheckIn.ChildWindow;
 
 namespace CheckIn.ChildWindow

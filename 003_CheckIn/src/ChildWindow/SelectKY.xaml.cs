@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
 using Common;
 using Common.Control;
-using Common.Event.CustomShowMessage;
 using Model.UserModels;
 
 namespace CheckIn.ChildWindow

@@ -8,7 +8,6 @@ using CheckIn.ViewModel;
 using Telerik.Windows.Controls;
 using Common;
 using Common.Control;
-using Common.Event.CustomShowMessage;
 using MELREVIO.Server.Models.Room;
 using Telerik.Windows.Data;
 

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
 using CheckIn.ViewModel;
 using Model.UserModels;
-using Common.Event.CustomShowMessage;
 using MELREVIO.Server.Models.Hotel;
 using System.Collections.ObjectModel;
 

@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
 using CheckIn.ViewModel;
 using Model.UserModels;
-using Common.Event.CustomShowMessage;
 using MELREVIO.Server.Models.Room;
 using Common.ViewModelBase;
 

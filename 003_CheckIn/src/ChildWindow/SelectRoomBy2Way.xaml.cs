@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
 using CheckIn.ViewModel;
 using Model.UserModels;
-using Common.Event.CustomShowMessage;
+using Common.Event;
 
 namespace CheckIn.ChildWindow
 {

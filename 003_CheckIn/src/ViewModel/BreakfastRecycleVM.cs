@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows;
 using System.Windows.Input;
 using Common.Command;
-using Common.Util;
 using Common.ViewModelBase;
 using Common;
 using Common.Event;

@@ -1,8 +1,6 @@
 using Common.Command;
-using Customization.ConstantsMethod;
 using GalaSoft.MvvmLight.Messaging;
 using Model.HotelModels;
-using Model.MemberManagement;
 using Model.UserModels;
 using Common.ViewModelBase;
 using System;
@@ -16,11 +14,10 @@ using MELREVIO.Client.Services.ServiceConnect;
 using PrintDocument;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using Common;
-using Common.Event.CustomShowMessage;
+using Common.Event;
 using MELREVIO.Server.NewModel.User;
 using Reception.AccountsProcessView;
 using Model;
-using Model.UserModel;
 using log4net;
 using System.Text.RegularExpressions;
 

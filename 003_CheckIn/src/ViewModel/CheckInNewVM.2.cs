@@ -6,17 +6,15 @@ using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewModel.Other;
 using Model.UserModels;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using ServiceConnect = MELREVIO.Client.Services.ServiceConnect;
 
 namespace CheckIn.ViewModel
 {
-    public partial class CheckInNewVM : ViewModelBase.BaseViewModel
+    public partial class CheckInNewVM : Common.ViewModelBase.BaseViewModel
     {
         /// <summary>
         /// 根据客户信息重设GuestSource
@@ -169,7 +167,7 @@ namespace CheckIn.ViewModel
                 var hotelcode = "";
                 var selectPriceStandard = RoomPriceCode.SelectedRoomPriceCode.PriceStandard;
                 var pmsType = CheckInType.ToString();
-                List<THStandard> standardarr = ServiceConnect.HotelConnect.GetThStandardNew(hotelcode, selectPriceStandard, pmsType);
+                List<THStandard> standardarr = ServiceConnect.HotelConnect.GetThStandardNew(hotelcode, selectPriceStandard, pmsType, DateTime.Now);
                 
                 CheckInStandardList.Clear();
                 //填充价格代码

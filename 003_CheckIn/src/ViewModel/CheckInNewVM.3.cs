@@ -9,44 +9,23 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using Common;
 using Common.Event;
-using Common.LogManager;
 using Common.InterfaceFile;
 using Common.InterfaceFile.ID;
-using Common.IView;
-using Common.UserControls;
 using Common.CommBusiness;
-using CheckIn.Views;
 using GalaSoft.MvvmLight.Command;
-using Guest.ViewModel;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using Microsoft.Practices.Prism.Commands;
 using Model.Common;
-using Model.ConParaSet;
-using Model.CustomerModels;
 using Model.UserModels;
-using Reception.Views;
-using PrintDocument.Views;
-using Customization.Views.CommUserControl;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using Common.ViewModelBase;
-using Guest.Service;
 using Common.Control;
-using Common.Utility;
-using Common.CommUserControls;
-using MELREVIO.Server.NewModel.Receipt.Result.Main;
-using GuestModel;
-using GuestModel.MemberModel;
-using GuestModel.PreCheckIn;
-using MELREVIO.MemberManagement.Model;
-using GuestModel.PreCheckIn.Result.Misc.VipRoomSign;
-using Reception.Views.Sub;
-using Common.CommDataProvider;
 using MELREVIO.Server.Common;
+using Constants = Common.Constants;
 using ALMERO.SvcModel;
-using ALMERO.SvcModel.Security.DESEncrypt;
 using System.Data;
 using MELREVIO.Server.Models;
 using MELREVIO.Shared.Utils;
@@ -208,7 +187,7 @@ namespace CheckIn.ViewModel
                     }
                     // The card number is used only when the reader reports "Success"; any other
                     // message leaves the screen unchanged and the next tick tries again.
-                    string cardNo = Common.InterfaceFile.Mcard.McardInterface.ReadCard(ref errmsg);
+                    string cardNo = Common.InterfaceFile.Mcard.McardInterface.ReadCard(out errmsg);
                     if (errmsg.Equals("Success"))
                     {
                         ObservableCollection<TUMember> model = ServiceConnect.UserConnect.SearchUMember(new TUMember { CardNo = cardNo });
@@ -293,7 +272,7 @@ namespace CheckIn.ViewModel
                 // The mobile is captured before the card read replaces guest fields, so the later
                 // accurate search still receives the number the desk had entered.
                 string u_tell = MainGuest.Mobile; //保存身份证替换前的手机号码以用
-                TUGuest getguest = IdInterface.ReadCard(ref errmsg);
+                TUGuest getguest = IdInterface.ReadCard(out errmsg);
                 if (getguest != null)
                 {
                     // A sex of 0 from the card reader is stored as 2, which the rest of the screen

@@ -6,28 +6,19 @@ using System.Windows;
 using System.Windows.Controls;
 using Common;
 using Common.CommonView;
-using Common.CYTConvert;
 using Common.Event;
-using Common.Event.EventAggregator;
 using Common.InterfaceFile.ID;
-using Common.ModelCodeHelper;
-using Common.Resources;
 using Common.ShowWindow;
-using Common.Utility.IService;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
-using MELREVIO.MemberManagement.WPFTextbox;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Sales;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewCommon.ApiPolice.JiangXi;
 using MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Model;
 using MELREVIO.Server.NewModel.ApiPolice;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Shared.Resources.TextResources;
 using MELREVIO.Shared.UserCommon;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.Events;
 using Model;
 using Model.Common;
 using Model.HotelModels;
@@ -646,7 +637,7 @@ namespace CheckIn.ViewModel
                                         CheckInCustomer checkInCustomer = new CheckInCustomer
                                         {
                                             CustomerCode = getmem.MemberCode,
-                                            CustomerName = tuGuest.Name,
+                                            CustormerName = tuGuest.Name,
                                             CustomerType = "1",
                                             ArchivesNo = (int)getarchiveid[0],
                                             MemberType = getmem.MemberType,
@@ -666,12 +657,12 @@ namespace CheckIn.ViewModel
                     if (!string.IsNullOrEmpty(_dllName))
                     {
                         string TEXT = null;
-                        var getguest = IdInterface.ReadCard(ref TEXT);//读取身份证的代码
+                        var getguest = IdInterface.ReadCard(out TEXT);//读取身份证的代码
                         // A non-empty TEXT is an error message from the reader; it is shown, yet
                         // the returned guest is still read just after.
                         if (!string.IsNullOrEmpty(TEXT))//是异常信息
                         {
-                            UMessageBox.Show(TEXT);//如果是异常信息直接弹出来
+                            UMessageBox.Show(Constants.TOOLTIPTITLE, TEXT);//如果是异常信息直接弹出来
                         }
                         var u_tell = MainGuest.Mobile;
                         if (getguest.CertNo != null)

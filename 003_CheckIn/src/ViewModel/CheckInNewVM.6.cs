@@ -9,18 +9,17 @@ using CheckIn.ChildWindow;
 using Microsoft.Practices.Prism.Commands;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Common;
+using Constants = Common.Constants;
 using MELREVIO.Server.Models.Response;
 using MELREVIO.Server.Models.User;
 using System.Windows;
 using Common.Event;
 using Model.UserModels;
 using MELREVIO.Shared.Utils;
-using Common.ModifyRoomStatus;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using GalaSoft.MvvmLight.Messaging;
 using PrintDocument;
-using MELREVIO.MemberManagement.Model;
 
 namespace CheckIn.ViewModel
 {

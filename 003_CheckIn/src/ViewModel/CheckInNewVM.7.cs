@@ -11,29 +11,19 @@ using Model.UserModels;
 using PrintDocument;
 
 using Telerik.Windows.Controls;
-using MELREVIO.Server.Models.Button;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.SysMan;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Response;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using System.Linq;
-using Microsoft.Practices.Prism.Events;
 
 using Common.ShowWindow;
 using Common.Event;
 using PrintDocument.DocumentRenderer;
-using Customization.ELRAVIK.Imp;
 using GuestInformation;
-using ALMERO.SvcModel.Api;
-using Reception.CaptainModule;
-using ALMERO.SvcModel.Api.Response;
-using Client.RegCard;
-using ALMERO.SvcModel.Api.Request;
-using Server.Common;
-using Reception.Enum;
+using Customization.FSDL.Imp;
 
 namespace CheckIn.ViewModel
 {
@@ -415,7 +405,7 @@ namespace CheckIn.ViewModel
                 {
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
-                        DoorLockProcess.ShowDoorLockUI(doorLockInfoList, CardType.NormalCard);
+                        DoorLockProcess.ShowDoorLockUI(doorLockInfoList, 0);//0：发卡（普通卡）
                     }));
                 }
             }

@@ -6,7 +6,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Practices.Prism.Commands;
 using System.ComponentModel;
 using System.Linq;
-using Model.CodeModel;
 using Model.UserModels;
 using Common;
 using Common.ViewModelBase;
@@ -14,26 +13,16 @@ using log4net;
 using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Hotel;
-using Common.Dialog;
 using Telerik.Windows.Data;
-using MELREVIO.HotelDialogService;
-using Common.Events;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.NewModel.Model.Hotel;
 using Common.Utils;
 using Model;
 using System.Windows.Media.Imaging;
-using Common.Readers;
 using System.Collections.ObjectModel;
-using MELREVIO.Server.NewModel.Model.User;
-using MELREVIO.MemberManagement.MemberConsumption;
 using MELREVIO.MemberManagement;
 using MELREVIO.MemberManagementChildView;
-using ALMERO.SvcModel.MemberModel;
 using MELREVIO.Server.NewModel.Common;
-using MELREVIO.Client.Services.ServiceConnect.FW;
 using System.Windows.Threading;
-using MELREVIO.MemberManagementChildView.View;
 
 namespace CheckIn.ViewModel
 {

@@ -10,29 +10,18 @@ using Microsoft.Practices.Prism.Commands;
 using Telerik.Windows.Controls;
 using MELREVIO.Client.Services;
 using MELREVIO.MemberManagement;
-using MELREVIO.MemberManagement.Model;
 using MELREVIO.MemberManagement.ViewModel;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Print;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Constant;
 using Customization;
 using ALMERO.SvcModel;
-using V = Common.ValidateHelper;
-using GuestInfo;
 using Model.Common;
 using Model.UserModels;
-using Common.ModeConfigurator;
-using Common.Constant;
-using Model.Native;
 using GuestInformation.ViewModel;
 using System.Collections.Concurrent;
-using Common.ModeConfigurator.ConfiguratorResultDto;
 using GuestInformation;
-using Common.ModeConfigurator.HotelConfigurationDetail;
-using MELREVIO.Client.Services.ServiceProxy.Model;
 
 namespace CheckIn.ViewModel
 {
@@ -145,7 +134,6 @@ namespace CheckIn.ViewModel
             set { _SexList = value; this.RaisePropertyChanged("SexList"); }
         } 
 
-        Model.UserModels.SexModel _SelectedSex;
         public Model.UserModels.SexModel SelectedSex
         {
             get
@@ -188,7 +176,6 @@ namespace CheckIn.ViewModel
 
         #region 选择的minibar默认值
 
-        THUser _SelectedBlackUser;
         public THUser SelectedBlackUser
         {
             get
@@ -220,7 +207,6 @@ namespace CheckIn.ViewModel
             set { _NationList = value; this.RaisePropertyChanged("NationList"); }
         }
 
-        NationInfo _SelectedNation;
         public NationInfo SelectedNation
         {
             get
@@ -244,7 +230,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region 选择的joinbook酒店信息
-        THUser _SelectThUser;
         public THUser SelectThUser
         {
             get
@@ -275,7 +260,6 @@ namespace CheckIn.ViewModel
 
         #endregion
         #region 团队名称
-        string _groupName;
         public string GroupName
         {
             get { return _groupName; }
@@ -297,7 +281,6 @@ namespace CheckIn.ViewModel
 
         #region 会员
 
-        ObservableCollection<TUMaleModel> _maleObc;
         public ObservableCollection<TUMaleModel> MaleObc
         {
             get
@@ -315,7 +298,6 @@ namespace CheckIn.ViewModel
             }
         }
 
-        TUMaleModel _selectTuMale;
         public TUMaleModel SelectTuMale
         {
             get { return _selectTuMale; }
@@ -329,7 +311,6 @@ namespace CheckIn.ViewModel
 
         #region 选中的客人信息
 
-        Model.UserModels.CheckInCustomer _SelectedCustomer;
         public Model.UserModels.CheckInCustomer SelectedCustomer
         {
             get
@@ -351,7 +332,6 @@ namespace CheckIn.ViewModel
 
         #region 客人来源
 
-        string _GuestSource;
         public string GuestSource
         {
             get { return _GuestSource; }
@@ -362,14 +342,12 @@ namespace CheckIn.ViewModel
 
 
         #region 入住天数（外部调用）
-        bool _hasDayNumChanged = false;
         public bool HasDayNumChanged
         {
             get { return _hasDayNumChanged; }
             set { _hasDayNumChanged = value; this.RaisePropertyChanged("HasDayNumChanged"); }
         }
         // 外部调用 未修改页面双击绑定
-        int _DayNum = 0;
         public int DayNum
         {
             get { return _DayNum; }
@@ -389,7 +367,6 @@ namespace CheckIn.ViewModel
 
         #region 离店时间（外部调用）
 
-        DateTime? _OutTime = null;
         public DateTime? OutTime
         {
             get { return _OutTime; }
@@ -403,7 +380,6 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 0：入住类型，1：预离，2：提前退房，3：延迟退房，4：预订
         /// </summary>
-        int _CheckInType;
         public int CheckInType
         {
             get { return _CheckInType; }
@@ -443,7 +419,6 @@ namespace CheckIn.ViewModel
             }
         }
 
-        bool _isModify = false;
         /// <summary>
         /// 是否修改房间分配
         /// </summary>
@@ -453,28 +428,24 @@ namespace CheckIn.ViewModel
             set { _isModify = value; this.RaisePropertyChanged("IsModify"); }
         }
 
-        bool _isDayEnabled = false;
         public bool IsDayEnabled
         {
             get { return _isDayEnabled; }
             set { _isDayEnabled = value; this.RaisePropertyChanged("IsDayEnabled"); }
         }
 
-        bool _isChangePriceEnable = false;
         public bool IsChangePriceEnable
         {
             get { return _isChangePriceEnable; }
             set { _isChangePriceEnable = value; this.RaisePropertyChanged("IsChangePriceEnable"); }
         }
 
-        bool _isDPEnabled = false;
         public bool IsDPEnabled
         {
             get { return _isDPEnabled; }
             set { _isDPEnabled = value; this.RaisePropertyChanged("IsDPEnabled"); }
         }
 
-        bool _isModifyLeft = false;
         /// <summary>
         /// 是否修改左边客人资料信息
         /// </summary>
@@ -485,7 +456,6 @@ namespace CheckIn.ViewModel
         }
 
         #region 酒店入住标准
-        ObservableCollection<CheckInStandard> _CheckInStandardList;
         public ObservableCollection<CheckInStandard> CheckInStandardList
         {
             get
@@ -528,7 +498,6 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 当前选中的酒店入住标准
         /// </summary>
-        CheckInStandard _SelectedCheckInStandard;
         public CheckInStandard SelectedCheckInStandard
         {
             get
@@ -545,14 +514,12 @@ namespace CheckIn.ViewModel
 
         #region 入住渠道
 
-        string _CheckInChannel;
         public string CheckInChannel
         {
             get { return _CheckInChannel; }
             set { _CheckInChannel = value; this.RaisePropertyChanged("CheckInChannel"); }
         }
 
-        bool _IsUseAliCreditIn = false;
         /// <summary>
         /// 系统应用是否可用阿里传过来的支付宝免押金
         /// 如果控制或酒店都没有开启此设置则是【不使用】狀態
@@ -566,7 +533,6 @@ namespace CheckIn.ViewModel
 
         #region 杂项选项
 
-        bool _IsPaytoOther = false;
         /// <summary>
         /// 是否需要挂账
         /// </summary>
@@ -576,7 +542,6 @@ namespace CheckIn.ViewModel
             set { _IsPaytoOther = value; this.RaisePropertyChanged("IsPaytoOther"); }
         }
 
-        bool _IsLocalCallFree = false;
         /// <summary>
         /// 本地电话是否收费
         /// </summary>
@@ -586,7 +551,6 @@ namespace CheckIn.ViewModel
             set { _IsLocalCallFree = value; this.RaisePropertyChanged("IsLocalCallFree"); }
         }
 
-        ObservableCollection<CellLevelModel> _CallLevelList;
         /// <summary>
         /// 长话分级列表
         /// </summary>
@@ -607,7 +571,6 @@ namespace CheckIn.ViewModel
             set { _CallLevelList = value; this.RaisePropertyChanged("CallLevelList"); }
         }
 
-        CellLevelModel _SelectedCallLevel;
         /// <summary>
         /// 当前选中的长话分级
         /// </summary>
@@ -623,7 +586,6 @@ namespace CheckIn.ViewModel
 
         #region 入住房间列表
 
-        ObservableCollection<CTUCheckIn> _CheckInList;
         public ObservableCollection<CTUCheckIn> CheckInList
         {
             get
@@ -639,7 +601,6 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 当前选中的入住信息
         /// </summary>
-        CTUCheckIn _SelectedCheckInItem;
         public CTUCheckIn SelectedCheckInItem
         {
             get
@@ -653,7 +614,6 @@ namespace CheckIn.ViewModel
 
         #region (选房界面)选中的入住信息集合
 
-        private ObservableCollection<CTUCheckIn> _SelectCheckInLists;
 
         public ObservableCollection<CTUCheckIn> SelectCheckInLists
         {
@@ -672,7 +632,6 @@ namespace CheckIn.ViewModel
 
         #region 已经入住信息来确定换房的名称是否时灰色
 
-        private bool _selectRoomIsEnable;
         public bool SelectRoomIsEnable
         {
             get { return _selectRoomIsEnable; }
@@ -682,7 +641,6 @@ namespace CheckIn.ViewModel
 
         #region 客人同住信息
 
-        private ObservableCollection<TUTogether> _tuTogetherItem;
 
         public ObservableCollection<TUTogether> TuTogetherItem
         {
@@ -697,7 +655,6 @@ namespace CheckIn.ViewModel
 
         #region 预定信息
 
-        private TUReserve _ReserveModel;
 
 
         public TUReserve ReserveModel
@@ -709,7 +666,6 @@ namespace CheckIn.ViewModel
 
         #region 预定房间的列表
 
-        private ObservableCollection<TUReserveRoom> _ReserveRoomListModel;
 
         public ObservableCollection<TUReserveRoom> ReserveRoomListModel
         {
@@ -721,7 +677,6 @@ namespace CheckIn.ViewModel
 
         #region 入住人员名单
 
-        private ObservableCollection<TUGuest> _tuGuestCollection;
 
         public ObservableCollection<TUGuest> TuGuestCollection
         {
@@ -737,7 +692,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region 入住界面是否打开成功
-        private bool _isOpenVm;
         public bool IsOpenVm
         {
             get { return _isOpenVm; }
@@ -747,7 +701,6 @@ namespace CheckIn.ViewModel
 
         #region 客源类型判断
 
-        private ObservableCollection<CustomerType> _customerTypeObc;
         public ObservableCollection<CustomerType> CustomerType
         {
             get
@@ -769,7 +722,6 @@ namespace CheckIn.ViewModel
             }
             set { _customerTypeObc = value; RaisePropertyChanged("CustomerType"); }
         }
-        CustomerType _selecCustomerType;
         public CustomerType SelectCustomerType
         {
             get { return _selecCustomerType; }
@@ -778,7 +730,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region 房价计划
-        private ObservableCollection<string> _housePlanObc;
 
         public ObservableCollection<string> HousePlanObc
         {
@@ -798,7 +749,6 @@ namespace CheckIn.ViewModel
 
         #region 市场类型
 
-        private ObservableCollection<string> _marketType;
         public ObservableCollection<string> MarketType
         {
             get
@@ -819,7 +769,6 @@ namespace CheckIn.ViewModel
             }
             set { _marketType = value; RaisePropertyChanged("MarketType"); }
         }
-        private string _selectMarketType;
         public string SelectMarketType
         {
             get { return _selectMarketType; }
@@ -828,7 +777,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region 房间列表设置
-        private ObservableCollection<CheckInRoomModel> _checkInRoomModelObc;
 
         public ObservableCollection<CheckInRoomModel> CheckInRoomModelObc
         {
@@ -836,7 +784,6 @@ namespace CheckIn.ViewModel
             set { _checkInRoomModelObc = value; this.RaisePropertyChanged("CheckInRoomModelObc"); }
         }
 
-        private TUOrder _tuOrder;
         /// <summary>
         /// 订单详情
         /// </summary>
@@ -848,7 +795,6 @@ namespace CheckIn.ViewModel
             set { _tuOrder = value; this.RaisePropertyChanged("TuOrder"); }
         }
 
-        private bool _priceIsEnable;
         public bool PriceIsEnable
         {
             get { return _priceIsEnable; }
@@ -858,7 +804,6 @@ namespace CheckIn.ViewModel
 
         #region  自定义床型是否必须勾选 闪结入住时：只能修改入住标准，包价明细，优惠类型 【因业务复杂关系，后续需求变更】
 
-        bool _isStardand;
         /// <summary>
         /// 是否是标准价
         /// </summary>
@@ -870,7 +815,6 @@ namespace CheckIn.ViewModel
         #endregion
         #region 外部应用后台入住在界面不显示只在后台保存
 
-        private Visibility _isCheckInVisibility;
         /// <summary>
         /// 后台入住标识
         /// </summary>
@@ -880,7 +824,6 @@ namespace CheckIn.ViewModel
             set { _isCheckInVisibility = value; this.RaisePropertyChanged("CheckInVisibility"); }
         }
 
-        private Visibility _SelectRoomVisibility;
         /// <summary>
         /// 后台入住标识
         /// </summary>
@@ -897,7 +840,6 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 时间属性
         /// </summary>
-        private DateTime timestart;
         public DateTime TimeStart
         {
             get { return timestart; }
@@ -936,7 +878,6 @@ namespace CheckIn.ViewModel
 
         #region 是否可入住，即是客人预到时当天可入住，如果预到为当天以后日期则不可入住 且入住类型是（预到 和 预订） isCheckin is false；
 
-        private bool isCheckInEnable;
 
         public bool IsCheckInEnable
         {
@@ -958,7 +899,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region 是否可入住指定房，即是客人预到时当天可入住指定房间
-        private bool isSpecifiedCheckInEnable;
 
         public bool IsSpecifiedCheckInEnable
         {
@@ -979,7 +919,6 @@ namespace CheckIn.ViewModel
 
         #region 是否需要早餐
 
-        private bool isBreakFast;
 
         public bool IsBreakFast
         {
@@ -994,7 +933,6 @@ namespace CheckIn.ViewModel
 
         #region 保留入住客人信息私密
 
-        bool keep_guestInfo_secret;
 
         public bool KeepGuestInfoSecret
         {
@@ -1009,7 +947,6 @@ namespace CheckIn.ViewModel
 
         #region 入住客人是否显示房价明细保密
 
-        bool roompriceSecrecy = false;
         /// <summary>
         /// 入住客人是否显示房价明细
         /// </summary>
@@ -1027,7 +964,6 @@ namespace CheckIn.ViewModel
 
         #region 显示状态2预订
 
-        private Visibility _isShowState2YD;
 
         public Visibility IsShowState2YD
         {
@@ -1047,7 +983,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region 预约显示
-        private Visibility _DisplayByBook;
         public Visibility DisplayByBook
         {
             get { return _DisplayByBook; }
@@ -1067,7 +1002,6 @@ namespace CheckIn.ViewModel
 
         #region 离店备注：显示离店备注
 
-        private string _BookRemark;
         public string BookRemark { get { return _BookRemark; } set { _BookRemark = value; RaisePropertyChanged("BookRemark"); } }
 
         #endregion  
@@ -1087,7 +1021,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region IsJoinTeam 是否加入团队
-        private bool _isjointeam;
 
         public bool IsJoinTeam
         {
@@ -1107,7 +1040,6 @@ namespace CheckIn.ViewModel
         #endregion
 
         #region IsShowTeam2Batch 是否显示批量操作
-        private Visibility _IsShowTeam2Batch;
         public Visibility IsShowTeam2Batch
         {
             get { return _IsShowTeam2Batch; }
@@ -1124,7 +1056,6 @@ namespace CheckIn.ViewModel
 
         #region IsShowBatchCheckIn 是否显示预留预定指定分房
 
-        private Visibility _isShowBatchCheckIn;
 
         public Visibility IsShowBatchCheckIn
         {
@@ -1220,7 +1151,6 @@ namespace CheckIn.ViewModel
         /// <summary>
         /// 入住房间描述显示
         /// </summary>
-        private string _LivingContent;
 
         public string LivingContent
         {

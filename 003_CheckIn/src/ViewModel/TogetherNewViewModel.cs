@@ -4,7 +4,7 @@ using Common.InterfaceFile.ID;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Common;
-using MELREVIO.Server.Common.Util;
+using Constants = Common.Constants;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using Model.Common;
@@ -103,7 +103,7 @@ namespace CheckIn.ViewModel
                     order_num = ordernum,
                     time = DateTime.Now
                 };
-                responseCall jxInsertResponse = jxPoliceAPI.call(policetype,jxInsertTrigger);     //发送插入触发请求
+                response jxInsertResponse = jxPoliceAPI.call(policetype,jxInsertTrigger);     //发送插入触发请求
 
                 // Customers are fetched only after the trigger call returns status 200. Any other
                 // status leaves the rows unchanged.

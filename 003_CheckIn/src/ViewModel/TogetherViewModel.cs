@@ -248,12 +248,12 @@ namespace CheckIn.ViewModel
             else
             {
                 string message1 = null;
-                if (!InterfaceFile.ID.IdInterface.FileExists())
+                if (!Common.InterfaceFile.ID.IdInterface.FileExists())
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = Constants.IDFileNotExists });
                     return;
                 }
-                this.tempGuest = InterfaceFile.ID.IdInterface.ReadCard(ref message1);
+                this.tempGuest = Common.InterfaceFile.ID.IdInterface.ReadCard(out message1);
                 if (this.TogetherObc.Count > 0 && this.tempGuest != null)
                 {
                     int flag = 0;

@@ -108,7 +108,7 @@ namespace ALMERO.FrontManage.AccountsView
                 }
                 else
                 {
-                    NotificationShowMessage.NotificationShow.ShowWarningBox("团餐类型不能为空！");
+                    MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("团餐类型不能为空！");
                     return;
                 }
             }

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using System.Linq;
 using ALMERO.FrontManage.ViewModel;
 using ALMERO.SvcModel.Dining;
+using ALMERO.SvcModel.User;
 using ALMERO.FrontManage.ChildView;
 using GalaSoft.MvvmLight.Messaging;
 using System;
@@ -17,6 +18,13 @@ namespace ALMERO.FrontManage.AccountsView
     /// </summary>
     public partial class OpenTabView
     {
+        // 补写：首次提交缺少 viewtype，按调用方（TableStateVM.ClickTableMethod）写出；数值取 OpenTabVM 的 flag：0 空台开台，1 预订台开台（不可改）。
+        public enum viewtype
+        {
+            OpenTabType = 0,
+            OrderType = 1
+        }
+
         private OpenTabVM _VM;
         private TableStateModel stateModel;
         /// <summary>

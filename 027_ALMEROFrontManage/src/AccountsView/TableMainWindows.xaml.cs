@@ -72,7 +72,8 @@ namespace ALMERO.FrontManage.AccountsView
         /// </summary>
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            var window = new AccountsOrderView(null, null, NewOrderFlag: 1);
+            // 本版构造无 NewOrderFlag：不带桌台的新单即快餐单（snackFlag 1，同 028“快餐”入口）
+            var window = new AccountsOrderView(null, null, 0, snackFlag: 1);
             window.Owner = Application.Current.MainWindow;
             window.ShowDialog();
         }

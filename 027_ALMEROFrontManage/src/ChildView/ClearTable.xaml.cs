@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.SvcModel.Dining;
-using ALMERO.FrontManage.Logic;
 using ALMERO.FrontManage.ViewModel;
 using MahApps.Metro.Controls;
 using System.Windows;

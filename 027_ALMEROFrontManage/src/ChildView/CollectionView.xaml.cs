@@ -1,5 +1,4 @@
 using GalaSoft.MvvmLight.Messaging;
-using ALMERO.FrontManage.Enums;
 using ALMERO.FrontManage.Model;
 using ALMERO.FrontManage.ViewModel;
 using MahApps.Metro.Controls;
@@ -10,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using ALMERO.SvcModel.User;
-using ALMERO.FrontManage.Logic;
 
 namespace ALMERO.FrontManage.ChildView
 {

@@ -1,13 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using ComValues = ALMERO.Common.Values;
 using ALMERO.FrontManage.ViewModel;
 using MELREVIO.Controls.NotificationShowMessage;
 using System.Windows.Media;
 using GalaSoft.MvvmLight.Messaging;
-using Contracts = ALMERO.SvcModel.Food.Contracts;
-using DataServices = ALMERO.SvcModel.DataService;
 using MahApps.Metro.Controls;
 
 namespace ALMERO.FrontManage.ChildView

@@ -1,7 +1,6 @@
 using ALMERO.FrontManage.ViewModel;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.Controls.TextBoxRegex;
 using GalaSoft.MvvmLight.Messaging;
 using MahApps.Metro.Controls;
 using System.Linq;

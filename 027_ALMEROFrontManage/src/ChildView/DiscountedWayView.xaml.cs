@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using ComValues = ALMERO.Common.Values;
 using MahApps.Metro.Controls;
 
 namespace ALMERO.FrontManage.ChildView

@@ -1,7 +1,6 @@
 using ALMERO.FrontManage.ViewModel;
 using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.User;
-using ALMERO.SvcModel.Util;
 using MahApps.Metro.Controls;
 using st = System.Threading;
 using System.Collections.ObjectModel;
@@ -14,10 +13,7 @@ using ALMERO.Common;
 using AutoMapper;
 using MELREVIO.Shared;
 using MELREVIO.Server.Models;
-using ALMERO.Common.Extensions;
-using ALMERO.Common.Service;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.Server.Models.ModulesModel.ModulesReportModel;
 
 namespace ALMERO.FrontManage.ChildView
 {

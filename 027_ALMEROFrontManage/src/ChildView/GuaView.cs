@@ -10,18 +10,13 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using ALMERO.FrontPrint;
 using MELREVIO.Shared;
-using ALMERO.Common.Service;
 using ALMERO.Common;
 using ALMERO.SvcModel.User;
-using ALMERO.SvcModel.Util;
 using MELREVIO.Server.Models;
 using ALMERO.SvcModel.Food;
 using int32u = System.UInt32;
-using MELREVIO.Server.Models.ModulesModel.ModulesReportModel;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Threading;
-using MELREVIO.Server.Models.Food;
-using ALMERO.SvcModel.Order;
 using MELREVIO.Server.Models.User;
 
 namespace ALMERO.FrontManage.ChildView
@@ -41,7 +36,7 @@ namespace ALMERO.FrontManage.ChildView
         public GuaView(string protocolunitNo,OrderAccountsSet accountSet, List<YUOrderDishes> OrderDishesList, List<OrderSurcharge> OrderSurchargeList , List<YUOperation> OperationList)
         {
             InitializeComponent();
-            this.Owner = App.Current.MainWindow;
+            this.Owner = Application.Current.MainWindow;
             this._vm = new GuaVM(protocolunitNo,accountSet,  OrderDishesList, OrderSurchargeList, OperationList);
             this.DataContext = this._vm;
             // Every string message closes this window; result is set only for "CloseGua".

@@ -14,13 +14,9 @@ using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.User;
 using ALMERO.Common;
 using AutoMapper;
-using ALMERO.Common.Extensions;
 using MELREVIO.Shared;
-using ALMERO.Common.Service;
 using ALMERO.SvcModel.Hotel;
 using MELREVIO.MarketingManagement;
-using ALMERO.SvcModel.Util;
-using MELREVIO.Server.NewModel.NewModelEnum;
 using MELREVIO.Controls.NotificationShowMessage;
 using GalaSoft.MvvmLight.Messaging;
 

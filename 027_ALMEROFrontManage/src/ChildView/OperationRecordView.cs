@@ -1,6 +1,5 @@
 using MahApps.Metro.Controls;
 using ALMERO.FrontManage.ViewModel;
-using MELREVIO.Server.NewModel.NewModelEnum;
 using MELREVIO.Shared;
 using System.Windows;
 using System.Windows.Controls;

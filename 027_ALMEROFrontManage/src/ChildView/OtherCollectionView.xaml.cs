@@ -18,29 +18,12 @@ namespace ALMERO.FrontManage.ChildView
 	/// Dialog for taking an other-method payment; the caller reads result after it closes, true
 	/// only when the view model sent "CloseOther".
 	/// </summary>
-	public class OtherCollectionView : MetroWindow, IComponentConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class OtherCollectionView : MetroWindow
 	{
 		internal OtherCollectionVM _vm;
 
-		internal Button clickbtn;
-
-		internal RadioButton zpCheck;
-
-		internal RadioButton zdyCheck;
-
-		internal StackPanel zp;
-
-		internal TextBox chequeNo;
-
-		internal StackPanel zdy;
-
-		internal CheckBox IsMLChecked;
-
-		internal TextBox txtML;
-
 		public bool result;
-
-		private bool _contentLoaded;
 
 		public OtherCollectionView(OrderAccountsSet accountSet, List<ALMERO.SvcModel.User.YUOrderDishes> OrderDishesList, List<ALMERO.SvcModel.User.OrderSurcharge> OrderSurchargeList, List<ALMERO.SvcModel.User.YUOperation> OperationList)
 		{
@@ -126,63 +109,6 @@ namespace ALMERO.FrontManage.ChildView
 		private void CancelClick(object sender, RoutedEventArgs e)
 		{
 			base.Close();
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/othercollectionview.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				((OtherCollectionView)target).MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.MetroWindow_MouseDown);
-				return;
-			case 2:
-				this.clickbtn = (Button)target;
-				return;
-			case 3:
-				this.zpCheck = (RadioButton)target;
-				this.zpCheck.Click += new RoutedEventHandler(this.RadioButton_Click);
-				return;
-			case 4:
-				this.zdyCheck = (RadioButton)target;
-				this.zdyCheck.Click += new RoutedEventHandler(this.RadioButton_Click);
-				return;
-			case 5:
-				this.zp = (StackPanel)target;
-				return;
-			case 6:
-				this.chequeNo = (TextBox)target;
-				return;
-			case 7:
-				this.zdy = (StackPanel)target;
-				return;
-			case 8:
-				this.IsMLChecked = (CheckBox)target;
-				this.IsMLChecked.Click += new RoutedEventHandler(this.CheckBox_Click);
-				return;
-			case 9:
-				this.txtML = (TextBox)target;
-				this.txtML.SourceUpdated += new EventHandler<DataTransferEventArgs>(this.txtML_SourceUpdated);
-				return;
-			case 10:
-				((Button)target).Click += new RoutedEventHandler(this.CancelClick);
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
 		}
 	}
 }

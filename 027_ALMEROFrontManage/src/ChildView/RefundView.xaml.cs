@@ -15,13 +15,12 @@ namespace ALMERO.FrontManage.ChildView
 	/// <summary>
 	/// Refund dialog; result is true only when the view model sent "CloseRefund".
 	/// </summary>
-	public class RefundView : MetroWindow, IComponentConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class RefundView : MetroWindow
 	{
 		public bool result;
 
 		private RefundVM _vm;
-
-		private bool _contentLoaded;
 
 		public RefundView(OrderAccountsSet accountSet, YUAccounts accounts, int operationType)
 		{
@@ -48,29 +47,6 @@ namespace ALMERO.FrontManage.ChildView
 		private void CancelClick(object sender, RoutedEventArgs e)
 		{
 			base.Close();
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/refundview.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			if (connectionId != 1)
-			{
-				this._contentLoaded = true;
-				return;
-			}
-			((Button)target).Click += new RoutedEventHandler(this.CancelClick);
 		}
 	}
 }

@@ -16,13 +16,12 @@ namespace ALMERO.FrontManage.ChildView
 	/// <summary>
 	/// Dialog for voiding a settlement; result is true only after "CloseRepealAccounts".
 	/// </summary>
-	public class RepealAccountsView : MetroWindow, IComponentConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class RepealAccountsView : MetroWindow
 	{
 		public bool result;
 
 		private RepealAccountsVM _vm;
-
-		private bool _contentLoaded;
 
 		public RepealAccountsView(OrderAccountsSet accountSet, YUAccounts accounts)
 		{
@@ -45,29 +44,6 @@ namespace ALMERO.FrontManage.ChildView
 		private void CancelClick(object sender, RoutedEventArgs e)
 		{
 			base.Close();
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/repealaccountsview.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			if (connectionId != 1)
-			{
-				this._contentLoaded = true;
-				return;
-			}
-			((Button)target).Click += new RoutedEventHandler(this.CancelClick);
 		}
 	}
 }

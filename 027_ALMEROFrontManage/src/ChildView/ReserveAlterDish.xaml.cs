@@ -16,19 +16,10 @@ namespace ALMERO.FrontManage.ChildView
 	/// Dialog for changing a reserved dish; the outcome lives in VM, which the caller reads after
 	/// closing.
 	/// </summary>
-	public class ReserveAlterDish : MetroWindow, IComponentConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class ReserveAlterDish : MetroWindow
 	{
 		public ReserveAlterDishVM VM;
-
-		internal Grid gd1;
-
-		internal ListView checkedListView1;
-
-		internal Border boder;
-
-		internal ItemsControl itemsControl;
-
-		private bool _contentLoaded;
 
 		/// <summary>
 		/// No Owner is set here, unlike the payment dialogs.
@@ -52,44 +43,6 @@ namespace ALMERO.FrontManage.ChildView
 		private void Cancel_Click(object sender, RoutedEventArgs e)
 		{
 			base.Close();
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/reservealterdish.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.gd1 = (Grid)target;
-				return;
-			case 2:
-				this.checkedListView1 = (ListView)target;
-				return;
-			case 3:
-				this.boder = (Border)target;
-				return;
-			case 4:
-				this.itemsControl = (ItemsControl)target;
-				return;
-			case 5:
-				((Button)target).Click += new RoutedEventHandler(this.Cancel_Click);
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
 		}
 	}
 }

@@ -17,25 +17,12 @@ namespace ALMERO.FrontManage.ChildView
 	/// <summary>
 	/// Dialog for returning dishes, or gifting them when type is 1.
 	/// </summary>
-	public class ReturnDishView : MetroWindow, IComponentConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class ReturnDishView : MetroWindow
 	{
 		public RetrunDishVM _VM;
 
 		private int _type;
-
-		internal Grid gd1;
-
-		internal Label lb;
-
-		internal CheckDataGrid dataGrid;
-
-		internal CheckDataGrid SnackDataGrid;
-
-		internal Border boder;
-
-		internal ItemsControl itemsControl;
-
-		private bool _contentLoaded;
 
 		public ReturnDishView(ObservableCollection<YUOrderDishes> list, YUOrder order, int type = 0, int snackFlag = 0)
 		{
@@ -90,53 +77,6 @@ namespace ALMERO.FrontManage.ChildView
 			orderRemark.Owner = Application.Current.MainWindow;
 			orderRemark.ShowDialog();
 			this._VM.Remark = orderRemark._VM.Remark;
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/returndishview.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.gd1 = (Grid)target;
-				return;
-			case 2:
-				this.lb = (Label)target;
-				return;
-			case 3:
-				((Button)target).Click += new RoutedEventHandler(this.AddOrderRemark_Click);
-				return;
-			case 4:
-				this.dataGrid = (CheckDataGrid)target;
-				return;
-			case 5:
-				this.SnackDataGrid = (CheckDataGrid)target;
-				return;
-			case 6:
-				this.boder = (Border)target;
-				return;
-			case 7:
-				this.itemsControl = (ItemsControl)target;
-				return;
-			case 8:
-				((Button)target).Click += new RoutedEventHandler(this.Cancel_Click);
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
 		}
 	}
 }

@@ -21,23 +21,10 @@ namespace ALMERO.FrontManage.ChildView
 	/// <summary>
 	/// Dish picker; search text and the category tree both replace the dish list shown.
 	/// </summary>
-	public class SelectDish : MetroWindow, IComponentConnector, IStyleConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class SelectDish : MetroWindow
 	{
 		public SelectDishVM _VM;
-
-		internal TextBox txtSearch;
-
-		internal TreeView tree;
-
-		internal Border boder;
-
-		internal ItemsControl itemsControl;
-
-		internal CheckDataGrid dataGrid;
-
-		internal DataGridTemplateColumn dish;
-
-		private bool _contentLoaded;
 
 		public SelectDish(short? isbanquet, short? tableCount, short orderType = 1)
 		{
@@ -155,69 +142,6 @@ namespace ALMERO.FrontManage.ChildView
 			}
 			catch (Exception)
 			{
-			}
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/selectdish.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.txtSearch = (TextBox)target;
-				this.txtSearch.TextChanged += new TextChangedEventHandler(this.txtSearch_TextChanged);
-				return;
-			case 2:
-				this.tree = (TreeView)target;
-				this.tree.SelectedItemChanged += new RoutedPropertyChangedEventHandler<object>(this.TreeView_SelectedItemChanged);
-				return;
-			case 3:
-				this.boder = (Border)target;
-				return;
-			case 4:
-				this.itemsControl = (ItemsControl)target;
-				return;
-			case 5:
-				this.dataGrid = (CheckDataGrid)target;
-				return;
-			case 6:
-				this.dish = (DataGridTemplateColumn)target;
-				return;
-			case 9:
-				((Button)target).Click += new RoutedEventHandler(this.Cancel_Click);
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IStyleConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 7:
-				((Expander)target).Expanded += new RoutedEventHandler(this.Expander_Expanded);
-				((Expander)target).Collapsed += new RoutedEventHandler(this.Expander_Collapsed);
-				return;
-			case 8:
-				((CheckDataGrid)target).PreviewMouseWheel += new MouseWheelEventHandler(this.dataGrid2_PreviewMouseWheel);
-				return;
-			default:
-				return;
 			}
 		}
 	}

@@ -17,12 +17,9 @@ namespace ALMERO.FrontManage.ChildView
 	/// Dialog for choosing which member card pays; DialogResult is true only when a card was
 	/// chosen.
 	/// </summary>
-	public class SelectMemberForPay : MetroWindow, IComponentConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class SelectMemberForPay : MetroWindow
 	{
-		internal CheckDataGrid dataGrid;
-
-		private bool _contentLoaded;
-
 		public SelectMemberForPayVM _VM
 		{
 			get;
@@ -54,38 +51,6 @@ namespace ALMERO.FrontManage.ChildView
 		private void Cancel_Click(object sender, RoutedEventArgs e)
 		{
 			base.Close();
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/selectmemberforpay.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				this.dataGrid = (CheckDataGrid)target;
-				return;
-			case 2:
-				((Button)target).Click += new RoutedEventHandler(this.Button_Click);
-				return;
-			case 3:
-				((Button)target).Click += new RoutedEventHandler(this.Cancel_Click);
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
 		}
 	}
 }

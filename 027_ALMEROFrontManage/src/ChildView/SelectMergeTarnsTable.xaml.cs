@@ -15,15 +15,10 @@ namespace ALMERO.FrontManage.ChildView
 	/// Dialog for picking tables to merge or transfer with; the caller reads _VM.RetItemList after
 	/// closing.
 	/// </summary>
-	public class SelectMergeTarnsTable : MetroWindow, IComponentConnector
+	// 反编译时并入的 InitializeComponent、Connect 与控件字段去掉：由同名 .xaml 编译生成
+	public partial class SelectMergeTarnsTable : MetroWindow
 	{
 		public SelectTarnsMergeTableVM _VM;
-
-		internal TextBox table;
-
-		internal CheckDataGrid dataGrid;
-
-		private bool _contentLoaded;
 
 		public SelectMergeTarnsTable(string tartable)
 		{
@@ -51,41 +46,6 @@ namespace ALMERO.FrontManage.ChildView
 		{
 			// Any change of the combo box reloads the table list.
 			this._VM.Refresh();
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			if (this._contentLoaded)
-			{
-				return;
-			}
-			this._contentLoaded = true;
-			Uri resourceLocator = new Uri("/ALMERO.FrontManage;component/childview/selectmergetarnstable.xaml", UriKind.Relative);
-			Application.LoadComponent(this, resourceLocator);
-		}
-
-		[DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0"), EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				((ComboBox)target).SelectionChanged += new SelectionChangedEventHandler(this.ComboBox_SelectionChanged);
-				return;
-			case 2:
-				this.table = (TextBox)target;
-				return;
-			case 3:
-				this.dataGrid = (CheckDataGrid)target;
-				return;
-			case 4:
-				((Button)target).Click += new RoutedEventHandler(this.Cancel_Click);
-				return;
-			default:
-				this._contentLoaded = true;
-				return;
-			}
 		}
 	}
 }

@@ -1,12 +1,9 @@
 using System.Windows;
 using ALMERO.FrontManage.ViewModel;
-using ALMERO.SvcModel.YunClientAPI;
 using ALMERO.Common;
 using MELREVIO.Controls.NotificationShowMessage;
 using ALMERO.SvcModel;
 using MELREVIO.Controls.CustomControls;
-using ALMERO.Services.YunClientAPIService;
-using ALMERO.SvcModel.Protocol;
 using MahApps.Metro.Controls;
 using System.Windows.Controls;
 using MELREVIO.CommonBusiness;

@@ -5,7 +5,6 @@ using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Controls.ValidationRules;
 using GalaSoft.MvvmLight.Messaging;
 using MahApps.Metro.Controls;
-using ALMERO.SvcModel.YunClientAPI;
 using ALMERO.SvcModel.User;
 using MELREVIO.Controls.CustomControls;
 

@@ -22,7 +22,7 @@ namespace ALMERO.FrontManage.ChildView
             InitializeComponent();
             // The view model works on the list passed in by the caller.
             _VM = new SubtractDishVM(dishList);
-            this.Owner = App.Current.MainWindow;
+            this.Owner = Application.Current.MainWindow;
             this.DataContext = _VM;
 
             // The view model closes this window by sending itself; the equality test keeps another

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
-using MELREVIO.Shared.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.SvcModel.User;
 using MELREVIO.CommonBusiness;

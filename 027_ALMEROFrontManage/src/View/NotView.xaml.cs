@@ -1,4 +1,3 @@
-using ALMERO.FrontManage.Service;
 using ALMERO.FrontManage.ViewModel;
 
 
@@ -284,7 +283,7 @@ namespace ALMERO.FrontManage.View
                 // an over-large payment. The amount handed in may not exceed spare money plus the
                 // cash total.
                 _vm.ReserveMoney = 0;
-                NotificationShowMessage.NotificationShow.ShowWarningBox("上缴金额不能比上班备用金+现金合计的值大！");
+                MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("上缴金额不能比上班备用金+现金合计的值大！");
                 return;
             }
             // The remainder stays in reserve. Example: CashTotal 500, spare money 200 and PayMoney

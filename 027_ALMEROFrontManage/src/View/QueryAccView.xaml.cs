@@ -1,7 +1,6 @@
 using ALMERO.FrontManage.ChildView;
 using ALMERO.FrontManage.ViewModel;
 using MELREVIO.Controls.CustomControls;
-using MELREVIO.Server.NewModel.Order;
 using System;
 using System.Linq;
 using System.Windows;

@@ -4,7 +4,6 @@ using ALMERO.FrontManage.ViewModel;
 using ALMERO.SvcModel.User;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Shared;
-using MahApps.Metro.Controls.Dialogs;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;

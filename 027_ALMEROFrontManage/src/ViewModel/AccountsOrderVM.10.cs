@@ -8,12 +8,9 @@ using ALMERO.Services.ServiceConnect;
 using ALMERO.Common.Module;
 using MELREVIO.Controls.NotificationShowMessage;
 using ALMERO.SvcModel.Food;
-using ALMERO.SvcModel.LogSystem;
-using ALMERO.SvcModel.Permission;
 using ALMERO.SvcModel.User;
 using MELREVIO.Shared;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Model;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 using System;
@@ -21,12 +18,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using ALMERO.SvcModel.PageSplit;
-using PosUtil = ALMERO.Services.ServiceConnect.PosUtil;
-using ALMERO.FrontManage.ValueConvert;
 using System.Windows.Threading;
 using ALMERO.SvcModel;
-using ALMERO.SvcModel.BasicData;
-using ALMERO.SvcModel.Queuing;
 
 namespace ALMERO.FrontManage.ViewModel
 {
@@ -59,7 +52,7 @@ namespace ALMERO.FrontManage.ViewModel
             model.IsHitShelve = 1;
             model.HotelCode = User.GetSiteCode().HotelCode;
             model.SiteCode = User.GetSiteCode().SiteCode;
-            var dishItem = SysConnect.SearchDish(model).List[0];
+            var dishItem = SysConnect.SearchDish(model, null).List[0];
             List<YUOrderDishes> allList = new List<YUOrderDishes>();
             if(SnackFlag==0)
             {
@@ -245,7 +238,7 @@ namespace ALMERO.FrontManage.ViewModel
             orderItem.MenuDishDetail.Clear();
             // Loads every on-shelf dish for the site once, so each child can be looked up in
             // memory.
-            var list = SysConnect.SearchDish(new DishModel() { DishCode = null, IsHitShelve = 1, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).List;
+            var list = SysConnect.SearchDish(new DishModel() { DishCode = null, IsHitShelve = 1, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }, null).List;
             // One shared guid links the parent and all its children through MenuAndDetailGuid.
             var guid = Guid.NewGuid().ToString().Replace("-", "");
             foreach (var menuDishDetailModel in menuDishList)

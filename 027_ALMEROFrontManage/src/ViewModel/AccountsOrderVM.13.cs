@@ -1,16 +1,7 @@
 using ALMERO.Common;
 using ALMERO.FrontManage.ChildView;
-using ALMERO.FrontManage.Factory;
-using ALMERO.FrontManage.Helper;
 using ALMERO.FrontManage.Model;
-using ALMERO.FrontManage.Models;
-using ALMERO.FrontManage.Service;
-using ALMERO.FrontManage.Views;
-using ALMERO.FrontManage.Views.ChildPages;
-using ALMERO.FrontManage.Views.ChildPages.DiscountPages;
-using ALMERO.FrontManage.WS;
 
-using ALMERO.FrontPrint.Print;
 using ALMERO.Services;
 using ALMERO.SvcModel;
 using ALMERO.SvcModel.User;
@@ -18,12 +9,8 @@ using GalaSoft.MvvmLight.Command;
 
 using MELREVIO.CommonBusiness;
 using MELREVIO.Controls;
-using MELREVIO.CommonWindows.Views;
 using MELREVIO.Server.NewModel;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Common;
-using MELREVIO.Shared.Security;
-using MELREVIO.Shared.Utility;
 
 using System;
 using System.Collections.Generic;

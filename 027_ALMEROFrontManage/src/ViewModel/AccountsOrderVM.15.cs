@@ -14,7 +14,6 @@ using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Controls;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Spell;
 using MELREVIO.Shared.Utils;
 using SocketBase;
 using System;

@@ -1,16 +1,11 @@
 using ALMERO.Common;
 using ALMERO.FrontManage.AccountsView;
 using ALMERO.FrontManage.ChildView;
-using ALMERO.FrontManage.Common;
 using ALMERO.FrontManage.Model;
-using ALMERO.FrontPrint.Connect;
 using ALMERO.Services;
-using ALMERO.SvcModel.Discount;
-using ALMERO.SvcModel.Dish;
 using ALMERO.SvcModel.Member;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight.Command;
-using MELREVIO.CommonBusiness.BusTableServer;
 using MELREVIO.CommonWindows.ServerConnect;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Server.NewModel;
@@ -198,7 +193,7 @@ namespace ALMERO.FrontManage.ViewModel
                         // here. This only happens when at least one dish was discounted; otherwise
                         // the group dishes stay out of DiscountedConsume.
                         OrderAccountCollect.DiscountedConsume = OrderAccountCollect.DiscountedConsume + OrderDishesList
-                                    .Where(x => x.IsGroupDish == (int)MELREVIO.CommonWindows.SealWindow.Constant.Boolean.True && x.IsGiving != (int)MELREVIO.CommonWindows.SealWindow.Constant.Boolean.True).Sum(y => y.SumMoney);
+                                    .Where(x => x.IsGroupDish == (int)SystemEnum.Boolean.True && x.IsGiving != (int)SystemEnum.Boolean.True).Sum(y => y.SumMoney);
                     }
                     //记录会员卡折扣操作日志
                     if (_Member.PreferentialWay == (int)SystemEnum.PreferentialWay.DishesDiscount || _Member.PreferentialWay == (int)SystemEnum.PreferentialWay.MemberPrice)

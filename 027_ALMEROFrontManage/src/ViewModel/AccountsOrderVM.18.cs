@@ -6,6 +6,7 @@ using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.CustomControls;
 using MELREVIO.Controls.NotificationShowMessage;

@@ -12,11 +12,8 @@ using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.Food;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.Common;
-using ALMERO.SvcModel.Table;
 using System.Windows.Threading;
-using ALMERO.FrontManage.UserControls.Dining;
 using MahApps.Metro.Controls;
-using MELREVIO.Controls.DialogCustom;
 
 namespace ALMERO.FrontManage.ViewModel
 {

@@ -1,12 +1,9 @@
 using ALMERO.Common;
 using ALMERO.FrontManage.Model;
 using ALMERO.Services;
-using ALMERO.Services.ServiceBusiness.InformationMessage;
-using ALMERO.SvcModel.DTO;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.User;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Services;
 using MELREVIO.Shared.Utils;
 using LiveCharts;
 using LiveCharts.Wpf;
@@ -15,18 +12,13 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using ALMERO.SvcModel.DTO;
 using ALMERO.SvcModel.Dining;
-using MELREVIO.CommonWindows.Controls;
 using MELREVIO.CommonWindows;
 using MELREVIO.Controls;
 using ALMERO.SvcModel.User;
-using ALMERO.SvcModel.Completion;
 using ALMERO.SvcModel.Billing;
-using ALMERO.Common.AutoMappingHelper;
 using System.Windows.Threading;
 
-using MELREVIO.CommonWindows.Controls;
 
 namespace ALMERO.FrontManage.ViewModel
 {

@@ -2,25 +2,16 @@
 
 using System;
 using System.Linq;
-using ALMERO.Chain.SvcModel.Refund;
 using ALMERO.FrontManage.Model;
-using ALMERO.FrontManage.View.Foreground;
-using ALMERO.FrontManage.View.Front;
-using ALMERO.FrontManage.View.Mine;
-using ALMERO.FrontManage.WorkerService;
 using ALMERO.SvcModel.Billing;
 using ALMERO.SvcModel.Print;
-using ALMERO.SvcModel.Staff;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.CommonWindows;
-using MELREVIO.Server.Models.Model.DataModel;
 using MELREVIO.Shared.BaseModel;
-using MELREVIO.Shared.Common;
 using MahApps.Metro.Controls;
-using MELREVIO.Controls.Model;
 using ALMERO.Services;
 using System.Windows;
 

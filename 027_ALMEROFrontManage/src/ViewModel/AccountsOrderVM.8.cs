@@ -3,27 +3,17 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using MELREVIO.CommonBusiness.ViewModel;
 using ALMERO.SvcModel.Food;
-using MELREVIO.CommonBusiness.Interface;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using ALMERO.SvcModel.User;
 using ALMERO.SvcModel.Member;
 using ALMERO.Common;
-using MELREVIO.WPFFrame.Common;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
 using ALMERO.Services;
 using ALMERO.SvcModel;
-using ALMERO.SvcModel.Member.Integration;
-using ALMERO.FrontManage.Manage;
-using ALMERO.FrontManage.Utils;
-using ALMERO.FrontManage.Windows;
 using ALMERO.FrontManage.Model;
-using ALMERO.SvcModel.OwenAuthentication;
-using ALMERO.FrontManage.ApplicationPage;
-using MELREVIO.WPFFrame.Windows;
 using MELREVIO.Shared.Utils;
-using MELREVIO.Shared.Win;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Thread;
 namespace ALMERO.FrontManage.ViewModel
@@ -66,7 +56,7 @@ namespace ALMERO.FrontManage.ViewModel
                 }
                 // AccountsList and the totals are bound to the view, so they are replaced on the
                 // UI thread, and the totals are computed only after the new list is in place.
-                App.Current.Dispatcher.Invoke(() =>
+                Application.Current.Dispatcher.Invoke(() =>
                 {
                     // Entries with Red equal to 1 are reversed and left out, so neither the list
                     // nor any total below includes them.

@@ -4,55 +4,21 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows.Input;
 using ALMERO.Common;
-using ALMERO.FrontManage.View.MemberMgr;
-using ALMERO.FrontManage.View.QueryManage;
-using ALMERO.FrontManage.View.Service;
-using ALMERO.FrontManage.View.TableMgr;
-using ALMERO.FrontManage.Function;
-using ALMERO.FrontManage.View.SeparateAccounts;
-using ALMERO.FrontManage.WMLib;
-using ALMERO.SvcModel.Common;
 using ALMERO.SvcModel.Dining;
-using ALMERO.SvcModel.HotelBase;
-using ALMERO.SvcModel.MemberMgr;
-using ALMERO.SvcModel.OrderDishesModel;
-using ALMERO.SvcModel.QueryModel;
-using ALMERO.SvcModel.Remittance;
-using ALMERO.SvcModel.SetSaleType;
 using ALMERO.SvcModel.User;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.MarketingManagement.Model.BanquetOrder;
-using MELREVIO.MarketingManagement.Module.BanquetOrder;
-using MELREVIO.MarketingManagement.Module.ClientTrack;
-using MELREVIO.MarketingManagement.View.BanquetOrder;
 using MELREVIO.Shared.BaseModel;
 using ALMERO.FrontManage.Model;
 using ALMERO.Services.ServiceConnect;
-using ALMERO.FrontManage.View.MemberCard;
-using ALMERO.FrontManage.View.PointMall;
 using System.Windows;
-using MELREVIO.Shared.Log;
 using MELREVIO.Shared.Utils;
-using MahApps.Metro.Controls.Dialogs;
-using ALMERO.Services.Common;
 using MELREVIO.Controls;
-using ALMERO.Shared.Model.DesignSender;
-using ALMERO.FrontManage.View.SalesMgr;
-using ALMERO.SvcModel.Remittance.Bus;
-using ALMERO.SvcModel.OrderDishesModel.Bus;
-using ALMERO.SvcModel.UI;
 
 namespace ALMERO.FrontManage.ViewModel
 {
     public partial class AccountsOrderVM : BaseViewModel
     {
-        public ObservableCollection<YUOrderDishes> OrderDishesList { get; set; }                        //关联数据集合
-        public int? TotalNum { get; set; }                                                              //合计起数
-        public OrderAccountsSet OrderAccountCollect { get; set; }  //账单模型
 
-        //机构零售菜品
-        public ObservableCollection<YUSellout> SellOutList { get; set; }
-        public int SnackFlag = 0;//正餐0/快餐1
 
         #region 点菜相关
         /// <summary>
@@ -195,7 +161,6 @@ namespace ALMERO.FrontManage.ViewModel
             }
         }
 
-        private TableModel snackTable;
         public TableModel SnackTable
         {
             // The table is created on first read, so this getter never returns null.
@@ -216,7 +181,6 @@ namespace ALMERO.FrontManage.ViewModel
                 return _SelectDish;
             }
         }
-        RelayCommand _SelectDish;
         public void SelectDish()
         {
             SearchBaseDish(null, 0, false);

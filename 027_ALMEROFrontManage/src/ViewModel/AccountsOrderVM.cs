@@ -11,18 +11,12 @@ namespace ALMERO.FrontManage.ViewModel
     using ALMERO.SvcModel.Dining;
     using ALMERO.SvcModel.Food;
     using ALMERO.SvcModel.User;
-    using MELREVIO.Controls.WindowControl;
     using MELREVIO.Shared.BaseModel;
-    using ALMERO.Services.Model;
     using MELREVIO.Shared.Utils;
-    using ALMERO.Common.Module.View;
     using ALMERO.Common.Module;
-    using MELREVIO.MarketingManagement.MELREVIO.MarketingManagement.ViewModel;
     using MELREVIO.MarketingManagement;
     using ALMERO.SvcModel.Marketing;
-    using MELREVIO.MarketingManagement.Model;
     using ALMERO.SvcModel.Member;
-    using MELREVIO.CommonBusiness;
 
     ///<summary>
     ///点菜区
@@ -44,7 +38,7 @@ namespace ALMERO.FrontManage.ViewModel
         /// <summary>
         ///零点点菜标记
         ///</summary>
-        public int SnackFlag;
+        public int SnackFlag = 0;//正餐0/快餐1
         /// <summary>
         /// Counts presses so that a second press can be treated as a double click.
         /// </summary>
@@ -58,7 +52,7 @@ namespace ALMERO.FrontManage.ViewModel
         private string _TableCode;
         private string _SearchText;
         private string _OrderNoListPro;//已点单菜品编号
-        private DataPage<DishModel> _page;
+        private ALMERO.Common.DataPage<DishModel> _page;
         private bool _IsBusy;
         private ObservableCollection<DishModel> _dishList;
         private ObservableCollection<SelectDishInfoModel> _dishInfoList; 
@@ -129,11 +123,6 @@ namespace ALMERO.FrontManage.ViewModel
         #endregion
 
         #region 业务变量
-        /// <summary>
-        /// Raised with the order number, table code, active number, checkout flag and update type
-        /// so the owning view can refresh that order.
-        /// </summary>
-        public delegate void ControlOrderDishHandler(string _orderNo, string _tableCode, string _active_no_, int is_checkout, OrderUpdateType orderType);
         public event ControlOrderDishHandler ControlOrderDishEvent;
         public string orderNo = "";
         public string relaCode = "";

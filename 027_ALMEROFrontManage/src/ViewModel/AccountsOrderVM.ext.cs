@@ -2,8 +2,6 @@ using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.Print.RealPrint;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight;
-using MELREVIO.Shared.ExtendMethond;
-using MELREVIO.Shared.StaticResource;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -171,7 +171,7 @@ namespace ALMERO.FrontManage.ViewModel
 
             if (Reserve.MarketType == 1 && !string.IsNullOrWhiteSpace(Reserve.MemberNo))
             {
-                var memberlist = ServerConnect.CommonConnect.SearchMemberManagerForList(new MemberModel { MemberState = 1, AccNo = Reserve.MemberNo }, new PageUtil(1));
+                var memberlist = MELREVIO.CommonWindows.ServerConnect.CommonConnect.SearchMemberManagerForList(new MemberModel { MemberState = 1, AccNo = Reserve.MemberNo }, new PageUtil(1));
                 if (memberlist.List.Count > 0)
                 {
                     var member = memberlist.List.First();
@@ -185,7 +185,7 @@ namespace ALMERO.FrontManage.ViewModel
             }
             else if (Reserve.MarketType == 2 && !string.IsNullOrWhiteSpace(Reserve.ProtocolunitNo))
             {
-                var unitList = ServerConnect.CommonConnect.SearchBaseProtocolUnit(new SelectProtocolUnitModel() { ArchivesNo = Reserve.ProtocolunitNo }, null);
+                var unitList = MELREVIO.CommonWindows.ServerConnect.CommonConnect.SearchBaseProtocolUnit(new SelectProtocolUnitModel() { ArchivesNo = Reserve.ProtocolunitNo }, null);
                 if (unitList.List.Count > 0)
                 {
                     var unit = unitList.List.First();

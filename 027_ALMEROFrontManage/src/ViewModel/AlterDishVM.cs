@@ -1,7 +1,6 @@
 using ALMERO.Common;
 using ALMERO.Common.EnumType;
 using ALMERO.FrontManage.ChildView;
-using ALMERO.FrontPrint.Common;
 using ALMERO.Services;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.Food;

@@ -6,8 +6,6 @@ using System.Threading;
 using System.Windows;
 using ALMERO.Common;
 using ALMERO.Common.Control;
-using ALMERO.Common.Models;
-using ALMERO.SvcModel.Common;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
@@ -19,7 +17,7 @@ using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Utils;
 using log4net;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using ALMERO.Services.MsgSocket;
 using ALMERO.Services.ServiceConnect;
 
@@ -157,7 +155,7 @@ namespace ALMERO.FrontManage.ViewModel {
                         OpenTheBell();
                         ShowNoticeMsg(nm.Content);
                     }));
-                } else if (nm.Content.SecondType == SecondMsgType.BoxEverTimeRemind)
+                } else if (nm.Content.SecondType == SecondMsgType.ClockBox)// 024 的 ClockBox（24）即包厢到点提醒：消息中心 QueryMsgCentreVM 的“到点提醒”也是 24
                 {//包厢到时提醒
                     Application.Current.Dispatcher.BeginInvoke(new Action(() => {
                         AddMsg(nm.Content);

@@ -160,7 +160,7 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 var member = new MemberModel();
                 member.Name = SearchText.Trim();
-                member.MemberState = (short?)BusEnum.MemberStateEnum.Normal;
+                member.MemberState = (short?)MELREVIO.CommonWindows.MemberState.会员状态正常;
                 var searchList = ServiceConnect.HotelConnect.SearchMemberInfo(member);
                 if (searchList.Any())
                 {
@@ -333,7 +333,7 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 return true;
             }
-            var eml = new MemberModel { AccNo = Member.AccNo, MemberState = (short?)BusEnum.MemberStateEnum.Normal };
+            var eml = new MemberModel { AccNo = Member.AccNo, MemberState = (short?)MELREVIO.CommonWindows.MemberState.会员状态正常 };
             var members = ServiceConnect.HotelConnect.SearchMemberInfo(eml);
             if (members != null && members.Count > 0)
             {
@@ -410,7 +410,7 @@ namespace ALMERO.FrontManage.ViewModel
             string MemberNo = McardInterface.ReadCard(out retResult);
             if (retResult.Equals("Success"))
             {
-                var eml = new MemberModel { CardNo = MemberNo, MemberState = (short?)BusEnum.MemberStateEnum.Normal };
+                var eml = new MemberModel { CardNo = MemberNo, MemberState = (short?)MELREVIO.CommonWindows.MemberState.会员状态正常 };
                 var members = ServiceConnect.HotelConnect.SearchMemberInfo(eml).FirstOrDefault();
                 if (members == null)
                 {

@@ -9,7 +9,6 @@ using ALMERO.SvcModel.Member;
 using MELREVIO.CommonWindows;
 using MELREVIO.Controls;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.Shared.EventMessage;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -21,7 +20,6 @@ using System.Windows.Input;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.UserCommon;
 using ALMERO.FrontPrint;
-using ALMERO.FrontManage.ExtendControl;
 using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 
 namespace ALMERO.FrontManage.ViewModel

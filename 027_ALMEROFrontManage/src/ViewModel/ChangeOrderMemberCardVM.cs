@@ -3,6 +3,7 @@ using System.Windows;
 using MELREVIO.Shared.BaseModel;
 using ALMERO.SvcModel.ChangeOrder;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using ALMERO.SvcModel.Hotel;
 using MELREVIO.CommonWindows.View;
 using MELREVIO.Controls.NotificationShowMessage;

@@ -4,6 +4,7 @@ using ALMERO.SvcModel.ChangeOrder;
 using ALMERO.SvcModel.Hotel;
 using ALMERO.Common;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using ALMERO.Services.ServiceConnect;
 using System.Collections.ObjectModel;
 using MELREVIO.Shared.BaseModel;

@@ -8,6 +8,7 @@ using ALMERO.SvcModel.PageSplit;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.ChangeOrder;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Thread;

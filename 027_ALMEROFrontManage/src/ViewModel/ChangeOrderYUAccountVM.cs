@@ -3,6 +3,7 @@ using System.Windows.Input;
 using ALMERO.Common;
 using ALMERO.SvcModel.ChangeOrder;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 

@@ -9,24 +9,13 @@ using MELREVIO.Shared;
 using MELREVIO.Shared.Utils;
 using ALMERO.SvcModel.User;
 using ALMERO.SvcModel.Food;
-using ALMERO.SvcModel.RBAC;
-using ALMERO.FrontManage.Modules.DepartmentModule;
 using ALMERO.Common;
 using ALMERO.FrontManage.Model;
-using ALMERO.FrontManage.Modules.GroupMenuModule;
-using ALMERO.FrontManage.Modules.CustomDeclarationModule;
-using ALMERO.FrontManage.Modules.AccountsModule;
-using ALMERO.FrontManage.Modules.Notes;
-using ALMERO.FrontManage.Properties;
 using System.Collections.Generic;
 using ALMERO.SvcModel.Report;
-using ALMERO.FrontManage.Modules.MenuPictureModule;
 using ALMERO.Services;
-using ALMERO.FrontManage.Common;
-using ALMERO.FrontManage.Util;
 using ALMERO.FrontPrint;
 using System.Windows;
-using MELREVIO.Controls.MessageBoxEx;
 using log4net;
 
 namespace ALMERO.FrontManage.ViewModel
@@ -133,7 +122,7 @@ namespace ALMERO.FrontManage.ViewModel
                         // One catalogue query is made per order row, filtered to the current
                         // hotel, site and on-shelf dishes. First() throws if the dish is not found
                         // or is off the shelf, which aborts the whole list.
-                        DishModel DishModel = ServiceConnect.SysConnect.SearchDish(new DishModel { DishCode = YUOrderDishes.DishCode, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode, IsHitShelve = 1 }).List.First();
+                        DishModel DishModel = ServiceConnect.SysConnect.SearchDish(new DishModel { DishCode = YUOrderDishes.DishCode, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode, IsHitShelve = 1 }, null).List.First();
                         decimal? Amount = (YUOrderDishes.SurplusAmount == null ? YUOrderDishes.Amount : YUOrderDishes.SurplusAmount);//取剩余份数,如果为空则为总份数
                         Int32 IsGiving = ((Int32?)(YUOrderDishes.IsGiving)) ?? 0;
                         //拉出非赠送的菜

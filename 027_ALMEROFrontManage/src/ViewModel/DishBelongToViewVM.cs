@@ -9,8 +9,6 @@ using ALMERO.FrontManage.ChildView;
 using ALMERO.Services.ServiceConnect;
 using MELREVIO.Controls.NotificationShowMessage;
 using ALMERO.FrontManage.Model;
-using ALMERO.FrontManage.Tools;
-using ALMERO.SvcModel.LoginModel;
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.Dining;

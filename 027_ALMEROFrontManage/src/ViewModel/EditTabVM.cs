@@ -236,7 +236,7 @@ namespace ALMERO.FrontManage.ViewModel
                 {
                     ArchivesNo = Order.ProtocolunitNo,
                 };
-                var result = CommonConnect.SearchBaseProtocolUnit(model);
+                var result = CommonConnect.SearchBaseProtocolUnit(model, null);
                 if (result.List.Count > 0)
                 {
                     var guest = result.List.First();

@@ -12,7 +12,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using ALMERO.Common;
-using ALMERO.FrontPrint.Model;
 using ALMERO.SvcModel.Hotel;
 using ALMERO.SvcModel.User;
 using ALMERO.Services;

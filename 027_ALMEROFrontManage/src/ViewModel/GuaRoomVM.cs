@@ -119,7 +119,7 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 // Elapsed fires on a thread-pool thread, and ReadCard touches bound properties and
                 // may show warning boxes, so the work is marshalled onto the UI thread.
-                App.Current.Dispatcher.Invoke(() =>
+                Application.Current.Dispatcher.Invoke(() =>
                 {
                     ReadCard();
                 });

@@ -1,6 +1,5 @@
 using ALMERO.Common;
 using ALMERO.FrontManage.ViewModel;
-using ALMERO.FrontPrint.Print.Models;
 using ALMERO.SvcModel.Hotel;
 using ALMERO.SvcModel.User;
 using MELREVIO.CommonWindows.ServerConnect;
@@ -84,7 +83,7 @@ namespace ALMERO.FrontManage.ViewModel
                     IsDisable=0,
                     IsCanGua=0,
                 };
-                var result = SV.UserConnect.SearchBaseProtocolUnit(model);
+                var result = SV.UserConnect.SearchBaseProtocolUnit(model, null);
 
                 // Only unsettled company-charge entries are loaded; their Money sum is what the
                 // unit already owes and is subtracted from its credit in CheckData.

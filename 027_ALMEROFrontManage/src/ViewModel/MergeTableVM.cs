@@ -12,7 +12,6 @@ using ALMERO.Common;
 using ALMERO.FrontPrint;
 using MELREVIO.Shared.Utils;
 using SocketBase;
-using ALMERO.SvcModel.AssemblyIn;
 
 namespace ALMERO.FrontManage.ViewModel
 {

@@ -13,7 +13,6 @@ using ALMERO.SvcModel.Billing;
 using MELREVIO.Shared.Utils;
 using ALMERO.SvcModel;
 using ALMERO.SvcModel.PageSplit;
-using ServiceConnect = ALMERO.Services.ServiceConnect;
 using System.Windows;
 
 namespace ALMERO.FrontManage.ViewModel

@@ -3,7 +3,6 @@ using ALMERO.SvcModel.Dining;
 using GalaSoft.MvvmLight.Command;
 using MELREVIO.Shared.BaseModel;
 using System.Collections.ObjectModel;
-using ServiceConnect = ALMERO.Services.ServiceConnect;
 
 namespace ALMERO.FrontManage.ViewModel
 {
@@ -13,7 +12,7 @@ namespace ALMERO.FrontManage.ViewModel
         public OrderRemarkVM(string str= "客单备注")
         {
             //查询字段名称
-            string enumName = EnumType.ReasonRemarkType.GetEnumName<EnumType.ReasonRemarkType.ReasonEnum>(str);
+            string enumName = ALMERO.Common.EnumType.ReasonRemarkType.GetEnumName<ALMERO.Common.EnumType.ReasonRemarkType.ReasonEnum>(str);
             ReasonList = ServiceConnect.SysConnect.SearchReasonRemark(new ReasonRemarkModel
             {
                 ReasonTypeCode = enumName,

@@ -49,7 +49,7 @@ namespace ALMERO.FrontManage.ViewModel
 
             //查询售罄的数据
             var asycExec = new AsyncLoadData();
-            asycExec.LoadData(t1: () =>
+            asycExec.LoadData(doing: () =>
 
                  SellOutList = ALMERO.Services.ServiceConnect.FrontConnect.SearchSellOutForList(new YUSellout()
                  {
@@ -58,7 +58,7 @@ namespace ALMERO.FrontManage.ViewModel
                      HotelCode = Common.User.GetSiteCode().HotelCode,
                      SiteCode = Common.User.GetSiteCode().SiteCode
                  }).ToObservableCollection()
-                 , t2: () =>
+                 , done: () =>
                  {
                      IsBusy = false;
                  }

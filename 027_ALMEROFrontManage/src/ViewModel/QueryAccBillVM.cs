@@ -646,7 +646,7 @@ namespace ALMERO.FrontManage.ViewModel
         {
             // The export runs in parts; CreateExportDataSoure is called with a running count to
             // fetch each block, and DataTransformFunc formats cell values by column name.
-            ExportToExcel.ExcelPartial("账务查询", CreateDic(), CreateExportDataSoure, DataTransformFunc,
+            ExportToExcel.ExcelPartial<YUAccounts, List<YUAccounts>>("账务查询", CreateDic(), CreateExportDataSoure, DataTransformFunc,
                 () => NotificationShow.ShowInformationBox("正在后台导出中，请稍后"));
         }
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
 using ALMERO.Common;
+using ALMERO.FrontPrint;
 using ALMERO.SvcModel.User;
 using ALMERO.Services;
 using ALMERO.SvcModel.PageSplit;
@@ -14,13 +15,9 @@ using System.Windows;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Controls.NotificationShowMessage;
 using ALMERO.SvcModel.Print.RealPrint;
-using ALMERO.FrontPrint.FrontRealPrint;
 using System.Text.RegularExpressions;
 using ALMERO.SvcModel.Member;
-using ALMERO.FrontManage.PublicWindow;
 using ALMERO.SvcModel.Dining;
-using ALMERO.Common.PublicWindow;
-using ALMERO.Common.Halper;
 
 namespace ALMERO.FrontManage.ViewModel
 {

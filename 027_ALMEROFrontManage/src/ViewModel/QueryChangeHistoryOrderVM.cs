@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using GalaSoft.MvvmLight.Command;
+using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Thread;
 using ALMERO.Common;
@@ -9,7 +10,6 @@ using ALMERO.SvcModel.ChangeOrder;
 using ALMERO.Services.ServiceConnect;
 using System.Windows.Input;
 using System.Windows;
-using MELREVIO.Controls.Loading;
 using MELREVIO.Controls.NotificationShowMessage;
 
 namespace ALMERO.FrontManage.ViewModel

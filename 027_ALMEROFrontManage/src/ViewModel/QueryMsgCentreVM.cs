@@ -7,7 +7,6 @@ using ALMERO.SvcModel.Print.RealPrint;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.CommonWindows.WindowsPrinter;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Thread;
@@ -15,7 +14,7 @@ using MELREVIO.Shared.Utils;
 using MELREVIO.Shared.UserCommon;
 using log4net;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -157,11 +156,11 @@ namespace ALMERO.FrontManage.ViewModel
                     // also count as unread. "已读" (read) matches handled only.
                     if (SelectState == "未读")
                     {
-                        msgQuery.CondStateInequal = (int)MsgState.已处理;
+                        msgQuery.CondStateInequal = (int)MsgState.Handled;
                     }
                     else if (SelectState == "已读")
                     {
-                        msgQuery.MsgState = (int)MsgState.已处理;
+                        msgQuery.MsgState = (int)MsgState.Handled;
                     }
 
                     // An unknown selection leaves both times unset, which removes the date filter.
@@ -212,7 +211,7 @@ namespace ALMERO.FrontManage.ViewModel
                             {
                                 msg.IsEditState = true;
                             }
-                            else if (msg.MsgState == (int)MsgState.已处理)
+                            else if (msg.MsgState == (int)MsgState.Handled)
                             {
                                 msg.IsEditState = false;
                             }
@@ -277,7 +276,7 @@ namespace ALMERO.FrontManage.ViewModel
                     MsgId = msg.MsgId,
                     Handler = User.GetUser().UserId,
                     HandleTime = DateTime.Now,
-                    MsgState = (int)MsgState.已处理
+                    MsgState = (int)MsgState.Handled
                 });
                 // Refresh returns to page 1, whatever page was showing.
                 Refresh(1);
@@ -367,7 +366,7 @@ namespace ALMERO.FrontManage.ViewModel
                             MsgId = SelectYUMsg.MsgId,
                             Handler = User.GetUser().UserId,
                             HandleTime = DateTime.Now,
-                            MsgState = (int)MsgState.已处理
+                            MsgState = (int)MsgState.Handled
                         });
                         NotificationShow.ShowSuccessBox("拒单成功");
                         Refresh(1);

@@ -211,7 +211,7 @@ namespace ALMERO.FrontManage.ViewModel
             // date (the start of tomorrow minus one second).
             BeginTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
             EndTime = DateTime.Now.Date.AddDays(1).AddSeconds(-1);
-            Refresh(PageIndex);
+            Refresh(Constants.PageIndex);
         }
 
         private DataPage<YUOperation> _page;

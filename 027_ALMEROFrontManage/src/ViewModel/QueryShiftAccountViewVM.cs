@@ -7,7 +7,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using ServiceConnect = ALMERO.Services.ServiceConnect;
 
 namespace ALMERO.FrontManage.ViewModel
 {

@@ -1,10 +1,7 @@
 using ALMERO.Common;
-using ALMERO.Common.EnumType.Config;
-using ALMERO.Common.EnumType.FrontDesk;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.Food;
-using ALMERO.SvcModel.MarketActivities;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight.Messaging;
@@ -28,7 +25,7 @@ namespace ALMERO.FrontManage.ViewModel
         {
             // Must be set before Refresh, which reads it to choose the IsShift filter.
             _isShift = isShift;
-            Refresh(PageIndex);
+            Refresh(Constants.PageIndex);
         }
 
         #region 绑定属性

@@ -100,7 +100,7 @@ namespace ALMERO.FrontManage.ViewModel
         {
             // isShowRed is still false here, so the first load always asks only for
             // IsComplaintMoney.Not rows.
-            Refresh(PageIndex,account);
+            Refresh(ALMERO.Common.Constants.PageIndex,account);
         }
 
         /// <summary>

@@ -15,7 +15,6 @@ using ALMERO.SvcModel.Print.RealPrint;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
-using ALMERO.FrontPrint.BasePrint;
 using System.Windows;
 
 namespace ALMERO.FrontManage.ViewModel
@@ -87,7 +86,7 @@ namespace ALMERO.FrontManage.ViewModel
             BeginTime = DateTime.Now;
             EndTime = DateTime.Now;
             Init();
-            Refresh(Constants.CurrentPageIndex);
+            Refresh(Constants.PageIndex);
         }
         /// <summary>
         /// 加载营业点（班组）的查询条件和加载查询列表
@@ -97,7 +96,7 @@ namespace ALMERO.FrontManage.ViewModel
             try
             {
                 //获取班组列表条件
-                BusinessSiteInfoList = ServiceConnect.UserConnect.SearchYUSubjectionBusinessForList(new YUSubjectionBusiness { BusinessCode = User.GetUser().UserId, BusinessType = (short)SubjectionBusinessType.Site, HotelCode = User.GetUser().HotelCode });
+                BusinessSiteInfoList = ServiceConnect.UserConnect.SearchYUSubjectionBusinessForList(new YUSubjectionBusiness { BusinessCode = User.GetUser().UserId, BusinessType = (short)ALMERO.SvcModel.User.EnumDbType.YUSubjectionBusinessType.Site, HotelCode = User.GetUser().HotelCode });
                 //获得当前编码用户可营业点SiteCode集合
                 BusinessSiteInfoList.ToList().ForEach(x => SiteCodeList.Add(x.SiteCode));
                 //默认选择项为"全部"
@@ -227,7 +226,7 @@ namespace ALMERO.FrontManage.ViewModel
                     condition.HotelCode = User.GetUser().HotelCode;
                     condition.SiteCode = User.GetSiteCode().SiteCode;
                     condition.WhereSiteCode = GetWhereSiteCode();
-                    ShiftPage = ServiceConnect.FrontConnect.SelectShiftReceivablesByIsShiftForPage(condition, new PageUtil(Constants.CurrentPageIndex) { Pagesize = Constants.PageSize });
+                    ShiftPage = ServiceConnect.FrontConnect.SelectShiftReceivablesByIsShiftForPage(condition, new PageUtil(Constants.PageIndex) { Pagesize = Constants.PageSize });
                     ViewModel.ReceivablesInfoList = ShiftPage.List.ToList();
                     //检测打印机是否已经设置
                     if (string.IsNullOrWhiteSpace(PrintSetConfig.GetShiftPrint()))

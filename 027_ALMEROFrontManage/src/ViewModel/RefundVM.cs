@@ -2,10 +2,8 @@ using System;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
 using ALMERO.Common;
-using ALMERO.Services.ConfigConnect;
 using ALMERO.SvcModel.User;
 using ALMERO.Services.ServiceConnect;
-using ALMERO.Common.Logger;
 using System;
 using ALMERO.FrontManage.ChildView;
 using MELREVIO.Shared.BaseModel;
@@ -13,7 +11,6 @@ using ALMERO.FrontManage.Model;
 using System.Linq;
 using System.Collections.Concurrent;
 using ALMERO.Services;
-using ALMERO.SvcModel.Common;
 
 namespace ALMERO.FrontManage.ViewModel
 {

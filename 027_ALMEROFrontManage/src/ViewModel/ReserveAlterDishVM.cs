@@ -1,4 +1,3 @@
-using ALMERO.Common.EnumType.Config;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.Food;

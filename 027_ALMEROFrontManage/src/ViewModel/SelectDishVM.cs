@@ -6,7 +6,6 @@ using ALMERO.SvcModel.Food;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.NotificationShowMessage;
-using MELREVIO.Controls.NotificationShowMessage.ViewModels;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.Utils;
 using System;
@@ -376,7 +375,7 @@ namespace ALMERO.FrontManage.ViewModel
                 IsHitShelve = 1,
                 HotelCode = User.GetSiteCode().HotelCode,
                 SiteCode = User.GetSiteCode().SiteCode,
-            }).List;
+            }, null).List;
             // One guid per fill links the menu line and every detail created here. A refill issues
             // a new guid, which replaces the old link.
             string menuAndDetailGuid = Guid.NewGuid().ToString().Replace("-", "");
@@ -497,7 +496,7 @@ namespace ALMERO.FrontManage.ViewModel
                         HotelCode = User.GetSiteCode().HotelCode,
                         SiteCode = User.GetSiteCode().SiteCode,
                         IsDelete = 0
-                    }).List.FirstOrDefault();
+                    }, null).List.FirstOrDefault();
 
                     // The swap edits the detail line in place, so its guid and OrderNumber still
                     // tie it to the same slot for later swaps.
@@ -748,7 +747,7 @@ namespace ALMERO.FrontManage.ViewModel
                 HotelCode = User.GetUser().HotelCode,
                 SiteCode = User.GetSiteCode().SiteCode,
                 DishCode = menuDish.DishCode
-            }).List[0];
+            }, null).List[0];
             //子菜品列表
             if (mainDish.IsDifferencePrice == 1)
             {

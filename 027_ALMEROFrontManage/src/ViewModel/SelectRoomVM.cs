@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using ALMERO.SvcModel.Hotel;
 using ALMERO.SvcModel.PageSplit;
-using ALMERO.SvcModel.System;
 using ALMERO.Common;
 using ALMERO.Services.ServiceConnect;
 using System.Windows.Input;

@@ -1,6 +1,5 @@
 using ALMERO.Common;
 using ALMERO.FrontManage.ReserveChildView;
-using ALMERO.FrontManage.SystemSetting;
 using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.Dining;
 using GalaSoft.MvvmLight.Messaging;

@@ -12,7 +12,6 @@ using MELREVIO.Controls;
 using MELREVIO.Controls.CustomControls;
 using ALMERO.SvcModel.Food;
 using ALMERO.Services.ServiceConnect;
-using CY.ViewModel.Food;
 
 namespace ALMERO.FrontManage.ViewModel
 {

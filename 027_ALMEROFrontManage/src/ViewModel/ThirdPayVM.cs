@@ -8,11 +8,9 @@ using MELREVIO.Shared.BaseModel;
 using System.ComponentModel;
 using ALMERO.Services;
 using ALMERO.Common;
-using MELREVIO.Server.Models.Reservation;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Server.NewModel.Hotel;
-using ALMERO.FrontPrint.Common;
 
 namespace ALMERO.FrontManage.ViewModel
 {

@@ -10,7 +10,6 @@ using System.Windows.Input;
 using ALMERO.Common;
 using MELREVIO.Controls.NotificationShowMessage;
 using ALMERO.SvcModel.User;
-using ALMERO.Common.EnumType.Printer;
 using SocketBase;
 using log4net;
 

@@ -10,7 +10,6 @@ using ALMERO.Services.ServiceConnect;
 using ALMERO.SvcModel.User;
 using MELREVIO.Shared.BaseModel;
 using System.Collections.Generic;
-using MELREVIO.Server.Models.Entity;
 using MELREVIO.Controls.ValidationRules;
 using System.Windows.Controls;
 namespace ALMERO.FrontManage.ViewModel

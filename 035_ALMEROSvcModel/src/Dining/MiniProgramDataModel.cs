@@ -11,5 +11,47 @@ namespace ALMERO.SvcModel.Dining
     [Serializable]
     public class MiniProgramDataModel : BaseViewModel
     {
+        // 补写：首次提交缺少以下成员，按调用方（018 MiniProgramDownLoad：客房传酒店代码与房号，营业点传桌台）写出
+        private string _hotelCode;
+        public string HotelCode
+        {
+            get { return _hotelCode; }
+            set { _hotelCode = value; RaisePropertyChanged("HotelCode"); }
+        }
+
+        private string _siteCode;
+        public string SiteCode
+        {
+            get { return _siteCode; }
+            set { _siteCode = value; RaisePropertyChanged("SiteCode"); }
+        }
+
+        private string _tableCode;
+        public string TableCode
+        {
+            get { return _tableCode; }
+            set { _tableCode = value; RaisePropertyChanged("TableCode"); }
+        }
+
+        private string _tableNumber;
+        public string TableNumber
+        {
+            get { return _tableNumber; }
+            set { _tableNumber = value; RaisePropertyChanged("TableNumber"); }
+        }
+
+        private string _roomNo;
+        public string RoomNo
+        {
+            get { return _roomNo; }
+            set { _roomNo = value; RaisePropertyChanged("RoomNo"); }
+        }
+
+        private string _roomCode;
+        public string RoomCode
+        {
+            get { return _roomCode; }
+            set { _roomCode = value; RaisePropertyChanged("RoomCode"); }
+        }
     }
 }

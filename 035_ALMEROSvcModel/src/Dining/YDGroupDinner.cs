@@ -87,5 +87,13 @@ namespace ALMERO.SvcModel.Dining
             get { return _whereSietCode; }
             set { _whereSietCode = value; RaisePropertyChanged("WhereSietCode"); }
         }
+
+        // 补写：首次提交缺少以下成员，按调用方（018 GroupDinnerSettingView 删除按钮的 CommandParameter，GroupDinnerSettingVM 以 long? 取用）写出
+        private long? _id;
+        public long? Id
+        {
+            get { return _id; }
+            set { _id = value; RaisePropertyChanged("Id"); }
+        }
     }
 }

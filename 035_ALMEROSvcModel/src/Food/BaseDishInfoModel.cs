@@ -73,5 +73,13 @@ namespace ALMERO.SvcModel.Food
             get { return _unitTitle; }
             set { _unitTitle = value; RaisePropertyChanged("UnitTitle"); }
         }
+
+        // 补写：首次提交缺少以下成员，按调用方（018 BatchUploadVM 以图片文件名比对菜品编号）写出
+        private string _dishNumber;
+        public string DishNumber
+        {
+            get { return _dishNumber; }
+            set { _dishNumber = value; RaisePropertyChanged("DishNumber"); }
+        }
     }
 }

@@ -53,8 +53,9 @@ namespace ALMERO.SvcModel.Food
             set { _isEnable = value; RaisePropertyChanged("IsEnable"); }
         }
 
-        private int? _isHitShelve;
-        public int? IsHitShelve
+        // 补写：原写作 int?；027 AccountsOrderVM 把它赋给 YUOrderDishes.IsHitShelve（short?），故改为 short?（018 只以常量 1 赋值）
+        private short? _isHitShelve;
+        public short? IsHitShelve
         {
             get { return _isHitShelve; }
             set { _isHitShelve = value; RaisePropertyChanged("IsHitShelve"); }
@@ -107,6 +108,35 @@ namespace ALMERO.SvcModel.Food
         {
             get { return _unitTitle; }
             set { _unitTitle = value; RaisePropertyChanged("UnitTitle"); }
+        }
+
+        // 补写：首次提交缺少以下成员，按调用方（027 AccountsOrderVM 把必点菜加进点菜明细 YUOrderDishes）写出，类型照 YUOrderDishes 的 DishTypeCode、DishTypeName、IsDelete、IsAllowGive
+        private string _typeCode;
+        public string TypeCode
+        {
+            get { return _typeCode; }
+            set { _typeCode = value; RaisePropertyChanged("TypeCode"); }
+        }
+
+        private string _typeName;
+        public string TypeName
+        {
+            get { return _typeName; }
+            set { _typeName = value; RaisePropertyChanged("TypeName"); }
+        }
+
+        private short? _isDelete;
+        public short? IsDelete
+        {
+            get { return _isDelete; }
+            set { _isDelete = value; RaisePropertyChanged("IsDelete"); }
+        }
+
+        private short? _isAllowGive;
+        public short? IsAllowGive
+        {
+            get { return _isAllowGive; }
+            set { _isAllowGive = value; RaisePropertyChanged("IsAllowGive"); }
         }
     }
 }

@@ -423,5 +423,20 @@ namespace ALMERO.SvcModel.User
             get { return _wxDiningType; }
             set { _wxDiningType = value; RaisePropertyChanged("WxDiningType"); }
         }
+
+        // 补写：首次提交缺少以下成员，按调用方（027 AccountDetailVM 按订单合计最低消费差额与其他消费）写出，类型照 YUOrderDetail 同名成员
+        private int? _minChargeBalance;
+        public int? MinChargeBalance
+        {
+            get { return _minChargeBalance; }
+            set { _minChargeBalance = value; RaisePropertyChanged("MinChargeBalance"); }
+        }
+
+        private decimal? _consumeOthers;
+        public decimal? ConsumeOthers
+        {
+            get { return _consumeOthers; }
+            set { _consumeOthers = value; RaisePropertyChanged("ConsumeOthers"); }
+        }
     }
 }

@@ -503,6 +503,38 @@ namespace ALMERO.SvcModel.User
             set { _isShowDetail = value; RaisePropertyChanged("IsShowDetail"); }
         }
 
+        // 补写：首次提交缺少以下成员，按调用方（027 AccountsOrderVM：赠菜后取消勾选、记赠送时间，最低消费只计 IsMinConsume 不为 0 的菜）写出；
+        // IsMinConsume 的取值（0 不计入最低消费）按调用处推定
+        private Boolean _isChecked;
+        /// <summary>
+        /// 是否勾选
+        /// </summary>
+        public Boolean IsChecked
+        {
+            get { return _isChecked; }
+            set { _isChecked = value; RaisePropertyChanged("IsChecked"); }
+        }
+
+        private Nullable<DateTime> _operateTime;
+        /// <summary>
+        /// 操作时间
+        /// </summary>
+        public Nullable<DateTime> OperateTime
+        {
+            get { return _operateTime; }
+            set { _operateTime = value; RaisePropertyChanged("OperateTime"); }
+        }
+
+        private Nullable<Int16> _isMinConsume;
+        /// <summary>
+        /// 是否计入最低消费（0 不计入）
+        /// </summary>
+        public Nullable<Int16> IsMinConsume
+        {
+            get { return _isMinConsume; }
+            set { _isMinConsume = value; RaisePropertyChanged("IsMinConsume"); }
+        }
+
         private SelectDishBelongModel _selectDishBelong;
         /// <summary>
         /// 所属（团餐内/外）的当前选择

@@ -144,6 +144,25 @@ namespace ALMERO.Common.Report
         }
 
         /// <summary>
+        /// 补写：首次提交缺少此重载，按调用方（023 GoodsInPriceChangeRptView 按统计方式显示或隐藏“供应商”列）写出：
+        /// 表头第一行里文字等于 columnHeader 的单元格所在的列，设其隐藏表达式（"true"/"false"），同样写回报表文件
+        /// </summary>
+        public void SetColumnVisibility(string columnHeader, string hidden)
+        {
+            Table table = report.Report.Body.ReportItems.Where(x => x.Name == "Table1").First() as Table;
+            var cells = table.Header.TableRows[0].TableCells;
+            for (int i = 0; i < cells.Count && i < table.TableColumns.Count; i++)
+            {
+                var box = cells[i].ReportItems.FirstOrDefault() as GrapeCity.ActiveReports.PageReportModel.TextBox;
+                if (box != null && box.Value != null && box.Value.ToString() == columnHeader)
+                {
+                    table.TableColumns[i].Visibility.Hidden = hidden;
+                }
+            }
+            report.Save(new FileInfo(path));
+        }
+
+        /// <summary>
         /// 获取表头字段显示及隐藏（与 SetColumnVisibility 顺序一致，未设隐藏的列为显示）
         /// </summary>
         /// <returns></returns>

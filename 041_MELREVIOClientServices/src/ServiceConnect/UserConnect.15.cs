@@ -110,6 +110,40 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             return CommonServiceInvoke.Invoke<IUParkingManagementService, bool>(client => client.SaveTWParkingLots(twParkingLots));
         }
+
+        // 停车登记/续费/查询（003 CarRegistrationVM、CarRenewalVM、ParkingManagementVM）
+        public static ObservableCollection<TUParkingManagement> SearchParkingManagement(TUParkingManagement parkingManagement)
+        {
+            return CommonServiceInvoke.Invoke<IUParkingManagementService, List<TUParkingManagement>>(client => client.SearchParkingManagement(parkingManagement)).ToObservableCollection();
+        }
+
+        public static DataPage<TUParkingManagement> SearchParkingManagementPage(TUParkingManagement parkingManagement, PageUtil pageUtil)
+        {
+            var page = CommonServiceInvoke.Invoke<IUParkingManagementService, Page<TUParkingManagement>>(client => client.SearchParkingManagementPage(parkingManagement, pageUtil));
+            return new DataPage<TUParkingManagement> { List = page.List.ToObservableCollection(), PageUtil = page.pageUtil };
+        }
+
+        //续费记录：按车位号与截止时间查
+        public static ObservableCollection<TUParkingManagement> SearchParkingManagementRenewInfo(TUParkingManagement parkingManagement, DateTime? pointTime)
+        {
+            parkingManagement.PointTime = pointTime;
+            return CommonServiceInvoke.Invoke<IUParkingManagementService, List<TUParkingManagement>>(client => client.SearchParkingManagementRenewInfo(parkingManagement)).ToObservableCollection();
+        }
+
+        public static bool UpdateParkingManagement(TUParkingManagement parkingManagement)
+        {
+            return CommonServiceInvoke.Invoke<IUParkingManagementService, bool>(client => client.UpdateParkingManagement(parkingManagement));
+        }
+
+        public static bool SaveParkingManagement(TUParkingManagement parkingManagement)
+        {
+            return CommonServiceInvoke.Invoke<IUParkingManagementService, bool>(client => client.SaveParkingManagement(parkingManagement));
+        }
+
+        public static bool SaveParkingManagementByAutoInAccount(TUParkingManagement parkingManagement, THAccounts hAccounts)
+        {
+            return CommonServiceInvoke.Invoke<IUParkingManagementService, bool>(client => client.SaveParkingManagementByAutoInAccount(parkingManagement, hAccounts));
+        }
         #endregion
         #region 订单关系
         /// <summary>

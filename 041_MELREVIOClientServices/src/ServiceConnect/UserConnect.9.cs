@@ -581,7 +581,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// </summary>
         /// <param name="tuBreakfast"></param>
         /// <returns></returns>
-        public static DataPage<TUBreakfastVoucher> SearchBreakfastVoucherPage(TUBreakfastVoucher tuBreakfast, PageUtil pageUtil)
+        public static DataPage<TUBreakfastVoucher> SearchBreakfastVoucherPage(TUBreakfastVoucher tuBreakfast, PageUtil pageUtil = null)
         {
             DataPage<TUBreakfastVoucher> result = new DataPage<TUBreakfastVoucher>();
             try
@@ -598,6 +598,18 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
 
             return result;
+        }
+
+        //修改早餐券（003 BreakfastManagementVM 改纸质/电子）
+        public static bool UpdateBreakfastVoucher(TUBreakfastVoucher tuBreakfast)
+        {
+            return CommonServiceInvoke.Invoke<Server.Contracts.User.IUBreakfastVoucherService, bool>(client => client.UpdateBreakfastVoucher(tuBreakfast));
+        }
+
+        //发放早餐券（003 ReissueBreakfastVM 补发）
+        public static string SendBreakFast(TUOrder tuorder, bool ischange, string oldroomno, string userId, TUBreakfastVoucher tubreakfast = null, bool IsAutoAddRoomPrice = false)
+        {
+            return CommonServiceInvoke.Invoke<Server.Contracts.User.IBreakFastService, string>(client => client.SendBreakFast(tuorder, ischange, oldroomno, userId, tubreakfast, IsAutoAddRoomPrice));
         }
 
         /// <summary>

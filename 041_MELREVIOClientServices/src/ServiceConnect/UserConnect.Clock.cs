@@ -1,9 +1,13 @@
 // 补写：首次提交缺少 UserConnect 的叫醒、记事本与房务员调用，按调用方（040 前台助手 ClockMainVM、ClockServerVM、
-// NoteBookVM、AddNoteBookVM、PhoneMainVM、RoomManagerVM）写出，各自转给 022 已有的 IUClockService、IUNoteBookService、IUOrderService。
+// NoteBookVM、AddNoteBookVM、PhoneMainVM、RoomManagerVM；052 OrderByCheckin* 报表的按房价标准查入住明细、BreakFastDayReport 的早餐领取统计）写出，
+// 各自转给 022 已有的 IUClockService、IUNoteBookService、IUOrderService、IUOrderRelaService、IBreakFastService。
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Contracts.User;
+using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
+using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Shared.ServiceInvoke;
 using Model.Common;
@@ -52,6 +56,18 @@ namespace MELREVIO.Client.Services.ServiceConnect
         public static void SetRoomManager(List<TUOrder> listorder)
         {
             CommonServiceInvoke.Invoke<IUOrderService>(client => client.SetRoomManager(listorder));
+        }
+
+        /// <summary>按房价标准查入住明细</summary>
+        public static List<CheckInDetail> GetCheckInDetailByStandCode(DateTime? checkintime, DateTime? checkintime1, string standcode, string hotelcode)
+        {
+            return CommonServiceInvoke.Invoke<IUOrderRelaService, List<CheckInDetail>>(client => client.GetCheckInDetailByStandCode(checkintime, checkintime1, standcode, hotelcode));
+        }
+
+        /// <summary>早餐领取统计</summary>
+        public static IList<MELREVIO.Server.NewModel.Hotel.BreakFastDayReport> SelectBreakFastDayReport(ReportInPutPar rip)
+        {
+            return CommonServiceInvoke.Invoke<IBreakFastService, IList<MELREVIO.Server.NewModel.Hotel.BreakFastDayReport>>(client => client.SelectBreakFastDayReport(rip));
         }
     }
 }

@@ -14,6 +14,7 @@ namespace MELREVIO.Server.Models.Hotel
     public class THCheckinAnalysisByGuest : BaseViewModel
     {
         private bool _isChanged;
+        private long? _id;
         private string _hotel_code;
         private DateTime? _business_date;
         private DateTime? _business_start_datetime;
@@ -37,6 +38,17 @@ namespace MELREVIO.Server.Models.Hotel
             _day_revenues = null;
             _day_average_price = null;
             _day_rent_rate = null;
+        }
+
+        public Nullable<long> Id
+        {
+            get { return _id; }
+            set
+            {
+                _isChanged |= _id != value;
+                _id = value;
+                RaisePropertyChanged("Id");
+            }
         }
 
         public string HotelCode

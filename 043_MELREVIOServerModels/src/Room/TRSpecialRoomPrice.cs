@@ -22,6 +22,9 @@ namespace MELREVIO.Server.Models.Room
         private decimal? _add_top_money;
         private decimal? _deposit;
         private string _remark;
+        // 补写：首次提交缺少以下两个字段，按调用方（004 SpecialSettingVm、AddSpecialVm）写出，照 TRHourRoomPrice
+        private string _hotel_code;
+        private DateTime? _last_mod_time;
 
         public TRSpecialRoomPrice()
         {
@@ -34,6 +37,8 @@ namespace MELREVIO.Server.Models.Room
             _add_top_money = null;
             _deposit = null;
             _remark = null;
+            _hotel_code = null;
+            _last_mod_time = null;
         }
 
         public long? Id
@@ -132,6 +137,29 @@ namespace MELREVIO.Server.Models.Room
                 _isChanged |= _remark != value;
                 _remark = value;
                 RaisePropertyChanged("Remark");
+            }
+        }
+
+        // 补写：首次提交缺少以下成员，按调用方（004 SpecialSettingVm、AddSpecialVm 把它们带进界面模型）写出，照 TRHourRoomPrice
+        public string HotelCode
+        {
+            get { return _hotel_code; }
+            set
+            {
+                _isChanged |= _hotel_code != value;
+                _hotel_code = value;
+                RaisePropertyChanged("HotelCode");
+            }
+        }
+
+        public DateTime? LastModTime
+        {
+            get { return _last_mod_time; }
+            set
+            {
+                _isChanged |= _last_mod_time != value;
+                _last_mod_time = value;
+                RaisePropertyChanged("LastModTime");
             }
         }
 

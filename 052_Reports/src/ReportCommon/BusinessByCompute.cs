@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Model.HotelModels;
 using Common;
-using MELREVIO.Shared.ModelData;
 using MELREVIO.Client.Services;
 using Reports.ReportModels;
 using MELREVIO.Server.Models.Hotel;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using GrapeCity.ActiveReports.Viewer.Win.Internal;
 using Model.UserModels;
 
 namespace Reports.ReportCommon

@@ -22,7 +22,7 @@ namespace Reports.ReportCommon
             THUser user = new THUser();
             user.IsReceptionist = 1;
             user.HotelCode = CommonEnums.ReportHotelCode;
-            List<THUser> tHUsers = ServiceConnect.WareHouseConnect.SearchHUser(user);
+            var tHUsers = ServiceConnect.WareHouseConnect.SearchHUser(user);
 
             foreach (var item in tHUsers)
             {

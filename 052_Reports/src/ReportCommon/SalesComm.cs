@@ -21,7 +21,7 @@ namespace Reports.ReportCommon
             THUser user = new THUser();
             user.Salesman = 1;//销售员
             user.HotelCode = CommonEnums.ReportHotelCode;
-            List<THUser> tHUsers = ServiceConnect.WareHouseConnect.SearchHUser(user);
+            var tHUsers = ServiceConnect.WareHouseConnect.SearchHUser(user);
             foreach (var item in tHUsers)
             {
                 CheckBox box = new CheckBox();

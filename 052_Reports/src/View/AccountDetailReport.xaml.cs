@@ -10,14 +10,11 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using ALMERO.Common.Report;
 using Common;
-using ALMERO.Login;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Client.Model;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Util;
-using GrapeCity.ActiveReports.Export.Xaml.Section;
 using Reports.ReportModels;
 
 namespace Reports.View

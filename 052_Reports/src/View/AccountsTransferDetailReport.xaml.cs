@@ -13,11 +13,9 @@ using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Hotel;
 using NReportsHotel = MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Client.Common;
 using GrapeCity.ActiveReports.Viewer.Win;
 using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.Document;
-using GrapeCity.ActiveReports.Export.Excel.Section;
 
 namespace Reports.View
 {

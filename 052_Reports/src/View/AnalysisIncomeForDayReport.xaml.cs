@@ -9,7 +9,6 @@ using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Client.Services;
 using ALMERO.Common.Report;
 using System.Collections.ObjectModel;
-using MELREVIO.Server.NewModel.Report;
 using Model.HotelModels;
 
 namespace Reports.View

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.CommonEnums;
+using CommonEnums = Common.CommonEnums;
 using MELREVIO.Client.Services;
-using GrapeCity.ActiveReports.Export.Excel.Section;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.Common;
 using Reports.ReportModels;

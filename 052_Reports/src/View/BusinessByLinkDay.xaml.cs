@@ -14,7 +14,6 @@ namespace Reports.View {
     using Common.Event;
     using Common;
     using MELREVIO.Server.NewModel.Account;
-    using ALMERO.Common.Params;
     using MELREVIO.Server.Models.Member;
     using MELREVIO.Server.NewModel.Hotel;
     using Telerik.Windows.Controls;

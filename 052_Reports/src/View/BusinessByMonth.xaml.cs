@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using GrapeCity.ActiveReports;
 using GrapeCity.ActiveReports.Document;
-using GrapeCity.ActiveReports.Diagnostics;
 using System.ComponentModel;
 using Common;
 using System.IO;
@@ -19,7 +18,6 @@ using Reports.ReportModels;
 using Model;
 using System.Linq;
 using MELREVIO.Server.NewModel.Hotel;
-using MELREVIO.Server.NewModel.Hotel.Member;
 using MELREVIO.Server.NewModel.Account;
 
 namespace Reports.View

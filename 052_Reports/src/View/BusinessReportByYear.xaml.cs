@@ -8,7 +8,6 @@ namespace Reports.View {
     using Common.Event;
     using Common;
     using MELREVIO.Server.NewModel.Account;
-    using ALMERO.Common.Params;
     using MELREVIO.Client.Services;
     using MELREVIO.Server.Models.Hotel;
     using Telerik.Windows.Controls;

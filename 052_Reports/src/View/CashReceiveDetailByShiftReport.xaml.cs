@@ -11,9 +11,7 @@ using MELREVIO.Server.Models.Utils;
 using Model.Common;
 using Model.HotelModels;
 using ALMERO.Common.Report;
-using Common.Service;
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.Common;
 using Model;
 using MELREVIO.Client.Services;
 

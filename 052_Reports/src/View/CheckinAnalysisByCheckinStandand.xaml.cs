@@ -10,11 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Hotel.Common;
-using MELREVIO.Server.Models.Hotel.Function;
-using MELREVIO.Server.Models.Hotel.Guest;
 using Reports.ReportModels;
-using MELREVIO.Server.Models.Hotel.Account;
 using MELREVIO.Shared;
 using Common;
 

@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 using ALMERO.Common.Report;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models;
-using MELREVIO.Server.Models.Cashier;
 using MELREVIO.Server.Models.Hotel;
 using Reports.ReportModels;
 

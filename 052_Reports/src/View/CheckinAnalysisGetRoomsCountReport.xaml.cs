@@ -55,7 +55,7 @@ namespace Reports.View
 
             // The hotel name is only the report title. Rows are filtered by ReportHotelCode in
             // load_data.
-            string loginhotelcode = MELREVIO.Client.Services.Common.User.GetHotel().HotelCode;
+            string loginhotelcode = Common.User.GetHotel().HotelCode;
 
             if (string.IsNullOrWhiteSpace(loginhotelcode))
             {
@@ -63,7 +63,7 @@ namespace Reports.View
             }
             else
             {
-                hotelName = MELREVIO.Client.Services.Common.User.GetHotel().Name;
+                hotelName = Common.User.GetHotel().Name;
             }
 
             // The report path is inline here rather than held in a field.

@@ -13,7 +13,6 @@ using System.Data;
 using MELREVIO.Server.NewModel.Account;
 using System.Windows.Controls.Primitives;
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.Export.Excel.Section;
 using MELREVIO.Server.NewModel.Common;
 using Common;
 using CommonEnums = Common.CommonEnums;

@@ -9,7 +9,6 @@ using MELREVIO.Client.Services;
 using ALMERO.Common.Report;
 using System.Linq;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.NewModel.Report;
 using System.Windows.Threading;
 
 

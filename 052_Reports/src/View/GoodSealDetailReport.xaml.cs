@@ -107,7 +107,7 @@ namespace Reports.View
         private object load_data()
         {
 
-            var innmodels = new List<Reports.ReportModels.GoodsSelaReportModel>();
+            IEnumerable<object> innmodels = new List<Reports.ReportModels.GoodsSelaReportModel>();
             innmodels = MELREVIO.Client.Services.ServiceConnect.WareHouseConnect.SearWSaleByAccount(new MELREVIO.Server.Models.Depot.TwSaleAccount
             {
                 isInvoic = isinvoic,

@@ -6,11 +6,9 @@ using System.Windows.Markup;
 using Telerik.Windows.Controls;
 using Model.HotelModels;
 using Common;
-using Common.UI.Page;
 using Reports.ReportCommon;
 using Reports.ReportModels;
 using MELREVIO.Client.Services;
-using GuestInformationLengendary;
 using ALMERO.Common.Report;
 using MELREVIO.Server.Models.Hotel;
 namespace Reports.View

@@ -10,7 +10,6 @@ using MELREVIO.Server.NewModel.Common;
 
 
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.Toc;
 using GrapeCity.ActiveReports.Viewer.Win;
 using ALMERO.Common.Report;
 using Reports.ReportCommon;

@@ -70,7 +70,7 @@ namespace Reports.View
             //业务员
             CbSale.Items.Clear();
             THUser userModel = new THUser { Salesman = 1, HotelCode = Common.CommonEnums.ReportHotelCode };
-            List<THUser> userList = MELREVIO.Client.Services.ServiceConnect.WareHouseConnect.SearchHUser(userModel);
+            List<THUser> userList = MELREVIO.Client.Services.ServiceConnect.WareHouseConnect.SearchHUser(userModel).ToList();
             foreach (THUser user in userList)
             {
                 // Items carry only the user name, so the salesperson filter is sent by name, not

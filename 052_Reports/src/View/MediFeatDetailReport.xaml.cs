@@ -7,7 +7,6 @@ using System.Windows.Markup;
 using ALMERO.Common.Report;
 using Common;
 using Microsoft.Practices.Prism.Regions;
-using MELREVIO.Server.Models.Business;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
@@ -15,18 +14,7 @@ using Telerik.Windows.Controls;
 using System.Printing;
 using System.Windows.Xps.Packaging;
 using System.Windows.Xps;
-using Model.HotelModels.UI;
-using Common.UI.Page;
-using Reports.Object;
-using Reports.Models;
-using Model.UI;
-using Common.UI.Model;
-using MELREVIO.Server.Models.Business.UI;
-using GuestInformationLengendary;
-using MELREVIO.Client.Library;
-using Common.UI.Classes;
 using MELREVIO.Server.NewModel.Common;
-using Common.UI.Object;
 using Reports.ReportCommon;
 
 namespace Reports.View

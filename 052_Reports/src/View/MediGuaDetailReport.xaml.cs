@@ -7,7 +7,6 @@ using ALMERO.Common.Report;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
-using ALMERO.Common;
 using Common;
 
 namespace Reports.View

@@ -70,7 +70,7 @@ namespace Reports.View
             CbSale.Items.Clear();
             // Salesman = 1 asks only for salespeople of the report hotel.
             THUser userModel = new THUser { Salesman = 1, HotelCode = Common.CommonEnums.ReportHotelCode };
-            List<THUser> userList = MELREVIO.Client.Services.ServiceConnect.WareHouseConnect.SearchHUser(userModel);
+            List<THUser> userList = MELREVIO.Client.Services.ServiceConnect.WareHouseConnect.SearchHUser(userModel).ToList();
             foreach (THUser user in userList)
             {
                 ComboBoxItem item = new ComboBoxItem { Text = user.Name, Value = user.UserId };

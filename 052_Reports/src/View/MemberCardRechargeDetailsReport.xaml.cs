@@ -11,7 +11,6 @@ using ALMERO.Common.Report;
 using Common;
 using System.Windows.Controls;
 using MELREVIO.Client.Services;
-using Server.Models.Card;
 using ALMERO.SvcModel.Report;
 namespace Reports.View
 {

@@ -2,7 +2,6 @@ using ALMERO.Common.Report;
 using GrapeCity.ActiveReports;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Common;
-using MELREVIO.Server.NewModel.ServiceItem;
 using Reports.ReportCommon;
 using System;
 using System.Collections.Generic;

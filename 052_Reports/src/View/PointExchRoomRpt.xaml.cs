@@ -14,7 +14,6 @@ using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Hotel;
 using NewHotel=MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Client.Common;
 
 namespace Reports.View
 {

@@ -6,11 +6,9 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Reports.Common;
 using ALMERO.Common.Report;
-using MELREVIO.Server.NewModel.Log;
 using MELREVIO.Client.Services;
-using MELREVIO.Client.Services.HotelService;
+using Common;
 
 namespace Reports.View
 {

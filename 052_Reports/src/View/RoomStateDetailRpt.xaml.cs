@@ -15,7 +15,6 @@ using System.Windows.Media.Animation;
 using ALMERO.Common.Report;
 using System.Data;
 using Common;
-using ALMERO.Common.UserControl;
 using MELREVIO.Server.NewModel.Common;
 
 

@@ -58,7 +58,7 @@ namespace Reports.View
 
             // The hotel name is only the report title. Data is filtered by ReportHotelCode in
             // load_data.
-            string loginhotelcode = MELREVIO.Client.Services.Common.User.GetHotel().HotelCode;
+            string loginhotelcode = Common.User.GetHotel().HotelCode;
 
             if (string.IsNullOrWhiteSpace(loginhotelcode))
             {
@@ -66,7 +66,7 @@ namespace Reports.View
             }
             else
             {
-                hotelName = MELREVIO.Client.Services.Common.User.GetHotel().Name;
+                hotelName = Common.User.GetHotel().Name;
             }
 
             crp.DisplayReport(ReportViewer, reportPath, hotelName);

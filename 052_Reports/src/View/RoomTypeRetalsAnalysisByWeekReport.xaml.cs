@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using ALMERO.Common.Report;
-using ALMERO.SvcModel.BusinessModels.Reports;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using Telerik.Windows.Controls;

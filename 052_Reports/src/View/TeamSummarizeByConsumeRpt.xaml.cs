@@ -7,8 +7,6 @@ using System.Windows.Controls;
 using Common;
 using ALMERO.Common.Report;
 using GrapeCity.ActiveReports;
-using GrapeCity.ActiveReports.Export.Excel.Section;
-using GrapeCity.ActiveReports.SectionReportModel;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using Telerik.Windows.Controls;

@@ -13,7 +13,6 @@ using GrapeCity.ActiveReports.Document;
 using System.Data;
 using MELREVIO.Server.Models;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Cashier;
 using ALMERO.Common.Report;
 using Common;
 using MELREVIO.Server.Models.Hotel;

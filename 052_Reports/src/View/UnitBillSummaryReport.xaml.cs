@@ -4,21 +4,18 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Microsoft.Practices.Prism.ViewModel;
 using System.Collections;
 using Reports.ReportCommon;
 using Telerik.Windows.Controls;
 using MELREVIO.Server.NewModel.Common;
 using Common.ViewModel;
 using GrapeCity.ActiveReports.Document;
-using GrapeCity.ActiveReports.SectionReportModel;
 using ALMERO.Common.Report;
-using MELREVIO.Server.NewModel.Financial;
 using MELREVIO.Server.Models.Hotel;
-using ALMERO.SvcModel.Finance;
 using ALMERO.SvcModel.User;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Hotel;
+using Common;
 
 namespace Reports.View
 {

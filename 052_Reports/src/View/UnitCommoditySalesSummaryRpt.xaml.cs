@@ -2,7 +2,6 @@ using ALMERO.Common.Report;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Common;
-using MELREVIO.Server.NewModel.Reserve;
 using Reports.ReportCommon;
 using System;
 using System.Collections.Generic;
@@ -13,7 +12,6 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Common;
-using Reports.CustomMade;
 using Telerik.Windows.Controls;
 
 /*

@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Extensions;
 using Telerik.Windows.Controls;
 using System.Data;
 using ALMERO.SvcModel.User;

@@ -8,17 +8,13 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using ALMERO.Common.Report;
 using Common;
-using ALMERO.Login;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Client.Model;
 using System.Collections.ObjectModel;
-using GrapeCity.ActiveReports.Export.Xaml.Section;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Util;
 using GrapeCity.Viewer.Common;
-using MELREVIO.Server.NewModel.Common.Enums;
 
 namespace Reports.View
 {

@@ -16,7 +16,6 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Reports.XtraReport;
 
 namespace Reports.View
 {

@@ -8,16 +8,11 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using ALMERO.Common.Report;
 using Common;
-using ALMERO.Login;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Client.Model;
-using GrapeCity.ActiveReports.Export.Xaml.Section;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.Common;
 using MELREVIO.Server.NewModel.Util;
-using GrapeCity.ActiveReports.SectionDocumentModel;
-using ALMERO.Common.BILL;
 namespace Reports.View
 {
     /// <summary>

@@ -1,9 +1,5 @@
 using MELREVIO.Server.Models;
-using Model.DictionaryModels;
-using Model.ManagementModels;
-using Model.Others;
 using Model.RoomModels;
-using Model.BaseDataModels;
 namespace SmsManagement.Bussiness
 {
     /// <summary>

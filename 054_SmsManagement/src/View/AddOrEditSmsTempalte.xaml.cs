@@ -1,5 +1,4 @@
 using Common;
-using Common.Control.RadMessageBox.RadChildWindow;
 using Common.Event;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Server.NewModel.Sms;
@@ -13,11 +12,11 @@ namespace SmsManagement.View
 {
     public partial class AddOrEditSmsTempalte : RadWindow
     {
-        private AddOrEditSmsTemplateVM _VM;
+        private SmsManage.ViewModel.AddOrEditSmsTemplateVM _VM;
         public AddOrEditSmsTempalte()
         {
             InitializeComponent();
-            _VM = new AddOrEditSmsTemplateVM();
+            _VM = new SmsManage.ViewModel.AddOrEditSmsTemplateVM();
             DataContext = _VM;
             // Messenger holds this registration against this window. Any string message reaches
             // the lambda, but only "CloseEditSmsTempalte" closes the window, which lets the view
@@ -36,7 +35,7 @@ namespace SmsManagement.View
             InitializeComponent();
             // Edit mode gets the template and the flag. The parameterless constructor opens the
             // same dialog for adding.
-            _VM = new AddOrEditSmsTemplateVM(myTemplate, isEdit);
+            _VM = new SmsManage.ViewModel.AddOrEditSmsTemplateVM(myTemplate, isEdit);
             DataContext = _VM;
             Messenger.Default.Register<string>(this,
                   (msg) =>

@@ -14,7 +14,7 @@ namespace SmsManagement.View
     /// </summary>
     public partial class AddTemplate : RadWindow
     {
-        private AddTemplateVm _addTemplateVm;
+        private SmsManage.ViewModel.AddTemplateVm _addTemplateVm;
         /// <summary>
         /// Callers read this after the dialog closes. It becomes true only when Save reports
         /// success, so a cancelled or failed save leaves it false.
@@ -26,7 +26,7 @@ namespace SmsManagement.View
             InitializeComponent();
             // Owned by the main window so the dialog stays in front of it.
             Owner = (ContentControl)Application.Current.MainWindow;
-            _addTemplateVm = new AddTemplateVm();
+            _addTemplateVm = new SmsManage.ViewModel.AddTemplateVm();
             DataContext = _addTemplateVm;
             // The data context is set before Init so bindings pick up the values Init loads.
             _addTemplateVm.Init(tsTempletcontent);

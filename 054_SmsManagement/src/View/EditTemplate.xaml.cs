@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Common.Control.RadMessageBox.RadChildWindow;
 using SmsManagement.ViewModel;
 using Telerik.Windows.Controls;
 using System.Windows.Input;

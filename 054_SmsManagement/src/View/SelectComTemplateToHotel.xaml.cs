@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Common.Control;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.Server.NewModel.DataDispatch;
 using MELREVIO.Server.NewModel.Sms;
 using SmsManagement.ViewModel;
 using Telerik.Windows.Controls;

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Common.CommonView;
 using Common.ViewModelBase;
-using MELREVIO.Server.Models.Interfaces;
 using Microsoft.Practices.Prism.Commands;
 using Model;
 using Model.UserModels;
@@ -442,13 +441,14 @@ namespace SmsManagement.ViewModel
                 MessageBody.taskStatus = 1;
                 // A null id means the messaging service is not enabled for this hotel; nothing is
                 // sent.
-                TSInfo SmsId = ServiceConnect.CreateSmsQueueConnect.GetSmsId();
+                TSInfo SmsId = SmsManage.ServiceConnect.SmsConnect.GetSmsInfo(false);
                 if (SmsId == null)
                 {
                     Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "未开通小飞鸽业务！" });
                     return;
                 }
-                string result = ServiceConnect.UserConnect.SendMassSms(MessageBody, AllMemberList);
+                // 服务端只有 SendMassSmsServer：按所选对象（1 所有会员、3 会员类型、2 会员、4 排除会员，与此处编码相同）在服务端取收信人
+                string result = SmsManage.ServiceConnect.SmsConnect.SendMassSmsServer(MessageBody, null, CustomerList.Select(c => new MELREVIO.Server.NewModel.Sms.MarketingCustomerModel { Id = c.Id, ColorFlag = c.ColorFlag, CustomerType = c.CustomerType, CustomerCode = c.CustomerCode, CustormerName = c.CustormerName }).ToList());
                 // Only "Success" closes the window through the "CloseMassSms" message; "失败" shows
                 // the generic failure text and any other reply is shown to staff as is.
                 if (result.Equals("Success"))

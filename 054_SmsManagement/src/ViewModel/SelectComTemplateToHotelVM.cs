@@ -26,7 +26,7 @@ namespace SmsManagement.ViewModel
         private RelayCommand _ConfirmCommand;
 
         private string _KeyString;
-        private DataPage<ComTemplate> _page;
+        private SmsManage.DataPage<ComTemplate> _page;
         private List<LevelInfo> _FirstType;
 
         private List<LevelInfo> _SecondType;
@@ -54,7 +54,7 @@ namespace SmsManagement.ViewModel
             {
                 name = "全部"
             });
-            this.FirstType.AddRange(ServiceConnect.UserConnect.SearchFirstType(new LevelInfo()));
+            this.FirstType.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchFirstType(new LevelInfo()));
             // First() throws if no item is named "全部"; the entry added above guarantees one unless
             // the service also returns such a name, in which case the local one comes first.
             SelectedFirst = this.FirstType.Where(cc => cc.name == "全部").First();
@@ -65,11 +65,11 @@ namespace SmsManagement.ViewModel
             });
             // This first fill asks for second-level types with no parent, so the list is not yet
             // narrowed by a first-level choice.
-            this.SecondType.AddRange(ServiceConnect.UserConnect.SearchSecondType(new LevelInfo()));
+            this.SecondType.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchSecondType(new LevelInfo()));
             SelectedSecond = this.SecondType.Where(cc => cc.name == "全部").First();
             this._TempletFunInfo = new List<TempletFunInfo>();
             this._TempletFunInfo.Add(new TempletFunInfo() {functionDesc = "全部"});
-            this.TempletFunInfo.AddRange(ServiceConnect.UserConnect.SearchTempletFunInfo(new TempletFunInfo()));
+            this.TempletFunInfo.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchTempletFunInfo(new TempletFunInfo()));
             this.SelectTempletFun = this.TempletFunInfo.Where(cc => cc.functionDesc == "全部").First();
         }
 
@@ -86,7 +86,7 @@ namespace SmsManagement.ViewModel
             // Only shared templates with status 1 are listed.
             tt.status = 1;
             tt.functionCode = this.SelectTempletFun.functionCode;
-            this.Page = ServiceConnect.UserConnect.SearchComTemplate(tt, new PageUtil() { PageIndex = pageIndex, Pagesize = pageSize });
+            this.Page = SmsManage.ServiceConnect.SmsConnect.SearchComTemplate(tt, new PageUtil() { PageIndex = pageIndex, Pagesize = pageSize });
             // The list shown is replaced by the page's own list, so a page with a null List leaves
             // the grid bound to null.
             this.SelectTemplateList = this.Page.List;
@@ -127,7 +127,7 @@ namespace SmsManagement.ViewModel
         /// </summary>
         public void ExecSelectFirstComm()
         {
-            var list = ServiceConnect.UserConnect.SearchSecondType(new LevelInfo()
+            var list = SmsManage.ServiceConnect.SmsConnect.SearchSecondType(new LevelInfo()
                 { parentCode = this.SelectedFirst.typeCode });
             // The server list has no "全部" entry, so one is put at the front to keep the reset
             // below from throwing.
@@ -156,7 +156,7 @@ namespace SmsManagement.ViewModel
             MyTemplate myTemplate = new MyTemplate();
             // The full record is fetched by id because the type and function codes are taken from
             // it, not from the list row.
-            ComTemplate com = ServiceConnect.UserConnect.GetComTemplateById(this.SelectTemplate.id.ToString());
+            ComTemplate com = SmsManage.ServiceConnect.SmsConnect.GetComTemplateById(this.SelectTemplate.id.ToString());
             // Code and content come from the row held in the list, while the classification comes
             // from the fetched record.
             myTemplate.commonCode = this.SelectTemplate.templateCode;
@@ -168,7 +168,7 @@ namespace SmsManagement.ViewModel
             myTemplate.functionCode = com.functionCode;
             // The new hotel template is created already with auditing status 1.
             myTemplate.auditingStatus = 1;
-            var result = ServiceConnect.UserConnect.AddOrEditTemplate(myTemplate);
+            var result = SmsManage.ServiceConnect.SmsConnect.AddOrEditTemplate(myTemplate);
             // The service reports success with the exact string "Success"; any other text counts
             // as failure.
             if (result.Equals("Success"))
@@ -355,11 +355,11 @@ namespace SmsManagement.ViewModel
             }
         }
 
-        public DataPage<ComTemplate> Page
+        public SmsManage.DataPage<ComTemplate> Page
         {
             get
             {
-                return this._page ?? (this._page = new DataPage<ComTemplate>());
+                return this._page ?? (this._page = new SmsManage.DataPage<ComTemplate>());
             }
             set
             {

@@ -25,7 +25,7 @@ namespace SmsManagement.ViewModel
         private RelayCommand _ConfirmCommand;
 
         private string _KeyString;
-        private DataPage<MyTemplate> _page;
+        private SmsManage.DataPage<MyTemplate> _page;
         private List<LevelInfo> _FirstType;
 
         private List<LevelInfo> _SecondType;
@@ -51,7 +51,7 @@ namespace SmsManagement.ViewModel
             {
                 name = "全部"
             });
-            this.FirstType.AddRange(ServiceConnect.UserConnect.SearchFirstType(new LevelInfo()));
+            this.FirstType.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchFirstType(new LevelInfo()));
 
             // Relies on the "全部" entry added just above; First() throws without it.
             SelectedFirst = this.FirstType.Where(cc => cc.name == "全部").First();
@@ -60,11 +60,11 @@ namespace SmsManagement.ViewModel
             {
                 name = "全部"
             });
-            this.SecondType.AddRange(ServiceConnect.UserConnect.SearchSecondType(new LevelInfo()));
+            this.SecondType.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchSecondType(new LevelInfo()));
             SelectedSecond = this.SecondType.Where(cc => cc.name == "全部").First();
             this._TempletFunInfo = new List<TempletFunInfo>();
             this._TempletFunInfo.Add(new TempletFunInfo() { functionDesc = "全部" });
-            this.TempletFunInfo.AddRange(ServiceConnect.UserConnect.SearchTempletFunInfo(new TempletFunInfo()));
+            this.TempletFunInfo.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchTempletFunInfo(new TempletFunInfo()));
             this.SelectTempletFun = this.TempletFunInfo.Where(cc => cc.functionDesc == "全部").First();
         }
 
@@ -79,7 +79,7 @@ namespace SmsManagement.ViewModel
             // Limits results to the logged-in user's hotel.
             tt.hotelCode = Common.User.GetHotel().QlyHotelCode;
             tt.functionCode = this.SelectTempletFun.functionCode;
-            this.Page = ServiceConnect.UserConnect.SearchMyTemplate(tt, new PageUtil() { PageIndex = pageIndex, Pagesize = pageSize });
+            this.Page = SmsManage.ServiceConnect.SmsConnect.SearchMyTemplate(tt, new PageUtil() { PageIndex = pageIndex, Pagesize = pageSize });
             this.SelectTemplateList = this.Page.List;
         }
 
@@ -89,7 +89,7 @@ namespace SmsManagement.ViewModel
         /// </summary>
         public void SelectedFirstType()
         {
-            var list = ServiceConnect.UserConnect.SearchSecondType(new LevelInfo()
+            var list = SmsManage.ServiceConnect.SmsConnect.SearchSecondType(new LevelInfo()
                 {parentCode = this.SelectedFirst.typeCode});
             // Put at the front so "全部" is the top entry and the lookup below finds it.
             list.Insert(0, new LevelInfo() { name = "全部" });
@@ -280,11 +280,11 @@ namespace SmsManagement.ViewModel
             }
         }
 
-        public DataPage<MyTemplate> Page
+        public SmsManage.DataPage<MyTemplate> Page
         {
             get
             {
-                return this._page ?? (this._page = new DataPage<MyTemplate>());
+                return this._page ?? (this._page = new SmsManage.DataPage<MyTemplate>());
             }
             set
             {

@@ -39,8 +39,8 @@ namespace SmsManagement.ViewModel
         {
             try
             {
-                TsInfo = ServiceConnect.CreateSmsQueueConnect.GetSmsId();
-                HotelSign = ServiceConnect.SmsConnect.SeachHotelSign(new THHotel());
+                TsInfo = SmsManage.ServiceConnect.SmsConnect.GetSmsInfo(false);
+                HotelSign = ServiceConnect.SmsConnect.SeachHotelSign(null);
             }
             catch (Exception)
             {

@@ -1,5 +1,4 @@
 using Common;
-using Common.Control.RadMessageBox.RadChildWindow;
 using Common.Event;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
@@ -39,7 +38,7 @@ namespace SmsManagement.ViewModel
         //短信功能
         private List<TempletFunInfo> _TempletFunInfo;
         private TempletFunInfo _SelectTempletFun;
-        private DataPage<MyTemplate> _page;
+        private SmsManage.DataPage<MyTemplate> _page;
         //本酒店模板列表信息
         private ObservableCollection<MyTemplate> _SelectTemplateList;
         private MyTemplate _SelectTemplate;
@@ -82,20 +81,20 @@ namespace SmsManagement.ViewModel
             _FirstType.Add(new LevelInfo() { name = "全部" });
             // FirstType returns the same list as _FirstType here, so AddRange appends to the list
             // that was just seeded.
-            FirstType.AddRange(ServiceConnect.UserConnect.SearchFirstType(new LevelInfo()));
+            FirstType.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchFirstType(new LevelInfo()));
             SelectedFirst = FirstType.Where(cc => cc.name == "全部").First();
 
             // The SecondType getter seeds a "全部" entry when the list is null, so the server's
             // types are appended after it. The "全部" lookup on the next line relies on that
             // seeding.
-            SecondType.AddRange(ServiceConnect.UserConnect.SearchSecondType(new LevelInfo()));
+            SecondType.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchSecondType(new LevelInfo()));
             SelectedSecond = SecondType.Where(cc => cc.name == "全部").First();
 
 
             //短信功能列表
             _TempletFunInfo = new List<TempletFunInfo>();
             _TempletFunInfo.Add(new TempletFunInfo() { functionDesc = "全部"});
-            TempletFunInfo.AddRange(ServiceConnect.UserConnect.SearchTempletFunInfo(new TempletFunInfo()));
+            TempletFunInfo.AddRange(SmsManage.ServiceConnect.SmsConnect.SearchTempletFunInfo(new TempletFunInfo()));
             SelectTempletFun = TempletFunInfo.Where(cc => cc.functionDesc == "全部").First();
         }
         /// <summary>
@@ -114,7 +113,7 @@ namespace SmsManagement.ViewModel
             basicInfo.functionCode = SelectTempletFun.functionCode;
             // Replaces the whole page and list, so the grid always shows the result of the latest
             // query and never a merge with earlier ones.
-            Page = ServiceConnect.UserConnect.SearchMyTemplate(basicInfo, new PageUtil(1) { PageIndex = pageIndex, Pagesize = pageSize });
+            Page = SmsManage.ServiceConnect.SmsConnect.SearchMyTemplate(basicInfo, new PageUtil(1) { PageIndex = pageIndex, Pagesize = pageSize });
             SelectTemplateList = Page.List;
         }
        /// <summary>
@@ -126,7 +125,7 @@ namespace SmsManagement.ViewModel
        {
            // When "全部" is chosen at the first level, its typeCode is the one left unset on that
            // entry, and that is what gets passed as parentCode.
-           List<LevelInfo> SecondTypelist = ServiceConnect.UserConnect.SearchSecondType(new LevelInfo() { parentCode = SelectedFirst.typeCode });
+           List<LevelInfo> SecondTypelist = SmsManage.ServiceConnect.SmsConnect.SearchSecondType(new LevelInfo() { parentCode = SelectedFirst.typeCode });
            SecondTypelist.Insert(0, new LevelInfo { name = "全部" });
            SecondType = SecondTypelist;
            SelectedSecond = SecondType.Where(cc => cc.name == "全部").First();
@@ -343,12 +342,12 @@ namespace SmsManagement.ViewModel
         /// An empty page is created lazily so paging bindings have a value before the first search
         /// returns.
         /// </summary>
-        public DataPage<MyTemplate> Page
+        public SmsManage.DataPage<MyTemplate> Page
         {
             get
             {
                 if(_page==null)
-                    _page = new DataPage<MyTemplate>();
+                    _page = new SmsManage.DataPage<MyTemplate>();
                 return _page;
             }
             set
@@ -430,14 +429,14 @@ namespace SmsManagement.ViewModel
         }
         private void ExecCheckComm(object o)
         {
-            // The command parameter must be a boxed int template id. Any other type makes this
-            // cast throw.
-            int id = (int)o;
-            MyTemplate myTemplate=  ServiceConnect.UserConnect.GetMyTemplateById((id).ToString());
+            // The command parameter is the row's template id (MyTemplate.id, a long); a value that
+            // is not a number makes the conversion throw.
+            long id = Convert.ToInt64(o);
+            MyTemplate myTemplate=  SmsManage.ServiceConnect.SmsConnect.GetMyTemplateById((id).ToString());
             // Status 0 is the code StateList shows as "审核中", so this action submits the template
             // for review.
             myTemplate.auditingStatus=0;
-            string str = ServiceConnect.UserConnect.EditMyTemplate(myTemplate);
+            string str = SmsManage.ServiceConnect.SmsConnect.EditMyTemplate(myTemplate);
             // Only the exact reply "Success" counts as success. Any other reply shows the error
             // message and leaves the list as it was.
             if (str.Equals("Success"))
@@ -466,8 +465,8 @@ namespace SmsManagement.ViewModel
         }
         private void ExecEditComm(object o)
         {
-            int id = (int)o;
-            MyTemplate myTemplate = ServiceConnect.UserConnect.GetMyTemplateById((id).ToString());
+            long id = Convert.ToInt64(o);
+            MyTemplate myTemplate = SmsManage.ServiceConnect.SmsConnect.GetMyTemplateById((id).ToString());
             // The true flag opens the shared dialog in edit mode on the template freshly loaded by
             // its id.
             AddOrEditSmsTempalte addOrEditSmsTempalte = new AddOrEditSmsTempalte(myTemplate, true);
@@ -490,9 +489,9 @@ namespace SmsManagement.ViewModel
         }
         private void ExecDeleteComm(object o)
         {
-            int id = (int)o;
+            long id = Convert.ToInt64(o);
             // The id is sent as a string, as with GetMyTemplateById.
-            string str = ServiceConnect.UserConnect.DeleteMyTemplate((id).ToString());
+            string str = SmsManage.ServiceConnect.SmsConnect.DeleteMyTemplate((id).ToString());
             if (str.Equals("Success"))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = Constants.SUCCESS });

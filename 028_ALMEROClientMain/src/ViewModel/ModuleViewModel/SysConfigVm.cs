@@ -14,6 +14,7 @@ using ALMERO.Client.Main.Navigate;
 using System.Windows.Controls;
 
 using MELREVIO.Shared.BaseModel;
+using MELREVIO.Shared.UserCommon;
 
 
 namespace ALMERO.Client.Main.ViewModel.ModuleViewModel

@@ -1,6 +1,7 @@
 // 补写：首次提交缺少本部分的服务端通用工具类（MELREVIO.Server.Common.Utils.Utils），按调用方（033 ServerInfo、TvSystem 等，019 Common.Utils.Utils）写出；
 // 这里只有调用方用到、且不依赖服务端数据库的成员，行为按调用处与名称推定。
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Reflection;
@@ -96,6 +97,21 @@ namespace MELREVIO.Server.Common.Utils
             {
                 return reader.ReadToEnd();
             }
+        }
+
+        // 补写：首次提交缺少以下成员，按调用方（018 BatchUploadVM.CheckData：逐个文件名拼回“文件夹\名称”读取，并以去掉扩展名的名称比对菜品编号）写出
+        /// <summary>
+        /// 文件夹下各文件的文件名（含扩展名，不含路径；不含子文件夹）
+        /// </summary>
+        /// <param name="path">文件夹</param>
+        public static List<string> GetFiles(string path)
+        {
+            List<string> names = new List<string>();
+            foreach (string file in Directory.GetFiles(path))
+            {
+                names.Add(Path.GetFileName(file));
+            }
+            return names;
         }
     }
 }
