@@ -274,5 +274,35 @@ namespace Common
             }
             return thUsers;
         } 
+
+        // 补写：首次提交缺少以下两个成员，按调用方（003 CheckInNewVM 读身份证 idTimer_Elapsed）写出。
+        // DisableGuestInfoReplace 照 038 StorageTimeFuntion.CheckGlobalSetting 读系统参数，"1" 为开启；参数代码无从得知，C_JZTHKRXX 为补写时所取。
+        // AccurateSearchGuestInfo 按名字与调用处（读卡后、以证件号与手机号）写成按证件号（无则手机号）查客人档案，
+        // 档案为黑名单时提示；原方法查到后还做什么无从得知。
+        /// <summary>
+        /// 是否禁止读卡信息替换主客人信息
+        /// </summary>
+        public static bool DisableGuestInfoReplace()
+        {
+            THSysConstant constant = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = "C_JZTHKRXX" }).FirstOrDefault();
+            return constant != null && constant.FirstValue == "1";
+        }
+
+        /// <summary>
+        /// 按证件号、手机号精确查找客人档案
+        /// </summary>
+        public static void AccurateSearchGuestInfo(string certNo, string mobile)
+        {
+            if (string.IsNullOrWhiteSpace(certNo) && string.IsNullOrWhiteSpace(mobile))
+            {
+                return;
+            }
+            TUGuest query = string.IsNullOrWhiteSpace(certNo) ? new TUGuest { Mobile = mobile } : new TUGuest { CertNo = certNo };
+            TUGuest guest = ServiceConnect.UserConnect.SearchUGuest(query).FirstOrDefault();
+            if (guest != null && guest.Black == 1)
+            {
+                Event.CustomShowMessage.ShowMessage(null, new Event.EventHandlerArgs { Message = "该客人为黑名单客人：" + guest.BlackReason });
+            }
+        }
     }
 }

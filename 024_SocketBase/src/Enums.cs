@@ -55,7 +55,13 @@ namespace SocketBase
             /// <summary>
             /// 常规（餐饮提醒）
             /// </summary>
-            Routine = 6
+            Routine = 6,
+            // 补写：首次提交缺少以下成员，按调用方（040 BottomStatusBarQTViewModel：日钟、临时钟提醒的主类型）写出；
+            // 服务端的编号无从得知，7 是推定（接在已用的 1-6 之后）
+            /// <summary>
+            /// 钟提醒
+            /// </summary>
+            WatchRemind = 7
         }
         /// <summary>
         /// Numbers are grouped by area (room 1-5, booking 11-14, alerts 21-25); they travel as
@@ -131,7 +137,17 @@ namespace SocketBase
             /// <summary>
             /// 客人结账提醒
             /// </summary>
-            CheckoutReminding = 28
+            CheckoutReminding = 28,
+            // 补写：首次提交缺少以下成员，按调用方（040 BottomStatusBarQTViewModel 的 WatchRemind 消息）写出；服务端的编号无从得知，
+            // 29、30 是推定（提醒段接在 28 之后；与钟点房到期 ClockPre/ClockIn 不同，叫醒闹钟见 043 TUClock）
+            /// <summary>
+            /// 日钟提醒
+            /// </summary>
+            R日钟提醒 = 29,
+            /// <summary>
+            /// 临时钟提醒
+            /// </summary>
+            L临时钟提醒 = 30
         }
 
 		public enum BizMsgType

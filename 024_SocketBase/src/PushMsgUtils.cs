@@ -102,7 +102,7 @@ namespace SocketBase
             return (int)Enum.ToObject(e.GetType(), e);
         }
 
-        public static TEnum Int2Enums<TEnum>(int integer)
+        public static TEnum Int2Enums<TEnum>(this int integer)
         {
             return (TEnum)Enum.ToObject(typeof(TEnum), integer);
         }

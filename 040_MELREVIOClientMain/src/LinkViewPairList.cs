@@ -115,7 +115,7 @@ namespace MELREVIO.Client.Main
             this.ReportViewPairList.Add(ReportViews.SynthesisBreakFastDayReport, typeof(SynthesisReport.View.SynthesisBreakFastDayReport));
             this.ReportViewPairList.Add(ReportViews.SynthesisBreakFastSendReport, typeof(SynthesisReport.View.SynthesisBreakFastSendReport));
             this.ReportViewPairList.Add(ReportViews.SynthesisBreakFastRecycleRpt, typeof(SynthesisReport.View.SynthesisBreakFastRecycleRpt));
-            this.ReportViewPairList.Add(ReportViews.LS_GroupReportCenter, typeof(LinkManagement.View.LS_GroupReportCenter));
+            this.ReportViewPairList.Add(ReportViews.LS_GroupReportCenter, typeof(LinkManagement.LS_VipView.LS_GroupReportCenter));
             this.ReportViewPairList.Add(ReportViews.AnomalyReport, typeof(Reports.View.AnomalyReport));
             this.ReportViewPairList.Add(ReportViews.AccountRedReport, typeof(Reports.View.AccountRedReport));
             this.ReportViewPairList.Add(ReportViews.MediGuaDetailReport, typeof(Reports.View.MediGuaDetailReport));
@@ -282,12 +282,12 @@ namespace MELREVIO.Client.Main
             HotelViewPairList.Add(HotelViews.BottomStatusBarLS, typeof(MELREVIO.Client.Main.View.BottomStatusBarLS));
             // The remaining entries mix LinkManagement and UserManagement views. Each key maps to
             // exactly one type, so two screens cannot share a key.
-            HotelViewPairList.Add(HotelViews.LS_HotelManagement, typeof(LinkManagement.View.LS_HotelManagement));
+            HotelViewPairList.Add(HotelViews.LS_HotelManagement, typeof(LinkManagement.LS_VipView.LS_HotelManagement));
             HotelViewPairList.Add(HotelViews.UserMainView, typeof(MELREVIO.UserManagement.View.UserMainView));
             HotelViewPairList.Add(HotelViews.LinkInfoManagement, typeof(LinkManagement.View.LinkInfoManagement));
             HotelViewPairList.Add(HotelViews.RoleMainView, typeof(MELREVIO.UserManagement.View.RoleMainView));
-            HotelViewPairList.Add(HotelViews.LS_UCGlobalSetting, typeof(LinkManagement.View.LS_UCGlobalSetting));
-            HotelViewPairList.Add(HotelViews.LS_OperatingConditions, typeof(LinkManagement.View.LS_OperatingConditions));
+            HotelViewPairList.Add(HotelViews.LS_UCGlobalSetting, typeof(LinkManagement.LS_VipView.LS_UCGlobalSetting));
+            HotelViewPairList.Add(HotelViews.LS_OperatingConditions, typeof(LinkManagement.LS_VipView.LS_OperatingConditions));
             HotelViewPairList.Add(HotelViews.LS_DataInit, typeof(LinkManagement.View.LS_DataInit));
         }
 

@@ -630,7 +630,7 @@ namespace CheckIn.ViewModel
                                     TUGuest tuGuest =
                                         ServiceConnect.UserConnect.SearchUGuest(new TUGuest
                                         {
-                                            ArchivesNo = (int)getarchiveid[0]
+                                            ArchivesNo = (int)getarchiveid[0] + ""
                                         }).FirstOrDefault();
                                     if (tuGuest != null)
                                     {
@@ -639,7 +639,7 @@ namespace CheckIn.ViewModel
                                             CustomerCode = getmem.MemberCode,
                                             CustormerName = tuGuest.Name,
                                             CustomerType = "1",
-                                            ArchivesNo = (int)getarchiveid[0],
+                                            ArchivesNo = (int)getarchiveid[0] + "",
                                             MemberType = getmem.MemberType,
                                             DiscountRates = 0,
                                             Mobile = tuGuest.Mobile,

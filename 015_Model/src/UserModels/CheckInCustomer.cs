@@ -310,6 +310,19 @@ namespace Model.UserModels
         /// 单位成员备注
         /// </summary>
         public string UnitRemark { get; set; }
+        // 补写：首次提交缺少以下三项，按调用方（003 CheckInNewVM 会员卡读卡时以会员档案建客户）写出。
+        /// <summary>
+        /// 折扣率
+        /// </summary>
+        public decimal? DiscountRates { get; set; }
+        /// <summary>
+        /// 证件类型
+        /// </summary>
+        public string CertType { get; set; }
+        /// <summary>
+        /// 证件号
+        /// </summary>
+        public string CertNo { get; set; }
         /// <summary>
         /// 类型
         /// </summary>

@@ -3,10 +3,14 @@
 // （041 的 HotelConnect 同名方法），040 收到通知、预订、房态与叫醒消息时以 MsgTx() 响提示音
 // （开关为 HotelConnect.HouseTx()，铃声与 036 的 BoxRemindingSetControl.MsgTx 同为程序目录下 File\msg.wav）；
 // ThirdMember.SetThirdMember() 为是否接第三方会员（HotelConnect.IsSetThirdMember()）。
+// 补写：SameRoomControl()（同一证件只能入住一间房），按调用方（003 CheckInNewVM.GetSameControl / GetSameControlagain）写出；
+// 服务端没有这一开关的专用契约，照 038 StorageTimeFuntion.CheckGlobalSetting 读系统参数，"1" 为开启；参数代码无从得知，C_TZJYJF 为补写时所取。
 using System;
 using System.IO;
+using System.Linq;
 using System.Media;
 using MELREVIO.Client.Services;
+using MELREVIO.Server.Models.Hotel;
 
 namespace Common.Control
 {
@@ -23,6 +27,15 @@ namespace Common.Control
         public static bool SearchHouseSet()
         {
             return ServiceConnect.HotelConnect.SearchHouseSet();
+        }
+
+        /// <summary>
+        /// 同一证件只能入住一间房
+        /// </summary>
+        public static bool SameRoomControl()
+        {
+            THSysConstant constant = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = "C_TZJYJF" }).FirstOrDefault();
+            return constant != null && constant.FirstValue == "1";
         }
 
         /// <summary>

@@ -44,12 +44,12 @@ namespace MELREVIO.Client.Main.ViewModel
         {
             _regionManager = regionManager;
             _container = container;
-            // Registered for the life of the view model. Only Food-module notices count, and they
-            // pop up only while this food status bar is the active view, so other modules' bars
+            // Registered for the life of the view model. Only stock-module (KC) notices count, and they
+            // pop up only while this stock status bar is the active view, so other modules' bars
             // don't show the same message twice.
             Messenger.Default.Register<NotificationMessage<NotificationMsg>>(this, nm =>
             {
-                if (nm.Notification == PmsTargetModule.Food.ToString())
+                if (nm.Notification == PmsTargetModule.KC.ToString())
                 {
                     // Indexing Regions with a name that isn't registered throws rather than
                     // returning null, so the region must exist before a message arrives.

@@ -163,7 +163,7 @@ namespace MELREVIO.Client.Main.ViewModel
             Messenger.Default.Register<NotificationMessage<NotificationMsg>>(this, (nm) =>
             {
 
-                if (nm.Notification == PmsTargetModule.K启.ToString())
+                if (nm.Notification == PmsTargetModule.QT.ToString())
                 {
                     {
                         // Each message gets its own thread so the messenger sender is not blocked
@@ -224,15 +224,15 @@ namespace MELREVIO.Client.Main.ViewModel
 
             switch (nm.Content.MainType)
             {
-                case MainMsgType.Notice:
+                case MainMsgType.FwNotice:
                     Common.Control.HousekeepSetControl.MsgTx();
                     ShowNoticeMsg(nm.Content);
                     break;
-                case MainMsgType.Book:                   
+                case MainMsgType.YdNotice:                   
                     Common.Control.HousekeepSetControl.MsgTx();
                     ShowBookMsg(nm.Content);
                     break;
-                case MainMsgType.Room:
+                case MainMsgType.ROOM_CTRL:
                     Common.Control.HousekeepSetControl.MsgTx();
                     ShowRoomCtrlMsg(nm.Content);                    
                     break;
@@ -322,8 +322,8 @@ namespace MELREVIO.Client.Main.ViewModel
             {
                 switch (notificationMsg.SecondType)
                 {
-                    case SecondMsgType.BD_报到: Common.MessageEx.RefreshRoomStateEx(notificationMsg.RoomCode); break;
-                    case SecondMsgType.TF_退房:
+                    case SecondMsgType.CheckIn: Common.MessageEx.RefreshRoomStateEx(notificationMsg.RoomCode); break;
+                    case SecondMsgType.CheckOut:
                         {
                             Common.MessageEx.RefreshRoomStateEx(notificationMsg.RoomCode);
                         } break;

@@ -29,7 +29,7 @@ namespace MELREVIO.Client.Main.ViewModel
             {
                 // The order of checks matters: the module name is tested first, and the region
                 // lookup only happens for SMS notices.
-                if (nm.Notification == PmsTargetModule.S短信平台.ToString()
+                if (nm.Notification == PmsTargetModule.FG.ToString()
                     && _regionManager.Regions["BottomStatusBar"] != null
                         && _regionManager.Regions["BottomStatusBar"].ActiveViews.FirstOrDefault() is BottomStatusBarSms)
                 {

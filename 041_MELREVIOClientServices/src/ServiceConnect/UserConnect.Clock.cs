@@ -1,6 +1,8 @@
 // 补写：首次提交缺少 UserConnect 的叫醒、记事本与房务员调用，按调用方（040 前台助手 ClockMainVM、ClockServerVM、
 // NoteBookVM、AddNoteBookVM、PhoneMainVM、RoomManagerVM；052 OrderByCheckin* 报表的按房价标准查入住明细、BreakFastDayReport 的早餐领取统计）写出，
 // 各自转给 022 已有的 IUClockService、IUNoteBookService、IUOrderService、IUOrderRelaService、IBreakFastService。
+// 补写：GetArchivesIDByAccountCode(会员账号)，按调用方（003 CheckInNewVM 会员卡读卡，取第一项作档案号）写出：
+// 022 无此契约，经已有的 IUMemberService.SearchUMember 按账号查会员，取其档案号（调用方按 int 取用，非数字的档案号略去）。
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -62,6 +64,22 @@ namespace MELREVIO.Client.Services.ServiceConnect
         public static List<CheckInDetail> GetCheckInDetailByStandCode(DateTime? checkintime, DateTime? checkintime1, string standcode, string hotelcode)
         {
             return CommonServiceInvoke.Invoke<IUOrderRelaService, List<CheckInDetail>>(client => client.GetCheckInDetailByStandCode(checkintime, checkintime1, standcode, hotelcode));
+        }
+
+        /// <summary>按会员账号取档案号</summary>
+        public static List<int> GetArchivesIDByAccountCode(string accountCode)
+        {
+            var members = CommonServiceInvoke.Invoke<IUMemberService, List<TUMember>>(client => client.SearchUMember(new TUMember { AccNo = accountCode }));
+            var ids = new List<int>();
+            foreach (var member in members ?? new List<TUMember>())
+            {
+                int id;
+                if (int.TryParse(member.ArchivesNo, out id))
+                {
+                    ids.Add(id);
+                }
+            }
+            return ids;
         }
 
         /// <summary>早餐领取统计</summary>

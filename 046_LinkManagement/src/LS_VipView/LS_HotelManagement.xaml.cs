@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Common.Common;
 using Common.Control;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Unit;
 using LinkManagement.ViewModel;
 using Microsoft.Practices.Unity;
 using Microsoft.Practices.Prism.Regions;

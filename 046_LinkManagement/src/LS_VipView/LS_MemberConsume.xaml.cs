@@ -2,10 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Shared.Model;
 using LinkManagement.ViewModel;
 
-using Common.Common;
 using Common.Control;
 using Model.Member;
 using Common;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Common;
-using Common.Common;
 using Common.CommonView;
 using Common.CommonViewModel;
 using MELREVIO.Server.Models.Hotel;

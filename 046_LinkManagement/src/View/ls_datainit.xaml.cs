@@ -8,11 +8,9 @@ using Common.CommonViewModel;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Common;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.Unit;
 using MELREVIO.Server.NewModel.Hotel;
 using LinkManagement.ViewModel;
 using Telerik.Windows.Controls;
-using MELREVIO.Shared.Model;
 
 namespace LinkManagement.View
 {

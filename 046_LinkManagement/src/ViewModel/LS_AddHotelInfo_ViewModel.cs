@@ -3,11 +3,9 @@ using System.Linq;
 using System.Windows.Input;
 using Common;
 using Common.Command;
-using Common.Core.CrossDomain;
 using Common.ViewModelBase;
 using GuestInformation.View;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Client;
 using MELREVIO.Server.Models.Hotel;
 using System.Collections.ObjectModel;
 

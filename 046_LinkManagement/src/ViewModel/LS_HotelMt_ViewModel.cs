@@ -8,7 +8,6 @@ using Microsoft.Practices.Prism.Commands;
 using System.Windows;
 using LinkManagement.ChildWindow;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Extension;
 using MELREVIO.Server.Models.User;
 using GalaSoft.MvvmLight.Messaging;
 using Model.HotelModels;
@@ -16,9 +15,7 @@ using MELREVIO.Server.Models.Hotel;
 using Model.LinkModels;
 using Microsoft.Practices.Unity;
 using Common.Event;
-using Common.Core.CrossDomain;
 using Model.Common;
-using MELREVIO.Server.Models.Client;
 using MELREVIO.Server.Models.Utils;
 using Model.UserModels;
 

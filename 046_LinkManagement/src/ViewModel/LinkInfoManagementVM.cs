@@ -1,5 +1,6 @@
 using Common;
 using Common.ViewModelBase;
+using Common.Event;
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;

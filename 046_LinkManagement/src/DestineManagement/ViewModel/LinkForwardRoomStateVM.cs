@@ -10,7 +10,6 @@ using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.Unit;
 using MELREVIO.Server.Models.User;
 using LinkManagement.View;
 using Model.UserModels;
