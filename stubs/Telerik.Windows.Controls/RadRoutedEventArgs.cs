@@ -7,4 +7,6 @@ namespace Telerik.Windows
     public class RadRoutedEventArgs : RoutedEventArgs
     {
     }
+
+    public delegate void RadRoutedEventHandler(object sender, RadRoutedEventArgs e);
 }

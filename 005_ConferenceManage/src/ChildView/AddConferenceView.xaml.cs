@@ -8,7 +8,6 @@ using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.Room;
 
 using Model.UserModels;
-using common;
 
 namespace ConferenceManage.ChildView
 {

@@ -16,12 +16,9 @@ using Model.UserModels;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Client.Services.ServiceConnect;
 using DestineManagement.Bussiness;
-using Model.CustomModels;
 using MELREVIO.Server.Models.Sms;
-using common;
 using Common;
 using MELREVIO.Server.Models.Hotel;
-using ConferenceManage.Controller;
 
 namespace ConferenceManage.ChildWindow
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Common;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using MELREVIO.Server.NewModel.Hotel;
 using Telerik.Windows.Controls;
 

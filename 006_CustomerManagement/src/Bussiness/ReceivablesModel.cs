@@ -1,11 +1,8 @@
 namespace CustomerManagement.Bussiness
 {
-    using MELREVIO.Client.Services.Model;
     using MELREVIO.Client.Services.ServiceConnect;
     using MELREVIO.Server.Models;
     using MELREVIO.Server.Models.Hotel;
-    using MELREVIO.Server.Models.Npc;
-    using MELREVIO.Server.Models.System;
     using System.Linq.Expressions;
     using Telerik.Windows.Data;
 

@@ -1,6 +1,5 @@
 using CustomerManagement.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.Common;
 using MELREVIO.Server.Models.Hotel;
 using System.Collections.Generic;
 using System.Windows;
@@ -14,7 +13,7 @@ namespace CustomerManagement.ChildWindow
         public AccountBook(List<string> info)
         {
             InitializeComponent();
-            this.Owner = App.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
             _vm = new AccountBookVM(info);
             this.DataContext = _vm;
             // Any window still registered closes itself on "CloseAccountBook", letting the view

@@ -1,7 +1,6 @@
 using CustomerManagement.Bussiness;
 using CustomerManagement.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.Common;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
 using Model.HotelModels;
@@ -26,7 +25,7 @@ namespace CustomerManagement.ChildWindow
         public AccountClearing(UnitAccountModel unitaccount, THAccountBook accountbook)
         {
             InitializeComponent();
-            this.Owner = App.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
             MouseLeftButtonDown += new MouseButtonEventHandler(RadWindow_MouseLeftButtonDown);
             this.KeyDown += new System.Windows.Input.KeyEventHandler(Window_KeyDown);
             this._vm = new AccountClearingVM(unitaccount, accountbook);

@@ -1,6 +1,5 @@
 using CustomerManagement.Bussiness;
 using CustomerManagement.ViewModel;
-using MELREVIO.Common;
 using Model.HotelModels;
 using System;
 using System.Collections.Generic;
@@ -22,7 +21,7 @@ namespace CustomerManagement.ChildWindow
         public AccountClearingWindow(UnitAccountModel unitaccount)
         {
             InitializeComponent();
-            this.Owner = App.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
             this._vm = new AccountClearingViewModel(unitaccount);
             this.DataContext = _vm;
         }

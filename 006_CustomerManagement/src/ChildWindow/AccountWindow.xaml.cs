@@ -1,18 +1,12 @@
 using CustomerManagement.Bussiness;
 using CustomerManagement.ViewModel;
-using MELREVIO.Common;
-using MELREVIO.Common.Message;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Shared;
-using MELREVIO.Shared.Model;
-using MELREVIO.Shared.Model.Hotel;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
-using Telerik.Windows.Controls.Primitives;
 
 namespace CustomerManagement.ChildWindow
 {
@@ -22,7 +16,7 @@ namespace CustomerManagement.ChildWindow
         public AccountWindow(List<UnitResultPara> para)
         {
             InitializeComponent();
-            this.Owner = App.Current.MainWindow;
+            this.Owner = System.Windows.Application.Current.MainWindow;
             // The window only shows the supplied results.
             _vm = new AccountWindowVM(para);
             this.DataContext = _vm;

@@ -19,8 +19,6 @@ using Common;
 using Model.UserModels;
 using System.Windows.Controls.Primitives;
 using Common.CommonView;
-using CustomerManagement.Provider;
-using MELREVIO.Client.Services.UserClent;
 
 namespace CustomerManagement.ChildWindow
 {

@@ -11,7 +11,6 @@ using Common.CommonView;
 using Model.UserModels;
 using CustomerManagement.Bussiness;
 using GalaSoft.MvvmLight.Messaging;
-using MELREVIO.Client.Services.UserClent;
 using MELREVIO.Server.Models.Hotel;
 using System.Linq;
 using Common.Control;

@@ -31,12 +31,8 @@ namespace CustomerManagement.ChildWindow
     using Telerik.Windows.Controls;
     using Telerik.Windows.Data;
 
-    public class ReceiptWnd : RadWindow, IComponentConnector
+    public partial class ReceiptWnd : RadWindow
     {
-        private bool _contentLoaded;
-        internal RadioButton radioButton;
-        internal RadButton Btn_Save;
-        internal RadButton Btn_Cancel;
         private GuestState guestState;
         private ReceiptViewModel _vm;
 
@@ -86,39 +82,6 @@ namespace CustomerManagement.ChildWindow
         {
             _vm.SelectCustomer = ((sender as CheckIn.ChildWindow.SelectKY).DataContext as CheckIn.ViewModel.SelectKyViewMode).SelectCustomer;
             _vm.ChangedCust();
-        }
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/CustomerManagement;component/childwindow/receiptwnd.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.radioButton = (RadioButton)target;
-                    return;
-                case 2:
-                    ((Button)target).Click += new RoutedEventHandler(this.SelectMember_Click);
-                    return;
-                case 3:
-                    this.Btn_Save = (RadButton)target;
-                    return;
-                case 4:
-                    this.Btn_Cancel = (RadButton)target;
-                    this.Btn_Cancel.Click += new RoutedEventHandler(this.Btn_Cancel_Click);
-                    return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

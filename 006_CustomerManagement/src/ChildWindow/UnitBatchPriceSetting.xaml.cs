@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CustomerManagement.ViewModel;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Navigation;
 using MELREVIO.Server.NewModel.Hotel;
 using Common;
 using Telerik.Windows;

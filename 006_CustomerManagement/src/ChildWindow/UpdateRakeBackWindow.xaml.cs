@@ -14,13 +14,9 @@ namespace CustomerManagement.ChildWindow
     using Telerik.Windows.Controls;
     using Telerik.Windows.Controls.GridView;
 
-    public class UpdateRakeBackWindow : RadWindow, IComponentConnector
+    public partial class UpdateRakeBackWindow : RadWindow
     {
         private MedRakeBackModel _RakeBack;
-        internal Common.Control.FieldTextBox RakeBackMoney;
-        internal RadButton Btn_Save;
-        internal RadButton Btn_Cancel;
-        private bool _contentLoaded;
 
         public UpdateRakeBackWindow(MedRakeBackModel rakeback)
         {
@@ -46,38 +42,6 @@ namespace CustomerManagement.ChildWindow
         private void Btn_Cancel_Click(object sender, RoutedEventArgs e)
         {
             base.Close();
-        }
-
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri("/CustomerManagement;component/childwindow/updaterakebackwindow.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode, EditorBrowsable(EditorBrowsableState.Never), GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.RakeBackMoney = (Common.Control.FieldTextBox)target;
-                    return;
-                case 2:
-                    this.Btn_Save = (RadButton)target;
-                    this.Btn_Save.Click += new RoutedEventHandler(this.Btn_Save_Click);
-                    return;
-                case 3:
-                    this.Btn_Cancel = (RadButton)target;
-                    this.Btn_Cancel.Click += new RoutedEventHandler(this.Btn_Cancel_Click);
-                    return;
-            }
-            this._contentLoaded = true;
         }
     }
 }

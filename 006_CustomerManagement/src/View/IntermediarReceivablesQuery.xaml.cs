@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 using CustomerManagement.ViewModel;
 using Telerik.Windows.Controls;
 using MELREVIO.Server.Models.Utils;
-using MELREVIO.Shared.Portal;
 using Common;
 using MELREVIO.Server.Models.Hotel;
 using Microsoft.Practices.Unity;

@@ -1,5 +1,4 @@
 using CustomerManagement.ChildWindow;
-using CustomerManagement.CommonControl;
 using CustomerManagement.ViewModel;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;

@@ -11,7 +11,6 @@ using Telerik.Windows.Controls;
 using System.Windows.Data;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Shared.ModelDic;
 
 
 namespace CustomerManagement.View

@@ -6,12 +6,9 @@ using CustomerManagement.ViewModel;
 using Common.Control;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Data;
-using MELREVIO.Client.Services.RIAServices;
 using MELREVIO.Server.NewModel.Hotel;
 using System.Windows.Controls.Primitives;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Shared.Factory;
-using Common.CommonUtil;
 namespace CustomerManagement.View
 {
     public partial class OTAAccountPrcessView : UserControl

@@ -9,7 +9,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using Model.UserModels;
 using Model.HotelModels;
-using Model.GradeModel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel.PrintModel;
 using System.Windows.Input;

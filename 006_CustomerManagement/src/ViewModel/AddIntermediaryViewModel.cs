@@ -14,7 +14,6 @@ using CustomerManagement.Bussiness;
 
 using MELREVIO.Server.Models.Hotel;
 
-using MELREVIO.Server.NewModel.Model.Room;
 
 using MELREVIO.Client.Services;
 namespace CustomerManagement.ViewModel

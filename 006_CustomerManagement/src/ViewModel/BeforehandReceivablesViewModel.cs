@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using MELREVIO.Server.Models.Hotel;
-using CustomerManagement.DataSource;
 using CustomerManagement.ChildWindow;
 using Common.Event;
 using MELREVIO.Client.Services;
@@ -524,7 +523,7 @@ namespace CustomerManagement.ViewModel
                 var errmsg = this.CheckAllInput();
                 if (!string.IsNullOrWhiteSpace(errmsg))
                 {
-                    App.Current.Dispatcher.Invoke(new Action(() =>
+                    System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = errmsg });
                     }));
@@ -595,7 +594,7 @@ namespace CustomerManagement.ViewModel
                             // After a success the dialog closes whether or not a receipt is
                             // printed. The receipt ids are the transaction id followed by the
                             // related id.
-                            App.Current.Dispatcher.Invoke(new Action(() =>
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                             {
                                 //打印
                                 if (this.IsAliPrint)
@@ -660,7 +659,7 @@ namespace CustomerManagement.ViewModel
                                     ServiceConnect.UserConnect.UpdateorAddUMedi(u, null);
                                 }
                             }
-                            App.Current.Dispatcher.Invoke(new Action(() =>
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
                             {
                                 //打印
                                 if (this.IsWXinPrint)

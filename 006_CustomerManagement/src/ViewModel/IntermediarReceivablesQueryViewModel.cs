@@ -1,7 +1,7 @@
 namespace CustomerManagement.ViewModel
 {
     using Common;
-    using Common.Event.CustomShowMessage;
+    using static Common.Event.CustomShowMessage;
     using Common.ViewModelBase;
     using MELREVIO.Client.Services;
     using MELREVIO.Server.Models.Hotel;

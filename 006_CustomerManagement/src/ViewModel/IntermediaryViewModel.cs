@@ -1,18 +1,10 @@
 using Common;
-using Common.Services;
 using Common.ViewModelBase;
 using CustomerManagement.Bussiness;
-using CY.TM.Models;
 using CY.TM.Models.Enum;
-using MELREVIO.CommonBussiness;
-using MELREVIO.CommonBussiness.CommonMethodBussiness;
-using MELREVIO.CommonBussiness.DataDictionary;
-using MELREVIO.CommonBussiness.DataDictionary.Dictionary;
-using MELREVIO.MemberManagement.Model;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.Models.User.MemberModels;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Shared;
 using MELREVIO.Shared.Utils;
@@ -22,23 +14,16 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using Model;
-using Model.Account;
-using Model.CommonMethod;
 using Model.Common;
 using Model.RoomModels;
-using Model.RoomModels.BusinessModels;
-using Model.User;
 using Model.UserModels;
 using Reception;
 using Reception.ViewModel;
-using Reception.Views;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using MELREVIO.Server.NewModel.Archival;
-using MELREVIO.Server.NewModel.Archival.Tmp;
 
 
 namespace CustomerManagement.ViewModel

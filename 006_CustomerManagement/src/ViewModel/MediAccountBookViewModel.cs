@@ -3,7 +3,6 @@ using CustomerManagement.ChildWindow;
 using Model;
 using Model.Common;
 using Model.HotelModels;
-using Model.SystemModels;
 using Model.UserModels;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using CustomerManagement.HelperClass;
 using Microsoft.Practices.Prism.Commands;
 using System;
 using System.Collections;

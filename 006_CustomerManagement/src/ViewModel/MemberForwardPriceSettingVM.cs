@@ -14,7 +14,6 @@ namespace CustomerManagement.ViewModel
     using Model;
     using Model.UserModels;
     using Model.HotelModels;
-    using Model.SystemModels;
     using Microsoft.Practices.Prism.Commands;
     using PrintDocument;
     using System.Collections;

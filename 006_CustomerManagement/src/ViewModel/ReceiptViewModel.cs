@@ -7,7 +7,6 @@ using Model;
 using Model.UserModels;
 using Common;
 using Common.ViewModelBase;
-using CommonBusiness.Api;
 using MELREVIO.Client.Services;
 using System;
 using System.Linq;
@@ -503,11 +502,11 @@ namespace CustomerManagement.ViewModel
         /// <summary>
         /// 保存命令
         /// </summary>
-        public DelegateCommand SaveCommand
+        public Microsoft.Practices.Prism.Commands.DelegateCommand SaveCommand
         {
             get
             {
-                return new DelegateCommand(ExecSave, CanExecSave);
+                return new Microsoft.Practices.Prism.Commands.DelegateCommand(ExecSave, CanExecSave);
             }
         }
 

@@ -16,8 +16,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Client.Services.ServiceConnect;
 
 using Common;
-using Common.Util;
-using Common.Util.Card;
 using Common.Control;
 using Common.ShowWindow;
 using GalaSoft.MvvmLight.Messaging;
@@ -365,7 +363,7 @@ namespace DestineManagement.ChildWindow
                         _vm.GetReserveRoomList(destineManagement);
                     }
                     // The hotel code is taken from the booking, not from the logged-in user.
-                    DestineBussinessWindow childWindow = new DestineBussinessWindow(destineManagement, destineManagement._Reserve.Hotelcode) { Owner = Application.Current.MainWindow };
+                    DestineBussinessWindow childWindow = new DestineBussinessWindow(destineManagement, destineManagement._Reserve.Hotelcode, null) { Owner = Application.Current.MainWindow };
                     childWindow.Header = "预订";
                     childWindow.ShowDialog(); 
                     Messenger.Default.Send<NotificationMessage>(new NotificationMessage("刷新预订管理"));

@@ -560,7 +560,7 @@ namespace DestineManagement.ChildWindow
             {
                 TUReserve th_re = this._vm._uReserve;
                 CheckInCustomer cu = this._vm.SelectCustomer;
-                this._vm = new DestineBussinessViewModel(null, _hotel_code, null);
+                this._vm = new DestineBussinessViewModel(null, _hotel_code, null, false);
                 this._vm.SelectCustomer = cu;
                 th_re.InTime = this._vm._uReserve.InTime;
                 th_re.OutTime = this._vm._uReserve.OutTime;

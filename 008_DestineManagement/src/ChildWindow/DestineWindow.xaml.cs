@@ -7,8 +7,6 @@ using System.Windows.Input;
 using CheckIn.ChildWindow;
 using CheckIn.ViewModel;
 using Common;
-using Common.CommonTelerik;
-using DestineManagement.CommonClass;
 using DestineManagement.ViewModel;
 using MELREVIO.Server.Models.User;
 using Model.UserModels;
@@ -16,11 +14,9 @@ using Telerik.Windows.Controls;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models;
 using MELREVIO.Server.Models.Room;
-using ViewModelBase = MELREVIO.Shared.ViewModelBase;
 using Common.Event;
 using Common.Control;
 using Customization;
-using Customization.ChildWindow;
 
 namespace DestineManagement.ChildWindow
 {

@@ -6,7 +6,6 @@ using DestineManagement.ViewModel;
 using Telerik.Windows.Controls;
 using Common.Control;
 using MELREVIO.Server.Models.Room;
-using DestineManagement.Utils;
 
 namespace DestineManagement.View
 {

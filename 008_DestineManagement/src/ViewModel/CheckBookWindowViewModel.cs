@@ -10,7 +10,6 @@ using Common;
 using System.Collections.ObjectModel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Right;
 using MELREVIO.Server.Models.Utils;
 using Model.Common;
 using Model.UserModels;

@@ -6,7 +6,6 @@ using DestineManagement.ChildWindow;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Shared.Utils.LogFactory;
 using Model.HotelModels;
 using Model.UserModels;
 using PrintDocument;

@@ -20,7 +20,6 @@ using System.Windows.Controls;
 using System.Windows;
 using MELREVIO.Shared.Utils;
 using Common;
-using Common.Common;
 using Common.ShowWindow;
 using Model.RoomModels;
 using Common.Event;
@@ -1528,7 +1527,7 @@ namespace DestineManagement.ViewModel
 
             // The booking counts as a group when a group name is filled in, whatever the checkbox
             // says.
-            model.Isgroup = !string.IsNullOrWhiteSpace(model.Groupname) ? 1 : 0;
+            model.Isgroup = (short)(!string.IsNullOrWhiteSpace(model.Groupname) ? 1 : 0);
             model.Receptionist = SelectThUser.UserId ?? string.Empty;
             model.ReceptionistName = SelectThUser.Name;
             model.SaleManName = ThUser == null ? "" : ThUser.Name;

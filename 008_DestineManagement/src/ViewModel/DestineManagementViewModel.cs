@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using Customization;
-using Customization.InputMethod;
 using DestineManagement.Bussiness;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;

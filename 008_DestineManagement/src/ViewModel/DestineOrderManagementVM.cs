@@ -24,7 +24,6 @@ using GuestInformation.OrderDetails;
 using Reception.AccountsProcessView;
 using System.Windows.Controls;
 using MELREVIO.Shared.Utils;
-using Model.RoomUserCtrl;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.NewModel.AlneRia;
 using MELREVIO.Client.Services;
@@ -569,7 +568,7 @@ namespace DestineManagement.ViewModel
             this._SelectReserveBusItem = null;
             // The selection is cleared first so the dialog opens as a new booking for the current
             // hotel.
-            DestineBussinessWindow destineWindow = new DestineBussinessWindow(_SelectReserveBusItem, Hotel.HotelCode) { Owner = Application.Current.MainWindow };
+            DestineBussinessWindow destineWindow = new DestineBussinessWindow(_SelectReserveBusItem, Hotel.HotelCode, null) { Owner = Application.Current.MainWindow };
             destineWindow.Header = "预订";
             destineWindow.ShowDialog();
 
@@ -683,7 +682,7 @@ namespace DestineManagement.ViewModel
             //转到预定页面
             if (modle._Reserve.Groupname.Equals("个人")) destineitem._Reserve.Groupname = null;
 
-            DestineBussinessWindow destineWindow = new DestineBussinessWindow(destineitem, destineitem._Reserve.Hotelcode,isupdate:true) { Owner = Application.Current.MainWindow };
+            DestineBussinessWindow destineWindow = new DestineBussinessWindow(destineitem, destineitem._Reserve.Hotelcode, null, isChange: true) { Owner = Application.Current.MainWindow };
             destineWindow.Header = "预订";
             destineWindow.ShowDialog();
             
@@ -1312,7 +1311,7 @@ namespace DestineManagement.ViewModel
                 List<Hashtable> roomlist = null;
                 // Page is replaced before the rows are built. The pager shows the new index and
                 // total even while the rows are still being filled in.
-                Page = ServiceConnect.UserConnect.QueryUReservePage(U_Reserve, new PageUtil { PageIndex = pageindex, Pagesize = pagesize }, ref roomlist);
+                Page = ServiceConnect.UserConnect.QueryUReservePage(U_Reserve, new PageUtil { PageIndex = pageindex, Pagesize = pagesize }, out roomlist);
 
                 ObservableCollection<DestineManagementBusModel> u_ReserveBusList = Page.List;
                 // The visible list is emptied first, then replaced in a single step with the
@@ -1830,7 +1829,7 @@ namespace DestineManagement.ViewModel
                 }
 
                 //会议原表根据主单号、次单号进行关联，
-                DataPage<OrderRelaModel> page = ServiceConnect.UserConnect.QueryUOrderRelaPage(new TUOrderRela { RelaCode = destine._Reserve.OrderNo, Hotelcode = Hotel.HotelCode });
+                DataPage<OrderRelaModel> page = ServiceConnect.UserConnect.QueryUOrderRelaPage(new TUOrderRela { RelaCode = destine._Reserve.OrderNo, Hotelcode = Hotel.HotelCode }, null);
                 // The billing button shows only when a linked account is in state "3". When there
                 // are no links, CanOpenOrder keeps its current value.
                 if (page.List.Any())
@@ -1994,7 +1993,7 @@ namespace DestineManagement.ViewModel
             List<Hashtable> roomlist = null;
             // exeCount is the page index, and pages are 1000 rows, matching the batch size passed
             // to ExcelPartial.
-            DataPage<DestineManagementBusModel> Allpage = ServiceConnect.UserConnect.QueryUReservePage(U_Reserve, new PageUtil { PageIndex = exeCount, Pagesize = 1000 }, ref roomlist);
+            DataPage<DestineManagementBusModel> Allpage = ServiceConnect.UserConnect.QueryUReservePage(U_Reserve, new PageUtil { PageIndex = exeCount, Pagesize = 1000 }, out roomlist);
 
             ObservableCollection<THHotel> hotellist = ServiceConnect.HotelConnect.SearchHHotelList(new THHotel());//添加所有酒店列表
             for (int i = 0; i < Allpage.List.Count(); i++)
@@ -2450,7 +2449,7 @@ namespace DestineManagement.ViewModel
             // The new booking is bound to this meeting order by its number, so the reserved rooms
             // join that order.
             var modle = new TheReserve2Meeting() { IsMeeting = true, OrderNo = model._Reserve.OrderNo };
-            DestineBussinessWindow destineWindow = new DestineBussinessWindow(null, Hotel.HotelCode, bondOrderInfo: modle);
+            DestineBussinessWindow destineWindow = new DestineBussinessWindow(null, Hotel.HotelCode, null, meetModel: modle);
             destineWindow.ShowDialog();
             Refresh2Meeting();
         }

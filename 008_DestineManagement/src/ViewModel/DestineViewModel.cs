@@ -2,8 +2,6 @@ using Common;
 using Common.Command;
 using Common.Event;
 using Model;
-using Model.DestineManagementService;
-using Model.Modle;
 using Model.RoomModels;
 using Model.UserModels;
 using System;

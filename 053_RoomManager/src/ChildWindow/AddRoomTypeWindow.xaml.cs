@@ -5,7 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.Event;
 
 namespace RoomManager.ChildWindow

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.Event;
 using RoomManager.ViewModel;
 using Model;

@@ -1,4 +1,3 @@
-using MELREVIO.Client.Services.Reception;
 using MELREVIO.Server.Models.Hotel;
 using Common;
 using Common.CommonView;
@@ -6,7 +5,6 @@ using Common.Event;
 using Model;
 using RoomManager.Bussiness;
 using RoomManager.ViewModel;
-using RoomManager.Work;
 using System;
 using System.Linq;
 using System.Windows;
@@ -14,7 +12,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
 using MELREVIO.Server.Models.User;
 
 namespace RoomManager.ChildWindow

@@ -6,14 +6,12 @@ using Common;
 using Common.Event;
 using Model;
 using Model.UserModels;
-using RoomManager.Work;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Input;
 using RoomManager.ViewModel;
 
 namespace RoomManager.ChildWindow

@@ -4,12 +4,10 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
-using Hotel3000Client.Common.Tools;
 using Model;
 using MELREVIO.Server.Models.Room;
 using System.Windows.Controls.Primitives;
 using RoomManager.ViewModel;
-using MELREVIO.Server.Models.Report;
 
 namespace RoomManager.ChildWindow
 {

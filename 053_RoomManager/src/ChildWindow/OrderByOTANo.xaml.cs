@@ -1,6 +1,5 @@
 using MELREVIO.Client.Services.ServiceConnect;
 using MELREVIO.Server.Models.User;
-using RoomManager.Work;
 using System;
 using System.Linq;
 using System.Windows;

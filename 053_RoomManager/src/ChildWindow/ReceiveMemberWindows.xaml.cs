@@ -1,13 +1,11 @@
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.NewModel.Room;
 using Model;
 using RoomManager.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
-using Telerik.Windows.Controls.Navigation;
 using Telerik.Windows.Data;
 using MELREVIO.Client.Services.ServiceConnect;
 using Common;

@@ -1,7 +1,6 @@
 using GalaSoft.MvvmLight.Messaging;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Shared.Models;
 using Model;
 using Reception;
 using System;
@@ -11,10 +10,7 @@ using System.Windows.Input;
 using System.Linq;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Client.Services;
-using CheckIn.ChildWindows;
-using Reception.ReportParameters;
 using Reception.AccountsProcessView;
-using CheckIn.Utilties;
 using MELREVIO.Shared.UserCommon;
 using RoomManager.ViewModel;
 using Common.Event;

@@ -5,11 +5,9 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Telerik.Windows.Controls;
-using Hotel3000Client.Common.Tools;
 using Model;
 using MELREVIO.Server.Models.Room;
 using System.Windows.Controls.Primitives;
-using Hotel3000Client.Common.Enums;
 using RoomManager.ViewModel;
 
 namespace RoomManager.ChildWindow

@@ -30,7 +30,7 @@ using RoomManager.Bussiness;
 using Reception.AccountsProcessView;
 using CheckIn.ChildWindow;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using RoomModel = MELREVIO.Server.Models.Room.TRRoom;
 
 namespace RoomManager.View

@@ -14,7 +14,6 @@ using Common.Event;
 using DestineManagement.ChildWindow;
 using GuestInformation.View;
 using MELREVIO.Client.Services;
-using MELREVIO.CommonBusiness.Enums;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
@@ -31,7 +30,7 @@ using RoomManager.Bussiness;
 using RoomManager.ChildWindow;
 using RoomManager.ViewModel;
 using SocketBase;
-using SocketBase.Enums;
+using static SocketBase.Enums;
 using Telerik.Windows.Controls;
 
 namespace RoomManager.View

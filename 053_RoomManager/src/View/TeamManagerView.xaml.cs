@@ -244,7 +244,7 @@ namespace RoomManager.View
             }, null).List.FirstOrDefault();
             BeInvoiced bi = new BeInvoiced();
             // A null total consumption (ZXF) is passed as 0.
-            bi.Init(orderRela, selectItem._uTeam.ZXF ?? 0);
+            bi.Init(orderRela, selectItem._uTeam.ZXF ?? 0, false);
             bi.ShowDialog();
             _vm.Refresh(_vm.Page.PageUtil.PageIndex, _vm.Page.PageUtil.Pagesize);
         }

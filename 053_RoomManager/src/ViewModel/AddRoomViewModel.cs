@@ -17,7 +17,6 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Client.Services.ServiceConnect;
 using Model.UserModels;
-using MELREVIO.Server.Models.Poco.Report;
 using RoomManager.View;
 
 namespace RoomManager.ViewModel

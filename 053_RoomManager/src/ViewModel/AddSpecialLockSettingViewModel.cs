@@ -4,7 +4,6 @@ using System.Windows;
 using MELREVIO.Client.Services;
 using Common.ViewModelBase;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.Stayaccounts;
 using GalaSoft.MvvmLight.Messaging;
 using Common;
 using Common.Event;

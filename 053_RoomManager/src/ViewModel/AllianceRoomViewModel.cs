@@ -229,8 +229,8 @@ namespace RoomManager.ViewModel
                     // list and the board are left as they were.
                     if (!ServiceConnect.UserConnect.QuitAlliance(_outAllianceOrderNoList, _MaxStateModel._rela_code, oldRooms).Equals(Constants.SUCCESS))        // 是否操作成功
                     {
-                        var sws = CustomShowMessage.ShowMessage;
-                        sws(this, new EventHandlerArgs { Message = "退出联房操作失败！" });      // 提示框
+                        var _sws = CustomShowMessage.ShowMessage;
+                        _sws(this, new EventHandlerArgs { Message = "退出联房操作失败！" });      // 提示框
                         return false;
                     }
                     // Only the leaving rooms are refreshed here; the remaining rooms are not

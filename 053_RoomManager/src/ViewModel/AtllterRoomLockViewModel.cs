@@ -2,11 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using Common.ViewModelBase;
 using Common.Event;
-using MELREVIO.Server.NewCommon.Auxiliary;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Personnel;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.Models.Resource;
 using Model;
 using Common;
 namespace RoomManager.ViewModel

@@ -14,7 +14,6 @@ using System.Windows.Threading;
 using System.Windows;
 
 using Common;
-using Common.ChildWindow;
 using Common.CommonView;
 using Common.Event;
 using Common.ShowWindow;

@@ -7,7 +7,6 @@ using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Shared.Utils;
 using Microsoft.Practices.Prism.Commands;
-using Model.GuestModels;
 using Model.HotelModels;
 using Model.RoomModels;
 using System.Collections.Generic;

@@ -5,17 +5,12 @@ using Common.ViewModelBase;
 using System.Collections.ObjectModel;
 using Model.RoomModels;
 using Microsoft.Practices.Prism.Commands;
-using Common.Entities;
-using Common.Controls;
-using MELREVIO.Server.Models.Customization;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Client.Services;
 using Common.Command;
 using MELREVIO.Server.Models.Hotel;
 using Common;
 using GalaSoft.MvvmLight.Messaging;
-using Common.Messages;
-using MELREVIO.Shared.Customization;
 using Common.Event;
 
 namespace RoomManager.ViewModel

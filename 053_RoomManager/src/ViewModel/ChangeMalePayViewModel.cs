@@ -7,7 +7,7 @@ using MELREVIO.Client.Services;
 using Microsoft.Practices.Prism.Commands;
 using GalaSoft.MvvmLight.Messaging;
 using Common.ViewModelBase;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common;
 
 namespace RoomManager.ViewModel

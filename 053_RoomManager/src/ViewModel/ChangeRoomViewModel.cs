@@ -1,6 +1,5 @@
 using Common;
 using Common.Control;
-using Common.CustomException;
 using Common.Event;
 using Common.InterfaceFile.DoorLock;
 using Common.ShowWindow;
@@ -14,9 +13,6 @@ using Model.HotelModels;
 using Model.RoomModels;
 using Model.UserModels;
 using PrintDocument;
-using RoomManager.MyException;
-using RoomManager.RoomDisplayModel;
-using RoomManager.UIStyle;
 using RoomManager.View;
 using System;
 using System.Collections.Generic;

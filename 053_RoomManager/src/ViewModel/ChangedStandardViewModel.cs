@@ -572,7 +572,7 @@ namespace RoomManager.ViewModel
             {
                 // Special-stay schedules always use check-in type 3, whatever type the caller
                 // passes elsewhere.
-                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, 3, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime).ToList();
+                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, 3, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime, "").ToList();
             }
         }
 
@@ -686,7 +686,7 @@ namespace RoomManager.ViewModel
                 // This line indexes CheckInStandardObc[0], so it throws if no enabled walk-in
                 // standard was found. The member, company and agency variants use
                 // SelectCheckInStandard instead.
-                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, CheckInStandardObc[0].StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime).ToList();
+                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, CheckInStandardObc[0].StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime, "").ToList();
                 GetTotalPrice();
             }
         }
@@ -793,7 +793,7 @@ namespace RoomManager.ViewModel
             #endregion
             if (needchangeprice == true)
             {
-                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime).ToList();
+                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime, "").ToList();
                 GetTotalPrice();
             }
         }
@@ -862,7 +862,7 @@ namespace RoomManager.ViewModel
             }
             if (needchangeprice == true)
             {
-                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime).ToList();
+                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime, "").ToList();
                 GetTotalPrice();
             }
         }
@@ -929,7 +929,7 @@ namespace RoomManager.ViewModel
             // previous prices here.
             if (needchangeprice == true && !FreeStandard)
             {
-                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime).ToList();
+                StandPriceList = ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, checkInType, _roomMaxStateModel._market_type, targetCode, SelectCheckInStandard.StandardCode, _roomMaxStateModel._hotel_code, _roomMaxStateModel._days, _checkOutTime, "").ToList();
                 GetTotalPrice();
             }
         }

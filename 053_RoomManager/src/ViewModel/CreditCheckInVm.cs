@@ -14,7 +14,6 @@ using Reception.AccountsProcessView;
 using System.Collections.ObjectModel;
 using MELREVIO.Server.NewModel.User;
 using MELREVIO.Shared.Utils;
-using DestineManagement.Views;
 using Telerik.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 

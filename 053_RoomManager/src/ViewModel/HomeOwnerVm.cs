@@ -1,5 +1,6 @@
 namespace RoomManager.ViewModel
 {
+    using System;
     using System.Collections.ObjectModel;
     using System.Windows;
 

@@ -1,5 +1,4 @@
 using Common;
-using Common.CustomClass;
 using Common.Event;
 using Common.ShowWindow;
 using Common.ViewModelBase;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
+using ALMERO.Common.Utils;
 using System.Linq;
 using Common;
 using Common.Command;
@@ -19,7 +20,7 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using Common.Utils;
 using Model;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.ShowWindow;
 namespace RoomManager.ViewModel
 {

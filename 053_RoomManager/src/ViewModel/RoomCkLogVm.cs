@@ -13,7 +13,7 @@ using MELREVIO.Server.Models.Utils;
 using Model.UserModels;
 using MELREVIO.Shared.Utils;
 using MELREVIO.Server.NewModel.Hotel;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.Event;
 using System.Windows;
 using Common.ViewModelBase;

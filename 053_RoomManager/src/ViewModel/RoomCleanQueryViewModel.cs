@@ -14,7 +14,7 @@ using System.Windows;
 using System.Windows.Documents;
 using Common.Event;
 using MELREVIO.Server.Models.Base;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.ViewModelBase;
 
 

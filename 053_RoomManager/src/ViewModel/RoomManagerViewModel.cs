@@ -54,12 +54,12 @@ namespace RoomManager.ViewModel
 
                 // Isboot is the display text, derived only from RoomManageState. "1" shows as on,
                 // and null, empty or any other value shows as off.
-                orderrela.UOrder.Isboot = "未启";
+                orderrela.Isboot = "未启";
                 if (!string.IsNullOrEmpty(orderrela.UOrder.RoomManageState))
                 {
                     if (orderrela.UOrder.RoomManageState == "1")
                     {
-                        orderrela.UOrder.Isboot = "开启";
+                        orderrela.Isboot = "开启";
                     }
                 }
 

@@ -1,7 +1,6 @@
 using Model;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Unity;
 using Model.HotelModels;
 using Model.RoomModels;
@@ -34,6 +33,7 @@ using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.NewModel.Hotel;
 using System.Windows.Controls;
+using ReceptionReport = Model.RoomModels.ReceptionReport;
 
 namespace RoomManager.ViewModel
 {
@@ -1728,13 +1728,13 @@ namespace RoomManager.ViewModel
                 case "ALL":
                     chooseRoomList = allRoomList;
                     break;
-                case Common.Constants.VC:
+                case var _ when sys.SecondValue == Common.Constants.VC:
                     allRoomList.ToList().Where(x => x._room_state_code == Common.Constants.VC || x._room_state_code == Common.Constants.VD).ToList().ForEach(y => chooseRoomList.Add(y));
                     break;
-                case Common.Constants.OC:
+                case var _ when sys.SecondValue == Common.Constants.OC:
                     allRoomList.ToList().Where(x => x._room_state_code == Common.Constants.OC || x._room_state_code == Common.Constants.OD).ToList().ForEach(y => chooseRoomList.Add(y));
                     break;
-                case Common.Constants.OO:
+                case var _ when sys.SecondValue == Common.Constants.OO:
                     allRoomList.ToList().Where(x => x._room_state_code == Common.Constants.OO).ToList().ForEach(y => chooseRoomList.Add(y));
 
                     break;

@@ -8,11 +8,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Common;
-using Common.Resources;
-using Common.Utilities;
 using Common.ViewModelBase;
 using MELREVIO.Client.Services;
-using MELREVIO.Server.Models.Res;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using Microsoft.Practices.Prism.Commands;
@@ -365,22 +362,22 @@ namespace RoomManager.ViewModel
            // An unknown state code gives an empty title.
            switch (p)
            {
-               case Common.Constants.VC:
+               case var _ when p == Common.Constants.VC:
                    r = "空净";
                    break;
-               case Common.Constants.VD:
+               case var _ when p == Common.Constants.VD:
                    r = "空脏";
                    break;
-               case Common.Constants.OC:
+               case var _ when p == Common.Constants.OC:
                    r = "住净";
                    break;
-               case Common.Constants.OD:
+               case var _ when p == Common.Constants.OD:
                    r = "住脏";
                    break;
-               case Common.Constants.OO:
+               case var _ when p == Common.Constants.OO:
                    r = "维修";
                    break;
-               case Common.Constants.OS:
+               case var _ when p == Common.Constants.OS:
                    r = "锁房";
                    break;
                default:

@@ -796,7 +796,7 @@ namespace RoomManager.ViewModel
             #region 转换value为 key
             _minstatemodel.MaxStateModel.OrderLogList.ToList().ForEach(cc =>
             {
-                cc.BusinessType = GetBusinesstypeByChinesse(cc.BusinessType);
+                cc.BusinessType = MELREVIO.Server.Common.Logtype.GetBusinesstypeByChinesse(cc.BusinessType);
             });
             #endregion
         }

@@ -13,24 +13,19 @@ using Common.ViewModelBase;
 using Model.Common;
 using Model.HotelModels;
 using Model.UserModels;
-using RoomManager.Helper;
 using Common;
-using MELREVIO.Server.Models.Comm;
 using MELREVIO.Client.Services;
 using Microsoft.Practices.Prism.Commands;
 
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
-using MELREVIO.Server.Models.Ticket;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.NewModel;
 using MELREVIO.Server.NewModel.Hotel;
 using MELREVIO.Server.NewModel.User;
-using Model.ServerCommon;
 using Model.RoomModels;
-using Model.HotelComternTypeModels;
 using RoomManager.Bussiness;
 using Model;
 using static Common.Constants;
@@ -260,6 +255,10 @@ namespace RoomManager.ViewModel
             return model;
         }
 
+        // 补注：此方法按另一版本的日志枚举写成（YdddLog.小钟、Rzddlog.超指、OrderYdLog.无担保……），这些成员 019、033 的 Constants 都没有，
+        // 且同一编码（如 "Y1-1"）在本仓库服务端的编码表（033 Logtype.GetBusinesstype）里是另一含义；QueryOrderLog 改调 033 的
+        // Logtype.GetBusinesstypeByChinesse（Reception、GuestInformation 亦调它），此方法不编译。
+#if 另一版本日志枚举
         /// <summary>
         /// 计费校验，获取计费类型
         /// </summary>
@@ -443,6 +442,7 @@ namespace RoomManager.ViewModel
             }
             return result;
         }
+#endif
 
         /// <summary>
         /// 获取保留房

@@ -1,13 +1,10 @@
-using Common.Models;
 using GalaSoft.MvvmLight.Command;
 using MELREVIO.CommonBusiness;
-using MELREVIO.Server.Models.Comm;
 using MELREVIO.Server.Models.Hotel;
 using log4net;
 using Microsoft.Practices.Prism.Commands;
 using Model;
 using RoomManager.Bussiness;
-using RoomManager.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,8 +16,6 @@ using Telerik.Windows.Controls;
 
 using MELREVIO.Server.Models.Member;
 using MELREVIO.Server.Models.Room;
-using MELREVIO.Server.NewModel.Request;
-using MELREVIO.Server.NewModel.Response;
 namespace RoomManager.ViewModel
 {
     public partial class RoomStateViewModel : Common.ViewModelBase.BaseViewModel, System.ComponentModel.INotifyPropertyChanged

@@ -5,14 +5,9 @@ using GalaSoft.MvvmLight.Command;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.GridView;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.CommonBusiness.CommonBusinessRoomManager;
-using MELREVIO.CommonBusiness.CommonBusinessSystemManager;
 using Common.ViewModelBase;
-using Common.Localizations;
-using RoomManager.Model;
-using Common.Util;
+using Model;
 using System.Windows.Controls;
-using RoomManager.Iservice;
 using Common;
 using MELREVIO.Server.NewModel;
 

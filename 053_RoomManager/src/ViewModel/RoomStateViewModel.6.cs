@@ -1,17 +1,13 @@
 using Common;
 using Common.ViewModelBase;
-using GuestInformation.Views;
 using MELREVIO.Client.Services;
 using MELREVIO.CommonBusiness;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
-using MELREVIO.Server.NewModel.Housekeeping;
 using log4net;
 using Model;
 using RoomManager.Bussiness;
-using RoomManager.Command;
-using RoomManager.Views;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,9 +5,7 @@ using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
 using Model;
 using Model.UserModels;
-using Model.Utils.SearchCondition;
 using RoomManager.Bussiness;
-using RoomManager.Enums;
 using RoomManager.View;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
@@ -18,7 +16,6 @@ using Telerik.Windows.Controls.GridView;
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Shared;
-using Reception.ReportPrint;
 
 namespace RoomManager.ViewModel
 {

@@ -14,8 +14,9 @@ using System.Linq;
 using System.Collections.Generic;
 using MELREVIO.Server.Models.Hotel;
 using System.Data;
+using ALMERO.Common.Utils;
 using Common.ShowWindow;
-using Common.Event.CustomShowMessage;
+using static Common.Event.CustomShowMessage;
 using Common.ViewModelBase;
 using Common.Utils;
 

@@ -1,10 +1,6 @@
 using MELREVIO.Client.Services;
 using MELREVIO.Server.Models.Room;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Prism.Events;
-using Model.TableModels.Room;
-using RoomManager.Configuration;
-using RoomManager.ViewModel.RoomTrain;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

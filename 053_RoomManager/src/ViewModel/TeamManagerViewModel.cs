@@ -546,7 +546,7 @@ namespace RoomManager.ViewModel
             {
                 model._OrderRela.Clear();
             }
-            model._OrderRela = ServiceConnect.UserConnect.QueryUOrderRelaPage(new TUOrderRela() { RelaCode = model._uTeam.RelaCode }).List;
+            model._OrderRela = ServiceConnect.UserConnect.QueryUOrderRelaPage(new TUOrderRela() { RelaCode = model._uTeam.RelaCode }, null).List;
             // Iterates a copy so removing main-mark (1) and invoiced (2) relations from the live
             // collection does not break enumeration.
             model._OrderRela.ToList().ForEach(item =>

@@ -79,8 +79,16 @@ namespace Telerik.Windows.Controls
     {
     }
 
-    /// <summary>Expander.</summary>
+    /// <summary>Expander whose Collapsed handlers take RadRoutedEventArgs (006's IntermediaryRakeBackView and IntermediaryAccountQueryView).</summary>
     public class RadExpander : Expander
     {
+        /// <summary>Raised after the expander collapses.</summary>
+        public new event RadRoutedEventHandler Collapsed;
+
+        protected override void OnCollapsed()
+        {
+            base.OnCollapsed();
+            Collapsed?.Invoke(this, new RadRoutedEventArgs { RoutedEvent = Expander.CollapsedEvent, Source = this });
+        }
     }
 }
