@@ -1,0 +1,28 @@
+// 补写：首次提交缺少 RoomManager.View.HomeOwnerView（.xaml 与 .xaml.cs），按调用方（040 ViewPairList 的 HTViews.HomeOwnerView）
+// 与视图模型 HomeOwnerVm（无参构造；翻页调 Refresh(页码, 每页条数)）写出；原界面的其余代码看不出。
+using Common;
+using RoomManager.ViewModel;
+using System.Windows.Controls;
+
+namespace RoomManager.View
+{
+    /// <summary>
+    /// HomeOwnerView.xaml 的交互逻辑（业主信息管理）
+    /// </summary>
+    public partial class HomeOwnerView : UserControl
+    {
+        private HomeOwnerVm _vm;
+
+        public HomeOwnerView()
+        {
+            InitializeComponent();
+            _vm = new HomeOwnerVm();
+            this.DataContext = _vm;
+        }
+
+        private void DataPager_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
+        {
+            _vm.Refresh(e.CurrentPageIndex, Constants.Pagesize);
+        }
+    }
+}
