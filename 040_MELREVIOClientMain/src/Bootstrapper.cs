@@ -3,7 +3,6 @@
 // 而别处没人登记的对象：已打开模块的列表 Constants.CURRENT_MODULE（LeftNavView 与各导航视图模型、008、025 取同一份）、
 // 039 的 GuestGoodsManagementVM（经 ServiceLocator 按名称取，各处共用一个）；会话过期时 ClearSessionSchedulerJob 调
 // CustomShowMessage.LoginHandle(用户编号)，这里挂上重新登录窗口。
-// MainModulesNew 按类型名登记（它要等模块各部分进入编译，见工程文件），进来之前 Run 在取模块类型时报错。
 using System.Collections.ObjectModel;
 using System.Windows;
 using ALMERO.SvcModel.SpecialModel;
@@ -25,7 +24,7 @@ namespace MELREVIO.Client.Main
     {
         protected override void ConfigureModuleCatalog()
         {
-            ModuleCatalog.AddModule(new ModuleInfo("MainModulesNew", "MELREVIO.Client.Main.MainModulesNew, MELREVIO.Client.Main"));
+            ModuleCatalog.AddModule(new ModuleInfo("MainModulesNew", typeof(MainModulesNew).AssemblyQualifiedName));
         }
 
         protected override void ConfigureContainer()

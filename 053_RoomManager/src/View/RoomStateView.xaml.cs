@@ -596,7 +596,7 @@ namespace RoomManager.View
 
             // _id.Value throws InvalidOperationException when the tile has no id.
             RoomManageInfoModel room = new RoomManageInfoModel { RoomID = roomstate._id.Value, RoomCode = roomstate._room_code, RoomNo = roomstate._room_no };
-            BatchRepairRoomWnd batch = new BatchRepairRoomWnd(new ObservableCollection<RoomManageInfoModel>() { room });
+            BatchRepairRoomWnd batch = new BatchRepairRoomWnd(new ObservableCollection<RoomManageInfoModel>() { room }, false, 0);
             batch.Owner = Application.Current.MainWindow;
             batch.ShowDialog();
             InitializeMinState(roomstate);
@@ -613,7 +613,7 @@ namespace RoomManager.View
             }
             RoomManageInfoModel room = new RoomManageInfoModel { RoomID = roomstate._id.Value, RoomCode = roomstate._room_code, RoomNo = roomstate._room_no };
 
-            BatchRepairRoomWnd batch = new BatchRepairRoomWnd(new ObservableCollection<RoomManageInfoModel>() { room });
+            BatchRepairRoomWnd batch = new BatchRepairRoomWnd(new ObservableCollection<RoomManageInfoModel>() { room }, false, 0);
             batch.Owner = Application.Current.MainWindow;
             batch.ShowDialog();
             SetNotEditable(editableGrid.Children);
@@ -1107,7 +1107,7 @@ namespace RoomManager.View
             {
                 foreach (var i in reservelist)
                 {
-                    ObservableCollection<TUReserveRoom> rr = ServiceConnect.UserConnect.SearchUReserveRoom(new TUReserveRoom
+                    ObservableCollection<ResserveRoomModel> rr = ServiceConnect.UserConnect.SearchUReserveRoom(new TUReserveRoom
                     {
                         MainOrderNo = i.OrderNo,
                         State = "0",
@@ -1241,17 +1241,18 @@ namespace RoomManager.View
             // then disables this button and refreshes the room state for that room code.
             string info = roomState._room_no + "房请求查房";
 
+            // 024 SocketBase.Enums 无 对话消息/房态查房信息/DaiChuLi/ModuleType，指向同义的 房务通知、待查、Created（未处理）与前台/房务模块号
             NotificationMsg msg = new NotificationMsg
             {
                 MsgContent = info,
-                MainType = SocketBase.Enums.MainMsgType.对话消息,
-                SecondType = SocketBase.Enums.SecondMsgType.房态查房信息,
+                MainType = SocketBase.Enums.MainMsgType.FwNotice,
+                SecondType = SocketBase.Enums.SecondMsgType.ROOM_CHK_WAIT_STATE,
                 RoomNo = roomState._room_no,
                 RoomCode = roomState._room_code,
                 OrderNo = roomState._order_no
             };
-            msg.Modules = new List<int>() { (int)ModuleType.Receive, (int)ModuleType.RoomSide };
-            msg.State = MsgState.DaiChuLi;
+            msg.Modules = new List<int>() { (int)PmsTargetModule.QT, (int)PmsTargetModule.FW };
+            msg.State = MsgState.Created;
             msg.Source = MsgSource.Returned;
             MessageEx.SendNotificationMsgEx(msg, "查房请求");
 
@@ -1386,7 +1387,7 @@ namespace RoomManager.View
             }
 
             RoomManageInfoModel room = new RoomManageInfoModel { RoomID = roomstate._id.Value, RoomCode = roomstate._room_code, RoomNo = roomstate._room_no };
-            BatchRepairRoomWnd batch = new BatchRepairRoomWnd(new ObservableCollection<RoomManageInfoModel>() { room }, true);
+            BatchRepairRoomWnd batch = new BatchRepairRoomWnd(new ObservableCollection<RoomManageInfoModel>() { room }, true, 0);
             batch.Owner = Application.Current.MainWindow;
             batch.ShowDialog();
             InitializeMinState(roomstate);

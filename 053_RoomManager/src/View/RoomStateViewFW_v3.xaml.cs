@@ -1235,11 +1235,12 @@ namespace RoomManager.View
             RadButton itemButton = sender as RadButton;
             var model = (itemButton.DataContext as RoomMinStateModel);
             String contentMsg = model._room_no + "房请求查房";
-            var imsg = new NotificationMsg { MsgContent = contentMsg, MainType = MainMsgType.BusniessMsg, SecondType = SecondMsgType.RoomOperation, RoomNo = model._room_no, RoomCode = model._room_code, OrderNo = model._order_no };
+            // 024 SocketBase.Enums 无 BusniessMsg/RoomOperation/CheckOK/UnChecked，指向同义的 房务通知、待查、查房OK、Created（未处理）
+            var imsg = new NotificationMsg { MsgContent = contentMsg, MainType = MainMsgType.FwNotice, SecondType = SecondMsgType.ROOM_CHK_WAIT_STATE, RoomNo = model._room_no, RoomCode = model._room_code, OrderNo = model._order_no };
             // The message is addressed to modules 0x04 and 43. ChkRoomOK_Click addresses 0x01 and
             // 43 instead.
             imsg.Modules = new List<int>() { 0x04, 43 };
-            imsg.State = MsgState.UnChecked;
+            imsg.State = MsgState.Created;
             imsg.Source = MsgSource.FrontDesk;
             MessageEx.SendNotificationMsgEx(imsg, "查房请求");
             (sender as RadButton).IsEnabled = false;
@@ -1374,14 +1375,14 @@ namespace RoomManager.View
             MessageEx.SendNotificationMsgEx(new NotificationMsg
             {
                 MsgContent = contentMsg,
-                MainType = MainMsgType.BusniessMsg,
-                SecondType = SecondMsgType.CheckOK,
+                MainType = MainMsgType.FwNotice,
+                SecondType = SecondMsgType.ROOM_CHK_OK,
                 RoomNo = model._room_no,
                 RoomCode = model._room_code,
                 OrderNo = model._order_no,
                 Modules = new List<int>() { 0x01, 43 },
                 Source = MsgSource.FrontDesk,
-                State = MsgState.UnChecked
+                State = MsgState.Created
             }, "查房OK答复");
             (sender as RadButton).IsEnabled = false;
             InitializeMinState(model);
