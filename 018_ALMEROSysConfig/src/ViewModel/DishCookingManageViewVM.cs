@@ -1,6 +1,5 @@
 using ALMERO.Common;
 using ALMERO.Services;
-using ALMERO.StockManage.ViewModel;
 using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Input;
 using ALMERO.Common;
 using ALMERO.Services;
-using ALMERO.StockManage.ViewModel;
 using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
