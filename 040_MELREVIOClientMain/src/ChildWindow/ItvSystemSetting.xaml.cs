@@ -198,7 +198,7 @@ namespace MELREVIO.Client.Main.ChildWindow
             switch (customertype)
             {
                 case "拼联科技":
-                    content = new ItvSystemByPingJie(_vm.ItvSystemSeting.Address);
+                    content = new ItvSystemByPingJie(_vm.ItvSystemSeting.Address, _vm.ItvSystemSeting.Port, _vm.ItvSystemSeting.ChainID, _vm.ItvSystemSeting.GroupID);
                     break;
                 case "拾光":
                     content = new ItvSystemByShiGuang(_vm.ItvSystemSeting.Address);
@@ -230,10 +230,10 @@ namespace MELREVIO.Client.Main.ChildWindow
                     content = new GuestControlSystemFeiErDe(_vm.GuestControlSeting.Address, _vm.GuestControlSeting.Port);
                     break;
                 case "众亿鑫":
-                    content = new GuestControlSystemByZhongYiXing(_vm.GuestControlSeting.Address, _vm.GuestControlSeting.Port);
+                    content = new GuestControlSystemByZhongYiXing(_vm.GuestControlSeting.Address, _vm.GuestControlSeting.Port, _vm.GuestControlSeting.DataBase);
                     break;
                 case "拾光":
-                    content = new GuestControlSystemByShiGuang(_vm.GuestControlSeting.Address, _vm.GuestControlSeting.Port);
+                    content = new GuestControlSystemByShiGuang(_vm.GuestControlSeting.Address, _vm.GuestControlSeting.Port, _vm.GuestControlSeting.DataBase);
                     break;
             }
             return content;
@@ -245,7 +245,7 @@ namespace MELREVIO.Client.Main.ChildWindow
             switch (customertype)
             {
                 case "拼联科技":
-                    content = new ItvSystemByPingJie(_vm.ItvSystemSeting.Address);
+                    content = new ItvSystemByPingJie(_vm.ItvSystemSeting.Address, _vm.ItvSystemSeting.Port, _vm.ItvSystemSeting.ChainID, _vm.ItvSystemSeting.GroupID);
                     break;
             }
             return content;

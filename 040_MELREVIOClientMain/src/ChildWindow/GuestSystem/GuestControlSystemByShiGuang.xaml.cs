@@ -18,12 +18,12 @@ namespace MELREVIO.Client.Main.ChildWindow.GuestSystem
         /// Address and port stay strings and are forwarded unchanged; this control does no parsing
         /// or checking of them.
         /// </summary>
-        public GuestControlSystemByShiGuang(string address, string port)
+        public GuestControlSystemByShiGuang(string address, string port, string localaddress)
         {
             InitializeComponent();
             // Assigned after InitializeComponent so the XAML elements are present when this
             // becomes the binding source.
-            _vm = new GuestControlSystemByShiGuangViewModel(address, port);
+            _vm = new GuestControlSystemByShiGuangViewModel(address, port, localaddress);
             this.DataContext = _vm;
         }
     }

@@ -18,12 +18,12 @@ namespace MELREVIO.Client.Main.ChildWindow.GuestSystem
         /// Address and port are forwarded as strings exactly as received; no checking happens in
         /// this control.
         /// </summary>
-        public GuestControlSystemByZhongYiXing(string address, string port)
+        public GuestControlSystemByZhongYiXing(string address, string port, string localaddress)
         {
             InitializeComponent();
             // Created after InitializeComponent so the XAML elements exist before this instance
             // becomes the DataContext.
-            _vm = new GuestControlSystemByZhongYiXingViewModel(address, port);
+            _vm = new GuestControlSystemByZhongYiXingViewModel(address, port, localaddress);
             this.DataContext = _vm;
         }
     }

@@ -19,12 +19,12 @@ namespace MELREVIO.Client.Main.ChildWindow.ItvSystem
         /// The address is passed unchanged to the view model; this control does not check it, so an
         /// empty or null value reaches the view model as given.
         /// </summary>
-        public ItvSystemByPingJie(string address)
+        public ItvSystemByPingJie(string address, string port, string chainid, string groupid)
         {
             this.InitializeComponent();
             // The view model is built only after InitializeComponent, so the controls declared in
             // XAML exist before any binding source is attached.
-            _vm = new ItvSystemByPingJieViewModel(address);
+            _vm = new ItvSystemByPingJieViewModel(address, port, chainid, groupid);
             this.DataContext = _vm;
         }
     }
