@@ -15,50 +15,15 @@ using Xunit;
 namespace DepotManagement.Tests
 {
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:18787 开宿主（basicHttpBinding），DepotHost 承担四个契约</summary>
-    internal sealed class LocalHost : IDisposable
+    internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        // Mono 的 WCF 按配置里的契约名找类型：Type.GetType 找不到时遍历已载入程序集的全部类型，
-        // 遇到引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集
-        static LocalHost()
-        {
-            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
-                e.Name.StartsWith("MELREVIO.Server.Contracts.") ? typeof(MELREVIO.Server.Contracts.Depot.IWCommodityService).Assembly : null;
-        }
-
-        private readonly ServiceHost host;
-        private readonly EventHandler<EventHandlerArgs> oldShowMessage;
-
-        /// <summary>提示消息（CustomShowMessage.ShowMessage 收到的）</summary>
-        public readonly List<string> Messages = new List<string>();
-
-        public LocalHost()
+        public LocalHost() : base(typeof(DepotHost), 18787,
+            (typeof(ICommodityHost), "IWCommodityService"),
+            (typeof(ICategoryHost), "IWCommodityCategoryService"),
+            (typeof(ISettlementHost), "IHSettlementService"),
+            (typeof(ISysConstantHost), "ISysConstantService"))
         {
             DepotHost.Reset();
-            host = new ServiceHost(typeof(DepotHost), new Uri("http://127.0.0.1:18787/"));
-            host.AddServiceEndpoint(typeof(ICommodityHost), new BasicHttpBinding(), "IWCommodityService");
-            host.AddServiceEndpoint(typeof(ICategoryHost), new BasicHttpBinding(), "IWCommodityCategoryService");
-            host.AddServiceEndpoint(typeof(ISettlementHost), new BasicHttpBinding(), "IHSettlementService");
-            host.AddServiceEndpoint(typeof(ISysConstantHost), new BasicHttpBinding(), "ISysConstantService");
-            host.Open();
-            oldShowMessage = CustomShowMessage.ShowMessage;
-            CustomShowMessage.ShowMessage = (s, e) => { lock (Messages) Messages.Add(e.Message); };
-        }
-
-        public void Dispose()
-        {
-            CustomShowMessage.ShowMessage = oldShowMessage;
-            host.Close();
-        }
-
-        /// <summary>等后台线程的查询（AsyncLoadData）做完</summary>
-        public static void WaitUntil(Func<bool> done)
-        {
-            var until = DateTime.Now.AddSeconds(20);
-            while (!done())
-            {
-                Assert.True(DateTime.Now < until, "timed out");
-                Thread.Sleep(20);
-            }
         }
     }
 

@@ -16,39 +16,15 @@ using Xunit;
 namespace MarketManager.Tests
 {
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:18810 开宿主（basicHttpBinding），RuleHost 承担四个契约</summary>
-    internal sealed class LocalHost : IDisposable
+    internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        // Mono 的 WCF 按配置里的契约名找类型：Type.GetType 找不到时遍历已载入程序集的全部类型，
-        // 遇到引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集
-        static LocalHost()
-        {
-            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
-                e.Name.StartsWith("MELREVIO.Server.Contracts.") ? typeof(MELREVIO.Server.Contracts.Hotel.IHotelService).Assembly : null;
-        }
-
-        private readonly ServiceHost host;
-        private readonly EventHandler<EventHandlerArgs> oldShowMessage;
-
-        /// <summary>提示消息（CustomShowMessage.ShowMessage 收到的）</summary>
-        public readonly List<string> Messages = new List<string>();
-
-        public LocalHost()
+        public LocalHost() : base(typeof(RuleHost), 18810,
+            (typeof(IActivitiesHost), "ITMActivitiesService"),
+            (typeof(IHotelHost), "IHotelService"),
+            (typeof(IMemberTypeHost), "IUMemberTypeService"),
+            (typeof(IAccruleHost), "IMAccruleService"))
         {
             RuleHost.Reset();
-            host = new ServiceHost(typeof(RuleHost), new Uri("http://127.0.0.1:18810/"));
-            host.AddServiceEndpoint(typeof(IActivitiesHost), new BasicHttpBinding(), "ITMActivitiesService");
-            host.AddServiceEndpoint(typeof(IHotelHost), new BasicHttpBinding(), "IHotelService");
-            host.AddServiceEndpoint(typeof(IMemberTypeHost), new BasicHttpBinding(), "IUMemberTypeService");
-            host.AddServiceEndpoint(typeof(IAccruleHost), new BasicHttpBinding(), "IMAccruleService");
-            host.Open();
-            oldShowMessage = CustomShowMessage.ShowMessage;
-            CustomShowMessage.ShowMessage = (s, e) => Messages.Add(e.Message);
-        }
-
-        public void Dispose()
-        {
-            CustomShowMessage.ShowMessage = oldShowMessage;
-            host.Close();
         }
     }
 

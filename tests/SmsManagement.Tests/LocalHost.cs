@@ -15,43 +15,19 @@ using Xunit;
 namespace SmsManagement.Tests
 {
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:18830 开宿主（basicHttpBinding），SmsHost 承担各契约；收下提示消息</summary>
-    internal sealed class LocalHost : IDisposable
+    internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        // Mono 的 WCF 按配置里的契约名找类型：Type.GetType 找不到时遍历已载入程序集的全部类型，
-        // 遇到引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集
-        static LocalHost()
-        {
-            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
-                e.Name.StartsWith("MELREVIO.Server.Contracts.") ? typeof(MELREVIO.Server.Contracts.Sms.ISQueueService).Assembly : null;
-        }
-
-        private readonly ServiceHost host;
-        private readonly EventHandler<EventHandlerArgs> oldShowMessage;
-
-        /// <summary>提示消息（CustomShowMessage.ShowMessage 收到的）</summary>
-        public readonly List<string> Messages = new List<string>();
-
-        public LocalHost()
+        public LocalHost() : base(typeof(SmsHost), 18830,
+            (typeof(IQueueHost), "ISQueueService"),
+            (typeof(ICreateQueueHost), "ICreateQueueServcie"),
+            (typeof(ITempletHost), "ISTempletService"),
+            (typeof(ITempletContentHost), "ISTempletContentService"),
+            (typeof(IServerTimeHost), "IGetServerTime"),
+            (typeof(IUserHost), "IUUserService"),
+            (typeof(IMemberHost), "IUMemberService"),
+            (typeof(ISerialNoHost), "ISerialNoService"))
         {
             SmsHost.Reset();
-            host = new ServiceHost(typeof(SmsHost), new Uri("http://127.0.0.1:18830/"));
-            host.AddServiceEndpoint(typeof(IQueueHost), new BasicHttpBinding(), "ISQueueService");
-            host.AddServiceEndpoint(typeof(ICreateQueueHost), new BasicHttpBinding(), "ICreateQueueServcie");
-            host.AddServiceEndpoint(typeof(ITempletHost), new BasicHttpBinding(), "ISTempletService");
-            host.AddServiceEndpoint(typeof(ITempletContentHost), new BasicHttpBinding(), "ISTempletContentService");
-            host.AddServiceEndpoint(typeof(IServerTimeHost), new BasicHttpBinding(), "IGetServerTime");
-            host.AddServiceEndpoint(typeof(IUserHost), new BasicHttpBinding(), "IUUserService");
-            host.AddServiceEndpoint(typeof(IMemberHost), new BasicHttpBinding(), "IUMemberService");
-            host.AddServiceEndpoint(typeof(ISerialNoHost), new BasicHttpBinding(), "ISerialNoService");
-            host.Open();
-            oldShowMessage = CustomShowMessage.ShowMessage;
-            CustomShowMessage.ShowMessage = (s, e) => { lock (Messages) Messages.Add(e.Message); };
-        }
-
-        public void Dispose()
-        {
-            CustomShowMessage.ShowMessage = oldShowMessage;
-            host.Close();
         }
     }
 

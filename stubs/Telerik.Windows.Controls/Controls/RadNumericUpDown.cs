@@ -31,7 +31,7 @@ namespace Telerik.Windows.Controls
 
     /// <summary>
     /// TextBox holding a nullable number. Typed text updates Value as soon as it parses; empty text
-    /// means null; the text is formatted from Value when focus leaves. Up/Down keys step by SmallChange.
+    /// means null; the text is formatted from Value when focus leaves. Up/Down keys step by 1.
     /// </summary>
     public class RadNumericUpDown : TextBox
     {
@@ -44,9 +44,6 @@ namespace Telerik.Windows.Controls
 
         public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register(
             "Maximum", typeof(double), typeof(RadNumericUpDown), new PropertyMetadata(double.MaxValue, OnRangeChanged));
-
-        public static readonly DependencyProperty SmallChangeProperty = DependencyProperty.Register(
-            "SmallChange", typeof(double), typeof(RadNumericUpDown), new PropertyMetadata(1d));
 
         public static readonly DependencyProperty IsIntegerProperty = DependencyProperty.Register(
             "IsInteger", typeof(bool), typeof(RadNumericUpDown), new PropertyMetadata(false, OnFormatChanged));
@@ -77,12 +74,6 @@ namespace Telerik.Windows.Controls
         {
             get { return (double)GetValue(MaximumProperty); }
             set { SetValue(MaximumProperty, value); }
-        }
-
-        public double SmallChange
-        {
-            get { return (double)GetValue(SmallChangeProperty); }
-            set { SetValue(SmallChangeProperty, value); }
         }
 
         public bool IsInteger
@@ -165,7 +156,7 @@ namespace Telerik.Windows.Controls
         {
             if (e.Key == Key.Up || e.Key == Key.Down)
             {
-                double step = e.Key == Key.Up ? SmallChange : -SmallChange;
+                double step = e.Key == Key.Up ? 1d : -1d;
                 Value = (Value ?? 0) + step;
                 ShowValue();
                 CaretIndex = Text.Length;
