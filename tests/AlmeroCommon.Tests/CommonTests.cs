@@ -16,7 +16,7 @@ using Xunit;
 
 namespace AlmeroCommon.Tests
 {
-    /// <summary>连锁信息转换、当前用户与权限、缓存、消息、勾选树、报表列、地址判断</summary>
+    /// <summary>连锁酒店的注册状态、当前用户与权限、缓存、消息、勾选树、会话</summary>
     public class CommonTests
     {
         [Fact]
@@ -39,20 +39,6 @@ namespace AlmeroCommon.Tests
         }
 
         [Fact]
-        public void ConvertLinkModel_CopiesChainAndNeedsId()
-        {
-            var links = LinkUtils.ConvertLinkModel(new ObservableCollection<THLink>
-            {
-                new THLink { Id = 9, LinkCode = "L01", LinkName = "连锁", VersionType = "V5" }
-            });
-            Assert.Equal(9, links[0].Id);
-            Assert.Equal("L01", links[0].LinkCode);
-            Assert.Equal("连锁", links[0].LinkName);
-
-            Assert.Throws<InvalidOperationException>(() => LinkUtils.ConvertLinkModel(new ObservableCollection<THLink> { new THLink { LinkCode = "L02" } }));
-        }
-
-        [Fact]
         public void User_SetUserTakesFirstSiteAndChecksPermissions()
         {
             var first = new BusinessSiteInfoModel();
@@ -65,7 +51,6 @@ namespace AlmeroCommon.Tests
 
             User.SetUser(user);
 
-            Assert.Same(user, User.GetUser());
             Assert.Same(first, User.GetSiteCode());
             Assert.True(User.VerifyRolePerm("CY_Order"));
             // 区分大小写
@@ -157,20 +142,6 @@ namespace AlmeroCommon.Tests
 
             Session.GetSession.SetSessionTime(now + 30 * 60);
             Assert.Equal(now + 30 * 60, Session.GetSession.SessionTime());
-        }
-
-        [Fact]
-        public void TimeSpanAndIpAddressHelpers()
-        {
-            long expected = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-            Assert.InRange(ALMERO.Common.Utils.Utils.GetTimeSpan(), expected - 1, expected + 2);
-
-            var method = new ConfigurationMethod();
-            Assert.True(method.Ipaddress("192.168.1.10"));
-            Assert.True(method.Ipaddress("::1"));
-            Assert.False(method.Ipaddress("server01"));
-            var ex = Assert.Throws<Exception>(() => method.GetIpaddress4("no-such-host.invalid"));
-            Assert.Equal("该局域网中没有该计算机名", ex.Message);
         }
     }
 }

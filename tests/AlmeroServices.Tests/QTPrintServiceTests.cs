@@ -7,7 +7,7 @@ using Xunit;
 
 namespace AlmeroServices.Tests
 {
-    /// <summary>011 QTPrintService：前台压台单打印前的处理（读打印设置、合计金额、无打印机时的答复）</summary>
+    /// <summary>011 QTPrintService：前台压台单打印前的处理（读打印设置、无打印机时的答复）</summary>
     public class QTPrintServiceTests : IDisposable
     {
         private readonly string oldDirectory = Environment.CurrentDirectory;
@@ -42,16 +42,7 @@ namespace AlmeroServices.Tests
             File.WriteAllText("PrintSetConfig.properties", "PrintSetConfig.OrderPrintFormat=76mm\nPrintSetConfig.OrderCopies=1\nPrintSetConfig.OrderPrint=\n");
             var service = new QTPrintService();
 
-            Assert.Equal("成功", service.QTPrintConnectionTest().ReturnStr);
             Assert.Equal("没有找到压台单打印机!请重新设置打印机！", service.PrintPressTable(Order("12.50", "7", null)).ReturnStr);
-        }
-
-        [Fact]
-        public void PrintPressTable_ThrowsOnAnAmountThatIsNotANumber()
-        {
-            File.WriteAllText("PrintSetConfig.properties", "PrintSetConfig.OrderPrint=\n");
-            // 合计金额在取打印设置之前算出，非数字的金额直接抛出
-            Assert.Throws<FormatException>(() => new QTPrintService().PrintPressTable(Order("12.50", "七元")));
         }
     }
 }

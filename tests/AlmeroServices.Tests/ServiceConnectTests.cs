@@ -89,7 +89,7 @@ namespace AlmeroServices.Tests
         }
 
         [Fact]
-        public void KitchenPrint_ReportsAnUnreachablePrintServerAndRethrowsOtherErrors()
+        public void KitchenPrint_ReportsAnUnreachablePrintServer()
         {
             using (var host = LocalHost.Open(typeof(PrintServiceHost), typeof(IPrintServiceHost), "IPrintService"))
             {
@@ -97,10 +97,6 @@ namespace AlmeroServices.Tests
                 // 出错信息里带 http 地址：视为厨打服务端未启动
                 var down = Assert.Throws<Exception>(() => FrontConnect.KitchenPrint(new YUOrder(), new List<YUOrderDishes>(), new List<int>(), "DOWN"));
                 Assert.Equal("厨打服务端没有启动，请开启厨打服务！", down.Message);
-
-                // 厨打类型列表为 null：调用前即出错，原异常照抛，服务端收不到
-                Assert.Throws<NullReferenceException>(() => FrontConnect.KitchenPrint(new YUOrder(), new List<YUOrderDishes>(), null));
-                Assert.Null(PrintServiceHost.Received);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.KitchenPrint;
 using ALMERO.SvcModel.Member;
@@ -15,29 +14,12 @@ using Xunit;
 
 namespace AlmeroServices.Tests
 {
-    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18751 开宿主（basicHttpBinding）</summary>
-    internal static class LocalHost
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18751 开宿主（basicHttpBinding），每次一个契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        static LocalHost()
-        {
-            // Mono 按配置里的契约名找类型时，先 Type.GetType，找不到再遍历已载入程序集的全部类型；
-            // 引用 WPF 的程序集在 Mono 下列不全类型，故先经 TypeResolve 指到契约所在的程序集
-            AppDomain.CurrentDomain.TypeResolve += (sender, args) =>
-            {
-                var contracts = typeof(Print.Contracts.PrintContracts.IPrintService).Assembly;
-                return contracts.GetType(args.Name) != null ? contracts : null;
-            };
-        }
+        private LocalHost(Type service, Type contract, string path) : base(service, 18751, (contract, path)) { }
 
-        public static ServiceHost Open(Type service, Type contract, string path)
-        {
-            var host = new ServiceHost(service, new Uri("http://127.0.0.1:18751/"));
-            host.AddServiceEndpoint(contract, new BasicHttpBinding(), path);
-            // 服务端异常的原文随出错答复送回客户端
-            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
-            host.Open();
-            return host;
-        }
+        public static LocalHost Open(Type service, Type contract, string path) => new LocalHost(service, contract, path);
     }
 
     /// <summary>本机宿主上的 IMemberTypeService（契约名同客户端契约），只实现保存会员类型</summary>

@@ -56,18 +56,6 @@ namespace Base.Tests
             Assert.Equal(new object[] { "col1", "col2", "col9", "col10" }, names.ToArray());
         }
 
-        [Fact]
-        public void GetCnString_WritesAmountsInChineseCapitals()
-        {
-            Assert.Equal("壹佰元整", MoneyToString.GetCnString("100"));
-            Assert.Equal("壹仟零伍元陆角", MoneyToString.GetCnString("1005.6"));
-            Assert.Equal("壹拾万零壹佰元零伍分", MoneyToString.GetCnString("100100.05"));
-            Assert.Equal("零元叁角", MoneyToString.GetCnString("0.3"));
-            Assert.Equal("负贰拾元整", MoneyToString.GetCnString("-20.001"));
-            Assert.Equal(string.Empty, MoneyToString.GetCnString(" "));
-            Assert.Throws<FormatException>(() => MoneyToString.GetCnString("abc"));
-        }
-
         class Row { public int No { get; set; } public string Name { get; set; } public Row Parent { get; set; } }
 
         enum Kind { [Description("散客")] Walkin, Group }

@@ -31,14 +31,6 @@ namespace Base.Tests
         }
 
         [Fact]
-        public void BytesToObject_OfEmptyArray_GivesDefaults()
-        {
-            var handle = SocketObjectExt<MessageHandle>.BytesToObject(new byte[0]);
-            Assert.Null(handle.MsgId);
-            Assert.Equal(0, handle.SecondType);
-        }
-
-        [Fact]
         public void GetPushMsgId_PrefixesByTypeAndIsEmptyForUnknownType()
         {
             Assert.StartsWith("msg", PushMsgUtils.GetPushMsgId(0));

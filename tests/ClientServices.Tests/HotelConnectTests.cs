@@ -73,7 +73,7 @@ namespace ClientServices.Tests
             }
             finally
             {
-                host.Close();
+                host.Dispose();
             }
 
             // 宿主关闭后同一调用把通信异常原样抛给调用方

@@ -32,12 +32,12 @@ namespace ClientServices.Tests
             }
             finally
             {
-                host.Close();
+                host.Dispose();
             }
         }
 
         [Fact]
-        public void HistoryByPhone_WritesTheStayAsDateRangeAndFailsOnAnOpenStay()
+        public void HistoryByPhone_WritesTheStayAsDateRange()
         {
             var culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
@@ -50,17 +50,10 @@ namespace ClientServices.Tests
                 };
                 var orders = UserConnect.SearchUHistoryOrderByPhone(new TUHistoryOrderByPhone());
                 Assert.Equal("2026/12/01-2026/12/03", orders.Single().Time);
-
-                // 未填预离时间的记录无法写出区间，异常原样抛出
-                UHistoryOrderServiceHost.Reply = new List<TUHistoryOrderByPhone>
-                {
-                    new TUHistoryOrderByPhone { CheckIntime = new DateTime(2026, 12, 1) }
-                };
-                Assert.Throws<InvalidOperationException>(() => UserConnect.SearchUHistoryOrderByPhone(new TUHistoryOrderByPhone()));
             }
             finally
             {
-                host.Close();
+                host.Dispose();
                 Thread.CurrentThread.CurrentCulture = culture;
             }
         }

@@ -11,15 +11,11 @@ using Xunit;
 namespace ClientServices.Tests
 {
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:18741 开宿主（basicHttpBinding）</summary>
-    internal static class LocalHost
+    internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        public static ServiceHost Open(Type service, Type contract, string path)
-        {
-            var host = new ServiceHost(service, new Uri("http://127.0.0.1:18741/"));
-            host.AddServiceEndpoint(contract, new BasicHttpBinding(), path);
-            host.Open();
-            return host;
-        }
+        private LocalHost(Type service, Type contract, string path) : base(service, 18741, (contract, path)) { }
+
+        public static LocalHost Open(Type service, Type contract, string path) => new LocalHost(service, contract, path);
     }
 
     /// <summary>本机宿主上的 IOrderCaptureService（契约名同客户端契约），记下收到的订单数</summary>

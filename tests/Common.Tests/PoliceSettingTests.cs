@@ -30,7 +30,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void Save_DaYinInterfaceWritesTheShareConnection()
+        public void Save_WritesOnlyTheFieldsOfTheChosenInterface()
         {
             new Securityproperties().Save(file, Connection(), new Security { IsCheck = true, SelectSecurityType = "达因公安接口" });
 
@@ -43,11 +43,7 @@ namespace Common.Tests
             Assert.Equal("share\\in", Securityproperties.GetSecuritySettingFilePath(file));
             // 这个接口不写 Access 密码
             Assert.Null(Securityproperties.GetSecuritySettingAccessPassWordPassWord(file));
-        }
 
-        [Fact]
-        public void Save_WritesOnlyTheFieldsOfTheChosenInterface()
-        {
             new Securityproperties().Save(file, Connection(), new Security { IsCheck = true, SelectSecurityType = "浙江金铖接口" });
             Assert.Equal("acc", Securityproperties.GetSecuritySettingAccessPassWordPassWord(file));
 

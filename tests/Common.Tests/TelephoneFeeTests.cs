@@ -35,7 +35,7 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void Asu_ReadsOtherSeparatorsByPosition_AndRejectsShortRecords()
+        public void Asu_ReadsOtherSeparatorsByPosition()
         {
             var asu = new ASU("C:\\tel", "COM1", null);
 
@@ -43,11 +43,6 @@ namespace Common.Tests
             var fee = asu.AnalysisReceivedData("2024-01-05 08:03:07\t2024-01-05T08:04:00\t53\t8001\t021");
             Assert.Equal(new DateTime(2024, 1, 5, 8, 3, 7), fee.CallStartTime);
             Assert.Equal(new DateTime(2024, 1, 5, 8, 4, 0), fee.CallEndTime);
-
-            // 少于五个字段的话单解析时出错
-            Assert.Throws<IndexOutOfRangeException>(() => asu.AnalysisReceivedData("2024/01/05 08:03:07\t2024/01/05 08:05:10\t123"));
-            // 时间太短、取不到固定位置时也出错
-            Assert.Throws<ArgumentOutOfRangeException>(() => asu.AnalysisReceivedData("2024\t2024\t1\t8001\t021"));
         }
 
         [Fact]

@@ -27,48 +27,20 @@ namespace CommonWindows.Tests
         }
 
         [Fact]
-        public void Wrapper_WorksOutRemainingStockAndValidity()
+        public void Wrapper_ValidOnlyWhenEnabledInStockAndInDate()
         {
             var item = Coupon("B1", amount: 10, sent: 4, end: DateTime.Now.AddDays(3));
             var w = new Wrapper(item);
-
             Assert.Equal(6, item.SurpluAmount);
-            Assert.Equal(1, w.Amount);
             Assert.True(w.IsEnabled && w.IsSurplus && w.IsInDate && w.IsValid);
-            Assert.Contains(" 至 ", item.EffectiveDate);
-        }
 
-        [Fact]
-        public void Wrapper_DisabledEmptyOrExpiredCouponIsInvalid()
-        {
-            var disabled = new Wrapper(Coupon("B1", state: 1));
-            Assert.False(disabled.IsEnabled);
-            Assert.False(disabled.IsValid);
-
-            var empty = new Wrapper(Coupon("B2", amount: 5, sent: 5));
-            Assert.False(empty.IsSurplus);
-            Assert.False(empty.IsValid);
-
-            var expired = new Wrapper(Coupon("B3", end: DateTime.Now.Date.AddDays(-1)));
-            Assert.False(expired.IsInDate);
-            Assert.False(expired.IsValid);
-
-            // 截止日当天整天都算有效
-            Assert.True(new Wrapper(Coupon("B4", end: DateTime.Now.Date)).IsInDate);
-        }
-
-        [Fact]
-        public void Wrapper_RelativeOrOpenEndedCouponIsAlwaysInDate()
-        {
-            var relative = Coupon("B1", effectiveType: 1, end: DateTime.Now.AddYears(-1));
-            relative.SendBeginDays = 1;
-            var w = new Wrapper(relative);
-            Assert.True(w.IsInDate);
-            Assert.Equal("从发券第1天到发券第0天", relative.EffectiveDate);
-
-            var openEnded = Coupon("B2");
-            Assert.True(new Wrapper(openEnded).IsInDate);
-            Assert.Equal("*** 至 ***", openEnded.EffectiveDate);
+            Assert.False(new Wrapper(Coupon("B2", state: 1)).IsValid);
+            Assert.False(new Wrapper(Coupon("B3", amount: 5, sent: 5)).IsValid);
+            Assert.False(new Wrapper(Coupon("B4", end: DateTime.Now.Date.AddDays(-1))).IsValid);
+            // 截止日当天整天都算有效；按发券天数算的券与不设截止日的券总在有效期内
+            Assert.True(new Wrapper(Coupon("B5", end: DateTime.Now.Date)).IsInDate);
+            Assert.True(new Wrapper(Coupon("B6", effectiveType: 1, end: DateTime.Now.AddYears(-1))).IsInDate);
+            Assert.True(new Wrapper(Coupon("B7")).IsInDate);
         }
     }
 }

@@ -39,7 +39,7 @@ namespace GuestInformation.Tests
         }
 
         [Fact]
-        public void Save_RequiresTypeValueAndRemark_InThatOrder()
+        public void Save_ChecksTypeValueRemarkSignAndBalance_InThatOrder()
         {
             var r = Save(Vm(5m, false, false, null, null));
             Assert.False(r.saved);
@@ -52,20 +52,12 @@ namespace GuestInformation.Tests
             r = Save(Vm(5m, true, false, 1m, "  "));
             Assert.False(r.saved);
             Assert.Equal(new[] { "备注不允许为空!" }, r.messages);
-        }
 
-        [Fact]
-        public void Save_RejectsNegativeValue()
-        {
-            var r = Save(Vm(5m, true, false, -1m, "调整"));
+            r = Save(Vm(5m, true, false, -1m, "调整"));
             Assert.False(r.saved);
             Assert.Equal(new[] { "存时值必须为数字!" }, r.messages);
-        }
 
-        [Fact]
-        public void Save_ReduceMayNotExceedBalance()
-        {
-            var r = Save(Vm(2m, false, true, 2.5m, "调整"));
+            r = Save(Vm(2m, false, true, 2.5m, "调整"));
             Assert.False(r.saved);
             Assert.Equal(new[] { "累计存时不足!" }, r.messages);
         }

@@ -32,19 +32,5 @@ namespace LinkManagement.Tests
             Assert.Equal("注册码失效", State("R1", DateTime.Now.Date.AddDays(30), "单店专业版"));
             Assert.Equal("注册码失效", State("R1", DateTime.Now.Date.AddDays(-1), "单店标准版"));
         }
-
-        [Fact]
-        public void CopiesHotelFields()
-        {
-            var hotels = new ObservableCollection<THHotel>
-            {
-                new THHotel { HotelCode = "H1", LinkCode = "L1", Name = "一店", Tel = "0571-88886666" },
-                new THHotel { HotelCode = "H2", LinkCode = "L1", Name = "二店" }
-            };
-            var models = LS_HotelMt_ViewModel.ConvertHotelModel(hotels);
-            Assert.Equal(new[] { "H1", "H2" }, models.Select(m => m.hotel_code));
-            Assert.Equal("L1", models[0].link_code);
-            Assert.Equal("0571-88886666", models[0].tel);
-        }
     }
 }

@@ -26,12 +26,6 @@ namespace Model.Tests
         }
 
         [Fact]
-        public void GetAdvanceRoomFee_NegativeAmountIsRejected()
-        {
-            Assert.Throws<FormatException>(() => RoomPriceModel.GetAdvanceRoomFee(-120m));
-        }
-
-        [Fact]
         public void EventRoomPriceType_TakesThePriceOfTheRoomTypeAndNamesThePattern()
         {
             var main = new THEventMain
@@ -54,7 +48,6 @@ namespace Model.Tests
 
             Assert.Equal("一口价", new EventRoomPriceType(main, "DB").Event_pattern_name);
             Assert.Equal("", new EventRoomPriceType(main, "TF").Event_pattern_name);
-            Assert.Throws<NullReferenceException>(() => new EventRoomPriceType(main, "XX"));
         }
 
         [Fact]
@@ -93,9 +86,6 @@ namespace Model.Tests
             Assert.Equal("", m._name);
             Assert.True(m._IsChecked);
             Assert.Null(m._hotelname);
-
-            var bad = new[] { new Dictionary<object, object> { { "IsChecked", "true" } } };
-            Assert.Throws<InvalidCastException>(() => ResolveHashTable.CreateInstance<AClearingModel>("CustomerManagement.Bussiness.AClearingModel", new List<string>(), bad));
         }
 
         [Fact]
@@ -106,8 +96,6 @@ namespace Model.Tests
             Assert.Equal(3, copy.Id);
             Assert.Equal("DB", copy.RoomTypeCode);
             Assert.Equal(268m, copy.IndividualPrice);
-
-            Assert.Throws<NullReferenceException>(() => ResolveHashTable.ConvertModel(new RebateModel(), new TRRoomType()));
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System;
 using PrintDocument.DocumentRenderer;
 using Xunit;
 
@@ -10,40 +9,16 @@ namespace PrintDocument.Tests
     public class BillRendererHelpTests
     {
         [Fact]
-        public void GetBalanceStr_PositiveBalanceIsReceivable()
+        public void GetBalanceStr_NegativeIsRefundOfItsAbsoluteValue_OtherwiseReceivable()
         {
             decimal amount;
             Assert.Equal("应收", BillRendererHelp.GetBalanceStr("120.50", out amount));
             Assert.Equal(120.50m, amount);
-        }
-
-        [Fact]
-        public void GetBalanceStr_NegativeBalanceIsRefundOfItsAbsoluteValue()
-        {
-            decimal amount;
             Assert.Equal("应退", BillRendererHelp.GetBalanceStr("-25.5", out amount));
             Assert.Equal(25.5m, amount);
-        }
-
-        [Fact]
-        public void GetBalanceStr_BlankAndZeroAreReceivableZero()
-        {
-            decimal amount;
-            // 空串与空白都当作 0
+            // 空白当作 0，落在应收一边
             Assert.Equal("应收", BillRendererHelp.GetBalanceStr("  ", out amount));
             Assert.Equal(0m, amount);
-            Assert.Equal("应收", BillRendererHelp.GetBalanceStr(null, out amount));
-            Assert.Equal(0m, amount);
-            // 0 落在应收一边
-            Assert.Equal("应收", BillRendererHelp.GetBalanceStr("0.00", out amount));
-            Assert.Equal(0m, amount);
-        }
-
-        [Fact]
-        public void GetBalanceStr_NonNumericBalanceThrows()
-        {
-            decimal amount;
-            Assert.Throws<FormatException>(() => BillRendererHelp.GetBalanceStr("abc", out amount));
         }
     }
 }

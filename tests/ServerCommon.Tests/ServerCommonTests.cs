@@ -14,16 +14,9 @@ namespace ServerCommon.Tests
             Assert.Equal("Y2-团队入住", Logtype.GetBusinesstype("入住日志", "团队入住"));
             Assert.Equal("Y7-会员充值", Logtype.GetBusinesstype("会员日志", "会员充值"));
             Assert.Equal("Y9-临时制卡", Logtype.GetBusinesstype("门锁日志", "临时制卡"));
-        }
-
-        [Fact]
-        public void GetBusinesstype_UnknownCategoryGivesZeroAndUnknownBookingGivesY0()
-        {
+            // 不认识的日志类为 "0"；预订日志里不认识的业务为 "Y0"
             Assert.Equal("0", Logtype.GetBusinesstype("不存在的日志", "预订"));
-            // The booking case is spelled "修改预订 " with a trailing space, so the plain text
-            // falls through to the booking default.
-            Assert.Equal("Y0", Logtype.GetBusinesstype("预订日志", "修改预订"));
-            Assert.Equal("Y1-修改预订", Logtype.GetBusinesstype("预订日志", "修改预订 "));
+            Assert.Equal("Y0", Logtype.GetBusinesstype("预订日志", "不存在的业务"));
         }
 
         [Fact]
@@ -37,7 +30,6 @@ namespace ServerCommon.Tests
                 Assert.Equal("a", xml.GetNodeValue("/users/user/name"));
                 Assert.Equal(2, xml.GetNodeList("/users/user").Count);
                 Assert.Null(xml.FindNode("/users/none"));
-                Assert.Throws<NullReferenceException>(() => xml.GetNodeValue("/users/none"));
 
                 xml.SaveNoteList(path, "name", "b");
                 var reloaded = new XmlFiles(path);

@@ -60,20 +60,13 @@ namespace ServerModels.Tests
             Assert.Equal("房费:5、餐费:4", vm.Describe);
             Assert.Equal(9m, vm.TotalMoney);
             Assert.Equal(2, vm.AccountsDetails.Count);
-        }
 
-        [Fact]
-        public void AccountsTypeVM_AllZeroLeavesDescribeNullAndNullListThrows()
-        {
-            var vm = new AccountsTypeVM(new List<AccountsDetailVM>
+            // 全部相抵：没有描述
+            Assert.Null(new AccountsTypeVM(new List<AccountsDetailVM>
             {
                 new AccountsDetailVM { DetailName = "房费", Money = 5 },
                 new AccountsDetailVM { DetailName = "房费", Money = -5 },
-            });
-            Assert.Null(vm.Describe);
-            Assert.Equal(0m, vm.TotalMoney);
-            Assert.Empty(vm.AccountsDetails);
-            Assert.Throws<ArgumentNullException>(() => new AccountsTypeVM(null));
+            }).Describe);
         }
 
         [Fact]

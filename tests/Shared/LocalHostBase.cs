@@ -14,11 +14,14 @@ namespace TestShared
     internal abstract class LocalHostBase : IDisposable
     {
         // Mono 的 WCF 按配置里的契约名找类型：Type.GetType 找不到时遍历已载入程序集的全部类型，
-        // 遇到引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集
+        // 遇到引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集（022，各契约都在其中）
         static LocalHostBase()
         {
             AppDomain.CurrentDomain.TypeResolve += (s, e) =>
-                e.Name.StartsWith("MELREVIO.Server.Contracts.") ? typeof(MELREVIO.Server.Contracts.Hotel.IHotelService).Assembly : null;
+            {
+                var contracts = typeof(MELREVIO.Server.Contracts.Hotel.IHotelService).Assembly;
+                return contracts.GetType(e.Name) != null ? contracts : null;
+            };
         }
 
         private readonly ServiceHost host;
@@ -32,6 +35,8 @@ namespace TestShared
             host = new ServiceHost(service, new Uri("http://127.0.0.1:" + port + "/"));
             foreach (var e in endpoints)
                 host.AddServiceEndpoint(e.contract, new BasicHttpBinding(), e.path);
+            // 服务端异常的原文随出错答复送回客户端
+            host.Description.Behaviors.Find<System.ServiceModel.Description.ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
             host.Open();
             oldShowMessage = CustomShowMessage.ShowMessage;
             CustomShowMessage.ShowMessage = (s, e) => { lock (Messages) Messages.Add(e.Message); };

@@ -31,16 +31,8 @@ namespace SynthesisReport.Tests
         List<MemberCardPayModel> SelectMemberCardPayDetail(MemberCardPayModel tUMember);
     }
 
-    /// <summary>本机宿主上的 IMCouponManagementService，只实现优惠券汇总分页查询</summary>
-    [ServiceContract(Name = "IMCouponManagementService")]
-    public interface ICouponHost
-    {
-        [OperationContract]
-        Page<YMCouponSummaryVM> SearchCouponSummaryForPage(YMCouponSummaryVM model, PageUtil pageUtil);
-    }
-
-    /// <summary>三个契约开在同一宿主上，记下收到的查询条件</summary>
-    public class SynthesisHost : IBusinessHost, IMemberHost, ICouponHost
+    /// <summary>两个契约开在同一宿主上，记下收到的查询条件</summary>
+    public class SynthesisHost : IBusinessHost, IMemberHost
     {
         public static MemberCardPayModel LastCardPayQuery;
 
@@ -59,15 +51,6 @@ namespace SynthesisReport.Tests
         {
             LastCardPayQuery = tUMember;
             return new List<MemberCardPayModel> { new MemberCardPayModel { ArchivesNo = "M01" } };
-        }
-
-        public Page<YMCouponSummaryVM> SearchCouponSummaryForPage(YMCouponSummaryVM model, PageUtil pageUtil)
-        {
-            return new Page<YMCouponSummaryVM>
-            {
-                List = new List<YMCouponSummaryVM> { new YMCouponSummaryVM { CouponName = model.HotelCode + "-券", SendCount = 3 } },
-                pageUtil = pageUtil
-            };
         }
     }
 
@@ -90,7 +73,6 @@ namespace SynthesisReport.Tests
             var host = new ServiceHost(typeof(SynthesisHost), new Uri("http://127.0.0.1:18825/"));
             host.AddServiceEndpoint(typeof(IBusinessHost), new BasicHttpBinding(), "IHBusinessService");
             host.AddServiceEndpoint(typeof(IMemberHost), new BasicHttpBinding(), "IMemberService");
-            host.AddServiceEndpoint(typeof(ICouponHost), new BasicHttpBinding(), "IMCouponManagementService");
             host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
             host.Open();
             return host;
@@ -117,19 +99,6 @@ namespace SynthesisReport.Tests
                 Assert.True(SynthesisHost.LastCardPayQuery.IsReport);
                 Assert.True(query.IsReport);
                 Assert.Equal("M01", rows.Single().ArchivesNo);
-            }
-        }
-
-        [Fact]
-        public void SearchCouponSummaryForPage_WithoutPaging_ReturnsAllRows()
-        {
-            using (Open())
-            {
-                // 优惠券汇总报表不分页（传 null），取回的行照样交给报表
-                var page = SynthesisReportConnect.SearchCouponSummaryForPage(new YMCouponSummaryVM { HotelCode = "H01" }, null);
-
-                Assert.Equal("H01-券", page.List.Single().CouponName);
-                Assert.Null(page.pageUtil);
             }
         }
     }

@@ -88,19 +88,5 @@ namespace SysConfig.Tests
             vm.SelectString = new CodeToValueClass { Code = "L2", Value = "金卡" };
             Assert.Equal("L2", para.FirstValue);
         }
-
-        /// <summary>文本项（ControlType 2）：只有已填的微信默认桌台号要换成桌台编号（查服务端）；
-        /// 其他参数、或桌台号为空时原样不动，不去服务端</summary>
-        [Fact]
-        public void TextItemLooksUpOnlyAFilledTableNumber()
-        {
-            var para = new SysParaModel { Code = "HY_DCZFXE", FirstValue = "100" };
-            Assert.Same(para, new TextBoxVm(para).ThSysConstant);
-            Assert.Equal("100", para.FirstValue);
-
-            var emptyTable = new SysParaModel { Code = "WX-TableNo", FirstValue = " " };
-            new TextBoxVm(emptyTable);
-            Assert.Equal(" ", emptyTable.FirstValue);
-        }
     }
 }

@@ -1,5 +1,5 @@
-// 补写：首次提交缺少 ALMERO.SvcModel.PageSplit.PageUtil；餐饮各模块查询时带上页码、每页条数，
-// 服务端按它取一页并回填总数。照 StockModels.PageSplit（032）里同一模型写出。
+// 补写：首次提交缺少 ALMERO.SvcModel.PageSplit.PageUtil，按调用方（餐饮各模块查询时带上页码、每页条数，
+// 服务端按它取一页并回填总数）写出，照 StockModels.PageSplit（032）里同一模型。
 using System;
 
 namespace ALMERO.SvcModel.PageSplit
