@@ -140,6 +140,15 @@ namespace Reception.ChangeOrderView
             }
         }
 
+        // 补写：首次提交缺少把表格选中行交给视图模型的一步，按调用方（AddChangeOrderVm 的批量改价、删除读 SelectAddAccountsList）写出。
+        /// <summary>
+        /// 选中的账务行同步到 SelectAddAccountsList
+        /// </summary>
+        private void DataGrid1_SelectionChanged(object sender, SelectionChangeEventArgs e)
+        {
+            _vm.SelectAddAccountsList = new System.Collections.ObjectModel.ObservableCollection<Model.HotelModels.Accounts>(DataGrid1.SelectedItems.OfType<Model.HotelModels.Accounts>());
+        }
+
         private void Btn_Remove_Click(object sender, RoutedEventArgs e)
         {
             _vm = this.DataContext as ViewModel.AddChangeOrderVm;

@@ -2,8 +2,9 @@
 // 报表项按钮调 ExecCollect；XAML 的 TxtHotel、Btn_SelectHotel、报表项 ItemsControl）写出，形照 025 的 SynthesisReportVM。
 // 无从得知的：门店报表原有的清单、编码、分组与权限——清单取 040 ReportViews 中由 ReportViewPairList 指向 Reports.View 的报表
 // （标题即 Description，编码即成员名；“集团”开头的归集团报表中心，不列），不分组、不按权限筛；收藏存处——ReportCollectView
-// 只有 1（报表）与 2（综合，025 用）两处，取 1；点报表项如何打开报表——首次提交的项按钮只调 ExecCollect，故不写打开；
-// container、regionManager 无处可用（025 只在打开报表时用 container），不存。
+// 只有 1（报表）与 2（综合，025 用）两处，取 1；点报表项打开报表照 025 的 ClickReportItemCommand：按当前模块
+// （容器里的 CurrentModule 中选中的一项）发 Add??SysTabReportItem 消息，项名即报表标题，由 040 各模块的导航视图模型按
+// 枚举 Description 打开；025 另按报表名加的参数（isAll、type）只对“综合-”报表，门店报表不加；regionManager 无处可用，不存。
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -18,6 +19,9 @@ using MELREVIO.CommonWindows.View;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
+using GalaSoft.MvvmLight.Messaging;
+using ItemParamsMsg = MELREVIO.Shared.BaseModel.ItemParamsMsg;
+using ALMERO.SvcModel.SpecialModel;
 
 namespace Reception.ViewModel
 {
@@ -33,9 +37,11 @@ namespace Reception.ViewModel
         /// </summary>
         private List<string> CollectCodeList = new List<string>();
         private ObservableCollection<ReportType> _AllRptList = new ObservableCollection<ReportType>();
+        private IUnityContainer _unity;
 
         public ReportCenterVM(IUnityContainer container, IRegionManager regionManager)
         {
+            _unity = container;
             Init();
             ReportList = GetDataSource();
             CollectCodeList = GetCollectCodeList();
@@ -208,6 +214,55 @@ namespace Reception.ViewModel
                 Common.CommonEnums.ReportHotelCode = vm.SelectHotel.HotelCode;
                 HotelName = vm.SelectHotel.Name;
             }
+        }
+
+        #endregion
+
+        #region 打开报表
+
+        /// <summary>
+        /// 点报表项：参数为报表项（ReportComModel）
+        /// </summary>
+        public ICommand ClickReportItemCommand
+        {
+            get { return new DelegateCommand<object>(ExecClickReportItem); }
+        }
+
+        /// <summary>
+        /// 按当前选中的模块发打开报表的消息，项名为报表标题；模块不在下列之中则不打开
+        /// </summary>
+        private void ExecClickReportItem(object o)
+        {
+            var rpt = o as ReportComModel;
+            if (rpt == null)
+            {
+                return;
+            }
+            var module = _unity.Resolve<ObservableCollection<NavigtionHeaderModel>>(Common.Constants.CURRENT_MODULE).FirstOrDefault(x => x.IsCheck);
+            string cmdstr = null;
+            switch (module == null ? null : module.ModelName)
+            {
+                case "前台营业":
+                    cmdstr = "AddQTSysTabReportItem";
+                    break;
+                case "财务管理":
+                    cmdstr = "AddCWSysTabReportItem";
+                    break;
+                case "房务管理":
+                    cmdstr = "AddFWSysTabReportItem";
+                    break;
+                case "营销管理":
+                    cmdstr = "AddYXSysTabReportItem";
+                    break;
+                case "报表中心":
+                    cmdstr = "AddBBSysTabReportItem";
+                    break;
+            }
+            if (cmdstr == null)
+            {
+                return;
+            }
+            Messenger.Default.Send<NotificationMessage<ItemParamsMsg>>(new NotificationMessage<ItemParamsMsg>(new ItemParamsMsg() { ItemName = rpt.RptName, Params = new Dictionary<string, object>() }, cmdstr));
         }
 
         #endregion
