@@ -53,6 +53,16 @@ namespace Reception.AccountsProcessView
                 _vm.SaveTransfer();//确认转移
         }
 
+        // 补写：首次提交缺少由目标类型单选框设 ChangeOrderType 的一步，按调用方（AccountsTransferVM 的 ChangeOrderType、
+        // ChangeOrderTypeCommand：换类型即清空已选目标）写出；类型取单选框的 Tag（1 在住，2 团队，3 走结）。
+        private void RBtnOrder_Checked(object sender, RoutedEventArgs e)
+        {
+            if (_vm == null)
+                return;
+            _vm.ChangeOrderType = System.Convert.ToInt32((sender as RadioButton).Tag);
+            _vm.ChangeOrderTypeCommand.Execute(null);
+        }
+
         private void BtnCancel_Click(object sender, RoutedEventArgs e)
         {
             this.Close();

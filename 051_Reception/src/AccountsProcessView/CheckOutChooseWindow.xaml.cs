@@ -6,6 +6,7 @@ using Model.UserModels;
 using PrintDocument;
 using Reception.ViewModel;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -42,6 +43,14 @@ namespace Reception.AccountsProcessView
                     this.Close();
                     break;
             }
+        }
+
+        // 补写：首次提交缺少确定按钮的一步，按调用方（CheckOutChooseViewModel.OkCommand 取所选房间的 ObservableCollection<object>）写出：
+        // 表格的 SelectedItems 是 IList，照原样拷成 OkCommand 要的集合交给它。
+        private void BtnOk_Click(object sender, RoutedEventArgs e)
+        {
+            var vm = this.DataContext as CheckOutChooseViewModel;
+            vm.OkCommand.Execute(new System.Collections.ObjectModel.ObservableCollection<object>(gridview.SelectedItems.Cast<object>()));
         }
 
         private void RadGridView_SelectionChanged(object sender, SelectionChangeEventArgs e)
