@@ -19,16 +19,15 @@ namespace Reception.ViewModel
 
             Shift = ServiceConnect.HotelConnect.SearchHShiftObject(tshift);
 
-            // Third-party income is added without GetValueOrDefault, so it is a non-nullable value
-            // on THShift. Example: room 500 + shop 100 + member pay 0 + third party 50 gives a
-            // total of 650.
-            Shift.YShiftTotal = Shift.AccRoomSum.GetValueOrDefault() + Shift.AccShopSum.GetValueOrDefault() + Shift.AccMemberPay.GetValueOrDefault() + Shift.AccThirdParty;
+            // 各项为空按 0 计（第三方应收也是可空值，空时原写法使合计为空）。Example: room 500 + shop 100 +
+            // member pay 0 + third party 50 gives a total of 650.
+            Shift.YShiftTotal = Shift.AccRoomSum.GetValueOrDefault() + Shift.AccShopSum.GetValueOrDefault() + Shift.AccMemberPay.GetValueOrDefault() + Shift.AccThirdParty.GetValueOrDefault();
             // Deductions include AccCheck here, before AccOther is merged with it below; moving
             // the merge above this line would count the check amount twice.
             Shift.YShiftDeduction = Shift.AccMember.GetValueOrDefault() + Shift.AccGuaSum.GetValueOrDefault() + Shift.AccFree.GetValueOrDefault() + Shift.AccCheck.GetValueOrDefault() + 
                                     Shift.AccSecurities.GetValueOrDefault() + Shift.AccOther.GetValueOrDefault() + Shift.AccWxinPay.GetValueOrDefault() + Shift.AccAliPay.GetValueOrDefault();
 
-            Shift.SShiftTotal = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault() + Shift.CashMemberPay.GetValueOrDefault() + Shift.CashThirdParty;
+            Shift.SShiftTotal = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault() + Shift.CashMemberPay.GetValueOrDefault() + Shift.CashThirdParty.GetValueOrDefault();
             Shift.SShiftDeduction = Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() + Shift.CashCheck.GetValueOrDefault() +
                                     Shift.CashSecurities.GetValueOrDefault() + Shift.CashOther.GetValueOrDefault() + Shift.CashWxinPay.GetValueOrDefault() + Shift.CashAliPay.GetValueOrDefault();
 
