@@ -40,7 +40,8 @@ namespace WebBrowserOnTransparentWindow
 
             _placementTarget.Loaded += (s, e) => Attach();
             _placementTarget.Unloaded += (s, e) => _form.Hide();
-            _placementTarget.IsVisibleChanged += (s, e) => _form.Visible = _placementTarget.IsVisible;
+            // 窗体先由 Attach 以 Show(owner) 显示一次；此前占位元素变为可见时不动窗体（WinForms 不许对已显示的窗体再 Show(owner)）
+            _placementTarget.IsVisibleChanged += (s, e) => { if (_shown) _form.Visible = _placementTarget.IsVisible; };
             _placementTarget.LayoutUpdated += (s, e) => Reposition();
         }
 
