@@ -28,6 +28,14 @@ namespace Backstage.View
             InitializeComponent();
             this._vm = new FinancialSetingByYUViewModel(ip, database, userid, password, port);
             this.DataContext = this._vm;
+            // 补写：密码框不能绑定，载入的密码由此显示，改动由 Password_PasswordChanged 写回视图模型
+            Password.Password = password ?? string.Empty;
+        }
+
+        // 补写：首次提交的密码框没有把输入写回视图模型，第三方对接页保存时读的是 _vm.Password
+        private void Password_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            _vm.Password = Password.Password;
         }
 
     }
