@@ -105,7 +105,8 @@ namespace DepotManagement.View
             {
                 return;
             }
-            var model = (e.Source as RadGridView).SelectedItem as TWCommodity;
+            // 处理器挂在表格上，sender 即表格（WPF 的 DataGrid 里，单元格模板中链接的 e.Source 不一定被换成表格）
+            var model = (sender as RadGridView).SelectedItem as TWCommodity;
             // Rows whose IsPreviousSet is 1 do not open the editor.
             if (model.IsPreviousSet == 1)
             {

@@ -1,7 +1,5 @@
 // 补写：首次提交缺少 AddGoodCategoryViewModel，按调用方（ChildWindow/AddGoodCategory.xaml.cs：两个构造、isEdit、Save、Reset）写出。
-// 保存规则（名称必填、同名类别不许重复、新建的类别有效 IsDelete 为 0）按同部分 AddWareHouseViewModel、CommonImportViewModel 的写法；
-// 服务端是否另查重名无从得知。
-using System.Linq;
+// 保存前的检查在窗体（ValidationFunc.Validation(bg)），此处不另查；新建的类别有效（IsDelete 为 0）；服务端是否查重名无从得知。
 using Common;
 using Common.Event;
 using Common.Utils;
@@ -65,19 +63,6 @@ namespace DepotManagement.ViewModels
         /// </summary>
         public bool Save()
         {
-            if (string.IsNullOrWhiteSpace(Category.CategoryName))
-            {
-                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "类别名称不能为空！" });
-                return false;
-            }
-            Category.CategoryName = Category.CategoryName.Trim();
-            //同名类别（修改时除去自己）
-            var sameName = ServiceConnect.WareHouseConnect.SearchWCommodityCategory(new TWCommodityCategory() { CategoryName = Category.CategoryName });
-            if (sameName.Any(p => p.CategoryName == Category.CategoryName && (!isEdit || p.Id != Category.Id)))
-            {
-                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该类别已存在！" });
-                return false;
-            }
             bool result = isEdit
                 ? ServiceConnect.WareHouseConnect.UpdateWCommodityCategory(Category)
                 : ServiceConnect.WareHouseConnect.SaveWCommodityCategory(Category);
