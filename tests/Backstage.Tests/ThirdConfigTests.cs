@@ -14,26 +14,20 @@ namespace Backstage.Tests
         public void Load_ParkSectionAsksForTheHotelAndShowsTheParkConfig()
         {
             Common.User.SetUser(new HUser { HotelCode = "H001", HHotels = new List<THHotel>() });
-            ThirdConfigHost.Financial = new FinancialSeting { TypeName = "金财", IsOpen = false, Address = "http://127.0.0.1/fin", Parameter1 = "fdb" };
-            ThirdConfigHost.Park = new ParkSeting { TypeName = "信源天下", IsOpen = true, Address = "http://127.0.0.1/park", Parameter1 = "pdb", Parameter4 = "pw" };
-            ThirdConfigHost.ParkAskedFor = null;
-
-            var host = LocalHost.Open(typeof(ThirdConfigHost), (typeof(IThirdConfigHost), "IHotelService"), (typeof(IPoliceHost), "IPoliceService"));
-            try
+            using (new LocalHost())
             {
+                BackstageHost.Financial = new FinancialSeting { TypeName = "金财", IsOpen = false, Address = "http://127.0.0.1/fin", Parameter1 = "fdb" };
+                BackstageHost.Park = new ParkSeting { TypeName = "信源天下", IsOpen = true, Address = "http://127.0.0.1/park", Parameter1 = "pdb", Parameter4 = "pw" };
+
                 var vm = new ThirdConfigViewModel();
 
-                Assert.Equal("H001", ThirdConfigHost.ParkAskedFor);
+                Assert.Equal("H001", BackstageHost.ParkAskedFor);
                 Assert.Equal("信源天下", vm.ParkSeting.SelectParkType);
                 Assert.True(vm.ParkSeting.isReboot);
                 Assert.Equal("http://127.0.0.1/park", vm.ParkSeting.Address);
                 Assert.Equal("pdb", vm.ParkSeting.DataBase);
                 Assert.Equal("pw", vm.ParkSeting.Password);
                 Assert.Equal("http://127.0.0.1/fin", vm.FinancialSeting.Address);
-            }
-            finally
-            {
-                host.Close();
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DepotManagement.ViewModels;
@@ -14,11 +15,19 @@ namespace DepotManagement.Tests
     /// 商品导入（CommonImportViewModel.Import，商品设置页“商品导入”窗体所调）：表头须与模板一致；每行按名称、营业点、类别、
     /// 销售点、售价检查；有一行出错则整批不存；通过的行换成编码后整批保存
     /// </summary>
-    public class CommodityImportTests
+    public class CommodityImportTests : IDisposable
     {
+        // 每个测试写出的 .xls，测试结束即删
+        private readonly List<string> files = new List<string>();
+
+        public void Dispose()
+        {
+            foreach (var f in files) File.Delete(f);
+        }
+
         private static readonly string[] Header = { "名称", "类别", "营业点", "销售点", "售价", "条码", "排序", "员工价", "上架", "可议价", "备注" };
 
-        private static string WriteXls(string[] header, params string[][] rows)
+        private string WriteXls(string[] header, params string[][] rows)
         {
             var book = new HSSFWorkbook();
             ISheet sheet = book.CreateSheet("商品");
@@ -30,6 +39,7 @@ namespace DepotManagement.Tests
                     if (all[r][c] != null) row.CreateCell(c).SetCellValue(all[r][c]);
             }
             string path = Path.Combine(Path.GetTempPath(), "depot-import-" + Guid.NewGuid().ToString("N") + ".xls");
+            files.Add(path);
             using (var fs = File.Create(path)) book.Write(fs);
             return path;
         }

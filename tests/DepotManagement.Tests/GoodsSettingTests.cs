@@ -8,7 +8,7 @@ namespace DepotManagement.Tests
 {
     /// <summary>
     /// 商品设置页（GoodsSettingViewModel，040 的 ViewPairList 打开的 GoodsSetting 视图用它）：营业点随“前厅销售”开关，
-    /// 查询条件随筛选与“显示全部商品”，批量上下架只发勾选的商品
+    /// 查询条件随筛选与“显示全部商品”，批量上下架只发勾选的商品，行里的上下架翻转该件的状态
     /// </summary>
     public class GoodsSettingTests
     {
@@ -43,7 +43,7 @@ namespace DepotManagement.Tests
         }
 
         [Fact]
-        public void BatchShelfChange_SendsOnlyTheCheckedGoods()
+        public void ShelfChanges_SendOnlyTheCheckedOrClickedGoods()
         {
             using (var host = new LocalHost())
             {
@@ -62,6 +62,13 @@ namespace DepotManagement.Tests
                 Assert.Equal(((long?)2, (short?)0, null), (sent.Id, sent.IsHitShelve, sent.CommodityName));
                 Assert.Equal("成功", host.Messages.Last());
                 LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 2);
+
+                // 行里的“上架/下架”：只发这一件，上架的下架、下架的上架
+                vm.PutOnOffCommand.Execute(vm.CommodityList[0]);
+                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 3);
+                vm.PutOnOffCommand.Execute(new TWCommodity { Id = 3, IsHitShelve = 0 });
+                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 4);
+                Assert.Equal(new[] { ((long?)1, (short?)0), ((long?)3, (short?)1) }, DepotHost.UpdatedGoods.Select(g => (g.Id, g.IsHitShelve)));
             }
         }
     }

@@ -32,6 +32,8 @@ namespace DepotManagement.Tests
     {
         [OperationContract] bool SaveWCommodityBatch(List<TWCommodity> WCommodityList);
         [OperationContract] bool UpdateTWCommodityBatch(List<TWCommodity> WCommodityList);
+        [OperationContract] bool SaveWCommodity(TWCommodity WCommodity);
+        [OperationContract] bool UpdateWCommodity(TWCommodity WCommodity);
         [OperationContract] int SearchWCommodityExsit(TWCommodity WCommodity);
         [OperationContract] IList<TWCommodity> SearchWCommodity(TWCommodity WCommodity);
         [OperationContract] Page<TWCommodity> SearchWCommodityByPage(TWCommodity WCommodity, PageUtil pageUtil);
@@ -71,6 +73,8 @@ namespace DepotManagement.Tests
         public static List<TWCommodity> PageQueries, ExistQueries, GoodsQueries;
         public static List<List<TWCommodity>> SavedBatches, UpdatedBatches;
         public static List<TWCommodityCategory> SavedCategories, UpdatedCategories;
+        public static List<TWCommodity> SavedGoods, UpdatedGoods;
+        public static bool GoodsReply;
 
         public static void Reset()
         {
@@ -86,10 +90,15 @@ namespace DepotManagement.Tests
             UpdatedBatches = new List<List<TWCommodity>>();
             SavedCategories = new List<TWCommodityCategory>();
             UpdatedCategories = new List<TWCommodityCategory>();
+            SavedGoods = new List<TWCommodity>();
+            UpdatedGoods = new List<TWCommodity>();
+            GoodsReply = true;
         }
 
         public bool SaveWCommodityBatch(List<TWCommodity> WCommodityList) { SavedBatches.Add(WCommodityList); return true; }
         public bool UpdateTWCommodityBatch(List<TWCommodity> WCommodityList) { UpdatedBatches.Add(WCommodityList); return true; }
+        public bool SaveWCommodity(TWCommodity WCommodity) { SavedGoods.Add(WCommodity); return GoodsReply; }
+        public bool UpdateWCommodity(TWCommodity WCommodity) { UpdatedGoods.Add(WCommodity); return GoodsReply; }
 
         public int SearchWCommodityExsit(TWCommodity WCommodity)
         {
