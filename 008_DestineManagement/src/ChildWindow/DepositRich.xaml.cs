@@ -27,7 +27,6 @@ namespace DestineManagement.ChildWindow
                     Close();
                 }
             });
-            Closed += (s, e) => Messenger.Default.Unregister(this);
         }
     }
 }

@@ -587,6 +587,25 @@ namespace DestineManagement.ChildWindow
         }
 
         /// <summary>
+        /// 右表选中的房间行交给视图模型
+        /// </summary>
+        // 补写：首次提交里视图模型的批量选房、自动选房、删除、批量备注、改价、制卡都读 SelectDestineRoomLists（右表选中的房间行），
+        // 界面却没有写它的地方；按这些调用方写出。就地改写同一个集合：删除时视图模型按“移走一行、选中集合随之少一行”逐行删。
+        private void DataGrid2_SelectionChanged(object sender, SelectionChangeEventArgs e)
+        {
+            this._vm = this.DataContext as DestineBussinessViewModel;
+            if (this._vm == null)
+            {
+                return;
+            }
+            this._vm.SelectDestineRoomLists.Clear();
+            foreach (ResserveRoomModel item in this.DataGrid2.SelectedItems)
+            {
+                this._vm.SelectDestineRoomLists.Add(item);
+            }
+        }
+
+        /// <summary>
         /// 房价码的选择
         /// </summary>
         private void Rcb_pricecode_SelectionChanged(object sender, EventArgs e)
