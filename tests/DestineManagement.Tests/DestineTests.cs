@@ -16,8 +16,7 @@ namespace DestineManagement.Tests
         [Fact]
         public void SetSelectCustomer_CompanyTakesLastRecordOfArchive_MemberWithoutNumberLeavesCustomer()
         {
-            var host = LocalHost.Open();
-            try
+            using (new LocalHost())
             {
                 var customer = new CheckInCustomer();
                 CustomerHelp.Instance.SetSelectCustomer(new TUReserve { MarketType = "单位", UnitAccNo = "DW01" }, customer);
@@ -28,7 +27,6 @@ namespace DestineManagement.Tests
                 CustomerHelp.Instance.SetSelectCustomer(new TUReserve { MarketType = "会员" }, member);
                 Assert.Equal("原客", member.CustormerName);
             }
-            finally { host.Close(); }
         }
 
         [Fact]

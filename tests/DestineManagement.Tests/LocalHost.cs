@@ -1,0 +1,119 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.Models.User;
+using MELREVIO.Server.Models.Utils;
+using MELREVIO.Server.NewModel.User;
+using Xunit;
+
+// 各测试在同一端口开宿主，也共用宿主的静态数据、登录用户与 CustomShowMessage，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DestineManagement.Tests
+{
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18860 开宿主（basicHttpBinding），DestineHost 承担各契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
+    {
+        public LocalHost() : base(typeof(DestineHost), 18860,
+            (typeof(IUnitMediHost), "IUnitMediService"),
+            (typeof(IServerTimeHost), "IGetServerTime"),
+            (typeof(IReserveHost), "IUReserveService"),
+            (typeof(IReserveRoomHost), "IUReserveRoomService"),
+            (typeof(IAccountsHost), "IHAccounts"),
+            (typeof(IUserHost), "IUserService"))
+        {
+            DestineHost.Reset();
+        }
+    }
+
+    [ServiceContract(Name = "IUnitMediService")]
+    public interface IUnitMediHost
+    {
+        [OperationContract] List<TUProtocolUnit> LS_SearchUProtocolUnit(TUProtocolUnit uProtocolUnit);
+    }
+
+    [ServiceContract(Name = "IGetServerTime")]
+    public interface IServerTimeHost
+    {
+        [OperationContract] DateTime GetDateTime();
+    }
+
+    [ServiceContract(Name = "IUReserveService")]
+    public interface IReserveHost
+    {
+        [OperationContract] Page<Hashtable> QueryUReserveAndRoom(TUReserve uReserve, PageUtil pageUtil, string roomState);
+    }
+
+    [ServiceContract(Name = "IUReserveRoomService")]
+    public interface IReserveRoomHost
+    {
+        [OperationContract] Page<DepositInfoModel> SelectDepositList(Hashtable hash, PageUtil page);
+    }
+
+    [ServiceContract(Name = "IHAccounts")]
+    public interface IAccountsHost
+    {
+        [OperationContract] IList<Hashtable> QueryHAccounts(THAccounts hAccounts);
+    }
+
+    [ServiceContract(Name = "IUserService")]
+    public interface IUserHost
+    {
+        [OperationContract] List<THUser> SearchHUser(THUser hUser);
+    }
+
+    /// <summary>
+    /// 本机宿主：回预设的服务器时间、预订行、押金账与员工，记下收到的查询条件
+    /// </summary>
+    public class DestineHost : IUnitMediHost, IServerTimeHost, IReserveHost, IReserveRoomHost, IAccountsHost, IUserHost
+    {
+        public static DateTime ServerTime;
+        public static List<Hashtable> Reserves, Accounts;
+        public static List<THUser> Users;
+        public static List<(TUReserve reserve, PageUtil page, string roomState)> ReserveQueries;
+        public static List<Hashtable> DepositQueries;
+        public static List<THAccounts> AccountQueries;
+
+        public static void Reset()
+        {
+            ServerTime = DateTime.Now;
+            Reserves = new List<Hashtable>();
+            Accounts = new List<Hashtable>();
+            Users = new List<THUser>();
+            ReserveQueries = new List<(TUReserve, PageUtil, string)>();
+            DepositQueries = new List<Hashtable>();
+            AccountQueries = new List<THAccounts>();
+        }
+
+        public List<TUProtocolUnit> LS_SearchUProtocolUnit(TUProtocolUnit uProtocolUnit) => new List<TUProtocolUnit>
+        {
+            new TUProtocolUnit { ArchivesNo = uProtocolUnit.ArchivesNo, Name = "旧名", Linkman = "甲", Mobile = "1" },
+            new TUProtocolUnit { ArchivesNo = uProtocolUnit.ArchivesNo, Name = "星光公司", Linkman = "王五", Mobile = "139" }
+        };
+
+        public DateTime GetDateTime() => ServerTime;
+
+        public Page<Hashtable> QueryUReserveAndRoom(TUReserve uReserve, PageUtil pageUtil, string roomState)
+        {
+            ReserveQueries.Add((uReserve, pageUtil, roomState));
+            return new Page<Hashtable> { List = Reserves, pageUtil = new PageUtil { PageIndex = 1, Pagesize = pageUtil.Pagesize, TotalCount = Reserves.Count } };
+        }
+
+        public Page<DepositInfoModel> SelectDepositList(Hashtable hash, PageUtil page)
+        {
+            lock (DepositQueries) DepositQueries.Add(hash);
+            return new Page<DepositInfoModel> { List = new List<DepositInfoModel> { new DepositInfoModel { Name = "张三", Money = 300 } }, pageUtil = page };
+        }
+
+        public IList<Hashtable> QueryHAccounts(THAccounts hAccounts)
+        {
+            AccountQueries.Add(hAccounts);
+            return Accounts;
+        }
+
+        public List<THUser> SearchHUser(THUser hUser) => Users.Where(u => hUser.UserId == null || u.UserId == hUser.UserId).ToList();
+    }
+}
