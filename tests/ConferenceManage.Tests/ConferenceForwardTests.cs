@@ -24,23 +24,22 @@ namespace ConferenceManage.Tests
         public void ListView_MarksBookedPeriodsPerRoomAndDay()
         {
             var today = DateTime.Now.Date;
-            ConferenceHost.Rooms = new List<TRRoom>
+            using (new LocalHost())
             {
-                new TRRoom { RoomCode = "R2", RoomNo = "102", Publish = 1 },
-                new TRRoom { RoomCode = "R1", RoomNo = "101", Publish = 1 },
-                new TRRoom { RoomCode = "R3", RoomNo = "103", Publish = 0 },
-            };
-            ConferenceHost.Durings = new List<THTimeDuring> { During("HYS0003", 18, 22), During("HYS0001", 8, 12), During("HYS0002", 13, 17) };
-            ConferenceHost.Bookings = new List<ConDurModel>
-            {
-                // 单日 14:00-16:00：只占下午
-                new ConDurModel { MainOrder = "M1", RoomCode = "R1", StartTime = today.AddHours(14), EndTime = today.AddHours(16) },
-                // 今天 14:00 到后天 10:00：首日下午晚上，次日全天，末日上午
-                new ConDurModel { MainOrder = "M2", RoomCode = "R2", StartTime = today.AddHours(14), EndTime = today.AddDays(2).AddHours(10) },
-            };
-            var host = LocalHost.Open();
-            try
-            {
+                ConferenceHost.Rooms = new List<TRRoom>
+                {
+                    new TRRoom { RoomCode = "R2", RoomNo = "102", Publish = 1 },
+                    new TRRoom { RoomCode = "R1", RoomNo = "101", Publish = 1 },
+                    new TRRoom { RoomCode = "R3", RoomNo = "103", Publish = 0 },
+                };
+                ConferenceHost.Durings = new List<THTimeDuring> { During("HYS0003", 18, 22), During("HYS0001", 8, 12), During("HYS0002", 13, 17) };
+                ConferenceHost.Bookings = new List<ConDurModel>
+                {
+                    // 单日 14:00-16:00：只占下午
+                    new ConDurModel { MainOrder = "M1", RoomCode = "R1", StartTime = today.AddHours(14), EndTime = today.AddHours(16) },
+                    // 今天 14:00 到后天 10:00：首日下午晚上，次日全天，末日上午
+                    new ConDurModel { MainOrder = "M2", RoomCode = "R2", StartTime = today.AddHours(14), EndTime = today.AddDays(2).AddHours(10) },
+                };
                 var vm = new ConferenceForwardVm();
 
                 Assert.Equal(new[] { "101", "102" }, vm.RoomList.Select(r => r.RoomNo));
@@ -57,10 +56,6 @@ namespace ConferenceManage.Tests
                 Assert.Equal((0, 1, 1), flags("R2", 0));
                 Assert.Equal((1, 1, 1), flags("R2", 1));
                 Assert.Equal((1, 0, 0), flags("R2", 2));
-            }
-            finally
-            {
-                host.Close();
             }
         }
     }

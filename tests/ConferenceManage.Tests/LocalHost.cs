@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.Models.Room;
+using MELREVIO.Server.Models.User;
+using MELREVIO.Server.NewModel.Hotel;
+using MELREVIO.Server.NewModel.User;
+using Xunit;
+
+// 各测试在同一端口开宿主，也共用宿主的静态数据、登录用户与 CustomShowMessage，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ConferenceManage.Tests
+{
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18890 开宿主（basicHttpBinding），ConferenceHost 承担各契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
+    {
+        public LocalHost() : base(typeof(ConferenceHost), 18890,
+            (typeof(IRoomHost), "IRRoomService"),
+            (typeof(ITimeDuringHost), "IHTimeDuringService"),
+            (typeof(IReserveRoomHost), "IUReserveRoomService"),
+            (typeof(IReserveHost), "IUReserveService"),
+            (typeof(IUserHost), "IUserService"))
+        {
+            ConferenceHost.Reset();
+        }
+    }
+
+    [ServiceContract(Name = "IRRoomService")]
+    public interface IRoomHost
+    {
+        [OperationContract] List<TRRoom> SearchRRoom(TRRoom rRoom);
+    }
+
+    [ServiceContract(Name = "IHTimeDuringService")]
+    public interface ITimeDuringHost
+    {
+        [OperationContract] List<THTimeDuring> SearchHTimeDuring(THTimeDuring hTimeDuring);
+    }
+
+    [ServiceContract(Name = "IUReserveRoomService")]
+    public interface IReserveRoomHost
+    {
+        [OperationContract] List<ConDurModel> SelectHysDestine(ConDurModel has);
+    }
+
+    [ServiceContract(Name = "IUReserveService")]
+    public interface IReserveHost
+    {
+        [OperationContract] string SaveReserveMeeing(TUReserve obj, List<ReserveRoomAndPrice> uReserveRoomPriceAddorUpdate, List<ReserveRoomAndPrice> roomlistdelete, bool isSendMsg);
+        [OperationContract] List<MeetingMiddleModel> GetMeetingAllInfors(string hotel_code, DateTime start, DateTime end, string yd_orderNo);
+    }
+
+    [ServiceContract(Name = "IUserService")]
+    public interface IUserHost
+    {
+        [OperationContract] List<THUser> SearchHUser(THUser hUser);
+    }
+
+    /// <summary>回预设的会议室、时段、会议预订、会议安排与接待员，记下所查的区间与保存的会议预订</summary>
+    public class ConferenceHost : IRoomHost, ITimeDuringHost, IReserveRoomHost, IReserveHost, IUserHost
+    {
+        public static List<TRRoom> Rooms;
+        public static List<THTimeDuring> Durings;
+        public static List<ConDurModel> Bookings;
+        public static List<MeetingMiddleModel> Schedule;
+        public static List<THUser> Users;
+        public static string SaveReply;
+        public static ConDurModel AskedFor;
+        public static List<(string hotel, DateTime start, DateTime end)> ScheduleQueries;
+        public static List<(TUReserve reserve, List<ReserveRoomAndPrice> rooms, List<ReserveRoomAndPrice> deleted, bool sms)> Saved;
+
+        public static void Reset()
+        {
+            Rooms = new List<TRRoom>();
+            Durings = new List<THTimeDuring>();
+            Bookings = new List<ConDurModel>();
+            Schedule = new List<MeetingMiddleModel>();
+            Users = new List<THUser>();
+            SaveReply = "成功";
+            AskedFor = null;
+            ScheduleQueries = new List<(string, DateTime, DateTime)>();
+            Saved = new List<(TUReserve, List<ReserveRoomAndPrice>, List<ReserveRoomAndPrice>, bool)>();
+        }
+
+        public List<TRRoom> SearchRRoom(TRRoom rRoom) => Rooms;
+        public List<THTimeDuring> SearchHTimeDuring(THTimeDuring hTimeDuring) => Durings;
+        public List<ConDurModel> SelectHysDestine(ConDurModel has)
+        {
+            AskedFor = has;
+            return Bookings;
+        }
+
+        public string SaveReserveMeeing(TUReserve obj, List<ReserveRoomAndPrice> uReserveRoomPriceAddorUpdate, List<ReserveRoomAndPrice> roomlistdelete, bool isSendMsg)
+        {
+            Saved.Add((obj, uReserveRoomPriceAddorUpdate, roomlistdelete, isSendMsg));
+            return SaveReply;
+        }
+
+        public List<MeetingMiddleModel> GetMeetingAllInfors(string hotel_code, DateTime start, DateTime end, string yd_orderNo)
+        {
+            ScheduleQueries.Add((hotel_code, start, end));
+            return Schedule;
+        }
+
+        public List<THUser> SearchHUser(THUser hUser) => Users.Where(u => hUser.IsReceptionist == null || u.IsReceptionist == hUser.IsReceptionist).ToList();
+    }
+}
