@@ -44,7 +44,7 @@ namespace CheckInStandard.Tests
         [Fact]
         public void AddHour_SavesThePlanThenItsPricesUnderTheNewCode()
         {
-            using (var host = LocalHost.Open())
+            using (var host = new LocalHost())
             {
                 var vm = Screen();
                 vm.AddHourCommand.Execute(null);
@@ -115,7 +115,7 @@ namespace CheckInStandard.Tests
         [Fact]
         public void HourRoomSet_LoadsPricesOfTheSelectedPlanAndClosesOnlyWhenSaved()
         {
-            using (var host = LocalHost.Open())
+            using (var host = new LocalHost())
             {
                 StandardHost.HourPrices.Add(new TRHourRoomPrice
                 {

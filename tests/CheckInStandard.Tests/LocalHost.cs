@@ -10,30 +10,20 @@ using Xunit;
 
 namespace CheckInStandard.Tests
 {
-    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18794 开宿主（basicHttpBinding），每个契约一个终结点</summary>
-    internal static class LocalHost
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18794 开宿主（basicHttpBinding），StandardHost 承担各契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        // Mono 的 WCF 按配置里的契约名找类型：Type.GetType 找不到时遍历已载入程序集的全部类型，
-        // 遇到 CheckInStandard 里引用 WPF 的类型即抛 ReflectionTypeLoadException；这里先把契约名指到契约程序集
-        static LocalHost()
-        {
-            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
-                e.Name.StartsWith("MELREVIO.Server.Contracts.") ? typeof(MELREVIO.Server.Contracts.Hotel.IThStandardService).Assembly : null;
-        }
-
-        public static ServiceHost Open()
+        public LocalHost() : base(typeof(StandardHost), 18794,
+            (typeof(IRoomTypeHost), "IRRoomTypeService"),
+            (typeof(IHourRoomHost), "IRRoomHourService"),
+            (typeof(IHourPriceHost), "IRRoomHourPriceService"),
+            (typeof(ISpecialRoomHost), "IRSpecialRoomService"),
+            (typeof(ISpecialPriceHost), "IRSpecialRoomPriceService"),
+            (typeof(IStandardHost), "IThStandardService"),
+            (typeof(ISysConstantHost), "ISysConstantService"),
+            (typeof(ISerialNoHost), "ISerialNoService"))
         {
             StandardHost.Reset();
-            var host = new ServiceHost(typeof(StandardHost), new Uri("http://127.0.0.1:18794/"));
-            host.AddServiceEndpoint(typeof(IRoomTypeHost), new BasicHttpBinding(), "IRRoomTypeService");
-            host.AddServiceEndpoint(typeof(IHourRoomHost), new BasicHttpBinding(), "IRRoomHourService");
-            host.AddServiceEndpoint(typeof(IHourPriceHost), new BasicHttpBinding(), "IRRoomHourPriceService");
-            host.AddServiceEndpoint(typeof(ISpecialPriceHost), new BasicHttpBinding(), "IRSpecialRoomPriceService");
-            host.AddServiceEndpoint(typeof(IStandardHost), new BasicHttpBinding(), "IThStandardService");
-            host.AddServiceEndpoint(typeof(ISysConstantHost), new BasicHttpBinding(), "ISysConstantService");
-            host.AddServiceEndpoint(typeof(ISerialNoHost), new BasicHttpBinding(), "ISerialNoService");
-            host.Open();
-            return host;
         }
     }
 
@@ -52,6 +42,13 @@ namespace CheckInStandard.Tests
     {
         [OperationContract] string SaveRHourRoomPrice(List<TRHourRoomPrice> trHourRoomPrices);
         [OperationContract] List<TRHourRoomPrice> SearchRHourRoomPrice(TRHourRoomPrice rHourRoomPrice);
+    }
+
+    [ServiceContract(Name = "IRSpecialRoomService")]
+    public interface ISpecialRoomHost
+    {
+        [OperationContract] string SaveRSpecialRoom(TRSpecialRoom rSpecialRoom);
+        [OperationContract] List<TRSpecialRoom> SearchRSpecialRoom(TRSpecialRoom rSpecialRoom);
     }
 
     [ServiceContract(Name = "IRSpecialRoomPriceService")]
@@ -74,10 +71,11 @@ namespace CheckInStandard.Tests
     /// 本机宿主：房型两种（标准间 200 元、钟点 30 元；大床房 300 元、钟点 40 元），每项查询答预设的数据，
     /// 每项保存记下收到的内容并按序回预设的结果（队列空时回 "1"，即成功）
     /// </summary>
-    public class StandardHost : IRoomTypeHost, IHourRoomHost, IHourPriceHost, ISpecialPriceHost, IStandardHost, ISysConstantHost, ISerialNoHost
+    public class StandardHost : IRoomTypeHost, IHourRoomHost, IHourPriceHost, ISpecialRoomHost, ISpecialPriceHost, IStandardHost, ISysConstantHost, ISerialNoHost
     {
         public static List<TRHourRoomPrice> HourPrices;
         public static List<TRHourRoom> HourRooms;
+        public static List<TRSpecialRoom> SpecialRooms;
         public static readonly List<object> Received = new List<object>();
         public static readonly List<string> Calls = new List<string>();
         public static readonly Queue<string> Replies = new Queue<string>();
@@ -86,6 +84,7 @@ namespace CheckInStandard.Tests
         {
             HourPrices = new List<TRHourRoomPrice>();
             HourRooms = new List<TRHourRoom>();
+            SpecialRooms = new List<TRSpecialRoom>();
             Received.Clear();
             Calls.Clear();
             Replies.Clear();
@@ -122,6 +121,14 @@ namespace CheckInStandard.Tests
         {
             Calls.Add("SearchRHourRoomPrice:" + rHourRoomPrice.ZCode);
             return HourPrices.FindAll(p => rHourRoomPrice.ZCode == null || p.ZCode == rHourRoomPrice.ZCode);
+        }
+
+        public string SaveRSpecialRoom(TRSpecialRoom rSpecialRoom) => Reply("SaveRSpecialRoom", rSpecialRoom);
+
+        public List<TRSpecialRoom> SearchRSpecialRoom(TRSpecialRoom rSpecialRoom)
+        {
+            Calls.Add("SearchRSpecialRoom");
+            return SpecialRooms;
         }
 
         public List<TRSpecialRoomPrice> SearchRSpecialRoomPrice(TRSpecialRoomPrice rSpecialRoomPrice)
