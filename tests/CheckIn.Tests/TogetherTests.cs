@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using CheckIn.ViewModel;
-using Common.Event;
 using MELREVIO.Server.Models.User;
 using Xunit;
 
@@ -14,19 +13,10 @@ namespace CheckIn.Tests
     /// </summary>
     public class TogetherTests
     {
-        private static List<string> CaptureMessages()
-        {
-            var messages = new List<string>();
-            CustomShowMessage.ShowMessage = (s, e) => messages.Add(e.Message);
-            return messages;
-        }
-
         [Fact]
         public void InHouseSave_NeedsNameAndIdThenSendsRowsUnderTheOrder()
         {
-            var host = LocalHost.Open();
-            var old = CustomShowMessage.ShowMessage;
-            try
+            using (var host = new LocalHost())
             {
                 var rows = new ObservableCollection<TUTogether>
                 {
@@ -36,7 +26,7 @@ namespace CheckIn.Tests
                 var vm = new TogetherViewModel(rows, false, "D001", "808", "R808");
                 Assert.Equal(new[] { "护照", "身份证" }, vm.TogetherObc.Select(x => x.CertModel.CertName));
 
-                var messages = CaptureMessages();
+                var messages = host.Messages;
                 Assert.False(vm.Save());
                 Assert.Equal(new[] { "身份证号不能为空" }, messages);
                 Assert.Null(CheckInHost.SavedRows);
@@ -54,19 +44,13 @@ namespace CheckIn.Tests
                 Assert.False(vm.Save());
                 Assert.Equal(new[] { "失败" }, messages);
             }
-            finally
-            {
-                CustomShowMessage.ShowMessage = old;
-                host.Close();
-            }
         }
 
         [Fact]
         public void CheckInCompanions_BlankRowAddAndChangeKeepsRemark()
         {
             // 带客人打开时会深拷贝 TUGuest（取消时还原用），拷贝反射到 WPF 类型，Mono 下做不了，故从空表开始
-            var host = LocalHost.Open();
-            try
+            using (var host = new LocalHost())
             {
                 var vm = new TogetherNewViewModel(new TUGuest[0]);
                 var blank = Assert.Single(vm.TogetherObc);
@@ -84,10 +68,6 @@ namespace CheckIn.Tests
                 Assert.Equal("VIP", other.Remark);
                 Assert.Equal("身份证", row.CertModel.CertName);
                 Assert.Equal(("赵六", "X1", "南昌"), (row.Together.Name, row.Together.IdNumber, row.Together.Address));
-            }
-            finally
-            {
-                host.Close();
             }
         }
     }
