@@ -106,8 +106,7 @@ namespace CustomerManagement.ChildWindow
         {
             if (this.vm != null)
             {
-                // The end date is reset to one month after the start on every start change, e.g.
-                // 31 Jan gives 28 or 29 Feb; EventStartTime must not be null.
+                // 每次改开始日期，结束日期的可选范围改为开始日期起一个月（如 1 月 31 日至 2 月 28 或 29 日）；EventStartTime 不得为空
                 this.vm.TimeStartB = this.vm.EventStartTime;
                 this.vm.TimeEndB = this.vm.TimeStartB.Value.AddMonths(1);
                 // The end picker becomes usable only once a start date is chosen.

@@ -96,8 +96,7 @@ namespace CustomerManagement.ChildWindow
         {
             if (vm != null)
             {
-                // The end date becomes one month after the start, e.g. 31 Jan gives 28 or 29 Feb,
-                // and the end picker is enabled from then on.
+                // 结束日期的可选范围为开始日期起一个月（如 1 月 31 日至 2 月 28 或 29 日），并放开结束日期
                 vm.TimeStartB = vm.EventStartTime;
                 // Value throws if the start date was cleared, since TimeStartB is then null.
                 vm.TimeEndB = vm.TimeStartB.Value.AddMonths(1);

@@ -106,8 +106,7 @@ namespace CustomerManagement.ChildWindow
         private void StartTimePicker_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (vm == null) return;
-            // Picking a start date sets the end date one month later and unlocks the end picker,
-            // e.g. 15 March gives 15 April.
+            // 选了开始日期，结束日期的可选范围为开始日期起一个月（如 3 月 15 日至 4 月 15 日），并放开结束日期
             this.vm.TimeStartB = vm.EventStartTime;
             // Value is read without a null check, so this expects TimeStartB to hold a date after
             // the copy above.

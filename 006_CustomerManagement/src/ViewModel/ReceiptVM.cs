@@ -550,8 +550,7 @@ namespace CustomerManagement.ViewModel
         #region 属性
 
         /// <summary>
-        /// Each read returns a new command instance. The execute handler does nothing, and the
-        /// can-execute check always returns true.
+        /// 收款方式单选按钮：参数为收款方式（1 现金、2 银行卡、7 会员卡）
         /// </summary>
         public DelegateCommand<object> CheckReceiptModeCommand
         {
@@ -561,9 +560,10 @@ namespace CustomerManagement.ViewModel
             }
         }
 
+        // 补写：首次提交此处为空，按调用方（ReceiptWindow 的收款方式单选按钮）与其名写出：选定的收款方式交给 ReceiptChoice
         private void ExecCheckReceiptMode(object o)
         {
-
+            ReceiptChoice = Convert.ToInt32(o);
         }
 
         private bool CanExecCheckReceiptMode(object o)
