@@ -30,6 +30,14 @@ namespace CustomerManagement.View
             InitializeComponent();
             vm = new MediForwardPriceSettingVM();
             this.DataContext = vm;
+            // 补写：首次提交无处调用 Init，也不给 txtMouseDown 挂处理（Init 挂到价格格子上）；按 UnitForwardPriceSetting 写出：
+            // 双击价格格子改价，查询后 ForwardPriceList 换新（在后台线程）时按所选月份的日期重建价格列
+            txtMouseDown += new MouseButtonEventHandler(ChangePrice_PreviewMouseDown);
+            vm.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "ForwardPriceList")
+                    Dispatcher.BeginInvoke(new Action(Init));
+            };
         }
 
         /// <summary>

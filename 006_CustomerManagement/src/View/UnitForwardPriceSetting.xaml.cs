@@ -37,6 +37,12 @@ namespace CustomerManagement.View
             txtMouseDown += new System.Windows.Input.MouseButtonEventHandler(ChangePrice_PreviewMouseDown);
             vm = new UnitForwardPriceSettingVM();
             this.DataContext = vm;
+            // 补写：首次提交无处调用 Init；查询后 ForwardPriceList 换新（在后台线程），按所选月份的日期重建价格列
+            vm.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "ForwardPriceList")
+                    Dispatcher.BeginInvoke(new Action(Init));
+            };
         }
 
         #endregion

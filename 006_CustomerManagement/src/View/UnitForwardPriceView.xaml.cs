@@ -1,5 +1,7 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using Telerik.Windows.Controls.GridView;
 using Common;
 using CustomerManagement.ViewModel;
@@ -18,6 +20,7 @@ namespace CustomerManagement.View
     public partial class UnitForwardPriceView : UserControl
     {
         private UnitForwardPriceSettingVM vm;
+        private int fixedColumns;
 
         /// <summary>
         /// Creates its own view model and shares it with the XAML through DataContext.
@@ -25,8 +28,38 @@ namespace CustomerManagement.View
         public UnitForwardPriceView()
         {
             InitializeComponent();
+            fixedColumns = ContentGridView.Columns.Count;
             vm = new UnitForwardPriceSettingVM();
             this.DataContext = vm;
+            // 补写：首次提交的表格无列；查询后 DateList 换新（在后台线程），日期列随之重建
+            vm.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "DateList")
+                    Dispatcher.BeginInvoke(new Action(BuildDateColumns));
+            };
+            BuildDateColumns();
+        }
+
+        /// <summary>
+        /// 补写：按 MediForwardPriceView 写出。每个日期一列，绑定行的日期键；过去的日期隐藏
+        /// </summary>
+        private void BuildDateColumns()
+        {
+            while (ContentGridView.Columns.Count > fixedColumns)
+            {
+                ContentGridView.Columns.RemoveAt(fixedColumns);
+            }
+            foreach (UnitForwardPriceSettingVM.DateInfo info in vm.DateList)
+            {
+                if (string.IsNullOrEmpty(info.DateForSql)) continue;
+                ContentGridView.Columns.Add(new GridViewDataColumn
+                {
+                    Header = info.DateForDisplay,
+                    Width = 80,
+                    DataMemberBinding = new Binding("[" + info.DateForSql + "]"),
+                    IsVisible = info.IsVisible
+                });
+            }
         }
        
         private void SelectMonth_SelectionChanged(object sender, SelectionChangedEventArgs e)
