@@ -74,6 +74,8 @@ namespace CustomerManagement.View
                 
                 // The query is chosen by the index of the selected detail tab, so reordering the
                 // tabs in XAML changes which query each tab runs.
+                // 补写：明细页所在行即要查的 OTA（展开明细不会选中该行），ExecSelect 查的是 SelectedUnitAcccout
+                _VM.SelectedUnitAcccout = tabControl.DataContext as Model.HotelModels.UnitAccountModel;
                 _VM.ExecSelect(selectedTabIndex);
             }
         }

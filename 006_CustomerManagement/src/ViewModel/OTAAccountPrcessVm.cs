@@ -152,7 +152,8 @@ namespace CustomerManagement.ViewModel
         /// </summary>
         public void RefreshUnSettled(UnitAccountModel unit)
         {
-            unit._UnSettledMediAccountList.Clear();
+            // 明细页绑着各列表而查询在后台线程：先装进新列表，装好后换上（在后台线程改绑定中的集合，界面会抛异常）
+            var list = new ObservableCollection<AClearingModel>();
             THUnitAccount u = new THUnitAccount() { CustomAcc = unit._medi_code, IsSettle = 0, BusinessType = Constants.YYXM_JS_GZ_ZJ };
             if (!String.IsNullOrEmpty(((THUser)Common.User.GetUser()).HotelCode))
             {
@@ -177,8 +178,9 @@ namespace CustomerManagement.ViewModel
                         }
                     }
                     AClearingModel a = new AClearingModel() { _UnitAccount = rows._UnitAccount ,_room_no = rows._room_no ,_name = rows._name  };
-                    unit._UnSettledMediAccountList.Add(a);
+                    list.Add(a);
                 }
+            unit._UnSettledMediAccountList = list;
             // The unsettled list is published on the view model as well as on the account; the
             // settled, payment and account-book loads only fill the account's own lists.
             _UnSettledMediAccountList = unit._UnSettledMediAccountList;        
@@ -189,7 +191,7 @@ namespace CustomerManagement.ViewModel
         /// </summary>
         public void RefreshSettled( UnitAccountModel unit)
         {
-            unit._SettledMediAccountList.Clear();
+            var list = new ObservableCollection<AClearingModel>();
             THUnitAccount u = new THUnitAccount() { CustomAcc = unit._medi_code, IsSettle = 1, BusinessType =Constants.YYXM_JS_GZ_ZJ  };
             if (!String.IsNullOrEmpty(((THUser)Common.User.GetUser()).HotelCode))
             {
@@ -210,8 +212,9 @@ namespace CustomerManagement.ViewModel
                         }
                     }
                     AClearingModel a = new AClearingModel() { _UnitAccount = rows._UnitAccount, _room_no = rows._room_no, _name = rows._name };
-                    unit._SettledMediAccountList.Add(a);
-                }          
+                    list.Add(a);
+                }
+            unit._SettledMediAccountList = list;
         }
         /// <summary>
         /// Unlike the charge queries, this one is not filtered by hotel or business type on the
@@ -219,7 +222,7 @@ namespace CustomerManagement.ViewModel
         /// </summary>
         public void RefreshGathering(UnitAccountModel unit)
         {
-            unit._GatheringAccountList.Clear();
+            var list = new ObservableCollection<AClearingModel>();
             THUnitAccount u = new THUnitAccount();
             u.CustomAcc = unit._medi_code;
             ObservableCollection<THUnitAccount> HUnitAccountList = ServiceConnect.HotelConnect.SearchHUnitAccount(u);
@@ -273,9 +276,10 @@ namespace CustomerManagement.ViewModel
                         }
                     }
 
-                    unit._GatheringAccountList.Add(model);
+                    list.Add(model);
                 }
             }
+            unit._GatheringAccountList = list;
 
         }
         /// <summary>
@@ -287,7 +291,7 @@ namespace CustomerManagement.ViewModel
             THAccountBook u = new THAccountBook();
             try
             {
-                unit.AccSetManageList.Clear();
+                var list = new ObservableCollection<AClearingModel>();
                 u.HotelCode = Common.User.GetHotel().HotelCode;
                 u.ArchivesNo = unit._medi_code;
                 // Customer type 0 selects account books that belong to an agency account.
@@ -322,8 +326,9 @@ namespace CustomerManagement.ViewModel
                             model._AccountBook.SettleMen = usr.Name;
                         }
                     }
-                    unit.AccSetManageList.Add(model);
+                    list.Add(model);
                 }
+                unit.AccSetManageList = list;
 
             }
             catch (Exception)
