@@ -10,10 +10,6 @@ namespace CustomerManagement.Tests
     /// </summary>
     public class IntermediaryTests
     {
-        // 043 的 TUMedi 把无 set 的 IsChanged、IsDeleted 标为 [DataMember]，DataContractSerializer 拒绝序列化 TUMedi，
-        // 凡送 TUMedi 的调用（SearchUMedi、UpdateorAddUMedi ...）都抛 InvalidDataContractException；043 补上私有 set 后去掉 Skip
-        private const string TUMediWire = "043 TUMedi.IsChanged/IsDeleted: [DataMember] without setter";
-
         private static AddIntermediaryViewModel FilledNew()
         {
             var vm = new AddIntermediaryViewModel(new TUMedi());
@@ -30,7 +26,7 @@ namespace CustomerManagement.Tests
             return vm;
         }
 
-        [Fact(Skip = TUMediWire)]
+        [Fact]
         public void AddIntermediary_SendsTheUsersEntriesWithNewCodeAndRoomPrices()
         {
             using (new LocalHost())
@@ -48,7 +44,7 @@ namespace CustomerManagement.Tests
             }
         }
 
-        [Fact(Skip = TUMediWire)]
+        [Fact]
         public void Save_RefusesIncompleteEntries_AndShowsTheServersRefusal()
         {
             using (var host = new LocalHost())
@@ -72,7 +68,7 @@ namespace CustomerManagement.Tests
             }
         }
 
-        [Fact(Skip = TUMediWire)]
+        [Fact]
         public void ReceivablesPageChange_QueriesThatPageWithTheChosenFilters()
         {
             using (new LocalHost())

@@ -21,6 +21,7 @@ namespace MELREVIO.Server.Models.User
         public bool IsChanged
         {
             get { return _isChanged; }
+            private set { _isChanged = value; }
         }
 
         private bool _isDeleted;
@@ -31,6 +32,7 @@ namespace MELREVIO.Server.Models.User
         public bool IsDeleted
         {
             get { return _isDeleted; }
+            private set { _isDeleted = value; }
         }
 		private Nullable<long> _id;
 		[DataMember]

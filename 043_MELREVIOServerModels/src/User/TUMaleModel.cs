@@ -33,6 +33,7 @@ namespace MELREVIO.Server.Models.User
         public bool IsChanged 
         { 
             get { return _isChanged; } 
+            private set { _isChanged = value; }
         }
         
         private bool _isDeleted;
@@ -41,6 +42,7 @@ namespace MELREVIO.Server.Models.User
         public bool IsDeleted
         {
             get { return _isDeleted; }
+            private set { _isDeleted = value; }
         }
 
         /// <summary>
