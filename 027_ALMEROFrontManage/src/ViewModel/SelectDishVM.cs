@@ -249,7 +249,10 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 if (SelectList.Where(x => x.DishName == DishList.First().DishName).Count() == 0)
                 {
-                    SelectList.Add(DishList.First());
+                    // 同点击菜品（ClickCom）：加入副本并算出金额，否则改单按空金额保存、改数量也会改到浏览列表里的菜
+                    var model = DishList.First().Copy();
+                    SelectList.Add(model);
+                    RefushSumMoney(model);
                 }
             }
         }
