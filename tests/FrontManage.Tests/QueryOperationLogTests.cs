@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Threading;
 using ALMERO.FrontManage.ViewModel;
 using ALMERO.SvcModel.User;
+using TestShared;
 using Xunit;
 
 namespace FrontManage.Tests
@@ -11,21 +9,6 @@ namespace FrontManage.Tests
     /// <summary>027 操作日志查询（QueryOperationLogVM）：查询条件由营业点、日志类型、操作类型拼成</summary>
     public class QueryOperationLogTests
     {
-        private static YUOperation WaitForQuery(int count)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.Elapsed < TimeSpan.FromSeconds(20))
-            {
-                lock (UOperationServiceHost.Received)
-                {
-                    if (UOperationServiceHost.Received.Count >= count)
-                        return UOperationServiceHost.Received[count - 1];
-                }
-                Thread.Sleep(50);
-            }
-            throw new TimeoutException("操作日志查询没有到达宿主");
-        }
-
         /// <summary>
         /// 打开时营业点选“全部”，按用户所属的全部营业点查异动日志的第一种类型；
         /// 改选操作日志、操作类型“全部”、一个营业点后，只查该营业点，操作类型为空串，日志类型随之改变
@@ -33,18 +16,16 @@ namespace FrontManage.Tests
         [Fact]
         public void QueryFollowsSiteAndLogTypeChoice()
         {
-            USubjectionBusinessServiceHost.Reply = new List<YUSubjectionBusiness>
+            using (new LocalHost())
             {
-                new YUSubjectionBusiness { SiteCode = "S1", SiteName = "大厅" },
-                new YUSubjectionBusiness { SiteCode = "S2", SiteName = "包厢" },
-            };
-            lock (UOperationServiceHost.Received) UOperationServiceHost.Received.Clear();
-            var sites = LocalHost.Open(typeof(USubjectionBusinessServiceHost), typeof(IUSubjectionBusinessServiceHost), "IUSubjectionBusinessService");
-            var log = LocalHost.Open(typeof(UOperationServiceHost), typeof(IUOperationServiceHost), "IUOperationService");
-            try
-            {
+                FrontHost.Sites = new List<YUSubjectionBusiness>
+                {
+                    new YUSubjectionBusiness { SiteCode = "S1", SiteName = "大厅" },
+                    new YUSubjectionBusiness { SiteCode = "S2", SiteName = "包厢" },
+                };
                 var vm = new QueryOperationLogVM();
-                var first = WaitForQuery(1);
+                LocalHostBase.WaitUntil(() => { lock (FrontHost.OperationQueries) return FrontHost.OperationQueries.Count >= 1; });
+                var first = FrontHost.OperationQueries[0];
                 Assert.Equal("全部", vm.BusinessSiteInfoList[0].SiteName);
                 Assert.Equal(new List<string> { "S1", "S2" }, vm.SiteCodeList);
                 Assert.Equal("'S1','S2'", first.WhereSiteCode);
@@ -54,15 +35,11 @@ namespace FrontManage.Tests
                 vm.OperationType = "全部";
                 vm.SelectBusinessSiteInfo = vm.BusinessSiteInfoList[2];
                 vm.Refresh(1);
-                var second = WaitForQuery(2);
+                LocalHostBase.WaitUntil(() => { lock (FrontHost.OperationQueries) return FrontHost.OperationQueries.Count >= 2; });
+                var second = FrontHost.OperationQueries[1];
                 Assert.Equal("'S2'", second.WhereSiteCode);
                 Assert.Equal("", second.OperationType);
                 Assert.NotEqual(first.LogType, second.LogType);
-            }
-            finally
-            {
-                sites.Close();
-                log.Close();
             }
         }
     }

@@ -56,6 +56,8 @@ namespace ALMERO.FrontManage.ViewModel
             // prefilled with it, so an untouched form balances with zero change.
             Receivable = OrderAccountsInfo.Ye;
             ActualReceipt = Receivable;
+            // 找零从 0 起：否则未改金额就结账时 实收-找零 为空，被当作账务未平，收款也记成空金额
+            Change = 0;
             GetMLLimits();
         }
 

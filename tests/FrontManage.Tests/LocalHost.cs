@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using ALMERO.SvcModel.Billing;
+using ALMERO.SvcModel.Dining;
+using ALMERO.SvcModel.PageSplit;
+using ALMERO.SvcModel.User;
+using Xunit;
+
+// 各测试在同一端口开宿主，也共用宿主的静态记录与登录用户，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FrontManage.Tests
+{
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:19040 开宿主（basicHttpBinding），FrontHost 承担各契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
+    {
+        // 共用宿主只把 MELREVIO.Server.Contracts.* 指到契约程序集；餐饮契约（CY.Contracts.*）在同一程序集（022）
+        static LocalHost()
+        {
+            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
+                e.Name.StartsWith("CY.Contracts.") ? typeof(CY.Contracts.User.IUOperationService).Assembly : null;
+        }
+
+        public LocalHost() : base(typeof(FrontHost), 19040,
+            (typeof(ISubjectionHost), "IUSubjectionBusinessService"),
+            (typeof(IOperationHost), "IUOperationService"),
+            (typeof(IUserHost), "IYUUserService"),
+            (typeof(IBillingMethodHost), "IDBillingMethodService"),
+            (typeof(IGroupDinnerHost), "IDGroupDinnerService"),
+            (typeof(ISerialCodeHost), "IDSerialCodeService"),
+            (typeof(IOrderHost), "IYUOrderService"),
+            (typeof(IAccountsHost), "IYUAccountsService"))
+        {
+            FrontHost.Reset();
+        }
+    }
+
+    [ServiceContract(Name = "IUSubjectionBusinessService")]
+    public interface ISubjectionHost
+    {
+        [OperationContract] List<YUSubjectionBusiness> SearchYUSubjectionBusinessForList(YUSubjectionBusiness business);
+    }
+
+    [ServiceContract(Name = "IUOperationService")]
+    public interface IOperationHost
+    {
+        [OperationContract] Page<YUOperation> SearchOperationLogForList(YUOperation operation, PageUtil page);
+    }
+
+    [ServiceContract(Name = "IYUUserService")]
+    public interface IUserHost
+    {
+        [OperationContract] List<UserLoginModel> SearchLoginUserForList(UserLoginModel thUserLogin);
+        [OperationContract] List<UsersModel> SearchUserForList(UsersModel user);
+    }
+
+    [ServiceContract(Name = "IDBillingMethodService")]
+    public interface IBillingMethodHost
+    {
+        [OperationContract] List<YDBillingMethod> SearchBillingMethodForList(YDBillingMethod model);
+    }
+
+    [ServiceContract(Name = "IDGroupDinnerService")]
+    public interface IGroupDinnerHost
+    {
+        [OperationContract] List<YDGroupDinner> SearchGroupForList(YDGroupDinner goodsStoreModel);
+    }
+
+    [ServiceContract(Name = "IDSerialCodeService")]
+    public interface ISerialCodeHost
+    {
+        [OperationContract] string GetSerialCode(string serialCode);
+    }
+
+    [ServiceContract(Name = "IYUOrderService")]
+    public interface IOrderHost
+    {
+        [OperationContract] bool OpenTableBusinessHandle(YUOrder order, List<TableModel> tableList, YUReserve reserve, YUOperation model);
+    }
+
+    [ServiceContract(Name = "IYUAccountsService")]
+    public interface IAccountsHost
+    {
+        [OperationContract] string SaveAccounts(List<YUAccounts> AccountsList, bool isAccounts2Pms);
+        [OperationContract] string SaveCheckOut(YUOrder order, List<YUOrderDishes> dishList, List<YUAccounts> accountsList, List<OrderSurcharge> surchargeList, List<YUOperation> operationList, int? allConsume, bool isAcc2Pms);
+    }
+
+    /// <summary>
+    /// 本机宿主：查询按各静态表答复，开台、收款、结账按 OpenReply / SaveReply 答复；记下收到的条件与保存的内容
+    /// </summary>
+    public class FrontHost : ISubjectionHost, IOperationHost, IUserHost, IBillingMethodHost, IGroupDinnerHost, ISerialCodeHost, IOrderHost, IAccountsHost
+    {
+        public static List<YUSubjectionBusiness> Sites;
+        public static List<YUOperation> OperationQueries;
+        public static List<UsersModel> Waiters;
+        public static List<YDBillingMethod> BillingMethods;
+        public static List<YDGroupDinner> Groups;
+        public static int? MaxMaleAmount;
+        public static bool OpenReply;
+        public static string SaveReply;
+        public static List<string> SerialRequests;
+        public static List<(YUOrder order, List<TableModel> tables, YUReserve reserve, YUOperation log)> Opened;
+        public static List<List<YUAccounts>> SavedAccounts;
+        public static List<(YUOrder order, List<YUAccounts> accounts, int? allConsume)> CheckedOut;
+
+        public static void Reset()
+        {
+            Sites = new List<YUSubjectionBusiness>();
+            OperationQueries = new List<YUOperation>();
+            Waiters = new List<UsersModel>();
+            BillingMethods = new List<YDBillingMethod>();
+            Groups = new List<YDGroupDinner>();
+            MaxMaleAmount = 0;
+            OpenReply = false;
+            SaveReply = "";
+            SerialRequests = new List<string>();
+            Opened = new List<(YUOrder, List<TableModel>, YUReserve, YUOperation)>();
+            SavedAccounts = new List<List<YUAccounts>>();
+            CheckedOut = new List<(YUOrder, List<YUAccounts>, int?)>();
+        }
+
+        public List<YUSubjectionBusiness> SearchYUSubjectionBusinessForList(YUSubjectionBusiness business) => Sites;
+
+        public Page<YUOperation> SearchOperationLogForList(YUOperation operation, PageUtil page)
+        {
+            lock (OperationQueries) OperationQueries.Add(operation);
+            return new Page<YUOperation> { List = new List<YUOperation>(), pageUtil = page };
+        }
+
+        public List<UserLoginModel> SearchLoginUserForList(UserLoginModel thUserLogin) =>
+            new List<UserLoginModel> { new UserLoginModel { UserId = thUserLogin.UserId, MaxMaleAmount = MaxMaleAmount } };
+
+        public List<UsersModel> SearchUserForList(UsersModel user) => new List<UsersModel>(Waiters);
+
+        public List<YDBillingMethod> SearchBillingMethodForList(YDBillingMethod model) => new List<YDBillingMethod>(BillingMethods);
+
+        public List<YDGroupDinner> SearchGroupForList(YDGroupDinner goodsStoreModel) => Groups;
+
+        public string GetSerialCode(string serialCode)
+        {
+            SerialRequests.Add(serialCode);
+            return serialCode + "-" + SerialRequests.Count;
+        }
+
+        public bool OpenTableBusinessHandle(YUOrder order, List<TableModel> tableList, YUReserve reserve, YUOperation model)
+        {
+            Opened.Add((order, tableList, reserve, model));
+            return OpenReply;
+        }
+
+        public string SaveAccounts(List<YUAccounts> AccountsList, bool isAccounts2Pms)
+        {
+            SavedAccounts.Add(AccountsList);
+            return SaveReply;
+        }
+
+        public string SaveCheckOut(YUOrder order, List<YUOrderDishes> dishList, List<YUAccounts> accountsList, List<OrderSurcharge> surchargeList, List<YUOperation> operationList, int? allConsume, bool isAcc2Pms)
+        {
+            CheckedOut.Add((order, accountsList, allConsume));
+            return SaveReply;
+        }
+    }
+}
