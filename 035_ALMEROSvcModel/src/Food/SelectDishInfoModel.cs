@@ -1,4 +1,5 @@
-// 补写：首次提交缺少此类（ALMERO.SvcModel.Food.SelectDishInfoModel），成员按调用方（009、018、020、022、027）用到的写出，类型参照同名字段的近似模型。
+// 补写：首次提交缺少此类（ALMERO.SvcModel.Food.SelectDishInfoModel），按调用方（009、018、020、022、027）用到的成员写出，类型参照同名字段的近似模型；
+// 做法、套餐明细两个列表调用方直接 Count、Clear、Add，故取时为空即建。
 using System;
 using System.Collections.Generic;
 using MELREVIO.Shared.BaseModel;
@@ -49,7 +50,7 @@ namespace ALMERO.SvcModel.Food
         private List<SelectDishInfoModel> _cookList;
         public List<SelectDishInfoModel> CookList
         {
-            get { return _cookList; }
+            get { return _cookList ?? (_cookList = new List<SelectDishInfoModel>()); }
             set { _cookList = value; RaisePropertyChanged("CookList"); }
         }
 
@@ -161,7 +162,7 @@ namespace ALMERO.SvcModel.Food
         private List<SelectDishInfoModel> _menuDishDetail;
         public List<SelectDishInfoModel> MenuDishDetail
         {
-            get { return _menuDishDetail; }
+            get { return _menuDishDetail ?? (_menuDishDetail = new List<SelectDishInfoModel>()); }
             set { _menuDishDetail = value; RaisePropertyChanged("MenuDishDetail"); }
         }
 
