@@ -7,6 +7,8 @@ using System;
 using MELREVIO.Client.Services;
 using Common;
 using MELREVIO.Server.Models.Hotel;
+using System.Collections.ObjectModel;
+using ALMERO.SvcModel.SpecialModel;
 
 namespace MELREVIO.Client.Main
 {
@@ -38,6 +40,16 @@ namespace MELREVIO.Client.Main
                 _regionManager.RequestNavigate(RegionsName.Content.ToString(), new Uri(MainViews.MainViewNew.ToString(), UriKind.Relative));
             }
 
+
+            // 补写：左侧导航的第一项“回到主页”（Constants.MAINPAGE），ModelCode 为放进内容区的主视图名：LeftNavViewModel 按它回到
+            // 主视图、取主视图模型开各模块，008 的预订单管理按它（LS_MainViewNew）判断是否从连锁主界面打开
+            _container.Resolve<ObservableCollection<NavigtionHeaderModel>>(Constants.CURRENT_MODULE).Insert(0, new NavigtionHeaderModel
+            {
+                ModelName = Constants.MAINPAGE,
+                ModelCode = _regionManager.Regions[RegionsName.Content.ToString()].GetView(MainViews.LS_MainViewNew.ToString()) != null
+                    ? MainViews.LS_MainViewNew.ToString() : MainViews.MainViewNew.ToString(),
+                IsCheck = true
+            });
 
             _container.RegisterType<object, LeftNavView>(MainViews.LeftNavView.ToString(), new ContainerControlledLifetimeManager());
             _regionManager.Regions[RegionsName.LeftNav.ToString()].Add(

@@ -12,6 +12,29 @@ namespace MELREVIO.Controls.CustomControls
     /// </summary>
     public class CustomedMenu : Button, INotifyPropertyChanged
     {
+        #region 默认样式与菜单项点击
+        // 补写：首次提交的控件没有模板，菜单项无处显示。按调用方（040 各顶部导航、028 各模块界面：MenuItems 为菜单项，
+        // IsOpenMenu 由视图的 Click 处理切换，菜单项按 Name 交给所在视图的视图模型的 AddTabItemCommand）写出：
+        // 默认样式在本程序集的 Themes/Generic.xaml（019 的 Common.Control.CustomedMenu 沿用它）；点了菜单项就收起菜单，
+        // 这次点击不再作为菜单本身的点击交给视图的 Click 处理。
+        static CustomedMenu()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(CustomedMenu), new FrameworkPropertyMetadata(typeof(CustomedMenu)));
+        }
+
+        public CustomedMenu()
+        {
+            AddHandler(System.Windows.Controls.Primitives.ButtonBase.ClickEvent, new RoutedEventHandler(OnMenuItemClick));
+        }
+
+        private void OnMenuItemClick(object sender, RoutedEventArgs e)
+        {
+            if (ReferenceEquals(e.OriginalSource, this)) return;
+            IsOpenMenu = false;
+            e.Handled = true;
+        }
+        #endregion
+
         #region 属性注入
         /// <summary>
         /// These properties have no default metadata, so each is null until assigned. No collection

@@ -60,6 +60,9 @@ namespace MELREVIO.Client.Main.ViewModel
                 LinkModel = msg;
                 SendInfoForHotel();
             });
+            // 补写：连锁信息原先没有谁发来（酒店管理的分店列表为空，刷新时 LinkModel 为 null）：主界面建成时按用户的连锁编码
+            // 查一次连锁与其分店（019 Common.Utils.LinkUtils.SearchLinkInfo），经上面的登记转给酒店管理
+            Messenger.Default.Send(Common.Utils.LinkUtils.SearchLinkInfo());
         }
         #endregion
 

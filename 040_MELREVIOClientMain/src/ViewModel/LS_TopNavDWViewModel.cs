@@ -7,6 +7,7 @@ using Microsoft.Practices.Unity;
 using Model.UserModels;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using CustomedMenuItem = MELREVIO.Controls.CustomControls.CustomedMenuItem; // 菜单项取 010 CustomedMenu.MenuItems 的项类型（028 也用它）
 namespace MELREVIO.Client.Main.ViewModel
 {
     /// <summary>

@@ -13,6 +13,7 @@ using Common.ViewModelBase;
 using System.Windows.Input;
 using System.Collections.Generic;
 using MELREVIO.Shared;
+using CustomedMenuItem = MELREVIO.Controls.CustomControls.CustomedMenuItem; // 菜单项取 010 CustomedMenu.MenuItems 的项类型（028 也用它）
 
 namespace MELREVIO.Client.Main.ViewModel
 {
@@ -24,7 +25,7 @@ namespace MELREVIO.Client.Main.ViewModel
     {
         private readonly IRegionManager _regionManager;
         private readonly IUnityContainer _container;
-        private ObservableCollection<Model.UserModels.CustomedMenuItem> _BbMenuItems = new ObservableCollection<Model.UserModels.CustomedMenuItem>();
+        private ObservableCollection<CustomedMenuItem> _BbMenuItems = new ObservableCollection<CustomedMenuItem>();
 
         public LS_TopNavReportViewModel(IUnityContainer container, IRegionManager regionManager)
         {
@@ -63,7 +64,19 @@ namespace MELREVIO.Client.Main.ViewModel
 
         private void InitMenu()
         {
-            this.BbMenuItems = new ObservableCollection<Model.UserModels.CustomedMenuItem>();
+            // 补写：首次提交在这里只建了空集合，集团的报表就无处可开。按 ReportViews 中只属连锁的报表（集团各表与三种渠道的预订汇总，
+            // 标题即 Description）列出，由“集团报表”菜单弹出；各表的权限无从得知，都显示
+            this.BbMenuItems = new ObservableCollection<CustomedMenuItem>
+            {
+                new CustomedMenuItem { Name = "集团营业日报", Visibility = System.Windows.Visibility.Visible },
+                new CustomedMenuItem { Name = "集团营业月报", Visibility = System.Windows.Visibility.Visible },
+                new CustomedMenuItem { Name = "集团营业时间段报表", Visibility = System.Windows.Visibility.Visible },
+                new CustomedMenuItem { Name = "集团入住分析表(按客源)", Visibility = System.Windows.Visibility.Visible },
+                new CustomedMenuItem { Name = "集团会员卡消费统计表", Visibility = System.Windows.Visibility.Visible },
+                new CustomedMenuItem { Name = "微网站预订汇总表", Visibility = System.Windows.Visibility.Visible },
+                new CustomedMenuItem { Name = "官网预订汇总表", Visibility = System.Windows.Visibility.Visible },
+                new CustomedMenuItem { Name = "中央预订汇总表", Visibility = System.Windows.Visibility.Visible },
+            };
         }
         public ICommand AddTabItemCommand
         {
@@ -90,7 +103,7 @@ namespace MELREVIO.Client.Main.ViewModel
         void PopWndAction(string name)
         { }
 
-        public ObservableCollection<Model.UserModels.CustomedMenuItem> BbMenuItems
+        public ObservableCollection<CustomedMenuItem> BbMenuItems
         {
             get
             {

@@ -12,6 +12,7 @@ using Common.ViewModelBase;
 using System;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
+using CustomedMenuItem = MELREVIO.Controls.CustomControls.CustomedMenuItem; // 菜单项取 010 CustomedMenu.MenuItems 的项类型（028 也用它）
 
 namespace MELREVIO.Client.Main.ViewModel
 {

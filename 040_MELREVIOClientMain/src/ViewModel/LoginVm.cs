@@ -3,9 +3,13 @@
 // 与 041 UserConnect 的登录接口（VerifySuccess、VerifySuccessTelLogin、SendVerifyCode、LoginByVerifyTel）写出。
 // 服务端答复的处理照 028 LoginVM 的同一套常量：成功或"试用期三个月，到期日为："（试用期内，提示后登录）才登录；
 // 注册码过期、非法、无效与试用过期打开软件注册窗口，不登录；其余答复只显示。体验版与正式版在登录上的区别无从得知。
+// 登录成功时照 028 LoginVM 记下库存与各部分共用的门店用户（StockUsers：用户、酒店与连锁编码、权限，营业来源 1 为酒店）
+// 与版本类型（当前酒店的 VersionType），023 的库存界面、各处 BusinessSource == 1 的权限判断与 VerifyByVersiontype 读它们；
+// 权限只取酒店端的 TSQX 开头的编码（028 取餐饮端的 CYTSQX），QlyHotelCode 取当前酒店的。
 using System;
 using System.Linq;
 using Common;
+using MELREVIO.Shared.UserCommon;
 using Common.Event;
 using Common.ViewModelBase;
 using MELREVIO.Client.Main.View;
@@ -103,6 +107,7 @@ namespace MELREVIO.Client.Main.ViewModel
                 {
                     User.SetHotel(hotel);
                 }
+                SetStockUser(loginUser, User.GetHotel());
                 Session.GetSession.SetSessionTime(Common.Utils.Utils.GetTimeSpan() + loginUser.SessionInvalidTime.GetValueOrDefault() * 60);
                 return VerifySuccess = true;
             }
@@ -118,12 +123,30 @@ namespace MELREVIO.Client.Main.ViewModel
         }
 
         /// <summary>
-        /// 打开软件注册窗口
+        /// 记下门店用户与版本类型（照 028 LoginVM 登录成功时所记）
         /// </summary>
-        private static void ShowRegistered()
+        private static void SetStockUser(THUser loginUser, THHotel hotel)
         {
-            new Registered().ShowDialog();
+            StockUsers.SetStockUser(new StockUsersInfo
+            {
+                Id = loginUser.Id,
+                UserId = loginUser.UserId,
+                Name = loginUser.Name,
+                HotelCode = hotel.HotelCode,
+                QlyHotelCode = hotel.QlyHotelCode,
+                HotelName = hotel.Name,
+                IsLink = loginUser.IsLink,
+                LinkCode = loginUser.LinkCode,
+                BusinessSource = 1,
+                RolePerms = loginUser.RolePerms == null ? null : loginUser.RolePerms.Where(x => x.PermCode != null && x.PermCode.StartsWith("TSQX")).Select(x => x.PermCode).ToList()
+            });
+            StockUsers.SetVersionType(hotel.VersionType);
         }
+
+        /// <summary>
+        /// 打开软件注册窗口（模态）
+        /// </summary>
+        internal static Action ShowRegistered = () => new Registered().ShowDialog();
         #endregion
 
         #region 属性

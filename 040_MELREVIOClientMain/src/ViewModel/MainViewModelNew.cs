@@ -159,6 +159,9 @@ namespace MELREVIO.Client.Main.ViewModel
             _container.RegisterType<object, UserManager.ViewModel.AddMemberTypeViewModel>("AddMemberTypeViewModel", new ContainerControlledLifetimeManager());
             //客户类型房价（MemberTypeViewModel 与房价窗体的区域按名取同一个）
             _container.RegisterType<object, UserManager.ViewModel.RoomPriceViewModel>("RoomPriceViewModel", new ContainerControlledLifetimeManager());
+            //钟点房、特殊房价格设置（补写：004 的 HourStandardVm、SpecialStandardVm 把它放进价格设置区域又在命令里按名取同一个，别处没有登记）
+            _container.RegisterType<CheckInStandard.ViewModel.HourSettingVm, CheckInStandard.ViewModel.HourSettingVm>("HourSettingVm", new ContainerControlledLifetimeManager());
+            _container.RegisterType<CheckInStandard.ViewModel.SpecialSettingVm, CheckInStandard.ViewModel.SpecialSettingVm>("SpecialSettingVm", new ContainerControlledLifetimeManager());
             //新增到账方式
             _container.RegisterType<object, Backstage.ViewModel.AddPayMethodViewModel>("AddPayMethodViewModel", new ContainerControlledLifetimeManager());
             // Each ContainerControlledLifetimeManager makes its named object a singleton in the

@@ -17,6 +17,7 @@ using Common;
 using Common.ViewModelBase;
 using ALMERO.SvcModel.SpecialModel;
 using Model.UserModels;
+using CustomedMenuItem = MELREVIO.Controls.CustomControls.CustomedMenuItem; // 菜单项取 010 CustomedMenu.MenuItems 的项类型（028 也用它）
 #endregion
 
 namespace MELREVIO.Client.Main.ViewModel

@@ -17,6 +17,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using ALMERO.SvcModel.SpecialModel;
+using CustomedMenuItem = MELREVIO.Controls.CustomControls.CustomedMenuItem; // 菜单项取 010 CustomedMenu.MenuItems 的项类型（028 也用它）
 
 
 namespace MELREVIO.Client.Main.ViewModel

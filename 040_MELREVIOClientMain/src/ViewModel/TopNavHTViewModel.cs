@@ -14,6 +14,7 @@ using System.Windows.Input;
 using Model;
 using System.Windows;
 using System.Linq;
+using CustomedMenuItem = MELREVIO.Controls.CustomControls.CustomedMenuItem; // 菜单项取 010 CustomedMenu.MenuItems 的项类型（028 也用它）
 
 namespace MELREVIO.Client.Main.ViewModel
 {

@@ -18,6 +18,7 @@ using Model;
 using MELREVIO.Shared;
 using MELREVIO.Shared.BaseModel;
 using MELREVIO.Shared.UserCommon;
+using CustomedMenuItem = MELREVIO.Controls.CustomControls.CustomedMenuItem; // 菜单项取 010 CustomedMenu.MenuItems 的项类型（028 也用它）
 
 namespace MELREVIO.Client.Main.ViewModel
 {
