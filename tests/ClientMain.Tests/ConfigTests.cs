@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.ServiceModel;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
 
@@ -8,28 +12,78 @@ namespace ClientMain.Tests
 {
     public class ConfigTests
     {
+        /// <summary>仓库根（含 Enterprise.sln 的目录）</summary>
+        internal static string Root()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "Enterprise.sln"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        /// <summary>040 的项目引用及其传递引用（不含 stubs、resources）的目录</summary>
+        private static IEnumerable<string> ReferencedParts(string root)
+        {
+            var seen = new HashSet<string>();
+            var todo = new Stack<string>(new[] { Path.Combine(root, "040_MELREVIOClientMain", "MELREVIO.Client.Main.csproj") });
+            while (todo.Count > 0)
+            {
+                var proj = Path.GetFullPath(todo.Pop());
+                if (!seen.Add(proj)) continue;
+                foreach (Match m in Regex.Matches(File.ReadAllText(proj), "ProjectReference Include=\"([^\"]+)\""))
+                    todo.Push(Path.Combine(Path.GetDirectoryName(proj), m.Groups[1].Value.Replace('\\', '/')));
+            }
+            return seen.Select(Path.GetDirectoryName).Where(d => !d.Contains("/stubs/") && !d.Contains("/resources/"));
+        }
+
+        private static readonly Regex Call = new Regex(
+            @"Invoke\s*<\s*(?<c>[\w.]+)\s*[,>]|Invoke\s*\(\s*\(\s*(?<c>[\w.]+)\s+\w+\s*\)\s*=>|ChannelFactory\s*<\s*(?<c>[\w.]+)\s*>\s*\(\s*""(?<n>[^""]*)""");
+
         /// <summary>
-        /// 040 的 App.config：CommonServiceInvoke 以契约短名 new ChannelFactory&lt;T&gt;(typeof(T).Name) 找终结点，
-        /// 所以每个终结点的 name 须是 contract 所指契约的短名、契约在 022 里；地址都在本机；SetLinkVm 探测用的
-        /// MELREVIO.Server/UserService 终结点要在
+        /// CommonServiceInvoke（029、009）以契约短名 new ChannelFactory&lt;T&gt;(typeof(T).Name) 取终结点，另有以 ChannelFactory&lt;IX&gt;("名称")
+        /// 自取的：酒店客户端载入的各部分源码里每个这样调用的契约（Invoke&lt;IX&gt;、Invoke((IX c) =&gt; …)、ChannelFactory&lt;IX&gt;("名称")），
+        /// 040 的 App.config 都要有同名同契约的客户端终结点，且每个客户端终结点带 019 的会话行为（sessionId 头、续会话）
         /// </summary>
         [Fact]
-        public void ClientEndpointsAreFoundByShortNameAndPointAtThisMachine()
+        public void EveryInvokedContractHasAnEndpointWithTheSessionBehaviour()
         {
-            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "040_MELREVIOClientMain", "App.config");
-            var endpoints = XDocument.Load(path).Descendants("client").Single().Elements("endpoint").ToList();
-            var contracts = typeof(MELREVIO.Server.Contracts.User.IUUserService).Assembly;
+            var root = Root();
+            var contracts = typeof(MELREVIO.Server.Contracts.Hotel.IHotelService).Assembly.GetTypes()
+                .Where(t => t.IsInterface && t.IsDefined(typeof(ServiceContractAttribute), false))
+                .ToLookup(t => t.Name);
 
-            Assert.NotEmpty(endpoints);
-            foreach (var endpoint in endpoints)
+            var expected = new HashSet<string>();
+            foreach (var file in ReferencedParts(root).SelectMany(d => Directory.GetFiles(Path.Combine(d, "src"), "*.cs", SearchOption.AllDirectories)))
             {
-                var contract = contracts.GetType((string)endpoint.Attribute("contract"));
-                Assert.True(contract != null && contract.IsInterface, (string)endpoint.Attribute("contract"));
-                Assert.Equal(contract.Name, (string)endpoint.Attribute("name"));
-                Assert.Equal("127.0.0.1", new Uri((string)endpoint.Attribute("address")).Host);
+                var text = File.ReadAllText(file);
+                var usings = new HashSet<string>(Regex.Matches(text, @"^\s*using\s+([\w.]+)\s*;", RegexOptions.Multiline).Cast<Match>().Select(m => m.Groups[1].Value));
+                var aliases = Regex.Matches(text, @"^\s*using\s+(\w+)\s*=\s*([\w.]+)\s*;", RegexOptions.Multiline).Cast<Match>()
+                    .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => g.First().Groups[2].Value);
+                var ns = Regex.Match(text, @"namespace\s+([\w.]+)").Groups[1].Value;
+                foreach (Match m in Call.Matches(text))
+                {
+                    var name = m.Groups["c"].Value;
+                    var candidates = contracts[name.Split('.').Last()].ToList();
+                    if (candidates.Count == 0) continue;
+                    var target = aliases.ContainsKey(name) ? aliases[name] : name;
+                    var contract = target.Contains(".")
+                        ? candidates.Where(t => t.FullName == target || t.FullName.EndsWith("." + target)).ToList()
+                        : candidates.Where(t => usings.Contains(t.Namespace) || (ns + ".").StartsWith(t.Namespace + ".")).ToList();
+                    Assert.True(contract.Count == 1, file + ": " + name);
+                    expected.Add((m.Groups["n"].Success ? m.Groups["n"].Value : contract[0].Name) + "|" + contract[0].FullName);
+                }
             }
-            Assert.Single(endpoints, e => ((string)e.Attribute("address")).EndsWith("/MELREVIO.Server/UserService"));
-            Assert.Equal(endpoints.Count, endpoints.Select(e => (string)e.Attribute("name") + "|" + (string)e.Attribute("contract")).Distinct().Count());
+
+            var model = XDocument.Load(Path.Combine(root, "040_MELREVIOClientMain", "App.config")).Root.Element("system.serviceModel");
+            var endpoints = model.Element("client").Elements("endpoint").ToList();
+            var missing = expected.Except(endpoints.Select(e => (string)e.Attribute("name") + "|" + (string)e.Attribute("contract"))).OrderBy(x => x).ToList();
+            Assert.True(missing.Count == 0, "App.config 缺终结点：" + string.Join("，", missing));
+            Assert.Contains("UpdateService|MELREVIO.Server.Contracts.FilesDownload.IUpdateService", expected);
+
+            var extension = model.Element("extensions").Element("behaviorExtensions").Elements("add")
+                .Single(a => ((string)a.Attribute("type")).StartsWith(typeof(Common.Interpector.ClientBehavior).FullName + ", Common"));
+            var withSession = model.Element("behaviors").Element("endpointBehaviors").Elements("behavior")
+                .Where(b => b.Element((string)extension.Attribute("name")) != null).Select(b => (string)b.Attribute("name")).ToList();
+            Assert.All(endpoints, e => Assert.Contains((string)e.Attribute("behaviorConfiguration"), withSession));
         }
     }
 }

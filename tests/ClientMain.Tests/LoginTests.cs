@@ -4,7 +4,10 @@ using System.ServiceModel;
 using Common;
 using MELREVIO.Client.Main.ViewModel;
 using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Shared.UserCommon;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace ClientMain.Tests
 {
@@ -20,40 +23,43 @@ namespace ClientMain.Tests
     {
         public static THUser Reply;
         public static string LastLoginName;
+        public static string LastPassword;
 
         public THUser VerifySuccess(string sessionId, string loginName, string password)
         {
             LastLoginName = loginName;
+            LastPassword = password;
             return Reply;
         }
     }
 
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18752 开宿主</summary>
+    internal sealed class LoginHost : TestShared.LocalHostBase
+    {
+        public LoginHost() : base(typeof(UUserServiceHost), 18752, (typeof(IUUserServiceHost), "IUUserService"))
+        {
+        }
+    }
+
     /// <summary>
-    /// 登录视图模型：不是"成功"或试用期提示的答复不登录。登录成功的一支经 019 User.ConverthUser 深拷贝用户，
-    /// 拷贝时碰到 WPF 类型（Mono 没有），故不在这里测
+    /// 登录视图模型：不是"成功"或试用期提示的答复不登录；注册码过期、非法、无效与试用过期打开软件注册窗口。
+    /// 登录成功与试用期的一支经 019 User.ConverthUser 深拷贝用户（029 的 ObjectExtensions.Copy 比较 WPF 的 BitmapImage 类型，Mono 没有），故不在这里测
     /// </summary>
     public class LoginTests : IDisposable
     {
-        private readonly ServiceHost _host;
+        private readonly LoginHost _host = new LoginHost();
+        private readonly Action _showRegistered = LoginVm.ShowRegistered;
+        private int _registeredOpened;
 
         public LoginTests()
         {
-            _host = new ServiceHost(typeof(UUserServiceHost), new Uri("http://127.0.0.1:18752/"));
-            _host.AddServiceEndpoint(typeof(IUUserServiceHost), new BasicHttpBinding(), "IUUserService");
-            _host.Open();
-            // Mono 为一个契约建 ChannelFactory 时遍历已载入程序集的类型，040 与 019 的程序集引用 WPF（Mono 没有），
-            // 要抛几回 ReflectionTypeLoadException 才建得成，之后不再遍历：先载入它们，再建到成为止
-            Assert.NotNull(typeof(LoginVm).BaseType);
-            for (var i = 0; i < 10; i++)
-            {
-                try { new ChannelFactory<MELREVIO.Server.Contracts.User.IUUserService>("IUUserService"); break; }
-                catch (System.Reflection.ReflectionTypeLoadException) { }
-            }
+            LoginVm.ShowRegistered = () => _registeredOpened++;
         }
 
         public void Dispose()
         {
-            _host.Close();
+            LoginVm.ShowRegistered = _showRegistered;
+            _host.Dispose();
         }
 
         private static THUser Answer(string result)
@@ -71,6 +77,22 @@ namespace ClientMain.Tests
         }
 
         [Fact]
+        public void RegistrationAnswersOpenTheRegistrationWindowAndDoNotLogIn()
+        {
+            foreach (var answer in new[] { Constants.ERROR1, Constants.ERROR10, Constants.ERROR11, Constants.ERROR12 })
+            {
+                UUserServiceHost.Reply = Answer(answer);
+                var vm = Vm();
+                Assert.False(vm.Login(string.Empty, false));
+                Assert.Equal(answer, vm.ErrorTip);
+                Assert.Equal("u01", UUserServiceHost.LastLoginName);
+                Assert.Equal("123", UUserServiceHost.LastPassword);
+            }
+            Assert.Equal(4, _registeredOpened);
+            Assert.NotEqual("u01", StockUsers.GetStockUser().UserId);
+        }
+
+        [Fact]
         public void OtherAnswersOrNoUserDoNotLogIn()
         {
             UUserServiceHost.Reply = Answer(Constants.ERROR14);
@@ -81,6 +103,7 @@ namespace ClientMain.Tests
             UUserServiceHost.Reply = null;
             Assert.False(vm.Login(string.Empty, false));
             Assert.Equal(Constants.UIDANDPWD, vm.ErrorTip);
+            Assert.Equal(0, _registeredOpened);
         }
     }
 }

@@ -144,9 +144,9 @@ namespace MELREVIO.Client.Main.ViewModel
         }
 
         /// <summary>
-        /// 打开软件注册窗口（模态）
+        /// 打开软件注册窗口（模态；测试换成不开 WPF 窗口的）
         /// </summary>
-        internal static Action ShowRegistered = () => new Registered().ShowDialog();
+        public static Action ShowRegistered = () => new Registered().ShowDialog();
         #endregion
 
         #region 属性

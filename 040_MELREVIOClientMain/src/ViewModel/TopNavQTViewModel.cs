@@ -4,7 +4,8 @@
 // 菜单组按当前酒店的版本（VerifyByVersiontype 的 XxMenuItems）显隐；025 综合报表在前台营业下以 "AddQTSysTabReportItem" 开报表页。
 // 无从得知的：原菜单的分组与次序（按 QTViews 的分区与页名归到这十一个菜单）；各项的权限——TopNavFinViewModel 的 permission()
 // 与 TopNavYXViewModel 把前台的 QTYY 权限码对到了订单查询、团队管理、客账、会员、中介、交班各页，这些照用，预授权、预订金照
-// TopNavFinViewModel 的 QTYY0054、QTYY0055，其余各页不知权限码，都显示；报表各页（QTViews 57 以后）由报表中心、综合报表打开，不列入菜单。
+// TopNavFinViewModel 的 QTYY0054、QTYY0055，其余各页不知权限码，都显示；报表各页（QTViews 57 以后）由报表中心、综合报表打开，不列入菜单；
+// “营业报表”（BusinessReports）在哪个模块的表里都没有视图，不列。
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -139,7 +140,7 @@ namespace MELREVIO.Client.Main.ViewModel
             };
             BbMenuItems = new ObservableCollection<CustomedMenuItem>
             {
-                Item("yybb", "营业报表"), Item("bbzx", "报表中心"), Item("zhbb", "综合报表", Constants.ZHBB0001)
+                Item("bbzx", "报表中心"), Item("zhbb", "综合报表", Constants.ZHBB0001)
             };
         }
         #endregion
