@@ -54,6 +54,18 @@ namespace Common.Control
         }
 
         /// <summary>
+        /// 所分页的表格（003 OrderRoom 以 ElementName 给出；控件只持有它）
+        /// </summary>
+        public static readonly DependencyProperty DataGridProperty = DependencyProperty.Register(
+            "DataGrid", typeof(DataGrid), typeof(DataPager), new PropertyMetadata(null));
+
+        public DataGrid DataGrid
+        {
+            get { return (DataGrid)GetValue(DataGridProperty); }
+            set { SetValue(DataGridProperty, value); }
+        }
+
+        /// <summary>
         /// 总页数
         /// </summary>
         public int PageCount
