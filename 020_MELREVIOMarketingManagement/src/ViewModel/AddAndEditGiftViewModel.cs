@@ -1,15 +1,37 @@
-// 补写：首次提交缺少 AddAndEditGiftViewModel，按调用方（AddAndEditGiftView 的构造与 ViewModel 属性、GiftManageViewModel 读 Result）写出。
-// 礼品新增/编辑的保存逻辑无从得知：首次提交的 AddAndEditGiftView.xaml 未绑定任何命令，故只写出被调用的成员；未保存时 Result 为 null，礼品列表不刷新。
+// 补写：首次提交缺少 AddAndEditGiftViewModel，按调用方（AddAndEditGiftView 的构造与 ViewModel 属性、收到 "CLOSE" 即关窗，
+// GiftManageViewModel 读 Result 后刷新列表）与首次提交里无人调用的 MarketingConnect.AddYMGift / UpdateYMGift 写出：
+// 编辑时按礼品编码取本酒店未删除的礼品；保存新增或修改，服务回 MarketingConstants.SUCCESS 时 Result 为 true 并发 "CLOSE"，否则提示服务的回话。
+// 无从得知：新礼品的编码由谁生成（此处不填，交服务端）；礼品出库（IsOutwarehouse 与仓库、商品、单位、数量）首次提交里没有界面代码，
+// 新礼品按不出库（0）保存，编辑时保留原值。
 namespace MELREVIO.MarketingManagement.ViewModel
 {
+    using System;
+    using System.Linq;
+    using ALMERO.SvcModel.Marketing;
+    using GalaSoft.MvvmLight.Command;
+    using RelayCommand = GalaSoft.MvvmLight.Command.RelayCommand;
+    using GalaSoft.MvvmLight.Messaging;
+    using MELREVIO.Controls.NotificationShowMessage;
+    using MELREVIO.MarketingManagement.ServiceConnect;
     using MELREVIO.Shared.BaseModel;
+    using MELREVIO.Shared.UserCommon;
 
     public class AddAndEditGiftViewModel : BaseViewModel
     {
+        private RelayCommand _saveCommand;
+
         /// <param name="giftCode">礼品编码；为 null 时为新增</param>
         public AddAndEditGiftViewModel(string giftCode)
         {
             GiftCode = giftCode;
+            Gift = giftCode == null
+                ? new YMGift { IsOutwarehouse = 0, IsDelete = 0 }
+                : MarketingConnect.SearchYMGiftForPage(new YMGift
+                {
+                    GiftCode = giftCode,
+                    IsDelete = 0,
+                    HotelCode = StockUsers.GetStockUser().HotelCode
+                }, null).List.FirstOrDefault();
         }
 
         /// <summary>
@@ -18,8 +40,48 @@ namespace MELREVIO.MarketingManagement.ViewModel
         public string GiftCode { get; private set; }
 
         /// <summary>
+        /// 新增或编辑的礼品
+        /// </summary>
+        public YMGift Gift { get; private set; }
+
+        /// <summary>
         /// 对话框结果：保存成功为 true
         /// </summary>
         public bool? Result { get; set; }
+
+        /// <summary>
+        /// 保存
+        /// </summary>
+        public RelayCommand SaveCommand
+        {
+            get { return _saveCommand ?? (_saveCommand = new RelayCommand(ExecuteSaveCommand)); }
+        }
+
+        private void ExecuteSaveCommand()
+        {
+            string result;
+            if (GiftCode == null)
+            {
+                Gift.HotelCode = StockUsers.GetStockUser().HotelCode;
+                Gift.Creator = StockUsers.GetStockUser().UserId;
+                Gift.CreateTime = DateTime.Now;
+                result = MarketingConnect.AddYMGift(Gift);
+            }
+            else
+            {
+                Gift.Modifier = StockUsers.GetStockUser().UserId;
+                Gift.UpdateTime = DateTime.Now;
+                result = MarketingConnect.UpdateYMGift(Gift);
+            }
+            if (result == MarketingConstants.SUCCESS)
+            {
+                Result = true;
+                Messenger.Default.Send("CLOSE");
+            }
+            else
+            {
+                NotificationShow.ShowWarningBox(result);
+            }
+        }
     }
 }

@@ -223,6 +223,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
             {
                 _selectSendTimeList = value;
                 RaisePropertyChanged(() => SelectSendTimeList);
+                // 补写：首次提交里没有代码把 IsShowDateTime 设为 Visible，按其名写出：选"自定义"时显示起止日期
+                IsShowDateTime = value == "自定义" ? Visibility.Visible : Visibility.Collapsed;
             }
         }
         /// <summary>
