@@ -15,14 +15,13 @@ using Xunit;
 
 namespace MarketManager.Tests
 {
-    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18810 开宿主（basicHttpBinding），RuleHost 承担四个契约</summary>
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18810 开宿主（basicHttpBinding），RuleHost 承担三个契约</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
         public LocalHost() : base(typeof(RuleHost), 18810,
             (typeof(IActivitiesHost), "ITMActivitiesService"),
             (typeof(IHotelHost), "IHotelService"),
-            (typeof(IMemberTypeHost), "IUMemberTypeService"),
-            (typeof(IAccruleHost), "IMAccruleService"))
+            (typeof(IMemberTypeHost), "IUMemberTypeService"))
         {
             RuleHost.Reset();
         }
@@ -48,40 +47,29 @@ namespace MarketManager.Tests
         [OperationContract] List<TUMemberType> SearchUMemberType(TUMemberType uMemberType);
     }
 
-    [ServiceContract(Name = "IMAccruleService")]
-    public interface IAccruleHost
-    {
-        [OperationContract] List<TMAccrule> SearchMAccrule(TMAccrule mAccrule);
-        [OperationContract] string UpdateorAddMAccrule(TMAccrule mAccrule);
-    }
-
     /// <summary>
-    /// 本机宿主：积分规则行（服务端的 Hashtable 行）、酒店、会员类型（按 Id 查）、提成方式；
+    /// 本机宿主：积分规则行（服务端的 Hashtable 行）、酒店、会员类型（按 Id 查）；
     /// 记下收到的查询与保存，保存按序回预设的结果
     /// </summary>
-    public class RuleHost : IActivitiesHost, IHotelHost, IMemberTypeHost, IAccruleHost
+    public class RuleHost : IActivitiesHost, IHotelHost, IMemberTypeHost
     {
         public static List<Hashtable> PointRules;
         public static List<THHotel> Hotels;
         public static List<TUMemberType> MemberTypes;
-        public static List<TMAccrule> Accrules;
         public static Dictionary<string, string> Config;
         public static Queue<string> Replies;
         public static List<TMActivities> RuleQueries;
         public static List<Tuple<TMAccrule, TMActivities>> SavedRules;
-        public static List<TMAccrule> SavedAccrules;
 
         public static void Reset()
         {
             PointRules = new List<Hashtable>();
             Hotels = new List<THHotel>();
             MemberTypes = new List<TUMemberType>();
-            Accrules = new List<TMAccrule>();
             Config = new Dictionary<string, string>();
             Replies = new Queue<string>();
             RuleQueries = new List<TMActivities>();
             SavedRules = new List<Tuple<TMAccrule, TMActivities>>();
-            SavedAccrules = new List<TMAccrule>();
         }
 
         public IList<Hashtable> QueryTMPointAccrule(TMActivities mTMActivities)
@@ -102,13 +90,5 @@ namespace MarketManager.Tests
 
         public List<TUMemberType> SearchUMemberType(TUMemberType uMemberType) =>
             MemberTypes.Where(t => uMemberType.Id == null || t.Id == uMemberType.Id).ToList();
-
-        public List<TMAccrule> SearchMAccrule(TMAccrule mAccrule) => Accrules;
-
-        public string UpdateorAddMAccrule(TMAccrule mAccrule)
-        {
-            SavedAccrules.Add(mAccrule);
-            return Replies.Dequeue();
-        }
     }
 }

@@ -1,4 +1,3 @@
-using System.ServiceModel;
 using MELREVIO.Shared.UserCommon;
 using SmsManage.ViewModel;
 using Xunit;
@@ -12,9 +11,7 @@ namespace Marketing.Tests
         public void TemplateMessageCount_SignPlusBodySplitAt70Then67()
         {
             StockUsers.SetStockUser(new StockUsersInfo { HotelCode = "H001" });
-            ServiceHost user = LocalHost.Open(typeof(UUserServiceHost), typeof(IUUserServiceHost), "IUUserService");
-            ServiceHost queue = LocalHost.Open(typeof(SQueueServiceHost), typeof(ISQueueServiceHost), "ISQueueService");
-            try
+            using (new LocalHost(typeof(SmsHost), SmsHost.Endpoints))
             {
                 var vm = new AddOrEditSmsTemplateVM();
                 // 分类列表首项为"全部"并选中
@@ -38,11 +35,6 @@ namespace Marketing.Tests
                 vm.SmsContent = null;
                 vm.GetSmsNum();
                 Assert.Equal(0, vm.NumMess);
-            }
-            finally
-            {
-                user.Close();
-                queue.Close();
             }
         }
     }

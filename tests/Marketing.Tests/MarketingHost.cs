@@ -1,0 +1,99 @@
+using System.Collections.Generic;
+using System.ServiceModel;
+using ALMERO.SvcModel.Marketing;
+using ALMERO.SvcModel.PageSplit;
+using ALMERO.SvcModel.User;
+
+namespace Marketing.Tests
+{
+    [ServiceContract(Name = "IMGiftService")]
+    public interface IMGiftServiceHost
+    {
+        [OperationContract] Page<YMGift> SearchYMGiftForPage(YMGift model, PageUtil pageUtil);
+        [OperationContract] string AddYMGift(YMGift model);
+        [OperationContract] string UpdateYMGift(YMGift model);
+    }
+
+    [ServiceContract(Name = "IMGiftDeliveryLogService")]
+    public interface IMGiftDeliveryLogServiceHost
+    {
+        [OperationContract] Page<YMGiftDeliveryLog> SearchYMGiftDeliveryLogForPage(YMGiftDeliveryLog queryModel, PageUtil curerntPageUtil);
+        [OperationContract] int SearchYMGiftDeliveryLogTotalAmount(YMGiftDeliveryLog queryModel);
+    }
+
+    [ServiceContract(Name = "IMSendLogService")]
+    public interface IMSendLogServiceHost
+    {
+        [OperationContract] VerificateResponse SearchCanUseSendLogInfo(YMSendLog sendLog, int? SumConsume, List<YUOrderDishes> orderDishesList, PageUtil pageUtil);
+    }
+
+    /// <summary>
+    /// 本机宿主上 020 调用的三个契约：礼品查询、新增、修改，礼品发放日志分页查询与发放总数，可用优惠券查询；记下收到的条件，回预设的结果
+    /// </summary>
+    public class MarketingHost : IMGiftServiceHost, IMGiftDeliveryLogServiceHost, IMSendLogServiceHost
+    {
+        public static readonly (System.Type, string)[] Endpoints =
+        {
+            (typeof(IMGiftServiceHost), "IMGiftService"),
+            (typeof(IMGiftDeliveryLogServiceHost), "IMGiftDeliveryLogService"),
+            (typeof(IMSendLogServiceHost), "IMSendLogService"),
+        };
+
+        public static List<(YMGift model, PageUtil page)> GiftQueries;
+        public static List<YMGift> Gifts, Added, Updated;
+        public static List<YMGiftDeliveryLog> LogQueries;
+        public static int DeliveryTotal;
+        public static List<(YMSendLog log, int? sum)> CouponQueries;
+        public static VerificateResponse Coupons;
+
+        public static void Reset()
+        {
+            GiftQueries = new List<(YMGift, PageUtil)>();
+            Gifts = new List<YMGift>();
+            Added = new List<YMGift>();
+            Updated = new List<YMGift>();
+            LogQueries = new List<YMGiftDeliveryLog>();
+            DeliveryTotal = 0;
+            CouponQueries = new List<(YMSendLog, int?)>();
+            Coupons = new VerificateResponse();
+        }
+
+        public Page<YMGift> SearchYMGiftForPage(YMGift model, PageUtil pageUtil)
+        {
+            GiftQueries.Add((model, pageUtil));
+            return new Page<YMGift> { List = Gifts, pageUtil = new PageUtil(1) };
+        }
+
+        public string AddYMGift(YMGift model)
+        {
+            Added.Add(model);
+            return "成功";
+        }
+
+        public string UpdateYMGift(YMGift model)
+        {
+            Updated.Add(model);
+            return "成功";
+        }
+
+        public Page<YMGiftDeliveryLog> SearchYMGiftDeliveryLogForPage(YMGiftDeliveryLog queryModel, PageUtil curerntPageUtil)
+        {
+            lock (LogQueries)
+            {
+                LogQueries.Add(queryModel);
+            }
+            return new Page<YMGiftDeliveryLog> { List = new List<YMGiftDeliveryLog>(), pageUtil = curerntPageUtil };
+        }
+
+        public int SearchYMGiftDeliveryLogTotalAmount(YMGiftDeliveryLog queryModel)
+        {
+            return DeliveryTotal;
+        }
+
+        public VerificateResponse SearchCanUseSendLogInfo(YMSendLog sendLog, int? SumConsume, List<YUOrderDishes> orderDishesList, PageUtil pageUtil)
+        {
+            CouponQueries.Add((sendLog, SumConsume));
+            return Coupons;
+        }
+    }
+}
