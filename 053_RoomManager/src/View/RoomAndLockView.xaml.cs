@@ -38,5 +38,23 @@ namespace RoomManager.View
             vm.QueryRoomDataByChangedItem(build);
             vm.QueryLockRoomDataByChangedItem(build);
         }
+
+        // 补写：视图模型的 ImportExcelToRoom（按 Excel 的楼栋、楼层、房号、房型等列建房间）无人调用，首次提交也没有房间导入窗体；
+        // 这里照部件里 RoomTypeImport 的“选择文件”（.xls/.xlsx）与失败提示写出最简入口，导入后重新加载房间与门锁。
+        private void ImportButton_Click(object sender, RoutedEventArgs e)
+        {
+            System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog();
+            dialog.RestoreDirectory = true;
+            dialog.Filter = "Microsoft Excel files(*.xls)|*.xls;*.xlsx";
+            if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            {
+                return;
+            }
+            if (!vm.ImportExcelToRoom(dialog.FileName))
+            {
+                Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = "导入数据失败" });
+            }
+            vm.Refresh();
+        }
     }
 }

@@ -38,6 +38,21 @@ namespace RoomManager.View
                 }
         }
 
+        // 补写：首次提交缺少门锁楼栋选中后取楼层的处理，视图模型的 InitializeFloorList 无人调用；按同部件 AddRoomView 的
+        // cmb_building_SelectionChanged 写出。
+        /// <summary>
+        /// 门锁楼栋变更：按选中楼栋取楼层
+        /// </summary>
+        private void cmb_building_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var build = (sender as ComboBox).SelectedItem as TRBuilding;
+            if (build == null || viewmodel == null)
+            {
+                return;
+            }
+            viewmodel.InitializeFloorList(build.Code);
+        }
+
         private void Btn_Cancel_Click(object sender, RoutedEventArgs e)
         {
             this.Close();

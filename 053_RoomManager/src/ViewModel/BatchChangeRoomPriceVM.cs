@@ -154,6 +154,7 @@ namespace RoomManager.ViewModel
             set
             {
                 this._Count = value;
+                this.RaisePropertyChanged("Count");
             }
         }
         public int Live
@@ -162,6 +163,7 @@ namespace RoomManager.ViewModel
             set
             {
                 this._Live = value;
+                this.RaisePropertyChanged("Live");
             }
         }
         /// <summary>
@@ -263,7 +265,7 @@ namespace RoomManager.ViewModel
         public Visibility TeamShow
         {
             get { return _TeamShow; }
-            set { this._TeamShow = value; }
+            set { this._TeamShow = value; this.RaisePropertyChanged("TeamShow"); }
         }
 
         /// <summary>
@@ -272,7 +274,7 @@ namespace RoomManager.ViewModel
         public Visibility UnionShow
         {
             get { return _UnionShow; }
-            set { this._UnionShow = value; }
+            set { this._UnionShow = value; this.RaisePropertyChanged("UnionShow"); }
         }
 
         /// <summary>
@@ -281,7 +283,7 @@ namespace RoomManager.ViewModel
         public Visibility SingleShow
         {
             get { return _SingleShow; }
-            set { this._SingleShow = value; }
+            set { this._SingleShow = value; this.RaisePropertyChanged("SingleShow"); }
         }
         #endregion
 
