@@ -1,0 +1,84 @@
+using System.Linq;
+using RoomManager.ViewModel;
+using Xunit;
+
+namespace RoomManager.Tests
+{
+    /// <summary>
+    /// 房型新增与修改：新增取 RFX 流水号为房型编码，修改按 Id；输入不全或服务端回“已存在”时不通知房型界面关窗刷新
+    /// </summary>
+    public class RoomTypeTests
+    {
+        private static AddRoomTypeViewModel Filled(bool add)
+        {
+            return new AddRoomTypeViewModel(null)
+            {
+                IsAddFlag = add,
+                _room_type_title = "豪华大床房",
+                _check_in_num = 2,
+                _first_deposit = 200m,
+                _market_price = 588m,
+                _individual_price = 388m,
+                _agreement_price = 328m,
+                _members_price = 358m,
+                _mediation_price = 348m,
+                _hours_price = 128m,
+                _remark = "含早",
+            };
+        }
+
+        [Fact]
+        public void Save_AddTakesASerialCode_EditSendsTheId_BothTellTheRoomTypeScreen()
+        {
+            using (var host = new LocalHost())
+            {
+                int notified = 0;
+                var add = Filled(true);
+                add.NotfityViewEvent += (s, e) => notified++;
+                add.SaveCommand.Execute(null);
+
+                var edit = Filled(false);
+                edit._id = 7;
+                edit._market_price = 688m;
+                edit.NotfityViewEvent += (s, e) => notified++;
+                edit.SaveCommand.Execute(null);
+
+                Assert.Equal(new[] { "RFX" }, RoomHost.SerialCodes);
+                var added = RoomHost.SavedRoomTypes[0];
+                Assert.Equal(("RFX0001", null, "豪华大床房", 2, 588m, 388m, 0),
+                    (added.RoomTypeCode, added.Id, added.RoomTypeTitle, added.CheckInNum.Value, added.MarketPrice.Value, added.IndividualPrice.Value, added.IsDisable.Value));
+                var edited = RoomHost.SavedRoomTypes[1];
+                Assert.Equal((7L, null, 688m), (edited.Id.Value, edited.RoomTypeCode, edited.MarketPrice.Value));
+                Assert.Equal(2, notified);
+                Assert.Equal(new[] { "成功", "成功" }, host.Messages);
+            }
+        }
+
+        [Fact]
+        public void Save_ReportsTheFirstBadField_RefusesTheMeetingRoomName_ServerDuplicateKeepsTheWindowOpen()
+        {
+            using (var host = new LocalHost())
+            {
+                int notified = 0;
+                var noPrice = Filled(true);
+                noPrice._market_price = 0m;
+                noPrice._hours_price = null;
+                var meeting = Filled(true);
+                meeting._room_type_title = "会议室";
+                var duplicate = Filled(true);
+                foreach (var vm in new[] { noPrice, meeting, duplicate })
+                    vm.NotfityViewEvent += (s, e) => notified++;
+
+                noPrice.SaveCommand.Execute(null);
+                meeting.SaveCommand.Execute(null);
+                Assert.Empty(RoomHost.SavedRoomTypes);
+                RoomHost.RoomTypeResult = "已存在";
+                duplicate.SaveCommand.Execute(null);
+
+                Assert.Equal(new[] { "挂牌价不能小于或等于0", "房型名称不可用", "已存在" }, host.Messages);
+                Assert.Single(RoomHost.SavedRoomTypes);
+                Assert.Equal(0, notified);
+            }
+        }
+    }
+}
