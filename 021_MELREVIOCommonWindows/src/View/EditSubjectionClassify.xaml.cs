@@ -28,6 +28,8 @@ namespace MELREVIO.CommonWindows.View
             // The view model receives this window so it can close or own dialogs; Title must be
             // set by the caller because the view model does not.
             this.ViewModel=new EditSubjectionClassifyVm(subjectType,subjectID,this);
+            // ViewModel 属性不公开，XAML 经 DataContext 绑定视图模型
+            DataContext = ViewModel;
         }
     }
 }

@@ -30,6 +30,8 @@ namespace MELREVIO.CommonWindows.View
             // The view model gets the window, the report types, the preselected names and the
             // report source; all are passed through unchanged.
             this.ViewModel = new ReportCollectVm(rptTypeList, selectStrList, rptSource,this);
+            // ViewModel 属性不公开，XAML 经 DataContext 绑定视图模型
+            DataContext = ViewModel;
         }
     }
 }

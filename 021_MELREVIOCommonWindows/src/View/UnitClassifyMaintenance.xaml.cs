@@ -27,6 +27,8 @@ namespace MELREVIO.CommonWindows.View
         {
             InitializeComponent();
             ViewModel = new UnitClassifyMaintenanceVm();
+            // ViewModel 属性不公开，XAML 经 DataContext 绑定视图模型
+            DataContext = ViewModel;
         }
     }
 }

@@ -106,9 +106,7 @@ namespace MELREVIO.CommonWindows.ViewModel
                 {
                     typeName = null;
                 }
-                // The search result only goes into a local variable, so AllGoodsList is not
-                // changed by this method.
-                var users = CommonConnect.SearchGoodsForList(new GoodsModel()
+                AllGoodsList = CommonConnect.SearchGoodsForList(new GoodsModel()
                 {
                     HotelCode = StockUsers.GetStockUser().HotelCode,
                     CategoryName = typeName,
