@@ -239,8 +239,6 @@ namespace GuestInformation.ViewModel
 
             asyncLoadMethod.LoadData(() =>
             {
-                CheckInGuestList.Clear();
-
                 // The three keys are always added, even when their values are null, so each search
                 // sends the same set of keys.
                 dic.Clear();
@@ -248,14 +246,17 @@ namespace GuestInformation.ViewModel
                 dic.Add("Mobile", Mobile);
                 dic.Add("RoomNo", Roomno);
                 Page = ServiceConnect.UserConnect.SearchCheckInUGuestInfo(dic, new PageUtil() { PageIndex = p1, Pagesize = p2 });
-
+            }
+              , () =>
+            {
+                // 绑定着的列表只在界面线程改（完成回调回到发起的线程）
+                CheckInGuestList.Clear();
                 foreach (CheckInGuestModel guest in Page.List)
                 {
                     CheckInGuestList.Add(guest);
                 }
-
-            }
-              , () => { IsBusy = false; });
+                IsBusy = false;
+            });
         }
         #endregion
 

@@ -216,7 +216,8 @@ namespace GuestInformation.ViewModel
                 {
                     _searchCommand = new Common.Command.RelayCommand(param =>
                     {
-                        // No search fields are read yet; searching simply reloads the first page.
+                        // Reloads the first page; the search fields on screen are bound to ParamList,
+                        // which Refresh sends.
                         ExcuteSearchCommand();//目前没有查询参数操作
                     }
                 );

@@ -245,8 +245,6 @@ namespace GuestInformation.ViewModel
 
             asyncLoadMethod.LoadData(() =>
             {
-                CheckInGuestList.Clear();
-
                 Page = ServiceConnect.UserConnect.SearchGuestOrderInfo(dic, new PageUtil() { PageIndex = pageindex, Pagesize = pagesize });
                 // Nation ids are resolved the same way as in the export, so the grid and the
                 // exported file show the same text.
@@ -261,11 +259,19 @@ namespace GuestInformation.ViewModel
                             if (bean != null)
                                 item.TuGuest.Nation = bean.Nation;
                         }
-                        CheckInGuestList.Add(item);
                     }
                 }
             }
-              , () => { IsBusy = false; });
+              , () =>
+            {
+                // 绑定着的列表只在界面线程改（完成回调回到发起的线程）
+                CheckInGuestList.Clear();
+                foreach (var item in Page.List)
+                {
+                    CheckInGuestList.Add(item);
+                }
+                IsBusy = false;
+            });
 
         }
 

@@ -301,7 +301,6 @@ namespace GuestInformation.ViewModel
                 var asyncLoadMethod = new AsyncLoadData();
                 asyncLoadMethod.LoadData(() =>
                 {
-                    OrderList.Clear();
                     // GoodsType3 matches neither branch and leaves GoogsType unset, which is how
                     // the unfiltered type is expressed.
                     if (itemtype.OrderType == Constants.GoodsType1)
@@ -354,8 +353,8 @@ namespace GuestInformation.ViewModel
 
                     //执行查询 
                     GoodsPage = ServiceConnect.UserConnect.SearchUGuestsGoods(_param, new PageUtil() { PageIndex = pageindex, Pagesize = pagesize });
-                    // The result list replaces OrderList, so the earlier Clear only empties the
-                    // old collection.
+                    // The result list replaces OrderList (the bound old list is not touched from
+                    // this worker thread).
                     OrderList = GoodsPage.List;
 
 

@@ -75,7 +75,9 @@ namespace GuestInformation.ViewModel
             {
                 // Always requests the default first page, so a refresh resets paging.
                 Page = ServiceConnect.UserConnect.SearchUGuestPage(new TUGuest { Spell = SearchText }, new PageUtil { PageIndex = Constants.PageIndex, Pagesize = Constants.Pagesize });
-               
+            }), new Action(() =>
+            {
+                // 绑定着的列表只在界面线程改（完成回调回到发起的线程）
                 GuestInfoObc.Clear();
                 foreach (var item in Page.List)
                 {
@@ -83,8 +85,6 @@ namespace GuestInformation.ViewModel
                     model.TuGuest = item;
                     GuestInfoObc.Add(model);
                 }
-            }), new Action(() =>
-            {
                 IsBusy = false;
             }));
         }

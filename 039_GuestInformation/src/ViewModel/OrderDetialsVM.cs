@@ -242,7 +242,7 @@ namespace GuestInformation.ViewModel
                             PrintHZZDEnabled = true;
                             PrintZHZDEnabled = true;
                         }
-                        SelectOrders.ThAccountsList.Clear();
+                        // The bound list is replaced, not cleared: this runs on the worker thread.
                         SelectOrders.ThAccountsList = GetAccounts(SelectOrders); // 获取账务和余额
                         // Every account starts out checked, so a selected-only print covers
                         // everything until the user unticks rows.
@@ -284,10 +284,13 @@ namespace GuestInformation.ViewModel
                            // The log rows are rebuilt from the server result. The business type is
                            // converted through Logtype into its display form, and the creator is
                            // shown as Name.
-                           SelectOrders.TuCheckInLogList.Clear();
                            TUCheckInLog cc = new TUCheckInLog();
                            cc.OrderNo = SelectOrders.OrderNo;
                            var list = ServiceConnect.UserConnect.SearchUCheckInLog(cc);
+                           // The bound list is changed on the UI thread (this runs on the worker).
+                           System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+                           {
+                           SelectOrders.TuCheckInLogList.Clear();
                            foreach (var item in list.List)
                            {
                                TUCheckInLog model = new TUCheckInLog();
@@ -303,6 +306,7 @@ namespace GuestInformation.ViewModel
 
                                SelectOrders.TuCheckInLogList.Add(model);
                            }
+                           }));
                        };
                     LoadData(actionLoadData);
                     break;

@@ -1,7 +1,8 @@
 // 补写：首次提交缺少此类（GuestInformation.ViewModel.StoreGuestGoodsVM，物品存储窗口 StoreGuestGoods 的视图模型）。
 // 成员按 StoreGuestGoods.xaml.cs 用到的写出：Init 建一条待存物品记录，GetGuestInfo 把选客窗口返回的
 // 住客行（SearchInAndOutUGuestPage 的 name / mobile / order_no / room_no 四列）填入，SaveGoodsInfo 经
-// UserConnect.SaveGuestsGoodsInfo 保存；物品类型取 GuestGoodsManagementVM 查询用的 "WPLX-GZ"（贵重物品）/"WPLX-YL"（遗留物品）。
+// UserConnect.SaveGuestsGoodsInfo 保存；物品类型取 GuestGoodsManagementVM 查询用的 "WPLX-GZ"（贵重物品）/"WPLX-YL"（遗留物品），
+// 窗口的“遗留物品”选项（rb_ylwp）经 IsLeftGoods 切换。
 using System;
 using System.Collections;
 using Common;
@@ -42,6 +43,19 @@ namespace GuestInformation.ViewModel
             {
                 _isLive = value;
                 RaisePropertyChanged("IsLive");
+            }
+        }
+
+        /// <summary>
+        /// 是否遗留物品（窗口的“遗留物品”选项）：是则类型为 "WPLX-YL"，否则为贵重物品 "WPLX-GZ"
+        /// </summary>
+        public bool IsLeftGoods
+        {
+            get { return Goods.GoogsType == "WPLX-YL"; }
+            set
+            {
+                Goods.GoogsType = value ? "WPLX-YL" : "WPLX-GZ";
+                RaisePropertyChanged("IsLeftGoods");
             }
         }
 
