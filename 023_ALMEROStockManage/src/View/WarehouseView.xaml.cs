@@ -97,9 +97,11 @@ namespace ALMERO.StockManage.View
                     if (_vm == null)
                         _vm = this.DataContext as WarehouseViewVM;
 
-                    // The sender's row is never read. ExcuteStopCommand acts on whatever the view
-                    // model holds as current.
+                    // ExcuteStopCommand acts on the view model's current warehouse: the clicked row
+                    // is made current first
                     if (!(sender is Button)) return;
+                    if (_vm != null)
+                        _vm.YWWarehouseSvcModelItem = (sender as Button).DataContext as WarehouseModel ?? _vm.YWWarehouseSvcModelItem;
 
                     if (_vm != null)
                         _vm.ExcuteStopCommand();
@@ -118,6 +120,8 @@ namespace ALMERO.StockManage.View
                         _vm = this.DataContext as WarehouseViewVM;
 
                     if (!(sender is Button)) return;
+                    if (_vm != null)
+                        _vm.YWWarehouseSvcModelItem = (sender as Button).DataContext as WarehouseModel ?? _vm.YWWarehouseSvcModelItem;
 
                     if (_vm != null)
                         _vm.ExcuteStopCommand();
