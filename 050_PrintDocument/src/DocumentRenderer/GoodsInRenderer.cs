@@ -3,6 +3,7 @@ namespace PrintDocument.DocumentRenderer
     using System.Windows.Documents;
 
     using StockModels.PrintModel;
+    using MELREVIO.Server.NewModel.Hotel.PrintModel;
 
     using MELREVIO.Client.Services;
     using System.Windows;
@@ -16,9 +17,8 @@ namespace PrintDocument.DocumentRenderer
     {
         public void Render(FlowDocument doc, object data)
         {
-            // The cast yields null for any other model type, and the property reads below would
-            // then throw.
-            GoodsInModel model = data as GoodsInModel;
+            // 调用方（007 的入库、盘点出库，CommonPrint 的 RKD、CKD）交来的都是服务端的 GoodsInPrintModelS。
+            GoodsInPrintModelS model = data as GoodsInPrintModelS;
             
             //如果是退货单那就删除入库人
             if (model.InvoiceName != "入库单")
