@@ -90,9 +90,8 @@ namespace ALMERO.FrontPrint
                 var result = printDlg.ShowDialog();
                 if (result == true)
                 {
-                    // The serial callback casts its argument to PrintMainModel, so data of any
-                    // other type would fail inside that callback.
-                    var PrintModel = m_data as PrintMainModel;
+                    // 流水号回调按 BasePrintModel 取（早餐券不是 PrintMainModel）。
+                    var PrintModel = m_data as BasePrintModel;
                     if (SaveSerialNo != null)
                     {
                         // The serial number is written into the data before the slip is rebuilt,

@@ -83,7 +83,10 @@ namespace ALMERO.FrontPrint
         {
             try
             {
-                PrintMainModel printModel1 = printModel as PrintMainModel;
+                // 早餐券（016 BreakfastManagementVM 的 BreakFastPrintMode）只是 BasePrintModel，不是 PrintMainModel：
+                // 共有的成员按 BasePrintModel 取，点菜、结账单才有的按 PrintMainModel 取。
+                BasePrintModel printModel1 = printModel as BasePrintModel;
+                PrintMainModel printMain = printModel as PrintMainModel;
                 // The opening logo is shown by default and cleared when the system parameter's
                 // first value is "1"; Single throws unless exactly one parameter row comes back.
                 printModel1.SoftOpeningSource76 = "/ALMERO.Resources;component/Images/softOpening.png";
@@ -114,13 +117,13 @@ namespace ALMERO.FrontPrint
                 var useway = "1";
                 // An explicit PrintType on the model overrides the system parameter, and a dish
                 // move always prints directly without a preview.
-                if (printModel1.PrintType == null)
+                if (printMain == null || printMain.PrintType == null)
                 {
-                    useway = printModel1.IsMoveChooseDishPrint ? "0" : FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = Constants.PRINTYL, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+                    useway = printMain != null && printMain.IsMoveChooseDishPrint ? "0" : FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = Constants.PRINTYL, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
                 }
                 else
                 {
-                    useway = printModel1.PrintType.ToString();
+                    useway = printMain.PrintType.ToString();
                 }
                 // "1" shows the preview dialog and "0" prints straight to the configured printer;
                 // any other value prints nothing, though history is still saved below.
@@ -322,7 +325,7 @@ namespace ALMERO.FrontPrint
         /// <param name="objParam"></param>
         private static void SaveSerialNo(object objParam)
         {
-            PrintMainModel printModel1 = (PrintMainModel)objParam;
+            BasePrintModel printModel1 = (BasePrintModel)objParam;
             // An existing invoice number is kept, so printing the same model again does not use up
             // a new serial.
             if (string.IsNullOrEmpty(printModel1.InvoiceNo))
