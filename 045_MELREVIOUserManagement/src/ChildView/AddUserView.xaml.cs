@@ -29,6 +29,13 @@ namespace MELREVIO.UserManagement.ChildView
                 IsPMSCheck.IsEnabled = false;
             }
             DataContext = _vm;
+            // 补写：密码框不能绑定，原密码由这里填入，改动经 Password_PasswordChanged 写回 HUser.Password（Save 校验它）
+            Password.Password = _vm.HUser.Password ?? "";
+        }
+
+        private void Password_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            _vm.HUser.Password = Password.Password;
         }
 
         private void Cancel_Click(object sender, RoutedEventArgs e)

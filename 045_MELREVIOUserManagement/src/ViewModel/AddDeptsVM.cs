@@ -1,7 +1,7 @@
 // 补写：首次提交缺少部门新增/修改窗口 AddDepts 的视图模型 AddDeptsVM，按调用方（AddDepts 构造 new AddDeptsVM(部门, 是否修改, 上级部门)，
 // 保存时 _vm.Save() 为 true 才关窗）写出。照同形的 018 AddDishTypeManageVM（树形下拉选上级、上级同名不许保存、新增取编码后保存）
 // 与本部分 AddUserViewVM 新增部门的写法（编码 GetCommonSerialCode(Constants.HBM)，顶级部门 ParentId 为 "0"）。
-// 不能知道的：首次提交的 AddDepts.xaml 不绑定任何字段（没有部门名称输入框），所以部门名称只能由打开者在 deptModel 里给出。
+// 首次提交的 AddDepts.xaml 没有部门名称输入框，补上后绑定 Dept.DeptName、Dept.Remark，上级部门树绑定 TreeViewList / SelectedParent。
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
