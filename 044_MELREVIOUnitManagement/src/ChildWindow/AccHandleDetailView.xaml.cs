@@ -34,6 +34,8 @@ namespace MELREVIO.UnitManagement.ChildWindow
         }
         private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // 页内列表的选择改变也冒泡到这里：只在换页签时刷新
+            if (e.OriginalSource != sender) return;
             // Refetches the view model from DataContext, so a replaced DataContext is picked up
             // here.
             _vm = this.DataContext as AccHandleDetailVM;

@@ -103,6 +103,15 @@ namespace MELREVIO.UnitManagement.ChildWindow
             _vm.CalcMean();
         }
 
+        /// <summary>
+        /// 补写：改选结算方式时先记下结算方式，随后单选钮的 SettleTypeCommand 按它重取挂账
+        /// </summary>
+        private void SettleType_Checked(object sender, RoutedEventArgs e)
+        {
+            if (_vm == null) return;
+            _vm.SettleType = Convert.ToInt32(((FrameworkElement)sender).Tag);
+        }
+
         private void Cancel_Click(object sender, RoutedEventArgs e)
         {
             this.Close();

@@ -63,10 +63,20 @@ namespace MELREVIO.UnitManagement.ChildWindow
             {
                 return;
             }
-            noticeTxt.Text = "支付中，请稍等。。。";
+            // 提示框绑定视图模型的 NoticeTxt（支付结果也写在那里），故经它显示
+            _vm.NoticeTxt = "支付中，请稍等。。。";
             AuthCode.IsEnabled = false;
             _vm.AliOrWxinButton_Click();
         }
+        /// <summary>
+        /// 补写：收款方式单选钮的 Tag 为 CollectionType（1 现金、2 银行卡、3 支票、4 支付宝、5 微信）
+        /// </summary>
+        private void PayType_Checked(object sender, RoutedEventArgs e)
+        {
+            if (_vm == null) return;
+            _vm.CollectionType = System.Convert.ToInt32(((FrameworkElement)sender).Tag);
+        }
+
         private void Btn_Cancel_Click(object sender, RoutedEventArgs e)
         {
             this.Close();

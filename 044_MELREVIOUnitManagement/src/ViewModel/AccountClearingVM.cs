@@ -448,8 +448,8 @@ namespace MELREVIO.UnitManagement.ViewModel
                 {
                     foreach (HUnitAccount account2 in this.UnitAccountList)
                     {
-                        // IsChecked.Value throws if a row has no checked state.
-                        if (account2.IsChecked.Value)
+                        // 未勾过的行没有勾选状态（null），按未勾选算
+                        if (account2.IsChecked == true)
                         {
                             THUnitAccount item = new THUnitAccount {
                                 Id = account2.Id,
