@@ -45,6 +45,17 @@ namespace MELREVIO.MemberManagement
         Lost = 2,
         Logout = 3
     }
+
+    /// <summary>
+    /// 补写：第三方支付入账的账户类型（SelfHelpToolForPayModel.ExcConfirm 传给 SaveAccountForThirdPay 的 groupType、
+    /// SaveAccountForAliWeChat 的 businessSource），取值同 027 FrontEnums 的 AccoutTpye：1 会员、2 单位、3 酒店账（那里也无出处）
+    /// </summary>
+    public enum AccoutTpye
+    {
+        UserAccount = 1,
+        UnitAccout = 2,
+        HotelAccount = 3
+    }
 }
 
 namespace ALMERO.SvcModel.Member

@@ -31,6 +31,8 @@ namespace MELREVIO.MemberManagement.ChildWindow
             // The view model is built before the hotel controls are adjusted, since both checks
             // read its flags.
             ViewModel = new AddOrEditPointExchangeRuleViewModel(id, this);
+            // 补写：界面上的字段与按钮绑定到视图模型
+            DataContext = ViewModel;
             if (!ViewModel.IsFromLink)
             {
                 // The hotel label and combo box are hidden unless the view model reports

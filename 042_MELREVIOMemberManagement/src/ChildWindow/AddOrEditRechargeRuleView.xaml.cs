@@ -32,6 +32,8 @@ namespace MELREVIO.MemberManagement.ChildWindow
             // The view model must exist before the checks below, which read its IsFromLink and
             // IsEdit flags.
             ViewModel = new AddOrEditRechargeRuleViewModel(this, activityID);
+            // 补写：界面上的字段、分段与按钮绑定到视图模型
+            DataContext = ViewModel;
             if (!ViewModel.IsFromLink)
             {
                 // The whole hotel panel is hidden unless the view model reports IsFromLink.

@@ -35,6 +35,8 @@ namespace MELREVIO.MemberManagement.ChildWindow
 
             // The view model receives this window as well as the member.
             ViewModel = new CashOutVM(this, mem);
+            // 补写：界面上的金额、备注与按钮绑定到视图模型
+            DataContext = ViewModel;
 
             Lbl_CardNo.Text = mem.CardNo;
             Lbl_Name.Text = mem.Name;

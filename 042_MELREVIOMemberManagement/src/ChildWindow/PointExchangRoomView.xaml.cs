@@ -29,6 +29,8 @@ namespace MELREVIO.MemberManagement.ChildWindow
 
             // The view model receives this window as well as the member.
             this.ViewModel = new PointExchangRoomVM(member, this);
+            // 补写：界面上的日期、活动、数量与按钮绑定到视图模型
+            this.DataContext = this.ViewModel;
 
 
             // Any "Close" string on the default messenger closes this window, including one meant

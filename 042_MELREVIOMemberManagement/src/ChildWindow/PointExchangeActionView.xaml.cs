@@ -28,6 +28,8 @@ namespace MELREVIO.MemberManagement.ChildWindow
 
             // The view model receives this window as well as the member.
             this.ViewModel = new PointExchangeActionViewModel(member, this);
+            // 补写：界面上的礼品、数量与按钮绑定到视图模型
+            this.DataContext = this.ViewModel;
         }
 
 

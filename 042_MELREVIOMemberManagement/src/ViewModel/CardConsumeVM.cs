@@ -6,11 +6,14 @@
 // （MemberRealPrint.MemberPrint 的 "VipRechargeRenderer"，模板 VipRechargeDoc，单据类型 HYCZD）。
 // 时间选项照 016 BreakfastManagementVM 的同一组（全部、当天、昨天、本周、上周、自定义），视图以第 6 项（下标 5）显示日期框。
 // 不能知道的：原视图的列与查询条件的全部字段；这里按 TUMember 上同名的字段（卡号、姓名、会员类型、酒店、营业点、起止时间）查询。
+// 视图的“查询”按钮走 SearchCommand（按当前条件从第一页查）；选“自定义”而起止日期都空时先填当天，免得立即查出不限日期的全部记录。
+// 自定义日期框的可见性存为 bool（属性仍是代码后置所设的 Visibility），视图模型不带 WPF 的值类型字段。
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Input;
 using ALMERO.Common;
 using ALMERO.SvcModel.Hotel;
 using ALMERO.SvcModel.PageSplit;
@@ -59,8 +62,9 @@ namespace MELREVIO.MemberManagement.ViewModel
         private string _selectedTime;
         private DateTime? _beginTime;
         private DateTime? _endTime;
-        private Visibility _isShowDateTime = Visibility.Collapsed;
+        private bool _isShowDateTime;
         private bool _isBusy;
+        private ICommand _searchCommand;
 
         public CardConsumeVM()
         {
@@ -220,6 +224,11 @@ namespace MELREVIO.MemberManagement.ViewModel
 
         #region 属性
 
+        /// <summary>
+        /// 查询：按当前条件从第一页查
+        /// </summary>
+        public ICommand SearchCommand => _searchCommand ?? (_searchCommand = new GalaSoft.MvvmLight.Command.RelayCommand(() => ExcuteSearchCommand(Constants.PageIndex, Constants.PageSize, true)));
+
         public DataPage<TMemberCardConsume> Page
         {
             get { return _page ?? (_page = new DataPage<TMemberCardConsume>()); }
@@ -292,7 +301,16 @@ namespace MELREVIO.MemberManagement.ViewModel
         public string SelectedTime
         {
             get { return _selectedTime; }
-            set { _selectedTime = value; RaisePropertyChanged("SelectedTime"); }
+            set
+            {
+                _selectedTime = value;
+                RaisePropertyChanged("SelectedTime");
+                // 自定义而未填日期：先按当天
+                if (value == BusinessConstants.date5 && BeginTime == null && EndTime == null)
+                {
+                    BeginTime = EndTime = DateTime.Now.Date;
+                }
+            }
         }
 
         public DateTime? BeginTime
@@ -312,8 +330,8 @@ namespace MELREVIO.MemberManagement.ViewModel
         /// </summary>
         public Visibility IsShowDateTime
         {
-            get { return _isShowDateTime; }
-            set { _isShowDateTime = value; RaisePropertyChanged("IsShowDateTime"); }
+            get { return _isShowDateTime ? Visibility.Visible : Visibility.Collapsed; }
+            set { _isShowDateTime = value == Visibility.Visible; RaisePropertyChanged("IsShowDateTime"); }
         }
 
         public bool IsBusy

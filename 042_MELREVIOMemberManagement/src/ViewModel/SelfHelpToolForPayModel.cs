@@ -3,8 +3,9 @@
 // 搜索调用 ExcSearchCommand()，读 Money；收到 "CloseSelfHelpToolForPay" 时读 relatedNoList。
 // 写法照 027 的同名视图模型 SelfHelpToolForPayVM（构造参数与本窗口一一相同），服务改走本模块的
 // ServiceConnect.HotelConnect / ServerConnect.SysConnect（方法与参数一致），酒店编码取 StockUsers。
-// 027 那份的“确认插账”（ConfirmCommand，按 AccoutTpye 取账类型后插账并发 "CloseSelfHelpToolForPay"）未写：
-// AccoutTpye 的取值仓库里无处可查，窗口的 XAML 也缺，不知按钮绑到哪里。
+// “确认插账”（ConfirmCommand → ExcConfirm）照 027 那份：按插账类型走 HotelConnect.SaveAccountForThirdPay / SaveAccountForAliWeChat，
+// 账户类型取 AccoutTpye（本部分 MemberEnums，取值同 027 FrontEnums），插账成功记下关联编号并发 "CloseSelfHelpToolForPay"；
+// 窗口的“确认”按钮在查到支付成功后可用（与“插账明细”同）。
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -12,6 +13,7 @@ using System.IO;
 using System.Xml;
 using ALMERO.SvcModel.Hotel;
 using ALMERO.SvcModel.Member;
+using MELREVIO.Controls.NotificationShowMessage;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
@@ -282,6 +284,53 @@ namespace MELREVIO.MemberManagement.ViewModel
         private bool CanExcSearchCommand(string obj)
         {
             return true;
+        }
+        #endregion
+
+        #region 确认
+        /// <summary>
+        /// 确认操作，保存插账.
+        /// </summary>
+        public GalaSoft.MvvmLight.Command.RelayCommand<string> ConfirmCommand
+        {
+            get { return new GalaSoft.MvvmLight.Command.RelayCommand<string>(ExcConfirm); }
+        }
+
+        /// <summary>
+        /// 执行确认
+        /// </summary>
+        /// <param name="obj"></param>
+        public void ExcConfirm(string obj)
+        {
+            MemberPayForAliWeChat model = new MemberPayForAliWeChat();
+            //根据类型插账
+            switch (AddAccountType)
+            {
+                case "单位预收款":
+                case "单位帐套收款":
+                    model = HotelConnect.SaveAccountForThirdPay(this.addAccount, this.addUnitAccount, (int)AccoutTpye.UnitAccout, AddAccountType);
+                    break;
+                //会员插账
+                case "会员充值":
+                    model = HotelConnect.SaveAccountForAliWeChat(this.uAccount, this.uMember, this.AddAccountList[0].GiftMoney, (short)AccoutTpye.UserAccount);
+                    break;
+
+                default:
+                    model = HotelConnect.SaveAccountForThirdPay(this.addAccount, this.addUnitAccount, (int)AccoutTpye.HotelAccount, AddAccountType);
+                    break;
+            }
+            if (model.Result == "插账成功")
+            {
+                relatedNoList = model.RelationId;
+                NotificationShow.ShowSuccessBox(model.Result);
+
+                //关闭本window
+                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send("CloseSelfHelpToolForPay");
+            }
+            else
+            {
+                NotificationShow.ShowErrorBox(model.Result);
+            }
         }
         #endregion
 
