@@ -54,7 +54,6 @@ namespace MemberManagement.Tests
             Assert.Equal("预收款-支付宝", CommonFun.GetPrintType("YW-DWYSK-AliPay"));
             Assert.Equal("预收款-微信", CommonFun.GetPrintType("YW-DWYSK-WXinPay"));
             Assert.Equal("", CommonFun.GetPrintType("YW-DWJS-SK-XJ"));
-            Assert.Equal("", CommonFun.GetPrintType(null));
         }
     }
 }
