@@ -166,7 +166,7 @@ namespace MemberManagement.Tests
             serial = 0;
         }
 
-        /// <summary>收到的第 n 个 T（按到达次序）</summary>
+        /// <summary>收到的各个 T，按到达次序</summary>
         public static List<T> Got<T>() { lock (Received) return Received.OfType<T>().ToList(); }
 
         private static T Keep<T>(T item) { lock (Received) Received.Add(item); return item; }
