@@ -212,7 +212,8 @@ namespace UserManager.ViewModel
                 Integral = this._addUMemberType.Integral,
                 OutTime = SelectStandard.OutTime,
                 ReserveTime = this._addUMemberType.ReserveTime,
-                AccruleCode = this.SelectAccruleItem.Id.ToString(),
+                // 未选积分规则时（下拉框没有所选项会把 null 写回）送空编码
+                AccruleCode = this.SelectAccruleItem?.Id.ToString() ?? string.Empty,
                 CheckinStandard = this._addUMemberType.CheckinStandard,
                 CashOut = this._addUMemberType.CashOut ?? 0,
                 EffectiveTime = this._addUMemberType.EffectiveTime,
@@ -341,6 +342,11 @@ namespace UserManager.ViewModel
                 SysJGTX = constant.FirstValue;
             }
             this.GetSearchRoomPrice(this.TypeCode, blast);
+            // 补写：首次提交没有载入积分规则集这一步（下拉框无项，保存时 AccruleCode 总为空，编辑会抹掉原规则），
+            // 按会员类型列表（MemberTypeViewModel.InitList 以 SearchMAccrule 取全部规则、按 Id 对 AccruleCode）写出：
+            // 载入全部规则，编辑时选中该类型原有的规则。
+            AccruleList = MarketConnect.SearchMAccrule(new TMAccrule());
+            SelectAccruleItem = AccruleList.FirstOrDefault(r => r.Id.ToString() == AddUMemberType.AccruleCode);
             #region 加载入住标准
             ThStandardObc.Clear();
             //  加载入住标准
