@@ -11,7 +11,7 @@ namespace MELREVIO.Server.NewModel.Sms
     [Serializable]
     public class MyTemplate
     {
-        public long? id { get; set; }
+        public int? id { get; set; }
         public string templateCode { get; set; }
         public string commonCode { get; set; }
         public string hotelCode { get; set; }

@@ -429,9 +429,9 @@ namespace SmsManagement.ViewModel
         }
         private void ExecCheckComm(object o)
         {
-            // The command parameter is the row's template id (MyTemplate.id, a long); a value that
-            // is not a number makes the conversion throw.
-            long id = Convert.ToInt64(o);
+            // The command parameter must be a boxed int template id. Any other type makes this
+            // cast throw.
+            int id = (int)o;
             MyTemplate myTemplate=  SmsManage.ServiceConnect.SmsConnect.GetMyTemplateById((id).ToString());
             // Status 0 is the code StateList shows as "审核中", so this action submits the template
             // for review.
@@ -465,7 +465,7 @@ namespace SmsManagement.ViewModel
         }
         private void ExecEditComm(object o)
         {
-            long id = Convert.ToInt64(o);
+            int id = (int)o;
             MyTemplate myTemplate = SmsManage.ServiceConnect.SmsConnect.GetMyTemplateById((id).ToString());
             // The true flag opens the shared dialog in edit mode on the template freshly loaded by
             // its id.
@@ -489,7 +489,7 @@ namespace SmsManagement.ViewModel
         }
         private void ExecDeleteComm(object o)
         {
-            long id = Convert.ToInt64(o);
+            int id = (int)o;
             // The id is sent as a string, as with GetMyTemplateById.
             string str = SmsManage.ServiceConnect.SmsConnect.DeleteMyTemplate((id).ToString());
             if (str.Equals("Success"))
