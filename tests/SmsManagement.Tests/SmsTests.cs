@@ -131,12 +131,12 @@ namespace SmsManagement.Tests
         }
 
         [Fact]
-        public void MassSms_AllMembersLessExclusions_AndSendsTheChosenObjectsToTheServer()
+        public void MassSms_SendsTheWorkedOutMembers_AllMembersLessExclusions()
         {
             Login();
             using (var host = new LocalHost())
             {
-                SmsHost.Members = new[] { "A", "B", "C" }.Select(n => new TUMember { AccNo = n, MemberType = "T1" }).ToList();
+                SmsHost.Members = new[] { "A", "B", "C" }.Select(n => new TUMember { AccNo = n, Name = "客" + n, MemberType = "T1" }).ToList();
                 var vm = new MassSmsVm();
                 Assert.Equal((short?)1, Last<TUMember>("SearchUMember").MemberState);
 
@@ -146,15 +146,12 @@ namespace SmsManagement.Tests
                 Assert.Equal(new[] { "A", "C" }, vm.AllMemberList.Select(m => m.AccNo));
                 Assert.Equal(2, vm.CountMember);
 
-                // 取消排除 B：B 回到收信人里
-                vm.CloseCommand.Execute("B");
-                Assert.Equal(3, vm.CountMember);
-
                 // 未选模板不发
                 vm.SendSmsComm.Execute();
                 Assert.Equal("发送内容不能为空！", host.Messages.Last());
                 Assert.DoesNotContain(SmsHost.Calls, c => c.Item1 == "SendMassSmsServer");
 
+                // 发出的是算好的收信会员（排除的 B 不在内），每人一项“会员”
                 vm.SelectMyTemplate = new MyTemplate { id = 1, templateCode = "T9" };
                 vm.SmsContent = "【海景酒店】春节快乐";
                 vm.SendSmsComm.Execute();
@@ -162,13 +159,18 @@ namespace SmsManagement.Tests
                 Assert.Equal("Q001", body.hotelCode);
                 Assert.Equal("操作员", body.loginName);
                 Assert.Equal("T9", body.templateCode);
+                Assert.Equal("【海景酒店】春节快乐", body.content);
                 Assert.Equal("Ssms", body.task);
-                Assert.Equal(3, body.sendTotal);
-                Assert.Null(Last<string>("SendMassSmsServer", 1));
+                Assert.Equal(2, body.sendTotal);
                 var sent = Last<List<MELREVIO.Server.NewModel.Sms.MarketingCustomerModel>>("SendMassSmsServer", 2);
-                Assert.Equal("allmember", sent.Single().CustomerCode);
-                Assert.Equal("1", sent.Single().CustomerType);
+                Assert.Equal(new[] { "A", "C" }, sent.Select(c => c.CustomerCode));
+                Assert.Equal(new[] { "客A", "客C" }, sent.Select(c => c.CustormerName));
+                Assert.All(sent, c => Assert.Equal("2", c.CustomerType));
                 Assert.Equal("发送短信成功！", host.Messages.Last());
+
+                // 取消排除 B：B 回到收信人里
+                vm.CloseCommand.Execute("B");
+                Assert.Equal(new[] { "A", "C", "B" }, vm.AllMemberList.Select(m => m.AccNo));
 
                 // 未开通短信业务时不发
                 SmsHost.SmsInfo = null;
@@ -196,14 +198,14 @@ namespace SmsManagement.Tests
                 vm.SearchSmsTemplet.Execute(null);
                 Assert.Equal(3, Last<MyTemplate>("SearchMyTemplateList").auditingStatus);
 
-                // 行的 id 是 long：提交审核按此 id 取模板，状态改为审核中（0）
+                // 提交审核按行的 id（int）取模板，状态改为审核中（0）
                 vm.CheckTemplate.Execute(vm.SelectTemplateList[0].id);
                 Assert.Equal("7", Last<string>("GetMyTemplateByid"));
                 Assert.Equal(0, Last<MyTemplate>("EditMyTemplate").auditingStatus);
                 Assert.Equal(Common.Constants.SUCCESS, host.Messages.Last());
 
                 SmsHost.EditReply = "失败";
-                vm.CheckTemplate.Execute(7L);
+                vm.CheckTemplate.Execute(7);
                 Assert.Equal(Common.Constants.ERROR0, host.Messages.Last());
             }
         }

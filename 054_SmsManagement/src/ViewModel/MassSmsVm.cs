@@ -447,8 +447,7 @@ namespace SmsManagement.ViewModel
                     Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "未开通小飞鸽业务！" });
                     return;
                 }
-                // 服务端只有 SendMassSmsServer：按所选对象（1 所有会员、3 会员类型、2 会员、4 排除会员，与此处编码相同）在服务端取收信人
-                string result = SmsManage.ServiceConnect.SmsConnect.SendMassSmsServer(MessageBody, null, CustomerList.Select(c => new MELREVIO.Server.NewModel.Sms.MarketingCustomerModel { Id = c.Id, ColorFlag = c.ColorFlag, CustomerType = c.CustomerType, CustomerCode = c.CustomerCode, CustormerName = c.CustormerName }).ToList());
+                string result = ServiceConnect.UserConnect.SendMassSms(MessageBody, AllMemberList);
                 // Only "Success" closes the window through the "CloseMassSms" message; "失败" shows
                 // the generic failure text and any other reply is shown to staff as is.
                 if (result.Equals("Success"))
