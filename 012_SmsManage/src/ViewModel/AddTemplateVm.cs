@@ -143,6 +143,25 @@ namespace SmsManage.ViewModel
             }
         }
 
+        // 补写：首次提交缺少 CbAllChecked，按调用方（AddTemplate.xaml 可选字段的全选框 IsChecked="{Binding CbAllChecked}"）写出：
+        // 勾上或去掉全部字段，再按勾选同步模板内容（ExecSelectField）。
+        private bool _cbAllChecked;
+
+        public bool CbAllChecked
+        {
+            get { return _cbAllChecked; }
+            set
+            {
+                _cbAllChecked = value;
+                RaisePropertyChanged("CbAllChecked");
+                foreach (var temp in TsFieldObc)
+                {
+                    temp.IsCheck = value;
+                }
+                ExecSelectField(null);
+            }
+        }
+
         #endregion
         /// <summary>
         /// 初始化
