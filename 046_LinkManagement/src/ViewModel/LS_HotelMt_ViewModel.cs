@@ -47,8 +47,14 @@ namespace LinkManagement.ViewModel
             _container = container;
             _regionManager = regionManager;
 
-            // Replaces LinkModel with whatever LinkModel is sent on the default messenger.
-            Messenger.Default.Register<LinkModel>(this, msg => { LinkModel=msg; });
+            // Replaces LinkModel with whatever LinkModel is sent on the default messenger. 040's
+            // LS_MainViewModelNew forwards its own LinkModel each time the hotel module opens, and
+            // that is null while nothing has sent it one: a null keeps the list that is shown.
+            Messenger.Default.Register<LinkModel>(this, msg => { if (msg != null) LinkModel=msg; });
+
+            // 补写：首次提交里没有任何调用方在打开门店列表时取数（LinkModel 消息无人发出），按 Refresh（新增、注册窗口关后
+            // 所用的取数）在打开时取一次本集团的门店。
+            Refresh();
         }
 
         /// <summary>
