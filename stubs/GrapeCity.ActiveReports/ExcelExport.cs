@@ -1,8 +1,8 @@
 // Stand-in for GrapeCity ActiveReports' Excel export of page reports, written from this project's
 // export code: settings.FileFormat = FileFormat.Xls, MultiSheet, Pagination, settings.GetSettings(),
-// document.Render(new ExcelRenderingExtension(), provider, settings). It writes a real workbook (NPOI)
-// holding the run report plainly: one row per text box, table rows cell by cell, header rows bold.
-using System;
+// document.Render(new ExcelRenderingExtension(), provider, settings). It writes a real .xls workbook
+// (NPOI) holding the run report plainly: one row per text box, table rows cell by cell, header rows bold,
+// and a cell's hyperlink (the drill-down link the report gives it) kept on the cell, as the real export does.
 using System.Collections.Specialized;
 using GrapeCity.ActiveReports.Document;
 using GrapeCity.ActiveReports.Extensibility.Rendering;
@@ -10,23 +10,16 @@ using GrapeCity.ActiveReports.Rendering.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
-using NPOI.XSSF.UserModel;
 
 namespace GrapeCity.ActiveReports.Export.Excel.Page
 {
     public enum FileFormat
     {
-        Xls,
-        Xlsx
+        Xls
     }
 
     public class ExcelRenderingExtensionSettings
     {
-        public ExcelRenderingExtensionSettings()
-        {
-            FileFormat = FileFormat.Xls;
-        }
-
         public FileFormat FileFormat { get; set; }
 
         /// <summary>One sheet per page when true. The plain layout has a single page, so one sheet.</summary>
@@ -49,14 +42,9 @@ namespace GrapeCity.ActiveReports.Export.Excel.Page
     {
         public void Render(PageDocument document, StreamProvider streams, NameValueCollection settings)
         {
-            FileFormat format;
-            if (settings == null || !Enum.TryParse(settings["FileFormat"], true, out format))
-            {
-                format = FileFormat.Xls;
-            }
             var rendered = document.Run();
 
-            IWorkbook book = format == FileFormat.Xlsx ? (IWorkbook)new XSSFWorkbook() : new HSSFWorkbook();
+            var book = new HSSFWorkbook();
             var sheet = book.CreateSheet(string.IsNullOrEmpty(rendered.Name) ? "Sheet1" : WorkbookUtil.CreateSafeSheetName(rendered.Name));
             var bold = book.CreateCellStyle();
             var font = book.CreateFont();
@@ -68,23 +56,20 @@ namespace GrapeCity.ActiveReports.Export.Excel.Page
             {
                 foreach (var cells in block.Rows)
                 {
-                    var row = sheet.CreateRow(rowIndex);
-                    int column = 0;
-                    foreach (var cell in cells)
+                    var row = sheet.CreateRow(rowIndex++);
+                    for (int column = 0; column < cells.Count; column++)
                     {
                         var c = row.CreateCell(column);
-                        c.SetCellValue(cell.Text ?? string.Empty);
-                        if (cell.IsHeader)
+                        c.SetCellValue(cells[column].Text ?? string.Empty);
+                        if (cells[column].IsHeader)
                         {
                             c.CellStyle = bold;
                         }
-                        if (cell.ColSpan > 1)
+                        if (!string.IsNullOrEmpty(cells[column].HyperLink))
                         {
-                            sheet.AddMergedRegion(new CellRangeAddress(rowIndex, rowIndex, column, column + cell.ColSpan - 1));
+                            c.Hyperlink = new HSSFHyperlink(HyperlinkType.Url) { Address = cells[column].HyperLink };
                         }
-                        column += cell.ColSpan;
                     }
-                    rowIndex++;
                 }
                 if (block.IsTable)
                 {
@@ -92,7 +77,7 @@ namespace GrapeCity.ActiveReports.Export.Excel.Page
                 }
             }
 
-            using (var stream = streams.CreatePrimaryStream(format == FileFormat.Xlsx ? ".xlsx" : ".xls"))
+            using (var stream = streams.CreatePrimaryStream(".xls"))
             {
                 book.Write(stream);
             }

@@ -1,8 +1,9 @@
 // Stand-in for GrapeCity ActiveReports' PageDocument, written from this project's report views:
 // new PageDocument(pageReport), the LocateDataSource event that fetches each data set's rows, and
 // Render(extension, streamProvider, settings) for the Excel export; the WPF viewer shows it with
-// LoadDocument. Running the document asks for every data set once and lays the report out plainly:
-// text boxes as lines, tables as rows of cells (header, groups, details, footer), no pagination.
+// LoadDocument. Running the document asks for every data set once and lays the report body out plainly,
+// as this project's definitions hold it: text boxes as lines, tables as a header row and one row a data
+// row, with the hidden tables, rows and columns left out and each cell's hyperlink evaluated.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -86,7 +87,6 @@ namespace GrapeCity.ActiveReports.Document
     {
         internal string Text;
         internal string HyperLink;
-        internal int ColSpan = 1;
         internal bool IsHeader;
     }
 
@@ -94,9 +94,6 @@ namespace GrapeCity.ActiveReports.Document
     {
         private readonly PageReport report;
         private readonly Func<string, string, object> locate;
-        private readonly Dictionary<string, DataScope> dataSets = new Dictionary<string, DataScope>(StringComparer.OrdinalIgnoreCase);
-        private DataScope firstScope;
-        private EvalContext root;
 
         internal ReportRunner(PageReport report, Func<string, string, object> locate)
         {
@@ -107,11 +104,10 @@ namespace GrapeCity.ActiveReports.Document
         internal RenderedReport Run()
         {
             var rdl = report.Report.Element;
-            root = new EvalContext
+            var root = new EvalContext
             {
                 Parameters = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase),
-                ExecutionTime = DateTime.Now,
-                ReportName = report.Name
+                DataSets = new Dictionary<string, DataScope>(StringComparer.OrdinalIgnoreCase)
             };
             foreach (var p in report.Report.ReportParameters)
             {
@@ -128,35 +124,44 @@ namespace GrapeCity.ActiveReports.Document
                 {
                     map[Rdl.Name(f) ?? string.Empty] = Rdl.Text(f, "DataField");
                 }
-                var scope = new DataScope(name, DataScope.ToRows(locate(source, name)), map);
-                dataSets[name] = scope;
-                if (firstScope == null)
+                var scope = new DataScope(DataScope.ToRows(locate(source, name)), map);
+                root.DataSets[name] = scope;
+                if (root.Scope == null)
                 {
-                    firstScope = scope;
+                    root.Scope = scope;
                 }
             }
-            root.Scope = firstScope;
-            root.Rows = firstScope == null ? new List<object>() : firstScope.Rows;
 
             var result = new RenderedReport { Name = report.Name };
-            var page = Rdl.Child(rdl, "Page");
-            AddItems(result, Rdl.Child(Rdl.Child(rdl, "PageHeader") ?? Rdl.Child(page, "PageHeader"), "ReportItems"), root);
-            AddItems(result, Rdl.Child(Rdl.Child(rdl, "Body"), "ReportItems"), root);
-            AddItems(result, Rdl.Child(Rdl.Child(rdl, "PageFooter") ?? Rdl.Child(page, "PageFooter"), "ReportItems"), root);
-            return result;
-        }
-
-        private EvalContext ScopeFor(XElement item, EvalContext outer)
-        {
-            DataScope scope;
-            string name = Rdl.Text(item, "DataSetName");
-            if (name != null && dataSets.TryGetValue(name, out scope))
+            var items = Rdl.Child(Rdl.Child(rdl, "Body"), "ReportItems");
+            if (items == null)
             {
-                var ctx = outer.With(scope.Rows, null);
-                ctx.Scope = scope;
-                return ctx;
+                return result;
             }
-            return outer;
+            foreach (var item in items.Elements().OrderBy(x => Position(x, "Top")).ThenBy(x => Position(x, "Left")))
+            {
+                if (Hidden(item, root))
+                {
+                    continue;
+                }
+                if (item.Name.LocalName == "Textbox")
+                {
+                    var cell = TextboxCell(item, root);
+                    if (!string.IsNullOrEmpty(cell.Text))
+                    {
+                        var block = new RenderedBlock();
+                        block.Rows.Add(new List<RenderedCell> { cell });
+                        result.Blocks.Add(block);
+                    }
+                }
+                else if (item.Name.LocalName == "Table")
+                {
+                    DataScope scope;
+                    string name = Rdl.Text(item, "DataSetName");
+                    result.Blocks.Add(TableBlock(item, name != null && root.DataSets.TryGetValue(name, out scope) ? root.With(scope, null) : root));
+                }
+            }
+            return result;
         }
 
         private static double Position(XElement item, string name)
@@ -172,139 +177,36 @@ namespace GrapeCity.ActiveReports.Document
             }
         }
 
-        private bool Hidden(XElement item, EvalContext ctx)
+        private static bool Hidden(XElement item, EvalContext ctx)
         {
             var hidden = Rdl.Text(Rdl.Child(item, "Visibility"), "Hidden");
             return hidden != null && ExpressionEvaluator.IsTrue(ExpressionEvaluator.Evaluate(hidden, ctx));
         }
 
-        private void AddItems(RenderedReport result, XElement reportItems, EvalContext ctx)
+        private static RenderedCell TextboxCell(XElement textbox, EvalContext ctx)
         {
-            if (reportItems == null)
-            {
-                return;
-            }
-            var items = reportItems.Elements()
-                .OrderBy(x => Position(x, "Top"))
-                .ThenBy(x => Position(x, "Left"))
-                .ToList();
-            foreach (var item in items)
-            {
-                if (Hidden(item, ctx))
-                {
-                    continue;
-                }
-                switch (item.Name.LocalName)
-                {
-                    case "Textbox":
-                        {
-                            var cell = TextboxCell(item, ctx);
-                            if (!string.IsNullOrEmpty(cell.Text))
-                            {
-                                var block = new RenderedBlock();
-                                block.Rows.Add(new List<RenderedCell> { cell });
-                                result.Blocks.Add(block);
-                            }
-                            break;
-                        }
-                    case "Table":
-                        result.Blocks.Add(TableBlock(item, ScopeFor(item, ctx)));
-                        break;
-                    case "Rectangle":
-                        AddItems(result, Rdl.Child(item, "ReportItems"), ctx);
-                        break;
-                    case "List":
-                        {
-                            var listCtx = ScopeFor(item, ctx);
-                            foreach (var row in listCtx.Rows ?? new List<object>())
-                            {
-                                AddItems(result, Rdl.Child(item, "ReportItems"), listCtx.With(listCtx.Rows, row));
-                            }
-                            break;
-                        }
-                }
-            }
-        }
-
-        private RenderedCell TextboxCell(XElement textbox, EvalContext ctx)
-        {
-            string format = Rdl.Text(Rdl.Child(textbox, "Style"), "Format");
-            if (format != null && format.TrimStart().StartsWith("="))
-            {
-                format = ExpressionEvaluator.ToText(ExpressionEvaluator.Evaluate(format, ctx), null);
-            }
-            string text;
-            var value = Rdl.Child(textbox, "Value");
-            if (value != null)
-            {
-                text = ExpressionEvaluator.ToText(ExpressionEvaluator.Evaluate(value.Value, ctx), format);
-            }
-            else
-            {
-                // RDL 2008 and later: Paragraphs/Paragraph/TextRuns/TextRun/Value
-                text = string.Concat(textbox.Descendants(textbox.Name.Namespace + "TextRun")
-                    .Select(r => ExpressionEvaluator.ToText(ExpressionEvaluator.Evaluate(Rdl.Text(r, "Value"), ctx), format)));
-            }
-            var link = textbox.Descendants(textbox.Name.Namespace + "Hyperlink").FirstOrDefault();
+            var link = Rdl.Text(Rdl.Child(textbox, "Action"), "Hyperlink");
             return new RenderedCell
             {
-                Text = text,
-                HyperLink = link == null ? null : ExpressionEvaluator.ToText(ExpressionEvaluator.Evaluate(link.Value, ctx), null)
+                Text = ExpressionEvaluator.ToText(ExpressionEvaluator.Evaluate(Rdl.Text(textbox, "Value"), ctx)),
+                HyperLink = link == null ? null : ExpressionEvaluator.ToText(ExpressionEvaluator.Evaluate(link, ctx))
             };
         }
 
-        private RenderedBlock TableBlock(XElement table, EvalContext ctx)
+        private static RenderedBlock TableBlock(XElement table, EvalContext ctx)
         {
             var block = new RenderedBlock { IsTable = true };
             var hiddenColumns = Rdl.Children(Rdl.Child(table, "TableColumns"), "TableColumn")
                 .Select(c => Hidden(c, ctx)).ToList();
-            var rows = ctx.Rows ?? new List<object>();
-
-            AddRows(block, Rdl.Child(table, "Header"), ctx.With(rows, null), hiddenColumns, true);
-            var groups = Rdl.Children(Rdl.Child(table, "TableGroups"), "TableGroup").ToList();
-            AddGroup(block, table, groups, 0, rows, ctx, hiddenColumns);
-            AddRows(block, Rdl.Child(table, "Footer"), ctx.With(rows, null), hiddenColumns, true);
+            AddRows(block, Rdl.Child(table, "Header"), ctx, hiddenColumns, true);
+            foreach (var row in ctx.Scope == null ? new List<object>() : ctx.Scope.Rows)
+            {
+                AddRows(block, Rdl.Child(table, "Details"), ctx.With(ctx.Scope, row), hiddenColumns, false);
+            }
             return block;
         }
 
-        private void AddGroup(RenderedBlock block, XElement table, List<XElement> groups, int level,
-            IList<object> rows, EvalContext ctx, List<bool> hiddenColumns)
-        {
-            if (level == groups.Count)
-            {
-                var details = Rdl.Child(table, "Details");
-                foreach (var row in rows)
-                {
-                    AddRows(block, details, ctx.With(rows, row), hiddenColumns, false);
-                }
-                return;
-            }
-            var group = groups[level];
-            var keys = Rdl.Children(Rdl.Child(Rdl.Child(group, "Grouping"), "GroupExpressions"), "GroupExpression")
-                .Select(x => x.Value).ToList();
-            var parts = new List<KeyValuePair<string, List<object>>>();
-            foreach (var row in rows)
-            {
-                var rowCtx = ctx.With(rows, row);
-                string key = string.Join("\u0001", keys.Select(k => ExpressionEvaluator.ToText(ExpressionEvaluator.Evaluate(k, rowCtx), null)));
-                var part = parts.FirstOrDefault(p => p.Key == key);
-                if (part.Value == null)
-                {
-                    part = new KeyValuePair<string, List<object>>(key, new List<object>());
-                    parts.Add(part);
-                }
-                part.Value.Add(row);
-            }
-            foreach (var part in parts)
-            {
-                var groupCtx = ctx.With(part.Value, null);
-                AddRows(block, Rdl.Child(group, "Header"), groupCtx, hiddenColumns, false);
-                AddGroup(block, table, groups, level + 1, part.Value, ctx, hiddenColumns);
-                AddRows(block, Rdl.Child(group, "Footer"), groupCtx, hiddenColumns, false);
-            }
-        }
-
-        private void AddRows(RenderedBlock block, XElement section, EvalContext ctx, List<bool> hiddenColumns, bool isHeader)
+        private static void AddRows(RenderedBlock block, XElement section, EvalContext ctx, List<bool> hiddenColumns, bool isHeader)
         {
             foreach (var tableRow in Rdl.Children(Rdl.Child(section, "TableRows"), "TableRow"))
             {
@@ -316,21 +218,12 @@ namespace GrapeCity.ActiveReports.Document
                 int column = 0;
                 foreach (var tableCell in Rdl.Children(Rdl.Child(tableRow, "TableCells"), "TableCell"))
                 {
-                    int span;
-                    if (!int.TryParse(Rdl.Text(tableCell, "ColSpan"), out span) || span < 1)
-                    {
-                        span = 1;
-                    }
-                    int visible = Enumerable.Range(column, span).Count(i => i >= hiddenColumns.Count || !hiddenColumns[i]);
-                    column += span;
-                    if (visible == 0)
+                    if (column < hiddenColumns.Count && hiddenColumns[column++])
                     {
                         continue;
                     }
-                    var item = Rdl.Child(tableCell, "ReportItems");
-                    var textbox = item == null ? null : item.Elements().FirstOrDefault(x => x.Name.LocalName == "Textbox");
+                    var textbox = Rdl.Child(Rdl.Child(tableCell, "ReportItems"), "Textbox");
                     var cell = textbox == null ? new RenderedCell { Text = string.Empty } : TextboxCell(textbox, ctx);
-                    cell.ColSpan = visible;
                     cell.IsHeader = isHeader;
                     cells.Add(cell);
                 }

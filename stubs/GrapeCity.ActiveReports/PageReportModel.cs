@@ -82,25 +82,14 @@ namespace GrapeCity.ActiveReports.PageReportModel
 
         public Length RightMargin { get { return GetPageLength("RightMargin", "0in"); } set { SetPageLength("RightMargin", value); } }
 
-        // RDL 2005 keeps the page settings on Report itself, later versions in Report/Page.
-        private XElement PageHolder(string name)
-        {
-            if (Rdl.Child(Element, name) != null)
-            {
-                return Element;
-            }
-            var page = Rdl.Child(Element, "Page");
-            return page ?? Element;
-        }
-
         private Length GetPageLength(string name, string byDefault)
         {
-            return GetLength(PageHolder(name), name, byDefault);
+            return GetLength(Element, name, byDefault);
         }
 
         private void SetPageLength(string name, Length value)
         {
-            SetLength(PageHolder(name), name, value);
+            SetLength(Element, name, value);
         }
 
         private static Length GetLength(XElement holder, string name, string byDefault)

@@ -3,7 +3,6 @@
 // ChartValues<ObservableValue> built with a collection initializer, new ObservableValue(double).
 using System.Collections;
 using System.Collections.ObjectModel;
-using System.ComponentModel;
 
 namespace LiveCharts
 {
@@ -15,11 +14,6 @@ namespace LiveCharts
     /// <summary>One series of a chart.</summary>
     public interface ISeriesView
     {
-        string Title { get; }
-
-        IChartValues Values { get; }
-
-        bool DataLabels { get; }
     }
 
     public class SeriesCollection : ObservableCollection<ISeriesView>
@@ -33,34 +27,14 @@ namespace LiveCharts
 
 namespace LiveCharts.Defaults
 {
-    /// <summary>A single value that tells when it changes.</summary>
-    public class ObservableValue : INotifyPropertyChanged
+    /// <summary>A single value of a series.</summary>
+    public class ObservableValue
     {
-        private double value;
-
-        public ObservableValue()
-        {
-        }
-
         public ObservableValue(double value)
         {
-            this.value = value;
+            Value = value;
         }
 
-        public double Value
-        {
-            get { return value; }
-            set
-            {
-                this.value = value;
-                var handler = PropertyChanged;
-                if (handler != null)
-                {
-                    handler(this, new PropertyChangedEventArgs("Value"));
-                }
-            }
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
+        public double Value { get; private set; }
     }
 }

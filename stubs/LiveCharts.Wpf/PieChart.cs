@@ -30,15 +30,7 @@ namespace LiveCharts.Wpf
                 {
                     return 0d;
                 }
-                return Values.Cast<object>().Sum(v =>
-                {
-                    var observable = v as ObservableValue;
-                    if (observable != null)
-                    {
-                        return observable.Value;
-                    }
-                    return v is IConvertible ? Convert.ToDouble(v) : 0d;
-                });
+                return Values.OfType<ObservableValue>().Sum(v => v.Value);
             }
         }
     }
