@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using System.Threading;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
@@ -15,6 +14,16 @@ using Xunit;
 
 namespace Report.Tests
 {
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18781 开宿主，ReportHost 承担两个契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
+    {
+        public LocalHost() : base(typeof(ReportHost), 18781,
+            (typeof(ISubjectionHost), "IUSubjectionBusinessService"),
+            (typeof(IShiftHost), "IYUShiftService"))
+        {
+        }
+    }
+
     /// <summary>本机宿主上的 IUSubjectionBusinessService（契约名同客户端契约），只实现查用户隶属的门店</summary>
     [ServiceContract(Name = "IUSubjectionBusinessService")]
     public interface ISubjectionHost
@@ -55,27 +64,6 @@ namespace Report.Tests
     /// <summary>ShiftNoViewVM：收银汇总/明细按班次查询时选班次的视图模型，门店取自服务，班次按门店条件查</summary>
     public class ShiftNoViewVMTests
     {
-        static ShiftNoViewVMTests()
-        {
-            // Mono 按配置里的契约名找类型时，先 Type.GetType，找不到再遍历已载入程序集的全部类型；
-            // 引用 WPF 的程序集（本部分即是）在 Mono 下列不全类型，故先经 TypeResolve 指到契约所在的程序集
-            AppDomain.CurrentDomain.TypeResolve += (sender, args) =>
-            {
-                var contracts = typeof(CY.Contracts.User.IYUShiftService).Assembly;
-                return contracts.GetType(args.Name) != null ? contracts : null;
-            };
-        }
-
-        private static ServiceHost Open()
-        {
-            var host = new ServiceHost(typeof(ReportHost), new Uri("http://127.0.0.1:18781/"));
-            host.AddServiceEndpoint(typeof(ISubjectionHost), new BasicHttpBinding(), "IUSubjectionBusinessService");
-            host.AddServiceEndpoint(typeof(IShiftHost), new BasicHttpBinding(), "IYUShiftService");
-            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
-            host.Open();
-            return host;
-        }
-
         private static void WaitLoaded(ShiftNoViewVM vm)
         {
             var watch = Stopwatch.StartNew();
@@ -89,7 +77,7 @@ namespace Report.Tests
         [Fact]
         public void AllStores_QueriesEveryStoreOfTheUserWithQuotesEscaped()
         {
-            using (Open())
+            using (new LocalHost())
             {
                 var vm = new ShiftNoViewVM(false);
                 WaitLoaded(vm);
@@ -106,7 +94,7 @@ namespace Report.Tests
         [Fact]
         public void OneStore_AllShiftTypes_QueriesThatStoreWithoutShiftFilter()
         {
-            using (Open())
+            using (new LocalHost())
             {
                 var vm = new ShiftNoViewVM(true);
                 WaitLoaded(vm);

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.Hotel;
 using Reports.ReportCommon;
@@ -14,6 +13,20 @@ using Xunit;
 
 namespace Reports.Tests
 {
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18853 开宿主，ReportsHost 承担四个契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
+    {
+        public LocalHost() : base(typeof(ReportsHost), 18853,
+            (typeof(IBusinessHost), "IHBusinessService"),
+            (typeof(IHotelHost), "IHotelService"),
+            (typeof(ISysConstantHost), "ISysConstantService"),
+            (typeof(IUnitAccountHost), "IHUnitAccountService"))
+        {
+            ReportsHost.Queries.Clear();
+            ReportsHost.Tables.Clear();
+        }
+    }
+
     /// <summary>本机宿主上的 IHBusinessService，只实现按日取营业数据与按时段汇总</summary>
     [ServiceContract(Name = "IHBusinessService")]
     public interface IBusinessHost
@@ -116,35 +129,10 @@ namespace Reports.Tests
     /// <summary>营业报表的计算（BusinessByCompute）与下钻子报表的取数（ChildrenMethod）</summary>
     public class BusinessReportTests
     {
-        static BusinessReportTests()
-        {
-            // Mono 按配置里的契约名找类型时，先 Type.GetType，找不到再遍历已载入程序集的全部类型；
-            // 引用 WPF 的程序集在 Mono 下列不全类型，故先经 TypeResolve 指到契约所在的程序集
-            AppDomain.CurrentDomain.TypeResolve += (sender, args) =>
-            {
-                var contracts = typeof(MELREVIO.Server.Contracts.Hotel.IHBusinessService).Assembly;
-                return contracts.GetType(args.Name) != null ? contracts : null;
-            };
-        }
-
-        private static ServiceHost Open()
-        {
-            ReportsHost.Queries.Clear();
-            ReportsHost.Tables.Clear();
-            var host = new ServiceHost(typeof(ReportsHost), new Uri("http://127.0.0.1:18853/"));
-            host.AddServiceEndpoint(typeof(IBusinessHost), new BasicHttpBinding(), "IHBusinessService");
-            host.AddServiceEndpoint(typeof(IHotelHost), new BasicHttpBinding(), "IHotelService");
-            host.AddServiceEndpoint(typeof(ISysConstantHost), new BasicHttpBinding(), "ISysConstantService");
-            host.AddServiceEndpoint(typeof(IUnitAccountHost), new BasicHttpBinding(), "IHUnitAccountService");
-            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
-            host.Open();
-            return host;
-        }
-
         [Fact]
         public void QueryDays_ComputesTheDayAndTheSameDayLastYear()
         {
-            using (Open())
+            using (new LocalHost())
             {
                 var compute = new BusinessByCompute();
                 // 营业日报：所选时刻去掉时分，去年同日（闰日取 2 月 28 日）
@@ -174,7 +162,7 @@ namespace Reports.Tests
         [Fact]
         public void QueryBusiness_MonthWithSplitDay_SumsTheShiftedWindowWithoutBalances()
         {
-            using (Open())
+            using (new LocalHost())
             {
                 var compute = new BusinessByCompute();
                 // 对账日 25：3 月报取 2 月 26 日至 3 月 25 日，去年同期同样
@@ -199,7 +187,7 @@ namespace Reports.Tests
         [Fact]
         public void UnitYskChildren_QueriesEachTypeInTurnAndJoinsTheRows()
         {
-            using (Open())
+            using (new LocalHost())
             {
                 var start = new DateTime(2024, 3, 1);
                 var end = new DateTime(2024, 3, 2);

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.Report;
@@ -15,6 +14,16 @@ using Xunit;
 
 namespace SynthesisReport.Tests
 {
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18825 开宿主，SynthesisHost 承担两个契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
+    {
+        public LocalHost() : base(typeof(SynthesisHost), 18825,
+            (typeof(IBusinessHost), "IHBusinessService"),
+            (typeof(IMemberHost), "IMemberService"))
+        {
+        }
+    }
+
     /// <summary>本机宿主上的 IHBusinessService（契约名同客户端契约），只实现取有数据的年份</summary>
     [ServiceContract(Name = "IHBusinessService")]
     public interface IBusinessHost
@@ -57,31 +66,10 @@ namespace SynthesisReport.Tests
     /// <summary>SynthesisReportConnect：各报表取数时对服务结果的整理</summary>
     public class SynthesisReportConnectTests
     {
-        static SynthesisReportConnectTests()
-        {
-            // Mono 按配置里的契约名找类型时，先 Type.GetType，找不到再遍历已载入程序集的全部类型；
-            // 引用 WPF 的程序集在 Mono 下列不全类型，故先经 TypeResolve 指到契约所在的程序集
-            AppDomain.CurrentDomain.TypeResolve += (sender, args) =>
-            {
-                var contracts = typeof(CY.Contracts.Member.IMemberService).Assembly;
-                return contracts.GetType(args.Name) != null ? contracts : null;
-            };
-        }
-
-        private static ServiceHost Open()
-        {
-            var host = new ServiceHost(typeof(SynthesisHost), new Uri("http://127.0.0.1:18825/"));
-            host.AddServiceEndpoint(typeof(IBusinessHost), new BasicHttpBinding(), "IHBusinessService");
-            host.AddServiceEndpoint(typeof(IMemberHost), new BasicHttpBinding(), "IMemberService");
-            host.Description.Behaviors.Find<ServiceDebugBehavior>().IncludeExceptionDetailInFaults = true;
-            host.Open();
-            return host;
-        }
-
         [Fact]
         public void SelectAllYear_KeepsOnlyTheYearsEntries()
         {
-            using (Open())
+            using (new LocalHost())
             {
                 // 年报的年份下拉由它来：键名区分大小写，别的键不算
                 Assert.Equal(new[] { "2023", "2021" }, SynthesisReportConnect.SelectAllYear().ToArray());
@@ -91,7 +79,7 @@ namespace SynthesisReport.Tests
         [Fact]
         public void SelectMemberCardPayDetail_MarksTheQueryAsFromTheReport()
         {
-            using (Open())
+            using (new LocalHost())
             {
                 var query = new MemberCardPayModel { IsReport = false };
                 var rows = SynthesisReportConnect.SelectMemberCardPayDetail(query);

@@ -163,16 +163,23 @@ namespace ALMERO.Common.Report
         }
 
         /// <summary>
-        /// 获取表头字段显示及隐藏（与 SetColumnVisibility 顺序一致，未设隐藏的列为显示）
+        /// 补写：首次提交缺少此方法，按调用方（ReportColumnVm 构造时取列表、保存时按同一顺序交回 SetPage）写出：
+        /// 获取表头字段显示及隐藏（与 SetColumnVisibility 顺序一致，未设隐藏的列为显示），表头名取表头第一行该列单元格的文字
         /// </summary>
         /// <returns></returns>
         public System.Collections.ObjectModel.ObservableCollection<ReportColumn> GetColumnVisibility()
         {
             System.Collections.ObjectModel.ObservableCollection<ReportColumn> colList = new System.Collections.ObjectModel.ObservableCollection<ReportColumn>();
-            TableColumnCollection Columns = (report.Report.Body.ReportItems.Where(x => x.Name == "Table1").First() as Table).TableColumns;
-            foreach (TableColumn column in Columns)
+            Table table = report.Report.Body.ReportItems.Where(x => x.Name == "Table1").First() as Table;
+            var cells = table.Header.TableRows.Count > 0 ? table.Header.TableRows[0].TableCells : new List<TableCell>();
+            for (int i = 0; i < table.TableColumns.Count; i++)
             {
-                colList.Add(new ReportColumn() { HidValue = column.Visibility.Hidden == null ? "false" : column.Visibility.Hidden.ToString() });
+                var box = i < cells.Count ? cells[i].ReportItems.FirstOrDefault() as GrapeCity.ActiveReports.PageReportModel.TextBox : null;
+                colList.Add(new ReportColumn()
+                {
+                    ColumnName = box == null || box.Value == null ? string.Empty : box.Value.ToString(),
+                    HidValue = table.TableColumns[i].Visibility.Hidden == null ? "false" : table.TableColumns[i].Visibility.Hidden.ToString()
+                });
             }
             return colList;
         }
