@@ -18,6 +18,7 @@ namespace ALMERO.Common.Report
             InitializeComponent();
             // The view model gets the CommReport and this window, whose settings it edits.
             ViewModel = new ReportColumnVm(crp, this);
+            DataContext = ViewModel;
         }
 
         #region VieModel
