@@ -1,5 +1,8 @@
 using ALMERO.Common.ConfigurationCommon;
 using MELREVIO.Shared.BaseModel;
+using System.Configuration;
+using System.Linq;
+using System.ServiceModel.Configuration;
 using System.Windows;
 using ALMERO.Common.Config;
 
@@ -40,9 +43,10 @@ namespace ALMERO.Client.Main.ViewModel
         public bool Link()
         {
             string msgTips = "";
-            // msgTips is filled by UpdateConfig and then passed to IsAccessible. Ip, Port and
-            // TcpPort must not be null, because Trim is called on them.
-            configuration.UpdateConfig(Ip.Trim(), Port.Trim(), TcpPort.Trim(), ref msgTips, PrintConfigIP, PrintConfigPort);
+            // Ip, Port and TcpPort must not be null, because Trim is called on them.
+            // 厨打服务（IPrintService）按 PrintLink.properties 的厨打地址另设，其余终结点改到所填的服务端
+            configuration.UpdateConfigs(Ip.Trim(), Port.Trim(), TcpPort.Trim(), ref msgTips, PrintConfigIP, PrintConfigPort);
+            msgTips = ServerLink();
             if (configuration.IsAccessible(msgTips, TcpPort.Trim()))
             {
                 MessageBox.Show("设置成功，请重新启动餐饮管理系统！");
@@ -56,6 +60,17 @@ namespace ALMERO.Client.Main.ViewModel
             VerifySuccess = true;
             ConfigProperties.SetValue(Ip.Trim(), Port.Trim(), TcpPort.Trim());
             return VerifySuccess;
+        }
+
+        /// <summary>
+        /// 补写：首次提交把连接测试的地址取自 UpdateConfig 交回的 linkurl（用户服务的地址）；UpdateConfigs 改到厨打终结点
+        /// （排在最后）时把 linkurl 换成厨打地址，故从改写后的配置里取用户服务（含 MELREVIO.Server/YUserService，
+        /// ConfigurationMethod 以它探测服务端）的地址，连接测试仍测服务端。
+        /// </summary>
+        internal static string ServerLink()
+        {
+            var client = (ClientSection)ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).GetSection("system.serviceModel/client");
+            return client.Endpoints.Cast<ChannelEndpointElement>().First(x => x.Address.ToString().Contains("MELREVIO.Server/YUserService")).Address.ToString();
         }
         #endregion
         #region 属性

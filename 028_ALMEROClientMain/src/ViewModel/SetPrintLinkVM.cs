@@ -153,9 +153,10 @@ namespace ALMERO.Client.Main.ViewModel
                 return VerifySuccess;
             }
             string retValue = "";
-            // retValue is filled by UpdateConfig and then passed to IsAccessible together with the
-            // TCP port.
-            configuration.UpdateConfig(Ip.Trim(), Port.Trim(), TcpPort.Trim(), ref retValue, PrintConfigIP, PrintConfigPort);
+            // 厨打服务（IPrintService）改到所填的厨打地址，其余终结点改到服务端；连接测试仍以服务端用户服务的地址
+            // （SetLinkVm.ServerLink）与 TCP 端口。
+            configuration.UpdateConfigs(Ip.Trim(), Port.Trim(), TcpPort.Trim(), ref retValue, PrintConfigIP, PrintConfigPort);
+            retValue = SetLinkVm.ServerLink();
             // PrintLink is written only when this check passes, so a failed check leaves the
             // stored IP and port as they were.
             if (configuration.IsAccessible(retValue, TcpPort.Trim()))// 检查连接
