@@ -84,6 +84,12 @@ namespace ALMERO.Client.Main.View
             };
         }
 
+        // 补写：PasswordBox 不能绑定，首次提交的 Login.xaml 又没有把密码交给视图模型的写法，这里随输入交给 _vm.Password。
+        private void Password_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            _vm.Password = Password.Password;
+        }
+
         #region 按钮事件
 
         private void TryClose_Click(object sender, RoutedEventArgs e)
