@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using ALMERO.SvcModel.Dining;
+using ALMERO.SvcModel.User;
+using Xunit;
+
+// 各测试在同一端口开宿主、共用宿主的静态记录，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SysConfig.Tests
+{
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:19110 开宿主，SettingsHost 承担区域设置要调的各契约</summary>
+    internal sealed class LocalHost : TestShared.LocalHostBase
+    {
+        // 共用宿主只把 MELREVIO.Server.Contracts.* 指到契约程序集；餐饮契约（CY.Contracts.*）在同一程序集（022）
+        static LocalHost()
+        {
+            AppDomain.CurrentDomain.TypeResolve += (s, e) =>
+                e.Name.StartsWith("CY.Contracts.") ? typeof(CY.Contracts.Dining.IDTableAreaService).Assembly : null;
+        }
+
+        public LocalHost() : base(typeof(SettingsHost), 19110,
+            (typeof(ISubjectionHost), "IUSubjectionBusinessService"),
+            (typeof(ISurchargeHost), "IDSurchargeService"),
+            (typeof(ISerialHost), "IDSerialCodeService"),
+            (typeof(IAreaHost), "IDTableAreaService"),
+            (typeof(ITableHost), "IDTableService"))
+        {
+            SettingsHost.Saved.Clear();
+            SettingsHost.Tables = 0;
+        }
+    }
+
+    [ServiceContract(Name = "IUSubjectionBusinessService")]
+    public interface ISubjectionHost
+    {
+        [OperationContract] List<YUSubjectionBusiness> SearchYUSubjectionBusinessForList(YUSubjectionBusiness business);
+    }
+
+    [ServiceContract(Name = "IDSurchargeService")]
+    public interface ISurchargeHost
+    {
+        [OperationContract] List<SurchargeModel> SearchSurchargeForList(SurchargeModel surcharge);
+    }
+
+    [ServiceContract(Name = "IDSerialCodeService")]
+    public interface ISerialHost
+    {
+        [OperationContract] string GetSerialCode(string serialCode);
+    }
+
+    [ServiceContract(Name = "IDTableAreaService")]
+    public interface IAreaHost
+    {
+        [OperationContract] string AddTableArea(TableAreaModel tableArea);
+        [OperationContract] string EditTableArea(TableAreaModel tableArea);
+        [OperationContract] TableAreaModel SearchTableArea(TableAreaModel tableArea);
+    }
+
+    [ServiceContract(Name = "IDTableService")]
+    public interface ITableHost
+    {
+        [OperationContract] List<TableModel> SearchTableForList(TableModel table);
+    }
+
+    /// <summary>营业点 S01、S02 各有一项开着的附加费；记下保存来的区域</summary>
+    public class SettingsHost : ISubjectionHost, ISurchargeHost, ISerialHost, IAreaHost, ITableHost
+    {
+        public static readonly List<TableAreaModel> Saved = new List<TableAreaModel>();
+        /// <summary>区域下已有的桌台数</summary>
+        public static int Tables;
+
+        public List<YUSubjectionBusiness> SearchYUSubjectionBusinessForList(YUSubjectionBusiness business)
+        {
+            return new List<YUSubjectionBusiness>
+            {
+                new YUSubjectionBusiness { BusinessCode = business.BusinessCode, SiteCode = "S01", SiteName = "中餐厅", HotelCode = business.HotelCode },
+                new YUSubjectionBusiness { BusinessCode = business.BusinessCode, SiteCode = "S02", SiteName = "西餐厅", HotelCode = business.HotelCode },
+            };
+        }
+
+        public List<SurchargeModel> SearchSurchargeForList(SurchargeModel surcharge)
+        {
+            return new List<SurchargeModel> { new SurchargeModel { SiteCode = surcharge.SiteCode, SurchargeCode = "FJ-" + surcharge.SiteCode, SurchargeName = "包厢费" } };
+        }
+
+        public string GetSerialCode(string serialCode)
+        {
+            return serialCode + "0001";
+        }
+
+        public string AddTableArea(TableAreaModel tableArea)
+        {
+            Saved.Add(tableArea);
+            return "成功";
+        }
+
+        public string EditTableArea(TableAreaModel tableArea)
+        {
+            Saved.Add(tableArea);
+            return "成功";
+        }
+
+        public TableAreaModel SearchTableArea(TableAreaModel tableArea)
+        {
+            return new TableAreaModel { Id = tableArea.Id, AreaCode = "DQY0009", AreaName = "二楼", SiteCode = "S02", SurchargeCode = "FJ-S02" };
+        }
+
+        public List<TableModel> SearchTableForList(TableModel table)
+        {
+            var list = new List<TableModel>();
+            for (var i = 0; i < Tables; i++) list.Add(new TableModel { TableAreaCode = table.TableAreaCode });
+            return list;
+        }
+    }
+}
