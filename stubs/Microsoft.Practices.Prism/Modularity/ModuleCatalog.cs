@@ -12,22 +12,15 @@ namespace Microsoft.Practices.Prism.Modularity
         void Initialize();
     }
 
-    /// <summary>一个模块的名称与类型（程序集限定名）。</summary>
+    /// <summary>一个模块：按其类型（程序集限定名）创建；名称不留（没有调用方读它）。</summary>
     public class ModuleInfo
     {
-        public ModuleInfo()
-        {
-        }
-
         public ModuleInfo(string name, string type)
         {
-            ModuleName = name;
             ModuleType = type;
         }
 
-        public string ModuleName { get; set; }
-
-        public string ModuleType { get; set; }
+        public string ModuleType { get; private set; }
     }
 
     public interface IModuleCatalog
@@ -49,13 +42,6 @@ namespace Microsoft.Practices.Prism.Modularity
         public void AddModule(ModuleInfo moduleInfo)
         {
             _modules.Add(moduleInfo);
-        }
-
-        /// <summary>按类型登记模块，名称取类型名。</summary>
-        public ModuleCatalog AddModule(Type moduleType)
-        {
-            AddModule(new ModuleInfo(moduleType.Name, moduleType.AssemblyQualifiedName));
-            return this;
         }
     }
 

@@ -1,21 +1,12 @@
 // Stand-in for Prism 4's Microsoft.Practices.Prism.Regions navigation types, written from this project's
 // callers: view models implement INavigationAware (IsNavigationTarget / OnNavigatedTo / OnNavigatedFrom).
-using System;
+// None of them reads the navigation context, so it carries nothing (no target address, no parameters).
 
 namespace Microsoft.Practices.Prism.Regions
 {
-    /// <summary>一次导航：目标地址与 ? 之后的参数。</summary>
+    /// <summary>一次导航（实现者都不读它的内容，故不带目标地址与参数）。</summary>
     public class NavigationContext
     {
-        public NavigationContext(Uri uri, UriQuery parameters)
-        {
-            Uri = uri;
-            Parameters = parameters ?? new UriQuery();
-        }
-
-        public Uri Uri { get; private set; }
-
-        public UriQuery Parameters { get; private set; }
     }
 
     /// <summary>视图或其 DataContext 实现它，就在导航到/离开时得到通知。</summary>

@@ -106,7 +106,7 @@ namespace Microsoft.Practices.Prism.Regions
         }
 
         /// <summary>
-        /// 导航到 source（"视图名" 或 "视图名?参数"）：先找以该名称放入的视图，再找类型名（或全名）
+        /// 导航到 source（"视图名" 或 "视图名?参数"，参数不传给视图）：先找以该名称放入的视图，再找类型名（或全名）
         /// 相同的视图，两者都须经 INavigationAware.IsNavigationTarget 认可；都没有时按名称从服务定位器
         /// （即 Unity 容器）取一个新视图放入。离开的活动视图得到 OnNavigatedFrom，目标被激活后得到 OnNavigatedTo。
         /// </summary>
@@ -115,7 +115,7 @@ namespace Microsoft.Practices.Prism.Regions
             string original = source.OriginalString;
             int queryStart = original.IndexOf('?');
             string target = queryStart < 0 ? original : original.Substring(0, queryStart);
-            var context = new NavigationContext(source, new UriQuery(queryStart < 0 ? null : original.Substring(queryStart)));
+            var context = new NavigationContext();
 
             var named = GetView(target);
             var candidates = new List<object>();

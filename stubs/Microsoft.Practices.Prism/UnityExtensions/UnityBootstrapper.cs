@@ -13,8 +13,6 @@ namespace Microsoft.Practices.Prism.UnityExtensions
 {
     public abstract class UnityBootstrapper
     {
-        private bool _useDefaultConfiguration = true;
-
         protected IModuleCatalog ModuleCatalog { get; set; }
 
         protected DependencyObject Shell { get; set; }
@@ -23,14 +21,6 @@ namespace Microsoft.Practices.Prism.UnityExtensions
 
         public void Run()
         {
-            Run(true);
-        }
-
-        /// <param name="runWithDefaultConfiguration">false 时 ConfigureContainer 只登记模块目录，其余由派生类登记。</param>
-        public virtual void Run(bool runWithDefaultConfiguration)
-        {
-            _useDefaultConfiguration = runWithDefaultConfiguration;
-
             ModuleCatalog = CreateModuleCatalog();
             ConfigureModuleCatalog();
 
@@ -46,10 +36,7 @@ namespace Microsoft.Practices.Prism.UnityExtensions
                 InitializeShell();
             }
 
-            if (Container.IsRegistered<IModuleManager>())
-            {
-                InitializeModules();
-            }
+            InitializeModules();
         }
 
         protected virtual IModuleCatalog CreateModuleCatalog()
@@ -69,12 +56,9 @@ namespace Microsoft.Practices.Prism.UnityExtensions
         protected virtual void ConfigureContainer()
         {
             Container.RegisterInstance<IModuleCatalog>(ModuleCatalog);
-            if (_useDefaultConfiguration)
-            {
-                Container.RegisterType<IServiceLocator, UnityServiceLocatorAdapter>(new ContainerControlledLifetimeManager());
-                Container.RegisterType<IModuleManager, ModuleManager>(new ContainerControlledLifetimeManager());
-                Container.RegisterType<IRegionManager, RegionManager>(new ContainerControlledLifetimeManager());
-            }
+            Container.RegisterType<IServiceLocator, UnityServiceLocatorAdapter>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<IModuleManager, ModuleManager>(new ContainerControlledLifetimeManager());
+            Container.RegisterType<IRegionManager, RegionManager>(new ContainerControlledLifetimeManager());
         }
 
         /// <summary>让 ServiceLocator.Current 从本容器取对象（区域导航按名称取视图也经由它）。</summary>
