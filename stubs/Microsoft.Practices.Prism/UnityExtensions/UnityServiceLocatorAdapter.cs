@@ -1,8 +1,6 @@
 // Stand-in for Prism 4's Microsoft.Practices.Prism.UnityExtensions, written from this project's callers:
 // the service locator that UnityBootstrapper sets up, answering from the Unity container.
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using Microsoft.Practices.ServiceLocation;
 using Microsoft.Practices.Unity;
 
@@ -17,39 +15,14 @@ namespace Microsoft.Practices.Prism.UnityExtensions
             _container = container;
         }
 
-        public object GetService(Type serviceType)
-        {
-            return GetInstance(serviceType, null);
-        }
-
         public object GetInstance(Type serviceType)
         {
-            return GetInstance(serviceType, null);
-        }
-
-        public object GetInstance(Type serviceType, string key)
-        {
-            return _container.Resolve(serviceType, key);
-        }
-
-        public IEnumerable<object> GetAllInstances(Type serviceType)
-        {
-            return _container.ResolveAll(serviceType);
-        }
-
-        public TService GetInstance<TService>()
-        {
-            return (TService)GetInstance(typeof(TService), null);
+            return _container.Resolve(serviceType, null);
         }
 
         public TService GetInstance<TService>(string key)
         {
-            return (TService)GetInstance(typeof(TService), key);
-        }
-
-        public IEnumerable<TService> GetAllInstances<TService>()
-        {
-            return GetAllInstances(typeof(TService)).Cast<TService>();
+            return (TService)_container.Resolve(typeof(TService), key);
         }
     }
 }
