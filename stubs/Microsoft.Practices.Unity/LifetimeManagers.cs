@@ -12,7 +12,7 @@ namespace Microsoft.Practices.Unity
         internal abstract Unity5.Lifetime.IInstanceLifetimeManager CreateForInstance();
     }
 
-    /// <summary>容器内单例：同一容器内按同一登记只建一次，容器释放时一并释放。</summary>
+    /// <summary>容器内单例：同一容器内按同一登记只建一次。</summary>
     public class ContainerControlledLifetimeManager : LifetimeManager
     {
         internal override Unity5.Lifetime.ITypeLifetimeManager CreateForType()

@@ -2,17 +2,13 @@
 // project's callers. It is no container of its own: every call is handed on to a real Unity 5 container
 // (package Unity 5.11.10); this layer only keeps the old names and signatures.
 using System;
-using System.Collections.Generic;
 using Unity5 = global::Unity;
 
 namespace Microsoft.Practices.Unity
 {
     /// <summary>依赖注入容器（旧 Unity 2 接口）。</summary>
-    public interface IUnityContainer : IDisposable
+    public interface IUnityContainer
     {
-        /// <summary>父容器；顶层容器为 null。</summary>
-        IUnityContainer Parent { get; }
-
         /// <summary>登记类型映射 from → to，可带名称与生存期管理器（null 为每次新建）。</summary>
         IUnityContainer RegisterType(Type from, Type to, string name, LifetimeManager lifetimeManager);
 
@@ -21,12 +17,6 @@ namespace Microsoft.Practices.Unity
 
         /// <summary>按类型与名称取对象；未登记的具体类型也会被创建。</summary>
         object Resolve(Type t, string name, params ResolverOverride[] resolverOverrides);
-
-        /// <summary>取该类型所有带名称的登记各一个对象。</summary>
-        IEnumerable<object> ResolveAll(Type t, params ResolverOverride[] resolverOverrides);
-
-        /// <summary>该类型（与名称）是否登记过，含父容器。</summary>
-        bool IsRegistered(Type t, string name);
 
         /// <summary>建子容器：子容器的登记不影响父容器，取不到的向父容器要。</summary>
         IUnityContainer CreateChildContainer();
@@ -39,23 +29,16 @@ namespace Microsoft.Practices.Unity
     public class UnityContainer : IUnityContainer
     {
         private readonly Unity5.IUnityContainer _inner;
-        private readonly UnityContainer _parent;
 
         public UnityContainer()
-            : this(new Unity5.UnityContainer(), null)
+            : this(new Unity5.UnityContainer())
         {
         }
 
-        private UnityContainer(Unity5.IUnityContainer inner, UnityContainer parent)
+        private UnityContainer(Unity5.IUnityContainer inner)
         {
             _inner = inner;
-            _parent = parent;
             _inner.RegisterInstance(typeof(IUnityContainer), null, this, new Unity5.Lifetime.ExternallyControlledLifetimeManager());
-        }
-
-        public IUnityContainer Parent
-        {
-            get { return _parent; }
         }
 
         public IUnityContainer RegisterType(Type from, Type to, string name, LifetimeManager lifetimeManager)
@@ -84,11 +67,6 @@ namespace Microsoft.Practices.Unity
             return _inner.Resolve(t, name, ToUnity5(resolverOverrides));
         }
 
-        public IEnumerable<object> ResolveAll(Type t, params ResolverOverride[] resolverOverrides)
-        {
-            return Unity5.UnityContainerExtensions.ResolveAll(_inner, t, ToUnity5(resolverOverrides));
-        }
-
         private static Unity5.Resolution.ResolverOverride[] ToUnity5(ResolverOverride[] resolverOverrides)
         {
             var overrides = new Unity5.Resolution.ResolverOverride[resolverOverrides == null ? 0 : resolverOverrides.Length];
@@ -99,19 +77,9 @@ namespace Microsoft.Practices.Unity
             return overrides;
         }
 
-        public bool IsRegistered(Type t, string name)
-        {
-            return _inner.IsRegistered(t, name);
-        }
-
         public IUnityContainer CreateChildContainer()
         {
-            return new UnityContainer(_inner.CreateChildContainer(), this);
-        }
-
-        public void Dispose()
-        {
-            _inner.Dispose();
+            return new UnityContainer(_inner.CreateChildContainer());
         }
     }
 }

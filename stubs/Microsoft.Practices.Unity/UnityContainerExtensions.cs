@@ -1,24 +1,14 @@
 // Stand-in for the old Microsoft.Practices.Unity API (Unity 2.x), written from this project's callers:
-// the generic and short overloads of RegisterType / RegisterInstance / Resolve / IsRegistered.
+// the generic and short overloads of RegisterType / RegisterInstance / Resolve that they call.
 using System;
 
 namespace Microsoft.Practices.Unity
 {
     public static class UnityContainerExtensions
     {
-        public static IUnityContainer RegisterType<TFrom, TTo>(this IUnityContainer container) where TTo : TFrom
-        {
-            return container.RegisterType(typeof(TFrom), typeof(TTo), null, null);
-        }
-
         public static IUnityContainer RegisterType<TFrom, TTo>(this IUnityContainer container, LifetimeManager lifetimeManager) where TTo : TFrom
         {
             return container.RegisterType(typeof(TFrom), typeof(TTo), null, lifetimeManager);
-        }
-
-        public static IUnityContainer RegisterType<TFrom, TTo>(this IUnityContainer container, string name) where TTo : TFrom
-        {
-            return container.RegisterType(typeof(TFrom), typeof(TTo), name, null);
         }
 
         public static IUnityContainer RegisterType<TFrom, TTo>(this IUnityContainer container, string name, LifetimeManager lifetimeManager) where TTo : TFrom
@@ -49,21 +39,6 @@ namespace Microsoft.Practices.Unity
         public static T Resolve<T>(this IUnityContainer container, string name, params ResolverOverride[] overrides)
         {
             return (T)container.Resolve(typeof(T), name, overrides);
-        }
-
-        public static object Resolve(this IUnityContainer container, Type t, params ResolverOverride[] overrides)
-        {
-            return container.Resolve(t, null, overrides);
-        }
-
-        public static bool IsRegistered<T>(this IUnityContainer container)
-        {
-            return container.IsRegistered(typeof(T), null);
-        }
-
-        public static bool IsRegistered<T>(this IUnityContainer container, string nameToCheck)
-        {
-            return container.IsRegistered(typeof(T), nameToCheck);
         }
     }
 }
