@@ -8,15 +8,11 @@ using System.Windows.Markup;
 
 namespace Telerik.Windows.Controls
 {
-    /// <summary>Where a split container is docked.</summary>
+    /// <summary>Where a split container is docked (the sides the callers use).</summary>
     public enum DockState
     {
         DockedLeft,
-        DockedBottom,
-        DockedRight,
-        DockedTop,
-        FloatingDockable,
-        FloatingOnly
+        DockedRight
     }
 
     /// <summary>
@@ -59,16 +55,7 @@ namespace Telerik.Windows.Controls
             panel.LastChildFill = filler != null;
         }
 
-        internal static Dock ToDock(DockState state)
-        {
-            switch (state)
-            {
-                case DockState.DockedRight: return Dock.Right;
-                case DockState.DockedTop: return Dock.Top;
-                case DockState.DockedBottom: return Dock.Bottom;
-                default: return Dock.Left;
-            }
-        }
+        internal static Dock ToDock(DockState state) => state == DockState.DockedRight ? Dock.Right : Dock.Left;
     }
 
     /// <summary>Holds pane groups side by side.</summary>

@@ -10,43 +10,24 @@ using Telerik.Windows.Controls.GridView;
 
 namespace Telerik.Windows.Controls
 {
+    /// <summary>Unit of a GridViewLength (the callers give only Star).</summary>
     public enum GridViewLengthUnitType
     {
-        Auto,
-        Pixel,
-        SizeToCells,
-        SizeToHeader,
         Star
     }
 
-    /// <summary>Column width; converts to the DataGrid's DataGridLength.</summary>
+    /// <summary>Column width in stars; converts to the DataGrid's DataGridLength.</summary>
     public struct GridViewLength
     {
-        public GridViewLength(double value) : this(value, GridViewLengthUnitType.Pixel) { }
+        private readonly double value;
 
         public GridViewLength(double value, GridViewLengthUnitType unitType)
         {
-            Value = value;
-            UnitType = unitType;
+            this.value = value;
         }
 
-        public double Value { get; }
-
-        public GridViewLengthUnitType UnitType { get; }
-
-        public static implicit operator DataGridLength(GridViewLength length)
-        {
-            switch (length.UnitType)
-            {
-                case GridViewLengthUnitType.Auto: return DataGridLength.Auto;
-                case GridViewLengthUnitType.SizeToCells: return DataGridLength.SizeToCells;
-                case GridViewLengthUnitType.SizeToHeader: return DataGridLength.SizeToHeader;
-                case GridViewLengthUnitType.Star: return new DataGridLength(length.Value, DataGridLengthUnitType.Star);
-                default: return new DataGridLength(length.Value, DataGridLengthUnitType.Pixel);
-            }
-        }
-
-        public static implicit operator GridViewLength(double value) => new GridViewLength(value);
+        public static implicit operator DataGridLength(GridViewLength length) =>
+            new DataGridLength(length.value, DataGridLengthUnitType.Star);
     }
 
     /// <summary>

@@ -120,7 +120,7 @@ namespace Telerik.Windows.Controls.GridView
         }
 
         private static IList<GridViewCellInfo> ToCells(IList<DataGridCellInfo> cells) =>
-            cells.Select(c => new GridViewCellInfo(c.Item, c.Column as GridViewColumn)).ToList();
+            cells.Select(c => new GridViewCellInfo()).ToList();
 
         protected override void OnRowDetailsVisibilityChanged(DataGridRowDetailsEventArgs e)
         {

@@ -19,18 +19,9 @@ namespace Telerik.Windows.Controls
         public IList<object> RemovedItems { get; }
     }
 
-    /// <summary>A cell of the grid: its row item and column.</summary>
+    /// <summary>A cell of the grid (callers only count the cells, so it carries nothing).</summary>
     public class GridViewCellInfo
     {
-        public GridViewCellInfo(object item, GridViewColumn column)
-        {
-            Item = item;
-            Column = column;
-        }
-
-        public object Item { get; }
-
-        public GridViewColumn Column { get; }
     }
 
     /// <summary>Data of RadGridView.SelectedCellsChanged.</summary>
