@@ -79,7 +79,7 @@ namespace MahApps.Metro.Controls
                 picker._syncing = false;
             }
             picker.RaiseEvent(new TimePickerBaseSelectionChangedEventArgs<DateTime?>(
-                SelectedDateChangedEvent, (DateTime?)e.OldValue, newDate));
+                SelectedDateChangedEvent, newDate));
         }
 
         private void DatePart_SelectedDateChanged(object sender, SelectionChangedEventArgs e)

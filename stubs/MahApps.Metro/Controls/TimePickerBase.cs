@@ -60,7 +60,7 @@ namespace MahApps.Metro.Controls
             var picker = (TimePickerBase)d;
             picker.WriteTimeText();
             picker.OnSelectedTimeChanged(new TimePickerBaseSelectionChangedEventArgs<TimeSpan?>(
-                SelectedTimeChangedEvent, (TimeSpan?)e.OldValue, (TimeSpan?)e.NewValue));
+                SelectedTimeChangedEvent, (TimeSpan?)e.NewValue));
         }
 
         private void TimeBox_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)

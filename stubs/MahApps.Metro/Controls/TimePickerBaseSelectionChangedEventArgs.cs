@@ -6,14 +6,11 @@ namespace MahApps.Metro.Controls
 {
     public class TimePickerBaseSelectionChangedEventArgs<T> : RoutedEventArgs
     {
-        public TimePickerBaseSelectionChangedEventArgs(RoutedEvent eventId, T oldValue, T newValue)
+        public TimePickerBaseSelectionChangedEventArgs(RoutedEvent eventId, T newValue)
             : base(eventId)
         {
-            OldValue = oldValue;
             NewValue = newValue;
         }
-
-        public T OldValue { get; }
 
         public T NewValue { get; }
     }
