@@ -32,7 +32,7 @@ namespace ClientMain.Tests
                 foreach (Match m in Regex.Matches(File.ReadAllText(proj), "ProjectReference Include=\"([^\"]+)\""))
                     todo.Push(Path.Combine(Path.GetDirectoryName(proj), m.Groups[1].Value.Replace('\\', '/')));
             }
-            return seen.Select(Path.GetDirectoryName).Where(d => !d.Contains("/stubs/") && !d.Contains("/resources/"));
+            return seen.Select(Path.GetDirectoryName).Where(d => !d.Substring(root.Length).Contains("/stubs/") && !d.Substring(root.Length).Contains("/resources/"));
         }
 
         private static readonly Regex Call = new Regex(

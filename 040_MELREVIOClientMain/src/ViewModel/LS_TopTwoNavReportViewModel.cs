@@ -76,8 +76,8 @@ namespace MELREVIO.Client.Main.ViewModel
                 if (_selectTopTwoList == null) return;
                 if (_selectTopTwoList.ModelCode == "LS_GroupReportCenter")//判断是团体报表中心
                 {
-                    // The group report centre alone gets the IsLink=Y query so that view can tell
-                    // it was reached from this tab strip.
+                    // The group report centre alone gets the IsLink=Y query; no view reads the
+                    // navigation query, so the page opens as any other.
                     UriQuery a = new UriQuery();
                     a.Add("IsLink", "Y");
                     _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri("LS_GroupReportCenter" + a.ToString(), UriKind.Relative));

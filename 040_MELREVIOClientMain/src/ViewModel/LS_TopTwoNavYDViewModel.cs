@@ -69,8 +69,8 @@ namespace MELREVIO.Client.Main.ViewModel
                 if (_selectTopTwoList == null) return;
                 if (_selectTopTwoList.ModelCode == "LinkDestineOrderManagementView")//判断是链接客户端
                 {
-                    // LinkDestineOrderManagementView is the only page given IsLink=Y, so it is
-                    // loaded in linked mode.
+                    // LinkDestineOrderManagementView is the only page given IsLink=Y; no view reads the
+                    // navigation query, so the page opens as any other.
                     UriQuery a = new UriQuery();
                     a.Add("IsLink", "Y");
                     _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri("LinkDestineOrderManagementView"+a.ToString(), UriKind.Relative));
