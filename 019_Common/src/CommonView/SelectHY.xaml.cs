@@ -41,5 +41,18 @@ namespace Common.CommonView
                 _vm.Refresh(e.CurrentPageIndex, Constants.Pagesize);
             }
         }
+
+        /// <summary>
+        /// 补写：首次提交缺少表格选中行到视图模型的传递，按调用方（确定 ConfirmCommand 把 SelectCustomer 经 "SelectedCustomer"
+        /// 交给选择窗口）写出：表格选中的行（单选或多选，按 GuestState.SelectionMode）即视图模型的 SelectCustomer
+        /// </summary>
+        private void HYGrid_SelectionChanged(object sender, Telerik.Windows.Controls.SelectionChangeEventArgs e)
+        {
+            if (_vm != null)
+            {
+                _vm.SelectCustomer = new System.Collections.ObjectModel.ObservableCollection<Model.UserModels.CheckInCustomer>(
+                    System.Linq.Enumerable.Cast<Model.UserModels.CheckInCustomer>(HYGrid.SelectedItems));
+            }
+        }
     }
 }

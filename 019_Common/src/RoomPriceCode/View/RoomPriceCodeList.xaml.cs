@@ -153,8 +153,10 @@ namespace Common.RoomPriceCode.View
                 // One handler on the grid catches hyperlink clicks from every hyperlink column,
                 // rather than one per column.
                 rgv_pricecode.AddHandler(Hyperlink.ClickEvent, new RoutedEventHandler(hyperlinkClicked));
-                rgv_pricecode.ItemsSource = _vm.ForwardPriceList;
-                rgv_pricecode.SelectedItem = _vm.SelectedForwardPrice;
+                // 补写（更正）：原为一次性赋值 ItemsSource = _vm.ForwardPriceList、SelectedItem = _vm.SelectedForwardPrice；
+                // 查询每次换一个新列表、选中行要回到视图模型（修改、变价、超链接都读 SelectedForwardPrice），故改为绑定
+                rgv_pricecode.SetBinding(RadGridView.ItemsSourceProperty, new Binding("ForwardPriceList"));
+                rgv_pricecode.SetBinding(RadGridView.SelectedItemProperty, new Binding("SelectedForwardPrice") { Mode = BindingMode.TwoWay });
             }
         }
 

@@ -158,6 +158,8 @@ namespace Common.RoomPriceCode.ViewModel
                     }
                 }
             }
+            // 补写：视图按类型以 BindingConverter 取 Scope 的筛选副本，集合增删不会重算副本，故改动后通知 Scope 一次
+            RaisePropertyChanged("Scope");
         }
 
         private bool CanExecSelectMember()
@@ -202,6 +204,8 @@ namespace Common.RoomPriceCode.ViewModel
                     }
                 }
             }
+            // 补写：视图按类型以 BindingConverter 取 Scope 的筛选副本，集合增删不会重算副本，故改动后通知 Scope 一次
+            RaisePropertyChanged("Scope");
         }
 
         private bool CanExecSelectUnit()
@@ -246,6 +250,8 @@ namespace Common.RoomPriceCode.ViewModel
                     }
                 }
             }
+            // 补写：视图按类型以 BindingConverter 取 Scope 的筛选副本，集合增删不会重算副本，故改动后通知 Scope 一次
+            RaisePropertyChanged("Scope");
         }
 
         private bool CanExecSelectMedi()
@@ -273,6 +279,8 @@ namespace Common.RoomPriceCode.ViewModel
             // ToString throws.
             THRoomPriceScope remove = Scope.FirstOrDefault(x => x.TypeCode == typeCode);
             Scope.Remove(remove);
+            // 补写：视图按类型以 BindingConverter 取 Scope 的筛选副本，集合增删不会重算副本，故改动后通知 Scope 一次
+            RaisePropertyChanged("Scope");
         }
 
         private bool CanExecRemove(object obj)
@@ -401,6 +409,7 @@ namespace Common.RoomPriceCode.ViewModel
                             Name = item.ScopeType == (short)ScopeType.Guest ? "散客" : name
                         });
                     }
+                    RaisePropertyChanged("Scope");
                 }
             }
             else

@@ -73,7 +73,7 @@ namespace Common.TelephoneFee.View
         #endregion
 
         /// <summary>
-        /// Not attached to DataPager1 in the XAML, so it runs only if hooked up in code.
+        /// The pager reports the new page index, and the list reloads that page.
         /// </summary>
         private void dataPager1_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
         {
@@ -91,11 +91,14 @@ namespace Common.TelephoneFee.View
         /// </summary>
         private void chk_showall_Checked(object sender, RoutedEventArgs e)
         {
+            // 补写：查询条件读 ChkChecked（1 连已禁用的一起列出），首次提交的勾选只重查、不改条件
+            _vm.ChkChecked = 1;
             _vm.Refresh(Constants.PageIndex, Constants.Pagesize);
         }
 
         private void chk_showall_Unchecked(object sender, RoutedEventArgs e)
         {
+            _vm.ChkChecked = 0;
             _vm.Refresh(Constants.PageIndex, Constants.Pagesize);
         }
     }
