@@ -41,7 +41,7 @@ namespace Model.HotelModels
             OptionVis = System.Windows.Visibility.Collapsed;
             PriceList = new System.Collections.Generic.List<string>() {"固定价格","引用门市价" };
             PriceType = new System.Collections.Generic.List<string>() {"不变","上调金额", "下调金额", "下浮比例", "上浮比例" };
-            Option = new System.Collections.Generic.List<string>() { "保留到分", "舍整取零", "四舍五入" };
+            Option = new System.Collections.Generic.List<string>() { "保留到分", "舍零取整", "四舍五入" };
             // Selections are plain strings and are not checked against the lists. With these
             // lists, PriceList[0] gives "固定价格", PriceType[0] gives "不变" and Option[0] gives
             // "保留到分".
