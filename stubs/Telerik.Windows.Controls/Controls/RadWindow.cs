@@ -39,11 +39,19 @@ namespace Telerik.Windows.Controls
         /// <summary>Text result that the window's code sets for its caller.</summary>
         public string PromptResult { get; set; }
 
-        /// <summary>The window that owns this one; any other element stands for the window that holds it.</summary>
+        /// <summary>
+        /// The window that owns this one; any other element stands for the window that holds it. This
+        /// window itself (made Application.MainWindow when it is the first window, which a real
+        /// RadWindow is not) means no owner.
+        /// </summary>
         public new ContentControl Owner
         {
             get { return base.Owner; }
-            set { base.Owner = value == null ? null : (value as Window ?? GetWindow(value)); }
+            set
+            {
+                var owner = value == null ? null : (value as Window ?? GetWindow(value));
+                base.Owner = owner == this ? null : owner;
+            }
         }
 
         public object Header

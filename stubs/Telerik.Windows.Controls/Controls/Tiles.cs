@@ -3,6 +3,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 
 namespace Telerik.Windows.Controls
 {
@@ -14,7 +15,7 @@ namespace Telerik.Windows.Controls
         Quadruple
     }
 
-    /// <summary>ListBox whose tiles flow in columns, top to bottom.</summary>
+    /// <summary>ListBox whose tiles flow in columns, top to bottom. A click on the selected tile unselects it.</summary>
     public class RadTileList : ListBox
     {
         public RadTileList()
@@ -52,6 +53,17 @@ namespace Telerik.Windows.Controls
         {
             get { return (TileType)GetValue(TileTypeProperty); }
             set { SetValue(TileTypeProperty, value); }
+        }
+
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            if (!IsSelected)
+            {
+                base.OnMouseLeftButtonDown(e);
+                return;
+            }
+            IsSelected = false;
+            e.Handled = true;
         }
 
         private void ApplySize()
