@@ -186,6 +186,11 @@ namespace ALMERO.FrontPrint
                             selectedPrinterName = PrintSetConfig.GetOrderPrint();
                             orderprintcopies = PrintSetConfig.GetOrderCopies();
                             break;
+                        // 早餐券：016 BreakfastManagementVM.Print 先查点菜单打印机已设，直接打印时用点菜单打印机与份数
+                        case "BreakfastRenderer":
+                            selectedPrinterName = PrintSetConfig.GetOrderPrint();
+                            orderprintcopies = PrintSetConfig.GetOrderCopies();
+                            break;
                     }
 
                     // A name containing a double backslash is treated as a network printer:
