@@ -240,7 +240,8 @@ namespace ALMERO.Client.Main.ViewModel
                                 // dialog can talk to the server.
                                 Session.GetSession.SetSessionTime(Utils.GetTimeSpan() + loginUser.SessionInvalidTime.GetValueOrDefault() * 60);
                                 VerifySuccess = false;
-                                ShowRegistered();
+                                Registered registered = new Registered();
+                                registered.ShowDialog();
                             }
                             // In a normal login, ERROR14 stops here and skips the site lookup and
                             // version-type step at the end.
@@ -266,7 +267,8 @@ namespace ALMERO.Client.Main.ViewModel
                                 RolePerms = rolePerms
                             });
                             VerifySuccess = false;
-                            ShowRegistered();
+                            Registered registered = new Registered();
+                            registered.ShowDialog();
                         }
                         // Results of length 22, or of at least 15 characters other than the
                         // invalid-registration text, are checked for the service-expiry prefix.
@@ -322,7 +324,8 @@ namespace ALMERO.Client.Main.ViewModel
                             if (!string.IsNullOrEmpty(loginUser.HotelCode))
                             {
                                 VerifySuccess = false;
-                                ShowRegistered();
+                                Registered registered = new Registered();
+                                registered.ShowDialog();
                             }
                         }
                     }
@@ -347,11 +350,6 @@ namespace ALMERO.Client.Main.ViewModel
             }
             return VerifySuccess;
         }
-
-        /// <summary>
-        /// 打开软件注册窗口（模态）。补写：首次提交在三处直接 new Registered().ShowDialog()，这里收成一处，测试换成不开 WPF 窗口的
-        /// </summary>
-        public static Action ShowRegistered = () => new Registered().ShowDialog();
 
         /// <summary>
         /// Session续时线程
