@@ -607,7 +607,9 @@ namespace ALMERO.FrontManage.ViewModel
                         {
                             flag = 1;
                         }
-                        ShowOrderWindow(flag);
+                        Window window = new AccountsView.AccountsOrderView(Order.OrderNo, Order.RelaCode, flag, 0, 0);
+                        window.Owner = Application.Current.MainWindow;
+                        window.ShowDialog();
                     }
                 }
             }
@@ -617,14 +619,6 @@ namespace ALMERO.FrontManage.ViewModel
                 throw;
             }
 
-        }
-
-        // 开台成功后打开点菜窗。单独成方法，OpenMethod 本身不引用 WPF 类型，在没有 WPF 的 Mono 下也能测开台
-        private void ShowOrderWindow(int flag)
-        {
-            Window window = new AccountsView.AccountsOrderView(Order.OrderNo, Order.RelaCode, flag, 0, 0);
-            window.Owner = Application.Current.MainWindow;
-            window.ShowDialog();
         }
         public GalaSoft.MvvmLight.Command.RelayCommand<object> DeleteTableCom
         {

@@ -353,5 +353,13 @@ namespace ALMERO.SvcModel.Food
             get { return _wxOrderType; }
             set { _wxOrderType = value; RaisePropertyChanged("WxOrderType"); }
         }
+
+        // 补写：首次提交缺少勾选状态，按调用方（018 DishManageView 的勾选列，010 CheckDataGrid 读写 IsChecked）写出。
+        private bool _isChecked;
+        public bool IsChecked
+        {
+            get { return _isChecked; }
+            set { _isChecked = value; RaisePropertyChanged("IsChecked"); }
+        }
     }
 }

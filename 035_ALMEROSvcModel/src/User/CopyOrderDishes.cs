@@ -94,5 +94,13 @@ namespace ALMERO.SvcModel.User
             get { return _menuDetailList; }
             set { _menuDetailList = value; RaisePropertyChanged("MenuDetailList"); }
         }
+
+        // 补写：首次提交缺少勾选状态，按调用方（027 CopyDishToTable 的勾选列，010 CheckDataGrid 读写 IsChecked）写出。
+        private bool _isChecked;
+        public bool IsChecked
+        {
+            get { return _isChecked; }
+            set { _isChecked = value; RaisePropertyChanged("IsChecked"); }
+        }
     }
 }

@@ -438,5 +438,13 @@ namespace ALMERO.SvcModel.User
             get { return _consumeOthers; }
             set { _consumeOthers = value; RaisePropertyChanged("ConsumeOthers"); }
         }
+
+        // 补写：首次提交缺少勾选状态，按调用方（027 SelectMergeTarnsTable、CopyDishToTable、UnionTable 的勾选列，010 CheckDataGrid 读写 IsChecked）写出。
+        private bool _isChecked;
+        public bool IsChecked
+        {
+            get { return _isChecked; }
+            set { _isChecked = value; RaisePropertyChanged("IsChecked"); }
+        }
     }
 }
