@@ -29,6 +29,7 @@ namespace SysConfig.Tests
         {
             SettingsHost.Saved.Clear();
             SettingsHost.Tables = 0;
+            SettingsHost.AddedTables.Clear();
         }
     }
 
@@ -56,12 +57,14 @@ namespace SysConfig.Tests
         [OperationContract] string AddTableArea(TableAreaModel tableArea);
         [OperationContract] string EditTableArea(TableAreaModel tableArea);
         [OperationContract] TableAreaModel SearchTableArea(TableAreaModel tableArea);
+        [OperationContract] List<TableAreaModel> SearchTableAreaForList(TableAreaModel tableArea);
     }
 
     [ServiceContract(Name = "IDTableService")]
     public interface ITableHost
     {
         [OperationContract] List<TableModel> SearchTableForList(TableModel table);
+        [OperationContract] string AddTable(TableModel table);
     }
 
     /// <summary>营业点 S01、S02 各有一项开着的附加费；记下保存来的区域</summary>
@@ -70,6 +73,8 @@ namespace SysConfig.Tests
         public static readonly List<TableAreaModel> Saved = new List<TableAreaModel>();
         /// <summary>区域下已有的桌台数</summary>
         public static int Tables;
+        /// <summary>新增来的桌台</summary>
+        public static readonly List<TableModel> AddedTables = new List<TableModel>();
 
         public List<YUSubjectionBusiness> SearchYUSubjectionBusinessForList(YUSubjectionBusiness business)
         {
@@ -105,6 +110,24 @@ namespace SysConfig.Tests
         public TableAreaModel SearchTableArea(TableAreaModel tableArea)
         {
             return new TableAreaModel { Id = tableArea.Id, AreaCode = "DQY0009", AreaName = "二楼", SiteCode = "S02", SurchargeCode = "FJ-S02" };
+        }
+
+        /// <summary>营业点 S01 有区域 大厅、包厢，S02 有 二楼；不带营业点时答复全部</summary>
+        public List<TableAreaModel> SearchTableAreaForList(TableAreaModel tableArea)
+        {
+            var all = new List<TableAreaModel>
+            {
+                new TableAreaModel { AreaCode = "DQY0001", AreaName = "大厅", SiteCode = "S01" },
+                new TableAreaModel { AreaCode = "DQY0002", AreaName = "包厢", SiteCode = "S01" },
+                new TableAreaModel { AreaCode = "DQY0009", AreaName = "二楼", SiteCode = "S02" },
+            };
+            return all.FindAll(x => tableArea.SiteCode == null || x.SiteCode == tableArea.SiteCode);
+        }
+
+        public string AddTable(TableModel table)
+        {
+            AddedTables.Add(table);
+            return "成功";
         }
 
         public List<TableModel> SearchTableForList(TableModel table)
