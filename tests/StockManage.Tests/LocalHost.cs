@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using StockModels.ModelSet;
+using StockModels.PageSplit;
 using Xunit;
 
 // 各测试在同一端口开宿主，也共用宿主的静态记录与库存用户，按顺序运行
@@ -16,7 +17,8 @@ namespace StockManage.Tests
             (typeof(IWarehouseHost), "IWWarehouseService"),
             (typeof(ISysParameterHost), "IWSysParameterService"),
             (typeof(IGoodsCategoryHost), "IWGoodsCategoryService"),
-            (typeof(IGoodsStoreHost), "IWGoodsStoreService"))
+            (typeof(IGoodsStoreHost), "IWGoodsStoreService"),
+            (typeof(IGoodsInfoHost), "IWGoodsInfoService"))
         {
             StockHost.Reset();
         }
@@ -29,6 +31,7 @@ namespace StockManage.Tests
         [OperationContract] string EditYWWarehouse(WarehouseModel warehouse);
         [OperationContract] List<WarehouseModel> SearchWarehouseForList(WarehouseModel warehouse);
         [OperationContract] List<WarehouseManagerModel> SearchWarehouseManagerForList(WarehouseManagerModel warehouseManager);
+        [OperationContract] bool UserAuthority(string userid, string code);
     }
 
     [ServiceContract(Name = "IWSysParameterService")]
@@ -50,9 +53,20 @@ namespace StockManage.Tests
         [OperationContract] List<StoreModel> SearchGoodsStoreDatailForList(StoreModel goodsStoreModel);
     }
 
-    /// <summary>本机宿主：仓库、库管员、二级出库参数（W-EJCK）、货品类别、货品与库存按静态数据回；记下收到的保存与查询</summary>
-    public class StockHost : IWarehouseHost, ISysParameterHost, IGoodsCategoryHost, IGoodsStoreHost
+    [ServiceContract(Name = "IWGoodsInfoService")]
+    public interface IGoodsInfoHost
     {
+        [OperationContract] Page<GoodsModel> SearchGoodsForList(GoodsModel goodsModel, PageUtil pageUtil);
+        [OperationContract] string BatchEditGoods(List<GoodsModel> goodsModelList);
+    }
+
+    /// <summary>本机宿主：仓库、库管员、二级出库参数（W-EJCK）、货品类别、货品与库存按静态数据回；记下收到的保存与查询</summary>
+    public class StockHost : IWarehouseHost, ISysParameterHost, IGoodsCategoryHost, IGoodsStoreHost, IGoodsInfoHost
+    {
+        /// <summary>用户有的权限码；货品管理的一页货品；批量修改来的货品</summary>
+        public static List<string> Rights;
+        public static List<GoodsModel> GoodsPage;
+        public static List<List<GoodsModel>> BatchEdited;
         public static string Reply, Ejck;
         public static List<WarehouseModel> Warehouses, Added, Edited;
         public static List<WarehouseManagerModel> Managers, ManagerQueries;
@@ -74,6 +88,9 @@ namespace StockManage.Tests
             GoodsQueries = new List<GoodsCategoryInfoUnitModel>();
             Stores = new List<StoreModel>();
             StoreQueries = new List<StoreModel>();
+            Rights = new List<string>();
+            GoodsPage = new List<GoodsModel>();
+            BatchEdited = new List<List<GoodsModel>>();
         }
 
         public string AddYWWarehouse(WarehouseModel warehouse) { Added.Add(warehouse); return Reply; }
@@ -96,12 +113,16 @@ namespace StockManage.Tests
         {
             return new List<GoodsCategoryModel>
             {
-                new GoodsCategoryModel { Id = 1, CategoryCode = "C01", CategoryName = "肉类" },
-                new GoodsCategoryModel { Id = 2, CategoryCode = "C02", CategoryName = "干货" },
+                new GoodsCategoryModel { Id = 1, CategoryCode = "C01", CategoryName = "肉类", CategoryParentCode = "0" },
+                new GoodsCategoryModel { Id = 2, CategoryCode = "C02", CategoryName = "干货", CategoryParentCode = "0" },
             };
         }
 
         public List<GoodsCategoryInfoUnitModel> SearchGoodsCategoryInfoUnitForList(GoodsCategoryInfoUnitModel gciuModel) { GoodsQueries.Add(gciuModel); return Goods; }
         public List<StoreModel> SearchGoodsStoreDatailForList(StoreModel goodsStoreModel) { StoreQueries.Add(goodsStoreModel); return Stores; }
+
+        public bool UserAuthority(string userid, string code) { return Rights.Contains(userid + ":" + code); }
+        public Page<GoodsModel> SearchGoodsForList(GoodsModel goodsModel, PageUtil pageUtil) { return new Page<GoodsModel> { List = GoodsPage, pageUtil = pageUtil }; }
+        public string BatchEditGoods(List<GoodsModel> goodsModelList) { BatchEdited.Add(goodsModelList); return Reply; }
     }
 }
