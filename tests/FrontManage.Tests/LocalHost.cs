@@ -30,7 +30,8 @@ namespace FrontManage.Tests
             (typeof(IGroupDinnerHost), "IDGroupDinnerService"),
             (typeof(ISerialCodeHost), "IDSerialCodeService"),
             (typeof(IOrderHost), "IYUOrderService"),
-            (typeof(IAccountsHost), "IYUAccountsService"))
+            (typeof(IAccountsHost), "IYUAccountsService"),
+            (typeof(ITableHost), "IDTableService"))
         {
             FrontHost.Reset();
         }
@@ -77,6 +78,7 @@ namespace FrontManage.Tests
     public interface IOrderHost
     {
         [OperationContract] bool OpenTableBusinessHandle(YUOrder order, List<TableModel> tableList, YUReserve reserve, YUOperation model);
+        [OperationContract] YUChangeTable EditOrderTransferTable(YUChangeTable changetable, YUOperation operation);
     }
 
     [ServiceContract(Name = "IYUAccountsService")]
@@ -86,11 +88,20 @@ namespace FrontManage.Tests
         [OperationContract] string SaveCheckOut(YUOrder order, List<YUOrderDishes> dishList, List<YUAccounts> accountsList, List<OrderSurcharge> surchargeList, List<YUOperation> operationList, int? allConsume, bool isAcc2Pms);
     }
 
+    [ServiceContract(Name = "IDTableService")]
+    public interface ITableHost
+    {
+        [OperationContract] List<TableModel> SearchTableForList(TableModel table);
+    }
+
     /// <summary>
     /// 本机宿主：查询按各静态表答复，开台、收款、结账按 OpenReply / SaveReply 答复；记下收到的条件与保存的内容
     /// </summary>
-    public class FrontHost : ISubjectionHost, IOperationHost, IUserHost, IBillingMethodHost, IGroupDinnerHost, ISerialCodeHost, IOrderHost, IAccountsHost
+    public class FrontHost : ISubjectionHost, IOperationHost, IUserHost, IBillingMethodHost, IGroupDinnerHost, ISerialCodeHost, IOrderHost, IAccountsHost, ITableHost
     {
+        /// <summary>转台：收到的转台单与操作记录；按 TransferReply 答复（服务端填上两桌的桌台编码）</summary>
+        public static List<(YUChangeTable change, YUOperation log)> Transfers;
+        public static YUChangeTable TransferReply;
         public static List<YUSubjectionBusiness> Sites;
         public static List<YUOperation> OperationQueries;
         public static List<UsersModel> Waiters;
@@ -118,6 +129,8 @@ namespace FrontManage.Tests
             Opened = new List<(YUOrder, List<TableModel>, YUReserve, YUOperation)>();
             SavedAccounts = new List<List<YUAccounts>>();
             CheckedOut = new List<(YUOrder, List<YUAccounts>, int?)>();
+            Transfers = new List<(YUChangeTable, YUOperation)>();
+            TransferReply = new YUChangeTable();
         }
 
         public List<YUSubjectionBusiness> SearchYUSubjectionBusinessForList(YUSubjectionBusiness business) => Sites;
@@ -147,6 +160,14 @@ namespace FrontManage.Tests
         {
             Opened.Add((order, tableList, reserve, model));
             return OpenReply;
+        }
+
+        public List<TableModel> SearchTableForList(TableModel table) => new List<TableModel>();
+
+        public YUChangeTable EditOrderTransferTable(YUChangeTable changetable, YUOperation operation)
+        {
+            Transfers.Add((changetable, operation));
+            return TransferReply;
         }
 
         public string SaveAccounts(List<YUAccounts> AccountsList, bool isAccounts2Pms)
