@@ -1,4 +1,4 @@
-// 补写：首次提交缺少此类（StockModels.ModelSet.SupplierModel），按调用方（023 供应商维护、选择供应商、入库/退货/出库/期初应付，022 IWSupplierService）用到的成员写出。
+// 补写：首次提交缺少此类（StockModels.ModelSet.SupplierModel），按调用方（023 供应商维护、选择供应商、入库/退货/出库/期初应付，022 IWSupplierService）用到的成员写出；AccountNo 是新增供应商窗口账号框（Txt_AccountNoKeyDown）所填。
 using System;
 using MELREVIO.Shared.BaseModel;
 
@@ -23,6 +23,7 @@ namespace StockModels.ModelSet
         private System.String _hotel_code;
         private System.String _site_code;
         private System.Int16? _business_source;
+        private System.String _account_no;
 
         #endregion
 
@@ -95,6 +96,15 @@ namespace StockModels.ModelSet
         {
             get { return _business_source; }
             set { _isChanged |= (_business_source != value); _business_source = value; RaisePropertyChanged("BusinessSource"); }
+        }
+
+        /// <summary>
+        /// 账号（新增供应商窗口的账号框，只收数字）
+        /// </summary>
+        public System.String AccountNo
+        {
+            get { return _account_no; }
+            set { _isChanged |= (_account_no != value); _account_no = value; RaisePropertyChanged("AccountNo"); }
         }
 
         public bool IsChanged
