@@ -1,6 +1,7 @@
 // 补写：首次提交缺少此类（MELREVIO.Controls.CustomControls.SelectorBase，MultiSelector 的基类），按调用方（MultiSelector、MultiSelectorWithToggle 与 021 的视图模型）写出。
 // 成员取自它们所用的部分（021 的视图模型用 SelectorBase.SourceFilter 委托）。
 using System.Collections;
+using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -27,6 +28,27 @@ namespace MELREVIO.Controls.CustomControls
         public static readonly DependencyProperty FilteredSourceProperty =
             DependencyProperty.Register("FilteredSource", typeof(IEnumerable),
                 typeof(SelectorBase), new PropertyMetadata(null));
+
+        public static readonly DependencyProperty SourceFilterActionProperty =
+            DependencyProperty.Register("SourceFilterAction", typeof(Expression<SourceFilter>),
+                typeof(SelectorBase), new PropertyMetadata(null, OnSourceFilterActionChanged));
+
+        private SourceFilter _sourceFilterAction;
+
+        private static void OnSourceFilterActionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            (d as SelectorBase)._sourceFilterAction = (d as SelectorBase).SourceFilterAction?.Compile();
+            (d as SelectorBase).FilterSourceItems();
+        }
+
+        /// <summary>
+        /// 源项过滤规则（021 的单选与普通多选对话框绑定其视图模型的 SourceFilter）
+        /// </summary>
+        public Expression<SourceFilter> SourceFilterAction
+        {
+            get { return (Expression<SourceFilter>)GetValue(SourceFilterActionProperty); }
+            set { SetValue(SourceFilterActionProperty, value); }
+        }
 
         public IEnumerable ItemsSource
         {
@@ -60,11 +82,11 @@ namespace MELREVIO.Controls.CustomControls
         }
 
         /// <summary>
-        /// 过滤规则，默认不过滤
+        /// 过滤规则：有 SourceFilterAction 时按它与搜索框文本过滤，否则不过滤
         /// </summary>
         protected virtual IEnumerable OnFilterSourceItems()
         {
-            return ItemsSource;
+            return _sourceFilterAction == null ? ItemsSource : _sourceFilterAction(ItemsSource, SearchBoxText);
         }
     }
 }
