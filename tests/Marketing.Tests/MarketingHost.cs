@@ -3,6 +3,7 @@ using System.ServiceModel;
 using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
+using StockModels.ModelSet;
 
 namespace Marketing.Tests
 {
@@ -27,16 +28,45 @@ namespace Marketing.Tests
         [OperationContract] VerificateResponse SearchCanUseSendLogInfo(YMSendLog sendLog, int? SumConsume, List<YUOrderDishes> orderDishesList, PageUtil pageUtil);
     }
 
+    [ServiceContract(Name = "IWWarehouseService")]
+    public interface IWWarehouseServiceHost
+    {
+        [OperationContract] List<WarehouseModel> SearchWarehouseForList(WarehouseModel warehouse);
+    }
+
+    [ServiceContract(Name = "IWGoodsInfoService")]
+    public interface IWGoodsInfoServiceHost
+    {
+        [OperationContract] StockModels.PageSplit.Page<GoodsModel> SearchGoodsForList(GoodsModel goodsModel, StockModels.PageSplit.PageUtil pageUtil);
+    }
+
+    [ServiceContract(Name = "IWGoodsUnitService")]
+    public interface IWGoodsUnitServiceHost
+    {
+        [OperationContract] List<GoodsUnitModel> SearchGoodsUnitForList(GoodsUnitModel goodsUnitModel);
+    }
+
+    [ServiceContract(Name = "IWGoodsStoreService")]
+    public interface IWGoodsStoreServiceHost
+    {
+        [OperationContract] List<StoreModel> SearchGoodsStoreDatailForList(StoreModel goodsStoreModel);
+    }
+
     /// <summary>
-    /// 本机宿主上 020 调用的三个契约：礼品查询、新增、修改，礼品发放日志分页查询与发放总数，可用优惠券查询；记下收到的条件，回预设的结果
+    /// 本机宿主上 020 调用的契约：礼品查询、新增、修改，礼品出库的仓库、商品、单位与库存查询，礼品发放日志分页查询与发放总数，可用优惠券查询；记下收到的条件，回预设的结果
     /// </summary>
-    public class MarketingHost : IMGiftServiceHost, IMGiftDeliveryLogServiceHost, IMSendLogServiceHost
+    public class MarketingHost : IMGiftServiceHost, IMGiftDeliveryLogServiceHost, IMSendLogServiceHost,
+        IWWarehouseServiceHost, IWGoodsInfoServiceHost, IWGoodsUnitServiceHost, IWGoodsStoreServiceHost
     {
         public static readonly (System.Type, string)[] Endpoints =
         {
             (typeof(IMGiftServiceHost), "IMGiftService"),
             (typeof(IMGiftDeliveryLogServiceHost), "IMGiftDeliveryLogService"),
             (typeof(IMSendLogServiceHost), "IMSendLogService"),
+            (typeof(IWWarehouseServiceHost), "IWWarehouseService"),
+            (typeof(IWGoodsInfoServiceHost), "IWGoodsInfoService"),
+            (typeof(IWGoodsUnitServiceHost), "IWGoodsUnitService"),
+            (typeof(IWGoodsStoreServiceHost), "IWGoodsStoreService"),
         };
 
         public static List<(YMGift model, PageUtil page)> GiftQueries;
@@ -45,6 +75,11 @@ namespace Marketing.Tests
         public static int DeliveryTotal;
         public static List<(YMSendLog log, int? sum)> CouponQueries;
         public static VerificateResponse Coupons;
+        // 礼品出库：仓库、商品、单位与库存（库存按仓库与商品答）
+        public static List<WarehouseModel> Warehouses;
+        public static List<GoodsModel> Goods;
+        public static List<GoodsUnitModel> Units;
+        public static List<StoreModel> Stores, StoreQueries;
 
         public static void Reset()
         {
@@ -56,6 +91,11 @@ namespace Marketing.Tests
             DeliveryTotal = 0;
             CouponQueries = new List<(YMSendLog, int?)>();
             Coupons = new VerificateResponse();
+            Warehouses = new List<WarehouseModel>();
+            Goods = new List<GoodsModel>();
+            Units = new List<GoodsUnitModel>();
+            Stores = new List<StoreModel>();
+            StoreQueries = new List<StoreModel>();
         }
 
         public Page<YMGift> SearchYMGiftForPage(YMGift model, PageUtil pageUtil)
@@ -94,6 +134,27 @@ namespace Marketing.Tests
         {
             CouponQueries.Add((sendLog, SumConsume));
             return Coupons;
+        }
+
+        public List<WarehouseModel> SearchWarehouseForList(WarehouseModel warehouse)
+        {
+            return Warehouses.FindAll(w => w.HotelCode == warehouse.HotelCode);
+        }
+
+        public StockModels.PageSplit.Page<GoodsModel> SearchGoodsForList(GoodsModel goodsModel, StockModels.PageSplit.PageUtil pageUtil)
+        {
+            return new StockModels.PageSplit.Page<GoodsModel> { List = Goods.FindAll(g => g.HotelCode == goodsModel.HotelCode) };
+        }
+
+        public List<GoodsUnitModel> SearchGoodsUnitForList(GoodsUnitModel goodsUnitModel)
+        {
+            return Units;
+        }
+
+        public List<StoreModel> SearchGoodsStoreDatailForList(StoreModel goodsStoreModel)
+        {
+            StoreQueries.Add(goodsStoreModel);
+            return Stores.FindAll(x => goodsStoreModel.WarehouseCodeList == "'" + x.WarehouseCode + "'" && x.GoodsCode == goodsStoreModel.GoodsCode);
         }
     }
 }

@@ -73,6 +73,8 @@ namespace Marketing.Tests
         [OperationContract] string AddOrEditTemplate(MyTemplate myTemplate);
         [OperationContract] string DeleteMyTemplate(string id);
         [OperationContract] string SendMassSmsServer(MessBodyInfo messBodyInfo, string strHotelCode, List<MarketingCustomerModel> customers);
+        [OperationContract] Page<ComTemplate> SearchCommTemplateList(ComTemplate myTemplate, PageUtil pageUtil);
+        [OperationContract] ComTemplate GetComTemplateByid(string id);
     }
 
     [ServiceContract(Name = "ICreateQueueServcie")]
@@ -107,6 +109,7 @@ namespace Marketing.Tests
         public static List<TSTemplet> Templets;
         public static List<TSTempletcontent> Contents;
         public static List<MyTemplate> MyTemplates;
+        public static List<ComTemplate> ComTemplates;
         public static TSInfo SmsInfo;
         public static int SendCount;
         public static bool Reply;
@@ -120,6 +123,7 @@ namespace Marketing.Tests
             Templets = new List<TSTemplet>();
             Contents = new List<TSTempletcontent>();
             MyTemplates = new List<MyTemplate>();
+            ComTemplates = new List<ComTemplate>();
             SmsInfo = new TSInfo { IsOpen = "1", MsgAmount = "100" };
             SendCount = 0;
             Reply = true;
@@ -204,6 +208,18 @@ namespace Marketing.Tests
         {
             Record("SendMassSmsServer", messBodyInfo, strHotelCode, customers);
             return TextReply;
+        }
+
+        public Page<ComTemplate> SearchCommTemplateList(ComTemplate myTemplate, PageUtil pageUtil)
+        {
+            Record("SearchCommTemplateList", myTemplate, pageUtil);
+            return new Page<ComTemplate> { List = ComTemplates.Where(t => myTemplate.content == null || t.content.Contains(myTemplate.content)).ToList(), pageUtil = new PageUtil(1) };
+        }
+
+        public ComTemplate GetComTemplateByid(string id)
+        {
+            Record("GetComTemplateByid", id);
+            return ComTemplates.Find(t => t.id.ToString() == id);
         }
 
         public TSInfo GetSmsInfo(bool isRefresh, string hotelCode) { Record("GetSmsInfo", isRefresh, hotelCode); return SmsInfo; }

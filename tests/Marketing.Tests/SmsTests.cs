@@ -25,7 +25,7 @@ namespace Marketing.Tests
         }
 
         /// <summary>运行到提示框为止：出提示（Mono 下载入 PresentationFramework 失败）以外的异常照旧抛出</summary>
-        private static void AtMessageBox(Action action)
+        internal static void AtMessageBox(Action action)
         {
             var e = Record.Exception(action);
             while (e is System.Reflection.TargetInvocationException)
