@@ -47,6 +47,8 @@ namespace CustomerManagement.Tests
     public interface IRakeBackHost
     {
         [OperationContract] List<TUMedRakeBack> SearchUMedRakeBack(TUMedRakeBack uMedRakeBack);
+        // 中介账务、返佣的测试（h42b）
+        [OperationContract] Page<Hashtable> QueryUMedRakeBackPage(Hashtable hasTable, PageUtil pageUtil);
     }
 
     [ServiceContract(Name = "IHForwardPriceService")]
@@ -97,12 +99,19 @@ namespace CustomerManagement.Tests
     {
         [OperationContract] List<TUMedi> SearchUMedi(TUMedi uMedi);
         [OperationContract] string UpdateorAddUMedi(TUMedi medi, List<TUMedRakeBack> mediPriceList);
+        // 中介账务、返佣的测试（h42b）
+        [OperationContract] Page<Hashtable> QuerUMediAccountPage(TUMedi uMedi, PageUtil pageUtil);
     }
 
     [ServiceContract(Name = "IHUnitAccountService")]
     public interface IUnitAccountHost
     {
         [OperationContract] Page<THUnitAccount> SearchMediAccountByMediNamePage(THUnitAccount hUnitAccount, PageUtil pageUtil);
+        // 中介账务、返佣的测试（h42b）
+        [OperationContract] Page<Hashtable> SelectUnitAccountPage(THUnitAccount hUnitAccount, PageUtil pageUtil);
+        [OperationContract] Page<Hashtable> SearchHAccountPage(Hashtable hasTable, PageUtil pageUtil, short? BusinessSource);
+        [OperationContract] Hashtable GetHUnitAccountAggregated(Hashtable hashtable);
+        [OperationContract] string UpdateorAddHUnitAccount(THUnitAccount hUnitAccount);
     }
 
     [ServiceContract(Name = "IUSubjectionClassifyService")]
@@ -133,6 +142,7 @@ namespace CustomerManagement.Tests
             SavedMedi = new List<(TUMedi, List<TUMedRakeBack>)>();
             AccountQueries = new List<(THUnitAccount, PageUtil)>();
             PriceQueries = new List<THForwardPriceParams>();
+            Queries = new List<object>();
         }
 
         public List<TUMedRakeBack> SearchUMedRakeBack(TUMedRakeBack q) =>
@@ -186,5 +196,35 @@ namespace CustomerManagement.Tests
 
         public List<YUSubjectionClassify> SearchYUSubjectionClassify(YUSubjectionClassify classify, bool forShow) =>
             new List<YUSubjectionClassify> { new YUSubjectionClassify { TypeCode = "DW1", TypeName = "政府" } };
+
+        // ---- 中介账务、返佣的测试（h42b）：记下各查询的条件与送来的账目，答一行 ----
+        public static List<object> Queries = new List<object>();
+
+        private static Page<T> One<T>(object query, PageUtil page, T row)
+        {
+            lock (Queries) Queries.Add(query);
+            return new Page<T> { List = new List<T> { row }, pageUtil = page };
+        }
+
+
+        public Page<Hashtable> QuerUMediAccountPage(TUMedi q, PageUtil page) =>
+            One(q, page, new Hashtable { { "medi_code", "M01" }, { "medi_name", "携程" }, { "zjgz", 300m } });
+
+        public Page<Hashtable> SelectUnitAccountPage(THUnitAccount q, PageUtil page) =>
+            One(q, page, new Hashtable { { "custom_acc", q.CustomAcc }, { "money", 300m }, { "creater", "U1" } });
+
+        public Page<Hashtable> SearchHAccountPage(Hashtable q, PageUtil page, short? BusinessSource) =>
+            One(q, page, new Hashtable { { "custom_acc", "M01" }, { "money", 120m } });
+
+        public Hashtable GetHUnitAccountAggregated(Hashtable q) => new Hashtable { { "SumSettle", 80m }, { "SumNotSettle", 120m } };
+
+        public Page<Hashtable> QueryUMedRakeBackPage(Hashtable q, PageUtil page) =>
+            One(q, page, new Hashtable { { "id", 7L }, { "custom_acc", "M01" }, { "money", 25m }, { "is_settle", (short)0 } });
+
+        public string UpdateorAddHUnitAccount(THUnitAccount account)
+        {
+            lock (Queries) Queries.Add(account);
+            return Common.Constants.SUCCESS;
+        }
     }
 }
