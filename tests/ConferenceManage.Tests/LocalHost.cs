@@ -22,7 +22,9 @@ namespace ConferenceManage.Tests
             (typeof(ITimeDuringHost), "IHTimeDuringService"),
             (typeof(IReserveRoomHost), "IUReserveRoomService"),
             (typeof(IReserveHost), "IUReserveService"),
-            (typeof(IUserHost), "IUserService"))
+            (typeof(IUserHost), "IUserService"),
+            (typeof(IBuildingHost), "IRBuildingService"),
+            (typeof(ISerialNoHost), "ISerialNoService"))
         {
             ConferenceHost.Reset();
         }
@@ -32,6 +34,8 @@ namespace ConferenceManage.Tests
     public interface IRoomHost
     {
         [OperationContract] List<TRRoom> SearchRRoom(TRRoom rRoom);
+        // 新增会议室的测试（h42b）
+        [OperationContract] string UpdateorAddRRoom(TRRoom obj);
     }
 
     [ServiceContract(Name = "IHTimeDuringService")]
@@ -59,8 +63,21 @@ namespace ConferenceManage.Tests
         [OperationContract] List<THUser> SearchHUser(THUser hUser);
     }
 
+    // ---- 新增会议室的测试（h42b） ----
+    [ServiceContract(Name = "IRBuildingService")]
+    public interface IBuildingHost
+    {
+        [OperationContract] List<TRBuilding> SearchRBuilding(TRBuilding rBuilding);
+    }
+
+    [ServiceContract(Name = "ISerialNoService")]
+    public interface ISerialNoHost
+    {
+        [OperationContract] string GetSerialNo(string code);
+    }
+
     /// <summary>回预设的会议室、时段、会议预订、会议安排与接待员，记下所查的区间与保存的会议预订</summary>
-    public class ConferenceHost : IRoomHost, ITimeDuringHost, IReserveRoomHost, IReserveHost, IUserHost
+    public class ConferenceHost : IRoomHost, ITimeDuringHost, IReserveRoomHost, IReserveHost, IUserHost, IBuildingHost, ISerialNoHost
     {
         public static List<TRRoom> Rooms;
         public static List<THTimeDuring> Durings;
@@ -83,6 +100,7 @@ namespace ConferenceManage.Tests
             AskedFor = null;
             ScheduleQueries = new List<(string, DateTime, DateTime)>();
             Saved = new List<(TUReserve, List<ReserveRoomAndPrice>, List<ReserveRoomAndPrice>, bool)>();
+            SavedRooms = new List<TRRoom>();
         }
 
         public List<TRRoom> SearchRRoom(TRRoom rRoom) => Rooms;
@@ -106,5 +124,23 @@ namespace ConferenceManage.Tests
         }
 
         public List<THUser> SearchHUser(THUser hUser) => Users.Where(u => hUser.IsReceptionist == null || u.IsReceptionist == hUser.IsReceptionist).ToList();
+
+        // ---- 新增会议室的测试（h42b）：楼栋 B1 下楼层 F1、F2，记下保存的会议室 ----
+        public static List<TRRoom> SavedRooms = new List<TRRoom>();
+
+        public List<TRBuilding> SearchRBuilding(TRBuilding rBuilding) => new List<TRBuilding>
+        {
+            new TRBuilding { Code = "B1", ParentCode = "0" },
+            new TRBuilding { Code = "F1", ParentCode = "B1" },
+            new TRBuilding { Code = "F2", ParentCode = "B1" }
+        };
+
+        public string GetSerialNo(string code) => code + "0001";
+
+        public string UpdateorAddRRoom(TRRoom obj)
+        {
+            SavedRooms.Add(obj);
+            return "保存成功";
+        }
     }
 }
