@@ -44,6 +44,9 @@ namespace Backstage.Tests
         [OperationContract] ESignSystem GetApiESignSystem(ESignSystem apt);
         [OperationContract] FinancialSeting GetApiFinancialSeting(FinancialSeting apt);
         [OperationContract] ParkSeting GetApiParkSeting(ParkSeting apt);
+        // PmsApi授权的测试（h42b）
+        [OperationContract] THAuthorizationThird THAuthorizationThird(string industry);
+        [OperationContract] bool ThirdAuthorization(string companyname, string industry, string authorizationcode);
     }
 
     /// <summary>IPoliceService：公安类型列表为空、本店未配置</summary>
@@ -74,6 +77,8 @@ namespace Backstage.Tests
             Financial = new FinancialSeting();
             Park = new ParkSeting();
             ParkAskedFor = null;
+            Stored = null;
+            AuthorizationAsks = new List<string>();
         }
 
         public string UpdateorAddHSettlement(THSettlement hSettlement)
@@ -108,5 +113,21 @@ namespace Backstage.Tests
         public List<string> GetGongAnTypes() => new List<string>();
         public string GetHaveconfigName(string hotelcode) => null;
         public ApiPoliceType Getconfig(string policetype, string hotelcode) => new ApiPoliceType();
+
+        // ---- PmsApi授权的测试（h42b）：本店已存的授权，记下所查的行业与送来的授权 ----
+        public static THAuthorizationThird Stored;
+        public static List<string> AuthorizationAsks = new List<string>();
+
+        public THAuthorizationThird THAuthorizationThird(string industry)
+        {
+            AuthorizationAsks.Add(industry);
+            return Stored;
+        }
+
+        public bool ThirdAuthorization(string companyname, string industry, string authorizationcode)
+        {
+            AuthorizationAsks.Add(companyname + "|" + industry + "|" + authorizationcode);
+            return false;
+        }
     }
 }
