@@ -14,7 +14,8 @@ namespace LinkManagement.Tests
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:19060 开宿主（basicHttpBinding），HotelHost 承担 IHotelService；收下提示消息</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        public LocalHost() : base(typeof(HotelHost), 19060, (typeof(IHotelHost), "IHotelService"))
+        public LocalHost() : base(typeof(HotelHost), 19060, (typeof(IHotelHost), "IHotelService"),
+            (typeof(ISysConstantHost), "ISysConstantService"))
         {
             HotelHost.Reset();
         }
@@ -32,8 +33,16 @@ namespace LinkManagement.Tests
         [OperationContract] string GetCustomizedConfig(string CustomNode);
     }
 
+    // ---- 集团参数设置的测试（h42b） ----
+    [ServiceContract(Name = "ISysConstantService")]
+    public interface ISysConstantHost
+    {
+        [OperationContract] List<THSysConstant> LS_SearchHSysConstants(THSysConstant hSys);
+        [OperationContract] bool BatchUpdateHSysConstant(List<THSysConstant> hSys);
+    }
+
     /// <summary>本机宿主：门店查询回预设的门店，保存与注册记下收到的门店、回预设的结果</summary>
-    public class HotelHost : IHotelHost
+    public class HotelHost : IHotelHost, ISysConstantHost
     {
         public static List<THHotel> Hotels;
         public static string Reply;
@@ -81,5 +90,18 @@ namespace LinkManagement.Tests
         public bool IsLinkHotelVesion() => true;
         public bool IsOemVesion() => false;
         public string GetCustomizedConfig(string CustomNode) => CustomNode == "LengthArea" ? LengthArea : null;
+
+        // ---- 集团参数设置的测试（h42b）：两项集团参数（文本、复选），记下查询与保存 ----
+        public List<THSysConstant> LS_SearchHSysConstants(THSysConstant hSys)
+        {
+            Record("LS_SearchHSysConstants", hSys);
+            return new List<THSysConstant>
+            {
+                new THSysConstant { Code = "L_KFSX", Name = "客房上限", ControlType = "2", FirstValue = "10", IsLink = 1 },
+                new THSysConstant { Code = "L_TYJG", Name = "统一价格", ControlType = "0", FirstValue = "0", IsLink = 1 }
+            };
+        }
+
+        public bool BatchUpdateHSysConstant(List<THSysConstant> hSys) { Record("BatchUpdateHSysConstant", hSys); return true; }
     }
 }
