@@ -206,7 +206,6 @@ namespace CustomerManagement.Tests
             return new Page<T> { List = new List<T> { row }, pageUtil = page };
         }
 
-
         public Page<Hashtable> QuerUMediAccountPage(TUMedi q, PageUtil page) =>
             One(q, page, new Hashtable { { "medi_code", "M01" }, { "medi_name", "携程" }, { "zjgz", 300m } });
 
