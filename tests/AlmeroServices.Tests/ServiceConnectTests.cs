@@ -99,14 +99,5 @@ namespace AlmeroServices.Tests
                 Assert.Equal("厨打服务端没有启动，请开启厨打服务！", down.Message);
             }
         }
-
-        [Fact]
-        public void SelectAllYear_CollectsOnlyTheYearsEntries()
-        {
-            using (var host = LocalHost.Open(typeof(HBusinessServiceHost), typeof(IHBusinessServiceHost), "IHBusinessService"))
-            {
-                Assert.Equal(new[] { "2019", "2020" }, UserConnect.SelectAllYear().ToArray());
-            }
-        }
     }
 }

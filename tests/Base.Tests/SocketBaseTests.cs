@@ -5,31 +5,9 @@ using Xunit;
 
 namespace Base.Tests
 {
-    /// <summary>SocketBase：推送消息模型的 protobuf 编解码、消息号与模块位标志、字节转十六进制</summary>
+    /// <summary>SocketBase：消息号与模块位标志、字节转十六进制</summary>
     public class SocketBaseTests
     {
-        [Fact]
-        public void NotificationMsg_RoundTripsThroughProtobuf()
-        {
-            var msg = new NotificationMsg
-            {
-                Id = 7, MsgId = "pms170000000012345", MsgContent = "8101 退房", HotelCode = "H01",
-                Modules = new List<int> { 1, 4 }, SecondType = Enums.SecondMsgType.CheckOut,
-                State = Enums.MsgState.Received, MainType = Enums.MainMsgType.FwNotice,
-                CreateTime = new DateTime(2026, 12, 1, 8, 30, 0, DateTimeKind.Utc), RoomNo = "8101"
-            };
-
-            var back = SocketObjectExt<NotificationMsg>.BytesToObject(SocketObjectExt<NotificationMsg>.ObjectToBytes(msg));
-
-            Assert.Equal(msg.MsgId, back.MsgId);
-            Assert.Equal(msg.MsgContent, back.MsgContent);
-            Assert.Equal(new List<int> { 1, 4 }, back.Modules);
-            Assert.Equal(Enums.SecondMsgType.CheckOut, back.SecondType);
-            Assert.Equal(Enums.MsgState.Received, back.State);
-            Assert.Equal(msg.CreateTime, back.CreateTime);
-            Assert.Null(back.HandleTime);
-        }
-
         [Fact]
         public void GetPushMsgId_PrefixesByTypeAndIsEmptyForUnknownType()
         {

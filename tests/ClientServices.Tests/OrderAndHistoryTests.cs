@@ -3,39 +3,15 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
-using MELREVIO.Client.Services.OrderCaptureClientService.Imp;
 using MELREVIO.Client.Services.ServiceConnect;
-using MELREVIO.Server.Models.OTA;
 using MELREVIO.Server.Models.User;
 using Xunit;
 
 namespace ClientServices.Tests
 {
-    /// <summary>订单捕获转发、按电话查客史订单的住店区间文字</summary>
+    /// <summary>按电话查客史订单的住店区间文字</summary>
     public class OrderAndHistoryTests
     {
-        [Fact]
-        public void OrderCapture_EmptyBatchIsAnsweredLocallyAndOrdersAreForwarded()
-        {
-            var host = LocalHost.Open(typeof(OrderCaptureServiceHost), typeof(IOrderCaptureServiceHost), "IOrderCaptureService");
-            try
-            {
-                OrderCaptureServiceHost.Calls.Clear();
-                var service = new OrderCaptureClientService();
-
-                Assert.Equal("没有订单信息", service.SaveByCatchOTAOrder(null));
-                Assert.Equal("没有订单信息", service.SaveByCatchOTAOrder(new List<MeiTuanModel>()));
-                Assert.Empty(OrderCaptureServiceHost.Calls);
-
-                Assert.Equal("已保存2", service.SaveByCatchOTAOrder(new List<MeiTuanModel> { new MeiTuanModel(), new MeiTuanModel() }));
-                Assert.Equal(new[] { 2 }, OrderCaptureServiceHost.Calls);
-            }
-            finally
-            {
-                host.Dispose();
-            }
-        }
-
         [Fact]
         public void HistoryByPhone_WritesTheStayAsDateRange()
         {

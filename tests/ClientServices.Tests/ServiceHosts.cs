@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
-using MELREVIO.Server.Models.OTA;
 using MELREVIO.Server.Models.User;
 using Xunit;
 
@@ -16,25 +15,6 @@ namespace ClientServices.Tests
         private LocalHost(Type service, Type contract, string path) : base(service, 18741, (contract, path)) { }
 
         public static LocalHost Open(Type service, Type contract, string path) => new LocalHost(service, contract, path);
-    }
-
-    /// <summary>本机宿主上的 IOrderCaptureService（契约名同客户端契约），记下收到的订单数</summary>
-    [ServiceContract(Name = "IOrderCaptureService")]
-    public interface IOrderCaptureServiceHost
-    {
-        [OperationContract]
-        string SaveByCatchOTAOrder(List<MeiTuanModel> models);
-    }
-
-    public class OrderCaptureServiceHost : IOrderCaptureServiceHost
-    {
-        public static readonly List<int> Calls = new List<int>();
-
-        public string SaveByCatchOTAOrder(List<MeiTuanModel> models)
-        {
-            Calls.Add(models.Count);
-            return "已保存" + models.Count;
-        }
     }
 
     /// <summary>本机宿主上的 IUHistoryOrderService，只实现按电话查客史订单</summary>

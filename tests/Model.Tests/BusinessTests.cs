@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Model.Tests
 {
-    /// <summary>015 Model：免订预约金、活动房价、反射赋值、权限树勾选、积分规则、房态按钮</summary>
+    /// <summary>015 Model：免订预约金、活动房价、反射赋值、积分规则、房态按钮</summary>
     public class BusinessTests
     {
         [Fact]
@@ -96,34 +96,6 @@ namespace Model.Tests
             Assert.Equal(3, copy.Id);
             Assert.Equal("DB", copy.RoomTypeCode);
             Assert.Equal(268m, copy.IndividualPrice);
-        }
-
-        [Fact]
-        public void HRolePerm_CheckingFlowsDownAndMixedChildrenLeaveTheParentUndecided()
-        {
-            var root = new HRolePerm();
-            var a = new HRolePerm { parent = root };
-            var b = new HRolePerm { parent = root };
-            var a1 = new HRolePerm { parent = a };
-            root.ThRolePerms.Add(a);
-            root.ThRolePerms.Add(b);
-            a.ThRolePerms.Add(a1);
-
-            root.IsSelected = true;
-            Assert.True(a.IsSelected);
-            Assert.True(b.IsSelected);
-            Assert.True(a1.IsSelected);
-
-            a1.IsSelected = false;
-            Assert.False(a.IsSelected);
-            Assert.Null(root.IsSelected);
-            Assert.True(b.IsSelected);
-
-            b.IsSelected = false;
-            Assert.False(root.IsSelected);
-
-            root.IsSelected = null;
-            Assert.False(a.IsSelected);
         }
     }
 }

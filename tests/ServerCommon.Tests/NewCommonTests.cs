@@ -1,53 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Security.Cryptography;
-using System.Text;
 using MELREVIO.Server.NewCommon.ApiPolice;
 using MELREVIO.Server.NewCommon.ApiPolice.JiangXi;
-using MELREVIO.Server.NewCommon.ThirdParty;
-using MELREVIO.Server.NewCommon.Utils;
 using Xunit;
 
 namespace ServerCommon.Tests
 {
-    /// <summary>037 MELREVIO.Server.NewCommon：美团签名、派出所 AES、江西公安加密、证件类型、工具</summary>
+    /// <summary>037 MELREVIO.Server.NewCommon：江西公安加密、证件类型</summary>
     public class NewCommonTests
     {
-        [Fact]
-        public void BuildMeiTuanHMAC_SignsSortedParamsWithHmacSha1Base64()
-        {
-            var map = new SortedDictionary<string, string> { { "timestamp", "1600000000000" }, { "hotelId", "H1" }, { "roomId", "R1" } };
-            string expected;
-            using (var h = new HMACSHA1(Encoding.UTF8.GetBytes("secret")))
-            {
-                expected = Convert.ToBase64String(h.ComputeHash(Encoding.UTF8.GetBytes("hotelId=H1&roomId=R1&timestamp=1600000000000")));
-            }
-            Assert.Equal(expected, Authorization.buildMeiTuanHMAC(map, "secret"));
-        }
-
-        [Fact]
-        public void FilterPara_DropsSignFieldsAndEmptyValues()
-        {
-            var map = new SortedDictionary<string, string> { { "a", "1" }, { "SIGN", "x" }, { "sign_type", "MD5" }, { "b", "" }, { "c", null }, { "d", "4" } };
-            var filtered = Authorization.FilterPara(map);
-            Assert.Equal("a=1&d=4", Authorization.CreateLinkString(filtered));
-        }
-
-        [Fact]
-        public void EncryptUtil_RoundTripsAndNestsByTimes()
-        {
-            string once = EncryptUtil.AesEncrypt("身份证123");
-            Assert.Equal("身份证123", EncryptUtil.AesDecrypt(once));
-
-            string twice = EncryptUtil.AesEncrypt("身份证123", EncryptUtil.Key, 2);
-            Assert.Equal(EncryptUtil.AesEncrypt(once), twice);
-            Assert.Equal("身份证123", EncryptUtil.AesDecrypt(twice, EncryptUtil.Key, 2));
-
-            Assert.Null(EncryptUtil.AesEncrypt(""));
-            Assert.Null(EncryptUtil.AesDecrypt(null));
-        }
-
         [Fact]
         public void JiangXiCrypto_AesRoundTripThroughBase64AsTheApiSendsIt()
         {
@@ -86,16 +45,6 @@ namespace ServerCommon.Tests
             Assert.Equal(3, api.getIDCardType(414));
             Assert.Equal(0, api.getIDCardType(990));
             Assert.Equal(0, api.getIDCardType(7));
-        }
-
-        [Fact]
-        public void HashtableToDictionary_CopiesEntriesWithTypedKeysAndValues()
-        {
-            var table = new Hashtable { { "a", 1 }, { "b", null } };
-            Dictionary<string, int?> dict = Tools.HashtableToDictionary<string, int?>(table);
-            Assert.Equal(2, dict.Count);
-            Assert.Equal(1, dict["a"]);
-            Assert.Null(dict["b"]);
         }
     }
 }

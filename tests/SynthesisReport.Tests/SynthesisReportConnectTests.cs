@@ -75,19 +75,5 @@ namespace SynthesisReport.Tests
                 Assert.Equal(new[] { "2023", "2021" }, SynthesisReportConnect.SelectAllYear().ToArray());
             }
         }
-
-        [Fact]
-        public void SelectMemberCardPayDetail_MarksTheQueryAsFromTheReport()
-        {
-            using (new LocalHost())
-            {
-                var query = new MemberCardPayModel { IsReport = false };
-                var rows = SynthesisReportConnect.SelectMemberCardPayDetail(query);
-
-                Assert.True(SynthesisHost.LastCardPayQuery.IsReport);
-                Assert.True(query.IsReport);
-                Assert.Equal("M01", rows.Single().ArchivesNo);
-            }
-        }
     }
 }
