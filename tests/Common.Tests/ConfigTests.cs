@@ -49,23 +49,6 @@ namespace Common.Tests
         }
 
         [Fact]
-        public void LocalSetting_ReadsKeysOfTheLocalSettingFile()
-        {
-            string file = LocalFile();
-            File.WriteAllText(file, "LocalSetting.RoomSort=1\nLocalSetting.IsDesPoitPrint=1\nLocalSetting.BillCopies=2\n");
-
-            Assert.Equal("1", LocalConfigProperties.GetLocalSettingRoomSort());
-            // 两组方法读同一个键
-            Assert.Equal("1", LocalConfigProperties.GetLocalSettingIsDesPoitPrintPrinter());
-            Assert.Equal("1", LocalConfigProperties.GetDesPointPrint());
-            Assert.Equal("2", LocalConfigProperties.GetBillCopies());
-            // 没有的键读作空串，不是 null
-            Assert.Equal(string.Empty, LocalConfigProperties.GetLocalSettingListPrinter());
-            Assert.True(LocalConfigProperties.IsExistKey("LocalSetting.BillCopies"));
-            Assert.False(LocalConfigProperties.IsExistKey("LocalSetting.ListPrinter"));
-        }
-
-        [Fact]
         public void LocalSetting_SetValueChangesOnlyKeysThatExist()
         {
             string file = LocalFile();

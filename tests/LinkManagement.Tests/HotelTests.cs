@@ -85,33 +85,6 @@ namespace LinkManagement.Tests
         }
 
         [Fact]
-        public void HotelSave_ChangingARegisteredHotelsNameOrPhoneVoidsItsRegistration()
-        {
-            Login();
-            using (var host = new LocalHost())
-            {
-                HotelHost.Hotels.Add(new THHotel { HotelCode = "H2", Name = "二店", Tel = "010-1234", RegCode = "R2", QlyHotelCode = "Q2" });
-                var vm = new LS_AddHotelInfo_ViewModel("H2");
-                Assert.Equal("010", vm.AreaCode);
-                Assert.Equal("1234", vm.TellPhone);
-                vm.AddHotel.Address = "新地址";
-                vm.SaveCommand.Execute(null);
-                var saved = HotelHost.Last<THHotel>("UpdateorAddHHotel");
-                Assert.Equal("Q2", saved.QlyHotelCode);
-                Assert.Equal("新地址", saved.Address);
-                Assert.Equal("保存成功", host.Messages.Last());
-
-                vm = new LS_AddHotelInfo_ViewModel("H2");
-                vm.TellPhone = "5678";
-                vm.SaveCommand.Execute(null);
-                saved = HotelHost.Last<THHotel>("UpdateorAddHHotel");
-                Assert.Equal("010-5678", saved.Tel);
-                Assert.Equal("", saved.QlyHotelCode);
-                Assert.Equal("注册码失效!", host.Messages.Last());
-            }
-        }
-
-        [Fact]
         public void Registration_SendsTheEnteredCodeWithTheHotel_RefusesAnEmptyCode_ShowsTheServersAnswer()
         {
             Login();

@@ -40,6 +40,7 @@ namespace Report.Tests
                 link = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(r => r != null)
                     .SelectMany(r => r.Cells).Select(c => c.Hyperlink).Single(h => h != null).Address;
             }
+            folder.Delete(true);
             Assert.Equal(new[] { "DataSet1", "DataSet2" }, asked);
 
             // 视图的拆分：门店取该行的，起止时间取日期行（另一个数据集）的，按 Convert.ToDateTime 读回
