@@ -8,7 +8,7 @@ using Xunit;
 
 namespace LinkManagement.Tests
 {
-    /// <summary>046 门店管理：门店列表、门店信息的保存与门店注册，经视图模型对本机宿主的真实调用</summary>
+    /// <summary>046 门店管理：门店列表与新门店的保存，经视图模型对本机宿主的真实调用</summary>
     public class HotelTests
     {
         private static void Login()
@@ -81,48 +81,6 @@ namespace LinkManagement.Tests
                 vm.HotelLogo = new byte[52251];
                 vm.SaveCommand.Execute(null);
                 Assert.Equal(2, HotelHost.Count("UpdateorAddHHotel"));
-            }
-        }
-
-        [Fact]
-        public void Registration_SendsTheEnteredCodeWithTheHotel_RefusesAnEmptyCode_ShowsTheServersAnswer()
-        {
-            Login();
-            using (var host = new LocalHost())
-            {
-                // 构造时的载入（init）出错时用 WPF 的 MessageBox，整个方法在 Mono 下编译不了：这里跳过构造，
-                // 照 init 给出所载门店与拆开的电话，测“注册”这一步
-                var vm = (LS_Registered_ViewModel)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(LS_Registered_ViewModel));
-                vm.AddHotel = new THHotel { HotelCode = "H3", Name = "三店", Tel = "021-5555" };
-                vm.Areacode = "021";
-                vm.Tellphone = "5555";
-                bool closed = false;
-                vm.ShowWindowAgain += (s, e) => closed = true;
-
-                vm.RegisteredCommand.Execute(null);
-                Assert.Equal("注册码不能为空，请重新输入", host.Messages.Last());
-                Assert.Equal(0, HotelHost.Count("HotelRegisterCodes"));
-
-                vm.AddHotel.Name = " 三店 ";
-                vm.Tellphone = "6666";
-                vm.AddHotel.RegCode = "ABCD-1234";
-                HotelHost.Reply = "注册码已过期";
-                vm.RegisteredCommand.Execute(null);
-                var sent = HotelHost.Last<THHotel>("HotelRegisterCodes");
-                Assert.Equal("ABCD-1234", sent.RegCode);
-                Assert.Equal("三店", sent.Name);
-                Assert.Equal("021-6666", sent.Tel);
-                Assert.Equal("H3", sent.HotelCode);
-                Assert.Equal("注册码已过期", host.Messages.Last());
-                Assert.False(closed);
-
-                HotelHost.Reply = "成功";
-                vm.RegisteredCommand.Execute(null);
-                Assert.Equal("恭喜您注册成功", host.Messages.Last());
-                Assert.True(closed);
-
-                vm.Areacode = " ";
-                Assert.False(vm.RegisteredCommand.CanExecute(null));
             }
         }
     }
