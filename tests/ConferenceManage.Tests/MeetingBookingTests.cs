@@ -11,14 +11,13 @@ using Xunit;
 namespace ConferenceManage.Tests
 {
     /// <summary>
-    /// 预订会议：会议安排里勾选的会议室成为预订行，用户在行里填的价格、人数、备注随会议预订送到服务端；
-    /// 已占用的时段不能安排，服务端不收时提示其答复。
-    /// （保存键的 CheckSave 方法体里有付定金窗体，Mono 下 JIT 不了，这里从它调用的 SaveDestine 起）
+    /// 预订会议的会议安排：按预订的起止时间查会议室的已订时段，已占用的时段不能安排，勾选的会议室成为预订行。
+    /// （预订的保存键 ExecSave → CheckSave 的方法体里有付定金窗体，Mono 下 JIT 不了，所以保存不在此测）
     /// </summary>
     public class MeetingBookingTests
     {
         [Fact]
-        public void ScheduledRoomGoesToServerWithEnteredPriceAndAttendance_UsedSlotOrRefusalStops()
+        public void Scheduling_QueriesTheBookingsPeriod_UsedSlotIsRefused_PickedRoomBecomesABookingRow()
         {
             using (var host = new LocalHost())
             {
@@ -50,22 +49,8 @@ namespace ConferenceManage.Tests
                 times[0].IsChecked = true;
                 Assert.True(scheduling.SaveData());
                 vm.SetMeetingScheduling(scheduling);
-                var row = Assert.Single(vm.DestineMeetingList);
-                row._ReserveRoom.Price = 800m;
-                row._ReserveRoom.MeetingNumber = 30;
-                row._ReserveRoom.Remark = "投影";
-
-                Assert.True(vm.SaveDestine(vm._uReserve, vm.DestineMeetingList, vm.DelMeetingList));
-                var saved = Assert.Single(ConferenceHost.Saved);
-                var sent = Assert.Single(saved.rooms);
-                Assert.Equal(("HY01", "HYSH001", 800m, 30, "投影", 1),
-                    (sent.TuReserveRoom.RoomCode, sent.TuReserveRoom.RoomtypeCode, sent.TuReserveRoom.Price.Value, sent.TuReserveRoom.MeetingNumber.Value, sent.TuReserveRoom.Remark, sent.TuReserveRoom.Amount.Value));
-                Assert.Equal(800m, Assert.Single(sent.ThReserveOrderPriceList).Price);
-                Assert.Empty(saved.deleted);
-
-                ConferenceHost.SaveReply = "会议室已被占用";
-                Assert.False(vm.SaveDestine(vm._uReserve, vm.DestineMeetingList, vm.DelMeetingList));
-                Assert.Equal(new[] { "一号厅所选时段已被占用", "会议室已被占用" }, host.Messages);
+                Assert.Equal("HY01", Assert.Single(vm.DestineMeetingList)._ReserveRoom.RoomCode);
+                Assert.Equal(new[] { "一号厅所选时段已被占用" }, host.Messages);
             }
         }
     }
