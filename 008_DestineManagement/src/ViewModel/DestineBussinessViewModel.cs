@@ -1382,12 +1382,12 @@ namespace DestineManagement.ViewModel
                     return result;
                 }
             }
-            // This branch does not turn IsCanSave back on, unlike the other checks, so the save
-            // button stays disabled afterwards. When KeepTime is null, the earlier check against
-            // InTime is not true.
+            // Like the other checks, this one turns IsCanSave back on so the save button can be used
+            // again. When KeepTime is null, the earlier check against InTime is not true.
             if (_uReserve.KeepTime == null)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "保留时间不能为空" });
+                IsCanSave = true;
                 return result;
             }
             if (_uReserve.KeepTime > _uReserve.OutTime)
