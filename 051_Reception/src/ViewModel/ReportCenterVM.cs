@@ -1,7 +1,7 @@
 // 补写：首次提交缺少 ReportCenterVM，按调用方（ReportCenter.xaml.cs：构造 ReportCenterVM(container, regionManager)、DataContext、
 // 报表项按钮调 ExecCollect；XAML 的 TxtHotel、Btn_SelectHotel、报表项 ItemsControl）写出，形照 025 的 SynthesisReportVM。
 // 无从得知的：门店报表原有的清单、编码、分组与权限——清单取 040 ReportViews 中由 ReportViewPairList 指向 Reports.View 的报表
-// （标题即 Description，编码即成员名；“集团”开头的归集团报表中心，不列），不分组、不按权限筛；收藏存处——ReportCollectView
+// （标题即 Description，编码即成员名；“集团”开头的归集团报表中心，不列），各区再去掉本区的页表里没有的，不分组、不按权限筛；收藏存处——ReportCollectView
 // 只有 1（报表）与 2（综合，025 用）两处，取 1；点报表项打开报表照 025 的 ClickReportItemCommand：按当前模块
 // （容器里的 CurrentModule 中选中的一项）发 Add??SysTabReportItem 消息，项名即报表标题，由 040 各模块的导航视图模型按
 // 枚举 Description 打开；025 另按报表名加的参数（isAll、type）只对“综合-”报表，门店报表不加；regionManager 无处可用，不存。
@@ -38,12 +38,21 @@ namespace Reception.ViewModel
         private List<string> CollectCodeList = new List<string>();
         private ObservableCollection<ReportType> _AllRptList = new ObservableCollection<ReportType>();
         private IUnityContainer _unity;
+        private static readonly string[] ChainOnlyReports = { "微网站预订汇总表", "官网预订汇总表", "中央预订汇总表" };
 
         public ReportCenterVM(IUnityContainer container, IRegionManager regionManager)
         {
             _unity = container;
             Init();
             ReportList = GetDataSource();
+            // 各区只列本区打得开的报表（040 的 QTViews、FinanceViews、RoomsViews、MarketViews 按标题开页，没有的落到空的 PopWndAction）：
+            // 三张预订汇总表只在连锁报表中心的 ReportViews 里，业主盈利分成报表营销管理里没有
+            var area = CurrentModuleName();
+            foreach (var rpt in ReportList.Where(x => (area != "报表中心" && ChainOnlyReports.Contains(x.RptName))
+                || (area == "营销管理" && x.RptName == "业主盈利分成报表")).ToList())
+            {
+                ReportList.Remove(rpt);
+            }
             CollectCodeList = GetCollectCodeList();
         }
 
@@ -238,9 +247,8 @@ namespace Reception.ViewModel
             {
                 return;
             }
-            var module = _unity.Resolve<ObservableCollection<NavigtionHeaderModel>>(Common.Constants.CURRENT_MODULE).FirstOrDefault(x => x.IsCheck);
             string cmdstr = null;
-            switch (module == null ? null : module.ModelName)
+            switch (CurrentModuleName())
             {
                 case "前台营业":
                     cmdstr = "AddQTSysTabReportItem";
@@ -263,6 +271,15 @@ namespace Reception.ViewModel
                 return;
             }
             Messenger.Default.Send<NotificationMessage<ItemParamsMsg>>(new NotificationMessage<ItemParamsMsg>(new ItemParamsMsg() { ItemName = rpt.RptName, Params = new Dictionary<string, object>() }, cmdstr));
+        }
+
+        /// <summary>
+        /// 当前选中的模块名（容器里的 CurrentModule 中选中的一项），没有则为 null
+        /// </summary>
+        private string CurrentModuleName()
+        {
+            var module = _unity.Resolve<ObservableCollection<NavigtionHeaderModel>>(Common.Constants.CURRENT_MODULE).FirstOrDefault(x => x.IsCheck);
+            return module == null ? null : module.ModelName;
         }
 
         #endregion
