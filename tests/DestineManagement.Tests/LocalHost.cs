@@ -45,6 +45,7 @@ namespace DestineManagement.Tests
     public interface IReserveHost
     {
         [OperationContract] Page<Hashtable> QueryUReserveAndRoom(TUReserve uReserve, PageUtil pageUtil, string roomState);
+        [OperationContract] string RefuseUReserve(TUReserve uReserve, string reasonType, string reason);
     }
 
     [ServiceContract(Name = "IUReserveRoomService")]
@@ -76,6 +77,7 @@ namespace DestineManagement.Tests
         public static List<(TUReserve reserve, PageUtil page, string roomState)> ReserveQueries;
         public static List<Hashtable> DepositQueries;
         public static List<THAccounts> AccountQueries;
+        public static List<(TUReserve reserve, string reasonType, string reason)> Refusals;
 
         public static void Reset()
         {
@@ -86,6 +88,7 @@ namespace DestineManagement.Tests
             ReserveQueries = new List<(TUReserve, PageUtil, string)>();
             DepositQueries = new List<Hashtable>();
             AccountQueries = new List<THAccounts>();
+            Refusals = new List<(TUReserve, string, string)>();
         }
 
         public List<TUProtocolUnit> LS_SearchUProtocolUnit(TUProtocolUnit uProtocolUnit) => new List<TUProtocolUnit>
@@ -112,6 +115,13 @@ namespace DestineManagement.Tests
         {
             AccountQueries.Add(hAccounts);
             return Accounts;
+        }
+
+        /// <summary>拒单：记下订单与原因，答“成功”</summary>
+        public string RefuseUReserve(TUReserve uReserve, string reasonType, string reason)
+        {
+            Refusals.Add((uReserve, reasonType, reason));
+            return "成功";
         }
 
         public List<THUser> SearchHUser(THUser hUser) => Users.Where(u => hUser.UserId == null || u.UserId == hUser.UserId).ToList();
