@@ -3,9 +3,8 @@
 // 营业来源 BusinessSource 为空时按 1 算（各处 "?? 1"，也即 "?? PMS"、"?? Local"），为 2 时打印营业点名称
 // （RechargeActionViewModel "== 2 ? SiteName"，与 CrmMainSite、PC_BASED 分支相同）；
 // 积分兑换类型 0 礼品（出库的库存礼品）、1 优惠券（AddOrEditPointExchangeRuleViewModel.ExchangeTypesDefinition）；
-// 会员状态 1 正常、2 挂失、3 注销（021 MemberState、010 IntToMemberStateConverter、019 SelectHYVm）；
-// 会员卡有效性 EffectiveState 的“无效”取 0：AddMemberUserView 对卡状态 0 禁用全部操作并隐藏保存，044 SelectMemberVM
-// 以 EffectiveState 0 取可用会员，MemberInfoManageVM 不显示注销卡时以它作 EffectiveState 条件。
+// 会员状态 1 正常、2 挂失、3 注销（021 MemberState、010 IntToMemberStateConverter、019 SelectHYVm）。
+// 会员卡状态 ALMERO.SvcModel.Member.EffectiveState 在 035（其命名空间所属的部分）。
 namespace MELREVIO.MemberManagement
 {
     /// <summary>
@@ -55,19 +54,5 @@ namespace MELREVIO.MemberManagement
         UserAccount = 1,
         UnitAccout = 2,
         HotelAccount = 3
-    }
-}
-
-namespace ALMERO.SvcModel.Member
-{
-    /// <summary>
-    /// 会员卡状态（查询条件与列表中的“正常、挂失、注销、无效”）
-    /// </summary>
-    public enum EffectiveState : short
-    {
-        Invalid = 0,
-        Normal = 1,
-        ReportLoss = 2,
-        Logout = 3
     }
 }

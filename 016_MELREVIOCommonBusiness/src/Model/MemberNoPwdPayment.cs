@@ -1,9 +1,15 @@
 // 补写：首次提交缺少会员卡免密支付判断（MELREVIO.CommonBusiness.Model.MemberNoPwdPayment），按调用方（006 ReceiptVM/ReceiptViewModel、027 BrushMemCardVM、
-// 044 SettleReceiptVM）写出，是代用实现。调用方在会员卡支付前调用 IsNoPwdPay：返回 false 时弹 VerifyPasswordWindow 验证密码，
+// 044 SettleReceiptVM）写出。调用方在会员卡支付前调用 IsNoPwdPay：返回 false 时弹 VerifyPasswordWindow 验证密码，
 // isAlert 为 true 时先提示“会员卡单次支付超过限额,需要密码验证”。
-// 免密限额存放在哪里（系统参数或会员类型设置）首次提交里没有出处，所以这里不知道任何限额：
-// 一律返回 false、isAlert 为 false，即每次都按原有流程验证密码。
+// 限额是全局参数 HY_DCZFXE（单次支付限额，038、018 的设置只收 -1 或大于 0 的数），照 016 读其它参数的写法（BusinessConnect.SearchHSysConstant，
+// 按编码与酒店）读出：金额不超过限额免密；超过则 isAlert 为 true。-1 的含义首次提交里没有出处，这里按不免密（每次验证密码、不提示）算，
+// 参数不存在或不是数字时也如此（即原有流程）。
 // platform 取值同 StockUsers.BusinessSource：1 前台（酒店），2 餐饮（044 直接传 BusinessSource，006 传 1）。
+using System.Linq;
+using MELREVIO.CommonBusiness.ServiceConnect;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Shared.UserCommon;
+
 namespace MELREVIO.CommonBusiness.Model
 {
     /// <summary>
@@ -23,7 +29,12 @@ namespace MELREVIO.CommonBusiness.Model
         public static bool IsNoPwdPay(decimal money, short platform, out bool isAlert, string hotelCode, string siteCode)
         {
             isAlert = false;
-            return false;
+            var limit = BusinessConnect.SearchHSysConstant(new THSysConstant() { Code = "HY_DCZFXE", HotelCode = hotelCode ?? StockUsers.GetStockUser().HotelCode }).FirstOrDefault();
+            decimal value;
+            if (limit == null || !decimal.TryParse(limit.FirstValue, out value) || value == -1)
+                return false;
+            isAlert = money > value;
+            return !isAlert;
         }
     }
 

@@ -1,5 +1,5 @@
 // 补写：首次提交缺少会员模块补卡窗口 ReissueCardView 的视图模型 ReissueCardVM，按调用方（ReissueCardView 读写 MemberItem；XAML 无绑定）写出。
-// 照 027 ALMERO.FrontManage.ViewModel.ReissueCardVM（餐饮版补卡窗口的同名视图模型）写成本模块的一份。
+// 照 027 ALMERO.FrontManage.ViewModel.ReissueCardVM（餐饮版补卡窗口的同名视图模型）写成本模块的一份（只取窗口用到的 MemberItem）。
 using ALMERO.SvcModel.Member;
 using MELREVIO.Shared.BaseModel;
 
@@ -21,22 +21,6 @@ namespace MELREVIO.MemberManagement.ViewModel
             // Never returns null; an empty MemberModel is created on first read.
             get { return _memberItem ?? (_memberItem = new MemberModel()); }
             set { _memberItem = value; RaisePropertyChanged("MemberItem"); }
-        }
-
-        private string _newCardNo;
-
-        public string NewCardNo
-        {
-            get { return _newCardNo; }
-            set { _newCardNo = value; RaisePropertyChanged("NewCardNo"); }
-        }
-
-        private string _remark;
-
-        public string Remark
-        {
-            get { return _remark; }
-            set { _remark = value; RaisePropertyChanged("Remark"); }
         }
     }
 }
