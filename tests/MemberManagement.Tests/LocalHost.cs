@@ -81,6 +81,7 @@ namespace MemberManagement.Tests
     {
         [OperationContract] AliWeChatQueryModel SaveRecharge(TUMember member, decimal rechargeMoney, decimal giftMoney, int rechargetype, string authCode, string remark, short businessSource, string hotelcode, string userid, string sitecode);
         [OperationContract] MemberPayForAliWeChat SaveAccountForAliWeChat(THUnitAccount unitAccount, TUMember member, decimal giftMoney, short businessSource);
+        [OperationContract] bool UpdateUMemberWithPromotionManual(TUMember uMember, TMPromotionLog tlog, TMPointLog plog, THUnitAccount account);
     }
 
     [ServiceContract(Name = "IHUnitAccountService")]
@@ -249,5 +250,11 @@ namespace MemberManagement.Tests
         public string GetCommonSerialCode(string serialCode) => serialCode + "0001";
 
         public List<THRole> SearchHRole(THRole hRole) { Keep(hRole); return new List<THRole> { new THRole { RoleCode = "R1", RoleName = "前台" } }; }
+
+        public bool UpdateUMemberWithPromotionManual(TUMember uMember, TMPromotionLog tlog, TMPointLog plog, THUnitAccount account)
+        {
+            Keep(uMember); Keep(tlog); Keep(plog); Keep(account);
+            return true;
+        }
     }
 }
