@@ -18,7 +18,8 @@ namespace GuestInformation.Tests
         public LocalHost() : base(typeof(GuestHost), 19050,
             (typeof(IGuestHost), "IUGuestService"),
             (typeof(IRemarkHost), "IHBusinessRemarkService"),
-            (typeof(IStorageTimeHost), "IUAccumulateStorageTimeService"))
+            (typeof(IStorageTimeHost), "IUAccumulateStorageTimeService"),
+            (typeof(IGoodsHost), "IUGuestsGoodsManagementService"))
         {
             GuestHost.Reset();
         }
@@ -44,11 +45,18 @@ namespace GuestInformation.Tests
         [OperationContract] long SaveStorageTimeTransfer(TUGuest orgGuest, List<TUAccumulateStorageTime> list1, List<TUStorageTimeTransfer> list2);
     }
 
+    [ServiceContract(Name = "IUGuestsGoodsManagementService")]
+    public interface IGoodsHost
+    {
+        [OperationContract] bool SaveUGuestsGoodsManagement(TUGuestsGoodsManagement UGuestsGoodsManagement);
+    }
+
     /// <summary>
     /// 本机宿主：客人按 Id 查，拉黑原因按业务类型查，存时绑定客人按档案号查；记下收到的查询与保存，存时转赠按 TransferAnswer 答复
     /// </summary>
-    public class GuestHost : IGuestHost, IRemarkHost, IStorageTimeHost
+    public class GuestHost : IGuestHost, IRemarkHost, IStorageTimeHost, IGoodsHost
     {
+        public static List<TUGuestsGoodsManagement> StoredGoods;
         public static List<TUGuest> Guests;
         public static List<THBusinessRemark> Remarks;
         public static List<TUGuest> BoundGuests;
@@ -60,6 +68,7 @@ namespace GuestInformation.Tests
 
         public static void Reset()
         {
+            StoredGoods = new List<TUGuestsGoodsManagement>();
             Guests = new List<TUGuest>();
             Remarks = new List<THBusinessRemark>();
             BoundGuests = new List<TUGuest>();
@@ -94,6 +103,12 @@ namespace GuestInformation.Tests
         {
             Transfers.Add((orgGuest, list1, list2));
             return TransferAnswer;
+        }
+
+        public bool SaveUGuestsGoodsManagement(TUGuestsGoodsManagement UGuestsGoodsManagement)
+        {
+            StoredGoods.Add(UGuestsGoodsManagement);
+            return true;
         }
     }
 }
