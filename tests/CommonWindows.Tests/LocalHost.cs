@@ -1,7 +1,10 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using ALMERO.SvcModel.Member;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.Models.Utils;
 using Xunit;
 
 // 各测试在同一端口开宿主，也共用宿主的静态数据，按顺序运行
@@ -12,8 +15,10 @@ namespace CommonWindows.Tests
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:19120 开宿主，MemberHost 承担会员契约</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        public LocalHost() : base(typeof(MemberHost), 19120, (typeof(IMemberHost), "IMemberService"))
+        public LocalHost() : base(typeof(MemberHost), 19120, (typeof(IMemberHost), "IMemberService"), (typeof(IInvoiceHost), "IHInvoiceRecordsService"))
         {
+            MemberHost.Invoices = new List<THInvoiceRecords>();
+            MemberHost.InvoiceQueries = new List<THInvoiceRecords>();
             MemberHost.Members = new List<MemberModel>();
             MemberHost.Queries = new List<MemberModel>();
         }
@@ -25,9 +30,18 @@ namespace CommonWindows.Tests
         [OperationContract] List<MemberModel> SearchMemberRelatedInfo(MemberModel tuMember);
     }
 
-    /// <summary>本机宿主：按账号、卡号与状态找会员，记下收到的查询</summary>
-    public class MemberHost : IMemberHost
+    [ServiceContract(Name = "IHInvoiceRecordsService")]
+    public interface IInvoiceHost
     {
+        [OperationContract] Page<THInvoiceRecords> SearchHInvoiceRecords(THInvoiceRecords thInvoiceRecords, PageUtil pageUtil);
+        [OperationContract] Hashtable GetHInvoiecAggregated(THInvoiceRecords thInvoiceRecords);
+    }
+
+    /// <summary>本机宿主：按账号、卡号与状态找会员，记下收到的查询</summary>
+    public class MemberHost : IMemberHost, IInvoiceHost
+    {
+        public static List<THInvoiceRecords> Invoices;
+        public static List<THInvoiceRecords> InvoiceQueries;
         public static List<MemberModel> Members;
         public static List<MemberModel> Queries;
 
@@ -36,5 +50,19 @@ namespace CommonWindows.Tests
             Queries.Add(tuMember);
             return Members.Where(m => m.AccNo == tuMember.AccNo && m.CardNo == tuMember.CardNo && m.MemberState == tuMember.MemberState).ToList();
         }
+
+        /// <summary>发票记录按类型与抬头找，记下收到的查询</summary>
+        public Page<THInvoiceRecords> SearchHInvoiceRecords(THInvoiceRecords thInvoiceRecords, PageUtil pageUtil)
+        {
+            InvoiceQueries.Add(thInvoiceRecords);
+            return new Page<THInvoiceRecords> { List = Matching(thInvoiceRecords), pageUtil = pageUtil };
+        }
+
+        /// <summary>所找发票的开票金额合计</summary>
+        public Hashtable GetHInvoiecAggregated(THInvoiceRecords thInvoiceRecords) =>
+            new Hashtable { ["SumInvoiceAmount"] = Matching(thInvoiceRecords).Sum(i => i.InvoiceAmount ?? 0), ["SumInvoiceTax"] = null };
+
+        private static List<THInvoiceRecords> Matching(THInvoiceRecords q) =>
+            Invoices.Where(i => (q.InvoiceType == null || i.InvoiceType == q.InvoiceType) && (q.Name == null || i.Name == q.Name)).ToList();
     }
 }
