@@ -8,6 +8,9 @@ using System.Xml.Linq;
 using ALMERO.Client.Main.ViewModel;
 using Xunit;
 
+// 各测试改写同一份配置与当前目录下的文件，按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace AlmeroMain.Tests
 {
     /// <summary>

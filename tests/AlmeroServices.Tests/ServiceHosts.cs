@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ServiceModel;
 using ALMERO.SvcModel.Food;
@@ -119,27 +118,6 @@ namespace AlmeroServices.Tests
         public string GetCustomizedConfig(string CustomNode)
         {
             return CustomNode;
-        }
-    }
-
-    /// <summary>本机宿主上的 IHBusinessService，只实现营业年度查询</summary>
-    [ServiceContract(Name = "IHBusinessService")]
-    public interface IHBusinessServiceHost
-    {
-        [OperationContract]
-        IList<Hashtable> SelectAllYear();
-    }
-
-    public class HBusinessServiceHost : IHBusinessServiceHost
-    {
-        public IList<Hashtable> SelectAllYear()
-        {
-            return new List<Hashtable>
-            {
-                new Hashtable { { "years", "2019" }, { "count", "3" } },
-                new Hashtable { { "other", "x" } },
-                new Hashtable { { "years", 2020 } }
-            };
         }
     }
 }

@@ -53,7 +53,6 @@ namespace ConferenceManage.Tests
     [ServiceContract(Name = "IUReserveService")]
     public interface IReserveHost
     {
-        [OperationContract] string SaveReserveMeeing(TUReserve obj, List<ReserveRoomAndPrice> uReserveRoomPriceAddorUpdate, List<ReserveRoomAndPrice> roomlistdelete, bool isSendMsg);
         [OperationContract] List<MeetingMiddleModel> GetMeetingAllInfors(string hotel_code, DateTime start, DateTime end, string yd_orderNo);
     }
 
@@ -76,7 +75,7 @@ namespace ConferenceManage.Tests
         [OperationContract] string GetSerialNo(string code);
     }
 
-    /// <summary>回预设的会议室、时段、会议预订、会议安排与接待员，记下所查的区间与保存的会议预订</summary>
+    /// <summary>回预设的会议室、时段、会议预订、会议安排与接待员，记下所查的区间</summary>
     public class ConferenceHost : IRoomHost, ITimeDuringHost, IReserveRoomHost, IReserveHost, IUserHost, IBuildingHost, ISerialNoHost
     {
         public static List<TRRoom> Rooms;
@@ -84,10 +83,8 @@ namespace ConferenceManage.Tests
         public static List<ConDurModel> Bookings;
         public static List<MeetingMiddleModel> Schedule;
         public static List<THUser> Users;
-        public static string SaveReply;
         public static ConDurModel AskedFor;
         public static List<(string hotel, DateTime start, DateTime end)> ScheduleQueries;
-        public static List<(TUReserve reserve, List<ReserveRoomAndPrice> rooms, List<ReserveRoomAndPrice> deleted, bool sms)> Saved;
 
         public static void Reset()
         {
@@ -96,10 +93,8 @@ namespace ConferenceManage.Tests
             Bookings = new List<ConDurModel>();
             Schedule = new List<MeetingMiddleModel>();
             Users = new List<THUser>();
-            SaveReply = "成功";
             AskedFor = null;
             ScheduleQueries = new List<(string, DateTime, DateTime)>();
-            Saved = new List<(TUReserve, List<ReserveRoomAndPrice>, List<ReserveRoomAndPrice>, bool)>();
             SavedRooms = new List<TRRoom>();
         }
 
@@ -109,12 +104,6 @@ namespace ConferenceManage.Tests
         {
             AskedFor = has;
             return Bookings;
-        }
-
-        public string SaveReserveMeeing(TUReserve obj, List<ReserveRoomAndPrice> uReserveRoomPriceAddorUpdate, List<ReserveRoomAndPrice> roomlistdelete, bool isSendMsg)
-        {
-            Saved.Add((obj, uReserveRoomPriceAddorUpdate, roomlistdelete, isSendMsg));
-            return SaveReply;
         }
 
         public List<MeetingMiddleModel> GetMeetingAllInfors(string hotel_code, DateTime start, DateTime end, string yd_orderNo)

@@ -26,9 +26,6 @@ namespace FrontManage.Tests
             (typeof(ISubjectionHost), "IUSubjectionBusinessService"),
             (typeof(IOperationHost), "IUOperationService"),
             (typeof(IUserHost), "IYUUserService"),
-            (typeof(IBillingMethodHost), "IDBillingMethodService"),
-            (typeof(IGroupDinnerHost), "IDGroupDinnerService"),
-            (typeof(ISerialCodeHost), "IDSerialCodeService"),
             (typeof(IOrderHost), "IYUOrderService"),
             (typeof(IAccountsHost), "IYUAccountsService"),
             (typeof(ITableHost), "IDTableService"))
@@ -53,31 +50,11 @@ namespace FrontManage.Tests
     public interface IUserHost
     {
         [OperationContract] List<UserLoginModel> SearchLoginUserForList(UserLoginModel thUserLogin);
-        [OperationContract] List<UsersModel> SearchUserForList(UsersModel user);
-    }
-
-    [ServiceContract(Name = "IDBillingMethodService")]
-    public interface IBillingMethodHost
-    {
-        [OperationContract] List<YDBillingMethod> SearchBillingMethodForList(YDBillingMethod model);
-    }
-
-    [ServiceContract(Name = "IDGroupDinnerService")]
-    public interface IGroupDinnerHost
-    {
-        [OperationContract] List<YDGroupDinner> SearchGroupForList(YDGroupDinner goodsStoreModel);
-    }
-
-    [ServiceContract(Name = "IDSerialCodeService")]
-    public interface ISerialCodeHost
-    {
-        [OperationContract] string GetSerialCode(string serialCode);
     }
 
     [ServiceContract(Name = "IYUOrderService")]
     public interface IOrderHost
     {
-        [OperationContract] bool OpenTableBusinessHandle(YUOrder order, List<TableModel> tableList, YUReserve reserve, YUOperation model);
         [OperationContract] YUChangeTable EditOrderTransferTable(YUChangeTable changetable, YUOperation operation);
     }
 
@@ -95,23 +72,17 @@ namespace FrontManage.Tests
     }
 
     /// <summary>
-    /// 本机宿主：查询按各静态表答复，开台、收款、结账按 OpenReply / SaveReply 答复；记下收到的条件与保存的内容
+    /// 本机宿主：查询按各静态表答复，收款、结账按 SaveReply 答复；记下收到的条件与保存的内容
     /// </summary>
-    public class FrontHost : ISubjectionHost, IOperationHost, IUserHost, IBillingMethodHost, IGroupDinnerHost, ISerialCodeHost, IOrderHost, IAccountsHost, ITableHost
+    public class FrontHost : ISubjectionHost, IOperationHost, IUserHost, IOrderHost, IAccountsHost, ITableHost
     {
         /// <summary>转台：收到的转台单与操作记录；按 TransferReply 答复（服务端填上两桌的桌台编码）</summary>
         public static List<(YUChangeTable change, YUOperation log)> Transfers;
         public static YUChangeTable TransferReply;
         public static List<YUSubjectionBusiness> Sites;
         public static List<YUOperation> OperationQueries;
-        public static List<UsersModel> Waiters;
-        public static List<YDBillingMethod> BillingMethods;
-        public static List<YDGroupDinner> Groups;
         public static int? MaxMaleAmount;
-        public static bool OpenReply;
         public static string SaveReply;
-        public static List<string> SerialRequests;
-        public static List<(YUOrder order, List<TableModel> tables, YUReserve reserve, YUOperation log)> Opened;
         public static List<List<YUAccounts>> SavedAccounts;
         public static List<(YUOrder order, List<YUAccounts> accounts, int? allConsume)> CheckedOut;
 
@@ -119,14 +90,8 @@ namespace FrontManage.Tests
         {
             Sites = new List<YUSubjectionBusiness>();
             OperationQueries = new List<YUOperation>();
-            Waiters = new List<UsersModel>();
-            BillingMethods = new List<YDBillingMethod>();
-            Groups = new List<YDGroupDinner>();
             MaxMaleAmount = 0;
-            OpenReply = false;
             SaveReply = "";
-            SerialRequests = new List<string>();
-            Opened = new List<(YUOrder, List<TableModel>, YUReserve, YUOperation)>();
             SavedAccounts = new List<List<YUAccounts>>();
             CheckedOut = new List<(YUOrder, List<YUAccounts>, int?)>();
             Transfers = new List<(YUChangeTable, YUOperation)>();
@@ -143,24 +108,6 @@ namespace FrontManage.Tests
 
         public List<UserLoginModel> SearchLoginUserForList(UserLoginModel thUserLogin) =>
             new List<UserLoginModel> { new UserLoginModel { UserId = thUserLogin.UserId, MaxMaleAmount = MaxMaleAmount } };
-
-        public List<UsersModel> SearchUserForList(UsersModel user) => new List<UsersModel>(Waiters);
-
-        public List<YDBillingMethod> SearchBillingMethodForList(YDBillingMethod model) => new List<YDBillingMethod>(BillingMethods);
-
-        public List<YDGroupDinner> SearchGroupForList(YDGroupDinner goodsStoreModel) => Groups;
-
-        public string GetSerialCode(string serialCode)
-        {
-            SerialRequests.Add(serialCode);
-            return serialCode + "-" + SerialRequests.Count;
-        }
-
-        public bool OpenTableBusinessHandle(YUOrder order, List<TableModel> tableList, YUReserve reserve, YUOperation model)
-        {
-            Opened.Add((order, tableList, reserve, model));
-            return OpenReply;
-        }
 
         public List<TableModel> SearchTableForList(TableModel table) => new List<TableModel>();
 

@@ -22,7 +22,7 @@ namespace FrontManage.Tests
         }
 
         /// <summary>
-        /// 执行命令。命令末了的提示框（NotificationShow 用 WPF 的 MessageBox）与开台后的点菜窗在 Mono 下加载不了
+        /// 执行命令。命令末了的提示框（NotificationShow 用 WPF 的 MessageBox）在 Mono 下加载不了
         /// PresentationFramework，命令就停在那里；测试只看在那之前送到服务端的内容与视图模型做的事
         /// </summary>
         public static void Run(ICommand command)

@@ -27,9 +27,6 @@ namespace LinkManagement.Tests
         [OperationContract] ObservableCollection<THHotel> SearchHotelsWidthLinkCode(string linkCode, string sessionId);
         [OperationContract] List<THHotel> SearchHHotel(THHotel hHotel);
         [OperationContract] string UpdateorAddHHotel(THHotel obj);
-        [OperationContract] string HotelRegisterCodes(THHotel thhotel);
-        [OperationContract] bool IsLinkHotelVesion();
-        [OperationContract] bool IsOemVesion();
         [OperationContract] string GetCustomizedConfig(string CustomNode);
     }
 
@@ -41,7 +38,7 @@ namespace LinkManagement.Tests
         [OperationContract] bool BatchUpdateHSysConstant(List<THSysConstant> hSys);
     }
 
-    /// <summary>本机宿主：门店查询回预设的门店，保存与注册记下收到的门店、回预设的结果</summary>
+    /// <summary>本机宿主：门店查询回预设的门店，保存记下收到的门店、回预设的结果</summary>
     public class HotelHost : IHotelHost, ISysConstantHost
     {
         public static List<THHotel> Hotels;
@@ -86,9 +83,6 @@ namespace LinkManagement.Tests
         }
 
         public string UpdateorAddHHotel(THHotel obj) { Record("UpdateorAddHHotel", obj); return Reply; }
-        public string HotelRegisterCodes(THHotel thhotel) { Record("HotelRegisterCodes", thhotel); return Reply; }
-        public bool IsLinkHotelVesion() => true;
-        public bool IsOemVesion() => false;
         public string GetCustomizedConfig(string CustomNode) => CustomNode == "LengthArea" ? LengthArea : null;
 
         // ---- 集团参数设置的测试（h42b）：两项集团参数（文本、复选），记下查询与保存 ----

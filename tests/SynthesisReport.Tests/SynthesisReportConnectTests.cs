@@ -9,17 +9,16 @@ using ALMERO.SvcModel.Report;
 using SynthesisReport.ServerConnect;
 using Xunit;
 
-// 各测试共用同一端口的宿主与静态的查询记录，按顺序运行
+// 各测试共用同一端口的宿主，按顺序运行
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SynthesisReport.Tests
 {
-    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18825 开宿主，SynthesisHost 承担两个契约</summary>
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18825 开宿主，SynthesisHost 承担 IHBusinessService</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
         public LocalHost() : base(typeof(SynthesisHost), 18825,
-            (typeof(IBusinessHost), "IHBusinessService"),
-            (typeof(IMemberHost), "IMemberService"))
+            (typeof(IBusinessHost), "IHBusinessService"))
         {
         }
     }
@@ -32,19 +31,9 @@ namespace SynthesisReport.Tests
         IList<Hashtable> SelectAllYear();
     }
 
-    /// <summary>本机宿主上的 IMemberService，只实现会员卡支付明细</summary>
-    [ServiceContract(Name = "IMemberService")]
-    public interface IMemberHost
+    /// <summary>答各年份的行</summary>
+    public class SynthesisHost : IBusinessHost
     {
-        [OperationContract]
-        List<MemberCardPayModel> SelectMemberCardPayDetail(MemberCardPayModel tUMember);
-    }
-
-    /// <summary>两个契约开在同一宿主上，记下收到的查询条件</summary>
-    public class SynthesisHost : IBusinessHost, IMemberHost
-    {
-        public static MemberCardPayModel LastCardPayQuery;
-
         public IList<Hashtable> SelectAllYear()
         {
             // 服务端每行一张表；只有键 "years" 的值是年份
@@ -54,12 +43,6 @@ namespace SynthesisReport.Tests
                 new Hashtable { { "Years", 2022 }, { "count", 5 } },
                 new Hashtable { { "years", "2021" } }
             };
-        }
-
-        public List<MemberCardPayModel> SelectMemberCardPayDetail(MemberCardPayModel tUMember)
-        {
-            LastCardPayQuery = tUMember;
-            return new List<MemberCardPayModel> { new MemberCardPayModel { ArchivesNo = "M01" } };
         }
     }
 
