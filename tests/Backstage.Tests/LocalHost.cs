@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.NewModel.ApiPolice;
 using MELREVIO.Server.NewModel.Common;
 using Xunit;
 
@@ -55,7 +54,6 @@ namespace Backstage.Tests
     {
         [OperationContract] List<string> GetGongAnTypes();
         [OperationContract] string GetHaveconfigName(string hotelcode);
-        [OperationContract] ApiPoliceType Getconfig(string policetype, string hotelcode);
     }
 
     /// <summary>本机宿主：记下收到的保存，按序回预设的结果</summary>
@@ -112,7 +110,6 @@ namespace Backstage.Tests
 
         public List<string> GetGongAnTypes() => new List<string>();
         public string GetHaveconfigName(string hotelcode) => null;
-        public ApiPoliceType Getconfig(string policetype, string hotelcode) => new ApiPoliceType();
 
         // ---- PmsApi授权的测试（h42b）：本店已存的授权，记下所查的行业与送来的授权 ----
         public static THAuthorizationThird Stored;

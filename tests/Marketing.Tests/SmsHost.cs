@@ -34,7 +34,6 @@ namespace Marketing.Tests
         [OperationContract] Page<TSQueue> SearchSQueue(TSQueue sQueue, PageUtil pageUtil);
         [OperationContract] bool DeleteSQueue(TSQueue sQueue);
         [OperationContract] bool UpdateSQueue(TSQueue sQueue, string hotelCode);
-        [OperationContract] void SendSmsAngin(TSQueue tsQueue);
         [OperationContract] List<THHotel> SeachHotelSign(string hotelCode);
         [OperationContract] bool UpdateHotelSign(THHotel hHotel, string hotelCode);
     }
@@ -154,7 +153,6 @@ namespace Marketing.Tests
 
         public bool DeleteSQueue(TSQueue sQueue) { Record("DeleteSQueue", sQueue); return Reply; }
         public bool UpdateSQueue(TSQueue sQueue, string hotelCode) { Record("UpdateSQueue", sQueue, hotelCode); return Reply; }
-        public void SendSmsAngin(TSQueue tsQueue) { Record("SendSmsAngin", tsQueue); }
         public List<THHotel> SeachHotelSign(string hotelCode) => new List<THHotel> { new THHotel { HotelCode = hotelCode, Name = "海景", SmsSign = "【海景】" } };
         public bool UpdateHotelSign(THHotel hHotel, string hotelCode) { Record("UpdateHotelSign", hHotel, hotelCode); return Reply; }
 
