@@ -78,14 +78,14 @@ namespace ALMERO.SvcModel.Member
         private List<MRechargeRuleItem> _deletedRuleItemList;
         public List<MRechargeRuleItem> DeletedRuleItemList
         {
-            get { return _deletedRuleItemList; }
+            get { return _deletedRuleItemList ?? (_deletedRuleItemList = new List<MRechargeRuleItem>()); }
             set { _deletedRuleItemList = value; RaisePropertyChanged("DeletedRuleItemList"); }
         }
 
         private ObservableCollection<MRechargeRuleItem> _ruleItemList;
         public ObservableCollection<MRechargeRuleItem> RuleItemList
         {
-            get { return _ruleItemList; }
+            get { return _ruleItemList ?? (_ruleItemList = new ObservableCollection<MRechargeRuleItem>()); }
             set { _ruleItemList = value; RaisePropertyChanged("RuleItemList"); }
         }
     }
