@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using MELREVIO.Shared;
 using StockModels.ModelSet;
 using StockModels.PageSplit;
+using StockModels.PrintModel;
 using Xunit;
 
 // 各测试在同一端口开宿主，也共用宿主的静态记录与库存用户，按顺序运行
@@ -18,7 +20,9 @@ namespace StockManage.Tests
             (typeof(ISysParameterHost), "IWSysParameterService"),
             (typeof(IGoodsCategoryHost), "IWGoodsCategoryService"),
             (typeof(IGoodsStoreHost), "IWGoodsStoreService"),
-            (typeof(IGoodsInfoHost), "IWGoodsInfoService"))
+            (typeof(IGoodsInfoHost), "IWGoodsInfoService"),
+            (typeof(IReturnGoodsHost), "IYWReturnGoodsService"),
+            (typeof(ISaleOutHost), "IYWSaleOutService"))
         {
             StockHost.Reset();
         }
@@ -32,6 +36,8 @@ namespace StockManage.Tests
         [OperationContract] List<WarehouseModel> SearchWarehouseForList(WarehouseModel warehouse);
         [OperationContract] List<WarehouseManagerModel> SearchWarehouseManagerForList(WarehouseManagerModel warehouseManager);
         [OperationContract] bool UserAuthority(string userid, string code);
+        [OperationContract] List<WarehouseModel> SearchManagerWarehouseByUsidForList(WarehouseModel Warehouse, string userid);
+        [OperationContract] List<BusinessSourceModel> SearchHotelAndSiteForList(BusinessSourceModel businessSite);
     }
 
     [ServiceContract(Name = "IWSysParameterService")]
@@ -60,9 +66,25 @@ namespace StockManage.Tests
         [OperationContract] string BatchEditGoods(List<GoodsModel> goodsModelList);
     }
 
-    /// <summary>本机宿主：仓库、库管员、二级出库参数（W-EJCK）、货品类别、货品与库存按静态数据回；记下收到的保存与查询</summary>
-    public class StockHost : IWarehouseHost, ISysParameterHost, IGoodsCategoryHost, IGoodsStoreHost, IGoodsInfoHost
+    [ServiceContract(Name = "IYWReturnGoodsService")]
+    public interface IReturnGoodsHost
     {
+        [OperationContract] GoodsReturnPrintModel GetReturnPrintData(YWReturnGoodsModel model, string hotelCode, string userId, StockTypeEnum changeType);
+    }
+
+    [ServiceContract(Name = "IYWSaleOutService")]
+    public interface ISaleOutHost
+    {
+        [OperationContract] GoodsOutPrintModel GetGoodOutPrintData(YWSaleOutModel model, string hotelCode, string userId, StockTypeEnum changeType);
+    }
+
+    /// <summary>本机宿主：仓库、库管员、二级出库参数（W-EJCK）、货品类别、货品与库存按静态数据回；记下收到的保存与查询</summary>
+    public class StockHost : IWarehouseHost, ISysParameterHost, IGoodsCategoryHost, IGoodsStoreHost, IGoodsInfoHost, IReturnGoodsHost, ISaleOutHost
+    {
+        /// <summary>补打取打印数据的退货单号、出库单号（WCF 线程上记，读写都锁 Calls）</summary>
+        public static readonly object Calls = new object();
+        public static List<string> ReturnPrints, SaleOutPrints;
+
         /// <summary>用户有的权限码；货品管理的一页货品；批量修改来的货品</summary>
         public static List<string> Rights;
         public static List<GoodsModel> GoodsPage;
@@ -91,6 +113,11 @@ namespace StockManage.Tests
             Rights = new List<string>();
             GoodsPage = new List<GoodsModel>();
             BatchEdited = new List<List<GoodsModel>>();
+            lock (Calls)
+            {
+                ReturnPrints = new List<string>();
+                SaleOutPrints = new List<string>();
+            }
         }
 
         public string AddYWWarehouse(WarehouseModel warehouse) { Added.Add(warehouse); return Reply; }
@@ -124,5 +151,11 @@ namespace StockManage.Tests
         public bool UserAuthority(string userid, string code) { return Rights.Contains(userid + ":" + code); }
         public Page<GoodsModel> SearchGoodsForList(GoodsModel goodsModel, PageUtil pageUtil) { return new Page<GoodsModel> { List = GoodsPage, pageUtil = pageUtil }; }
         public string BatchEditGoods(List<GoodsModel> goodsModelList) { BatchEdited.Add(goodsModelList); return Reply; }
+
+        /// <summary>登录用户不管任何仓库：列表页只有“全部”，不去查单据</summary>
+        public List<WarehouseModel> SearchManagerWarehouseByUsidForList(WarehouseModel Warehouse, string userid) { return new List<WarehouseModel>(); }
+        public List<BusinessSourceModel> SearchHotelAndSiteForList(BusinessSourceModel businessSite) { return new List<BusinessSourceModel>(); }
+        public GoodsReturnPrintModel GetReturnPrintData(YWReturnGoodsModel model, string hotelCode, string userId, StockTypeEnum changeType) { lock (Calls) ReturnPrints.Add(model.ReturnGoodsNo); return null; }
+        public GoodsOutPrintModel GetGoodOutPrintData(YWSaleOutModel model, string hotelCode, string userId, StockTypeEnum changeType) { lock (Calls) SaleOutPrints.Add(model.SaleNo); return null; }
     }
 }
