@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using ALMERO.SvcModel.Dining;
 using ALMERO.SvcModel.Member;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
@@ -15,12 +16,13 @@ namespace CommonWindows.Tests
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:19120 开宿主，MemberHost 承担会员契约</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        public LocalHost() : base(typeof(MemberHost), 19120, (typeof(IMemberHost), "IMemberService"), (typeof(IInvoiceHost), "IHInvoiceRecordsService"))
+        public LocalHost() : base(typeof(MemberHost), 19120, (typeof(IMemberHost), "IMemberService"), (typeof(IInvoiceHost), "IHInvoiceRecordsService"), (typeof(ISysParaHost), "IDSysParameterService"))
         {
             MemberHost.Invoices = new List<THInvoiceRecords>();
             MemberHost.InvoiceQueries = new List<THInvoiceRecords>();
             MemberHost.Members = new List<MemberModel>();
             MemberHost.Queries = new List<MemberModel>();
+            MemberHost.SysParas = new List<SysParaModel>();
         }
     }
 
@@ -37,9 +39,17 @@ namespace CommonWindows.Tests
         [OperationContract] Hashtable GetHInvoiecAggregated(THInvoiceRecords thInvoiceRecords);
     }
 
-    /// <summary>本机宿主：按账号、卡号与状态找会员，记下收到的查询</summary>
-    public class MemberHost : IMemberHost, IInvoiceHost
+    [ServiceContract(Name = "IDSysParameterService")]
+    public interface ISysParaHost
     {
+        [OperationContract] List<SysParaModel> SearchSysParameter(SysParaModel sysPara);
+    }
+
+    /// <summary>本机宿主：按账号、卡号与状态找会员，记下收到的查询</summary>
+    public class MemberHost : IMemberHost, IInvoiceHost, ISysParaHost
+    {
+        public static List<SysParaModel> SysParas;
+
         public static List<THInvoiceRecords> Invoices;
         public static List<THInvoiceRecords> InvoiceQueries;
         public static List<MemberModel> Members;
@@ -61,6 +71,10 @@ namespace CommonWindows.Tests
         /// <summary>所找发票的开票金额合计</summary>
         public Hashtable GetHInvoiecAggregated(THInvoiceRecords thInvoiceRecords) =>
             new Hashtable { ["SumInvoiceAmount"] = Matching(thInvoiceRecords).Sum(i => i.InvoiceAmount ?? 0), ["SumInvoiceTax"] = null };
+
+        /// <summary>门店系统参数按编码、酒店与门店找</summary>
+        public List<SysParaModel> SearchSysParameter(SysParaModel sysPara) =>
+            SysParas.Where(p => p.Code == sysPara.Code && p.HotelCode == sysPara.HotelCode && p.SiteCode == sysPara.SiteCode).ToList();
 
         private static List<THInvoiceRecords> Matching(THInvoiceRecords q) =>
             Invoices.Where(i => (q.InvoiceType == null || i.InvoiceType == q.InvoiceType) && (q.Name == null || i.Name == q.Name)).ToList();

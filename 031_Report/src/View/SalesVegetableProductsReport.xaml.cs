@@ -121,6 +121,7 @@ namespace Report.View
             BusinessSiteInfoList.ToList().ForEach(x => SiteCodeList.Add(x.SiteCode));
             BusinessSiteInfoList.Insert(0, new YUSubjectionBusiness { SiteName = "全部", SiteCode = null });
             SiteCombox.ItemsSource = BusinessSiteInfoList;
+            SiteCombox.SelectedIndex = 0;
 
             report.OnLoadData += OnLocateDataSource;
             SiteName = User.GetSiteCode().SiteName;
