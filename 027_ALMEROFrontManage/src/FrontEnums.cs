@@ -26,13 +26,13 @@ namespace ALMERO.FrontManage
         }
 
         /// <summary>
-        /// 就餐方式（DiningType / WxDiningType）。1 堂食取自 QueryConfirmOrderVM（WxDiningType == 1 //如果堂食），
-        /// 2 是外带（同处 WxDiningType == 2 记为快餐），外卖配送取 3，无出处。
+        /// 就餐方式（DiningType / WxDiningType）。1 堂食、2 外卖取自 QueryConfirmOrderVM 的就餐方式列表（Value = 1 堂食、Value = 2 外卖），
+        /// ConfirmOrderDetailView 按 2 显示外卖的联系人、电话、送餐地址（外卖单开台记为快餐，WxDiningType == 2）。
         /// </summary>
         public enum FoodCostType
         {
             DineIn = 1,
-            WaimaiDelivery = 3
+            WaimaiDelivery = 2
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using ALMERO.SvcModel.Billing;
 using ALMERO.SvcModel.Dining;
+using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.PageSplit;
 using ALMERO.SvcModel.User;
 using Xunit;
@@ -28,7 +29,10 @@ namespace FrontManage.Tests
             (typeof(IUserHost), "IYUUserService"),
             (typeof(IOrderHost), "IYUOrderService"),
             (typeof(IAccountsHost), "IYUAccountsService"),
-            (typeof(ITableHost), "IDTableService"))
+            (typeof(ITableHost), "IDTableService"),
+            (typeof(IReasonRemarkHost), "IDReasonRemarkService"),
+            (typeof(IDiscountHost), "IMDiscountService"),
+            (typeof(IOrderDishesHost), "IYUOrderDishesService"))
         {
             FrontHost.Reset();
         }
@@ -71,11 +75,36 @@ namespace FrontManage.Tests
         [OperationContract] List<TableModel> SearchTableForList(TableModel table);
     }
 
+    [ServiceContract(Name = "IDReasonRemarkService")]
+    public interface IReasonRemarkHost
+    {
+        [OperationContract] List<ReasonRemarkModel> SearchReasonRemarkForList(ReasonRemarkModel reasonRemark);
+    }
+
+    [ServiceContract(Name = "IMDiscountService")]
+    public interface IDiscountHost
+    {
+        [OperationContract] Page<DiscountModel> SelectDiscountForList(DiscountModel discountModel, PageUtil pageUtil);
+        [OperationContract] List<DiscountDetailModel> SelectDiscountDetailForList(DiscountModel discountModel);
+    }
+
+    [ServiceContract(Name = "IYUOrderDishesService")]
+    public interface IOrderDishesHost
+    {
+        [OperationContract] List<YUOrderDishes> SearchOrderDishesForList(YUOrderDishes OrderDishes);
+    }
+
     /// <summary>
     /// 本机宿主：查询按各静态表答复，收款、结账按 SaveReply 答复；记下收到的条件与保存的内容
     /// </summary>
-    public class FrontHost : ISubjectionHost, IOperationHost, IUserHost, IOrderHost, IAccountsHost, ITableHost
+    public class FrontHost : ISubjectionHost, IOperationHost, IUserHost, IOrderHost, IAccountsHost, ITableHost,
+        IReasonRemarkHost, IDiscountHost, IOrderDishesHost
     {
+        /// <summary>部分折扣：当天的折扣方案、各方案的菜品折扣率（按方案编码）、订单的菜品（按订单号）与收到的查询</summary>
+        public static List<DiscountModel> Discounts;
+        public static Dictionary<string, List<DiscountDetailModel>> DiscountDetails;
+        public static Dictionary<string, List<YUOrderDishes>> OrderDishes;
+        public static List<string> DishQueries;
         /// <summary>转台：收到的转台单与操作记录；按 TransferReply 答复（服务端填上两桌的桌台编码）</summary>
         public static List<(YUChangeTable change, YUOperation log)> Transfers;
         public static YUChangeTable TransferReply;
@@ -96,6 +125,10 @@ namespace FrontManage.Tests
             CheckedOut = new List<(YUOrder, List<YUAccounts>, int?)>();
             Transfers = new List<(YUChangeTable, YUOperation)>();
             TransferReply = new YUChangeTable();
+            Discounts = new List<DiscountModel>();
+            DiscountDetails = new Dictionary<string, List<DiscountDetailModel>>();
+            OrderDishes = new Dictionary<string, List<YUOrderDishes>>();
+            DishQueries = new List<string>();
         }
 
         public List<YUSubjectionBusiness> SearchYUSubjectionBusinessForList(YUSubjectionBusiness business) => Sites;
@@ -115,6 +148,23 @@ namespace FrontManage.Tests
         {
             Transfers.Add((changetable, operation));
             return TransferReply;
+        }
+
+        public List<ReasonRemarkModel> SearchReasonRemarkForList(ReasonRemarkModel reasonRemark) => new List<ReasonRemarkModel>();
+
+        public Page<DiscountModel> SelectDiscountForList(DiscountModel discountModel, PageUtil pageUtil) =>
+            new Page<DiscountModel> { List = Discounts, pageUtil = new PageUtil(1) };
+
+        public List<DiscountDetailModel> SelectDiscountDetailForList(DiscountModel discountModel)
+        {
+            lock (DishQueries) DishQueries.Add(discountModel.DiscountCode);
+            return DiscountDetails[discountModel.DiscountCode];
+        }
+
+        public List<YUOrderDishes> SearchOrderDishesForList(YUOrderDishes OrderDishes)
+        {
+            lock (DishQueries) DishQueries.Add(OrderDishes.OrderNo);
+            return FrontHost.OrderDishes[OrderDishes.OrderNo];
         }
 
         public string SaveAccounts(List<YUAccounts> AccountsList, bool isAccounts2Pms)
