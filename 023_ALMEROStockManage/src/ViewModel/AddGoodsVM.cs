@@ -470,8 +470,8 @@ namespace ALMERO.StockManage.ViewModel
                 return;
             }
             // A new extra unit starts at ratio 1 so it passes the positive-ratio check until it is
-            // edited.
-            GoodsUnitRelaModel model = new GoodsUnitRelaModel() { Ratio = 1 };
+            // edited, and is no stock unit until its 库存单位 box is ticked.
+            GoodsUnitRelaModel model = new GoodsUnitRelaModel() { Ratio = 1, IsStockCode = 0 };
             this.UnitRelaList.Add(model);
         }
 
