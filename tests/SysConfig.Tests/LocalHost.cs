@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using ALMERO.SvcModel.Dining;
+using ALMERO.SvcModel.Food;
 using ALMERO.SvcModel.User;
 using Xunit;
 
@@ -25,8 +26,12 @@ namespace SysConfig.Tests
             (typeof(ISurchargeHost), "IDSurchargeService"),
             (typeof(ISerialHost), "IDSerialCodeService"),
             (typeof(IAreaHost), "IDTableAreaService"),
-            (typeof(ITableHost), "IDTableService"))
+            (typeof(ITableHost), "IDTableService"),
+            (typeof(IDishTypeHost), "IFDishTypeService"),
+            (typeof(IReasonRemarkHost), "IDReasonRemarkService"),
+            (typeof(IGroupDinnerHost), "IDGroupDinnerService"))
         {
+            lock (SettingsHost.Sent) SettingsHost.Sent.Clear();
             SettingsHost.Saved.Clear();
             SettingsHost.Tables = 0;
             SettingsHost.AddedTables.Clear();
@@ -43,6 +48,7 @@ namespace SysConfig.Tests
     public interface ISurchargeHost
     {
         [OperationContract] List<SurchargeModel> SearchSurchargeForList(SurchargeModel surcharge);
+        [OperationContract] string AddSurcharge(SurchargeModel surcharge);
     }
 
     [ServiceContract(Name = "IDSerialCodeService")]
@@ -67,9 +73,51 @@ namespace SysConfig.Tests
         [OperationContract] string AddTable(TableModel table);
     }
 
-    /// <summary>营业点 S01、S02 各有一项开着的附加费；记下保存来的区域</summary>
-    public class SettingsHost : ISubjectionHost, ISurchargeHost, ISerialHost, IAreaHost, ITableHost
+    [ServiceContract(Name = "IFDishTypeService")]
+    public interface IDishTypeHost
     {
+        [OperationContract] List<DishTypeModel> SearchDishTypeForList(DishTypeModel dishType);
+        [OperationContract] string AddDishType(DishTypeModel dishType);
+    }
+
+    [ServiceContract(Name = "IDReasonRemarkService")]
+    public interface IReasonRemarkHost
+    {
+        [OperationContract] string AddReasonRemark(ReasonRemarkModel reasonRemark);
+    }
+
+    [ServiceContract(Name = "IDGroupDinnerService")]
+    public interface IGroupDinnerHost
+    {
+        [OperationContract] bool SaveGroupDinner(YDGroupDinner goodsStoreModel);
+    }
+
+    /// <summary>营业点 S01、S02 各有一项开着的附加费；记下保存来的区域</summary>
+    public class SettingsHost : ISubjectionHost, ISurchargeHost, ISerialHost, IAreaHost, ITableHost, IDishTypeHost, IReasonRemarkHost, IGroupDinnerHost
+    {
+        /// <summary>送来保存的菜品分类、原因备注、团餐、附加费（WCF 线程写入，lock 住它读写）</summary>
+        public static readonly List<object> Sent = new List<object>();
+
+        private static string Record(object model)
+        {
+            lock (Sent) Sent.Add(model);
+            return "成功";
+        }
+
+        public string AddSurcharge(SurchargeModel surcharge) { return Record(surcharge); }
+
+        /// <summary>营业点的菜品分类只有 热菜（根）</summary>
+        public List<DishTypeModel> SearchDishTypeForList(DishTypeModel dishType)
+        {
+            return new List<DishTypeModel> { new DishTypeModel { TypeCode = "CPFL0001", TypeName = "热菜", ParentCode = "0", SiteCode = dishType.SiteCode } };
+        }
+
+        public string AddDishType(DishTypeModel dishType) { return Record(dishType); }
+
+        public string AddReasonRemark(ReasonRemarkModel reasonRemark) { return Record(reasonRemark); }
+
+        public bool SaveGroupDinner(YDGroupDinner goodsStoreModel) { Record(goodsStoreModel); return true; }
+
         public static readonly List<TableAreaModel> Saved = new List<TableAreaModel>();
         /// <summary>区域下已有的桌台数</summary>
         public static int Tables;

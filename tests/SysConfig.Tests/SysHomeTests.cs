@@ -13,13 +13,14 @@ namespace SysConfig.Tests
     public class SysHomeTests
     {
         /// <summary>
-        /// 没有“初始化”权限的用户看不到它；版本没开成本核算时“标准成本卡”有权限也不列；
+        /// 没有“初始化”权限的用户看不到它；版本没开成本核算时“标准成本卡”有权限也不列；菜单组“系统”（CYHTPZ00XT）被拒时
+        /// “参数配置”有权限也不列；
         /// 不设权限的收银班次设置、厨打配置与软件注册照常列出
         /// </summary>
         [Fact]
         public void HomeListsOnlyThePagesTheMenusLetThrough()
         {
-            var codes = new[] { "0002", "0004", "0005", "0006", "0007", "0008", "0009", "0010", "0031" };
+            var codes = new[] { "00CT", "0002", "0004", "0005", "00ZT", "0006", "0007", "0008", "00CP", "0009", "0010", "0031", "0020" };
             User.SetUser(new UserLoginModel
             {
                 UserId = "U02", HotelCode = "H01",
