@@ -3,6 +3,7 @@ using System.ServiceModel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
+using MELREVIO.Server.NewModel.User;
 using Xunit;
 
 // 各测试在同一端口开宿主，也共用宿主的静态数据与 CustomShowMessage，按顺序运行
@@ -10,7 +11,7 @@ using Xunit;
 
 namespace RoomManager.Tests
 {
-    /// <summary>按 App.config 的客户端地址在 127.0.0.1:19090 开宿主（basicHttpBinding），RoomHost 承担五个契约</summary>
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:19090 开宿主（basicHttpBinding），RoomHost 承担八个契约</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
         public LocalHost() : base(typeof(RoomHost), 19090,
@@ -18,7 +19,10 @@ namespace RoomManager.Tests
             (typeof(IRoomStateLogHost), "IRRoomStateLogService"),
             (typeof(IRepairPlanHost), "IRRepairPlanService"),
             (typeof(IRoomTypeHost), "IRRoomTypeService"),
-            (typeof(ISerialNoHost), "ISerialNoService"))
+            (typeof(ISerialNoHost), "ISerialNoService"),
+            (typeof(IOwnerRoomHost), "IROwnerRelatedRoomService"),
+            (typeof(IBuildingHost), "IRBuildingService"),
+            (typeof(IRoomHost), "IRRoomService"))
         {
             RoomHost.Reset();
         }
@@ -54,11 +58,37 @@ namespace RoomManager.Tests
         [OperationContract] string GetSerialNo(string code);
     }
 
+    [ServiceContract(Name = "IROwnerRelatedRoomService")]
+    public interface IOwnerRoomHost
+    {
+        [OperationContract] string SaveOwnerAndRoom(TUOwner owner, List<TROwnerRelatedRoom> orrList, bool isAdd);
+        [OperationContract] Page<TRWaterElectricGas> SearchTRWaterElectricGasPage(TRWaterElectricGas weg, PageUtil pageUtil);
+        [OperationContract] bool SaveTRWaterElectricGas(TRWaterElectricGas weg);
+    }
+
+    [ServiceContract(Name = "IRBuildingService")]
+    public interface IBuildingHost
+    {
+        [OperationContract] List<TRBuilding> SearchRBuilding(TRBuilding rBuilding);
+    }
+
+    [ServiceContract(Name = "IRRoomService")]
+    public interface IRoomHost
+    {
+        [OperationContract] List<TRRoom> SearchRRoom(TRRoom rRoom);
+    }
+
     /// <summary>
     /// 本机宿主：记下收到的查询条件、页码与保存的房型，按预设的行与结果回答；流水号为编码加 "0001"
     /// </summary>
-    public class RoomHost : ITeamHost, IRoomStateLogHost, IRepairPlanHost, IRoomTypeHost, ISerialNoHost
+    public class RoomHost : ITeamHost, IRoomStateLogHost, IRepairPlanHost, IRoomTypeHost, ISerialNoHost, IOwnerRoomHost, IBuildingHost, IRoomHost
     {
+        public static List<(TUOwner owner, bool isAdd)> SavedOwners;
+        public static List<TRWaterElectricGas> SavedReadings;
+        /// <summary>水电气记录：查询按房间编码筛选（不给房间时全部）</summary>
+        public static List<TRWaterElectricGas> Readings;
+        public static List<TRBuilding> Buildings;
+        public static List<TRRoom> Rooms;
         public static List<(TUTeam query, PageUtil page)> TeamQueries;
         public static List<(TRRoomStateLog query, PageUtil page)> LogQueries;
         public static List<(TRRepairPlan query, PageUtil page)> RepairQueries;
@@ -80,7 +110,33 @@ namespace RoomManager.Tests
             Logs = new List<TRRoomStateLog>();
             Repairs = new List<TRRepairPlan>();
             RoomTypeResult = "成功";
+            SavedOwners = new List<(TUOwner, bool)>();
+            SavedReadings = new List<TRWaterElectricGas>();
+            Readings = new List<TRWaterElectricGas>();
+            Buildings = new List<TRBuilding>();
+            Rooms = new List<TRRoom>();
         }
+
+        public string SaveOwnerAndRoom(TUOwner owner, List<TROwnerRelatedRoom> orrList, bool isAdd)
+        {
+            lock (SavedOwners) SavedOwners.Add((owner, isAdd));
+            return "成功";
+        }
+
+        public Page<TRWaterElectricGas> SearchTRWaterElectricGasPage(TRWaterElectricGas weg, PageUtil pageUtil)
+        {
+            return new Page<TRWaterElectricGas> { List = Readings.FindAll(r => weg.RoomCode == null || r.RoomCode == weg.RoomCode), pageUtil = pageUtil };
+        }
+
+        public bool SaveTRWaterElectricGas(TRWaterElectricGas weg)
+        {
+            lock (SavedReadings) SavedReadings.Add(weg);
+            return true;
+        }
+
+        public List<TRBuilding> SearchRBuilding(TRBuilding rBuilding) { return Buildings; }
+
+        public List<TRRoom> SearchRRoom(TRRoom rRoom) { return Rooms.FindAll(r => r.RoomNo == rRoom.RoomNo); }
 
         public Page<TUTeam> SearchUTeamPage(TUTeam team, PageUtil pageUtil)
         {

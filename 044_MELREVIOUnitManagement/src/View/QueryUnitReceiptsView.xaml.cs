@@ -26,8 +26,8 @@ namespace MELREVIO.UnitManagement.View
             _vm = new QueryUnitReceiptsVM();
             DataContext = _vm;
             // When opened from the front-desk room lookup, staff pick a hotel instead of a site.
-            // Both combo boxes bind the same BusinessSourceItem, so only one of them is ever
-            // shown.
+            // The hotel box binds HotelList / BusinessHotelItem and the site box
+            // BusinessSourceList / BusinessSourceItem; only one of them is ever shown.
             if (_vm.IsFromLink)           //是否从前台开房查询弹出的
             {
                 HotelColumn.Visibility = Visibility.Visible;
@@ -128,7 +128,7 @@ namespace MELREVIO.UnitManagement.View
                 {
                     // In hotel mode the selection is cleared. Otherwise it returns to the current
                     // user's own site.
-                    _vm.BusinessSourceItem = null ;
+                    _vm.BusinessHotelItem = null ;
                 }
                 else
                 {
