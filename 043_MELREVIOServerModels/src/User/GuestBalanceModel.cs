@@ -1,12 +1,13 @@
 // 补写：首次提交缺少此类（MELREVIO.Server.Models.User.GuestBalanceModel，客人余额查询的一行），按调用方（022 IUOrderService.QueryGuestBalanceAcc、
 // 041 UserConnect、051 GuestBalanceInquiryVm）用到的成员写出，合计项各一个属性；GuestBalanceInquiryVm 把每项金额加总到一个 decimal? 合计。
+// 订单各项（订单号、房号、姓名、类型、抵离时间、入住标准、客户、备注）取 GuestBalanceInquiryVm.CreateDic 导出、GuestBalanceInquiry 显示的列，类型同订单模型（TUOrder、ProliveOrder、015 AccountsOrder）的同名字段。
 using System;
 using MELREVIO.Shared.BaseModel;
 
 namespace MELREVIO.Server.Models.User
 {
     /// <summary>
-    /// 客人余额: the amounts of one order's account, which the inquiry totals.
+    /// 客人余额: one order and the amounts of its account, which the inquiry totals.
     /// </summary>
     [Serializable]
     public class GuestBalanceModel : BaseViewModel
@@ -23,6 +24,16 @@ namespace MELREVIO.Server.Models.User
         private decimal? _yhk;
         private decimal? _qtsk;
 
+        private string _order_no;
+        private string _room_no;
+        private string _name;
+        private string _type;
+        private DateTime? _check_in_time;
+        private DateTime? _due_check_out_time;
+        private string _standard_name;
+        private string _guest_source;
+        private string _remark;
+
         public GuestBalanceModel()
         {
             _price = null;
@@ -36,6 +47,105 @@ namespace MELREVIO.Server.Models.User
             _xj = null;
             _yhk = null;
             _qtsk = null;
+        }
+
+        /// <summary>订单号</summary>
+        public string OrderNo
+        {
+            get { return _order_no; }
+            set
+            {
+                _order_no = value;
+                RaisePropertyChanged("OrderNo");
+            }
+        }
+
+        /// <summary>房号</summary>
+        public string RoomNo
+        {
+            get { return _room_no; }
+            set
+            {
+                _room_no = value;
+                RaisePropertyChanged("RoomNo");
+            }
+        }
+
+        /// <summary>姓名</summary>
+        public string Name
+        {
+            get { return _name; }
+            set
+            {
+                _name = value;
+                RaisePropertyChanged("Name");
+            }
+        }
+
+        /// <summary>类型</summary>
+        public string Type
+        {
+            get { return _type; }
+            set
+            {
+                _type = value;
+                RaisePropertyChanged("Type");
+            }
+        }
+
+        /// <summary>抵店</summary>
+        public DateTime? CheckInTime
+        {
+            get { return _check_in_time; }
+            set
+            {
+                _check_in_time = value;
+                RaisePropertyChanged("CheckInTime");
+            }
+        }
+
+        /// <summary>离店</summary>
+        public DateTime? DueCheckOutTime
+        {
+            get { return _due_check_out_time; }
+            set
+            {
+                _due_check_out_time = value;
+                RaisePropertyChanged("DueCheckOutTime");
+            }
+        }
+
+        /// <summary>入住标准</summary>
+        public string StandardName
+        {
+            get { return _standard_name; }
+            set
+            {
+                _standard_name = value;
+                RaisePropertyChanged("StandardName");
+            }
+        }
+
+        /// <summary>客户</summary>
+        public string GuestSource
+        {
+            get { return _guest_source; }
+            set
+            {
+                _guest_source = value;
+                RaisePropertyChanged("GuestSource");
+            }
+        }
+
+        /// <summary>备注</summary>
+        public string Remark
+        {
+            get { return _remark; }
+            set
+            {
+                _remark = value;
+                RaisePropertyChanged("Remark");
+            }
         }
 
         /// <summary>房价</summary>

@@ -133,6 +133,18 @@ namespace Reception.Bussiness
 
         }
 
+        /// <summary>
+        /// 选入住标准：用户选的标准交给视图模型；视图模型重填标准列表（Clear）时选中项变空，不写回
+        /// </summary>
+        private void RcbStandard_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var standard = ((RadComboBox)sender).SelectedItem as CheckInStandard;
+            if (standard != null)
+            {
+                orderPropertyVm.SelectCheckInStandard = standard;
+            }
+        }
+
         private void Rcb_pricecode_DropDownClosed(object sender, EventArgs e)
         {
             // Reacts only when a price code is actually selected; closing the drop-down empty does
