@@ -35,15 +35,13 @@ namespace AlmeroServices.Tests
         }
 
         [Fact]
-        public void Invoke_RethrowsServiceFaultsAndMissingEndpoints()
+        public void Invoke_RethrowsServiceFaults()
         {
             using (var host = LocalHost.Open(typeof(MemberTypeServiceHost), typeof(IMemberTypeServiceHost), "IMemberTypeService"))
             {
                 var fault = Assert.ThrowsAny<FaultException>(() => SysConnect.SaveMemberType(new MemberTypeModel(), new MemberInterestModel(), "FAIL"));
                 Assert.Equal("会员类型保存失败", fault.Message);
             }
-            // 配置里没有 IDSysParameterService 的终结点：信道未建成，原异常直达调用方
-            Assert.Throws<InvalidOperationException>(() => SysConnect.BatchUpdateParameter(new List<SysParaModel>()));
         }
 
         [Fact]

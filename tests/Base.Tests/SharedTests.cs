@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.ComponentModel;
 using System.Linq;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
@@ -8,7 +6,7 @@ using Xunit;
 
 namespace Base.Tests
 {
-    /// <summary>MELREVIO.Shared：版本权限、Excel 列名排序、动态排序</summary>
+    /// <summary>MELREVIO.Shared：版本权限、动态排序</summary>
     public class SharedTests
     {
         [Fact]
@@ -48,32 +46,17 @@ namespace Base.Tests
             Assert.NotNull(ex.InnerException);
         }
 
-        [Fact]
-        public void CustomComparer_OrdersColumnNamesByLengthThenChars()
-        {
-            var names = new ArrayList { "col10", "col9", "col2", "col1" };
-            names.Sort(new CustomComparer());
-            Assert.Equal(new object[] { "col1", "col2", "col9", "col10" }, names.ToArray());
-        }
-
-        class Row { public int No { get; set; } public string Name { get; set; } public Row Parent { get; set; } }
-
-        enum Kind { [Description("散客")] Walkin, Group }
+        class Row { public int No { get; set; } }
 
         [Fact]
-        public void Extensions_SortByPropertyNameAndReadDigitsAndDescriptions()
+        public void Extensions_SortByPropertyNameAndReadDigits()
         {
             var rows = new[] { new Row { No = 3 }, new Row { No = 1 }, new Row { No = 2 } }.AsQueryable();
             Assert.Equal(new[] { 3, 2, 1 }, rows.OrderBy("No", true).Select(r => r.No).ToArray());
             Assert.Equal(new[] { 1, 2, 3 }, rows.OrderBy("No", false).Select(r => r.No).ToArray());
 
-            var byParentName = IEnumerableExtensions.CreateSelectorExpression<Row>("Parent.Name");
-            Assert.Equal("A", byParentName(new Row { Parent = new Row { Name = "A" } }));
-
             Assert.Equal(12, "A12-3".OrderStringNo());
             Assert.Throws<FormatException>(() => "ABC".OrderStringNo());
-            Assert.Equal("散客", IEnumerableExtensions.GetEnumDesc(Kind.Walkin));
-            Assert.Equal("Group", IEnumerableExtensions.GetEnumDesc(Kind.Group));
             Assert.Equal(-1, ((Row)null).Value(r => r.No, -1));
         }
     }

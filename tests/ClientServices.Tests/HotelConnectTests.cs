@@ -56,7 +56,8 @@ namespace ClientServices.Tests
                 // 已处理，不含回复：状态等于已处理
                 HotelConnect.SearchHandleHMsg(6, false);
 
-                THMsg q1 = HMsgServiceHost.Received[0], q2 = HMsgServiceHost.Received[1], q3 = HMsgServiceHost.Received[2];
+                THMsg q1, q2, q3;
+                lock (HMsgServiceHost.Received) (q1, q2, q3) = (HMsgServiceHost.Received[0], HMsgServiceHost.Received[1], HMsgServiceHost.Received[2]);
                 // 已处理 = 8（SocketBase.Enums.MsgState.Handled），回复 = 1：服务端与 041 所用的数
                 Assert.Equal(8, q1.CondStateInequal);
                 Assert.Equal(2, q1.TargetModule);

@@ -1,6 +1,7 @@
 using System.Linq;
 using Common;
 using CustomerManagement.ViewModel;
+using MELREVIO.Server.NewModel.Hotel;
 using Xunit;
 
 namespace CustomerManagement.Tests
@@ -25,7 +26,8 @@ namespace CustomerManagement.Tests
                 vm.SearchCommand.Execute();
                 TestShared.LocalHostBase.WaitUntil(() => !vm.IsBusy);
 
-                var q = CustomerHost.PriceQueries.Single();
+                THForwardPriceParams q;
+                lock (CustomerHost.PriceQueries) q = CustomerHost.PriceQueries.Single();
                 Assert.Equal((2, month.FirstDateOfMonth, month.LaseDateOfMonth, "DW1", "甲", Constants.Pagesize * 2),
                     (q.Flag, q.Begindate, q.Enddate, q.ClassifyCode, q.Name, q.PageSize));
                 Assert.Equal(41, vm.Page.TotalCount);
@@ -35,7 +37,7 @@ namespace CustomerManagement.Tests
                 vm.IsVisible = false;
                 vm.SearchCommand.Execute();
                 TestShared.LocalHostBase.WaitUntil(() => !vm.IsBusy);
-                Assert.Equal((null, null), (CustomerHost.PriceQueries.Last().ClassifyCode, CustomerHost.PriceQueries.Last().Name));
+                lock (CustomerHost.PriceQueries) Assert.Equal((null, null), (CustomerHost.PriceQueries.Last().ClassifyCode, CustomerHost.PriceQueries.Last().Name));
             }
         }
     }

@@ -16,6 +16,12 @@ namespace CustomerManagement.Tests
     /// </summary>
     public class IntermediaryJobsTests
     {
+        /// <summary>查询在后台任务里到达，宿主在锁内记下：在同一把锁内取一份</summary>
+        private static object[] Queries()
+        {
+            lock (CustomerHost.Queries) return CustomerHost.Queries.ToArray();
+        }
+
         [Fact]
         public void IntermediaryAccounts_ListsAccounts_AndAnOpenedRowQueriesItsUnsettledBills()
         {
@@ -27,7 +33,7 @@ namespace CustomerManagement.Tests
                 Assert.Equal(("M01", 300m), (unit._medi_code, unit._zjgz));
 
                 vm.RefreshItem(unit, 0);
-                var q = (THUnitAccount)CustomerHost.Queries.Last();
+                var q = (THUnitAccount)Queries().Last();
                 Assert.Equal(("M01", (short?)0, Constants.YYXM_JS_GZ_ZJ), (q.CustomAcc, q.IsSettle, q.BusinessType));
                 // 操作员代码换成姓名
                 Assert.Equal((300m, "销售甲"), (unit._UnSettledMediAccountList.Single()._UnitAccount.Money, unit._UnSettledMediAccountList.Single()._UnitAccount.Creater));
@@ -48,7 +54,7 @@ namespace CustomerManagement.Tests
                 vm.Refresh(Constants.PageIndex, Constants.Pagesize);
                 WaitUntil(() => !vm.IsBusy);
 
-                var q = (Hashtable)CustomerHost.Queries.Last();
+                var q = (Hashtable)Queries().Last();
                 Assert.Equal(("YW-JS-GZ-ZJ", "0", "M01", "8101"), (q["BusinessType"], q["IsSettle"], q["CustomAcc"], q["RoomNo"]));
                 Assert.Equal(120m, vm._UnitAccountList.Single()._UnitAccount.Money);
                 Assert.Equal((80m, 120m), (vm.SumSettle, vm.SumNotSettle));
@@ -62,11 +68,11 @@ namespace CustomerManagement.Tests
             {
                 var vm = new IntermediaryRakeBackViewModel(null, null);
                 WaitUntil(() => !vm.IsBusy);
-                Assert.Equal("YW-DWJS-FY", ((Hashtable)CustomerHost.Queries.Single())["BusinessType"]);
+                Assert.Equal("YW-DWJS-FY", ((Hashtable)Queries().Single())["BusinessType"]);
 
                 vm.AuditHandle(vm._MedRakeBackList.Single());
 
-                var sent = (THUnitAccount)CustomerHost.Queries.Last();
+                var sent = (THUnitAccount)Queries().Last();
                 Assert.Equal((7L, "M01", 25m, (short?)1), (sent.Id, sent.CustomAcc, sent.Money, sent.IsSettle));
                 Assert.Equal(new[] { Constants.SUCCESS }, host.Messages);
             }

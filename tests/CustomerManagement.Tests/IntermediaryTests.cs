@@ -1,6 +1,8 @@
 using System.Linq;
 using CustomerManagement.ViewModel;
+using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.User;
+using MELREVIO.Server.Models.Utils;
 using Xunit;
 
 namespace CustomerManagement.Tests
@@ -82,7 +84,9 @@ namespace CustomerManagement.Tests
                 vm.PageChangedCommand.Execute(3);
                 TestShared.LocalHostBase.WaitUntil(() => !vm.IsBusy);
 
-                var (query, page) = CustomerHost.AccountQueries.Last();
+                THUnitAccount query;
+                PageUtil page;
+                lock (CustomerHost.AccountQueries) (query, page) = CustomerHost.AccountQueries.Last();
                 Assert.Equal((3, "预收款全部", "微信", "M01"), (page.PageIndex, query.PaymentType, query.ReceivablesType, query.CustomAcc));
                 Assert.Equal(500m, vm.ReceivablesModel.List.Single().Money);
             }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using DepotManagement.ViewModels;
 using MELREVIO.Server.Models.Depot;
@@ -12,6 +13,12 @@ namespace DepotManagement.Tests
     /// </summary>
     public class GoodsSettingTests
     {
+        /// <summary>分页查询在后台任务里到达，宿主在锁内记下：在同一把锁内取一份</summary>
+        private static List<TWCommodity> PageQueries()
+        {
+            lock (DepotHost.PageQueries) return DepotHost.PageQueries.ToList();
+        }
+
         [Fact]
         public void Filters_FollowTheFrontDeskSwitchAndTheShowAllBox()
         {
@@ -20,24 +27,24 @@ namespace DepotManagement.Tests
                 DepotHost.FrontDeskSale = "0";
                 var vm = new GoodsSettingViewModel();
                 Assert.Equal(new[] { "全部", "客房" }, vm.BusinessPointList.Select(p => p.name));
-                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 1);
+                LocalHost.WaitUntil(() => !vm.IsBusy && PageQueries().Count == 1);
 
                 DepotHost.FrontDeskSale = "1";
                 vm = new GoodsSettingViewModel();
                 Assert.Equal(new[] { "全部", "客房", "客房及前厅", "前厅" }, vm.BusinessPointList.Select(p => p.name));
                 Assert.Equal("全部", vm.CommodityCategoryList[0].CategoryName);
-                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 2);
+                LocalHost.WaitUntil(() => !vm.IsBusy && PageQueries().Count == 2);
 
                 // 默认只查上架的、前厅未设置的商品；“全部”的类别不作条件
-                var query = DepotHost.PageQueries[1];
+                var query = PageQueries()[1];
                 Assert.Equal(((short?)1, (int?)0, ""), (query.IsHitShelve, query.IsPreviousSet, query.CategoryCode));
 
                 // 选了营业点并勾“显示全部商品”：带营业点编码，不论上下架
                 vm.SelectBusinessPoint = vm.BusinessPointList[3];
                 vm.ChkChecked = 1;
                 vm.Refresh(1, 20);
-                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 3);
-                query = DepotHost.PageQueries[2];
+                LocalHost.WaitUntil(() => !vm.IsBusy && PageQueries().Count == 3);
+                query = PageQueries()[2];
                 Assert.Equal(("YYD171220000000010003", (short?)null), (query.BusinessPointCode, query.IsHitShelve));
             }
         }
@@ -61,13 +68,13 @@ namespace DepotManagement.Tests
                 var sent = Assert.Single(Assert.Single(DepotHost.UpdatedBatches));
                 Assert.Equal(((long?)2, (short?)0, null), (sent.Id, sent.IsHitShelve, sent.CommodityName));
                 Assert.Equal("成功", host.Messages.Last());
-                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 2);
+                LocalHost.WaitUntil(() => !vm.IsBusy && PageQueries().Count == 2);
 
                 // 行里的“上架/下架”：只发这一件，上架的下架、下架的上架
                 vm.PutOnOffCommand.Execute(vm.CommodityList[0]);
-                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 3);
+                LocalHost.WaitUntil(() => !vm.IsBusy && PageQueries().Count == 3);
                 vm.PutOnOffCommand.Execute(new TWCommodity { Id = 3, IsHitShelve = 0 });
-                LocalHost.WaitUntil(() => !vm.IsBusy && DepotHost.PageQueries.Count == 4);
+                LocalHost.WaitUntil(() => !vm.IsBusy && PageQueries().Count == 4);
                 Assert.Equal(new[] { ((long?)1, (short?)0), ((long?)3, (short?)1) }, DepotHost.UpdatedGoods.Select(g => (g.Id, g.IsHitShelve)));
             }
         }

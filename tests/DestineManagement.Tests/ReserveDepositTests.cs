@@ -84,14 +84,20 @@ namespace DestineManagement.Tests
             }
         }
 
+        /// <summary>定金查询在后台任务里到达，宿主在锁内记下：在同一把锁内取一份</summary>
+        private static List<Hashtable> DepositQueries()
+        {
+            lock (DestineHost.DepositQueries) return DestineHost.DepositQueries.ToList();
+        }
+
         [Fact]
         public void DepositQuery_SendsTypePresetAndMoreFilters_HandEnteredDatesOverridePreset()
         {
             using (new LocalHost())
             {
                 var vm = new QueryDepositVM();
-                LocalHost.WaitUntil(() => DestineHost.DepositQueries.Count == 1 && !vm.IsBusy);
-                var first = DestineHost.DepositQueries[0];
+                LocalHost.WaitUntil(() => DepositQueries().Count == 1 && !vm.IsBusy);
+                var first = DepositQueries()[0];
                 // 打开即查：全部收款方式（前缀）、当天
                 Assert.Equal(("YW-JS-DJ-", (object)DateTime.Today, (object)DateTime.Today.AddDays(1)), (first["Type"], first["InTime"], first["EndTime"]));
                 Assert.Equal("张三", Assert.Single(vm.ItemList).Name);
@@ -102,21 +108,21 @@ namespace DestineManagement.Tests
                 vm.BatchNo = "B01";
                 vm.People = "李四";
                 vm.Search();
-                LocalHost.WaitUntil(() => DestineHost.DepositQueries.Count == 2 && !vm.IsBusy);
+                LocalHost.WaitUntil(() => DepositQueries().Count == 2 && !vm.IsBusy);
                 var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                var second = DestineHost.DepositQueries[1];
+                var second = DepositQueries()[1];
                 Assert.Equal(("YW-JS-DJ-YSQ", "139", "B01", "李四", (object)month.AddMonths(-1), (object)month),
                     (second["Type"], second["Mobile"], second["BatchNo"], second["People"], second["InTime"], second["EndTime"]));
 
                 // 手输日期盖过预设区间，止日含当天，空的一端不限
                 vm.StartTime = new DateTime(2030, 1, 5);
                 vm.Search();
-                LocalHost.WaitUntil(() => DestineHost.DepositQueries.Count == 3 && !vm.IsBusy);
+                LocalHost.WaitUntil(() => DepositQueries().Count == 3 && !vm.IsBusy);
                 vm.EndTime = new DateTime(2030, 1, 6);
                 vm.Search();
-                LocalHost.WaitUntil(() => DestineHost.DepositQueries.Count == 4 && !vm.IsBusy);
-                Assert.Equal(((object)new DateTime(2030, 1, 5), null), (DestineHost.DepositQueries[2]["InTime"], DestineHost.DepositQueries[2]["EndTime"]));
-                Assert.Equal((object)new DateTime(2030, 1, 7), DestineHost.DepositQueries[3]["EndTime"]);
+                LocalHost.WaitUntil(() => DepositQueries().Count == 4 && !vm.IsBusy);
+                Assert.Equal(((object)new DateTime(2030, 1, 5), null), (DepositQueries()[2]["InTime"], DepositQueries()[2]["EndTime"]));
+                Assert.Equal((object)new DateTime(2030, 1, 7), DepositQueries()[3]["EndTime"]);
             }
         }
     }

@@ -25,7 +25,8 @@ namespace FrontManage.Tests
                 };
                 var vm = new QueryOperationLogVM();
                 LocalHostBase.WaitUntil(() => { lock (FrontHost.OperationQueries) return FrontHost.OperationQueries.Count >= 1; });
-                var first = FrontHost.OperationQueries[0];
+                YUOperation first, second;
+                lock (FrontHost.OperationQueries) first = FrontHost.OperationQueries[0];
                 Assert.Equal("全部", vm.BusinessSiteInfoList[0].SiteName);
                 Assert.Equal(new List<string> { "S1", "S2" }, vm.SiteCodeList);
                 Assert.Equal("'S1','S2'", first.WhereSiteCode);
@@ -36,7 +37,7 @@ namespace FrontManage.Tests
                 vm.SelectBusinessSiteInfo = vm.BusinessSiteInfoList[2];
                 vm.Refresh(1);
                 LocalHostBase.WaitUntil(() => { lock (FrontHost.OperationQueries) return FrontHost.OperationQueries.Count >= 2; });
-                var second = FrontHost.OperationQueries[1];
+                lock (FrontHost.OperationQueries) second = FrontHost.OperationQueries[1];
                 Assert.Equal("'S2'", second.WhereSiteCode);
                 Assert.Equal("", second.OperationType);
                 Assert.NotEqual(first.LogType, second.LogType);

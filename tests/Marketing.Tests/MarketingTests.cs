@@ -24,11 +24,11 @@ namespace Marketing.Tests
             return new LocalHost(typeof(MarketingHost), MarketingHost.Endpoints);
         }
 
-        /// <summary>等第 n 次发放日志查询到达宿主（查询在后台任务里）</summary>
+        /// <summary>等第 n 次发放日志查询到达宿主（查询在后台任务里，宿主在锁内记下，这里也在同一把锁内读）</summary>
         private static YMGiftDeliveryLog LogQuery(int n)
         {
-            LocalHost.WaitUntil(() => MarketingHost.LogQueries.Count >= n);
-            return MarketingHost.LogQueries[n - 1];
+            LocalHost.WaitUntil(() => { lock (MarketingHost.LogQueries) return MarketingHost.LogQueries.Count >= n; });
+            lock (MarketingHost.LogQueries) return MarketingHost.LogQueries[n - 1];
         }
 
         [Fact]

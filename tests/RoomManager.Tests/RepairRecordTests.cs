@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using MELREVIO.Server.Models.Room;
+using MELREVIO.Server.Models.Utils;
 using RoomManager.ViewModel;
 using TestShared;
 using Xunit;
@@ -11,6 +14,12 @@ namespace RoomManager.Tests
     /// </summary>
     public class RepairRecordTests
     {
+        /// <summary>维修记录查询在后台任务里到达，宿主在锁内记下：在同一把锁内取一份</summary>
+        private static List<(TRRepairPlan query, PageUtil page)> RepairQueries()
+        {
+            lock (RoomHost.RepairQueries) return RoomHost.RepairQueries.ToList();
+        }
+
         [Fact]
         public void Query_MapsTheStateNameToItsCode_AllSendsNoState_DatesLoseTheirTime()
         {
@@ -29,13 +38,13 @@ namespace RoomManager.Tests
                 vm.QueryCommand.Execute();
                 LocalHostBase.WaitUntil(() => !vm.IsBusy);
 
-                Assert.Equal(3, RoomHost.RepairQueries.Count);
-                Assert.Equal((short?)1, RoomHost.RepairQueries[0].query.Type);
-                var done = RoomHost.RepairQueries[1].query;
+                Assert.Equal(3, RepairQueries().Count);
+                Assert.Equal((short?)1, RepairQueries()[0].query.Type);
+                var done = RepairQueries()[1].query;
                 Assert.Equal((1, "8101", new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), (short?)1),
                     (done.State.Value, done.RoomNo, done.StartTime.Value, done.EndTime.Value, done.Type));
-                Assert.Null(RoomHost.RepairQueries[2].query.State);
-                Assert.Equal(1, RoomHost.RepairQueries[2].page.PageIndex);
+                Assert.Null(RepairQueries()[2].query.State);
+                Assert.Equal(1, RepairQueries()[2].page.PageIndex);
                 Assert.Equal("空调", Assert.Single(vm.RepairRecordList.List).Content);
             }
         }

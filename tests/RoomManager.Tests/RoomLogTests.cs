@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using MELREVIO.Server.Models.Room;
+using MELREVIO.Server.Models.Utils;
 using RoomManager.ViewModel;
 using TestShared;
 using Xunit;
@@ -11,6 +14,12 @@ namespace RoomManager.Tests
     /// </summary>
     public class RoomLogTests
     {
+        /// <summary>房态日志查询在后台任务里到达，宿主在锁内记下：在同一把锁内取一份</summary>
+        private static List<(TRRoomStateLog query, PageUtil page)> LogQueries()
+        {
+            lock (RoomHost.LogQueries) return RoomHost.LogQueries.ToList();
+        }
+
         [Fact]
         public void Query_SendsRoomNoAndLastMonth_PageChangeKeepsTheFilters()
         {
@@ -27,15 +36,15 @@ namespace RoomManager.Tests
                 vm.PageChangedCommand.Execute(3);
                 LocalHostBase.WaitUntil(() => !vm.IsBusyThis);
 
-                Assert.Equal(3, RoomHost.LogQueries.Count);
-                var today = RoomHost.LogQueries[0].query;
+                Assert.Equal(3, LogQueries().Count);
+                var today = LogQueries()[0].query;
                 Assert.Equal((DateTime.Today, DateTime.Today.AddDays(1), null), (today.ChangeTimeBegin, today.ChangeTimeEnd, today.RoomNum));
                 var thisMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
-                foreach (var (query, page) in new[] { RoomHost.LogQueries[1], RoomHost.LogQueries[2] })
+                foreach (var (query, page) in new[] { LogQueries()[1], LogQueries()[2] })
                 {
                     Assert.Equal(("8101", thisMonth.AddMonths(-1), thisMonth), (query.RoomNum, query.ChangeTimeBegin, query.ChangeTimeEnd));
                 }
-                Assert.Equal((1, 3), (RoomHost.LogQueries[1].page.PageIndex, RoomHost.LogQueries[2].page.PageIndex));
+                Assert.Equal((1, 3), (LogQueries()[1].page.PageIndex, LogQueries()[2].page.PageIndex));
                 Assert.Equal("8101", Assert.Single(vm.RoomLogList.List).RoomNum);
             }
         }

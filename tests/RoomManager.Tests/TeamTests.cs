@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MELREVIO.Server.Models.User;
+using MELREVIO.Server.Models.Utils;
 using Model.HotelModels;
 using RoomManager.ViewModel;
 using TestShared;
@@ -18,6 +19,12 @@ namespace RoomManager.Tests
         {
             vm.Refresh(1, 20);
             LocalHostBase.WaitUntil(() => !vm.IsBusy);
+        }
+
+        /// <summary>团队查询在后台任务里到达，宿主在锁内记下：在同一把锁内取一份</summary>
+        private static List<(TUTeam query, PageUtil page)> TeamQueries()
+        {
+            lock (RoomHost.TeamQueries) return RoomHost.TeamQueries.ToList();
         }
 
         [Fact]
@@ -41,11 +48,11 @@ namespace RoomManager.Tests
                 vm.IsInquiry = true;
                 Query(vm);
 
-                var closed = RoomHost.TeamQueries[0].query;
+                var closed = TeamQueries()[0].query;
                 Assert.Equal(("4", DateTime.Today, DateTime.Today.AddDays(1)), (closed.InState, closed.StartInTime, closed.EndInTime));
                 Assert.Null(closed.StartOutTime);
                 Assert.Equal((null, null), (closed.TeamName, closed.Customer));
-                var open = RoomHost.TeamQueries[1];
+                var open = TeamQueries()[1];
                 Assert.Equal(("春游团", "星光公司"), (open.query.TeamName, open.query.Customer));
                 Assert.Equal((1, 20), (open.page.PageIndex, open.page.Pagesize));
 

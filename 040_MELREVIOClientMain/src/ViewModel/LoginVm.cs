@@ -6,7 +6,6 @@
 // 登录成功时照 028 LoginVM 记下库存与各部分共用的门店用户（StockUsers：用户、酒店与连锁编码、权限，营业来源 1 为酒店）
 // 与版本类型（当前酒店的 VersionType），023 的库存界面、各处 BusinessSource == 1 的权限判断与 VerifyByVersiontype 读它们；
 // 权限只取酒店端的 TSQX 开头的编码（028 取餐饮端的 CYTSQX），QlyHotelCode 取当前酒店的。
-using System;
 using System.Linq;
 using Common;
 using MELREVIO.Shared.UserCommon;
@@ -117,7 +116,7 @@ namespace MELREVIO.Client.Main.ViewModel
             {
                 // 会话先续上，注册窗口才能与服务端交互
                 Session.GetSession.SetSessionTime(Common.Utils.Utils.GetTimeSpan() + loginUser.SessionInvalidTime.GetValueOrDefault() * 60);
-                ShowRegistered();
+                new Registered().ShowDialog();
             }
             return VerifySuccess = false;
         }
@@ -142,11 +141,6 @@ namespace MELREVIO.Client.Main.ViewModel
             });
             StockUsers.SetVersionType(hotel.VersionType);
         }
-
-        /// <summary>
-        /// 打开软件注册窗口（模态；测试换成不开 WPF 窗口的）
-        /// </summary>
-        public static Action ShowRegistered = () => new Registered().ShowDialog();
         #endregion
 
         #region 属性
