@@ -114,10 +114,9 @@ namespace GuestInformation.View
             }
             else
             {
-                // Edit mode does not set issave, so callers reading issave see false after an
-                // edit.
                 if (_moreGuestInfoViewModel.UpdateGuestInfo())
                 {
+                    issave = true;
                     this.Close();
                 }
             }
