@@ -44,7 +44,8 @@ namespace Reception.Tests
             {
                 ReceptionHost.Balances.Add(new GuestBalanceModel { OrderNo = "O2406", RoomNo = "8101", Name = "张三", StandardName = "散客价", DueCheckOutTime = new DateTime(2024, 6, 3, 12, 0, 0), Ye = -120m });
                 var vm = new GuestBalanceInquiryVm(null, null);
-                TestShared.LocalHostBase.WaitUntil(() => !vm.IsBusy && ReceptionHost.Query<TUOrder>() != null);
+                // 首次加载在 IsBusy 清掉后才汇总 Page.List，等到合计出来再查
+                TestShared.LocalHostBase.WaitUntil(() => !vm.IsBusy && vm.SumYe == -120m);
 
                 vm.Name = "张三";
                 vm.RoomNo = "8101";

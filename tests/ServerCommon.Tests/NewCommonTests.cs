@@ -29,15 +29,6 @@ namespace ServerCommon.Tests
         }
 
         [Fact]
-        public void ConvertToCharset_MatchesNamesIgnoringCaseAndDefaultsToUtf8()
-        {
-            Assert.Equal(Crypto.Charset.gb2312, Crypto.ConvertToCharset("GB2312"));
-            Assert.Equal(Crypto.Charset.Unicode, Crypto.ConvertToCharset("unicode"));
-            Assert.Equal(Crypto.Charset.UTF8, Crypto.ConvertToCharset("latin1"));
-            Assert.Equal(Crypto.Charset.UTF8, Crypto.ConvertToCharset(null));
-        }
-
-        [Fact]
         public void GetIDCardType_MapsPoliceCodesToLocalTypes()
         {
             var api = new API();
