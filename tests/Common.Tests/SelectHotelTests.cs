@@ -5,6 +5,9 @@ using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Utils;
 using Xunit;
 
+// 宿主与电话费测试都首次读取配置，Mono 的配置不能同时首次加载，各测试按顺序运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Common.Tests
 {
     /// <summary>本机宿主上的 IHotelService（契约名同客户端契约），只实现酒店的分页查询：记下条件，把总数写回分页参数</summary>
