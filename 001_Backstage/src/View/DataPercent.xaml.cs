@@ -78,7 +78,8 @@ namespace Backstage.View
 
             // The percentage must fall within 0 to 100 inclusive. For example, 30 passes and 101
             // is rejected.
-            if (Convert.ToInt32(txtpercent.Text) < 0 || Convert.ToInt32(txtpercent.Text) > 100)
+            int percent;
+            if (!int.TryParse(txtpercent.Text, out percent) || percent < 0 || percent > 100)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs()
                 {
@@ -118,7 +119,8 @@ namespace Backstage.View
             }
 
             // The hour must be 0 to 23 and the minute 0 to 59.
-            if (Convert.ToInt32(txthour.Text) < 0 || Convert.ToInt32(txthour.Text) > 23 || (Convert.ToInt32(txtminute.Text) < 0 || Convert.ToInt32(txtminute.Text) > 59))
+            int hour, minute;
+            if (!int.TryParse(txthour.Text, out hour) || !int.TryParse(txtminute.Text, out minute) || hour < 0 || hour > 23 || minute < 0 || minute > 59)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs()
                 {
