@@ -412,6 +412,7 @@ namespace Backstage.View
                     // holds a password for some and an application key for another. Loading code
                     // must use the same mapping per type.
                     guestsystem.Address = fuierde._vm.url;
+                    guestsystem.Parameter3 = fuierde._vm.Port;
 
                     b = true;
                 }
