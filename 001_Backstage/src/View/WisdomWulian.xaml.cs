@@ -63,10 +63,6 @@ namespace Backstage.View
             wbWF.IsWebBrowserContextMenuEnabled = false;
             wbWF.WebBrowserShortcutsEnabled = false;
 
-            wbWF.ShowPrintDialog();
-            wbWF.ShowPrintPreviewDialog();
-            wbWF.ShowSaveAsDialog();
-
             // Navigation starts only after the address is fully formatted. A malformed WulianUri
             // makes the Uri constructor throw here.
             wbWF.Navigate(new Uri(uri));
