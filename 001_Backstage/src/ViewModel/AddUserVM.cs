@@ -828,7 +828,7 @@ namespace Backstage.ViewModel
             }
 
             //打折下限不能为空
-            if (HUser.AllowManualPrice != null && HUser.AllowManualPrice==1)
+            if (AllowManualPrice)
             {
 
                 if (DiscountLowerLimit==null)
@@ -897,7 +897,8 @@ namespace Backstage.ViewModel
                 // A department is created only when no department with this name and group flag
                 // exists. It gets a new serial code and ParentId "0" (top level). A "0" reply from
                 // the service aborts the save before the user is written.
-                if (ServiceConnect.WareHouseConnect.QueryHDept(d).Length == 0)
+                var existDepts = ServiceConnect.WareHouseConnect.QueryHDept(d);
+                if (existDepts.Length == 0)
                 {
                     d.DeptCode = ServiceConnect.WareHouseConnect.GetSerialNo(Constants.HBM);
                     d.ParentId = "0";
@@ -910,8 +911,8 @@ namespace Backstage.ViewModel
                 else
                 {
                     // The name already exists here, so the selected department's code is reused.
-                    // If the name came from ManualDept and SelectDepts is null, this line throws.
-                    d.DeptCode = SelectDepts.DeptCode;
+                    // If the name came from ManualDept, the matching department's code is used.
+                    d.DeptCode = (SelectDepts == null || string.IsNullOrWhiteSpace(SelectDepts.DeptName)) ? existDepts[0].DeptCode : SelectDepts.DeptCode;
                 }
             }
 
@@ -934,7 +935,8 @@ namespace Backstage.ViewModel
                 // A position is created only when no position with this name exists. Either way
                 // the position is tied to the selected hotel, or to an empty hotel code when none
                 // is chosen.
-                if (ServiceConnect.WareHouseConnect.SearchHEmpl(h).Count <= 0)
+                var existEmpls = ServiceConnect.WareHouseConnect.SearchHEmpl(h);
+                if (existEmpls.Count <= 0)
                 {
                     if (SeletHotel == null)
                     {
@@ -964,10 +966,11 @@ namespace Backstage.ViewModel
                         h.HotelCode = SeletHotel.HotelCode;
                     }
 
-                    // For an existing name the selected position's code and Id are reused. The
+                    // For an existing name the selected position's code, or the matching position's
+                    // code when the name was typed, and its Id are reused. The
                     // record is saved again so its hotel code follows the current selection.
-                    h.EmplCode = SelectEmpl.EmplCode;
-                    var t = ServiceConnect.WareHouseConnect.SearchHEmpl(new THEmpl() { EmplCode = SelectEmpl.EmplCode });
+                    h.EmplCode = (SelectEmpl == null || string.IsNullOrWhiteSpace(SelectEmpl.EmplName)) ? existEmpls.First().EmplCode : SelectEmpl.EmplCode;
+                    var t = ServiceConnect.WareHouseConnect.SearchHEmpl(new THEmpl() { EmplCode = h.EmplCode });
                     h.Id = t.First().Id;
                     if (ServiceConnect.WareHouseConnect.UpdateorAddHEmpl(h) == "0")
                     {
