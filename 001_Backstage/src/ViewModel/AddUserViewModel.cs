@@ -80,11 +80,9 @@ namespace Backstage.ViewModel
                 HUser.IsSuccess = false;
                 return false;
             }
-            // This checks the AllowManualPrice stored on HUser, not the form's AllowManualPrice
-            // flag, so a box ticked in the form is not checked here, while a stored 1 is checked
-            // even if the box is cleared.
-            if (HUser.AllowManualPrice != null && ((int?)HUser.AllowManualPrice) == (int)1
-                && HUser.DiscountLowerLimit == null)
+            // This checks the form's AllowManualPrice flag and discount floor, so a ticked box
+            // needs a floor and a cleared box needs none.
+            if (AllowManualPrice && DiscountLowerLimit == null)
             {
                 ErrorTip = "打折下限不能为空！";
 
@@ -108,8 +106,8 @@ namespace Backstage.ViewModel
             {
                 hDept.IsGroupDept = (short)HUser.IsLink;
                 // The department is created only when no record with this name and IsGroupDept
-                // value exists. A matched name takes its code from SelectDepts, which is null when
-                // the match came from typed text.
+                // value exists. A matched name takes its code from the department list entry with
+                // that name, or from SelectDepts when the list has none.
                 if (ServiceConnect.WareHouseConnect.QueryHDept(hDept).Length == 0)
                 {//当前添加了新的部门
                     hDept.DeptCode = ServiceConnect.WareHouseConnect.GetSerialNo(Constants.HBM);
@@ -125,9 +123,10 @@ namespace Backstage.ViewModel
                 }
                 else
                 {
-                    // When nothing is selected SelectDepts is null, so a typed name that matches
-                    // an existing department ends up here with no SelectDepts to read.
-                    hDept.DeptCode = SelectDepts.DeptCode;
+                    // When nothing is selected SelectDepts is null, so the code is taken from the
+                    // department list entry with the same name.
+                    var matchDept = DeptList.FirstOrDefault(x => x.DeptName == hDept.DeptName) ?? SelectDepts;
+                    hDept.DeptCode = matchDept != null ? matchDept.DeptCode : null;
                 }
             }
 
@@ -144,7 +143,8 @@ namespace Backstage.ViewModel
             {
                 // The job title lookup does not filter by IsLink, unlike the department lookup
                 // above.
-                if (ServiceConnect.WareHouseConnect.SearchHEmpl(hEmpl).Count <= 0)//当前添加了新的职位名称
+                var existEmpls = ServiceConnect.WareHouseConnect.SearchHEmpl(hEmpl);
+                if (existEmpls.Count <= 0)//当前添加了新的职位名称
                 {
                     hEmpl.EmplCode = ServiceConnect.WareHouseConnect.GetSerialNo(Constants.HZW);
                     hEmpl.Creater = "admin";
@@ -157,10 +157,9 @@ namespace Backstage.ViewModel
                 }
                 else//如果已存在了职位名称
                 {
-                    // Unlike SelectDepts, SelectEmpl is never null here, but it may be the empty
-                    // fallback object, so a typed name that matches an existing title can give an
-                    // empty EmplCode.
-                    hEmpl.EmplCode = SelectEmpl.EmplCode;
+                    // SelectEmpl may be the empty fallback object, so the code is taken from the
+                    // existing job title found by name.
+                    hEmpl.EmplCode = (existEmpls.FirstOrDefault(x => x.EmplName == hEmpl.EmplName) ?? existEmpls[0]).EmplCode;
                 }
             }
             else
