@@ -333,6 +333,8 @@ namespace Backstage.ViewModel
                 hashob["tablename"].Equals("t_h_role") ||
                 hashob["tablename"].Equals("t_h_sys_constant") ||
                 hashob["tablename"].Equals("t_h_sys_hz") ||
+                hashob["tablename"].Equals("t_h_user") ||
+                hashob["tablename"].Equals("t_h_user_hotel") ||
                 hashob["tablename"].Equals("t_h_user_role") ||
                 hashob["tablename"].Equals("t_h_yserver_clicent") ||
                 hashob["tablename"].Equals("t_m_pointexchangerule") ||
@@ -386,7 +388,7 @@ namespace Backstage.ViewModel
                     }
 
                     catch (Exception ex)
-                    { }
+                    { throw; }
 
                 }
             }
@@ -520,7 +522,7 @@ namespace Backstage.ViewModel
                     }
 
                     catch (Exception ex)
-                    { }
+                    { throw; }
 
                 }
             }
@@ -570,7 +572,7 @@ namespace Backstage.ViewModel
                     }
 
                     catch (Exception ex)
-                    { }
+                    { throw; }
 
                 }
             }
