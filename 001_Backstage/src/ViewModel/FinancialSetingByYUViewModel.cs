@@ -70,7 +70,7 @@ namespace Backstage.ViewModel
             set
             {
                 _database = value;
-                RaisePropertyChanged("DataBase ");
+                RaisePropertyChanged("DataBase");
             }
         }
 
