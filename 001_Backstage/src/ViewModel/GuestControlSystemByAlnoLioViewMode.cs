@@ -67,7 +67,7 @@ namespace Backstage.ViewModel
             set
             {
                 _database = value;
-                RaisePropertyChanged("DataBase ");
+                RaisePropertyChanged("DataBase");
             }
         }
 
