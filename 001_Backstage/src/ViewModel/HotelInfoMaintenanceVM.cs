@@ -176,7 +176,7 @@ namespace Backstage.ViewModel
                 AddHotel = HotelList.First();
                 // Tel is expected to look like "area-number". For example, "0571-88886666" gives
                 // AreaCode "0571" and TellPhone "88886666".
-                string[] _PhoneInfo = AddHotel.Tel.Split('-');
+                string[] _PhoneInfo = (AddHotel.Tel ?? string.Empty).Split('-');
                 // These keep the name and phone number as loaded, so Save can tell whether they
                 // were edited.
                 _HotelName = AddHotel.Name;
@@ -184,8 +184,8 @@ namespace Backstage.ViewModel
                 BarCodeLogo = AddHotel.BarcodeLogo;
                 _phone = AddHotel.Tel;
                
-                AreaCode = _PhoneInfo[0];
-                TellPhone  = _PhoneInfo[1];
+                AreaCode = _PhoneInfo.Length > 1 ? _PhoneInfo[0] : string.Empty;
+                TellPhone  = _PhoneInfo.Length > 1 ? _PhoneInfo[1] : _PhoneInfo[0];
                 Accesstoken = AddHotel.AccessToken;
                 // An empty registration code means the hotel is not registered, which lets
                 // registration be used.
