@@ -16,12 +16,13 @@ namespace Backstage.ViewModel
         private string _groupid;
 
         /// <summary>
-        /// The port argument is accepted but not assigned, so Port starts null.
+        /// Each argument, the port included, is assigned to its property.
         /// </summary>
         public ItvSystemByPingJieViewModel(string address, string port, string chainid, string groupid)
         {
             // Each assigned value goes through its setter to raise a change notice.
             url = address;
+            Port = port;
             ChainID = chainid;
             GroupID = groupid;
         }
