@@ -302,6 +302,7 @@ namespace Backstage.ViewModel
                 // view mode, ready for the edit toggle.
                 ShRole = RolesList.FirstOrDefault();
                 //加载权限信息 默认查询第一项
+                ResetTab2Loaded();
                 this.QueryTab2BySelectList(RolesList.First(), _selectTab2Index);
                 EditRole = true;
                 // Remembering the loaded role lets QueryRolePermBySelectRole skip reloading when
@@ -658,6 +659,7 @@ namespace Backstage.ViewModel
                 // The tree holds the same objects as RolePermsList. Ticks made in the tree are
                 // therefore what UpdateandsaveRolePerm later reads from the flat list.
                 this.outputRolePermList = BindRolePerm(RolePermsList);
+                this._sTab2Item1 = true;
 			}
 			if (selectTabIndexs == 1)
 			{
@@ -678,6 +680,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList2 = BindRolePerm(RolePermsList2);
+                this._sTab2Item2 = true;
 			}
 			if (selectTabIndexs == 2)
 			{
@@ -698,6 +701,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList3 = BindRolePerm(RolePermsList3);
+                this._sTab2Item3 = true;
 			}
 			if (selectTabIndexs == 3)
 			{
@@ -718,6 +722,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList4 = BindRolePerm(RolePermsList4);
+                this._sTab2Item4 = true;
 			}
 			if (selectTabIndexs == 4)
 			{
@@ -739,6 +744,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList5 = BindRolePerm(RolePermsList5);
+                this._sTab2Item5 = true;
 			}
 			if (selectTabIndexs == 5)
 			{
@@ -760,6 +766,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList6 = BindRolePerm(RolePermsList6);
+                this._sTab2Item6 = true;
 			}
 			if (selectTabIndexs == 6)
 			{
@@ -781,6 +788,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList7 = BindRolePerm(RolePermsList7);
+                this._sTab2Item7 = true;
 			}
 			if (selectTabIndexs == 7)
 			{
@@ -801,6 +809,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList8 = BindRolePerm(RolePermsList8);
+                this._sTab2Item8 = true;
 			}
 			if (selectTabIndexs == 8)
 			{
@@ -821,6 +830,7 @@ namespace Backstage.ViewModel
 					throw;
 				}
                 this.outputRolePermList9 = BindRolePerm(RolePermsList9);
+                this._sTab2Item9 = true;
 			}
 			if (selectTabIndexs == 9)
 			{
@@ -841,6 +851,7 @@ namespace Backstage.ViewModel
                     throw;
                 }
                 this.outputRolePermList10 = BindRolePerm(RolePermsList10);
+                this._sTab2Item10 = true;
 			}
 		}
 
@@ -950,6 +961,7 @@ namespace Backstage.ViewModel
                         // After adding a role, the active tab shows the new role's permissions.
                         // _selectData is not changed here, so choosing the role in the list later
                         // still triggers a reload.
+                        ResetTab2Loaded();
                         this.QueryTab2BySelectList(roles, _selectTab2Index);
                     }
                     catch (Exception)
@@ -1072,6 +1084,20 @@ namespace Backstage.ViewModel
             }
         }
 
+        private void ResetTab2Loaded()
+        {
+            this._sTab2Item1 = false;
+            this._sTab2Item2 = false;
+            this._sTab2Item3 = false;
+            this._sTab2Item4 = false;
+            this._sTab2Item5 = false;
+            this._sTab2Item6 = false;
+            this._sTab2Item7 = false;
+            this._sTab2Item8 = false;
+            this._sTab2Item9 = false;
+            this._sTab2Item10 = false;
+        }
+
         public ICommand DelRoleCommand
         {
             get { return new DelegateCommand<HRole>(ExcuteDelRoleCommand); }
@@ -1106,10 +1132,11 @@ namespace Backstage.ViewModel
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "删除成功" });
                     RolesList.Clear();
                     //默认查询角色组树
-                    var parasThRole = new THRole();
+                    var parasThRole = new THRole { IsLinkRole = (short)(IsLink ? 1 : 0) };
                     try
                     {
                         RolesList = ServiceConnect.WareHouseConnect.SearchHRole(parasThRole);
+                        ResetTab2Loaded();
                         if (RolesList != null && RolesList.Count > 0)
                         {
                             //加载权限信息 默认查询第一项
