@@ -61,7 +61,7 @@ namespace CheckIn.ChildWindow
             {
                 Num = Convert.ToInt32(num);
                 flag = true;
-                if (Num == 0)
+                if (Num <= 0)
                 {
                     ShowMsg("废弃数量需大于0");
                     return;
