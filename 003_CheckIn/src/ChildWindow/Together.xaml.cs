@@ -145,8 +145,9 @@ namespace CheckIn.ChildWindow
             um.Owner = Application.Current.MainWindow;
             um.ShowDialog();
             var model = um._tuguest;
-            // The result is taken whether or not the dialog was saved.
-            _togetherViewModel.AddTother(model);
+            // The result is taken only when the dialog reports a save.
+            if (um.issave)
+                _togetherViewModel.AddTother(model);
         }
 
         /// <summary>
