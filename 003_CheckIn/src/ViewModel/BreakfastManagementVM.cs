@@ -31,6 +31,8 @@ namespace CheckIn.ViewModel
         private BreakfastType breakfastType;
         private BreakfastDate breakfastDate;
         private TUBreakfastVoucher tubreakfast;
+        private DateTime? _filledBeginTime;
+        private DateTime? _filledEndTime;
         RelayCommand _SearchCommand;
         RelayCommand _RecycleCommand;
         RelayCommand _MakeCommand;
@@ -419,12 +421,15 @@ namespace CheckIn.ViewModel
                 // EndTime. Reloads that come after dialogs or Refresh use the preset range alone.
                 if (type)
                 {
-                    // If both pickers are empty, they are filled with the preset range so the
-                    // screen shows the range that was actually searched.
-                    if (!BeginTime.HasValue && !EndTime.HasValue)
+                    // If both pickers are empty, or still hold the range filled in last time, they
+                    // are filled with the preset range so the screen shows the range that was
+                    // actually searched. The end shown is the inclusive last day.
+                    if ((!BeginTime.HasValue && !EndTime.HasValue) || (BeginTime == _filledBeginTime && EndTime == _filledEndTime))
                     {
                         BeginTime = bdt;
-                        EndTime = bed;
+                        EndTime = bed.HasValue ? bed.Value.AddDays(-1) : bed;
+                        _filledBeginTime = BeginTime;
+                        _filledEndTime = EndTime;
                     }
                     else
                     {
