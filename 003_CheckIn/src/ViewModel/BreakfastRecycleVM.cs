@@ -195,6 +195,8 @@ namespace CheckIn.ViewModel
                 {
                     // A room with no order found is treated as not occupied, and the voucher
                     // history is not refreshed.
+                    tubreakfastVoucher.OrderNo = null;
+                    ResidueCount = 0;
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该房间不是在住状态！" });
                     return;
                 }
@@ -266,12 +268,12 @@ namespace CheckIn.ViewModel
                 return;
             }
 
-            if (RecycleNum == 0)
+            if (RecycleNum <= 0)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "回收数量为0！" });
                 return;
             }
-            // The upper bound is checked here, but a negative RecycleNum passes every guard above.
+            // The upper bound is checked here; the lower bound is checked above.
             if (ResidueCount < RecycleNum)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "回收数量不能大于剩余数量！" });
