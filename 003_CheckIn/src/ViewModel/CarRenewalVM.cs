@@ -357,7 +357,7 @@ namespace CheckIn.ViewModel
             // first is used.
             if (SelectSpace == null)
             {
-                TWParkingLots newTWParkingLots = new TWParkingLots() { SpaceTitle = ParkingLot };
+                TWParkingLots newTWParkingLots = new TWParkingLots() { SpaceTitle = ParkingLot, HotelCode = ((THUser)User.GetUser()).HotelCode };
                 ObservableCollection<TWParkingLots> theList = ServiceConnect.UserConnect.SearchTWParkingLots(newTWParkingLots);
                 if (theList.Count <= 0)
                 {
