@@ -50,6 +50,8 @@ namespace CheckIn.ViewModel
                     // must not modify the list while the upload runs.
                     Thread th = new Thread(() =>
                     {
+                        try
+                        {
                         foreach (var tuCheckIn in checkInList)
                         {
                             // Null entries are skipped. TrRoom, TuOrder and Tutogethers are
@@ -100,6 +102,11 @@ namespace CheckIn.ViewModel
                                 api.checkIn(policetype, request);
                                 #endregion
                             }
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            log.Error(string.Format("江西公安入住:{0},{1}", ex.Message, ex));
                         }
                     });
                     th.Name = "调用江西公安接口线程";
