@@ -323,7 +323,7 @@ namespace CheckIn.ViewModel
                 {
                     breakfastNum = SelectedCustomer.BreakfastNum;
                 }
-                else
+                else if (orderRoomPriceList.FirstOrDefault() != null)
                 {
                     breakfastNum = orderRoomPriceList.FirstOrDefault().BreakFastNum;  
                 }
@@ -453,6 +453,7 @@ namespace CheckIn.ViewModel
                     CheckInType, SelectedCustomer.CustomerType, mem, SelectedCheckInStandard.StandardCode, ((THUser)User.GetUser()).HotelCode,
                     DayNum, OutTime.Value, ctuCheckin.TuOrder.OrderNo,null);
 
+                if (orderRoomPriceList.FirstOrDefault() != null)
                 breakfastNum = orderRoomPriceList.FirstOrDefault().BreakFastNum;          
             }
 
@@ -495,7 +496,7 @@ namespace CheckIn.ViewModel
 
                 // Outside a reservation, each room first takes its breakfast from its own first
                 // daily price.
-                if (!isDestine)
+                if (!isDestine && orderRoomPriceList.Count > 0)
                 {
                     int orderRoomPriceBreakFastNum = orderRoomPriceList.FirstOrDefault().BreakFastNum;
 
