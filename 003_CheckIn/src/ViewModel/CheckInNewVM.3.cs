@@ -241,6 +241,7 @@ namespace CheckIn.ViewModel
             }
             catch (Exception ex)
             {
+                StopTimer();
                 MessageBox.Show(ex.Message);
                 log.Error(ex.Message);
             }
