@@ -90,9 +90,9 @@ namespace CheckIn.ViewModel
             // price plan is set, and GuestSource and SelectedCustomer are left unchanged.
             if (!string.IsNullOrWhiteSpace(model._Reserve.MenberNo))
             {
-                // First() throws when the query returns no rows, so the null check below only
-                // helps if the service itself returns a null element.
-                var member = ServiceConnect.UserConnect.QueryUMember(new TUMember() { AccNo = model._Reserve.MenberNo }).First();
+                // FirstOrDefault() returns null when the query returns no rows, which the null
+                // check below handles.
+                var member = ServiceConnect.UserConnect.QueryUMember(new TUMember() { AccNo = model._Reserve.MenberNo }).FirstOrDefault();
                 if (member != null)
                 {
                     var membertype =
@@ -124,7 +124,7 @@ namespace CheckIn.ViewModel
             }
             else if (!string.IsNullOrWhiteSpace(model._Reserve.UnitAccNo))
             {
-                var unit = ServiceConnect.UserConnect.SearchUProtocolUnit(new TUProtocolUnit() { ArchivesNo = model._Reserve.UnitAccNo }).First();
+                var unit = ServiceConnect.UserConnect.SearchUProtocolUnit(new TUProtocolUnit() { ArchivesNo = model._Reserve.UnitAccNo }).FirstOrDefault();
                 if (unit != null)
                 {
                     SelectedCustomer = new CheckInCustomer()
@@ -147,7 +147,7 @@ namespace CheckIn.ViewModel
             }
             else if (!string.IsNullOrWhiteSpace(model._Reserve.MediCode))
             {
-                var medi = ServiceConnect.UserConnect.SearchUMedi(new TUMedi() { MediCode = model._Reserve.MediCode }).First();
+                var medi = ServiceConnect.UserConnect.SearchUMedi(new TUMedi() { MediCode = model._Reserve.MediCode }).FirstOrDefault();
                 if (medi != null)
                 {
                     SelectedCustomer = new CheckInCustomer()
@@ -461,7 +461,7 @@ namespace CheckIn.ViewModel
                         {
                             punit = ServiceConnect.UserConnect.SearchUProtocolUnit(new TUProtocolUnit() { ArchivesNo = hisorder.UnitAccNo }).FirstOrDefault();
                         }
-                        cardno = punit.Name + "(" + hisorder.MarketType + ")";
+                        cardno = punit?.Name + "(" + hisorder.MarketType + ")";
                         break;
                     case "中介":
                         TUMedi medi = new TUMedi();
@@ -469,7 +469,7 @@ namespace CheckIn.ViewModel
                         {
                             medi = ServiceConnect.UserConnect.SearchUMedi(new TUMedi() { MediCode = hisorder.MediCode }).FirstOrDefault();
                         }
-                        cardno = medi.MediName + "(" + hisorder.MarketType + ")";
+                        cardno = medi?.MediName + "(" + hisorder.MarketType + ")";
                         break;
                     case "散客":
                         cardno = "(" + hisorder.MarketType + ")";
@@ -477,7 +477,7 @@ namespace CheckIn.ViewModel
                     default:
                         break;
                 }
-                string consume = string.Format("{0} {1} ￥{2} 总消费：￥{3} 时间：{4}-{5}  {6} ", hisorder.Roomno, roomType.RoomTypeTitle, hisorder.Price, account.Zxf, hisorder.CheckIntime, hisorder.OutTime, cardno);
+                string consume = string.Format("{0} {1} ￥{2} 总消费：￥{3} 时间：{4}-{5}  {6} ", hisorder.Roomno, roomType?.RoomTypeTitle, hisorder.Price, account?.Zxf, hisorder.CheckIntime, hisorder.OutTime, cardno);
                 ConsumptionRecordStr = consume;
             }
             else
