@@ -196,9 +196,12 @@ namespace CheckIn.ViewModel
             this.IsBusy = false;
             if (e.Error != null)
             {
-                // A failure in the background check-in is rethrown here on the completion
-                // callback, after the busy state has been cleared.
-                throw e.Error;
+                // A failure in the background check-in is shown here on the completion
+                // callback, after the busy state has been cleared, and the buttons are turned back on.
+                this.IsCheckInEnable = true;
+                this.IsSpecifiedCheckInEnable = true;
+                CustomShowMessage.ShowMessage(null,
+                        new EventHandlerArgs { Message = e.Error.Message });
             }
 
         }
