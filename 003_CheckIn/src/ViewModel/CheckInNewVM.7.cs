@@ -96,9 +96,9 @@ namespace CheckIn.ViewModel
             }
 
             }
-            // OutTime.Value is read for each room further down. A null OutTime passes this check
-            // but would then fail when read.
-            if (OutTime != null && OutTime < DateTime.Now)
+            // OutTime.Value is read for each room further down, so a null OutTime is rejected
+            // here as well.
+            if (OutTime == null || OutTime < DateTime.Now)
             {
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
@@ -211,9 +211,9 @@ namespace CheckIn.ViewModel
             }
             #endregion
 
-            // Only one of the two tips is shown, with room-type shortage first. The operator's
-            // answer is returned directly, so when a tip appears the blacklist and advance
-            // check-in checks that follow are skipped.
+            // Only one of the two tips is shown, with room-type shortage first. If the operator
+            // declines, the check-in stops; otherwise the blacklist and advance check-in checks
+            // that follow still run.
             if (checkInListn.Any())
             {
                 VerifyRoomTypeNum veifyResult = ServiceConnect.UserConnect.RoomTypeNum(checkInListn.ToArray());
@@ -227,7 +227,10 @@ namespace CheckIn.ViewModel
                           retValue = true;
                       }
                   }));
-                    return retValue;
+                    if (!retValue)
+                    {
+                        return false;
+                    }
                 }
                 else if (!string.IsNullOrWhiteSpace(veifyResult.RoomTip))
                 {
@@ -239,12 +242,15 @@ namespace CheckIn.ViewModel
                           retValue = true;
                       }
                   }));
-                    return retValue;
+                    if (!retValue)
+                    {
+                        return false;
+                    }
                 }
             }
 
-            // The blacklist check runs only when the server returns no tip. It also runs only
-            // after all the per-room checks and server lookups.
+            // The blacklist check runs unless the operator declined a server tip. It also runs
+            // only after all the per-room checks and server lookups.
             if (MainGuest.Black == 1)
             {
                 Application.Current.Dispatcher.Invoke(new Action(() =>
