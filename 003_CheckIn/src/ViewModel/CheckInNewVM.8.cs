@@ -339,8 +339,8 @@ namespace CheckIn.ViewModel
                 if (CheckInType == 2)
                 {
                     // Type 2 is always one day. It uses the standard's departure time, or adds
-                    // three hours to the current OutTime when the standard has none. For example,
-                    // 14:00 becomes 17:00.
+                    // three hours to the current server time when the standard has none. For
+                    // example, 14:00 becomes 17:00.
                     acrossFlag = 0;
                     DayNum = 1;
                     if (SelectedCheckInStandard.OutTime != null)
@@ -349,7 +349,7 @@ namespace CheckIn.ViewModel
                     }
                     else
                     {
-                        OutTime = OutTime.Value.AddHours(3);
+                        OutTime = ServiceConnect.HotelConnect.GetDateTime().AddHours(3);
                     }
                 }
                 else if (CheckInType == 3)
@@ -453,7 +453,7 @@ namespace CheckIn.ViewModel
             CheckInList.Remove(item);
             // The saved main guest is put back on the new first row, so removing the first room
             // keeps the main guest on the form.
-            if (index >= 0 && CheckInList.Count > 0)
+            if (index == 0 && CheckInList.Count > 0)
             {
                 CheckInList[0].TuGest = mainGuest;
                 MainGuest = mainGuest;
