@@ -1015,7 +1015,7 @@ namespace CheckIn.ViewModel
         public bool CSVis
         {
             get { return csvis; }
-            set { csvis = value; RaisePropertyChanged("CsVis"); }
+            set { csvis = value; RaisePropertyChanged("CSVis"); }
         }
 
         #endregion
