@@ -102,6 +102,7 @@ namespace CheckIn.ViewModel
         }
         private void CancleCom()
         {
+            SelectedOrderItem = null;
             GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string, ChildWindow.OrderRoom>("CloseOrderSearch");
         }
         private string _orderName;
