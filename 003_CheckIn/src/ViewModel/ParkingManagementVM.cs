@@ -454,7 +454,7 @@ namespace CheckIn.ViewModel
             {
                 foreach (TUParkingManagement tu in RenewList)
                 {
-                    if (tup.ParkingNo == tu.ParkingNo)
+                    if (tup.ParkingNo == tu.ParkingNo && !tup.RenewList.Any(r => r.Id == tu.Id))
                     {
                         tup.RenewList.Add(tu);
                     }
