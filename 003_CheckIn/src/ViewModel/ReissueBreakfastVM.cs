@@ -80,15 +80,20 @@ namespace CheckIn.ViewModel
         public void Init(string roomno)
         {
             //清空
-            tubreakfastVoucher = new TUBreakfastVoucher();
+            TUBreakFastVoucher = new TUBreakfastVoucher() { Type = 1, Price = paramPrice };
             //查询是否有房
             this.Roomno = roomno;
 
             if (!string.IsNullOrEmpty(this.Roomno))
             {
-                // First() throws if the room has no order, so a room number with no order fails
-                // here.
+                // A room number with no order shows a message and leaves no order loaded.
                 var order = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { RoomNo = this.Roomno });
+                if (order == null || !order.Any())
+                {
+                    this.order = null;
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该房间没有订单！" });
+                    return;
+                }
                 // A blank Breakfast field counts as 0, which ReissueCard then rejects; a value
                 // that is not a number throws.
                 this.ReissueNum = Convert.ToInt32(string.IsNullOrEmpty(order.First().Breakfast) ? "0" : order.First().Breakfast);
@@ -188,6 +193,11 @@ namespace CheckIn.ViewModel
             if (ReissueNum <= 0)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "早餐券数量不能小于0！" });
+                return;
+            }
+            if (InTime == null || OutTime == null)
+            {
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "日期不能为空！" });
                 return;
             }
             if (OutTime < InTime)
