@@ -131,10 +131,10 @@ namespace CheckIn.ViewModel
                             tempGuest.Name = item.name;
                             tempGuest.CertNo = item.id_code;
                             tempGuest.Address = item.address;
-                            // The nation name gets "族" appended before the lookup. First throws if
-                            // no entry matches, and an empty customer list leaves tempGuest as it
-                            // was.
-                            tempGuest.Nation = CommonFun.InitNation().Where(x => x.Nation == item.nation + "族").First().NationId.ToString();
+                            // The nation name gets "族" appended before the lookup. A name with no
+                            // matching entry leaves Nation unset, and an empty customer list leaves
+                            // tempGuest as it was.
+                            tempGuest.Nation = CommonFun.InitNation().Where(x => x.Nation == item.nation + "族").Select(x => x.NationId.ToString()).FirstOrDefault();
                             // A sex value of 1 maps to 1, and every other value maps to 2.
                             tempGuest.Sex = item.sex == 1 ? Convert.ToInt16("1") : Convert.ToInt16("2");
                             tempGuest.CertType = jxPoliceAPI.getIDCardType(item.id_type).ToString();
@@ -506,14 +506,12 @@ namespace CheckIn.ViewModel
                                 customer newguest = new customer();
                                 newguest.id_code = tgModel.Together.IdNumber;
                                 roomCheckIn.customers.Add(newguest);
-                                #region 上传史文件
-                                // checkIn runs once per guest, and each call sends the customers
-                                // added so far. With rows A and B, the first call sends [A] and
-                                // the second sends [A, B].
-                                api.checkIn(policetype, roomCheckIn);
-                                #endregion
                             }
                         }
+                        #region 上传史文件
+                        // checkIn runs once for the room, after every guest has been added.
+                        api.checkIn(policetype, roomCheckIn);
+                        #endregion
                     });
                     threadroom.Name = "调用江西公安接口线程";
                     // A background thread does not keep the process alive, so a call still running
