@@ -177,8 +177,8 @@ namespace CheckIn.ViewModel
                             CertNo = item.id_code,
                             Address = item.address,
                             Nation =
-                                CommonFun.InitNation().Where(x => x.Nation == item.nation + "族").First().NationId.ToString
-                                    (),
+                                CommonFun.InitNation().Where(x => x.Nation == item.nation + "族").Select(x => x.NationId.ToString
+                                    ()).FirstOrDefault(),
                             Sex = item.sex == 1 ? short.Parse("1") : short.Parse("2"),
                             CertType = guanAn.getIDCardType(item.id_type).ToString()
                         };
@@ -538,12 +538,14 @@ namespace CheckIn.ViewModel
                     var guanAn = new API();
                     var thread = new Thread(delegate()
                     {
+                        if (togethers.Count == 0 || string.IsNullOrEmpty(togethers[0].Together.CheckInNo)) return;
                         TUOrder tuorder =
                             ServiceConnect.UserConnect.SearchUOrder(new TUOrder
                             {
                                 Hotelcode = User.GetHotel().HotelCode,
                                 OrderNo = togethers[0].Together.CheckInNo
-                            }).First();
+                            }).FirstOrDefault();
+                        if (tuorder == null) return;
                         var currentRoom = new requestCheckIn();
                         currentRoom.method = "check_in";
                         currentRoom.room_id = tuorder.RoomCode;
@@ -562,11 +564,11 @@ namespace CheckIn.ViewModel
                                     id_code = item.Together.IdNumber
                                 };
                                 currentRoom.customers.Add(people);
-                                guanAn.checkIn(policetype, currentRoom);//对接口进行调用
 
                             }
 
                         }
+                        guanAn.checkIn(policetype, currentRoom);//对接口进行调用
                     })
                     {
                         Name = "调用江西公安接口线程",
