@@ -228,6 +228,7 @@ namespace CheckInStandard.ViewModel
         {
             // The prompt word comes from the current state: 0 offers to disable, and any other
             // value offers to enable.
+            if (ThStandard == null) return;
             string isDisableName = ThStandard.IsDisable == 0 ? "禁用" : "启用";
             bool? isShow = Common.ShowWindow.UMessageBox.Show(Constants.TOOLTIPTITLE, "确定" + isDisableName + "当前项 ? ");
             if (isShow != true) return;
