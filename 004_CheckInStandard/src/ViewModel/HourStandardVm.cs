@@ -209,6 +209,7 @@ namespace CheckInStandard.ViewModel
         /// </summary>
         private void ExcuteHourRoomSetCommand()
         {
+            if (HourThStandard == null) return;
             var addHour = _unity.Resolve<HourSettingVm>("HourSettingVm");
             // The handler is attached only when no handler exists yet, because this view model is
             // reused and would otherwise reload the list several times.
@@ -251,6 +252,7 @@ namespace CheckInStandard.ViewModel
         /// </summary>
         private void ExcuteDisableCommand()
         {
+            if (HourThStandard == null) return;
             string isDisableName = HourThStandard.IsDisable == 0 ? "禁用" : "启用";
             bool? isShow = Common.ShowWindow.UMessageBox.Show(Constants.TOOLTIPTITLE, "确定" + isDisableName + "当前项 ? ");
             if (isShow != true) return;
