@@ -216,10 +216,11 @@ namespace CheckInStandard.ViewModel
         }
         private void ExcuteSpecialRoomSetCommand()
         {
+            if (SpecialThStandard == null) return;
             var vm = _unity.Resolve<SpecialSettingVm>("SpecialSettingVm");
             if (vm.NotfityViewEvent == null)
                 vm.NotfityViewEvent += ExcuteNotfityViewEvent;
-            // Throws if nothing is selected.
+            // A row is selected at this point.
             vm.SelectZCode = SpecialThStandard.PlanCode;
             vm.Refresh();
             OnNotfityOpenWindowEvent(new ShowEventArgs("specialSetting"));
@@ -261,6 +262,7 @@ namespace CheckInStandard.ViewModel
         {
             // IsDisable 0 means enabled, so the prompt offers to disable; any other value offers
             // to enable.
+            if (SpecialThStandard == null) return;
             var temp = SpecialThStandard.IsDisable == 0 ? "禁用" : "启用";
             if (UMessageBox.Show(Constants.TOOLTIPTITLE, "确定" + temp + "当前项 ? ") != true) return;
             try
