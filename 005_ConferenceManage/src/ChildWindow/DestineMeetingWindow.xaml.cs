@@ -276,7 +276,7 @@ namespace ConferenceManage.ChildWindow
                         else
                             time = _vm._uReserve.OutTime;
                         //判断时间是否存在改变
-                        if (UserConnect.IsNotChangeTimeDur(rtime.SelectedValue.Value, time.Value))
+                        if (!rtime.SelectedValue.HasValue || (time.HasValue && UserConnect.IsNotChangeTimeDur(rtime.SelectedValue.Value, time.Value)))
                             return;
                     }
                     // A real date change drops all arrangements and replaces the room list,
