@@ -321,10 +321,10 @@ namespace ConferenceManage.ViewModel
                 else
                 {
                     // For an order spanning several days, the start time fixes which periods are
-                    // booked on the first day. Starting inside the morning books all three
+                    // booked on the first day. Starting before the morning ends books all three
                     // periods, starting before the afternoon ends books afternoon and evening, and
                     // starting before the evening ends books the evening only.
-                    if (amT >= amStart && amT < amEnd)
+                    if (amT < amEnd)
                     {
                         am = 1; pm = 1; ng = 1;
                     }
