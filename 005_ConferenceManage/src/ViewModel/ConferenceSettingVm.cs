@@ -147,6 +147,7 @@ namespace ConferenceManage.ViewModel
         {
             // Requires a selected row; the room object is passed to the dialog as it is, not
             // copied here.
+            if (SelectRoomItem == null) return;
             AddConferenceView view = new AddConferenceView(SelectRoomItem.Room, false) { Header = "修改会议室" };
             view.ShowDialog();
             GetList();
@@ -157,6 +158,7 @@ namespace ConferenceManage.ViewModel
         /// </summary>
         public void DelItemHandle()
         {
+            if (SelectRoomItem == null) return;
             if (UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL) == true)
             {
                 string msg = ServiceConnect.RoomConnect.DeleteRRoom(SelectRoomItem.Room);
