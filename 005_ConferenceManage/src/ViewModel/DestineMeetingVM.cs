@@ -561,9 +561,9 @@ namespace ConferenceManage.ViewModel
                     item.ThReserveOrderPriceList = _thprice;
                     _inroom.Remark = item._ReserveRoom.Remark;
                     var _newRoom = roomLst.FirstOrDefault(r => r.RoomNo == item._RoomNumber);
-                    _inroom.RoomtypeCode = _newRoom.RoomTypeCode;
+                    _inroom.RoomtypeCode = _newRoom != null ? _newRoom.RoomTypeCode : item._ReserveRoom.RoomtypeCode;
                     // A blank room number stores an empty room code.
-                    _inroom.RoomCode = !string.IsNullOrWhiteSpace(item._RoomNumber) ? _newRoom.RoomCode : string.Empty;
+                    _inroom.RoomCode = !string.IsNullOrWhiteSpace(item._RoomNumber) && _newRoom != null ? _newRoom.RoomCode : string.Empty;
                     _inroom.Amount = 1;
                     _inroom.State = "0";
                     _inroom.MainOrderNo = model.OrderNo;
