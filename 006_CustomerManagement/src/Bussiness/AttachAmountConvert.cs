@@ -39,11 +39,11 @@ namespace CustomerManagement.Bussiness
                 string str = (string)value;
                 if (str.Equals("无限制"))
                 {
-                    return -1;
+                    return decimal.MinusOne;
                 }
                 if (str.Equals("不允许挂账"))
                 {
-                    return 0;
+                    return 0M;
                 }
                 decimal result;
                 // Text that is neither label nor a number converts back to null.
