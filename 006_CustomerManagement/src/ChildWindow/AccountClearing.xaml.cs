@@ -107,12 +107,18 @@ namespace CustomerManagement.ChildWindow
                         ck_allselect.IsChecked = false;
                     }
                 }
-                // Receipts are summed here without the refund rule used in Money_ValueChanged, so
-                // the difference can change depending on which handler ran last.
+                // Receipts are summed here with the refund rule used in Money_ValueChanged.
                 decimal money = new decimal();
                 foreach (var item in _vm._ReceivablesList)
                 {
-                    money = money + item._Money;
+                    if (item._Rebate._RebateCode.Contains("YW-DWJS-TK"))
+                    {
+                        money = money - item._Money;
+                    }
+                    else
+                    {
+                        money = money + item._Money;
+                    }
                 }
                 // Difference is receipts minus ticked charges: receipts of 500 against ticked
                 // charges of 300 and 150 give 50.
@@ -156,7 +162,14 @@ namespace CustomerManagement.ChildWindow
                 decimal money = new decimal();
                 foreach (var item in _vm._ReceivablesList)
                 {
-                    money = money + item._Money;
+                    if (item._Rebate._RebateCode.Contains("YW-DWJS-TK"))
+                    {
+                        money = money - item._Money;
+                    }
+                    else
+                    {
+                        money = money + item._Money;
+                    }
                 }
                 _vm._Mean = money - _vm._AccountSum;
             }
@@ -194,6 +207,7 @@ namespace CustomerManagement.ChildWindow
             RadButton btn = sender as RadButton;
             ReceivablesModel rm = btn.DataContext as ReceivablesModel;
             _vm._ReceivablesList.Remove(rm);
+            Money_ValueChanged(null, null);
         }
         /// <summary>
         /// 记账并退出按钮
