@@ -128,9 +128,14 @@ namespace CustomerManagement.ChildWindow
             _vm = this.DataContext as AccountClearingViewModel;
             RadButton btn = sender as RadButton;
             ReceivablesModel rm = btn.DataContext as ReceivablesModel;
-            // Removing a receipt does not recompute the difference here; it changes only when
-            // another handler runs.
+            // Removing a receipt recomputes the difference from the remaining receipts.
             _vm._ReceivablesList.Remove(rm);
+            decimal money = new decimal();
+            foreach (var item in _vm._ReceivablesList)
+            {
+                money = money + item._Money;
+            }
+            _vm._Mean = money - _vm._AccountSum;
         }
         private void Money_ValueChanged(object sender, Telerik.Windows.Controls.RadRangeBaseValueChangedEventArgs e)
         {
