@@ -98,7 +98,9 @@ namespace CustomerManagement.ChildWindow
             {
                 // 结束日期的可选范围为开始日期起一个月（如 1 月 31 日至 2 月 28 或 29 日），并放开结束日期
                 vm.TimeStartB = vm.EventStartTime;
-                // Value throws if the start date was cleared, since TimeStartB is then null.
+                // Nothing more is set if the start date was cleared, since TimeStartB is then null.
+                if (vm.TimeStartB == null)
+                    return;
                 vm.TimeEndB = vm.TimeStartB.Value.AddMonths(1);
                 this.EndTimePicker.IsEnabled = true;
             }
