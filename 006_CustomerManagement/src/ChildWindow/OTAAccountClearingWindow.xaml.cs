@@ -182,11 +182,10 @@ namespace CustomerManagement.ChildWindow
                 }
 
                 Decimal sum = 0.00M;
-                // Unlike the text-change handler, this total adds every receipt, refund codes
-                // included.
+                // As in the text-change handler, refund-coded receipts reduce this total.
                 foreach (ReceivablesModel re in _OTAVm._ReceivablesList)
                 {
-                    sum = sum + re._Money;
+                    sum = re._Rebate._RebateCode.Contains("YW-DWJS-TK") ? sum - re._Money : sum + re._Money;
                 }
                 // The difference is total receipts minus the sum of ticked entries, recomputed
                 // after every change to the selection.
@@ -233,7 +232,7 @@ namespace CustomerManagement.ChildWindow
                 Decimal sum = 0.00M;
                 foreach (ReceivablesModel re in _OTAVm._ReceivablesList)
                 {
-                    sum = sum + re._Money;
+                    sum = re._Rebate._RebateCode.Contains("YW-DWJS-TK") ? sum - re._Money : sum + re._Money;
                 }
                 _OTAVm._Mean = sum - _OTAVm._AccountSum;
             }
