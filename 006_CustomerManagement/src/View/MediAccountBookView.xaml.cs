@@ -64,13 +64,19 @@ namespace CustomerManagement.View
             string unitname = TxtUnit.Text;
             if (!string.IsNullOrEmpty(unitname))
             {
-                // The agent name is resolved to its code within the current hotel. Single throws
-                // unless exactly one agent matches, so an unknown or ambiguous name fails here.
-                unitCode = ServiceConnect.UserConnect.SearchUMedi(new MELREVIO.Server.Models.User.TUMedi()
+                // The agent name is resolved to its code within the current hotel. Unless exactly
+                // one agent matches, no query runs.
+                var medis = ServiceConnect.UserConnect.SearchUMedi(new MELREVIO.Server.Models.User.TUMedi()
                 {
                     HotelCode = Common.User.GetHotel().HotelCode,
                     MediName = unitname
-                }).Single().MediCode;
+                }).ToList();
+                if (medis.Count != 1)
+                {
+                    MessageBox.Show("未找到唯一匹配的中介");
+                    return;
+                }
+                unitCode = medis[0].MediCode;
             }
 
             // Filters come from the controls, not the view model, so paging reuses whatever is
@@ -163,11 +169,17 @@ namespace CustomerManagement.View
             string unitname = TxtUnit.Text;
             if (!string.IsNullOrEmpty(unitname))
             {
-                unitCode = ServiceConnect.UserConnect.SearchUMedi(new MELREVIO.Server.Models.User.TUMedi()
+                var medis = ServiceConnect.UserConnect.SearchUMedi(new MELREVIO.Server.Models.User.TUMedi()
                 {
                     HotelCode = Common.User.GetHotel().HotelCode,
                     MediName = unitname
-                }).Single().MediCode;
+                }).ToList();
+                if (medis.Count != 1)
+                {
+                    MessageBox.Show("未找到唯一匹配的中介");
+                    return;
+                }
+                unitCode = medis[0].MediCode;
             }
             // A new query resets the pager to the first page before loading it.
             DataPager1.PageIndex = Common.Constants.PageIndex;
@@ -205,11 +217,17 @@ namespace CustomerManagement.View
             string unitname = TxtUnit.Text;
             if (!string.IsNullOrEmpty(unitname))
             {
-                unitCode = ServiceConnect.UserConnect.SearchUMedi(new MELREVIO.Server.Models.User.TUMedi()
+                var medis = ServiceConnect.UserConnect.SearchUMedi(new MELREVIO.Server.Models.User.TUMedi()
                 {
                     HotelCode = Common.User.GetHotel().HotelCode,
                     MediName = unitname
-                }).Single().MediCode;
+                }).ToList();
+                if (medis.Count != 1)
+                {
+                    MessageBox.Show("未找到唯一匹配的中介");
+                    return;
+                }
+                unitCode = medis[0].MediCode;
             }
             DataPager1.PageIndex = Common.Constants.PageIndex;
             string searchcontent = TxtAccName.Text;
