@@ -71,6 +71,11 @@ namespace CustomerManagement.ViewModel
         /// </summary>
         private string AccountBookCode;
 
+        /// <summary>
+        /// 会员卡无卡号时已填入账号的应收款项
+        /// </summary>
+        private readonly HashSet<ReceivablesModel> hykAccNoRows = new HashSet<ReceivablesModel>();
+
         #endregion
 
         #region 视图数据绑定
@@ -267,6 +272,7 @@ namespace CustomerManagement.ViewModel
             set
             {
                 _AccSet = value;
+                if (value == null) AccountBookCode = null;
                 RaisePropertyChanged("AccSet");
             }
         }
@@ -530,11 +536,10 @@ namespace CustomerManagement.ViewModel
                     AccSet = datacontext.SelectedAccountBook;
                     GetAccount();
                     _AccountCount = _UnitAccountList.Count;
-                    // After choosing a book the difference is set to minus the hung total, which
-                    // treats nothing as checked yet, even though GetAccount may have loaded
-                    // settlement lines for the book.
+                    // After choosing a book the difference is the checked amount minus the hung
+                    // total.
                     _AccountSum = Convert.ToDecimal(AccSet.GuaMoeny);
-                    _Mean = -_AccountSum;
+                    _Mean = Convert.ToDecimal(AccSet.CheckMoney ?? (decimal)0.00) - _AccountSum;
                     
                 }
             }
@@ -1178,8 +1183,10 @@ namespace CustomerManagement.ViewModel
                 // A membership card line without a card number gets an extra row booked to
                 // customer type 2 with the account number as the card, in addition to the
                 // settlement row added below.
-                if (string.IsNullOrWhiteSpace(item.UnitAccount.CardNo) && item._Rebate._RebateCode == "YW-DWJS-HYK")
+                bool hykNoCard = (string.IsNullOrWhiteSpace(item.UnitAccount.CardNo) || hykAccNoRows.Contains(item)) && item._Rebate._RebateCode == "YW-DWJS-HYK";
+                if (hykNoCard)
                 {
+                    hykAccNoRows.Add(item);
                     THUnitAccount unit = new THUnitAccount()
                     {
                         CustomType = 2,
@@ -1205,7 +1212,8 @@ namespace CustomerManagement.ViewModel
 
                 // This replaces the new instance with the row's own UnitAccount, so the
                 // assignments below change the object held in _ReceivablesList, and a second save
-                // sees the rewritten values.
+                // sees the rewritten values (hykAccNoRows keeps the membership card lines whose
+                // card number is filled in here).
                 unitAccount = item.UnitAccount;
 
 
@@ -1215,7 +1223,7 @@ namespace CustomerManagement.ViewModel
                 // Card number priority is: the account number for a membership card line without a
                 // card, then the line's card number, then the third-party card id from the
                 // settlement item.
-                unitAccount.CardNo = string.IsNullOrWhiteSpace(item.UnitAccount.CardNo) && item._Rebate._RebateCode == "YW-DWJS-HYK" ? item._AccNo : item._CardNo == null ? item._Rebate.RebateThirdCardID : item._CardNo;
+                unitAccount.CardNo = hykNoCard ? item._AccNo : item._CardNo == null ? item._Rebate.RebateThirdCardID : item._CardNo;
                 unitAccount.BusinessType = item.UnitAccount.BusinessType == null ? item._Rebate._RebateCode : item.UnitAccount.BusinessType;
                 unitAccount.Money = item._Money;
                 // Every saved row is marked as settled, including rows that SaveAddAccount stores
