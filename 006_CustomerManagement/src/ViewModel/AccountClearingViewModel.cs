@@ -364,7 +364,8 @@ namespace CustomerManagement.ViewModel
             {
                 //寻找收款列表中与传入的相应类型，若没有，则新增一项，若有则+=金额
 
-                ReceivablesModel rebatemodel = _ReceivablesList.FirstOrDefault(r => r._Rebate._RebateCode == obj.Content._Rebate._RebateCode);
+                ReceivablesModel rebatemodel = _ReceivablesList.FirstOrDefault(r => r._Rebate._RebateCode == obj.Content._Rebate._RebateCode
+                    && r._AccNo == obj.Content._AccNo && r._CardNo == obj.Content._CardNo);
                 if (rebatemodel == null)
                 {
                     _ReceivablesList.Add(obj.Content);
