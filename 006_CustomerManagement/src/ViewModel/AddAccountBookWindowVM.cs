@@ -385,10 +385,17 @@ namespace CustomerManagement.ViewModel
         /// <param name="o"></param>
         private void ExecRemove(object o)
         {
-            // The parameter must be a UnitResultPara or the cast throws. The removed bill is not
-            // added to RemoveAccList, so Money and Count are not recalculated here.
+            // The parameter must be a UnitResultPara or the cast throws. A bill picked in this
+            // session is dropped from the new list; any other bill goes into RemoveAccList, and
+            // Money and Count are recalculated here.
             UnitResultPara unitResultPara = (UnitResultPara)o;
             SelectedUnSettlementAccountList.Remove(unitResultPara);
+            if (!SelectedUnSettlementNewAccountList.Remove(unitResultPara))
+            {
+                RemoveAccList.Add(unitResultPara);
+            }
+            Money = SelectedUnSettlementAccountList.Sum(b => b.Money).ToString();
+            Count = SelectedUnSettlementAccountList.Count.ToString();
         }
         /// <summary>
         /// 是否可以执行移除
@@ -430,8 +437,9 @@ namespace CustomerManagement.ViewModel
                 if (guaAccount.SelectedList != null)
                 {
 
-                    // Only the bills ticked in the dialog are kept, and this replaces any earlier
-                    // batch of new bills rather than adding to it.
+                    // Only the bills ticked in the dialog are kept, and this batch is added to any
+                    // earlier batch of new bills.
+                    var previousNewList = SelectedUnSettlementNewAccountList;
                     SelectedUnSettlementNewAccountList = guaAccount.SelectedList.Where(b => b.IsChecked).ToObservableCollection();
                     foreach (var k in SelectedUnSettlementAccountList)
                     {
@@ -450,6 +458,7 @@ namespace CustomerManagement.ViewModel
                     // Union compares references. The Id filter above is what prevents an existing
                     // bill from appearing twice.
                     SelectedUnSettlementAccountList = SelectedUnSettlementAccountList.Union(SelectedUnSettlementNewAccountList).ToObservableCollection();
+                    SelectedUnSettlementNewAccountList = previousNewList.Union(SelectedUnSettlementNewAccountList).ToObservableCollection();
                     Money = SelectedUnSettlementAccountList.Sum(b => b.Money).ToString(); ;
                     Count = SelectedUnSettlementAccountList.Count.ToString();
                 }
