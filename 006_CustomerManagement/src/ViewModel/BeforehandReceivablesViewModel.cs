@@ -296,7 +296,7 @@ namespace CustomerManagement.ViewModel
             // System constant P-SK sets automatic receipt printing for both scanned payment types.
             // "1" turns it on and any other value turns it off. A null entry falls back to
             // printing on.
-            var res = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = "P-SK" }).First();
+            var res = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = "P-SK" }).FirstOrDefault();
             if (res != null)
             {
                 if (res.FirstValue == "1")
@@ -562,7 +562,8 @@ namespace CustomerManagement.ViewModel
                 {
                     model.BusinessType = "YW-DWYSK-AliPay";
                     model.BusinessDetail = "预收款-支付宝";
-                    authcode = this.AliAuthText.Trim();
+                    authcode = (this.AliAuthText ?? string.Empty).Trim();
+                    bool collected = false;
                     try
                     {
                         // The gateway call both collects the money and records the payment. The
@@ -570,6 +571,7 @@ namespace CustomerManagement.ViewModel
                         var res = ServiceConnect.HotelConnect.UnitAliF2FCollection(model, authcode, actamt);
                         if (res.Code == "SUCCESS")
                         {
+                            collected = true;
                             this.NoticeTxt = Common.Constants.SUCCESS;
                             if (!string.IsNullOrWhiteSpace(_UnitAccount._archives_no))
                             {
@@ -618,9 +620,18 @@ namespace CustomerManagement.ViewModel
                     }
                     catch (Exception ex)
                     {
-                        // A failed call shows the exception text and keeps the dialog open. No
-                        // balance change has happened at this point.
+                        // A failed call shows the exception text and keeps the dialog open. Once
+                        // the payment was collected, the message is shown and the dialog closes so
+                        // the same payment is not taken again.
                         this.NoticeTxt = ex.Message;
+                        if (collected)
+                        {
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+                            {
+                                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = ex.Message });
+                                Messenger.Default.Send<string, BeforehandReceivablesWindow>("BeforehandReceivablesClose");
+                            }));
+                        }
                         return;
                     }
                 }
@@ -630,7 +641,8 @@ namespace CustomerManagement.ViewModel
                     model.BusinessDetail = "预收款-微信";
                     model.BusinessSource = 1;
                     model.SiteCode = ((THUser)Common.User.GetUser()).HotelCode;
-                    authcode = this.WXinAuthText.Trim();
+                    authcode = (this.WXinAuthText ?? string.Empty).Trim();
+                    bool collected = false;
                     try
                     {
                         // Same flow as the scanned path above: a SUCCESS reply updates the
@@ -638,6 +650,7 @@ namespace CustomerManagement.ViewModel
                         var res = ServiceConnect.HotelConnect.UnitWeChatMicroPayCollection(model, authcode, actamt);
                         if (res.Code == "SUCCESS")
                         {
+                            collected = true;
                             this.NoticeTxt = Common.Constants.SUCCESS;
                             if (!string.IsNullOrWhiteSpace(_UnitAccount._archives_no))
                             {
@@ -684,6 +697,16 @@ namespace CustomerManagement.ViewModel
                     catch (Exception ex)
                     {
                         this.NoticeTxt = ex.Message;
+                        // Once the payment was collected, the message is shown and the dialog
+                        // closes so the same payment is not taken again.
+                        if (collected)
+                        {
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+                            {
+                                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = ex.Message });
+                                Messenger.Default.Send<string, BeforehandReceivablesWindow>("BeforehandReceivablesClose");
+                            }));
+                        }
                         return;
                     }
                 }
