@@ -84,6 +84,10 @@ namespace CustomerManagement.ViewModel
                 {
                     //根据订单号查询
                     TUOrderRela order = (ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela() { OrderNo = item.RelatedOrderNo })).FirstOrDefault();
+                    if (order == null)
+                    {
+                        continue;
+                    }
 
                     //团队主单
                     if ("1" == order.MainMark)
