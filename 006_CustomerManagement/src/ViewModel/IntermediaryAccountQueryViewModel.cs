@@ -610,9 +610,9 @@ namespace CustomerManagement.ViewModel
         private object DataTransformFunc(string name, object value)
         {
             object resultvalue = null;
-            // This key differs from the column key "_UnitAccount.IsSettle" in CreateDic. The cast
+            // This key matches the column key "_UnitAccount.IsSettle" in CreateDic. The cast
             // to short throws if the value is of another type.
-            if (name == "_UnitAccount._is_settle")
+            if (name == "_UnitAccount.IsSettle")
             {
                 if ((short)value == 1)
                 {
