@@ -431,8 +431,8 @@ namespace CustomerManagement.ViewModel
             // row below.
             int i = -1;
             ObservableCollection<MediaryModel> _temp = new ObservableCollection<MediaryModel>();
-            // Clears the bound collection from the worker thread before the new page is fetched.
-            _uMediaryList.Clear();
+            // Clears the bound collection on the UI thread before the new page is fetched.
+            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => _uMediaryList.Clear()));
             TUMedi searchuMedi = new TUMedi
             {
                 MediName = _medi_name,
