@@ -236,6 +236,11 @@ namespace CustomerManagement.ViewModel
             param._medi_name = SelectAccSetManageItem.UnitName;
             //短期还是长期
             param._custom_type = 1;
+            // With no row selected the blank book has no archive number, and no window opens.
+            if (param._medi_code == null)
+            {
+                return;
+            }
             // Archive numbers containing "OTA" open the OTA settlement window; all others open the
             // standard one.
             if (param._medi_code.Contains("OTA"))
