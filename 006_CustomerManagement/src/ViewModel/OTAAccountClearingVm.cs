@@ -405,11 +405,12 @@ namespace CustomerManagement.ViewModel
                 {
                     AccSet = abvm.SelectedAccountBook;
                     GetAccount();
-                    // A newly picked book starts with the whole guaranteed amount owed. For
-                    // example, GuaMoeny 800 gives a balance of -800 until receipts are added.
+                    // A newly picked book starts with the guaranteed amount owed, less its saved
+                    // receipts (refunds counted back, as in the window). For example, GuaMoeny 800
+                    // with no saved receipts gives a balance of -800.
                     _AccountCount = _UnitAccountList.Count;
                     _AccountSum = Convert.ToDecimal(AccSet.GuaMoeny);
-                    _Mean = -_AccountSum;
+                    _Mean = _ReceivablesList.Sum(r => r._Rebate._RebateCode.Contains("YW-DWJS-TK") ? -r._Money : r._Money) - _AccountSum;
                 }
             }
         }
@@ -1044,9 +1045,9 @@ namespace CustomerManagement.ViewModel
                 else
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = result });
+                    return false;
                 }
-                // Returns true even when the server reported a failure. Callers only see false for
-                // the validation stops above.
+                // Returns true only when the server reported success.
                 return true;
             }
             catch (Exception ex)
