@@ -513,11 +513,11 @@ namespace CustomerManagement.ViewModel
                                 {
                                     AccountBookName = item._AccountBook.AccountBookName,
                                     GuaMoeny = item._AccountBook.GuaMoeny.Value,
-                                    CheckMoney = item._AccountBook.CheckMoney.Value,
+                                    CheckMoney = item._AccountBook.CheckMoney.GetValueOrDefault(),
                                     State = item._AccountBook.State == "0" ? "未结" : (item._AccountBook.State == "1") ? "已结" : "未结",
                                     Creater = item._AccountBook.CreaterName,
                                     SettleMen = item._AccountBook.SettleMen,
-                                    SettleTime = item._AccountBook.SettleTime.Value
+                                    SettleTime = item._AccountBook.SettleTime.GetValueOrDefault()
                                 });
                         }
                         new ExportExcel<ZTUnitAccount>().Export("账套", accsmList); 
