@@ -263,6 +263,8 @@ namespace CustomerManagement.ViewModel
         public void ChangedCust()
         {
             _member_acc_no = SelectCustomer.CustomerCode;
+            this.CardNo = "";
+            this.ConsumeMoney = 0.0M;
             if (!string.IsNullOrWhiteSpace(member_acc_no))
             {
                 GetVipData();
