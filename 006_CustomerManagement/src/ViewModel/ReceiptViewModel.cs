@@ -214,7 +214,7 @@ namespace CustomerManagement.ViewModel
         /// <summary>
         /// Loads the advance-receipt balance into YskYue. Type 0 is looked up by archive number and
         /// type 1 by medi code. Any other type leaves YskYue unchanged. If the lookup finds no row,
-        /// FirstOrDefault returns null and reading Balance throws. A null Balance shows as 0.
+        /// or Balance is null, YskYue shows 0.
         /// </summary>
         private void GetYskYue()
         {
@@ -222,14 +222,14 @@ namespace CustomerManagement.ViewModel
             if (_unitAccount._custom_type != null && (int) _unitAccount._custom_type == 0)
             {
                 var list = ServiceConnect.UserConnect.SearchUProtocolUnit(new TUProtocolUnit() { ArchivesNo = _unitAccount._archives_no }).FirstOrDefault();
-                YskYue = list.Balance ?? 0;
+                YskYue = list != null ? (list.Balance ?? 0) : 0;
             }
             else
             {
                 if (_unitAccount._custom_type != null && (int) _unitAccount._custom_type == 1)
                 {
                     var list = ServiceConnect.UserConnect.SearchUMedi(new TUMedi() { MediCode = _unitAccount._medi_code }).FirstOrDefault();
-                    YskYue = list.Balance ?? 0;
+                    YskYue = list != null ? (list.Balance ?? 0) : 0;
                 }
             }
         }
@@ -374,6 +374,21 @@ namespace CustomerManagement.ViewModel
             get { return _receiptChoice; }
             set
             {
+                if (value >= 1 && value <= 6)
+                {
+                    HykVisibility = Visibility.Collapsed;
+                    //[客户类别]0,个人;1,协议单位;2,旅游社;3,散客协议单位
+                    if (_unitAccount._custom_type != null && (int) _unitAccount._custom_type == 3)
+                    {
+                        YJCkVisibility = Visibility.Visible;
+                        YskCkVisibility = Visibility.Collapsed;
+                    }
+                    else
+                    {
+                        YskCkVisibility = Visibility.Visible;
+                        YJCkVisibility = Visibility.Collapsed;
+                    }
+                }
                 switch (value)
                 {
                     case 1:
@@ -600,6 +615,10 @@ namespace CustomerManagement.ViewModel
                 _rebate.RebateThirdCardID = CheckID;
             }
             _rebate.Remark = Remark;
+            // The code of the chosen method goes on a copy, so the caller's RebateModel, which
+            // earlier receipts may share, keeps its own code.
+            _rebate = new RebateModel { _RebateCode = _rebate._RebateCode, _RebateDetial = _rebate._RebateDetial, _RebateTitle = _rebate._RebateTitle, RebateThirdCardID = _rebate.RebateThirdCardID, Remark = _rebate.Remark };
+            SetRebateCode();
             //[客户类别]0,个人;1,协议单位;2,旅游社;3,散客协议单位
             if (_unitAccount._custom_type != null && (int)_unitAccount._custom_type == 3)
             {
@@ -684,9 +703,11 @@ namespace CustomerManagement.ViewModel
         public void ChangedCust()
         {
             // This writes the field and bypasses the member_acc_no setter, so no change
-            // notification is raised. A blank code skips loading the member, which leaves the
-            // previous CardNo and ConsumeMoney in place.
+            // notification is raised. The previous CardNo and ConsumeMoney are cleared first; a
+            // blank code skips loading the member.
             _member_acc_no = SelectCustomer.CustomerCode;
+            CardNo = null;
+            ConsumeMoney = 0;
             if (!string.IsNullOrWhiteSpace(member_acc_no))
             {
                 GetVipData();
