@@ -71,8 +71,8 @@ namespace DepotManagement.ChildWindow
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
             // DownloadFile with a local path copies the template file. The source is under the
-            // current working directory, not the base directory, so it depends on where the
-            // process was started.
+            // base directory, not the current working directory, so it does not depend on where
+            // the process was started.
             WebClient webClient = new WebClient();
             String strFileNamePath = "";
             System.Windows.Forms.SaveFileDialog saveFileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -83,7 +83,7 @@ namespace DepotManagement.ChildWindow
             if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 strFileNamePath = saveFileDialog.FileName;
-                webClient.DownloadFile(Directory.GetCurrentDirectory() + @"\File\商品导入模板.xls", strFileNamePath);
+                webClient.DownloadFile(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, @"File\商品导入模板.xls"), strFileNamePath);
             }
             webClient.Dispose();
         }
@@ -172,7 +172,7 @@ namespace DepotManagement.ChildWindow
         {
             System.Windows.Forms.OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
             // RestoreDirectory puts the working directory back after the dialog. The template path
-            // above depends on it.
+            // above does not depend on it.
             fileDialog.InitialDirectory = @"D:\";
             fileDialog.RestoreDirectory = true;
             fileDialog.Filter = "Microsoft Excel files(*.xls)|*.xls;*.xlsx";
