@@ -93,10 +93,10 @@ namespace DepotManagement.ChildWindow
             //SelectDataGrid
             if (e.Key == Key.Down || e.Key == Key.Up)
             {
-                // The depth-first search returns the first popup named popusBottom2 in the grid.
-                // Every row's template holds one, so the first one found is used.
+                // The popup named popusBottom2 is searched for in the row that holds the edited
+                // text box, since every row's template holds one.
                 UIElement child = FindVisualChildByName<Popup>
-                    (PutInDataGrid, "popusBottom2").Child;
+                    (FindEditedRow(sender), "popusBottom2").Child;
                 for (var i = 0; i < VisualTreeHelper.GetChildrenCount(child); i++)
                 {
                     DependencyObject obj = VisualTreeHelper.GetChild(child, i);
@@ -122,7 +122,7 @@ namespace DepotManagement.ChildWindow
                                 return;
                             grid.SelectedItem = grid.Items[index - 1];
                         }
-                        // The item last reached with the arrow keys is kept for Return.
+                        // The item last reached with the arrow keys is kept.
                         this.wGoods = new WGoods();
                         this.wGoods = grid.SelectedItem as WGoods;
                     }
@@ -130,11 +130,21 @@ namespace DepotManagement.ChildWindow
             }
             else if (e.Key == Key.Return)
             {
-                // Return submits the item remembered from the arrow keys. It is null if no arrow
-                // key has moved the selection yet.
+                // Return submits the item currently selected in the edited row's list. It is null
+                // if nothing is selected there.
                 var vm = DataContext as PutInGoodsViewModel;
+                RadGridView list = FindVisualChildByName<RadGridView>(FindVisualChildByName<Popup>
+                    (FindEditedRow(sender), "popusBottom2").Child, "SelectDataGrid");
+                this.wGoods = list == null ? null : list.SelectedItem as WGoods;
                 vm.SelectWoods(this.wGoods);
             }
+        }
+        private DependencyObject FindEditedRow(object sender)
+        {
+            DependencyObject row = sender as DependencyObject;
+            while (row != null && !(row is GridViewRow))
+                row = VisualTreeHelper.GetParent(row);
+            return row ?? PutInDataGrid;
         }
         private WGoods wGoods;
         public T FindVisualChildByName<T>(DependencyObject parent, string name) where T : DependencyObject
