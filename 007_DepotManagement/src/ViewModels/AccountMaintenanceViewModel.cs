@@ -72,7 +72,7 @@ namespace DepotManagement.ViewModels
                 
                 if (_addHBankAccount == null)
                 {
-                    _addHBankAccount = new Model.HBankAccount();
+                    _addHBankAccount = new THBankAccount();
                 }
                 return _addHBankAccount;
             }
