@@ -133,8 +133,8 @@ namespace DepotManagement.ViewModels
                 InitialVisibility = Visibility.Collapsed;
                 //编辑状态
                 this.WGoods = wg;
-                // May be null if wg.SaleSize matches no code; Save then dereferences
-                // SelectSaleSize.Code.
+                // May be null if wg.SaleSize matches no code; Save then keeps the stored
+                // sale size code.
                 this.SelectSaleSize = SaleSizeList.FirstOrDefault(x => x.Code == wg.SaleSize);
                 this.WGoods.Sale = wg.Sale;
                 // The minimum purchase price switch starts on only when the product already has a
@@ -543,7 +543,7 @@ namespace DepotManagement.ViewModels
                 Remark = WGoods.Remark,
                 Sale = WGoods.Sale,
                 Stop = 1,
-                SaleSize = SelectSaleSize.Code,
+                SaleSize = SelectSaleSize == null ? WGoods.SaleSize : SelectSaleSize.Code,
                 SaleByZero = WGoods.SaleByZero
             };
             // When the switch is off, any entered minimum purchase price is dropped, so the stored
