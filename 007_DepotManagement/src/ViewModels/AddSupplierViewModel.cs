@@ -125,8 +125,8 @@ namespace DepotManagement.ViewModels
         /// </summary>
         private void ExecSave()
         {
-            // Only null is rejected; an empty or whitespace name passes.
-            if (TwSupplier.SupplierTitle == null)
+            // A null, empty or whitespace name is rejected.
+            if (string.IsNullOrWhiteSpace(TwSupplier.SupplierTitle))
             {
                 EventHandlerArgs args = new EventHandlerArgs();
                 args.Message = "供应商名称不能为空！";
