@@ -91,8 +91,8 @@ namespace DepotManagement.ViewModels
         /// </summary>
         private void ExecSave()
         {
-            // Only null is rejected; an empty title passes.
-            if (WWareHouse.WarehouseTitle == null)
+            // A null or empty title is rejected.
+            if (string.IsNullOrEmpty(WWareHouse.WarehouseTitle))
             {
                 EventHandlerArgs args = new EventHandlerArgs();
                 args.Message = "仓库名称不能为空！";
