@@ -206,13 +206,15 @@ namespace DepotManagement.ViewModels
         }
 
         /// <summary>
-        /// The argument is not used; the lines loaded are those of SelectAllotSerialNo, which
-        /// throws here if nothing is selected.
+        /// The lines loaded are those of the passed row, or of SelectAllotSerialNo when no row
+        /// is passed; nothing is loaded if neither is set.
         /// </summary>
         private void ExcuteEditCommand(AllotSerialNo obj)
         {
+            var row = obj ?? SelectAllotSerialNo;
+            if (row == null) return;
             LookDetail = true;
-            var twStoreAllot = new TWStoreAllot {AllotCode = SelectAllotSerialNo.AllotCode};
+            var twStoreAllot = new TWStoreAllot {AllotCode = row.AllotCode};
             TwAllotDetailList = ServiceConnect.WareHouseConnect.QueryTwStoreAllot(twStoreAllot);
         }
 
