@@ -139,6 +139,8 @@ namespace DepotManagement.ViewModels
                 ObservableCollection.Add(twGoods);
                 ErrorTip = "!已是最后一行";
             }
+            _SumMoney = ObservableCollection.Sum((GoodsOut a) => a.TotalMoney);
+            GoodsOut.OutMoney = ObservableCollection.Sum((GoodsOut a) => a.TotalMoney.GetValueOrDefault());
         }
 
         public bool ComBoxIsEnable
@@ -668,10 +670,10 @@ namespace DepotManagement.ViewModels
             }
             else if (propertyName == "OutNum")
             {
-                // OutNum.Value throws when the count has been cleared to null; the OutPrice branch
-                // below falls back to a count of 1 instead. Example: 3 units at 2.50 give a line
+                // A count cleared to null is priced as one unit, as in the OutPrice branch
+                // below. Example: 3 units at 2.50 give a line
                 // total of 7.50.
-                twGoods.TotalMoney = (decimal) twGoods.OutNum.Value*twGoods.OutPrice;
+                twGoods.TotalMoney = (decimal) (twGoods.OutNum ?? 1)*twGoods.OutPrice;
                 // _SumMoney keeps the nullable sum for the rebate check, while OutMoney below
                 // treats null line totals as zero so the order total is always a number.
                 _SumMoney = ObservableCollection.Sum((GoodsOut a) => a.TotalMoney);
