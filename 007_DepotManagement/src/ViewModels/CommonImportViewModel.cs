@@ -139,6 +139,7 @@ namespace DepotManagement.ViewModels
                     string categoryname = dt.Rows[i]["类别"].ToString();
                     string salepointname = dt.Rows[i]["销售点"].ToString();
                     string saleprice = dt.Rows[i]["售价"].ToString();
+                    decimal salepriceValue;
 
                     // Codes stay empty when a lookup fails; the row is then kept out of the batch
                     // because an error was logged.
@@ -173,7 +174,8 @@ namespace DepotManagement.ViewModels
                                 Reason = @"营业点不存在"
                             });
                         }
-                        else if (ServiceConnect.WareHouseConnect.SearchWCommodityExsit(new TWCommodity() { CommodityName = name, BusinessPointCode = businesspointcode }) > 0)
+                        else if (commodityBatch.Any(c => c.CommodityName == name && c.BusinessPointCode == businesspointcode)
+                            || ServiceConnect.WareHouseConnect.SearchWCommodityExsit(new TWCommodity() { CommodityName = name, BusinessPointCode = businesspointcode }) > 0)
                         {
                             importResultList.Add(new ImportResult()
                             {
@@ -256,6 +258,14 @@ namespace DepotManagement.ViewModels
                             Reason = @"销售价不能为空"
                         });
                     }
+                    else if (!decimal.TryParse(saleprice, out salepriceValue))
+                    {
+                        importResultList.Add(new ImportResult()
+                        {
+                            RomNumber = i + 2,
+                            Reason = @"销售价格式不正确"
+                        });
+                    }
 
                     #endregion
                     // importResultList holds errors from every row so far, so after the first bad
@@ -266,6 +276,18 @@ namespace DepotManagement.ViewModels
                         // The optional columns are read only once a row has passed every check.
                         string employeeprice = dt.Rows[i]["员工价"] == null ? "" : dt.Rows[i]["员工价"].ToString();
                         string sort = dt.Rows[i]["排序"] == null ? "" : dt.Rows[i]["排序"].ToString();
+                        decimal employeepriceValue;
+                        int sortValue;
+                        if ((!string.IsNullOrEmpty(employeeprice) && !decimal.TryParse(employeeprice, out employeepriceValue))
+                            || (!string.IsNullOrEmpty(sort) && !int.TryParse(sort, out sortValue)))
+                        {
+                            importResultList.Add(new ImportResult()
+                            {
+                                RomNumber = i + 2,
+                                Reason = @"员工价或排序格式不正确"
+                            });
+                            continue;
+                        }
                         TWCommodity commodityinfo = new TWCommodity()
                         {
                             CommodityName = name,
