@@ -95,9 +95,9 @@ namespace DepotManagement.ViewModels
                 TwWarehouses.Insert(0, new TWWarehouse() { WarehouseTitle = "所有仓库" });
                 if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode))
                 {
-                    // This keeps the earlier selection across refreshes. First throws
-                    // InvalidOperationException if that warehouse is no longer returned.
-                    this.SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
+                    // This keeps the earlier selection across refreshes. If that warehouse is no
+                    // longer returned, the "所有仓库" entry is selected instead.
+                    this.SelectTwWarehouse = TwWarehouses.FirstOrDefault(a => a.WarehouseCode == twGoodsStore.WarehouseCode) ?? TwWarehouses[0];
                    
                 }
                 else
