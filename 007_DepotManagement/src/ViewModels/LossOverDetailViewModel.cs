@@ -123,7 +123,7 @@ namespace DepotManagement.ViewModels
             this.ErrorTip = "";
             // Resets the form for the next voucher with type 1 and an empty row list. The row
             // built below is never added to the list.
-            LossOverClient = new LossOverClient { VoucherType = 1 };
+            LossOverClient = new LossOverClient { VoucherType = 1, WarehouseCode = SelectTwWarehouse.WarehouseCode };
             LossOverDetailList = new ObservableCollection<LossOverDetailClient>();
             var item = new LossOverDetailClient();
             item.PropertyChanged += twGoods_PropertyChanged;
