@@ -817,7 +817,7 @@ namespace DepotManagement.ViewModels
 
                         Twgoods.MiniSale = 1;
                         Twgoods.HotelCode = hotelCode;
-                        Twgoods.MiniPrice = (dt.Rows[i]["售价"] == null
+                        Twgoods.MiniPrice = (dt.Rows[i]["售价"] == null || dt.Rows[i]["售价"] == DBNull.Value
                                                  ? 0
                                                  : Convert.ToDecimal(dt.Rows[i]["售价"]));
 
@@ -885,6 +885,7 @@ namespace DepotManagement.ViewModels
                         }
                         catch
                         {
+                            throw;
                         }
 
                         #endregion
