@@ -172,7 +172,7 @@ namespace DepotManagement.ViewModels
         /// </summary>
         private void ExecSave()
         {
-            // Checks are ordered supplier first, then amount, so only one message shows at a time.
+            // Checks are ordered supplier first, then amount, then bank account, so only one message shows at a time.
             // The "全部" placeholder fails this check because its SupplierCode is null.
             if (SelectedSupplier.SupplierCode == null)
             {
@@ -182,6 +182,11 @@ namespace DepotManagement.ViewModels
             else if (!WUnitAccount.Price.HasValue)
             {
                 this.ErrorTip = "金额不能为空！";
+                return;
+            }
+            else if (SelectTwBank.Bankcode == null)
+            {
+                this.ErrorTip = "请选择银行账号";
                 return;
             }
 
