@@ -111,11 +111,11 @@ namespace DepotManagement.ViewModels
             var wareHouseLists = StockConnect.SearchWarehouseForList(new WarehouseModel() { WarehouseState = 1, HotelCode = ((MELREVIO.Server.Models.Hotel.THUser)Common.User.GetUser()).HotelCode });
 
             var warehouseList = new ObservableCollection<WarehouseModel>();
-              // Single() throws unless exactly one W-EJCK parameter exists for the hotel.
-              var warehouseParam = StockConnect.SearchSysParameterForList(new StockSysParaModel() { Code = "W-EJCK", HotelCode = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode }).Single(); //库存管理是否启用二级仓库
+              // Takes the first W-EJCK parameter for the hotel, or null when none exists.
+              var warehouseParam = StockConnect.SearchSysParameterForList(new StockSysParaModel() { Code = "W-EJCK", HotelCode = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode }).FirstOrDefault(); //库存管理是否启用二级仓库
               // When this parameter's FirstValue is "1", non-admin users see only warehouses whose
               // out-warehouse setting lists their SiteCode. The user id comparison ignores case.
-              if (warehouseParam.FirstValue == "1" && MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId.ToLower() != "admin")
+              if (warehouseParam != null && warehouseParam.FirstValue == "1" && MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId.ToLower() != "admin")
             {
                 var settins=StockConnect.SearchOutWarehouseSettingForList(new OutWarehouseSettingModel(){HotelCode = ((MELREVIO.Server.Models.Hotel.THUser)Common.User.GetUser()).HotelCode});
 
