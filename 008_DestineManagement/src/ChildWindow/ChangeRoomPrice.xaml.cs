@@ -30,11 +30,16 @@ namespace DestineManagement.ChildWindow
         /// <param name="e"></param>
         private void Btn_Save_Click(object sender, RoutedEventArgs e)
         {
+            // The text is parsed with the current culture. Empty or non-numeric input is
+            // rejected before any price is changed, and the window stays open.
+            decimal price;
+            if (!decimal.TryParse(((FieldTextBox)this.roomPrice).Text, out price))
+            {
+                return;
+            }
             foreach (var item in resRoomModel)
             {
-                // The text is parsed with the current culture. Empty or non-numeric input throws
-                // on the first room, before any price is changed.
-                item._ReserveRoom.Price = decimal.Parse(((FieldTextBox)this.roomPrice).Text);
+                item._ReserveRoom.Price = price;
                 // Every room gets the same price and the same house-plan marker.
                 item._SelectHousePlan = Constants.FJFASGFJ;
             }
