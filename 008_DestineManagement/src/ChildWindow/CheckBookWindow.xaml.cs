@@ -34,14 +34,12 @@ namespace DestineManagement.ChildWindow
     public partial class CheckBookWindow : RadWindow
     {
         /// <summary>
-        /// Replaced whenever it is null by the DataContext, because the constructor taking a
-        /// booking model creates a view model without assigning it as DataContext.
+        /// Replaced whenever it is null by the DataContext.
         /// </summary>
         private CheckBookWindowViewModel _vm;
         private OrderInquiryDate _itemdate;
         /// <summary>
-        /// This overload never sets DataContext, so bindings in the XAML get no view model and the
-        /// handlers fall back to the private field.
+        /// This overload builds the view model from the given booking model and binds it as DataContext.
         /// </summary>
         public CheckBookWindow(DestineManagementBusModel DestioneBus)
         {
@@ -49,8 +47,9 @@ namespace DestineManagement.ChildWindow
             MouseLeftButtonDown += RadWindow_MouseLeftButtonDown;
             KeyDown += Window_KeyDown;
             Owner = Application.Current.MainWindow;
-            // Unlike the other constructors, the view model is not bound here.
+            // As in the other constructors, the view model is bound here.
             _vm = new CheckBookWindowViewModel(DestioneBus);
+            this.DataContext = _vm;
         }
 
         public CheckBookWindow()
@@ -294,9 +293,8 @@ namespace DestineManagement.ChildWindow
         /// <param name="e"></param>
         private void RadGv_DestineDetailed_RowDetailsVisibilityChanged(object sender, GridViewRowDetailsEventArgs e)
         {
-            // Reassigned unconditionally, so with the booking-model constructor the field becomes
-            // null here and the next line fails.
-            _vm = this.DataContext as CheckBookWindowViewModel;
+            // Taken from the DataContext only when the field is still null.
+            _vm = _vm ?? this.DataContext as CheckBookWindowViewModel;
             if (e.Visibility == Visibility.Visible)
             {
                 DestineManagementBusModel destineManagement = (e.Row as GridViewRow).DataContext as DestineManagementBusModel;
@@ -314,6 +312,7 @@ namespace DestineManagement.ChildWindow
             if (_vm != null && _itemdate != null)
             {
                 _vm.Name = nametext.Text;
+                _vm.BatchNo = batchNotext.Text;
                 _vm.QueryCheckBook(_itemdate, Constants.PageIndex, Constants.Pagesize);
             }
         }
