@@ -46,11 +46,21 @@ namespace DestineManagement.View
             if (_ydtime == 1)
             {
                 // A background thread does not keep the process alive when the window closes.
-                // There is no stop signal, so it runs until the process ends or an exception
-                // leaves the loop.
+                // It stops when the view is unloaded and starts again when the view is loaded,
+                // or ends when an exception leaves the loop.
                 _thread = new Thread(AupdateReserve);
                 _thread.IsBackground = true;
                 _thread.Start();               
+                this.Unloaded += (s, e) => { _thread = null; };
+                this.Loaded += (s, e) =>
+                {
+                    if (_thread == null)
+                    {
+                        _thread = new Thread(AupdateReserve);
+                        _thread.IsBackground = true;
+                        _thread.Start();
+                    }
+                };
             }
 		}
 
@@ -548,7 +558,7 @@ namespace DestineManagement.View
         {
             try
             {
-                while (true)
+                while (_thread == Thread.CurrentThread)
                 {
                     // The booking list is bound to the grid, so it is read and changed on the UI
                     // thread. Invoke blocks this thread until the pass finishes, so passes never
