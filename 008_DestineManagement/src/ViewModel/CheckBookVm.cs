@@ -266,20 +266,23 @@ namespace DestineManagement.ViewModel
                 item._SelectCustomer.CustomerType = "1";
                 item._SelectCustomer.CustomerCode = item._Reserve.MenberNo;
                 var member = ServiceConnect.UserConnect.QueryUMember(new TUMember { AccNo = item._Reserve.MenberNo, MemberState = 1 });
-                // Uses the first member found, so the member and type lookups must each return at
-                // least one row.
-                var membertype = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType { TypeCode = member.First().MemberType });
-                var cardtype = "";
-                // Shows "(TypeName + CardNo)" when the type has a name, otherwise "(CardNo)".
-                if (!string.IsNullOrWhiteSpace(membertype.First().TypeName))
+                // Uses the first member found; the name is left unset when no active member is
+                // found.
+                if (member.Any())
                 {
-                    cardtype = "(" + membertype.First().TypeName + member.First().CardNo + ")";
+                    var membertype = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType { TypeCode = member.First().MemberType });
+                    var cardtype = "";
+                    // Shows "(TypeName + CardNo)" when the type has a name, otherwise "(CardNo)".
+                    if (membertype.Any() && !string.IsNullOrWhiteSpace(membertype.First().TypeName))
+                    {
+                        cardtype = "(" + membertype.First().TypeName + member.First().CardNo + ")";
+                    }
+                    else
+                    {
+                        cardtype = "(" + member.First().CardNo + ")";
+                    }
+                    item._SelectCustomer.CustormerName = member.First().Name + cardtype;
                 }
-                else
-                {
-                    cardtype = "(" + member.First().CardNo + ")";
-                }
-                item._SelectCustomer.CustormerName = member.First().Name + cardtype;
             }
             else if (!string.IsNullOrWhiteSpace(item._Reserve.UnitAccNo))
             {
