@@ -365,7 +365,7 @@ namespace DestineManagement.ViewModel
                             DestineManagementBusModel destineitem = new DestineManagementBusModel()
                             {
                                 _Reserve = item,
-                                _DestineRoomCount = chek_roomlist.Count,
+                                _DestineRoomCount = chek_roomlist.Sum(cc => System.Convert.ToInt32(cc._ReserveRoom.Amount ?? 0)),
                                 _IsTownHouse = chek_roomlist.Count > 0 ? Constants.TRUE : Constants.FALSE,
                                 _ReserveRoomList = chek_roomlist,
                                 Reservation = reservation
