@@ -527,15 +527,15 @@ namespace DestineManagement.ViewModel
                 {
                     // This gives the Monday of the current week. For a Wednesday (DayOfWeek 3) it
                     // adds -2 days, and dt2 is seven days after that Monday.
-                    dt1 = nowDate.AddDays(1 - Convert.ToInt32(nowDate.DayOfWeek));
-                    dt2 = nowDate.AddDays(1 - Convert.ToInt32(nowDate.DayOfWeek)).AddDays(7);
+                    dt1 = nowDate.AddDays(-((Convert.ToInt32(nowDate.DayOfWeek) + 6) % 7));
+                    dt2 = nowDate.AddDays(-((Convert.ToInt32(nowDate.DayOfWeek) + 6) % 7)).AddDays(7);
                 }
                 else if (SelectedReserveIntime.ReserveDate == Common.Constants.Orderdate14)
                 {
                     // This is the same Monday calculation moved on by seven days, covering next
                     // week from its Monday to the Monday after.
-                    dt1 = nowDate.AddDays(Convert.ToInt32(1 - Convert.ToInt32(nowDate.DayOfWeek)) + 7);
-                    dt2 = nowDate.AddDays(Convert.ToInt32(1 - Convert.ToInt32(nowDate.DayOfWeek)) + 7).AddDays(7);
+                    dt1 = nowDate.AddDays(-((Convert.ToInt32(nowDate.DayOfWeek) + 6) % 7) + 7);
+                    dt2 = nowDate.AddDays(-((Convert.ToInt32(nowDate.DayOfWeek) + 6) % 7) + 7).AddDays(7);
                 }
                 else if (SelectedReserveIntime.ReserveDate == "自定义")
                 {
