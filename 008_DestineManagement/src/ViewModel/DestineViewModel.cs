@@ -48,6 +48,10 @@ namespace DestineManagement.ViewModel
                     ThUser = husers[0];
                 }
             }
+            // The salesman list getter preselects its first entry on first read, so it is built
+            // before the saved salesman is selected.
+            ObservableCollection<string> salesmen = _SalesManList;
+            _SelectSalesManItem = _uReserve.Salesman;
             _StandardDestineRoomList = _destinebusmodel._ReserveRoomList;
             if (String.IsNullOrWhiteSpace(_uReserve.MarketType))
             {
@@ -421,6 +425,7 @@ namespace DestineManagement.ViewModel
                                 }
                             }
                         }
+                        _isEditDay = false;
                     }
                     break;
             }
@@ -670,6 +675,11 @@ namespace DestineManagement.ViewModel
             // The header is written before the rows so that each row can carry model.OrderNo as
             // its MainOrderNo.
             var rResult = ServiceConnect.UserConnect.UpdateorAddUReserve(model);
+            if (!Constants.SUCCESS.Equals(rResult))
+            {
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "预订保存失败" });
+                return false;
+            }
             string isnotroom = string.Empty;
             if (_deleteroomlist.Count > 0)
             {
@@ -711,7 +721,13 @@ namespace DestineManagement.ViewModel
                         item._ReserveRoom.IsHandPrice = item._SelectHousePlan.Equals("手工房价") ? 1 : 0;
                         // An empty room number stores an empty room code, which means only the
                         // room type is booked and no room is assigned yet.
-                        item._ReserveRoom.RoomCode = !string.IsNullOrWhiteSpace(item._RoomNumber) ? _trrooms.FirstOrDefault(r => r.RoomNo == item._RoomNumber).RoomCode : string.Empty;
+                        TRRoom matchroom = _trrooms.FirstOrDefault(r => r.RoomNo == item._RoomNumber);
+                        if (!string.IsNullOrWhiteSpace(item._RoomNumber) && matchroom == null)
+                        {
+                            isnotroom += item._RoomNumber + "、";
+                            continue;
+                        }
+                        item._ReserveRoom.RoomCode = !string.IsNullOrWhiteSpace(item._RoomNumber) ? matchroom.RoomCode : string.Empty;
                         if (!string.IsNullOrWhiteSpace(item._ReserveRoom.RoomCode))
                         {
                             // A row tied to a specific room can book only one unit, so a larger
@@ -1095,6 +1111,7 @@ namespace DestineManagement.ViewModel
                             else
                             {
                                 // With no plan checkout time, departure falls back to 12:00.
+                                dttext = intdate.AddDays(Convert.ToDouble(_uReserve.Daynum)).ToShortDateString();
                                 _uReserve.OutTime = DateTime.Parse(dttext + " 12:00");
                             }
                         }
@@ -1449,6 +1466,7 @@ namespace DestineManagement.ViewModel
                         }
                         else
                         {
+                            dttext = intdate.AddDays(Convert.ToDouble(_uReserve.Daynum)).ToShortDateString();
                             _uReserve.OutTime = DateTime.Parse(dttext + " 12:00");
                         }
                     }
