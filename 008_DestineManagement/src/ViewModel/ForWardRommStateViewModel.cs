@@ -232,12 +232,12 @@ namespace DestineManagement.ViewModel
             }
             if (this._LoadFwWardRoomTypes.Count() != 0)
             {
-                // The first screen shows only indexes 0 to 10 of the loaded list, which is fewer
-                // rows than a later page shows. This branch runs only when more than 20 rows were
-                // loaded, so all eleven indexes exist.
+                // The first screen shows indexes 0 to 19 of the loaded list, so the next page
+                // starts at row 20. This branch runs only when more than 20 rows were loaded, so
+                // all twenty indexes exist.
                 for (var i = 0; i <= this._LoadFwWardRoomTypes.Count(); ++i)
                 {
-                    if (i < 11)
+                    if (i < _pagecount)
                     {
                         _FwWardRoomTypes.Add(_LoadFwWardRoomTypes[i]);
                     }
@@ -401,10 +401,10 @@ namespace DestineManagement.ViewModel
             }
             if (this._LoadFwWardRooms.Count() != 0)
             {
-                // As with room types, the first screen takes only indexes 0 to 10.
+                // As with room types, the first screen takes indexes 0 to 19.
                 for (var i = 0; i <= this._LoadFwWardRooms.Count(); ++i)
                 {
-                    if (i < 11)
+                    if (i < _pagecount)
                     {
                         _FwWardRooms.Add(_LoadFwWardRooms[i]);
                     }
