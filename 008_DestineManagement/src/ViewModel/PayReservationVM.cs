@@ -455,7 +455,7 @@ namespace DestineManagement.ViewModel
                             NoticeTxt = Constants.SUCCESS;
                             // Printing and closing touch UI objects, so they are marshalled to the
                             // dispatcher. Invoke waits for them before the worker continues.
-                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => { if (IsWXinPrint) { PrintReservation(payway, res.TransactionId); } Messenger.Default.Send<string, PayReservationWindow>("PayReservationClose"); }));
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => { if (IsWXinPrint) { PrintReservation(payway, res.TransactionId); } else { WriteDepositLog(payway); } Messenger.Default.Send<string, PayReservationWindow>("PayReservationClose"); }));
                         }
                         else
                         {
@@ -484,7 +484,7 @@ namespace DestineManagement.ViewModel
                         if (res.Code == "SUCCESS")
                         {
                             NoticeTxt = Constants.SUCCESS;
-                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => { if (IsAliPrint) { PrintReservation(payway, res.TransactionId); } Messenger.Default.Send<string, PayReservationWindow>("PayReservationClose"); }));
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => { if (IsAliPrint) { PrintReservation(payway, res.TransactionId); } else { WriteDepositLog(payway); } Messenger.Default.Send<string, PayReservationWindow>("PayReservationClose"); }));
                         }
                         else
                         {
@@ -515,7 +515,7 @@ namespace DestineManagement.ViewModel
                         if (res.Code == "10000")
                         {
                             NoticeTxt = Constants.SUCCESS;
-                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => { if (IsAliPrint) { PrintReservation(payway, res.TransactionId); } Messenger.Default.Send<string, PayReservationWindow>("PayReservationClose"); }));
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => { if (IsAliPrint) { PrintReservation(payway, res.TransactionId); } else { WriteDepositLog(payway); } Messenger.Default.Send<string, PayReservationWindow>("PayReservationClose"); }));
                         }
                         else
                         {
@@ -640,6 +640,11 @@ namespace DestineManagement.ViewModel
             // the local payway, and uses the PreAuthNo typed in this dialog.
             model.Deposit = model.PayWay == "预授权定金" ? model.Deposit + " 预授权：" + PreAuthNo : model.Deposit;
             CommonPrintNew.Print(model, new RightCircumstancesRenderer());
+            WriteDepositLog(payway);
+        }
+
+        private void WriteDepositLog(string payway)
+        {
             //收款到日志
             TUCheckInLog ulog = new TUCheckInLog();
             // One log entry is written per deposit, whatever the payment mode.
