@@ -151,13 +151,15 @@ namespace ALMERO.Services.MsgSocket
                 // throws; in that case the socket is closed and a reconnect is tried.
                 if (hasConnected == false)
                 {
-                    if (client.IsConnected)
+                    bool wasConnected = client.IsConnected;
+                    if (wasConnected)
                         client.Close();
                     if (rm != null)
                     {
                         log.Info("timer_Elapsed用户账号：" + rm.UserId);
                     }
-                    ActiveAfterClosed();
+                    if (!wasConnected)
+                        ActiveAfterClosed();
                 }
             }
             catch (Exception ex)
@@ -218,7 +220,7 @@ namespace ALMERO.Services.MsgSocket
                 // the last RegisterOrNot call, including a logout.
                 if (!string.IsNullOrEmpty(rm.UserId))
                 {
-                    RegisterOrNot(rm.UserId, rm.HotelCode, true);
+                    RegisterOrNot(rm.UserId, rm.HotelCode, rm.IsRegister);
                 }
             }
         }
