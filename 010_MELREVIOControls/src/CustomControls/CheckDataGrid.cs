@@ -272,7 +272,7 @@ namespace MELREVIO.Controls.CustomControls
             }
 
             int selectedItemsCount = o_collection.Count;
-            int totalItemsCount = this.Items.Count;
+            int totalItemsCount = this.Items.Count - (this.Items.Contains(CollectionView.NewItemPlaceholder) ? 1 : 0);
 
             // Tri-state header: all selected gives true, none gives false, and a mix gives null.
             // For example, 3 of 5 items gives null. Items.Count counts the items in the current
