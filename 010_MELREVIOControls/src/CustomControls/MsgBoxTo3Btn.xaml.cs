@@ -66,12 +66,14 @@ namespace MELREVIO.Controls.CustomControls {
         /// </summary>
         static public bool? Show(string title,string msg) {
             var mBox = new MsgBoxTo3Btn(true) { Title = title, Message = msg };
-            return mBox.ShowDialog();
+            mBox.ShowDialog();
+            return mBox.Flag == 1 ? true : mBox.Flag == 2 ? (bool?)false : null;
         }
 
         static public bool? Show(string title, string msg, string yesStr, string noStr, string cancelStr) {
             var mBox = new MsgBoxTo3Btn(true) { Title = title, Message = msg, YesStr = yesStr, NOStr = noStr, CancelStr = cancelStr};
-            return mBox.ShowDialog();
+            mBox.ShowDialog();
+            return mBox.Flag == 1 ? true : mBox.Flag == 2 ? (bool?)false : null;
         }
 
         private void ButtonBase_OnClick(object sender, RoutedEventArgs e) {
