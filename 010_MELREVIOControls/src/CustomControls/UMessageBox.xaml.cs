@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Interop;
 
 namespace MELREVIO.Controls.CustomControls
 {
@@ -12,7 +13,11 @@ namespace MELREVIO.Controls.CustomControls
         {
             InitializeComponent();
             // Owned by the main window, so CenterOwner centers the dialog over it.
-            Owner = System.Windows.Application.Current.MainWindow;
+            Window main = System.Windows.Application.Current.MainWindow;
+            if (main != null && main != this && new WindowInteropHelper(main).Handle != System.IntPtr.Zero)
+            {
+                Owner = main;
+            }
         }
 
         /// <summary>
