@@ -213,7 +213,7 @@ namespace MELREVIO.Controls.ValidationRules
 
                case ValidationsTypeEnum.IsNumTwoDecimalPro:
                    //如果输入为空或者非数字时
-                   if (value == null || (string.IsNullOrWhiteSpace(value as string) && !IsTwoDecimalVerifyPro(value.ToString().Trim())))
+                   if (value == null || (string.IsNullOrWhiteSpace(value.ToString()) || !IsTwoDecimalVerifyPro(value.ToString().Trim())))
                    {
                        return new ValidationResult(false, "输入必须为正数！");
                    }
@@ -259,7 +259,8 @@ namespace MELREVIO.Controls.ValidationRules
 
                case ValidationsTypeEnum.IsGreaterZero:
                    //如果输入必须大于0
-                   if (Convert.ToDecimal(value) == 0)
+                   decimal number;
+                   if (!decimal.TryParse(Convert.ToString(value), out number) || number <= 0)
                    {
                        return new ValidationResult(false, "输入必须大于0");
                    }
@@ -325,8 +326,8 @@ namespace MELREVIO.Controls.ValidationRules
                    break;
 
                case ValidationsTypeEnum.IsMaxHundredAllowNull:
-                   // A null value throws a NullReferenceException here rather than passing.
-                   if (!IsMaxHundredVerify(value.ToString().Trim()))
+                   // A null value passes.
+                   if (value != null && !IsMaxHundredVerify(value.ToString().Trim()))
                    {
                        return new ValidationResult(false, "输入必须小于100！");
                    }
