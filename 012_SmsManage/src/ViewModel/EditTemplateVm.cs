@@ -137,9 +137,9 @@ namespace SmsManage.ViewModel
                     IsTimingSend = false;
                     IsSendType = true;
                     MakeDate();
-                    // Hours in the list are zero-padded, but an int SendTime below 10 turns into
-                    // "9", not "09", so SelectHour may not match any entry.
-                    SelectHour = TsTemplet.SendTime.ToString();
+                    // Hours in the list are zero-padded, so the stored hour is formatted the same
+                    // way to match an entry.
+                    SelectHour = Convert.ToInt32(TsTemplet.SendTime).ToString("00");
                 }
             }
             catch (Exception ex)
@@ -155,9 +155,9 @@ namespace SmsManage.ViewModel
         private void MakeDate()
         {
             HourList.Clear();
-            // This compares Id, not TempletCode, with the 结算提醒 value. That type only gets hours 10
+            // This compares TempletCode with the 结算提醒 value. That type only gets hours 10
             // through 21.
-            if (TsTemplet.Id == (long)ALMERO.SvcModel.Sms.TempletType.结算提醒)
+            if (TsTemplet.TempletCode == (long)ALMERO.SvcModel.Sms.TempletType.结算提醒)
             {
                 for (var i = 10; i <= 21; i++)
                 {
