@@ -291,7 +291,7 @@ namespace LockType.Lockstar36
             CEndDate = _lockEndTime.ToString("yyMMddHHmm");
             // IssueCard is declared as returning long; the result is only compared with zero and
             // appended to the error text.
-            long out1 = IssueCard(CRoomno, CGuest, COperator, TLoss, CBgnDate, CEndDate);
+            long out1 = (int)IssueCard(CRoomno, CGuest, COperator, TLoss, CBgnDate, CEndDate);
             
             if(out1 == 0)
             {
