@@ -463,6 +463,13 @@ namespace MELREVIO.Server.NewModel.ApiPolice
             get { return _checkintime; }
             set { _checkintime = value; }
         }
+
+        public string Paperid
+        {
+            get { return _paperid; }
+            set { _paperid = value; }
+        }
+
         public string Papertypeid
         {
             get { return _papertypeid; }
