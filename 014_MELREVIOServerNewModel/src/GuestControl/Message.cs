@@ -34,7 +34,7 @@ namespace MELREVIO.Server.NewModel.GuestControl
         private static string GetDataTo16(string str)
         {
             byte[] lbtEncoded = System.Text.Encoding.ASCII.GetBytes(str);
-            string HexString = null;
+            string HexString = string.Empty;
             // Convert.ToString(byte, 16) drops leading zeros, so a byte below 0x10 adds one hex
             // digit instead of two; e.g. "AB" gives "4142".
             for (int i = 0; i < lbtEncoded.Length; i++)
