@@ -23,7 +23,7 @@ namespace Model.ESignSystem
             set
             {
                 _isReboot = value;
-                NotifyPropertyChanged("IsCheck");
+                NotifyPropertyChanged("isReboot");
             }
             get
             {
