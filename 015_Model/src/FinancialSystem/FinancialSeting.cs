@@ -27,7 +27,7 @@ namespace Model.FinancialSystem
             set
             {
                 _isReboot = value;
-                NotifyPropertyChanged("IsCheck");
+                NotifyPropertyChanged("isReboot");
             }
             get
             {
