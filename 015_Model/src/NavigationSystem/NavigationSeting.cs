@@ -27,7 +27,7 @@ namespace Model.NavigationSystem
         public bool isReboot
         {
             get { return _isReboot; }
-            set { _isReboot = value; NotifyPropertyChanged("IsCheck"); }
+            set { _isReboot = value; NotifyPropertyChanged("isReboot"); }
         }
 
         /// <summary>
