@@ -208,7 +208,7 @@ namespace Model
             set
             {
                 _outTime = value;
-                this.RaisePropertyChanged("Out_time");
+                this.RaisePropertyChanged("OutTime");
             }
         }
         public DateTime? ShowOutTime
