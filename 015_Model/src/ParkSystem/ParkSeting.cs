@@ -18,7 +18,7 @@ namespace Model.ParkSystem
             set
             {
                 _isReboot = value;
-                this.NotifyPropertyChanged("IsCheck");
+                this.NotifyPropertyChanged("isReboot");
             }
         }
 
