@@ -43,7 +43,7 @@ namespace Model.PoliceSystem
         public bool isReboot
         {
             get { return _isReboot; }
-            set { _isReboot = value; NotifyPropertyChanged("IsCheck"); }
+            set { _isReboot = value; NotifyPropertyChanged("isReboot"); }
         }
 
         /// <summary>
