@@ -293,7 +293,7 @@ namespace Model
             set
             {
                 _tab_selected_index = value;
-                this.RaisePropertyChanged("_tab_selected_index");
+                this.RaisePropertyChanged("TabSelectedIndex");
             }
         }
         /// <summary>
@@ -853,7 +853,7 @@ namespace Model
             set
             {
                 _ReceiveMember = value;
-                this.RaisePropertyChanged("ReceiveMember ");
+                this.RaisePropertyChanged("ReceiveMember");
 
             }
         }
