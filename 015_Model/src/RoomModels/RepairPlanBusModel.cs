@@ -71,7 +71,7 @@ namespace Model.RoomModels
             set
             {
                 reoairplan = value;
-                RaisePropertyChanged("_RepairPlans");
+                RaisePropertyChanged("_RepairPlan");
             }
         }
     }
