@@ -36,7 +36,7 @@ namespace Model.TelSystem
             set
             {
                 _isReboot = value;
-                NotifyPropertyChanged("IsCheck");
+                NotifyPropertyChanged("isReboot");
             }
         }
         /// <summary>
