@@ -139,11 +139,7 @@ namespace Model.UserModels
         /// 礼品价
         /// </summary>
         public decimal?  _GiftPrice;
-        /// <summary>
-        /// The notification name passed here differs from the property name, so a binding to
-        /// GiftPrice gets no change notice when it is set.
-        /// </summary>
-        public decimal? GiftPrice { get { return this._GiftPrice; } set { this._GiftPrice = value; RaisePropertyChanged("ExGiftPrice"); } }
+        public decimal? GiftPrice { get { return this._GiftPrice; } set { this._GiftPrice = value; RaisePropertyChanged("GiftPrice"); } }
 
         /// <summary>
         /// 其他费用增减
