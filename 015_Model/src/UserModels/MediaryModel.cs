@@ -64,7 +64,7 @@ namespace Model.UserModels
             set
             {
                 _uMediField = value;
-                RaisePropertyChanged("_uMediField");
+                RaisePropertyChanged("_uMedi");
             }
         }
 
