@@ -319,9 +319,6 @@ namespace Model.UserModels
                 this.RaisePropertyChanged("ExRoomPrice");
             }
         }
-        /// <summary>
-        /// GiftPrice's setter raises the notice under a name other than "GiftPrice".
-        /// </summary>
         public decimal? _GiftPrice;
         /// <summary>
         /// 补赠送费
@@ -332,7 +329,7 @@ namespace Model.UserModels
             set
             {
                 _GiftPrice = value;
-                this.RaisePropertyChanged("ExGiftPrice");
+                this.RaisePropertyChanged("GiftPrice");
             }
         }
         private decimal? _ExOtherFee;
