@@ -64,11 +64,10 @@ namespace Model.UserModels
         public ObservableCollection<TUCheckInLog> TuCheckInLogList
         {
             get { return _tuCheckInLog ?? (_tuCheckInLog = new ObservableCollection<TUCheckInLog>()); }
-            // The notice name raised here differs in case from the property name TuCheckInLogList.
             set
             {
                 _tuCheckInLog = value;
-                this.RaisePropertyChanged("TUCheckInLogList");
+                this.RaisePropertyChanged("TuCheckInLogList");
             }
 
         }
@@ -127,9 +126,6 @@ namespace Model.UserModels
 
         }
 
-        /// <summary>
-        /// The out time setter raises its notice under a different name than OutTime.
-        /// </summary>
         private DateTime? _outTime;
         public DateTime? OutTime
         {
@@ -137,7 +133,7 @@ namespace Model.UserModels
             set
             {
                 _outTime = value;
-                this.RaisePropertyChanged("Out_time");
+                this.RaisePropertyChanged("OutTime");
             }
         }
         /// <summary>
