@@ -198,10 +198,8 @@ namespace Model.UserModels
 
                 if (!string.IsNullOrWhiteSpace(_roomno))
                 {
-                    // Writes the backing field directly, so no IsAmount notification is raised and
-                    // bound views keep the old value. A null or blank room number leaves IsAmount
-                    // as it was.
-                    _isAmount = false;
+                    // A null or blank room number leaves IsAmount as it was.
+                    IsAmount = false;
                 }
 
                 RaisePropertyChanged("_RoomNumber");
