@@ -100,9 +100,9 @@ namespace Model
         {
             error = null;
 
-            // Only the column name "_goods_title" is checked. Any other name, including
-            // "GoodsTitle", returns null.
-            if (propertyName == "_goods_title")
+            // The property name "GoodsTitle" and the column name "_goods_title" are checked.
+            // Any other name returns null.
+            if (propertyName == "GoodsTitle" || propertyName == "_goods_title")
             {
                 error = ValidateFirstName();
             }
