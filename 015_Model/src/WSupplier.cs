@@ -27,8 +27,8 @@ namespace Model
         #region 属性
 
         /// <summary>
-        /// Hides the inherited SupplierTitle. The validator reads base.SupplierTitle, a separate
-        /// value from the one stored by this property.
+        /// Hides the inherited SupplierTitle. The validator reads the value
+        /// stored by this property.
         /// </summary>
         public string SupplierTitle
         {
@@ -122,7 +122,7 @@ namespace Model
         }
         private string ValidateFirstName()
         {
-            if (IsStringMissing(base.SupplierTitle))
+            if (IsStringMissing(_supplier_title))
             {
                 return "供应商名称不能为空";
             }
