@@ -25,8 +25,8 @@ namespace MELREVIO.CommonBusiness.ViewModel
         private Timer _roomReaderTimer = null;
 
         /// <summary>
-        /// Captured once at construction, so a screen left open past midnight keeps querying and
-        /// defaulting to the day it was opened.
+        /// Captured once at construction, so a screen left open past midnight keeps defaulting to
+        /// the day it was opened.
         /// </summary>
         private DateTime? data = DateTime.Now.Date;
         /// <summary>
@@ -138,14 +138,14 @@ namespace MELREVIO.CommonBusiness.ViewModel
         /// </summary>
         public void ReadCard()
         {
-            // The timer is stopped on every attempt, success or not, so automatic polling makes
-            // exactly one read attempt; after that reading is manual.
+            // The timer is stopped once a card reads, so automatic polling continues until the
+            // first successful read; after that reading is manual.
             try
             {
                 DoorLock doorLock = new DoorLock();
-                StopTimer();
                 if (doorLock.Result)
                 {
+                    StopTimer();
                     Roomno = doorLock.ReadCard();
                     GetBreakfastInfo();
                     // The manual read button is enabled only after a card actually reads; if the
@@ -186,9 +186,10 @@ namespace MELREVIO.CommonBusiness.ViewModel
                     return false;
                 }
 
-                // Type 1 vouchers for this order valid on the screen's date; Valid_date2 is filled
-                // from the construction-time date, not from RecycleData.
-                var breList = BusinessConnect.SearchBreakfastVoucher(new TUBreakfastVoucher() { OrderNo = tubreakfastVoucher.OrderNo,  Valid_date2=data, HotelCode = StockUsers.GetStockUser().HotelCode,Type=1 });
+                // Type 1 vouchers for this order valid today, the day a recycle is saved under;
+                // Valid_date2 is taken at each lookup, so a screen left open past midnight counts
+                // the new day.
+                var breList = BusinessConnect.SearchBreakfastVoucher(new TUBreakfastVoucher() { OrderNo = tubreakfastVoucher.OrderNo,  Valid_date2=DateTime.Now.Date, HotelCode = StockUsers.GetStockUser().HotelCode,Type=1 });
                 if (breList != null && breList.Any())
                 {
                     tubreakfastVoucher.StandardName = breList.First().StandardName; tubreakfastVoucher.BreakfastNo = breList.First().BreakfastNo;
