@@ -42,7 +42,7 @@ namespace ALMERO.FrontPrint
             // The data, template name and renderer are kept so the slip can be rebuilt after a
             // serial number has been written into the data.
             m_data = data;
-            m_doc = fd;
+            m_doc = fd ?? FlowDocumentRender.FolwDocumentAndRender(strTmplName, m_data, renderer);
             m_name = strTmplName;
             render = renderer;
             SaveSerialNo = fc;
