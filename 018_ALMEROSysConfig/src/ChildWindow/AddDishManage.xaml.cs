@@ -175,10 +175,16 @@ namespace ALMERO.SysConfig.ChildWindow
         private void ListMouseDown(object sender, MouseButtonEventArgs e)
         {
             int selectIndex = 0;
-            // The click must land on the star shape itself; the ListBoxItem and ListBox are found
-            // by walking up from it.
-            ListBoxItem border = VisualHelper.GetParentObject<ListBoxItem>(e.OriginalSource as System.Windows.Shapes.Path);
-            var allName = VisualHelper.GetParentObject<ListBox>(border).Name;
+            // Only a click on the star shape itself counts; the ListBoxItem and ListBox are found
+            // by walking up from it, and a click elsewhere (e.g. the item's padding) is ignored.
+            var star = e.OriginalSource as System.Windows.Shapes.Path;
+            ListBoxItem border = star == null ? null : VisualHelper.GetParentObject<ListBoxItem>(star);
+            ListBox parentList = border == null ? null : VisualHelper.GetParentObject<ListBox>(border);
+            if (parentList == null)
+            {
+                return;
+            }
+            var allName = parentList.Name;
             if (allName == "recommendationlist")
             {
                 // Selects every star before the clicked one, so clicking the third star (index 2)
