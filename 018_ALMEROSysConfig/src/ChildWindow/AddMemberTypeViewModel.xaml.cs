@@ -146,13 +146,18 @@ namespace ALMERO.SysConfig.ChildWindow
         {
             // Non-digits are stripped and the text is rebuilt from the parsed number, which
             // removes leading zeros: "007" becomes "7". A result above 100 loses its last digit,
-            // so "150" becomes "15". Input too long for an int makes int.Parse throw.
+            // so "150" becomes "15". Input too long for an int also loses its last digit.
             Discount.Text = Regex.Replace(Discount.Text, "[^0-9]", "");
             if (Discount.Text == "")
             {
                 return;
             }
-            int num = int.Parse(Discount.Text);
+            int num;
+            if (!int.TryParse(Discount.Text, out num))
+            {
+                Discount.Text = Discount.Text.Substring(0, Discount.Text.Length - 1);
+                return;
+            }
             Discount.Text = num.ToString();
             if (num > 100)
             {
