@@ -84,9 +84,9 @@ namespace ALMERO.SysConfig.ChildWindow
         }
         private void DishSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // SelectedDish is set to null when the text is cleared in dishCombox_KeyUp, and this
-            // handler then throws on the null dereference.
-            if (!string.IsNullOrWhiteSpace(this._vm.SelectedDish.DishCode))
+            // SelectedDish is set to null when the text is cleared in dishCombox_KeyUp, so a
+            // null selection is skipped here.
+            if (this._vm.SelectedDish != null && !string.IsNullOrWhiteSpace(this._vm.SelectedDish.DishCode))
             {
                 this._vm.RequiredDish.DishCode = this._vm.SelectedDish.DishCode;
                 this._vm.RequiredDish.UnitTitle = this._vm.SelectedDish.UnitTitle;
