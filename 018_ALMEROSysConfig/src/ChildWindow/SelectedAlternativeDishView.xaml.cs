@@ -53,6 +53,7 @@ namespace ALMERO.SysConfig.ChildWindow
                 {
                     if (childNode.DeptsTreeList.Count > 0)
                     {
+                        childNode.IsSelected = deptsTree.IsSelected;
                         this.GetDishTypeList(childNode);
                     }
                     else
