@@ -32,9 +32,9 @@ namespace ALMERO.SysConfig.ParameterViewModel
             {
                 _curHour = value;
                 RaisePropertyChanged("CurHour");
-                // This compares against the loaded hour, so choosing the original hour again does
-                // not rewrite FirstValue, even after a minute change.
-                if (CurHour != _hour)
+                // This compares against the stored value, so FirstValue is rewritten whenever the
+                // picked time differs from it.
+                if (CurHour + ":" + CurMin != ThSysConstant.FirstValue)
                 {
                     // CurMin is read through its getter, so an untouched minute still uses the
                     // loaded value.
@@ -58,9 +58,9 @@ namespace ALMERO.SysConfig.ParameterViewModel
             {
                 _curMin = value;
                 RaisePropertyChanged("CurMin");
-                // Same rule as the hour: the write is skipped when the minute equals the loaded
+                // Same rule as the hour: the write is skipped when the time equals the stored
                 // one.
-                if (CurMin != _min)
+                if (CurHour + ":" + CurMin != ThSysConstant.FirstValue)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
