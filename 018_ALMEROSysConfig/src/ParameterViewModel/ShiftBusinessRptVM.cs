@@ -47,7 +47,7 @@ namespace ALMERO.SysConfig.ParameterViewModel
                 _SelectedTimeMode = value;
                 RaisePropertyChanged("SelectedTimeMode");
                 // When the fixed-time mode has no loaded time, it defaults to 06:00; each setter
-                // saves as it differs from the empty loaded value.
+                // saves as it differs from the stored value, and the shown time is stored below.
                 if (_SelectedTimeMode == "固定时间点")
                 {
                     FixedTimeVisibility = Visibility.Visible;
@@ -61,6 +61,7 @@ namespace ALMERO.SysConfig.ParameterViewModel
                     {
                         CurMin = "00";
                     }
+                    ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
                 else if (_SelectedTimeMode == "每日首次交班时间")
                 {
@@ -89,9 +90,9 @@ namespace ALMERO.SysConfig.ParameterViewModel
             {
                 _curHour = value;
                 RaisePropertyChanged("CurHour");
-                // A value is saved only when it differs from the loaded hour, so re-picking the
-                // loaded hour alone saves nothing.
-                if (CurHour != _hour)
+                // A value is saved only when it differs from the stored time, so re-picking the
+                // current hour alone saves nothing.
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
@@ -115,7 +116,7 @@ namespace ALMERO.SysConfig.ParameterViewModel
                 RaisePropertyChanged("CurMin");
                 // The saved value is built from both current getters, e.g. "22" and "15" give
                 // "22:15".
-                if (CurMin != _min)
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
