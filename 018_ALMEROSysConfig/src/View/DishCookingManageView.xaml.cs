@@ -44,8 +44,8 @@ namespace ALMERO.SysConfig.View
       }
       private void pageChanged(object sender, PageChangedEventArgs e)
       {
-          // Paging passes an empty filter, so the outlet state filter set above is not reapplied.
-          this.vm.Refresh(new DishCookingModel(), e.CurrentPageIndex);
+          // Paging reapplies the same state filter used when the outlet is changed.
+          this.vm.Refresh(new DishCookingModel() { State = vm.CheckState ? null : (int?)0 }, e.CurrentPageIndex);
       }
       private void pageRefresh(object sender, PageRefreshEventArgs e)
       {
