@@ -85,8 +85,8 @@ namespace ALMERO.SysConfig.ViewModel
                     if (businessList.Any())
                     {
                         BusinessSiteInfoList = businessList;
-                        // First throws when the user's current outlet is not in the returned list.
-                        SelectBusinessSiteInfo = businessList.Where(x => x.SiteCode == User.GetSiteCode().SiteCode).First();
+                        // Falls back to the first outlet when the user's current outlet is not in the returned list.
+                        SelectBusinessSiteInfo = businessList.Where(x => x.SiteCode == User.GetSiteCode().SiteCode).FirstOrDefault() ?? businessList.First();
                         SurchargeModelList = ServiceConnect.SysConnect.SearchSurchargeForList(new SurchargeModel { SiteCode = SelectBusinessSiteInfo.SiteCode, IsDelete = 0, IsOpen = 1 });
                         SurchargeModelList.Insert(0, new SurchargeModel { SurchargeName = "请选择", SurchargeCode = null });
                         if (SurchargeModelList.Any())
