@@ -53,9 +53,9 @@ namespace ALMERO.SysConfig.ViewModel
                     DishCookType = ServiceConnect.SysConnect.SelectYFDishCookTypeForList(new DishCookTypeModel { Id = dishType.Id }).FirstOrDefault();
                     if (businessList.Any())
                     {
-                        // First throws when the category's outlet is not in the user's list, so
-                        // the null check after it never sees null.
-                        var selectBusiness = businessList.Where(x => x.SiteCode == dishType.SiteCode).First();
+                        // FirstOrDefault gives null when the category's outlet is not in the user's
+                        // list, and the null check after it skips the selection.
+                        var selectBusiness = businessList.Where(x => x.SiteCode == dishType.SiteCode).FirstOrDefault();
                         if (selectBusiness != null)
                         {
                             BusinessSiteInfoList = businessList;
@@ -99,7 +99,9 @@ namespace ALMERO.SysConfig.ViewModel
                 if (IsValid)
                 {
                     DishCookType.HotelCode = User.GetUser().HotelCode;
-                    DishCookType.SiteCode = SelectBusinessSiteInfo.SiteCode;
+                    // A category whose outlet is not in the user's list keeps its own SiteCode.
+                    if (!string.IsNullOrEmpty(SelectBusinessSiteInfo.SiteCode))
+                        DishCookType.SiteCode = SelectBusinessSiteInfo.SiteCode;
                     // Trim throws if the name or number is still null, so validation must require
                     // both.
                     DishCookType.TypeName = DishCookType.TypeName.Trim();
