@@ -135,9 +135,9 @@ namespace ALMERO.SysConfig.ViewModel
                 // A stored character of "无" means none, so it is shown as the "请选择" placeholder.
                 // Save maps it back.
                 SelctedCharacter = dish.DishCharacter == "无" ? "请选择" : dish.DishCharacter;
-                // First() throws if the stored WxOrderType is not one of 1, 2 or 3, including
-                // null.
-                SelectWxOrderTypeSiteInfo = WxOrderTypeInfoList.Where(x => ((int?)x.Value) == ((int?)dish.WxOrderType)).First();
+                // If the stored WxOrderType is not one of 1, 2 or 3, including null, no choice
+                // matches and the getter yields an empty model.
+                SelectWxOrderTypeSiteInfo = WxOrderTypeInfoList.Where(x => ((int?)x.Value) == ((int?)dish.WxOrderType)).FirstOrDefault();
             }
 
             if (!_isAdd && Dish.DishPhotoByte != null)
@@ -236,13 +236,13 @@ namespace ALMERO.SysConfig.ViewModel
                 Dish.DishCharacter = SelctedCharacter == "请选择" ? "无" : SelctedCharacter;
                 Dish.HotelCode = User.GetUser().HotelCode;
                 Dish.SiteCode = SelectBusinessSiteInfo.SiteCode;
-                // Trim throws if the number or name was never filled in, for example when
+                // DataValidation has already rejected an empty number or name, for example when
                 // GetNearNumber returned null and the field was left empty.
                 Dish.DishNumber = Dish.DishNumber.Trim();
                 Dish.DishName = Dish.DishName.Trim();
                 Dish.WxOrderType =SelectWxOrderTypeSiteInfo.Value;
                 // The "请选择" entry has a null UserId, so choosing it keeps the stored chef.
-                if (SelctedCook.UserId != null)
+                if (SelctedCook != null && SelctedCook.UserId != null)
                 {
                     Dish.ChefId = SelctedCook.UserId;
                 }
@@ -308,6 +308,16 @@ namespace ALMERO.SysConfig.ViewModel
             }
             if (_isUnValidateGoods)
             {
+                return false;
+            }
+            if (string.IsNullOrWhiteSpace(Dish.DishNumber))
+            {
+                NotificationShow.ShowWarningBox("菜品编号不允许为空！");
+                return false;
+            }
+            if (string.IsNullOrWhiteSpace(Dish.DishName))
+            {
+                NotificationShow.ShowWarningBox("菜品名称不允许为空！");
                 return false;
             }
             // SelctedDishType is never null. A missing selection appears as an empty model whose
