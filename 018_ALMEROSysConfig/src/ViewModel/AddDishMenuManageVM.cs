@@ -913,6 +913,10 @@ namespace ALMERO.SysConfig.ViewModel
                 // The target group is found by ChildOrderNumber, because SelectGroupMenuDetail
                 // falls back to a new empty model when nothing is selected.
                 GroupMenuDetailModel currentModel = GroupMenuDetailList.Where(x => x.ChildOrderNumber == SelectGroupMenuDetail.ChildOrderNumber).FirstOrDefault();
+                if (currentModel == null)
+                {
+                    return;
+                }
                 foreach (SelectDishInfoModel dishModel in menuChoice._vm.SelectDishesItemList)
                 {
                     // Duplicates are checked against the selected group's own dishes only, so the
@@ -939,8 +943,7 @@ namespace ALMERO.SysConfig.ViewModel
                         currentModel.listDishs.Insert(currentModel.listDishs.Count, dish);
                     }
                 }
-                // AllCount always equals the group's dish count after adding. This throws when no
-                // group matches the number.
+                // AllCount always equals the group's dish count after adding.
                 currentModel.AllCount = currentModel.listDishs.Count();
             }
 
@@ -969,6 +972,13 @@ namespace ALMERO.SysConfig.ViewModel
                     // Groups are renumbered 1..n in list order after a removal, so
                     // ChildOrderNumber stays contiguous.
                     GroupMenuDetailList[i].ChildOrderNumber = (i + 1);
+                    if (GroupMenuDetailList[i].listDishs != null)
+                    {
+                        foreach (MenuDishDetailModel d in GroupMenuDetailList[i].listDishs)
+                        {
+                            d.OrderNumber = (i + 1);
+                        }
+                    }
                 }
             }
 
