@@ -64,10 +64,10 @@ namespace ALMERO.SysConfig.ViewModel
                     if (list.Any())
                     {
                         BusinessSiteInfoList = list;
-                        // First throws when the current site is missing from a non-empty list,
-                        // which aborts construction of the dialog.
+                        // When the current site is missing from a non-empty list, the first
+                        // site is preselected, so a new dinner is never saved without a site.
                         SelectBusinessSiteInfo =
-                        list.Where(x =>x.SiteCode == User.GetSiteCode().SiteCode).First();
+                        list.Where(x =>x.SiteCode == User.GetSiteCode().SiteCode).FirstOrDefault() ?? list.First();
                     }
                 }
             }
@@ -127,7 +127,8 @@ namespace ALMERO.SysConfig.ViewModel
                         Dinner.GroupName = Dinner.GroupName.Trim();
                         Dinner.UpdateTime = DateTime.Now;
                         Dinner.Modifier = User.GetUser().UserId;
-                        Dinner.SiteCode = SelectBusinessSiteInfo.SiteCode;
+                        if (!string.IsNullOrEmpty(SelectBusinessSiteInfo.SiteCode))
+                            Dinner.SiteCode = SelectBusinessSiteInfo.SiteCode;
                         // The update call returns a message string; only the exact text "成功"
                         // counts as success, and any other text is shown to the user as the error.
                         string res = ServiceConnect.SysConnect.UpdateGroupDinner(Dinner);
@@ -188,7 +189,7 @@ namespace ALMERO.SysConfig.ViewModel
         private YUSubjectionBusiness _selectBusinessSiteInfo;
         public YUSubjectionBusiness SelectBusinessSiteInfo
         {
-            // Never returns null: with no selection a blank site is created, so AddCom writes that
+            // Never returns null: with no selection a blank site is created, so AddCom reads that
             // blank site's SiteCode rather than throwing.
             get { return _selectBusinessSiteInfo ?? (_selectBusinessSiteInfo = new YUSubjectionBusiness()); }
             set
