@@ -166,7 +166,12 @@ public ObservableCollection<MemberTypeInterestModel> MemberTypeInterestList
             AddMemberType.Id = MemberTypeInterest.Id;
             AddMemberType.TypeCode = TypeCode;
             AddMemberType.Remark = MemberTypeInterest.Remark;
-            // Trim throws when TypeName is null.
+            if (IsStringMissing(MemberTypeInterest.TypeName))
+            {
+                NotificationShow.ShowWarningBox("名称不能为空！");
+                return false;
+            }
+            // TypeName is known to be present here, so Trim is safe.
             AddMemberType.TypeName = MemberTypeInterest.TypeName.Trim();
             AddMemberType.Level = MemberTypeInterest.Level;
             AddMemberType.Recharge = MemberTypeInterest.Recharge;
