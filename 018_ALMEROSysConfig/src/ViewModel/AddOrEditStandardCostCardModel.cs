@@ -191,7 +191,7 @@ namespace ALMERO.SysConfig.ViewModel
         {
             StandardCost = Items.Sum(x => x.TotalMoney ?? 0);
             // A price of zero would divide by zero, so the margin is forced to 0.
-            if (_standardCostCardModel.Price == 0)
+            if ((_standardCostCardModel.Price ?? 0) == 0)
             {
                 StandardGrossProfitMargin = 0;
             }
