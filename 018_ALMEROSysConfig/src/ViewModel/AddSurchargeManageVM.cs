@@ -121,10 +121,9 @@ namespace ALMERO.SysConfig.ViewModel
 
                 if (YDSurchargeModel.IsServicecharge == 1)
                 {
-                    // The service fee check only rejects the placeholder value 0; a null
-                    // ChargeValue from an unmatched selection passes here and is stored as 0
-                    // further down.
-                    if (ChargeStandardItem.ChargeValue == 0)
+                    // The service fee check rejects both the placeholder value 0 and a null
+                    // ChargeValue from an unmatched selection.
+                    if (ChargeStandardItem.ChargeValue == null || ChargeStandardItem.ChargeValue == 0)
                     {
                         NotificationShow.ShowWarningBox("请选择服务费计费标准！");
                         return false;
@@ -153,7 +152,12 @@ namespace ALMERO.SysConfig.ViewModel
                     YDSurchargeModel.Servicecharge = YDSurchargeModel.Servicecharge;
                 }
 
-                // Trim throws if SurchargeName is null, and the exception is rethrown.
+                // An empty SurchargeName is rejected with a warning before it is trimmed.
+                if (string.IsNullOrWhiteSpace(YDSurchargeModel.SurchargeName))
+                {
+                    NotificationShow.ShowWarningBox("附加费名称不能为空！");
+                    return false;
+                }
                 YDSurchargeModel.SurchargeName = YDSurchargeModel.SurchargeName.Trim();
 
                 YDSurchargeModel.IsOpen = YDSurchargeModel.IsOpen ?? 0;
@@ -163,9 +167,12 @@ namespace ALMERO.SysConfig.ViewModel
                 YDSurchargeModel.MinchargeType = MinimumChargeItem.MinValue ?? 0;
                 YDSurchargeModel.HotelCode = User.GetUser().HotelCode;
                 YDSurchargeModel.SiteCode = User.GetSiteCode().SiteCode;
-                // A new serial code is requested on every save, including edits, so an edited
-                // surcharge is saved with a new SurchargeCode.
-                YDSurchargeModel.SurchargeCode = ServiceConnect.SysConnect.GetSerialCode(Constants.DFJF);
+                // A new serial code is requested only when adding; an edited surcharge keeps
+                // its SurchargeCode.
+                if (!_isEdit)
+                {
+                    YDSurchargeModel.SurchargeCode = ServiceConnect.SysConnect.GetSerialCode(Constants.DFJF);
+                }
                 YDSurchargeModel.ServiceMemberPoint = YDSurchargeModel.ServiceMemberPoint ?? 0;
                 YDSurchargeModel.ServiceMinConsume = YDSurchargeModel.ServiceMinConsume ?? 0;
                 YDSurchargeModel.MinchargeMemberPoint = YDSurchargeModel.MinchargeMemberPoint ?? 0;
