@@ -195,11 +195,14 @@ namespace ALMERO.SysConfig.ViewModel
               // Called when the business unit changes; the area list is swapped for that site's
               // areas.
               YDTableAreaSvcModelList = SysConnect.SearchTableAreaForList(new TableAreaModel() { IsDelete = 0, SiteCode = business.SiteCode });
-                // On an empty list the previous area stays selected even though it belongs to
-                // another site.
+                // On an empty list the selection is cleared, so validation asks for an area.
                 if (YDTableAreaSvcModelList.Any())
                 {
                     SelectYDTableAreaSvcModel = YDTableAreaSvcModelList.FirstOrDefault();
+                }
+                else
+                {
+                    SelectYDTableAreaSvcModel = null;
                 }
             }
             catch (Exception)
@@ -226,7 +229,7 @@ namespace ALMERO.SysConfig.ViewModel
 
                 resultCode = SysConnect.AddTable(new TableModel()
                 {
-                    TableName = TableModel.TableName.Trim(),
+                    TableName = TableModel.TableName == null ? null : TableModel.TableName.Trim(),
                     TableAreaCode = SelectYDTableAreaSvcModel.AreaCode,
                     TableNumber = TableModel.TableNumber.Trim(),
                     PeopleNum = TableModel.PeopleNum,
@@ -318,7 +321,7 @@ namespace ALMERO.SysConfig.ViewModel
                 resultCode = SysConnect.EditTable(new TableModel()
                 {
                     Id = TableModel.Id,
-                    TableName = TableModel.TableName.Trim(),
+                    TableName = TableModel.TableName == null ? null : TableModel.TableName.Trim(),
                     TableAreaCode = SelectYDTableAreaSvcModel.AreaCode,
                     TableNumber = TableModel.TableNumber.Trim(),
                     PeopleNum = TableModel.PeopleNum,
