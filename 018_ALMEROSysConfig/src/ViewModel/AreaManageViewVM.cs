@@ -214,8 +214,12 @@ namespace ALMERO.SysConfig.ViewModel
                 var messageBoxResult = UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL);
                 if (messageBoxResult == true)
                 {
-                    // Reads YDTableAreaSvcModelItem directly; with no selected row it is null and
-                    // the access throws, which the catch rethrows.
+                    // With no selected row there is nothing to delete, so the user is warned.
+                    if (YDTableAreaSvcModelItem == null)
+                    {
+                        NotificationShow.ShowWarningBox("请选择区域");
+                        return;
+                    }
                     if (SysConnect.DeleteTableArea(new TableAreaModel()
                     {
                         Id = YDTableAreaSvcModelItem.Id,
