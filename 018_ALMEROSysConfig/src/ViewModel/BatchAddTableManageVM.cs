@@ -105,8 +105,8 @@ namespace ALMERO.SysConfig.ViewModel
 
         public BatchAddTableManageVM(TableModel tableModel,TableAreaModel tableArea)
         {
-            // Unlike the other screens this query sets no hotel or site filter.
-            YDTableAreaModelList = SysConnect.SearchTableAreaForList(new TableAreaModel() { IsDelete = 0});
+            // Like the other screens this query filters on the current hotel and site.
+            YDTableAreaModelList = SysConnect.SearchTableAreaForList(new TableAreaModel() { IsDelete = 0, HotelCode = User.GetUser().HotelCode, SiteCode = User.GetSiteCode().SiteCode });
             // Placeholder with a null AreaCode at index 0; choosing it fails the area check in
             // Save.
             YDTableAreaModelList.Insert(0, new TableAreaModel()
@@ -127,9 +127,9 @@ namespace ALMERO.SysConfig.ViewModel
                 else {
                     areaCode = tableModel.TableAreaCode;
                 }
-                // With no matching code the selection can be null, and Save then throws reading
-                // AreaCode.
-                SelectYDTableAreaModel = YDTableAreaModelList.Where(x => x.AreaCode == areaCode).FirstOrDefault();
+                // With no matching code, e.g. an area of another site, the placeholder is
+                // selected, so Save asks for an area.
+                SelectYDTableAreaModel = YDTableAreaModelList.Where(x => x.AreaCode == areaCode).FirstOrDefault() ?? YDTableAreaModelList.First();
             }
 
         }
