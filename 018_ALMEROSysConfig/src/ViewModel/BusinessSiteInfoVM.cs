@@ -85,13 +85,12 @@ namespace ALMERO.SysConfig.ViewModel
                 if (isEdit)
                 {
                     // The edited site is looked up again among this hotel's non-deleted sites with
-                    // State 1, so a site with any other State is not found here and AddSite
-                    // becomes null.
+                    // the same State as the passed site, so the site is found whatever its State.
                     ObservableCollection<BusinessSiteInfoModel> builList = ServiceConnect.SysConnect.SearchBusinessSite(new BusinessSiteInfoModel
                     {
                         IsDelete = 0,
                         HotelCode = ALMERO.Common.User.GetUser().HotelCode,
-                        State = 1
+                        State = businessSite.State
                     });
                     // An empty result leaves AddSite as the lazily created blank model, so the
                     // form opens empty.
