@@ -49,7 +49,7 @@ namespace ALMERO.SysConfig.ViewModel
         {
             try
             {
-                // IsBusy is set here but never cleared, because this load runs on the calling
+                // IsBusy is set here and cleared once the load ends; this load runs on the calling
                 // thread.
                 IsBusy = true;
                 AsyncLoadData asy = new AsyncLoadData();
@@ -88,6 +88,10 @@ namespace ALMERO.SysConfig.ViewModel
             catch (Exception)
             {
                 throw;
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 
