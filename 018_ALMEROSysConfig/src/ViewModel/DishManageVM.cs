@@ -550,7 +550,9 @@ namespace ALMERO.SysConfig.ViewModel
                     value = value == null ? 0 : value; returnVal = value; break;
                 case "WxOrderType":
                     // WxOrderType is unboxed as short, matching the Int16 Value in WXOrederType; a
-                    // null or int value would make this cast throw.
+                    // null value leaves the cell empty, and an int value would make this cast throw.
+                    if (value == null)
+                        break;
                     if ((short)value == 1)
                         returnVal = "堂食";
                     else if ((short)value == 2)
