@@ -189,7 +189,7 @@ namespace ALMERO.SysConfig.ViewModel
                 {
                     SiteCodeList.Add(x.SiteCode);
                 });
-                SelectBusinessSiteInfo = BusinessSiteInfoList.First();
+                SelectBusinessSiteInfo = BusinessSiteInfoList.FirstOrDefault();
             }
             catch (Exception)
             {
