@@ -174,6 +174,7 @@ namespace ALMERO.SysConfig.ViewModel
         public void FifterCom()
         {
             SysParaCollection.Clear();
+            updateSysConstants.Clear();
             SearchText = string.Empty;
             // SearchText is cleared before loading, so ConvertTemplate at the end always builds
             // the full, unfiltered list.
@@ -316,6 +317,7 @@ namespace ALMERO.SysConfig.ViewModel
 
             var conTableNos = needUpSysPara.Where(x => x.Code == "WX-TableNo").ToList(); //取微信默认桌台号
             string showTableNo = "";
+            string tableCode = "";
             if (conTableNos.Any())
             {
                 showTableNo = conTableNos.First().FirstValue;
@@ -330,10 +332,10 @@ namespace ALMERO.SysConfig.ViewModel
                     NotificationShow.ShowWarningBox("桌台号不存在！");
                     return;
                 }
-                // The table number the user typed is swapped for the matching TableCode before
+                // The table number the user typed is swapped for the matching TableCode just before
                 // saving, because the stored value is the code. showTableNo keeps the typed number
-                // so it can be put back after a successful save.
-                conTableNos.First().FirstValue = tempTable.First().TableCode;
+                // so it can be put back after the save.
+                tableCode = tempTable.First().TableCode;
             }
 
 
@@ -371,17 +373,27 @@ namespace ALMERO.SysConfig.ViewModel
 
             // Success and Failure are compared with the returned text, and the same text is shown
             // to the user. Any other returned value shows nothing.
-            string flag = ServiceConnect.SysConnect.BatchUpdateParameter(needUpSysPara);
-            if (flag.Equals(Constants.SUCCESS))
+            if (conTableNos.Any())
+            {
+                conTableNos.First().FirstValue = tableCode;
+            }
+            string flag;
+            try
+            {
+                flag = ServiceConnect.SysConnect.BatchUpdateParameter(needUpSysPara);
+            }
+            finally
             {
                 if (conTableNos.Any())
                 {
-                    // After a successful save the field shows the typed table number again instead
-                    // of the internal TableCode. When the save does not succeed, this does not run
-                    // and the field keeps showing the TableCode.
+                    // After the save the field shows the typed table number again instead
+                    // of the internal TableCode.
                     conTableNos.First().FirstValue = showTableNo;
                 }
-
+            }
+            if (flag.Equals(Constants.SUCCESS))
+            {
+                updateSysConstants.Clear();
                 NotificationShow.ShowSuccessBox(flag);
             }
             else if (flag.Equals(Constants.Failure))
