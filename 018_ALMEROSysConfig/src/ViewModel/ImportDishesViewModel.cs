@@ -384,8 +384,8 @@ namespace ALMERO.SysConfig.ViewModel
                         MinConsume = consume,
                         IsPackage = 0,
                         WxOrderType = wxorder,
-                        BarCode = row["菜品条码"].ToString(),
-                        DishCharacter = row["特色标签"].ToString()
+                        BarCode = dt.Columns.Contains("菜品条码") ? row["菜品条码"].ToString() : string.Empty,
+                        DishCharacter = dt.Columns.Contains("特色标签") ? row["特色标签"].ToString() : string.Empty
                     });
                 }
                 else
