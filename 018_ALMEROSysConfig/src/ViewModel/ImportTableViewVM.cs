@@ -302,7 +302,7 @@ namespace ALMERO.SysConfig.ViewModel
             catch (Exception ex)
             {
                 // A locked file is recognised only by its message text, so both the Chinese and
-                // English wording are matched. Any other exception is rethrown.
+                // English wording are matched. Any other exception is shown as the result.
                 if (ex.Message.Contains("另一进程使用") || ex.Message.Contains("being used by another process"))
                 {
                     NotificationShow.ShowWarningBox("文件正在使用，请关闭后再操作");
@@ -312,7 +312,7 @@ namespace ALMERO.SysConfig.ViewModel
                 }
                 else
                 {
-                    throw ex;
+                    txtResult = "预导入失败，失败信息：\n" + ex.Message;
                 }
             }
         }
@@ -394,7 +394,8 @@ namespace ALMERO.SysConfig.ViewModel
                 }
                 else
                 {
-                    throw ex;
+                    txtResult = "导入失败，失败信息：\n" + ex.Message;
+                    SetNoramlState();
                 }
             }
         }
@@ -552,7 +553,8 @@ namespace ALMERO.SysConfig.ViewModel
 
                 //座位数
                 string peopleNum;
-                if (CheckIsNotNull(current, "座位数", out peopleNum) != true || CheckIsNumber(peopleNum) == false)
+                int peopleCount;
+                if (CheckIsNotNull(current, "座位数", out peopleNum) != true || CheckIsNumber(peopleNum) == false || !int.TryParse(peopleNum, out peopleCount))
                 {
 
                     builder.Append(string.Format("第{0}行座位数有误", i + 2));
@@ -590,7 +592,7 @@ namespace ALMERO.SysConfig.ViewModel
                 model.TableName = tableName;
                 model.TableNumber = tableNum;
                 model.TableAreaCode = tableAreaCode;
-                // Parsing relies on CheckIsNumber above having accepted only digits.
+                // Parsing relies on the int.TryParse check above having accepted the text.
                 model.PeopleNum = int.Parse(peopleNum);
                 model.Creater = User.GetUser().UserId;
                 model.SiteCode = SelectBusinessSiteInfo.SiteCode;
