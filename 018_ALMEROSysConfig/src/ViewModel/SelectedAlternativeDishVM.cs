@@ -88,7 +88,7 @@ namespace ALMERO.SysConfig.ViewModel
                             .SelectEasyBackUpDetailByForList(new MenuDishDetailModel
                             {
                                 HotelCode = User.GetUser().HotelCode,
-                                SiteCode = User.GetSiteCode().SiteCode,
+                                SiteCode = _siteCode,
                                 CodeList = _mainDish.CodeList
                             });
                         DishList = _AllSelectedDishList.ToObservableCollection();
