@@ -169,6 +169,8 @@ namespace ALMERO.SysConfig.ViewModel
 
                 }
                 IsBusy = true;
+                try
+                {
                 Page = ALMERO.Services.ServiceConnect.SysConnect.SearchDishStandardCostCardDishItems(new ALMERO.SvcModel.CostCard.StandardCostCardModel
                 {
                     HotelCode = ALMERO.Common.User.GetUser().HotelCode,
@@ -183,8 +185,15 @@ namespace ALMERO.SysConfig.ViewModel
                                Pagesize = ALMERO.Common.Constants.PageSize
                            });
                 StandardCostCardList = Page.List;
-
-                IsBusy = false;
+                }
+                catch (Exception ex)
+                {
+                    Application.Current.Dispatcher.Invoke(new Action(() => NotificationShow.ShowWarningBox(ex.Message)));
+                }
+                finally
+                {
+                    IsBusy = false;
+                }
             });
             task.Start();
         }
