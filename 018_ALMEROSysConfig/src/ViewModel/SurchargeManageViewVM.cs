@@ -37,6 +37,11 @@ namespace ALMERO.SysConfig.ViewModel
         {
             try
             {
+                if (YDSurchargeModelItem == null)
+                {
+                    NotificationShow.ShowWarningBox("请先选择要删除的加成费！");
+                    return;
+                }
                 // 确认框
                 var showDialog = UMessageBox.Show(Constants.TOOLTIPTITLE, Constants.TOOLTIPDEL);
                 if (showDialog != null && showDialog.Value)
