@@ -288,6 +288,8 @@ namespace Common.CommonView
         public void SetTheSamePrice()
         {
 
+            if (Price == null)
+                return;
             DailyRoomPriceList.ToList().ForEach(a =>
             {
                 if (a.UserFlag != 1 && a.IsUpGrade)
@@ -408,10 +410,9 @@ namespace Common.CommonView
         private void ExcSure()
         {
             eventname = "Sure";
-            flag = 1; //点击确定按钮，关闭窗口
-            // A user without manual-price permission (AllowManualPrice not 1) is stopped here
-            // before any row is checked.
-            if (((THUser)User.GetUser()).AllowManualPrice != 1)
+            // A user without manual-price permission (AllowManualPrice not 1), or with no
+            // discount floor set, is stopped here before any row is checked.
+            if (((THUser)User.GetUser()).AllowManualPrice != 1 || ((THUser)User.GetUser()).DiscountLowerLimit == null)
             {
                 Common.Event.CustomShowMessage.ShowMessage.Invoke(null, new Common.Event.EventHandlerArgs()
                 {
@@ -454,6 +455,7 @@ namespace Common.CommonView
                 }
             }
 
+            flag = 1; //点击确定按钮，关闭窗口
             Messenger.Default.Send("CloseBitchAlterPriceWindow");
 
         }

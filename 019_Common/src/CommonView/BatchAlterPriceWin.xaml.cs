@@ -34,7 +34,7 @@ namespace Common.CommonView
         }
 
         /// <summary>
-        /// Not hooked up in the XAML shown here; CloseWindow has the same restore logic.
+        /// Closing by the window frame restores the prices too; CloseWindow has the same restore logic.
         /// </summary>
         private void BatchAlterPriceWindow_Closed(object sender, WindowClosedEventArgs e)
         {
