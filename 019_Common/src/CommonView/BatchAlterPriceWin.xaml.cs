@@ -87,6 +87,7 @@ namespace Common.CommonView
                     this.Close();
                 }
             });
+            this.Closed += (s, e) => Messenger.Default.Unregister<string>(this);
         }
 
         /// <summary>
