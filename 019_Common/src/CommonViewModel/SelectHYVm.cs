@@ -63,11 +63,15 @@ namespace Common.CommonViewModel
                     foreach (var memberClient in list)
                     {
                         // Group members get the link name as their hotel name. Other members get
-                        // the name of their own hotel; First throws if that hotel code is not in
-                        // the link's hotel list.
+                        // the name of their own hotel; HotelName is left unset if that hotel code
+                        // is not in the link's hotel list.
                         if (memberClient.TuMember.IsGroup == 1) memberClient.HotelName = LinkUtils.SearchLinkInfo()._link_name;
 
-                        else memberClient.HotelName = LinkUtils.SearchLinkInfo().Hotels.First(x => x.hotel_code == memberClient.TuMember.HotelCode).name;
+                        else
+                        {
+                            var memberHotel = LinkUtils.SearchLinkInfo().Hotels.FirstOrDefault(x => x.hotel_code == memberClient.TuMember.HotelCode);
+                            if (memberHotel != null) memberClient.HotelName = memberHotel.name;
+                        }
                         CheckInCustomer Customer = new CheckInCustomer();
 
                         var type = types.Where(x => x.TypeCode == memberClient.TuMember.MemberType).ToList();
@@ -145,11 +149,12 @@ namespace Common.CommonViewModel
                 }
                 // If several members share the card number, only the first is used.
                 var member = models.First();
-                // A lost or cancelled card (state 2 or 3) only shows a warning; it does not
-                // return, so that member is still sent back.
+                // A lost or cancelled card (state 2 or 3) shows a warning and the member is not
+                // sent back.
                 if (member.MemberState == 2 || member.MemberState == 3)
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "该会员卡已挂失或者注销！" });
+                    return;
                 }
                 if (member == null)
                 {
@@ -164,8 +169,7 @@ namespace Common.CommonViewModel
                 }
                 else
                 {
-                    // Unlike the search path, an unknown hotel code leaves HotelName unset instead
-                    // of throwing.
+                    // As in the search path, an unknown hotel code leaves HotelName unset.
                     var hotel = LinkUtils.SearchLinkInfo().Hotels.FirstOrDefault(x => x.hotel_code == member.HotelCode);
                     if (hotel != null)
                     {
