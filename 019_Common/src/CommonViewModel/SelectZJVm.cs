@@ -60,9 +60,8 @@ namespace Common.CommonViewModel
             foreach (TUMedi mitem in Page.List)
             {
                 CheckInCustomer check = new CheckInCustomer();
-                // Throws a NullReferenceException if an agent's TypeCode has no entry in the MEDI
-                // type list, because FirstOrDefault returns null and .Name is then read.
-                check.MediType = _MediTypeList.FirstOrDefault(md => md.Code == mitem.TypeCode).Name;
+                // MediType is left null if an agent's TypeCode has no entry in the MEDI type list.
+                check.MediType = _MediTypeList.FirstOrDefault(md => md.Code == mitem.TypeCode)?.Name;
                 check.CustomerType = "3";
                 check.CustomerCode = mitem.MediCode;
                 check.CustormerName = mitem.MediName;
