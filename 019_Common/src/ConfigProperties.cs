@@ -86,13 +86,10 @@ namespace Common
 
         public static void SetValue(string key, string value)
         {
-            // Acts only when the settings file is empty. The same value is passed for all three
-            // keys.
+            // Acts only when the settings file is empty. The value is set under the given key.
             if (GetProperties().PropertiesFileEmpty(Constants.WebServiceConfigName))
             {
-                GetProperties("WebService.IP", value);
-                GetProperties("WebService.Port", value);
-                GetProperties("WebService.TcpPort", value);
+                GetProperties(key, value);
             }
         }
 
@@ -132,7 +129,7 @@ namespace Common
                     {
                         fs.SetLength(0);
                         fs.Close();
-                        for (int i = 0; i < 2; i++)
+                        for (int i = 0; i < Math.Min(2, arr.Length); i++)
                         {
                             StreamWriter new2 = File.AppendText(Constants.WebServiceConfigName);
                             new2.WriteLine(arr[i]);
