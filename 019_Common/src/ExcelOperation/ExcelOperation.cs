@@ -93,7 +93,7 @@ namespace Common.ExcelOperation
              }
             }
             //处理下拉菜单的设置
-            var columnStr = ((char)('A' + columnIndex)).ToString();
+            var columnStr = CellReference.ConvertNumToColString(columnIndex);
             // rangeName must be unique within the workbook, because each call creates a new
             // workbook-level name.
             IName range = _book.CreateName();
