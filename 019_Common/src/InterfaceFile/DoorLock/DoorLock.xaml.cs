@@ -121,6 +121,7 @@ namespace Common.InterfaceFile.DoorLock
             Owner = (ContentControl)Application.Current.MainWindow;
 
             DoorLockInfo = new DoorLockModel();
+            DoorLockInfo.Port = LocalConfigProperties.GetLocalSettingLockerReaderCom();
 
             TRRoom[] roomList;
             if (flag == 0)
@@ -493,8 +494,8 @@ namespace Common.InterfaceFile.DoorLock
                         log.HotelCode = ((THUser)User.GetUser()).HotelCode;
                         log.Ip = ((THUser)User.GetUser()).Ip;
                         log.Name = ((THUser)User.GetUser()).Name;
-                        // This reads the first room again without the Any check used above.
-                        log.RoomNo = roomList.FirstOrDefault().RoomNo;
+                        // The first room found is used when there is one.
+                        log.RoomNo = roomList.Any() ? roomList.FirstOrDefault().RoomNo : null;
                         // Y6-4 with group Y6 marks a room card made under check-in business.
                         log.BusinessType = "Y6-4";  //制房卡
                         log.BusinessDetail = "其它日志(制房卡成功:/房间号:" + log.RoomNo + "/操作时间：" + System.DateTime.Now + ")";
@@ -626,11 +627,11 @@ namespace Common.InterfaceFile.DoorLock
                         TUCheckInLog log = new TUCheckInLog();
 
                         // Unlike the proxy branch, the hotel code here comes from the room found,
-                        // not from the current user.
-                        log.HotelCode = roomList.FirstOrDefault().HotelCode;
+                        // and from the current user only when no room is found.
+                        log.HotelCode = roomList.Any() ? roomList.FirstOrDefault().HotelCode : ((THUser)User.GetUser()).HotelCode;
                         log.Ip = ((THUser)User.GetUser()).Ip;
                         log.Creater = ((THUser)User.GetUser()).Name;
-                        log.RoomNo = roomList.FirstOrDefault().RoomNo;
+                        log.RoomNo = roomList.Any() ? roomList.FirstOrDefault().RoomNo : null;
                         log.BusinessType = "Y9-1";  //清房卡
                         log.BusinessDetail = "门锁日志(清房卡成功:/房间号:" + log.RoomNo + "/操作时间：" + System.DateTime.Now + ")";
                         log.Bigbusinesstype = "Y9";//门锁业务
@@ -710,6 +711,10 @@ namespace Common.InterfaceFile.DoorLock
         {
             // Runs on every close, and also when called directly from BreakfastReadCard. It always
             // goes through the proxy, whichever driver branch was used.
+            if (proxyObj == null)
+            {
+                return;
+            }
             string returnStr = proxyObj.Invoke("DisposeDevice", objArray_Parameter);
 
             // 成功时返回成功，并根据情况设置cardData：如：Success200
