@@ -131,13 +131,10 @@ namespace Common.InterfaceFile.DoorLock
             Owner = Application.Current.MainWindow;
             SelectedDoorLockInfo = doorLock; //选择的房间
 
-            // A call from a reservation (callFlag 1) leaves ctorFlag at 0, so Window_Load shows
-            // DoorList. DoorList is empty with this constructor, and SelectedDoorLockInfo is kept
+            // A call from a reservation (callFlag 1) also sets ctorFlag to 1, so Window_Load builds
+            // the room list from this room, and SelectedDoorLockInfo is kept
             // as given.
-            if (callFlag != 1)
-            {
-                ctorFlag = 1;
-            }
+            ctorFlag = 1;
             ctorCallFlag = callFlag;
 
             ret = flag;
@@ -724,8 +721,8 @@ namespace Common.InterfaceFile.DoorLock
 
                 // This reads trGlobalLockPara, which GetRoomLockInfo sets only for lock types 1 to
                 // 5 and -1 when a global row is found. A room of another positive type, or a hotel
-                // with no global row, reaches this line with that field unset.
-                if (lock_type > 0)
+                // with no global row, leaves that field unset and skips this block.
+                if (lock_type > 0 && trGlobalLockPara != null)
                 {
                     TRGlobalLockPara trGlobalLockPara1 = MELREVIO.Client.Services.ServiceConnect.RoomConnect.SearchTRGlobalLockPara(new TRGlobalLockPara()
                     {
@@ -1178,18 +1175,18 @@ namespace Common.InterfaceFile.DoorLock
                         {
                             Hotelcode = SelectedDoorLockInfo.TrRoom.HotelCode,
                             RoomCode = SelectedDoorLockInfo.TrRoom.RoomCode
-                        }).FirstOrDefault().ArchivesNo;
+                        }).FirstOrDefault()?.ArchivesNo;
 
-                        string phoneNumber = MELREVIO.Client.Services.ServiceConnect.UserConnect.SearchUGuest(new TUGuest
+                        string phoneNumber = ArchivesNo == null ? null : MELREVIO.Client.Services.ServiceConnect.UserConnect.SearchUGuest(new TUGuest
                         {
                             ArchivesNo = ArchivesNo,
-                        }).FirstOrDefault().Mobile;
+                        }).FirstOrDefault()?.Mobile;
 
                         // Guest check-in for the mobile lock uses the first order's archive number
                         // for the room and that guest's mobile number. If no order or guest is
-                        // found, FirstOrDefault returns null and the property access throws.
-                        objArray_Parameter = new object[] { setilms.Tokenkey, setilms.HotelId, cardData, phoneNumber, "", setilms.Address };
-                        tmpRet = proxyObj.Invoke("wrpWeChatCheckIn", objArray_Parameter);//开门者手机号
+                        // found, the phone number is left null.
+                        object[] weChatParameter = new object[] { setilms.Tokenkey, setilms.HotelId, cardData, phoneNumber, "", setilms.Address };
+                        tmpRet = proxyObj.Invoke("wrpWeChatCheckIn", weChatParameter);//开门者手机号
                     }
 
                     //记录日志成功
@@ -1200,15 +1197,6 @@ namespace Common.InterfaceFile.DoorLock
                     Lbl_IssueCardTotal.Content = DoorList.Where(x => x.IssueCardFlag == true).Count();
                     CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = SelectedDoorLockInfo.TrRoom.RoomNo + "房间" + Constants.MakeCardSuccess });
                     DestroyData();
-
-                    // Auto-advance moves the selection, and SelectionChanged then reloads the lock
-                    // parameters and the driver for the next room. That happens before the
-                    // navigation call and the close check below. Those later steps use the newly
-                    // selected room.
-                    if (Chk_IsAutoNextRecord.IsChecked == true)
-                    {
-                        NextRecord_OnClick(null, null);
-                    }
 
                     //---------------发送迪欧斯导航-----------------START
 
@@ -1227,6 +1215,15 @@ namespace Common.InterfaceFile.DoorLock
 
                     }
                     //---------------发送迪欧斯导航-----------------END
+
+                    // Auto-advance moves the selection, and SelectionChanged then reloads the lock
+                    // parameters and the driver for the next room. That happens after the
+                    // navigation call and before the close check below. The navigation call uses
+                    // the room the card was made for.
+                    if (Chk_IsAutoNextRecord.IsChecked == true)
+                    {
+                        NextRecord_OnClick(null, null);
+                    }
                     if (roomCount == 1)
                     {
                         Close();
@@ -1431,8 +1428,8 @@ namespace Common.InterfaceFile.DoorLock
                 //微信联动
                 if (isJMM)
                 {
-                    objArray_Parameter = new object[] { setilms.Tokenkey, setilms.HotelId, room_No, CardNo, setilms.Address };
-                    tmpRet = proxyObj.Invoke("wrpWeChatCheckOut", objArray_Parameter);
+                    object[] weChatParameter = new object[] { setilms.Tokenkey, setilms.HotelId, room_No, cardData, setilms.Address };
+                    tmpRet = proxyObj.Invoke("wrpWeChatCheckOut", weChatParameter);
                 }
 
                 TUCheckInLog tuCheckInLog = new TUCheckInLog();
