@@ -34,9 +34,9 @@ namespace Common
             int tH = 0, tW = 0;
             Size sourceSize = new Size(iSource.Width, iSource.Height);
 
-            // Scaling happens only when the source width exceeds either target dimension.
+            // Scaling happens only when the source height or width exceeds its target dimension.
             // Otherwise the image is drawn at its own size inside the canvas.
-            if (sourceSize.Width > dHeight || sourceSize.Width > dWidth)
+            if (sourceSize.Height > dHeight || sourceSize.Width > dWidth)
             {
                 // Compares aspect ratios by cross-multiplying, so no division is needed. Example:
                 // a 800x600 source in a 200x100 box gives 80000 < 120000, so the height is the
