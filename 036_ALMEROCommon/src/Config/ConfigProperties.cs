@@ -108,15 +108,12 @@ namespace ALMERO.Common.Config
         /// <param name="value">值</param>
         public static void SetValue(string key, string value)
         {
-            // Writes only when the file is empty, and then writes the same value under all three
-            // WebService keys; the key argument is not used.
+            // Writes only when the file is empty, and then writes the value under the given key.
             var strFileName = "WebService.properties";
             //如果文件为空则保存新值到文件
             if (GetProperties().PropertiesFileEmpty(strFileName))
             {
-                GetProperties("WebService.IP", value);
-                GetProperties("WebService.Port", value);
-                GetProperties("WebService.TcpPort", value);
+                GetProperties(key, value);
             }
         }
 
@@ -167,9 +164,7 @@ namespace ALMERO.Common.Config
                         //1清空数据
                         fs.SetLength(0);
                         fs.Close();
-                        // Assumes at least two lines after splitting; a one-line file makes str[1]
-                        // throw IndexOutOfRangeException.
-                        for (var i = 0; i < 2; i++)
+                        for (var i = 0; i < Math.Min(2, str.Length); i++)
                         {
                             var sw1 = File.AppendText(strFileName);
                             sw1.WriteLine(str[i]);
