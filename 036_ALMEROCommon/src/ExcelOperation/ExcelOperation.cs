@@ -116,8 +116,8 @@ namespace ALMERO.Common.ExcelOperation
 
             #region 添加数据验证
 
-            // The column name is a single letter, so columnIndex must be 0 to 25. E.g. 2 gives C.
-            var sCol = ((char)('A' + columnIndex)).ToString();
+            // E.g. column 2 gives C.
+            var sCol = CellReference.ConvertNumToColString(columnIndex);
             //添加区域名称
             var name = _book.CreateName();
             // E.g. three items in column 2 give ShtDictionary!$C$1:$C$3. Each call adds a new
