@@ -123,7 +123,7 @@ namespace MELREVIO.Client.Services.MsgSocket
             }
             if (!string.IsNullOrEmpty(rm.UserId))
             {
-                RegisterOrNot(rm.UserId, rm.HotelCode, true);
+                RegisterOrNot(rm.UserId, rm.HotelCode, rm.IsRegister);
             }
             if (timer == null)
             {
@@ -145,7 +145,8 @@ namespace MELREVIO.Client.Services.MsgSocket
             {
                 if (!HeartBeat())
                 {
-                    if (client.IsConnected)
+                    bool wasConnected = client.IsConnected;
+                    if (wasConnected)
                     {
                         client.Close();
                     }
@@ -153,7 +154,8 @@ namespace MELREVIO.Client.Services.MsgSocket
                     {
                         log.Info("timer_Elapsed用户账号：" + rm.UserId);
                     }
-                    ActiveAfterClosed();
+                    if (!wasConnected)
+                        ActiveAfterClosed();
                 }
             }
             catch (Exception ex)
