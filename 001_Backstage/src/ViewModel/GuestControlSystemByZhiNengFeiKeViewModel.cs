@@ -65,7 +65,7 @@ namespace Backstage.ViewModel
             set
             {
                 _database = value;
-                RaisePropertyChanged("DataBase ");
+                RaisePropertyChanged("DataBase");
             }
         }
 
