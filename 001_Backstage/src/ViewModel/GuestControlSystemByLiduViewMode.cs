@@ -64,7 +64,7 @@ namespace Backstage.ViewModel
             set
             {
                 _database = value;
-                RaisePropertyChanged("DataBase ");
+                RaisePropertyChanged("DataBase");
             }
         }
 
