@@ -45,6 +45,20 @@ namespace Backstage.Tests
         }
 
         [Fact]
+        public void Load_PhoneWithoutAreaCodeOpensTheScreenWithAnEmptyAreaCode()
+        {
+            using (new LocalHost())
+            {
+                var hotel = Hotel(null);
+                hotel.Tel = "88886666";
+                BackstageHost.Hotels.Add(hotel);
+
+                var vm = new HotelInfoMaintenanceVM();
+                Assert.Equal(("", "88886666"), (vm.AreaCode, vm.TellPhone));
+            }
+        }
+
+        [Fact]
         public void Save_RegisteredHotelLosesItsThirdPartyCodeWhenNameOrPhoneChanges()
         {
             using (var host = new LocalHost())
