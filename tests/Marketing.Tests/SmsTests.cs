@@ -122,6 +122,12 @@ namespace Marketing.Tests
                 Assert.Equal(7, saved.ContentId);
                 Assert.Equal("H001", saved.HotelCode);
 
+                // 再编辑：存的钟点（8）在下拉里选中，保存不变
+                edit = new EditTemplateVm { TsTemplet = new TSTemplet { TempletCode = 2, ContentId = 7, SendTime = 8 } };
+                edit.Init();
+                Assert.Equal("08", edit.SelectHour);
+                Assert.Contains(edit.SelectHour, edit.HourList);
+
                 Sms012Host.Contents.Add(new TSTempletcontent { Id = 9, TempletId = 3, Content = "消费提醒" });
                 edit = new EditTemplateVm { TsTemplet = new TSTemplet { TempletCode = 3 } };
                 edit.Init();
