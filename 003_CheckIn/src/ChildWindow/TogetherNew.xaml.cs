@@ -172,10 +172,10 @@ namespace CheckIn.ChildWindow
             var um = new MoreGuestInfo(new TUGuest(), new RoomMaxStateModel(), false);
             um.Owner = Application.Current.MainWindow;
             um.ShowDialog();
-            // The result is taken whether or not the dialog was saved. AddTother receives whatever
-            // _tuguest holds after the dialog closes.
+            // The result is taken only when the dialog reports a save.
             var model = um._tuguest;
-            _togetherViewModel.AddTother(model);
+            if (um.issave)
+                _togetherViewModel.AddTother(model);
         }
 
         /// <summary>
