@@ -570,14 +570,14 @@ namespace CheckIn.ViewModel
 
                             TUGuest getguest = new TUGuest();
                             // Every returned customer is written into one guest object, so only
-                            // the last entry is kept. The nation lookup throws if the name plus
-                            // the ethnic suffix matches no entry.
+                            // the last entry is kept. A name plus the ethnic suffix that matches
+                            // no entry leaves Nation unset.
                             foreach (customer item in getcon)
                             {
                                 getguest.Name = item.name;
                                 getguest.CertNo = item.id_code;
                                 getguest.Address = item.address;
-                                getguest.Nation = Common.CommonFun.InitNation().Where(x => x.Nation == (item.nation + "族")).First().NationId.ToString();
+                                getguest.Nation = Common.CommonFun.InitNation().Where(x => x.Nation == (item.nation + "族")).Select(x => x.NationId.ToString()).FirstOrDefault();
                                 getguest.Sex =
                                     Convert.ToInt16(item.sex == 1 ? short.Parse("1") : short.Parse("2"));
                                 getguest.CertType = api.getIDCardType(item.id_type).ToString();
