@@ -152,10 +152,12 @@ namespace CheckInStandard.ViewModel
                 if (strResult.Equals(Constants.ERROR0))
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = Constants.ERROR0 });
+                    throw new InvalidOperationException(strResult);
                 }
                 else if (strResult.Equals(Constants.ERROR2))
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = Constants.ERROR2 });
+                    throw new InvalidOperationException(strResult);
                 }
                 else
                 {
