@@ -72,6 +72,35 @@ namespace CheckIn.Tests
         }
 
         [Fact]
+        public void Recycle_SavesNothingForANegativeCountOrAfterARoomWithoutOrder()
+        {
+            using (var host = new LocalHost())
+            {
+                User.SetUser(new HUser
+                {
+                    UserId = "U01", HotelCode = "H001", HHotels = new List<THHotel>(),
+                    RolePerms = new List<THRolePerm> { new THRolePerm { PermCode = Constants.TSQX0068 } }
+                });
+                CheckInHost.Orders.Add(new TUOrder { OrderNo = "D808", RoomNo = "808", Breakfast = "2", CheckInTime = DateTime.Today });
+                CheckInHost.Vouchers.Add(new TUBreakfastVoucher { BreakfastNo = "B1", State = Constants.FFANG, Num = 2, Type = 1 });
+
+                var vm = new BreakfastRecycleVM();
+                vm.Roomno = "808";
+                vm.GetBreakfastInfo();
+                vm.RecycleNum = -1;
+                vm.BreakfastRecycleCommand.Execute(null);
+
+                // 查过有单的房后再查无单的房：不得以前一房的订单与剩余数回收
+                vm.Roomno = "999";
+                vm.GetBreakfastInfo();
+                vm.RecycleNum = 1;
+                vm.BreakfastRecycleCommand.Execute(null);
+                Assert.Empty(CheckInHost.SavedVouchers);
+                Assert.Equal(new[] { "回收数量为0！", "该房间不是在住状态！", "早餐券剩余数量为0,不允许回收！" }, host.Messages);
+            }
+        }
+
+        [Fact]
         public void OrderPicker_SearchesInHouseOrdersByRoomAndPages()
         {
             using (var host = new LocalHost())
