@@ -14,6 +14,7 @@ namespace CheckIn.Tests
 {
     /// <summary>
     /// 早餐券：回收（BreakfastRecycleVM 按房号查在住订单与当日电子券、按剩余数回收）；
+    /// 补发按房号载入订单与券样（ReissueBreakfastVM.Init）；
     /// 补发与回收选房时的在住订单查询（OrderRoomVM：按房号与在住状态分页查）
     /// </summary>
     public class BreakfastTests
@@ -97,6 +98,27 @@ namespace CheckIn.Tests
                 vm.BreakfastRecycleCommand.Execute(null);
                 Assert.Empty(CheckInHost.SavedVouchers);
                 Assert.Equal(new[] { "回收数量为0！", "该房间不是在住状态！", "早餐券剩余数量为0,不允许回收！" }, host.Messages);
+            }
+        }
+
+        [Fact]
+        public void Reissue_RoomWithoutOrderIsToldAndRoomWithoutVoucherStartsFromABlankOne()
+        {
+            using (var host = new LocalHost())
+            {
+                User.SetUser(new HUser { UserId = "U01", HotelCode = "H001", HHotels = new List<THHotel>() });
+                CheckInHost.Orders.Add(new TUOrder { OrderNo = "D808", RoomNo = "808", Breakfast = "2" });
+                CheckInHost.Orders.Add(new TUOrder { OrderNo = "D909", RoomNo = "909", Breakfast = "1" });
+                CheckInHost.Vouchers.Add(new TUBreakfastVoucher { OrderNo = "D808", BreakfastNo = "B1", Price = 20, Type = 0 });
+
+                var vm = new ReissueBreakfastVM();
+                vm.Init("808");
+                Assert.Equal("B1", vm.TUBreakFastVoucher.BreakfastNo);
+                vm.Init("909");
+                Assert.Equal(((string)null, (int?)1, (decimal?)null), (vm.TUBreakFastVoucher.BreakfastNo, vm.TUBreakFastVoucher.Type, vm.TUBreakFastVoucher.Price));
+
+                vm.Init("999");
+                Assert.Equal(new[] { "该房间没有订单！" }, host.Messages);
             }
         }
 

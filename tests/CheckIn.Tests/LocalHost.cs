@@ -58,6 +58,7 @@ namespace CheckIn.Tests
     {
         [OperationContract] List<TUBreakfastVoucher> SearchBreakfastVoucher(TUBreakfastVoucher BreakfastVoucherModel);
         [OperationContract] bool SaveBreakfastVoucher(TUBreakfastVoucher BreakfastVoucherModel);
+        [OperationContract] Page<TUBreakfastVoucher> SearchBreakfastVoucherPage(TUBreakfastVoucher BreakfastVoucherModel, PageUtil pageUtil);
     }
 
     /// <summary>
@@ -121,5 +122,8 @@ namespace CheckIn.Tests
             SavedVouchers.Add(voucher);
             return SaveReply;
         }
+
+        public Page<TUBreakfastVoucher> SearchBreakfastVoucherPage(TUBreakfastVoucher query, PageUtil pageUtil) =>
+            new Page<TUBreakfastVoucher> { List = Vouchers.FindAll(v => v.OrderNo == query.OrderNo), pageUtil = pageUtil };
     }
 }
