@@ -79,6 +79,43 @@ namespace CheckInStandard.Tests
         }
 
         [Fact]
+        public void AddHour_AFailedPriceSaveIsReportedAndTheFormStaysOpen()
+        {
+            using (var host = new LocalHost())
+            {
+                var vm = Screen();
+                vm.AddHourCommand.Execute(null);
+                var add = unity.Resolve<AddHourVm>("AddHourVm");
+                var room = add.TrHourRoom;
+                room.ZName = "午休房";
+                room.TimeLength = 4;
+                room.HalfPriceTime = 2;
+                room.FullPriceTime = 4;
+                room.MoreThan = 1;
+                room.MoreThanNormal = 2;
+                StandardHost.Replies.Enqueue("1");
+                StandardHost.Replies.Enqueue(Constants.ERROR0);
+                Run(() => add.SaveCommand.Execute(null));
+
+                Assert.Equal(new[] { "SaveRHourRoom", "SaveRHourRoomPrice" }, StandardHost.Calls.Where(c => c.StartsWith("Save")));
+                Assert.Equal(Constants.ERROR0, messages.First());
+                Assert.DoesNotContain(Constants.SUCCESS, messages);
+                Assert.Empty(closed);
+            }
+        }
+
+        [Fact]
+        public void HourRoomSet_WithNoRowSelectedOpensNothing()
+        {
+            using (var host = new LocalHost())
+            {
+                var vm = Screen();
+                vm.HourRoomSetCommand.Execute(null);
+                Assert.Empty(opened);
+            }
+        }
+
+        [Fact]
         public void AddHour_BadInputIsRejectedBeforeAnySave()
         {
             // 没有宿主：若去调服务，提示会是 EXCEPTION
