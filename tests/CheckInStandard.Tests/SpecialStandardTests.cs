@@ -96,6 +96,19 @@ namespace CheckInStandard.Tests
         }
 
         [Fact]
+        public void SpecialRoomSet_WithNoRowSelectedOpensNothing()
+        {
+            using (var host = new LocalHost())
+            {
+                var vm = new SpecialStandardVm(new UnityContainer(), new RegionManager());
+                var opened = new List<string>();
+                vm.OpenWindowEvent += (s, e) => opened.Add(e.DisPlayName);
+                vm.UpdateSpecialSetCommand.Execute(null);
+                Assert.Empty(opened);
+            }
+        }
+
+        [Fact]
         public void SpecialSetting_DefaultsEachRoomTypeUnderThePlanAndSaveSendsThemAll()
         {
             using (var host = new LocalHost())
