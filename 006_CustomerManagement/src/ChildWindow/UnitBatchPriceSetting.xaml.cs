@@ -108,8 +108,8 @@ namespace CustomerManagement.ChildWindow
             if (vm == null) return;
             // 选了开始日期，结束日期的可选范围为开始日期起一个月（如 3 月 15 日至 4 月 15 日），并放开结束日期
             this.vm.TimeStartB = vm.EventStartTime;
-            // Value is read without a null check, so this expects TimeStartB to hold a date after
-            // the copy above.
+            // Nothing more is set if the start date was cleared, since TimeStartB is then null.
+            if (vm.TimeStartB == null) return;
             this.vm.TimeEndB = vm.TimeStartB.Value.AddMonths(1);
             this.EndTimePicker.IsEnabled = true;
         }
