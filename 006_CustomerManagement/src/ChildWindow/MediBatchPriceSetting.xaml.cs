@@ -106,8 +106,10 @@ namespace CustomerManagement.ChildWindow
         {
             if (this.vm != null)
             {
-                // 每次改开始日期，结束日期的可选范围改为开始日期起一个月（如 1 月 31 日至 2 月 28 或 29 日）；EventStartTime 不得为空
+                // 每次改开始日期，结束日期的可选范围改为开始日期起一个月（如 1 月 31 日至 2 月 28 或 29 日）；清空开始日期时不再往下设
                 this.vm.TimeStartB = this.vm.EventStartTime;
+                if (this.vm.TimeStartB == null)
+                    return;
                 this.vm.TimeEndB = this.vm.TimeStartB.Value.AddMonths(1);
                 // The end picker becomes usable only once a start date is chosen.
                 this.EndTimePicker.IsEnabled = true;
