@@ -141,8 +141,9 @@ namespace CustomerManagement.ChildWindow
             // model is bound now.
             this._OTAVm = this.DataContext as OTAAccountClearingVm;
             var receModel = (sender as RadButton).DataContext as ReceivablesModel;
-            // Removing a receipt does not recompute the difference here.
+            // Removing a receipt recomputes the difference from the remaining receipts.
             this._OTAVm._ReceivablesList.Remove(receModel);
+            Money_ValueChanged(null, null);
         }
 
         /// <summary>
