@@ -574,9 +574,9 @@ namespace CustomerManagement.ViewModel
         private object DataTransformFunc(string name, object value)
         {
             object resultvalue = null;
-            // This key differs from the column key "_uMedRakeBack.IsSettle". The cast to short
+            // This key matches the column key "_uMedRakeBack.IsSettle". The cast to short
             // throws if the value is of another type.
-            if (name == "_uMedRakeBack._is_settle")
+            if (name == "_uMedRakeBack.IsSettle")
             {
                 if ((short)value == 1)
                 {
