@@ -1408,14 +1408,14 @@ namespace CustomerManagement.ViewModel
                 else
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = ret });
+                    return false;
                 }
 
 
 
 
 
-                // True is returned even when the service reports a failure; only the early checks
-                // return false.
+                // True is returned only when the service reported success.
                 return true;
             }
             catch (Exception ex)
