@@ -559,9 +559,9 @@ namespace CustomerManagement.ViewModel
                 else
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = res });
+                    return false;
                 }
-                // True is returned for a server failure too; false only means the difference was
-                // not zero.
+                // True is returned only when the server reported success.
                 return true;
             }
             catch (Exception ex)
