@@ -77,5 +77,16 @@ namespace CustomerManagement.Tests
                 Assert.Equal(new[] { Constants.SUCCESS }, host.Messages);
             }
         }
+
+        [Fact]
+        public void BillPicker_ListsABillWhoseOrderHasNoRelationRecord()
+        {
+            using (new LocalHost())
+            {
+                // 账本的“选择账务”：关联订单查不到订单关系时，这笔挂账照样列出，不因读 MainMark 而整个查询失败
+                var vm = new GuaAccountVM("M01", 0);
+                Assert.Equal((9, 150m), (vm.GuaAccountList.Single().Id, vm.GuaAccountList.Single().Money));
+            }
+        }
     }
 }

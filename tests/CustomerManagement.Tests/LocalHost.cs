@@ -37,7 +37,8 @@ namespace CustomerManagement.Tests
             (typeof(ISerialNoHost), "ISerialNoService"),
             (typeof(IMediHost), "IUnitMediService"),
             (typeof(IUnitAccountHost), "IHUnitAccountService"),
-            (typeof(IClassifyHost), "IUSubjectionClassifyService"))
+            (typeof(IClassifyHost), "IUSubjectionClassifyService"),
+            (typeof(IOrderRelaHost), "IUOrderRelaService"))
         {
             CustomerHost.Reset();
         }
@@ -112,6 +113,14 @@ namespace CustomerManagement.Tests
         [OperationContract] Page<Hashtable> SearchHAccountPage(Hashtable hasTable, PageUtil pageUtil, short? BusinessSource);
         [OperationContract] Hashtable GetHUnitAccountAggregated(Hashtable hashtable);
         [OperationContract] string UpdateorAddHUnitAccount(THUnitAccount hUnitAccount);
+        // 选择挂账账务的测试（#59）
+        [OperationContract] List<UnitResultPara> SelectUnitUnSettleAccountList(UnitInPara hashtable);
+    }
+
+    [ServiceContract(Name = "IUOrderRelaService")]
+    public interface IOrderRelaHost
+    {
+        [OperationContract] List<TUOrderRela> SearchUOrderRela(TUOrderRela uOrderRela);
     }
 
     [ServiceContract(Name = "IUSubjectionClassifyService")]
@@ -125,7 +134,7 @@ namespace CustomerManagement.Tests
     /// 单位分类 DW1；记下收到的保存与查询，按 SaveReply、MediReply 回答
     /// </summary>
     public class CustomerHost : IRakeBackHost, IForwardPriceHost, ISysConstantHost, IStandardHost, IUserHost, IRoomTypeHost,
-        IMediTypeHost, ISerialNoHost, IMediHost, IUnitAccountHost, IClassifyHost
+        IMediTypeHost, ISerialNoHost, IMediHost, IUnitAccountHost, IClassifyHost, IOrderRelaHost
     {
         public static (THForwardPriceMedi row, int flag)? Saved;
         public static bool SaveReply;
@@ -225,5 +234,11 @@ namespace CustomerManagement.Tests
             lock (Queries) Queries.Add(account);
             return Common.Constants.SUCCESS;
         }
+
+        // ---- 选择挂账账务的测试（#59）：中介 M01 一笔挂账，其关联订单没有订单关系记录 ----
+        public List<UnitResultPara> SelectUnitUnSettleAccountList(UnitInPara q) =>
+            new List<UnitResultPara> { new UnitResultPara { Id = 9, Money = 150m, RelatedOrderNo = "O404" } };
+
+        public List<TUOrderRela> SearchUOrderRela(TUOrderRela q) => new List<TUOrderRela>();
     }
 }
