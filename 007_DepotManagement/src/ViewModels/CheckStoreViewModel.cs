@@ -61,10 +61,10 @@ namespace DepotManagement.ViewModels
                 // A first entry with no code stands for all warehouses. It is the default
                 // selection, and choosing it sends the search with a blank warehouse code.
                 TwWarehouses.Insert(0, new TWWarehouse { WarehouseTitle = "所有仓库" });
-                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode))
+                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode) && TwWarehouses.Any(a => a.WarehouseCode == twGoodsStore.WarehouseCode))
                 {
-                    // Throws if the remembered code matches no loaded warehouse. The catch
-                    // rethrows the exception unchanged.
+                    // The remembered warehouse is selected again. A code that matches no loaded
+                    // warehouse selects the "所有仓库" entry below instead.
                     SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
                 }
                 else
