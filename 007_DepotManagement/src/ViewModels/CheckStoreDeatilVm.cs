@@ -109,11 +109,10 @@ namespace DepotManagement.ViewModels
               
                 TwWarehouses = ServiceConnect.WareHouseConnect.SearchWWarehouse(twWarehouse, "1");
 
-                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode))
+                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode) && TwWarehouses.Any(a => a.WarehouseCode == twGoodsStore.WarehouseCode))
                 {
-                    // First throws if no loaded warehouse has the remembered code, and the catch
-                    // below rethrows it. The else branch throws in the same way when the list is
-                    // empty.
+                    // A remembered code that no loaded warehouse has falls to the else branch,
+                    // which throws when the list is empty; the catch below rethrows it.
                     SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
                 }
                 else
