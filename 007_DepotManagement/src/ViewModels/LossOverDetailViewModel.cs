@@ -200,10 +200,10 @@ namespace DepotManagement.ViewModels
             try
             {
                 TwWarehouses = ServiceConnect.WareHouseConnect.SearchWWarehouse(model, "1");
-                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode))
+                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode) && TwWarehouses.Any(a => a.WarehouseCode == twGoodsStore.WarehouseCode))
                 {
-                    // First throws if the remembered code is not in the reloaded list. The
-                    // exception is rethrown to the caller unchanged.
+                    // A remembered code that is not in the reloaded list falls to the first
+                    // warehouse below.
                     SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
                 }
                 else if (TwWarehouses.Count > 0)
