@@ -182,9 +182,9 @@ namespace DepotManagement.ViewModels
             try
             {
                 TwWarehouses = ServiceConnect.WareHouseConnect.SearchWWarehouse(search, "1");
-                // The warehouse is restored the same way as the supplier, and First throws if its
-                // code has vanished.
-                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode))
+                // The warehouse is restored the same way as the supplier; if its code has
+                // vanished, the first warehouse is selected instead.
+                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode) && TwWarehouses.Any(a => a.WarehouseCode == twGoodsStore.WarehouseCode))
                 {
                     SelectTwWarehouse =
                         TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
