@@ -263,7 +263,7 @@ namespace DepotManagement.ViewModels
             {
                 TwWarehouses = ServiceConnect.WareHouseConnect.SearchWWarehouse(twWarehouse, "1");
 
-                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode))
+                if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode) && TwWarehouses.Any(a => a.WarehouseCode == twGoodsStore.WarehouseCode))
                 {
                     SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
                 }
