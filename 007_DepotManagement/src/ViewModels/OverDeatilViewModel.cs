@@ -168,9 +168,8 @@ namespace DepotManagement.ViewModels
         }
 
         /// <summary>
-        /// First throws when a warehouse code was restored from an earlier selection but is no
-        /// longer in the returned list. That exception reaches the caller, which includes the
-        /// constructor.
+        /// A warehouse code restored from an earlier selection that is no longer in the returned
+        /// list falls back to the first warehouse.
         /// </summary>
         private void GetWarehouse()
         {
@@ -178,7 +177,7 @@ namespace DepotManagement.ViewModels
             try
             {
                 TwWarehouses = ServiceConnect.WareHouseConnect.SearchWWarehouse(twWarehouse, "1");
-                if (!string.IsNullOrEmpty(this.twGoodsStore.WarehouseCode))
+                if (!string.IsNullOrEmpty(this.twGoodsStore.WarehouseCode) && TwWarehouses.Any(a => a.WarehouseCode == twGoodsStore.WarehouseCode))
                 {
                     SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
                 }
