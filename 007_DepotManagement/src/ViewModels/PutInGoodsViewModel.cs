@@ -872,6 +872,8 @@ namespace DepotManagement.ViewModels
             {
                 ErrorTip = "!已是最后一行";
             }
+            _SumMoney = ObservableCollection.Sum(a => a.TotalMoney); //计算总金额
+            GoodsIn.InMoney = ObservableCollection.Sum(a => a.TotalMoney);
         }
 
         /// <summary>
