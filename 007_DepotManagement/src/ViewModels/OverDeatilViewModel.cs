@@ -96,7 +96,7 @@ namespace DepotManagement.ViewModels
         {
             this.ErrorTip = "";
             LossOverDetailList = new ObservableCollection<LossOverDetailClient>();
-            LossOverClient = new LossOverClient() { VoucherType = (int)VoucherTypeEnum.盘亏 };
+            LossOverClient = new LossOverClient() { VoucherType = (int)VoucherTypeEnum.盘亏, WarehouseCode = SelectTwWarehouse.WarehouseCode };
             LossOverDetailClient twGoods = new LossOverDetailClient();
             twGoods.PropertyChanged += twGoods_PropertyChanged;
             this.ComBoxIsEnable = true;
