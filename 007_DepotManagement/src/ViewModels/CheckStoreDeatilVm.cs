@@ -145,7 +145,7 @@ namespace DepotManagement.ViewModels
         public override void OnDispose()
         {
             ErrorTip = "";
-            LossOverClient = new CheckOutClient();
+            LossOverClient = new CheckOutClient { OutWarehouseCode = SelectTwWarehouse.WarehouseCode };
             LossOverDetailList = new ObservableCollection<CheckStoreDetailClient>();
             var lossOverDetail = new CheckStoreDetailClient();
             lossOverDetail.PropertyChanged += twGoods_PropertyChanged;
