@@ -112,7 +112,7 @@ namespace DepotManagement.ViewModels
 
         /// <summary>
         /// Checks run in order: supplier, then an amount that is present, then an amount that is
-        /// not negative. A zero amount passes.
+        /// not negative, then a bank account. A zero amount passes.
         /// </summary>
         private void ExecSave()
         {
@@ -129,6 +129,11 @@ namespace DepotManagement.ViewModels
             if (WUnitAccount.Price < 0)
             {
                 this.ErrorTip = "金额不能为负！";
+                return;
+            }
+            if (SelectTwBank.Bankcode == null)
+            {
+                this.ErrorTip = "请选择银行账号";
                 return;
             }
 
