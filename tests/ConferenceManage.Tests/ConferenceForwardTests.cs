@@ -39,6 +39,8 @@ namespace ConferenceManage.Tests
                     new ConDurModel { MainOrder = "M1", RoomCode = "R1", StartTime = today.AddHours(14), EndTime = today.AddHours(16) },
                     // 今天 14:00 到后天 10:00：首日下午晚上，次日全天，末日上午
                     new ConDurModel { MainOrder = "M2", RoomCode = "R2", StartTime = today.AddHours(14), EndTime = today.AddDays(2).AddHours(10) },
+                    // 第 3 天 7:00（上午时段之前）起跨日：首日三个时段都占
+                    new ConDurModel { MainOrder = "M3", RoomCode = "R1", StartTime = today.AddDays(3).AddHours(7), EndTime = today.AddDays(4).AddHours(10) },
                 };
                 var vm = new ConferenceForwardVm();
 
@@ -56,6 +58,7 @@ namespace ConferenceManage.Tests
                 Assert.Equal((0, 1, 1), flags("R2", 0));
                 Assert.Equal((1, 1, 1), flags("R2", 1));
                 Assert.Equal((1, 0, 0), flags("R2", 2));
+                Assert.Equal((1, 1, 1), flags("R1", 3));
             }
         }
     }
