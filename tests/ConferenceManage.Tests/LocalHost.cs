@@ -54,6 +54,7 @@ namespace ConferenceManage.Tests
     public interface IReserveHost
     {
         [OperationContract] List<MeetingMiddleModel> GetMeetingAllInfors(string hotel_code, DateTime start, DateTime end, string yd_orderNo);
+        [OperationContract] string SaveReserveMeeing(TUReserve obj, List<ReserveRoomAndPrice> uReserveRoomPriceAddorUpdate, List<ReserveRoomAndPrice> roomlistdelete, bool isSendMsg);
     }
 
     [ServiceContract(Name = "IUserService")]
@@ -96,6 +97,7 @@ namespace ConferenceManage.Tests
             AskedFor = null;
             ScheduleQueries = new List<(string, DateTime, DateTime)>();
             SavedRooms = new List<TRRoom>();
+            SavedMeetingRooms = new List<ReserveRoomAndPrice>();
         }
 
         public List<TRRoom> SearchRRoom(TRRoom rRoom) => Rooms;
@@ -110,6 +112,15 @@ namespace ConferenceManage.Tests
         {
             ScheduleQueries.Add((hotel_code, start, end));
             return Schedule;
+        }
+
+        // 会议预订的保存：记下要加的预订行，答“失败”（不走刷新房态）
+        public static List<ReserveRoomAndPrice> SavedMeetingRooms = new List<ReserveRoomAndPrice>();
+
+        public string SaveReserveMeeing(TUReserve obj, List<ReserveRoomAndPrice> uReserveRoomPriceAddorUpdate, List<ReserveRoomAndPrice> roomlistdelete, bool isSendMsg)
+        {
+            SavedMeetingRooms.AddRange(uReserveRoomPriceAddorUpdate);
+            return "失败";
         }
 
         public List<THUser> SearchHUser(THUser hUser) => Users.Where(u => hUser.IsReceptionist == null || u.IsReceptionist == hUser.IsReceptionist).ToList();

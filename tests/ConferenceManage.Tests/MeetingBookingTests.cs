@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Common;
 using ConferenceManage.ViewModel;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
+using MELREVIO.Server.Models.User;
 using Model;
+using Model.UserModels;
 using Xunit;
 
 namespace ConferenceManage.Tests
@@ -51,6 +54,23 @@ namespace ConferenceManage.Tests
                 vm.SetMeetingScheduling(scheduling);
                 Assert.Equal("HY01", Assert.Single(vm.DestineMeetingList)._ReserveRoom.RoomCode);
                 Assert.Equal(new[] { "一号厅所选时段已被占用" }, host.Messages);
+            }
+        }
+
+        [Fact]
+        public void SaveDestine_RowWhoseRoomNumberMatchesNoMeetingRoomIsSentWithItsTypeAndNoRoomCode()
+        {
+            using (var host = new LocalHost())
+            {
+                User.SetUser(new HUser { UserId = "U0", HotelCode = "H001", Name = "前台", HHotels = new List<THHotel>() });
+                ConferenceHost.Rooms.Add(new TRRoom { RoomCode = "HY01", RoomNo = "一号厅", RoomTypeCode = "HYSH001", ClassCode = 2 });
+                var vm = new DestineMeetingVM(null);
+                var row = new ResserveRoomModel { _RoomNumber = "二号厅", _ReserveRoom = new TUReserveRoom { RoomCode = "HY02", RoomtypeCode = "HYSH002", Price = 100, State = "0" } };
+
+                Assert.False(vm.SaveDestine(vm._uReserve, new ObservableCollection<ResserveRoomModel> { row }, new List<ResserveRoomModel>()));
+                var sent = Assert.Single(ConferenceHost.SavedMeetingRooms).TuReserveRoom;
+                Assert.Equal(("", "HYSH002"), (sent.RoomCode, sent.RoomtypeCode));
+                Assert.Equal(new[] { "失败" }, host.Messages);
             }
         }
     }
