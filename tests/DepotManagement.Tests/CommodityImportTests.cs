@@ -94,5 +94,23 @@ namespace DepotManagement.Tests
                     (saved.SalePrice.Value, saved.EmployeePrice, saved.IsEmployeePrice, saved.IsHitShelve, saved.IsBargainingPrice, saved.Sort, saved.Barcode, saved.Remark));
             }
         }
+
+        [Fact]
+        public void Import_ReportsANameRepeatedInTheFileAndATextPriceAsRowErrors()
+        {
+            using (new LocalHost())
+            {
+                DepotHost.Categories.Add(new TWCommodityCategory { CategoryName = "饮料", CategoryCode = "LB01" });
+                DepotHost.SalePoints.Add(new THSettlement { Name = "小商品", Code = "XSP" });
+                string[] good = { "可乐", "饮料", "客房", "小商品", "3.5" };
+
+                // 同一文件里同营业点重名的第二行、售价写成文字的一行：都报成行错误，整批不存
+                var vm = new CommonImportViewModel();
+                vm.Import(WriteXls(Header, good, good, new[] { "雪碧", "饮料", "客房", "小商品", "三元" }));
+                Assert.Equal(new[] { "3:该商品已存在（不允许同营业点的商品重名）", "4:销售价格式不正确" },
+                    vm.ImportResultList.Select(r => r.RomNumber + ":" + r.Reason));
+                Assert.Empty(DepotHost.SavedBatches);
+            }
+        }
     }
 }
