@@ -595,30 +595,34 @@ namespace DestineManagement.ViewModel
         {
 
             // Customer sources are checked in order: member number first, then unit account, then
-            // media code. Only the first non-empty one is used. Each lookup takes First(), so a
-            // code with no matching record throws.
+            // media code. Only the first non-empty one is used. The unit and media lookups take
+            // First(), so a code with no matching record throws; a member number with no active
+            // member leaves the name unset.
             if (!string.IsNullOrWhiteSpace(item._Reserve.MenberNo))
             {
                 item._SelectCustomer.CustomerType = "1";
                 item._SelectCustomer.CustomerCode = item._Reserve.MenberNo;
                 // Only members with MemberState 1 are searched.
-                TUMember _selectmember = ServiceConnect.UserConnect.QueryUMember(new TUMember { AccNo = item._Reserve.MenberNo, MemberState = 1 }).First();
-                var _selectmembertype = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType
+                TUMember _selectmember = ServiceConnect.UserConnect.QueryUMember(new TUMember { AccNo = item._Reserve.MenberNo, MemberState = 1 }).FirstOrDefault();
+                if (_selectmember != null)
                 {
-                    TypeCode = _selectmember.MemberType
-                }).First();
-                string cardno = string.Empty;
-                if (!string.IsNullOrWhiteSpace(_selectmembertype.TypeName))
-                {
-                    // The card text joins the type name and the card number with no separator, for
-                    // example "(Gold123)". Without a type name, it is only "(123)".
-                    cardno = "(" + _selectmembertype.TypeName + _selectmember.CardNo + ")";
+                    var _selectmembertype = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType
+                    {
+                        TypeCode = _selectmember.MemberType
+                    }).FirstOrDefault();
+                    string cardno = string.Empty;
+                    if (_selectmembertype != null && !string.IsNullOrWhiteSpace(_selectmembertype.TypeName))
+                    {
+                        // The card text joins the type name and the card number with no separator, for
+                        // example "(Gold123)". Without a type name, it is only "(123)".
+                        cardno = "(" + _selectmembertype.TypeName + _selectmember.CardNo + ")";
+                    }
+                    else
+                    {
+                        cardno = "(" + _selectmember.CardNo + ")";
+                    }
+                    item._SelectCustomer.CustormerName = _selectmember.Name + cardno;
                 }
-                else
-                {
-                    cardno = "(" + _selectmember.CardNo + ")";
-                }
-                item._SelectCustomer.CustormerName = _selectmember.Name + cardno;
             }
             else if (!string.IsNullOrWhiteSpace(item._Reserve.UnitAccNo))
             {
