@@ -141,21 +141,24 @@ namespace DestineManagement.ViewModel
                 item._SelectCustomer.CustomerType = "1";
                 item._SelectCustomer.CustomerCode = item._Reserve.MenberNo;
                 var member =
-                    ServiceConnect.UserConnect.QueryUMember(new TUMember { AccNo = item._Reserve.MenberNo }).First();
-                var membertype =
-                    ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType {TypeCode = member.MemberType}).First();
-                // Example: TypeName "VIP" with CardNo "8001" gives "Name(VIP8001)"; a blank
-                // TypeName gives "Name(8001)".
-                string caro = string.Empty;
-                if (!string.IsNullOrWhiteSpace(membertype.TypeName))
+                    ServiceConnect.UserConnect.QueryUMember(new TUMember { AccNo = item._Reserve.MenberNo }).FirstOrDefault();
+                if (member != null)
                 {
-                    caro = "(" + membertype.TypeName + member.CardNo + ")";
+                    var membertype =
+                        ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType {TypeCode = member.MemberType}).FirstOrDefault();
+                    // Example: TypeName "VIP" with CardNo "8001" gives "Name(VIP8001)"; a blank
+                    // TypeName or no type record gives "Name(8001)".
+                    string caro = string.Empty;
+                    if (membertype != null && !string.IsNullOrWhiteSpace(membertype.TypeName))
+                    {
+                        caro = "(" + membertype.TypeName + member.CardNo + ")";
+                    }
+                    else
+                    {
+                        caro = "(" + member.CardNo + ")";
+                    }
+                    item._SelectCustomer.CustormerName = member.Name + caro;
                 }
-                else
-                {
-                    caro = "(" + member.CardNo + ")";
-                }
-                item._SelectCustomer.CustormerName = member.Name + caro;
             }
             else if (!string.IsNullOrWhiteSpace(item._Reserve.UnitAccNo))
             {
