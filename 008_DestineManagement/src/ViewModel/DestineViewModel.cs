@@ -73,9 +73,9 @@ namespace DestineManagement.ViewModel
                 if (ServiceConnect.UserConnect.QueryUMember(new TUMember { AccNo = _uReserve.MenberNo, MemberState = 1 }).Count() > 0)
                 {
                     member = ServiceConnect.UserConnect.QueryUMember(new TUMember { AccNo = _uReserve.MenberNo, MemberState = 1 }).First();
-                    var memtype = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType { TypeCode = member.MemberType }).First();
+                    var memtype = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType { TypeCode = member.MemberType }).FirstOrDefault();
                     string bracket=string.Empty;
-                    if (!string.IsNullOrWhiteSpace(memtype.TypeName))
+                    if (memtype != null && !string.IsNullOrWhiteSpace(memtype.TypeName))
                     {
                         bracket = "(" + memtype.TypeName + member.CardNo + ")";
                     }
@@ -85,7 +85,7 @@ namespace DestineManagement.ViewModel
                     }
                     SelectCustomer.CustormerName = member.Name + bracket;
                     SelectCustomer.MemberType = member.MemberType;
-                    SelectCustomer.StandardCode = memtype.CheckinStandard;
+                    SelectCustomer.StandardCode = memtype == null ? null : memtype.CheckinStandard;
                 }
             } 
             else if (!String.IsNullOrWhiteSpace(_uReserve.UnitAccNo))
