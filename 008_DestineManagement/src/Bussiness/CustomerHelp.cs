@@ -66,9 +66,9 @@ namespace DestineManagement.Bussiness
                         var _memberType = UserConnect.SearchUMemberType(new TUMemberType()).FirstOrDefault(x => x.TypeCode == member.MemberType);
                         // The display name is the member name, a slash, then the type name with
                         // the card number right after it.
-                        SelectCustomer.CustormerName = member.Name + "/" + _memberType.TypeName + member.CardNo;
+                        SelectCustomer.CustormerName = member.Name + "/" + (_memberType == null ? "" : _memberType.TypeName) + member.CardNo;
                         SelectCustomer.CustomerType = "1";
-                        SelectCustomer.MemberType = _memberType.TypeCode;
+                        SelectCustomer.MemberType = member.MemberType;
                         SelectCustomer.CustomerCode = member.AccNo;
                         break;
                     case "单位":
