@@ -23,7 +23,9 @@ namespace DestineManagement.Tests
             (typeof(IReserveHost), "IUReserveService"),
             (typeof(IReserveRoomHost), "IUReserveRoomService"),
             (typeof(IAccountsHost), "IHAccounts"),
-            (typeof(IUserHost), "IUserService"))
+            (typeof(IUserHost), "IUserService"),
+            (typeof(IMemberHost), "IUMemberService"),
+            (typeof(IMemberTypeHost), "IUMemberTypeService"))
         {
             DestineHost.Reset();
         }
@@ -52,6 +54,7 @@ namespace DestineManagement.Tests
     public interface IReserveRoomHost
     {
         [OperationContract] Page<DepositInfoModel> SelectDepositList(Hashtable hash, PageUtil page);
+        [OperationContract] IList<Hashtable> SelectDestineRoom(TUReserve uReserve);
     }
 
     [ServiceContract(Name = "IHAccounts")]
@@ -66,13 +69,26 @@ namespace DestineManagement.Tests
         [OperationContract] List<THUser> SearchHUser(THUser hUser);
     }
 
+    [ServiceContract(Name = "IUMemberService")]
+    public interface IMemberHost
+    {
+        [OperationContract] IList<Hashtable> QueryUMember(TUMember uMember);
+    }
+
+    [ServiceContract(Name = "IUMemberTypeService")]
+    public interface IMemberTypeHost
+    {
+        [OperationContract] List<TUMemberType> SearchUMemberType(TUMemberType uMemberType);
+    }
+
     /// <summary>
     /// 本机宿主：回预设的服务器时间、预订行、押金账与员工，记下收到的查询条件
     /// </summary>
-    public class DestineHost : IUnitMediHost, IServerTimeHost, IReserveHost, IReserveRoomHost, IAccountsHost, IUserHost
+    public class DestineHost : IUnitMediHost, IServerTimeHost, IReserveHost, IReserveRoomHost, IAccountsHost, IUserHost, IMemberHost, IMemberTypeHost
     {
         public static DateTime ServerTime;
-        public static List<Hashtable> Reserves, Accounts;
+        public static List<Hashtable> Reserves, Accounts, Members;
+        public static List<TUMemberType> MemberTypes;
         public static List<THUser> Users;
         public static List<(TUReserve reserve, PageUtil page, string roomState)> ReserveQueries;
         public static List<Hashtable> DepositQueries;
@@ -84,6 +100,8 @@ namespace DestineManagement.Tests
             ServerTime = DateTime.Now;
             Reserves = new List<Hashtable>();
             Accounts = new List<Hashtable>();
+            Members = new List<Hashtable>();
+            MemberTypes = new List<TUMemberType>();
             Users = new List<THUser>();
             ReserveQueries = new List<(TUReserve, PageUtil, string)>();
             DepositQueries = new List<Hashtable>();
@@ -110,6 +128,12 @@ namespace DestineManagement.Tests
             lock (DepositQueries) DepositQueries.Add(hash);
             return new Page<DepositInfoModel> { List = new List<DepositInfoModel> { new DepositInfoModel { Name = "张三", Money = 300 } }, pageUtil = page };
         }
+
+        public IList<Hashtable> SelectDestineRoom(TUReserve uReserve) => new List<Hashtable>();
+
+        public IList<Hashtable> QueryUMember(TUMember uMember) => Members.Where(m => (string)m["acc_no"] == uMember.AccNo).ToList();
+
+        public List<TUMemberType> SearchUMemberType(TUMemberType uMemberType) => MemberTypes.Where(t => t.TypeCode == uMemberType.TypeCode).ToList();
 
         public IList<Hashtable> QueryHAccounts(THAccounts hAccounts)
         {

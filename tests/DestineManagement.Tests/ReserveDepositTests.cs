@@ -52,6 +52,20 @@ namespace DestineManagement.Tests
         }
 
         [Fact]
+        public void CheckBookDetails_MemberWithoutTypeRecord_ShowsNameAndCardNo()
+        {
+            using (new LocalHost())
+            {
+                DestineHost.Members.Add(new Hashtable { { "acc_no", "M01" }, { "card_no", "8001" }, { "name", "张三" }, { "member_type", "T9" } });
+                var item = new DestineManagementBusModel { _Reserve = new TUReserve { OrderNo = "YD1", MenberNo = "M01", StandardType = "0" } };
+
+                new CheckBookWindowViewModel().GetReserveRoomList(item);
+
+                Assert.Equal("张三(8001)", item._SelectCustomer.CustormerName);
+            }
+        }
+
+        [Fact]
         public void Deposit_LoadsOrdersAccountsWithTotalsPerPaymentType_PrintRefusesDeletedOrNoRow()
         {
             using (var host = new LocalHost())
