@@ -55,6 +55,7 @@ namespace DestineManagement.Tests
     {
         [OperationContract] Page<DepositInfoModel> SelectDepositList(Hashtable hash, PageUtil page);
         [OperationContract] IList<Hashtable> SelectDestineRoom(TUReserve uReserve);
+        [OperationContract] List<FWardRoomState> SelectFwardRoomTypeStates(DateTime _checkintime);
     }
 
     [ServiceContract(Name = "IHAccounts")]
@@ -89,6 +90,7 @@ namespace DestineManagement.Tests
         public static DateTime ServerTime;
         public static List<Hashtable> Reserves, Accounts, Members;
         public static List<TUMemberType> MemberTypes;
+        public static List<FWardRoomState> RoomTypeStates;
         public static List<THUser> Users;
         public static List<(TUReserve reserve, PageUtil page, string roomState)> ReserveQueries;
         public static List<Hashtable> DepositQueries;
@@ -102,6 +104,7 @@ namespace DestineManagement.Tests
             Accounts = new List<Hashtable>();
             Members = new List<Hashtable>();
             MemberTypes = new List<TUMemberType>();
+            RoomTypeStates = new List<FWardRoomState>();
             Users = new List<THUser>();
             ReserveQueries = new List<(TUReserve, PageUtil, string)>();
             DepositQueries = new List<Hashtable>();
@@ -130,6 +133,8 @@ namespace DestineManagement.Tests
         }
 
         public IList<Hashtable> SelectDestineRoom(TUReserve uReserve) => new List<Hashtable>();
+
+        public List<FWardRoomState> SelectFwardRoomTypeStates(DateTime _checkintime) => RoomTypeStates;
 
         public IList<Hashtable> QueryUMember(TUMember uMember) => Members.Where(m => (string)m["acc_no"] == uMember.AccNo).ToList();
 

@@ -66,6 +66,23 @@ namespace DestineManagement.Tests
         }
 
         [Fact]
+        public void ForwardRoomTypes_FirstScreenAndNextPage_ShowEveryRow()
+        {
+            using (new LocalHost())
+            {
+                DestineHost.RoomTypeStates = Enumerable.Range(0, 25).Select(i => new FWardRoomState { Content = new List<string> { "R" + i } }).ToList();
+                var vm = new ForWardRommStateViewModel(new Microsoft.Practices.Unity.UnityContainer(), new Microsoft.Practices.Prism.Regions.RegionManager());
+
+                vm.Refresh();
+                var shown = vm._FwWardRoomTypes.Select(r => r._FwrRooms[0]._Content).ToList();
+                vm.RoomTypePageDown();
+                shown.AddRange(vm._FwWardRoomTypes.Select(r => r._FwrRooms[0]._Content));
+
+                Assert.Equal(Enumerable.Range(0, 25).Select(i => "R" + i), shown.Distinct().OrderBy(c => int.Parse(c.Substring(1))));
+            }
+        }
+
+        [Fact]
         public void Deposit_LoadsOrdersAccountsWithTotalsPerPaymentType_PrintRefusesDeletedOrNoRow()
         {
             using (var host = new LocalHost())
