@@ -27,7 +27,7 @@ namespace Model.LockMSystem
             set
             {
                 _isReboot = value;
-                NotifyPropertyChanged("IsCheck");
+                NotifyPropertyChanged("isReboot");
             }
         }
 
