@@ -22,7 +22,7 @@ namespace Model.IpadSystem
             set
             {
                 _isReboot = value;
-                NotifyPropertyChanged("IsCheck");
+                NotifyPropertyChanged("isReboot");
             }
         }
 
