@@ -27,7 +27,7 @@ namespace Model.ItvSystem
             set
             {
                 _isReboot = value;
-                NotifyPropertyChanged("IsCheck");
+                NotifyPropertyChanged("isReboot");
             }
         }
 
