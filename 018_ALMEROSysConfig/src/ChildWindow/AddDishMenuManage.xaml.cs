@@ -150,13 +150,13 @@ namespace ALMERO.SysConfig.ChildWindow
         private void ListMouseDown(object sender, MouseButtonEventArgs e)
         {
             int SelectItemCount = 0;
-            // Only clicks on a Path shape inside an item are expected here; the parent lookups
-            // start from that shape.
+            // Only clicks on a Path shape inside an item count; the parent lookups start from
+            // that shape, and a click anywhere else is ignored.
             var inner = e.OriginalSource as System.Windows.Shapes.Path;
 
-            ListBoxItem item = WPFHelper.VisualHelper.GetParentObject<ListBoxItem>(inner);
-            var listBox = WPFHelper.VisualHelper.GetParentObject<ListBox>(item);
-            if (listBox.Name == "recommendationlist")
+            ListBoxItem item = inner == null ? null : WPFHelper.VisualHelper.GetParentObject<ListBoxItem>(inner);
+            var listBox = item == null ? null : WPFHelper.VisualHelper.GetParentObject<ListBox>(item);
+            if (listBox != null && listBox.Name == "recommendationlist")
             {
 
                 SelectItemCount = recommendationlist.ItemContainerGenerator.IndexFromContainer(item);
