@@ -159,9 +159,9 @@ namespace ALMERO.SysConfig.ViewModel
                     if (businessType.Any())
                     {
                         BusinessSiteInfoList = businessType;
-                        // First() throws if the current site is not among the open business units;
-                        // the catch rethrows it to the caller.
-                        SelectBusinessSiteInfo = businessType.Where(x => x.SiteCode == User.GetSiteCode().SiteCode).First();
+                        // Falls back to the first business unit when the current site is not
+                        // among the open ones.
+                        SelectBusinessSiteInfo = businessType.Where(x => x.SiteCode == User.GetSiteCode().SiteCode).FirstOrDefault() ?? businessType.First();
                     }
 
                     //过滤后桌台区域列表
