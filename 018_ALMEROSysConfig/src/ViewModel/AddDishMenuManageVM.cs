@@ -116,9 +116,9 @@ namespace ALMERO.SysConfig.ViewModel
                 // This matches on the passed-in dish's type code. FirstOrDefault leaves null if
                 // that type is not in the current site's list.
                 SelctedDishType = DishTypeList.Where(x => x.TypeCode == dish.DishTypeCode).FirstOrDefault();
-                // First throws if the stored WxOrderType is not one of the three listed values,
-                // and also when it is null.
-                SelectWxOrderTypeSiteInfo = WxOrderTypeInfoList.Where(x => x.Value == Dish.WxOrderType).First();
+                // If the stored WxOrderType is not one of the three listed values, including
+                // null, no choice matches and the getter yields an empty model.
+                SelectWxOrderTypeSiteInfo = WxOrderTypeInfoList.Where(x => x.Value == Dish.WxOrderType).FirstOrDefault();
             }
             if (!_isAdd && Dish.DishPhotoByte != null)
             {
@@ -148,8 +148,8 @@ namespace ALMERO.SysConfig.ViewModel
                 if (resultList.Any())
                 {
                     BusinessSiteInfoList = resultList;
-                    // First throws if the login site is not among the user's sites.
-                    SelectBusinessSiteInfo = resultList.Where(x => x.SiteCode == ALMERO.Common.User.GetSiteCode().SiteCode).First();
+                    // Falls back to the first site when the login site is not among the user's sites.
+                    SelectBusinessSiteInfo = resultList.Where(x => x.SiteCode == ALMERO.Common.User.GetSiteCode().SiteCode).FirstOrDefault() ?? resultList.First();
                 }
             }
             else
@@ -232,7 +232,7 @@ namespace ALMERO.SysConfig.ViewModel
                 // reflects the user's intent.
                 dishMenuModel.EasylistDishs = EasyDishMenuDetailModelList;
                 dishMenuModel.GroupMenuDetailList = GroupMenuDetailList;
-                // DishName must not be null here, or Trim throws.
+                // DataValidation has already rejected an empty DishName.
                 Dish.DishName = Dish.DishName.Trim();
                 if (_isAdd)
                 {
@@ -295,6 +295,11 @@ namespace ALMERO.SysConfig.ViewModel
                     NotificationShow.ShowWarningBox("套餐编码第一位不能为0！");
                     return false;
                 }
+            }
+            if (string.IsNullOrWhiteSpace(Dish.DishName))
+            {
+                NotificationShow.ShowWarningBox("菜品名称不允许为空！");
+                return false;
             }
             if (SelctedDishType.TypeCode == null)
             {
