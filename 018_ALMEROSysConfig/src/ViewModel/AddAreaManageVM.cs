@@ -144,6 +144,10 @@ namespace ALMERO.SysConfig.ViewModel
                 {
                     return "所属业态不能为空！";
                 }
+                if (string.IsNullOrWhiteSpace(TableAreaModel.AreaName))
+                {
+                    return "区域名称不能为空！";
+                }
                 return ServiceConnect.SysConnect.AddTableArea(new TableAreaModel
                 {
                     AreaName = TableAreaModel.AreaName.Trim(),
@@ -176,6 +180,10 @@ namespace ALMERO.SysConfig.ViewModel
                 if (SelectBusinessSiteInfo.SiteCode == null)
                 {
                     return "所属业态不能为空！";
+                }
+                if (string.IsNullOrWhiteSpace(TableAreaModel.AreaName))
+                {
+                    return "区域名称不能为空！";
                 }
                 return ServiceConnect.SysConnect.EditTableArea(new TableAreaModel
                 {
