@@ -99,6 +99,11 @@ namespace ALMERO.SysConfig.ViewModel
             {
                 if (IsValid)
                 {
+                    if (string.IsNullOrWhiteSpace(Dinner.GroupName))
+                    {
+                        NotificationShow.ShowWarningBox("名称不能为空！");
+                        return;
+                    }
                     if (type==0)
                     {
                         // A new serial code with the "TC" prefix is requested on every create
@@ -109,8 +114,7 @@ namespace ALMERO.SysConfig.ViewModel
                         Dinner.HotelCode = User.GetSiteCode().HotelCode;
                         Dinner.SiteCode = SelectBusinessSiteInfo.SiteCode;
                         Dinner.IsDelete = (short)0;
-                        // Trim throws when GroupName is null, so the name must be bound and filled
-                        // before saving.
+                        // GroupName was checked above, so Trim is safe.
                         Dinner.GroupName = Dinner.GroupName.Trim();
                         if (ServiceConnect.SysConnect.SaveGroupDinner(Dinner))
                         {
