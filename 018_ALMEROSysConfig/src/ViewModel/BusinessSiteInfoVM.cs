@@ -181,6 +181,12 @@ namespace ALMERO.SysConfig.ViewModel
                         return;
                     }
 
+                    if (string.IsNullOrWhiteSpace(this.AddSite.SiteName))
+                    {
+                        NotificationShow.ShowWarningBox("营业点名称不能为空！");
+                        return;
+                    }
+
 
                     // Rebuilt in the same "begin-end" form that Refresh splits apart.
                     string time = BeginTime + "-" + EndTime;
@@ -188,7 +194,7 @@ namespace ALMERO.SysConfig.ViewModel
                     AddSite.BusinessTime = time;
                     AddSite.HotelCode = ALMERO.Common.User.GetUser().HotelCode;
 
-                    // Trim throws NullReferenceException if SiteName was never entered.
+                    // SiteName was checked above, so Trim is safe.
                     this.AddSite.SiteName = this.AddSite.SiteName.Trim();
                     this.AddSite.WxOrderType = SelectWxOrderTypeSiteInfo.Value;
 
