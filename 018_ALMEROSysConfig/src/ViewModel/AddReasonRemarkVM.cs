@@ -172,13 +172,13 @@ namespace ALMERO.SysConfig.ViewModel
                     }
 
                     ReasonRemark.HotelCode = User.GetUser().HotelCode;
-                    // SiteCode is taken from the picked store, so an empty placeholder store gives
-                    // a null SiteCode here.
-                    ReasonRemark.SiteCode = SelectBusinessSiteInfo.SiteCode;
+                    // SiteCode is taken from the picked store; a remark whose store is not in the
+                    // user's list keeps its own SiteCode.
+                    if (!string.IsNullOrEmpty(SelectBusinessSiteInfo.SiteCode))
+                        ReasonRemark.SiteCode = SelectBusinessSiteInfo.SiteCode;
 
-                    // Trim throws if ReasonNumber is null, and that exception is rethrown to the
-                    // caller.
-                    ReasonRemark.ReasonNumber = ReasonRemark.ReasonNumber.Trim();
+                    // A number never entered stays null, as an emptied one stays empty.
+                    ReasonRemark.ReasonNumber = ReasonRemark.ReasonNumber?.Trim();
                     
                     
                     string result = "";
