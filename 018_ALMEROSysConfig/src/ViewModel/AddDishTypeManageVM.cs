@@ -108,6 +108,11 @@ namespace ALMERO.SysConfig.ViewModel
             {
                 if (IsValid)
                 {
+                    if (string.IsNullOrWhiteSpace(DishType.TypeName))
+                    {
+                        NotificationShow.ShowWarningBox("分类名称不能为空！");
+                        return;
+                    }
 
                     // The check compares titles only, so two different categories with the same
                     // name also count as a clash.
@@ -116,9 +121,9 @@ namespace ALMERO.SysConfig.ViewModel
                         NotificationShow.ShowWarningBox("部门名称不能和上级部门名称一样！");
                         return;
                     }
-                    // TypeName and TypeNumber must not be null here, or Trim throws.
+                    // TypeName was checked above; a TypeNumber never entered stays null.
                     DishType.TypeName = DishType.TypeName.Trim();
-                    DishType.TypeNumber = DishType.TypeNumber.Trim();
+                    DishType.TypeNumber = DishType.TypeNumber?.Trim();
                     if (SeleteDishTypeItem != null && SeleteDishTypeItem.Code != null)
                     {
                         DishType.ParentCode = SeleteDishTypeItem.Code;
