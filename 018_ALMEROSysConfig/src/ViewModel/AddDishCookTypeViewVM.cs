@@ -98,14 +98,18 @@ namespace ALMERO.SysConfig.ViewModel
             {
                 if (IsValid)
                 {
+                    if (string.IsNullOrWhiteSpace(DishCookType.TypeName))
+                    {
+                        NotificationShow.ShowWarningBox("分类名称不能为空！");
+                        return;
+                    }
                     DishCookType.HotelCode = User.GetUser().HotelCode;
                     // A category whose outlet is not in the user's list keeps its own SiteCode.
                     if (!string.IsNullOrEmpty(SelectBusinessSiteInfo.SiteCode))
                         DishCookType.SiteCode = SelectBusinessSiteInfo.SiteCode;
-                    // Trim throws if the name or number is still null, so validation must require
-                    // both.
+                    // TypeName was checked above; a TypeNumber never entered stays null.
                     DishCookType.TypeName = DishCookType.TypeName.Trim();
-                    DishCookType.TypeNumber = DishCookType.TypeNumber.Trim();
+                    DishCookType.TypeNumber = DishCookType.TypeNumber?.Trim();
                     #region 保存数据
                     var msg = "";
                     if (_isAdd)
