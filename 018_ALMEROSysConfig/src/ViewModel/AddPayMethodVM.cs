@@ -53,6 +53,11 @@ namespace ALMERO.SysConfig.ViewModel
             {
                 if (IsValid)
                 {
+                    if (string.IsNullOrWhiteSpace(Settlement.Name))
+                    {
+                        NotificationShow.ShowWarningBox("名称不能为空！");
+                        return;
+                    }
                     // A code is generated only when none is set, so an edited record keeps its
                     // code. The code is built from the current time, so two saves in the same
                     // instant could get the same code.
@@ -65,7 +70,7 @@ namespace ALMERO.SysConfig.ViewModel
                     Settlement.ParentCode = Constants.ZDY;
                     Settlement.System_default = "1";
                     Settlement.HotelCode = User.GetSiteCode().SiteCode;
-                    // Name must not be null, or Trim throws.
+                    // Name was checked above, so Trim is safe.
                     Settlement.Name = Settlement.Name.Trim();
                     var res = "";
                     if (_isAdd)
