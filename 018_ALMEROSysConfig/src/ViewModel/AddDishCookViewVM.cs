@@ -379,17 +379,23 @@ namespace ALMERO.SysConfig.ViewModel
                 // is silently skipped.
                 if (IsValid)
                 {
+                    if (string.IsNullOrWhiteSpace(DishCook.CookName))
+                    {
+                        NotificationShow.ShowWarningBox("做法名称不能为空！");
+                        return;
+                    }
                     DishCook.HotelCode = User.GetUser().HotelCode;
-                    DishCook.SiteCode = SelectBusinessSiteInfo.SiteCode;
+                    // A cooking option whose site is not in the user's list keeps its own SiteCode.
+                    if (!string.IsNullOrEmpty(SelectBusinessSiteInfo.SiteCode))
+                        DishCook.SiteCode = SelectBusinessSiteInfo.SiteCode;
                     DishCook.CookTypeCode = DishCookTypeSelected.TypeCode;
                     // The amount is taken from the snapshot list, so it always equals the number
                     // of rows sent.
                     DishCook.DishCookDetailList = DishCookDetailList.ToList<DishCookingDetailModel>();
                     DishCook.CookDishAmount = DishCook.DishCookDetailList.Count;
-                    // Trim throws if the name or number is null, and the exception is rethrown to
-                    // the caller.
+                    // CookName was checked above; a CookNumber never entered stays null.
                     DishCook.CookName = DishCook.CookName.Trim();
-                    DishCook.CookNumber = DishCook.CookNumber.Trim();
+                    DishCook.CookNumber = DishCook.CookNumber?.Trim();
                     string succStr = "";
                     if (_isAdd)
                     {
