@@ -63,6 +63,24 @@ namespace SysConfig.Tests
             Assert.Equal(2, SettingsHost.Saved.Count);
         }
 
+        /// <summary>当前登录营业点不在用户的营业点里：新增窗口照样打开，先选第一个营业点</summary>
+        [Fact]
+        public void NewAreaOpensOnTheFirstSiteWhenTheCurrentSiteIsNotListed()
+        {
+            User.SetSiteCode(new BusinessSiteInfoModel { HotelCode = "H01", SiteCode = "S09" });
+            var vm = new AddAreaManageVM(new TableAreaModel(), false);
+            Assert.Equal("S01", vm.SelectBusinessSiteInfo.SiteCode);
+        }
+
+        /// <summary>没填区域名称：提示名称不能为空，不送服务端</summary>
+        [Fact]
+        public void AreaWithoutANameIsNotSent()
+        {
+            var vm = new AddAreaManageVM(new TableAreaModel(), false);
+            Assert.Equal("区域名称不能为空！", vm.Save());
+            Assert.Empty(SettingsHost.Saved);
+        }
+
         [Fact]
         public void EditReloadsTheAreaAndLocksTheSiteOnceItHasTables()
         {
