@@ -49,6 +49,7 @@ namespace SysConfig.Tests
     {
         [OperationContract] List<SurchargeModel> SearchSurchargeForList(SurchargeModel surcharge);
         [OperationContract] string AddSurcharge(SurchargeModel surcharge);
+        [OperationContract] string EditSurcharge(SurchargeModel surcharge);
     }
 
     [ServiceContract(Name = "IDSerialCodeService")]
@@ -105,6 +106,8 @@ namespace SysConfig.Tests
         }
 
         public string AddSurcharge(SurchargeModel surcharge) { return Record(surcharge); }
+
+        public string EditSurcharge(SurchargeModel surcharge) { return Record(surcharge); }
 
         /// <summary>营业点的菜品分类只有 热菜（根）</summary>
         public List<DishTypeModel> SearchDishTypeForList(DishTypeModel dishType)

@@ -118,5 +118,20 @@ namespace SysConfig.Tests
                     new object[] { sent.SurchargeName, sent.IsOpen, sent.ServicechargeType, sent.ServiceStandard, sent.Servicecharge, sent.SiteCode, sent.Creater });
             }
         }
+
+        /// <summary>附加费管理 → 修改：改过的附加费保留原编码（区域按编码引用它），不另取新编码</summary>
+        [Fact]
+        public void EditedSurchargeKeepsItsCode()
+        {
+            using (new LocalHost())
+            {
+                var vm = new AddSurchargeManageVM(new SurchargeModel { Id = 7, SurchargeCode = "FJ-S01", SurchargeName = "包厢费" }, true);
+                vm.YDSurchargeModel.SurchargeName = "包间费";
+                Assert.Throws<FileNotFoundException>(() => vm.Save());
+
+                var sent = SentOne<SurchargeModel>();
+                Assert.Equal(new object[] { "FJ-S01", "包间费", 7L, "U01" }, new object[] { sent.SurchargeCode, sent.SurchargeName, sent.Id, sent.Modifier });
+            }
+        }
     }
 }
