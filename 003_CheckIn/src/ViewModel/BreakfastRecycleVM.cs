@@ -201,7 +201,7 @@ namespace CheckIn.ViewModel
                     return;
                 }
                 //取得该入住单早餐派发记录
-                ObservableCollection<TUBreakfastVoucher> breakfastResult = ServiceConnect.UserConnect.SearchBreakfastVoucher(new TUBreakfastVoucher { OrderNo = tubreakfastVoucher.OrderNo, Valid_date2 = data, Type = 1 });
+                ObservableCollection<TUBreakfastVoucher> breakfastResult = ServiceConnect.UserConnect.SearchBreakfastVoucher(new TUBreakfastVoucher { OrderNo = tubreakfastVoucher.OrderNo, Valid_date2 = DateTime.Now.Date, Type = 1 });
                 if (breakfastResult != null && breakfastResult.Any())
                 {
                     // Standard, voucher number, prices and type are copied from the first record
@@ -281,8 +281,8 @@ namespace CheckIn.ViewModel
             }
 
             // The record is stamped with DateTime.Now for both CreateTime and Valid_date. Lookups
-            // filter on the date captured in data when the screen was built, so a screen left open
-            // past midnight no longer shows its own new returns.
+            // filter on the date of each lookup, so a screen left open past midnight counts the
+            // new day.
             if (ServiceConnect.UserConnect.SaveBreakfastVoucher(new TUBreakfastVoucher
             {
                 BreakfastNo = tubreakfastVoucher.BreakfastNo,
