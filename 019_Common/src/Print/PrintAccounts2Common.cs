@@ -594,12 +594,12 @@ namespace Common.Print
                     {
                         detailBillPrintModelS.TotalReceiptsDetails += a.businessDetail + ":" + a.money.Value + ",";
                     }
-                    if (a.business.Contains("YW-JS-TK"))
+                    else if (a.business.Contains("YW-JS-TK"))
                     {
                         detailBillPrintModelS.TotalReceiptsDetails += a.businessDetail + ":" + a.money.Value + ",";
                     }
                 }
-                else if (a.business == "YW-JS-GZ-GFR" || a.business == "YW-JS-GZ-GRC" || a.business == "YW-JS-GZ-THIRD")
+                if (a.business == "YW-JS-GZ-GFR" || a.business == "YW-JS-GZ-GRC" || a.business == "YW-JS-GZ-THIRD")
                 {
                     detailBillPrintModelS.OtherTotalDetails += a.businessDetail + ":" + a.money.Value + ",";
                 }
