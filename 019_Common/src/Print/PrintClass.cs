@@ -173,7 +173,7 @@ namespace Common.Print
         private void PrintStart()
         {
             prdoc = new System.Drawing.Printing.PrintDocument();
-            prdoc.PrinterSettings.PrintToFile = true;
+            prdoc.PrinterSettings.PrintToFile = false;
             prdoc.DefaultPageSettings.Landscape = false; //设置成false为纵向打印 
             prdoc.BeginPrint += new System.Drawing.Printing.PrintEventHandler(printDocument_BeginPrint);
             prdoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(printDocument_PrintPage);
