@@ -171,7 +171,7 @@ namespace Common.Print
         public static void PrintStart()
         {
             prdoc = new PrintDocument();
-            prdoc.PrinterSettings.PrintToFile = true;
+            prdoc.PrinterSettings.PrintToFile = false;
             prdoc.DefaultPageSettings.Landscape = false; //设置成false为纵向打印 
             prdoc.PrintPage += new PrintPageEventHandler(prdoc_PrintPage);
 
