@@ -206,8 +206,19 @@ namespace Common
             {
                 //文件名
                 string keyword = DateTime.Now.ToString("yyyyMMdd");
-                // The directory search runs before Connect, under the process's own identity.
-                string newPath = GetFileNames(path, keyword, roomid);
+                // The directory search runs under the share account's identity.
+                string newPath = null;
+                if (Connect(userName, domain, password))
+                {
+                    try
+                    {
+                        newPath = GetFileNames(path, keyword, roomid);
+                    }
+                    finally
+                    {
+                        DisConnect();
+                    }
+                }
                 path = path + "\\" + newPath;
 
             }
@@ -243,8 +254,11 @@ namespace Common
             for (int i = 0; i < Files.Length; i++)
             {
                 FileInfo f = Files[i] as FileInfo;
-                // Both keyword and roomid are plain substring matches anywhere in the file name.
-                if (f.Name.IndexOf(keyword) > -1 && f.Name.IndexOf(roomid) > -1)
+                // The keyword is a plain substring match; roomid must end the name before the extension.
+                string stem = Path.GetFileNameWithoutExtension(f.Name);
+                bool roomMatch = stem.Length > roomid.Length && stem.EndsWith(roomid)
+                    && !char.IsLetterOrDigit(stem[stem.Length - roomid.Length - 1]);
+                if (f.Name.IndexOf(keyword) > -1 && roomMatch)
                 {
                     // Reads characters 11 to 14 as hour and minute, so they must directly follow
                     // the 11-character "JN-" plus date prefix. A shorter name throws.
