@@ -220,8 +220,8 @@ namespace Common.RoomPriceCode.ViewModel {
 						// 220.
 						rt = p.OriPrice.Value * (1 + p.PriceVal.Value);
 						if (p.SelectOption == "保留到分") {
-							// Rounds to one decimal place, e.g. 123.456 becomes 123.5.
-							rt = Math.Round(rt, 1, MidpointRounding.AwayFromZero);
+							// Rounds to two decimal places, e.g. 123.456 becomes 123.46.
+							rt = Math.Round(rt, 2, MidpointRounding.AwayFromZero);
 						} else if (p.SelectOption == "舍零取整") {
 							// Drops the fraction, e.g. 123.9 becomes 123.
 							rt = Math.Floor(rt);
@@ -233,7 +233,7 @@ namespace Common.RoomPriceCode.ViewModel {
 					} else if (p.SelectPriceType == "下浮比例") {
 						rt = p.OriPrice.Value * (1 - p.PriceVal.Value);
 						if (p.SelectOption == "保留到分") {
-							rt = Math.Round(rt, 1, MidpointRounding.AwayFromZero);
+							rt = Math.Round(rt, 2, MidpointRounding.AwayFromZero);
 						} else if (p.SelectOption == "舍零取整") {
 							rt = Math.Floor(rt);
 						} else if (p.SelectOption == "四舍五入") {
