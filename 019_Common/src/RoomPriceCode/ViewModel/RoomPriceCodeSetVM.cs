@@ -30,6 +30,11 @@ namespace Common.RoomPriceCode.ViewModel
         bool IsEdit;
 
         /// <summary>
+        /// 作用域是否已从服务器加载
+        /// </summary>
+        bool _scopeLoaded;
+
+        /// <summary>
         /// 价格码结束日期
         /// </summary>
         DateTime _dt;
@@ -367,15 +372,16 @@ namespace Common.RoomPriceCode.ViewModel
                 // SelectStandard becomes null and Validation will throw on SelectStandard.Code.
                 SelectStandard = Standard.FirstOrDefault(p => p.Code == Code.PriceStandard);
 
-                var scope = ServiceConnect.HotelConnect.SearchTHRoomPriceScope(new THRoomPriceScope { RoomPriceCode = Code.RoomPriceCode });
-                if (scope.Count > 0)
+                var scope = _scopeLoaded ? null : ServiceConnect.HotelConnect.SearchTHRoomPriceScope(new THRoomPriceScope { RoomPriceCode = Code.RoomPriceCode });
+                _scopeLoaded = true;
+                if (scope != null && scope.Count > 0)
                 {
                     var memberTypes = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType());
                     var unitTypes = ServiceConnect.UserConnect.SearchYUSubjectionClassifyList(new YUSubjectionClassify(), false);
                     var mediTypes = ServiceConnect.UserConnect.SearchUUnitMediType(new TUUnitMediType { Type = "MEDI" });
                     // Scope is rebuilt from the server only when the server returns at least one
-                    // row. This runs every time LoadStandard runs while editing, so switching the
-                    // stay type discards any unsaved scope additions or removals.
+                    // row. This runs only the first time LoadStandard runs while editing, so
+                    // switching the stay type keeps any unsaved scope additions or removals.
                     Scope.Clear();
                     foreach (var item in scope)
                     {
@@ -385,17 +391,16 @@ namespace Common.RoomPriceCode.ViewModel
                             switch (item.ScopeType)
                             {
                                 case (short)(int)ScopeType.MemberType:
-                                    // First throws if a saved scope refers to a member type, unit
-                                    // type or media type that no longer exists in the lookup
-                                    // lists. A missing type aborts loading the whole scope list,
-                                    // not just that row.
-                                    name = memberTypes.First(p => p.TypeCode == item.TypeCode).TypeName;
+                                    // If a saved scope refers to a member type, unit type or
+                                    // media type that no longer exists in the lookup lists, the
+                                    // name stays null and the row is still loaded.
+                                    name = memberTypes.Where(p => p.TypeCode == item.TypeCode).Select(p => p.TypeName).FirstOrDefault();
                                     break;
                                 case (short)(int)ScopeType.UnitType:
-                                    name = unitTypes.First(p => p.TypeCode == item.TypeCode).TypeName;
+                                    name = unitTypes.Where(p => p.TypeCode == item.TypeCode).Select(p => p.TypeName).FirstOrDefault();
                                     break;
                                 case (short)(int)ScopeType.MediType:
-                                    name = mediTypes.First(p => p.Code == item.TypeCode).Name;
+                                    name = mediTypes.Where(p => p.Code == item.TypeCode).Select(p => p.Name).FirstOrDefault();
                                     break;
                                 default:
                                     break;
