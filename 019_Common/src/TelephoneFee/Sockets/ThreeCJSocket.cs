@@ -29,7 +29,7 @@ namespace Common.TelephoneFee.Sockets
         private static ILog log = LogManager.GetLogger(typeof (ThreeCJSocket));
         private static int _bufferSize = 1024;
         /// <summary>
-        /// Holds the last message sent so a NAK from the server can resend it.
+        /// Holds the last data message sent (not a one-byte ACK or NAK) so a NAK from the server can resend it.
         /// </summary>
         private static byte[] _sendBuffer = null;
         private static byte[] _msgBuffer = new byte[_bufferSize];
@@ -77,7 +77,10 @@ namespace Common.TelephoneFee.Sockets
             try
             {
                 log.Info("开始发送消息到3CJ服务端:");
-                _sendBuffer = byteData;
+                if (byteData.Length > 1)
+                {
+                    _sendBuffer = byteData;
+                }
 
                 clientSocket.BeginSend(byteData, 0, byteData.Length, 0, SendCallback, clientSocket);
             }
@@ -163,9 +166,11 @@ namespace Common.TelephoneFee.Sockets
                             }else if (bList[1] == 0x15)
                             {
                                 log.Info("成功收到服务端发送的消息nak,服务端接受消息失败，准备重新发送消息");
-                                // Resends the most recent buffer, which may be the last ACK or NAK
-                                // sent rather than a data message.
-                                Send(_sendBuffer);
+                                // Resends the most recent data message, if one was sent.
+                                if (_sendBuffer != null)
+                                {
+                                    Send(_sendBuffer);
+                                }
                             }
                         }
                         else
@@ -173,7 +178,14 @@ namespace Common.TelephoneFee.Sockets
                             string text = Encoding.ASCII.GetString(bList.ToArray());
                             // The payload is decoded as ASCII and given to the callback along with
                             // the hotel code before the ACK is sent.
-                            _receiveCallBack?.Invoke(text, _hotelcode);
+                            try
+                            {
+                                _receiveCallBack?.Invoke(text, _hotelcode);
+                            }
+                            catch (Exception ex)
+                            {
+                                log.Error("处理消息回调异常:" + ex.Message);
+                            }
 
                             byte ackByte = 0x06;
                             sendPackageMsg.Add(ackByte);
@@ -196,7 +208,7 @@ namespace Common.TelephoneFee.Sockets
                     clientSocket.BeginReceive(_msgBuffer, 0, _msgBuffer.Length, 0, ReceiveCallback, null);
                 }
             }
-            catch (SocketException e)
+            catch (Exception e)
             {
                 log.Error("接受消息异常:" + e.Message);
             }
