@@ -327,17 +327,16 @@ namespace Common.TelephoneFee.TelFee.Product
                         //跨天
                         DateTime bd = DateTime.Today.AddDays(-1).AddHours(startHour).AddMinutes(startMin);
                         DateTime nd = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, endHour, endMin, 0);
-                        // A call shorter than FirstLength gives a negative remainder; Math.Ceiling
-                        // then rounds toward zero, so for example -0.5 becomes 0 units and only
-                        // the first block is charged.
-                        decimal timeMinutes = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal((callFeeSetting.FirstLength ?? 0));
+                        // A call shorter than FirstLength gives a negative remainder, which is
+                        // counted as 0 units, so only the first block is charged.
+                        decimal timeMinutes = Math.Max(0m, Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal((callFeeSetting.FirstLength ?? 0)));
                         // Billed units are the seconds after the first block divided by
                         // UnitLength, rounded up below. With CallTime 130, FirstLength 60 and
                         // UnitLength 30, this gives 70 / 30 = 2.33, billed as 3 units.
                         decimal? number = timeMinutes / callFeeSetting.UnitLength;//计震次数:小数位一进位为卡住的话就是少算一次
                         // The discount test uses the time of pricing, not CallStartTime, and both
                         // bounds are exclusive.
-                        if (DateTime.Now > bd && DateTime.Now < nd)
+                        if ((DateTime.Now > bd && DateTime.Now < nd) || DateTime.Now > bd.AddDays(1))
                         {
                             //处于折扣时间里，直接使用最终单价
                             decimal firstPrice = (callFeeSetting.FirstLength ?? 0) * (callFeeSetting.FirstPrice ?? 0);
@@ -362,7 +361,7 @@ namespace Common.TelephoneFee.TelFee.Product
                         //不跨天
                         DateTime bd = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, startHour, startMin, 0);
                         DateTime nd = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, endHour, endMin, 0);
-                        decimal timeMinutes = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal((callFeeSetting.FirstLength ?? 0));
+                        decimal timeMinutes = Math.Max(0m, Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal((callFeeSetting.FirstLength ?? 0)));
                         decimal? number = timeMinutes / callFeeSetting.UnitLength;//计震次数:小数位一进位为卡住的话就是少算一次
                         if (DateTime.Now > bd && DateTime.Now < nd)
                         {
@@ -385,7 +384,7 @@ namespace Common.TelephoneFee.TelFee.Product
                 else
                 {
                     //没有折扣配置
-                    decimal timeMinutes = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal((callFeeSetting.FirstLength ?? 0));
+                    decimal timeMinutes = Math.Max(0m, Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal((callFeeSetting.FirstLength ?? 0)));
                     // A null UnitLength makes number null, and the cast to decimal inside
                     // Math.Ceiling then throws.
                     decimal? number = timeMinutes / callFeeSetting.UnitLength;
