@@ -129,10 +129,16 @@ namespace Common.TelephoneFee.TelFee.Product
                                 file.Close();
                             }
                             
-                            MainAnalysisMethod(subStr);
-                            // The record is removed only after it is processed, so an exception
-                            // during parsing or saving drops it together with everything buffered
-                            // after it.
+                            try
+                            {
+                                MainAnalysisMethod(subStr);
+                            }
+                            catch (Exception ex)
+                            {
+                                log.Error("话单处理异常：" + subStr, ex);
+                            }
+                            // The record is removed after it is processed; a failure while parsing
+                            // or saving skips only that record.
                             tempString = tempString.Remove(0, tempString.IndexOf(_serialPort.NewLine) + _serialPort.NewLine.Length);
                         }
                     }
@@ -244,7 +250,7 @@ namespace Common.TelephoneFee.TelFee.Product
 
                 var calltype = msgList[0];
                 // Fields 16, 17 and 18 must exist, so a record split on single spaces into fewer
-                // than 19 parts throws here and the caller clears the buffer.
+                // than 19 parts throws here and the caller skips the record.
                 var callstarttime = msgList[16];
                 var endtime = msgList[17];
                 DateTime calltime = default(DateTime);
@@ -286,13 +292,13 @@ namespace Common.TelephoneFee.TelFee.Product
                 tuCallFee.HotelCode = User.GetUser().HotelCode;
 
                 DateTime calltime2 = default(DateTime);
-                // This parses the start field again, not an end field, so the end time always
-                // equals the start time whichever branch runs.
+                // The end time is the start time plus the call length in seconds, whichever
+                // branch runs.
                 if (DateTime.TryParseExact(callstarttime, "yyyy/MM/dd HH:mm:ss", df, 
 
                     System.Globalization.DateTimeStyles.AllowInnerWhite, out calltime2))
                 {
-                    tuCallFee.CallEndTime = calltime2;
+                    tuCallFee.CallEndTime = tuCallFee.CallStartTime.Value.AddSeconds(tuCallFee.CallTime ?? 0);
                     log.Info("1通话结束时间：" + callstarttime);
                 }
                 else
@@ -309,7 +315,7 @@ namespace Common.TelephoneFee.TelFee.Product
 
                     int seconds = int.Parse(endtime.Substring(6, 2));
 
-                    tuCallFee.CallEndTime= new DateTime(year, month, day, hour, minute, seconds);
+                    tuCallFee.CallEndTime = tuCallFee.CallStartTime.Value.AddSeconds(tuCallFee.CallTime ?? 0);
 
                     log.Info("2通话结束时间：" + callstarttime);
                 }
@@ -335,9 +341,8 @@ namespace Common.TelephoneFee.TelFee.Product
 
             if (settingList.Count > 0)
             {
-                // Only the first matching rate is used, so when several area codes are prefixes of
-                // the number, whichever the service lists first wins.
-                var setting = (from p in settingList select p).FirstOrDefault();
+                // When several area codes are prefixes of the number, the longest one is used.
+                var setting = (from p in settingList orderby p.AreaNumber.Length descending select p).FirstOrDefault();
 
                 if (!string.IsNullOrWhiteSpace(setting.DiscountPeriod))
                 {
@@ -351,23 +356,23 @@ namespace Common.TelephoneFee.TelFee.Product
                     int PMmm = int.Parse(setting.DiscountPeriod.Substring(2, 2));
 
                     // When the discount end hour is below the start hour, the window crosses
-                    // midnight, so it runs from yesterday's start time to today's end time.
+                    // midnight, so it covers times after the start time or before the end time.
                     if ((AMHH - PMHH) < 0)
                     {
                         DateTime yesterday = DateTime.Now.AddDays(-1);
-                        DateTime PM = new DateTime(yesterday.Year, yesterday.Month, yesterday.Day, PMHH, PMmm, 0);
+                        DateTime PM = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, PMHH, PMmm, 0);
                         DateTime AM = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, AMHH, AMmm, 0);
 
                         // Seconds past the first block are billed in whole units rounded up. For
                         // example, with 95 s, FirstLength 60 and UnitLength 30: 35/30 rounds up to
-                        // 2 units. A call shorter than FirstLength gives a negative part, and
-                        // Ceiling rounds it toward zero.
-                        decimal per = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(setting.FirstLength ?? 0);
+                        // 2 units. A call shorter than FirstLength is billed for the first block
+                        // only.
+                        decimal per = Math.Max(0m, Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(setting.FirstLength ?? 0));
                         decimal? everypart = per / setting.UnitLength;
                         var unitPart = everypart.Value;
 
                         //存在折扣及加收
-                        if (DateTime.Now > PM && DateTime.Now < AM)
+                        if (DateTime.Now > PM || DateTime.Now < AM)
                         {
                             decimal? cost = (decimal)(setting.FirstLength ?? 0) * (setting.FirstPrice ?? 0)
                                             + Convert.ToInt32(Math.Ceiling(unitPart)) * setting.DiscountPrice;
@@ -388,7 +393,7 @@ namespace Common.TelephoneFee.TelFee.Product
                         DateTime AM = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, AMHH, AMmm, 0);
                         DateTime PM = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, PMHH, PMmm, 0);
 
-                        decimal per = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(setting.FirstLength ?? 0);
+                        decimal per = Math.Max(0m, Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(setting.FirstLength ?? 0));
                         decimal? everypart = per / setting.UnitLength;
                         var unitPart = everypart.Value;
 
@@ -409,7 +414,7 @@ namespace Common.TelephoneFee.TelFee.Product
                 }
                 else
                 {
-                    decimal per = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(setting.FirstLength ?? 0);
+                    decimal per = Math.Max(0m, Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(setting.FirstLength ?? 0));
                     decimal? everypart = per / setting.UnitLength;
                     var unitPart = everypart.Value;
 
