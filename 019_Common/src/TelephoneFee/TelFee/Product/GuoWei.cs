@@ -290,7 +290,7 @@ namespace Common.TelephoneFee.TelFee.Product
 
                 tuCallFee.CreateTime = DateTime.Now;
                 tuCallFee.CallTime = Convert.ToInt32(arrayNums[5]);
-                tuCallFee.ExtentionNumber = arrayNums[6];
+                tuCallFee.ExtentionNumber = arrayNums[6].TrimEnd('\r', '\n');
                 tuCallFee.CalledNumber = arrayNums[2];
                 tuCallFee.State = 1;
                 tuCallFee.HotelCode = User.GetUser().HotelCode;
@@ -355,16 +355,17 @@ namespace Common.TelephoneFee.TelFee.Product
                     int i = int.Parse(entity.DiscountPeriod.Substring(2, 2));
 
                     // An end hour before the start hour means the period crosses midnight; the
-                    // window is then taken from yesterday's start to today's end.
+                    // window is then taken from yesterday's start to today's end, and from
+                    // today's start onward.
                     if ((h1 - h) < 0)//如果跨天
                     {
                         DateTime dtE = DateTime.Today.AddDays(-1).AddHours(h).AddMinutes(i);
 
                         DateTime dtS = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, h1, i1, 0);
 
-                        // A call shorter than FirstLength gives a negative remainder; ceil then
-                        // rounds toward zero, so no extra unit is charged for the fraction.
-                        decimal dyJ = Convert.ToDecimal(callTime - 0) - Convert.ToDecimal(entity.FirstLength ?? 0);
+                        // A call shorter than FirstLength gives no remainder, so no extra unit
+                        // is charged.
+                        decimal dyJ = Math.Max(0m, Convert.ToDecimal(callTime - 0) - Convert.ToDecimal(entity.FirstLength ?? 0));
 
                         // UnitLength must be set and non-zero; null or zero throws
                         // DivideByZeroException.
@@ -372,7 +373,7 @@ namespace Common.TelephoneFee.TelFee.Product
 
                         // The discount applies by the time the record is processed, not by the
                         // call's own start time.
-                        if (DateTime.Now > dtE && DateTime.Now < dtS)
+                        if ((DateTime.Now > dtE && DateTime.Now < dtS) || DateTime.Now > dtE.AddDays(1))
                         {
                             // Charge = FirstLength * FirstPrice + ceil((callTime - FirstLength) /
                             // UnitLength) * unit price, plus the service percentage. With
@@ -399,7 +400,7 @@ namespace Common.TelephoneFee.TelFee.Product
 
                         DateTime dtS = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, h1, i1, 0);
 
-                        decimal dyJ = Convert.ToDecimal(callTime) - Convert.ToDecimal(entity.FirstLength ?? 0);
+                        decimal dyJ = Math.Max(0m, Convert.ToDecimal(callTime) - Convert.ToDecimal(entity.FirstLength ?? 0));
 
                         decimal dyY = dyJ / Convert.ToDecimal(entity.UnitLength);
 
@@ -424,7 +425,7 @@ namespace Common.TelephoneFee.TelFee.Product
                 else
                 {
                     //计算平均话费（无优惠时段）
-                    decimal dyJ = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(entity.FirstLength ?? 0);
+                    decimal dyJ = Math.Max(0m, Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(entity.FirstLength ?? 0));
 
                     decimal dyY = dyJ / Convert.ToDecimal(entity.UnitLength);
 
