@@ -287,12 +287,12 @@ namespace Common.TelephoneFee.TelFee.Product
                 tuCallFee.HotelCode = ((THUser)User.GetUser()).HotelCode;
 
 
-                // Filled from the same start fields as CallStartTime, so both timestamps come out
-                // equal.
+                // Filled from the same start fields as CallStartTime, with the call duration in
+                // seconds added.
                 DateTime checkInTime11;
                 if (DateTime.TryParseExact(sTime, "yyyy/MM/dd HH:mm:ss", new CultureInfo("zh-CN", true), DateTimeStyles.AllowInnerWhite, out checkInTime11))
                 {
-                    tuCallFee.CallEndTime = checkInTime11;
+                    tuCallFee.CallEndTime = checkInTime11.AddSeconds(tuCallFee.CallTime ?? 0);
                     log.Info("1通话结束时间：" + sTime);
                 }
                 else
@@ -305,7 +305,7 @@ namespace Common.TelephoneFee.TelFee.Product
                     int minute = int.Parse(sTime1.Substring(3, 2));
                     int second = int.Parse(sTime1.Substring(6, 2));
 
-                    tuCallFee.CallEndTime = new DateTime(year, month, day, hour, minute, second);
+                    tuCallFee.CallEndTime = new DateTime(year, month, day, hour, minute, second).AddSeconds(tuCallFee.CallTime ?? 0);
                     log.Info("2通话结束时间：" + sTime);
                 }
 
@@ -345,17 +345,17 @@ namespace Common.TelephoneFee.TelFee.Product
                     int startMinute1 = int.Parse(fee1.DiscountPeriod.Substring(2, 2));
                     // An end hour below the start hour means the window crosses midnight, so the
                     // start is placed on the previous day. With "22000700" the window runs from
-                    // 22:00 yesterday to 07:00 today.
+                    // 22:00 yesterday to 07:00 today, and again from 22:00 today.
                     if (endHour1 - startHour1 < 0)
                     {
                         DateTime stratTime = DateTime.Today.AddDays(-1).AddHours(startHour1).AddMinutes(startMinute1);
                         DateTime endTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, endHour1, endMinute1, 0);
                         //话单时间超过设置的免单时间按照非通用性计价
-                        decimal time = (Convert.ToDecimal(callTime) - Convert.ToDecimal(fee1.FirstLength));
+                        decimal time = Math.Max(0m, (Convert.ToDecimal(callTime) - Convert.ToDecimal(fee1.FirstLength)));
                         decimal number = (time / Convert.ToDecimal(fee1.UnitLength));
                         // Discount hours are tested against the current clock when the record is
                         // processed, not against the call's start time.
-                        if (DateTime.Now > stratTime && DateTime.Now < endTime)
+                        if ((DateTime.Now > stratTime && DateTime.Now < endTime) || DateTime.Now > stratTime.AddDays(1))
                         {
                             Nullable<decimal> baseFee = (fee1.FirstLength ?? 0) * (fee1.FirstPrice ?? 0) + Convert.ToInt32(Math.Ceiling(number)) * fee1.DiscountPrice;
                             fee = baseFee + baseFee * fee1.ServiceCharge / hundred;
@@ -371,7 +371,7 @@ namespace Common.TelephoneFee.TelFee.Product
                         DateTime stratTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, startHour1, startMinute1, 0);
                         DateTime endTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, endHour1, endMinute1, 0);
                         //话单时间超过设置的免单时间按照非通用性计价
-                        decimal time = Convert.ToDecimal(callTime) - Convert.ToDecimal(fee1.FirstLength);
+                        decimal time = Math.Max(0m, Convert.ToDecimal(callTime) - Convert.ToDecimal(fee1.FirstLength));
                         decimal number = (time / Convert.ToDecimal(fee1.UnitLength));
                         if (DateTime.Now > stratTime && DateTime.Now < endTime)
                         {
@@ -387,7 +387,7 @@ namespace Common.TelephoneFee.TelFee.Product
                 }
                 else
                 {
-                    decimal time1 = Convert.ToDecimal(callTime) - Convert.ToDecimal(fee1.FirstLength);
+                    decimal time1 = Math.Max(0m, Convert.ToDecimal(callTime) - Convert.ToDecimal(fee1.FirstLength));
                     decimal number1 = (time1 / Convert.ToDecimal(fee1.UnitLength));
                     Nullable<decimal> baseFee1 = (fee1.FirstLength ?? 0) * (fee1.FirstPrice ?? 0) + Convert.ToInt32(Math.Ceiling(number1)) * fee1.UnitPrice;
                     fee = baseFee1 + baseFee1 * fee1.ServiceCharge / hundred;
