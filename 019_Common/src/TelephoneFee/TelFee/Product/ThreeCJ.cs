@@ -167,12 +167,14 @@ namespace Common.TelephoneFee.TelFee.Product
 
                     #region
                     // When the end hour is lower than the start hour, the window spans midnight,
-                    // so it starts yesterday and ends today.
+                    // so it starts yesterday and ends today, or starts today and ends tomorrow
+                    // once today's start time has passed.
                     if (endHourInt - startHourInt < 0)
                     {
                         DateTime yesterday = System.DateTime.Now.AddDays(-1);
                         DateTime startTime = new DateTime(yesterday.Year, yesterday.Month, yesterday.Day, startHourInt, startMinuteInt, 0);
                         DateTime endTime = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, endHourInt, endMinuteInt, 0);
+                        if (DateTime.Now > startTime.AddDays(1)) { startTime = startTime.AddDays(1); endTime = endTime.AddDays(1); }
                         decimal DiscountTimeLength = Convert.ToDecimal(callTime ?? 0) - Convert.ToDecimal(tuCallFeeSetting.FirstLength ?? 0);
                         // Time after the first block is billed in whole units, rounded up.
                         // Example: callTime 200, FirstLength 3 and UnitLength 60 give 197/60,
