@@ -31,6 +31,8 @@ namespace Common.TelephoneFee.TelWakeUp
                                 SerialPortOperation spo = new SerialPortOperation(serialNumber);
                                 if (spo.OpenPort())
                                 {
+                                    try
+                                    {
                                     // 1 sets the call; any other value cancels it.
                                     if (uClock.IsOpen == 1)
                                     {
@@ -64,7 +66,11 @@ namespace Common.TelephoneFee.TelWakeUp
                                         minuteData += " 0x00 0x95";
                                         spo.SerialPortWrite(minuteData);
                                     }
-                                    spo.ClosePort();
+                                    }
+                                    finally
+                                    {
+                                        spo.ClosePort();
+                                    }
                                 }
                             }
                             break;
@@ -73,6 +79,8 @@ namespace Common.TelephoneFee.TelWakeUp
                                 SerialPortOperation spo = new SerialPortOperation(serialNumber);
                                 if (spo.OpenPort())
                                 {
+                                    try
+                                    {
                                     int hour = 0;
                                     int minute = 0;
                                     // Cancelling sends 0:00 with 71/87; setting uses 47/57. The
@@ -97,7 +105,11 @@ namespace Common.TelephoneFee.TelWakeUp
                                     string check = string.Format("{0:x}", checkSum);
                                     string data = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}", new object[] { field1, field2, field3, field4, field5, room, hour, minute, check });
                                     spo.SerialPortWrite(data);
-                                    spo.ClosePort();
+                                    }
+                                    finally
+                                    {
+                                        spo.ClosePort();
+                                    }
                                 }
                             }
                             break;
@@ -106,6 +118,8 @@ namespace Common.TelephoneFee.TelWakeUp
                                 SerialPortOperation spo = new SerialPortOperation(serialNumber);
                                 if (spo.OpenPort())
                                 {
+                                    try
+                                    {
                                     // ClockTime is read even when cancelling, so a null value
                                     // throws and the cancel is not sent.
                                     int hour = uClock.ClockTime.Value.Hour;
@@ -125,7 +139,11 @@ namespace Common.TelephoneFee.TelWakeUp
                                     }
                                     data += "#";
                                     spo.SerialPortWrite(data);
-                                    spo.ClosePort();
+                                    }
+                                    finally
+                                    {
+                                        spo.ClosePort();
+                                    }
                                 }
                             }
                             break;
