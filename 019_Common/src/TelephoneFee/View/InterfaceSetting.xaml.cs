@@ -123,12 +123,12 @@ namespace Common.TelephoneFee.View
             model.TypeName = _vm.telSetting.SelectTelType;
             model.IsOpen = _vm.telSetting.isReboot;
             model.IsWakeUpOpen = _vm.telSetting.IsWakeUpOpen;
-            // The direct cast throws InvalidCastException when the selected tab holds another
-            // type's control, e.g. after the type is changed and a different tab is then chosen by
-            // hand.
+            // The content is read with "as", so it is null and nothing is saved when the selected
+            // tab holds another type's control, e.g. after the type is changed and a different tab
+            // is then chosen by hand.
             if (model.TypeName == Model.TelSystem.TelSystem.申瓯.ToString())//申瓯
             {
-                ShenOuConfig shenOu = (ShenOuConfig)Xztab.SelectedContent;
+                ShenOuConfig shenOu = Xztab.SelectedContent as ShenOuConfig;
                 if (shenOu != null)
                 {
                     model.FilePath = shenOu._xzcvm.FilePath;
@@ -141,7 +141,7 @@ namespace Common.TelephoneFee.View
             }
             else if (model.TypeName == Model.TelSystem.TelSystem.华为.ToString())//华为
             {
-                ASU asu = (ASU)Xztab.SelectedContent;
+                ASU asu = Xztab.SelectedContent as ASU;
                 if (asu != null)
                 {
                     model.FilePath = asu._vm.FilePath;
@@ -153,7 +153,7 @@ namespace Common.TelephoneFee.View
             }
             else if (model.TypeName == Model.TelSystem.TelSystem.中兴.ToString())//中兴
             {
-                ZhongXing zt = (ZhongXing)Xztab.SelectedContent;
+                ZhongXing zt = Xztab.SelectedContent as ZhongXing;
                 if (zt != null)
                 {
                     model.FilePath = zt._vm.FilePath;
@@ -165,7 +165,7 @@ namespace Common.TelephoneFee.View
             }
             else if (model.TypeName == Model.TelSystem.TelSystem.梓博.ToString())
             {
-                ZiBo zb = (ZiBo)Xztab.SelectedContent;
+                ZiBo zb = Xztab.SelectedContent as ZiBo;
                 if (zb != null)
                 {
                     model.FilePath = zb._vm.FilePath;
@@ -176,7 +176,7 @@ namespace Common.TelephoneFee.View
             }
             else if (model.TypeName == Model.TelSystem.TelSystem.摩托罗拉.ToString())
             {
-                Motorola tl = (Motorola)Xztab.SelectedContent;
+                Motorola tl = Xztab.SelectedContent as Motorola;
                 if (tl != null)
                 {
                     model.FilePath = tl._vm.FilePath;
@@ -189,7 +189,7 @@ namespace Common.TelephoneFee.View
             {
                 // This type saves only the wake-up serial number; the file path and serial number
                 // stay unset on the model.
-                GuoWei wakeup = (GuoWei)Xztab.SelectedContent;
+                GuoWei wakeup = Xztab.SelectedContent as GuoWei;
                 if (wakeup != null)
                 {
                     model.WakeUpSerialNumber = wakeup._vm.WakeUpSerialNumber;
@@ -202,7 +202,7 @@ namespace Common.TelephoneFee.View
             {
                 // Besides the server save, this type also passes the model to
                 // CustomSetting.Setting.
-                PMSi3CJ pms = (PMSi3CJ)Xztab.SelectedContent;
+                PMSi3CJ pms = Xztab.SelectedContent as PMSi3CJ;
                 if (pms != null)
                 {
                     model.Ip = pms._vm.IpAddress;
@@ -218,7 +218,7 @@ namespace Common.TelephoneFee.View
             }
             else if (model.TypeName == Model.TelSystem.TelSystem.C18.ToString())//C18
             {
-                C18 c18 = (C18)Xztab.SelectedContent;
+                C18 c18 = Xztab.SelectedContent as C18;
                 if (c18 != null)
                 {
                     model.FilePath = c18._xzcvm.FilePath;
@@ -230,7 +230,7 @@ namespace Common.TelephoneFee.View
             }
             else if (model.TypeName == Model.TelSystem.TelSystem.Resend.ToString())//Resend
             {
-                TelType.Resend c18 = (TelType.Resend)Xztab.SelectedContent;
+                TelType.Resend c18 = Xztab.SelectedContent as TelType.Resend;
                 if (c18 != null)
                 {
                     model.FilePath = c18._xzcvm.FilePath;
