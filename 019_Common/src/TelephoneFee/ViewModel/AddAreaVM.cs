@@ -180,6 +180,8 @@ namespace Common.TelephoneFee.ViewModel
         public AddAreaVM(TUCallFeeSetting callFeeSetting)
         {
             CallFeeSetting = callFeeSetting;
+            // The stored service charge is shown in its entered form, which Save divides by 100.
+            CallFeeSetting.ServiceCharge = CallFeeSetting.ServiceCharge * 100;
             isEdit = true;
             Init();
 
@@ -285,7 +287,8 @@ namespace Common.TelephoneFee.ViewModel
                                              + DiscountPeriodEndSec;
             CallFeeSetting.Type = SelectType.TypeId;
             // The entered service charge is divided by 100, e.g. 15 becomes 0.15. A failed save
-            // still leaves the divided value, so saving again divides it a second time.
+            // puts the entered value back.
+            var enteredServiceCharge = CallFeeSetting.ServiceCharge;
             CallFeeSetting.ServiceCharge = CallFeeSetting.ServiceCharge / 100;
 
 
@@ -313,6 +316,10 @@ namespace Common.TelephoneFee.ViewModel
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = Constants.ERROR0 });
                 }
+            }
+            if (!RS)
+            {
+                CallFeeSetting.ServiceCharge = enteredServiceCharge;
             }
             return RS;
         }
