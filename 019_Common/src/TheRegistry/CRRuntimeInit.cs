@@ -17,8 +17,8 @@ namespace Common.TheRegistry
         }
        
         /// <summary>
-        /// Opening the key asks for full control, so without write rights on HKLM this may throw
-        /// instead of returning false. The runtime counts as installed only when the key has a Path
+        /// Opening the key asks only for read access, so users without write rights on HKLM can run
+        /// the check. The runtime counts as installed only when the key has a Path
         /// value.
         /// </summary>
         public bool IsInstallCRRuntime()
@@ -37,7 +37,7 @@ namespace Common.TheRegistry
             {
                 strKey = @"SOFTWARE\SAP BusinessObjects\Crystal Reports for .NET Framework 4.0\Crystal Reports";
             }
-            RegistryKey regKey = Registry.LocalMachine.OpenSubKey(strKey, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
+            RegistryKey regKey = Registry.LocalMachine.OpenSubKey(strKey, RegistryKeyPermissionCheck.ReadSubTree, RegistryRights.ReadKey);
             if (regKey != null)
             {
                 // 检查是否存在Path值
