@@ -19,10 +19,10 @@ namespace Common.Utils
         /// </summary>
         static public ObservableCollection<TWCommodityClinet> SearchWCommodityClinet(int type, string pointcode, string notpointcode, bool isKZJM = false)
         {
-            // The cache key depends only on type, so later calls with another pointcode,
-            // notpointcode or isKZJM get whatever list the first call for that type stored.
+            // The cache key combines type, pointcode, notpointcode and isKZJM, so each
+            // combination of filters is cached separately.
             var list = new ObservableCollection<TWCommodityClinet>();
-            string key = string.Concat("Commodity", type);
+            string key = string.Concat("Commodity", type, "|", pointcode, "|", notpointcode, "|", isKZJM);
             if (!CacheHelper.IsContains(key))
             {
                 list = ServiceConnect.WareHouseConnect.SearchWCommodityClinet(new TWCommodity() { IsHitShelve = 1, IsPreviousSet = 0, BusinessPointCode = pointcode, NotBusinessPointCode = notpointcode }, isKZJM);
