@@ -52,6 +52,7 @@ namespace Common.Utils
             catch (Exception ex)
             {
                 Console.WriteLine("Exception during processing {0}", ex);
+                throw;
             }
         }
         /// <summary>
@@ -64,11 +65,13 @@ namespace Common.Utils
         {
             bool flag = true;
             System.IO.FileStream writer = null;
+            FileStream fs = null;
+            ICSharpCode.SharpZipLib.Zip.ZipInputStream reader = null;
             try
             {
                 //压缩文件流
-                FileStream fs = File.OpenRead(_depositPath);
-                ICSharpCode.SharpZipLib.Zip.ZipInputStream reader = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(fs);
+                fs = File.OpenRead(_depositPath);
+                reader = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(fs);
                 ICSharpCode.SharpZipLib.Zip.ZipEntry entr = reader.GetNextEntry();
                 Directory.CreateDirectory(_floderPath);
                 while (entr != null)
@@ -126,6 +129,17 @@ namespace Common.Utils
                     writer.Close();
                 }
                 flag = false;
+            }
+            finally
+            {
+                if (reader != null)
+                {
+                    reader.Close();
+                }
+                if (fs != null)
+                {
+                    fs.Close();
+                }
             }
             return flag;
         }
