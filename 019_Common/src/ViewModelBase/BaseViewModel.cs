@@ -32,7 +32,7 @@ namespace Common.ViewModelBase
             set
             {
                 _Status = value;
-                RaisePropertyChanged("Status ");
+                RaisePropertyChanged("Status");
             }
         }
 
