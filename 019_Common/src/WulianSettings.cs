@@ -44,7 +44,7 @@ namespace Common
 
         public static void SetValue(string key, string value)
         {
-            GetProperties().Update(Constants.OEMSettingsName, key, value);
+            GetProperties().Update(Constants.WulianSettingsName, key, value);
         }
 
         /// <summary>
