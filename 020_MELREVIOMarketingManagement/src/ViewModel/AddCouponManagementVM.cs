@@ -306,6 +306,12 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 NotificationShow.ShowWarningBox("有效日期不能为空！");
                 return false;
             }
+            // ComfirmFunc also reads ExpRemindeDays.Value for the fixed type.
+            if (SelectEffectiveTypeItem.Value == 0 && ExpRemindeDays == null)
+            {
+                NotificationShow.ShowWarningBox("到期提醒天数不能为空！");
+                return false;
+            }
             if (BeginTime != null && EndTime != null)
             {
                 if (BeginTime > EndTime)
@@ -390,7 +396,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
             {
                 CouponManagementModel.EffectiveType = 0;
                 // The reminder time is EndTime minus ExpRemindeDays. For example, an end date of
-                // the 20th with 7 days gives the 13th. A null ExpRemindeDays throws here.
+                // the 20th with 7 days gives the 13th. Validate ensures ExpRemindeDays has a value here.
                 CouponManagementModel.ExpirationRemindeTime = EndTime.Value.AddDays(-ExpRemindeDays.Value);
             }
             //编辑状态 ，根据优惠劵类型生成对应的编码
@@ -510,6 +516,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 couponNo = CouponManagementModel.CouponBatchNo.Substring(1, 5);
             }
             List<YMCoupon> result = new List<YMCoupon>();
+            HashSet<string> usedNos = new HashSet<string>();
             // One generator is shared by the whole loop and disposed once all codes are drawn.
             using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider())
             {
@@ -519,7 +526,12 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 {
                     YMCoupon ymCoupon = new YMCoupon();
                     ymCoupon.CouponBatchNo = CouponManagementModel.CouponBatchNo;
-                    ymCoupon.CouponNo = couponNo + NextRandom(rng, 1000, 10000).ToString();
+                    string no;
+                    do
+                    {
+                        no = couponNo + NextRandom(rng, 1000, 10000).ToString();
+                    } while (!usedNos.Add(no) && usedNos.Count < 10000 - 1000);
+                    ymCoupon.CouponNo = no;
                     ymCoupon.Amount = 1;
                     ymCoupon.State = 0;
                     result.Add(ymCoupon);
