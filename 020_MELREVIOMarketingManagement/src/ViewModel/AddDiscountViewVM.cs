@@ -93,8 +93,11 @@ namespace MELREVIO.MarketingManagement.ViewModel
             // The type is derived from the display text, so this literal must match the first
             // entry of DishcountTypeList. Any other selection is saved as 1.
             Discount.DiscountType = SelectedDiscountType.Equals("全单折扣") ? 0 : 1;
-            Discount.HotelCode = SelectBusinessSiteInfo.HotelCode;
-            Discount.SiteCode = SelectBusinessSiteInfo.SiteCode;
+            if (BusinessSiteInfoList.Contains(SelectBusinessSiteInfo))
+            {
+                Discount.HotelCode = SelectBusinessSiteInfo.HotelCode;
+                Discount.SiteCode = SelectBusinessSiteInfo.SiteCode;
+            }
             // Trim is safe here only because Validate has already rejected a null or blank name.
             Discount.DiscountName = Discount.DiscountName.Trim();
             string results;
@@ -165,9 +168,10 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 NotificationShow.ShowWarningBox("有效星期不在设置的日期范围内！");
                 return false;
             }
-            // Checks Discount.DiscountType, not SelectedDiscountType. Save derives the type from
-            // the selection only after validation has passed.
-            if (Discount.DiscountType == 0)
+            // Checks the type derived from SelectedDiscountType, the same way Save derives it
+            // after validation has passed.
+            int discountType = SelectedDiscountType.Equals("全单折扣") ? 0 : 1;
+            if (discountType == 0)
             {
                 if (Discount.DiscountRate == null)
                 {
@@ -175,7 +179,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
                     return false;
                 }
             }
-            if (Discount.DiscountType == 1)
+            if (discountType == 1)
             {
                 // Only dishes with a rate entered count as discount details. Dishes with a null
                 // rate are left out of the saved list.
