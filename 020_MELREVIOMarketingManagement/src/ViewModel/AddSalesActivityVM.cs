@@ -125,6 +125,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
                                 model.AccNo = item.MemberNo;
                                 model.Name = item.CustomerName;
                                 model.Tel = item.Tel;
+                                model.Birthday = item.MemberBirthday;
                                 SelectMemberList.Add(model);
                             }
                         }
@@ -134,7 +135,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
                             IsTypeMember = true;
                             IsShowMemberNumberBtn = System.Windows.Visibility.Visible;
 
-                            dt.ForEach(m =>
+                            dt.Where(m => m.MemberTypeCode != null).ToList().ForEach(m =>
                             {
                                 // If a type code is no longer in the member type list, Level stays
                                 // null and the type is still shown.
@@ -162,6 +163,20 @@ namespace MELREVIO.MarketingManagement.ViewModel
                     if (SalesActivityModel.GuestMember == 1)//目标客人
                     {
                         IsGuest = true;
+                        if (!IsMember || IsTypeMember)
+                        {
+                            foreach (var item in dt.Where(m => m.MemberTypeCode == null))
+                            {
+                                var model = new MemberModel();
+                                model.Type = item.Type;
+                                model.CardNo = item.MemberCard;
+                                model.AccNo = item.MemberNo;
+                                model.Name = item.CustomerName;
+                                model.Tel = item.Tel;
+                                model.Birthday = item.MemberBirthday;
+                                SelectMemberList.Add(model);
+                            }
+                        }
                     }
                     else
                     {
@@ -297,11 +312,11 @@ namespace MELREVIO.MarketingManagement.ViewModel
                               {
                                   return true;
                               }
-                              // Only month and day are kept. Parse puts them in the current year,
-                              // so 10 May 1990 becomes 10 May of this year before it is compared
-                              // with the window.
-                              var birthday = System.DateTime.Parse(x.Birthday.Value.ToString("MM/dd"));
-                              return birthday < begin || birthday > end;
+                              // Only month and day are kept. The birthday is placed in each year
+                              // the window covers, so 10 May 1990 is inside if 10 May of any such
+                              // year is in the window. 29 February counts as 28 February in other
+                              // years.
+                              return !BirthdayInRange(x.Birthday.Value, begin, end);
                           }).ToList();
                         if (memberList.Count > 0)
                         {
@@ -356,6 +371,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
             SalesActivityModel.SendRangePms = (short)(IsPms ? 1 : 0);
             SalesActivityModel.SendRangeCy = (short)(IsCy ? 1 : 0);
             SalesActivityModel.BusinessList = bus;
+            SalesActivityModel.MemberRelateList.Clear();
             // The three member options exclude each other through their setters. If none is set,
             // TargetMemberType keeps its earlier value.
             if (IsMember)//目标会员
@@ -491,6 +507,20 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 SalesActivityModel.MemberRelateList.Add(model);
             }
             return SalesActivityModel.MemberRelateList;
+        }
+
+        private static bool BirthdayInRange(DateTime birthday, DateTime begin, DateTime end)
+        {
+            for (var year = begin.Year; year <= end.Year; year++)
+            {
+                var day = Math.Min(birthday.Day, DateTime.DaysInMonth(year, birthday.Month));
+                var date = new DateTime(year, birthday.Month, day);
+                if (date >= begin.Date && date <= end.Date)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
