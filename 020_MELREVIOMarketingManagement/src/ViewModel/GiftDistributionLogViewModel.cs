@@ -34,6 +34,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
             "自定义"
         };
 
+        private const int ExportPageSize = 1000;
+
         /// <summary>
         /// Entry 0 means no delivery-mode filter; CreateQueryModel compares against index 0 and
         /// leaves DeliveryMode unset for it.
@@ -290,7 +292,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 DataTransformFunc,
                 () => { NotificationShow.ShowInformationBox("正在后台导出中，请稍后"); },
                 null,
-                1000,
+                ExportPageSize,
                 10000
                 );
         }
@@ -393,9 +395,12 @@ namespace MELREVIO.MarketingManagement.ViewModel
 
         private List<YMGiftDeliveryLog> CreateExportDataSoure(int pageIndex)
         {
-            // The page index is ignored and no paging object is passed, so each call asks for the
-            // full filtered set.
-            var data = MarketingConnect.SearchYMGiftDeliveryLogForPage(CreateQueryModel(), null);
+            // Each call asks for one page of the filtered set, sized as passed to ExcelPartial.
+            var data = MarketingConnect.SearchYMGiftDeliveryLogForPage(CreateQueryModel(), new PageUtil(1)
+            {
+                PageIndex = pageIndex,
+                Pagesize = ExportPageSize
+            });
 
             return data.List.ToList();
         }
