@@ -352,8 +352,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 string rowError = string.Format("\n第{0}行：", i + 2);
                 StringBuilder sbTempError = new StringBuilder(rowError);
                 string tel;
-                // The `== true` test treats a missing column (null) the same as an empty cell
-                // (false): neither adds an error, so a row with a blank mobile number still passes
+                // A missing column (null) adds the column message as an error; an empty cell
+                // (false) adds no error, so a row with a blank mobile number still passes
                 // and is saved with a null Tel.
                 if (CheckIsNotNull(row, "手机号", out tel) == true)
                 {
@@ -378,6 +378,14 @@ namespace MELREVIO.MarketingManagement.ViewModel
                             dirTelReplay[tel] = i + 2;
                         }
                     }
+                    else
+                    {
+                        sbTempError.Append("手机号码长度超过11位；");
+                    }
+                }
+                else if (tel != null)
+                {
+                    sbTempError.Append(tel);
                 }
                 //当等于初始字符串时表示这一行没有错误
                 if (sbTempError.ToString() == rowError)
