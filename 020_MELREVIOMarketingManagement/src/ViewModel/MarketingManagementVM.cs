@@ -309,16 +309,18 @@ namespace MELREVIO.MarketingManagement.ViewModel
 
 
                     decimal? preferentialAmount = d2;
-                    // The sales side comes from the last business day record. The discount side
-                    // comes from the queried business row.
-                    decimal? d3 = businessdate.YDishConsume + businessdate.YServiceCharge;
-                    decimal? d4 = d3 + businessdate.YBoxFee;
-                    decimal? d5 = d4 + businessdate.YGroupDishBuCha;
+                    // The sales side comes from the last business day record, or from the queried
+                    // business row when there is none. The discount side comes from the queried
+                    // business row.
+                    YUBusiness salesSource = businessdate ?? yUBusiness;
+                    decimal? d3 = salesSource.YDishConsume + salesSource.YServiceCharge;
+                    decimal? d4 = d3 + salesSource.YBoxFee;
+                    decimal? d5 = d4 + salesSource.YGroupDishBuCha;
                     decimal? actualAmount = d5;
                     // Receivable is the sales total plus the minimum-charge balance. The received
                     // amount then subtracts discounts: with sales 500, balance 20 and discounts
                     // 30, shouldAmount is 520 and amountReceivable is 490.
-                    decimal? shouldAmount = actualAmount + businessdate.YBalanceMinCharge;
+                    decimal? shouldAmount = actualAmount + salesSource.YBalanceMinCharge;
 
 
 
@@ -332,8 +334,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
                         AmountReceivable = shouldAmount,// 应收金额
                         TotalOrders = (Int32)yUBusiness.YConsumeNumber,   // 消费单数
                         TotalPeoples = (Int32)yUBusiness.YConsumePeopel,  // 消费人数
-                        UnitPrice = businessdate.YAverageConsume, // 桌均价
-                        AveragePrice = businessdate.YPerCapitaConsume, // 人均价
+                        UnitPrice = salesSource.YAverageConsume, // 桌均价
+                        AveragePrice = salesSource.YPerCapitaConsume, // 人均价
                     };
                 }
                 // 1. 消费会员统计
