@@ -87,9 +87,16 @@ namespace MELREVIO.MarketingManagement.ViewModel
         {
             var name = obj as string;
             this.DishKey = name;
-            // Searching passes null, so the current SelectBusinessList and the checks from the
-            // earlier selection are left alone.
+            // Searching passes null, so the current SelectBusinessList and SelectList are left
+            // alone; the reloaded sites that are in SelectList are checked again.
             Refresh(null);
+            foreach (ALMERO.SvcModel.Dining.BusinessSiteInfoModel item in AllBussinessList)
+            {
+                if (SelectList.OfType<ALMERO.SvcModel.Dining.BusinessSiteInfoModel>().Any(x => x.SiteCode == item.SiteCode))
+                {
+                    item.IsChecked = true;
+                }
+            }
         }
 
         public GalaSoft.MvvmLight.Command.RelayCommand<object> DeleteItemCom
