@@ -579,6 +579,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
             sendLogModel.CouponNo = CouponNo;
             //会员姓名
             sendLogModel.MemberName = MemberName;
+            //当前酒店
+            sendLogModel.HotelCode = StockUsers.GetStockUser().HotelCode;
             var model = new ObservableCollection<YMSendLog>();
             // A null PageUtil asks the service for the whole filtered result rather than one page;
             // exeCount is not used, so every call returns the same full set.
