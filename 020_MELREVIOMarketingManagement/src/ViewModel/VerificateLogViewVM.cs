@@ -268,6 +268,10 @@ namespace MELREVIO.MarketingManagement.ViewModel
                         logModel.EndTime = DateTime.Now.AddDays(1).Date;
                         break;
                 }
+                if (this.SelectBusinessSiteInfo.SiteCode != null)
+                {
+                    logModel.WhereSietCode = "'" + this.SelectBusinessSiteInfo.SiteCode + "'";
+                }
                 logModel.CouponNo = this.CouponNo;
                 logModel.TableOrRoomNo = this.TableOrRoomNo;
                 logModel.HotelCode = StockUsers.GetStockUser().HotelCode;
