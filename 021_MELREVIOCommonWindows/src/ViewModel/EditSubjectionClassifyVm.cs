@@ -94,6 +94,11 @@ namespace MELREVIO.CommonWindows.ViewModel
 
         private void SaveFunc()
         {
+            if (Classify == null)
+            {
+                NotificationShow.ShowWarningBox("系统错误，请稍后重试");
+                return;
+            }
             if (string.IsNullOrEmpty(Classify.TypeName))
             {
                 NotificationShow.ShowWarningBox("名称不允许为空");
