@@ -102,8 +102,8 @@ namespace MELREVIO.CommonWindows.ViewModel
         #region 方法
 
         /// <summary>
-        /// An item is kept when any predicate passes, but it appears once for each predicate it
-        /// passes. A null or empty predicate list leaves the source unfiltered.
+        /// An item is kept, once, when any predicate passes. A null or empty predicate list
+        /// leaves the source unfiltered.
         /// </summary>
         private IEnumerable SourceFilterInternal(IEnumerable src, List<Func<object, bool>> filters)
         {
@@ -114,8 +114,7 @@ namespace MELREVIO.CommonWindows.ViewModel
 
             return src
                 .OfType<YMCouponManagementWrapper>()
-                .SelectMany(x => filters, (item, filter) => new { item, filter })
-                .Where(o => o.filter(o.item))
+                .Where(item => filters.Any(filter => filter(item)))
                 .ToList();
         }
 
