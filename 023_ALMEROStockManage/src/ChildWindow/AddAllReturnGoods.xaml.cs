@@ -99,12 +99,14 @@ namespace ALMERO.StockManage.ChildWindow
         /// <param name="e"></param>
         private void DeleteBtn_Click(object sender, RoutedEventArgs e)
         {
-            // Removal only runs when a row with the selected goods code is in the list. The row's
+            // Removal only runs when a row with the clicked goods code is in the list. The row's
             // money is subtracted first so the total never counts a row that is gone.
-            if (_VM.SelectAllRGDDetailList.Where(cc => cc.GoodsCode == _VM.SelectReturnGoodsDetail.GoodsCode).Count() > 0)
+            FrameworkElement clicked = sender as FrameworkElement;
+            YWReturnGoodsDetailModel row = (clicked != null ? clicked.DataContext as YWReturnGoodsDetailModel : null) ?? _VM.SelectReturnGoodsDetail;
+            if (row != null && _VM.SelectAllRGDDetailList.Where(cc => cc.GoodsCode == row.GoodsCode).Count() > 0)
             {
-                _VM.TotalMoney = (_VM.TotalMoney - ((decimal?)_VM.SelectReturnGoodsDetail.TotalMoney));
-                _VM.SelectAllRGDDetailList.Remove(_VM.SelectReturnGoodsDetail);
+                _VM.TotalMoney = (_VM.TotalMoney - ((decimal?)row.TotalMoney));
+                _VM.SelectAllRGDDetailList.Remove(row);
                 // GoodsNum is the row count shown to the user. It drops by one for each removed
                 // row.
                 _VM.GoodsNum -= 1;
