@@ -101,6 +101,7 @@ namespace ALMERO.StockManage.ChildWindow
         {
             // Rows are matched by GoodsCode, so a duplicate code still passes this check. The
             // total is reduced before the removal while the row is still reachable.
+            if (!(_VM.SelectAllotDetail is AllotDetailModel)) return;
             if (_VM.AllotDetailList.Where(cc => cc.GoodsCode == (_VM.SelectAllotDetail as AllotDetailModel).GoodsCode).Count() > 0)
             {
                 _VM.TotalMoney=_VM.TotalMoney - (_VM.SelectAllotDetail as AllotDetailModel).TotalMoney;
@@ -164,6 +165,8 @@ namespace ALMERO.StockManage.ChildWindow
                 if (e.RemovedItems.Count > 0)
                 {
                     _VM.AllotDetailList.Clear();
+                    _VM.TotalMoney = 0;
+                    _VM.GoodsNum = 0;
                     
                 }
             }
