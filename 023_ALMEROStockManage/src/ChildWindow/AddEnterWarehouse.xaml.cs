@@ -149,9 +149,9 @@ namespace ALMERO.StockManage.ChildWindow
             {
                 return;
             }
-            // Line total is amount times price, then the header total is re-summed over all rows
+            // Line total is main-unit amount times price, then the header total is re-summed over all rows
             // rather than adjusted by the difference.
-            model.TotalMoney = model.Amount * model.Price;
+            model.TotalMoney = model.MainUnitAmount * model.Price;
             vm.TotalMoney = vm.EnterWarehouseDetailModelList.Sum(x => x.TotalMoney);
         }
 
