@@ -40,9 +40,9 @@ namespace ALMERO.StockManage.ParameterViewModel
                 _curHour = value;
                 RaisePropertyChanged("CurHour");
 
-                // Compared with the loaded hour, so picking the original hour back does not
-                // rewrite FirstValue, even if the minute changed earlier.
-                if (CurHour != _hour)
+                // Compared with the stored value, so picking the original hour back also
+                // rewrites FirstValue.
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     // Rebuilt as hour:minute, e.g. 09 and 05 give "09:05".
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
@@ -64,8 +64,8 @@ namespace ALMERO.StockManage.ParameterViewModel
             {
                 _curMin = value;
                 RaisePropertyChanged("CurMin");
-                // The same rule applies to the loaded minute.
-                if (CurMin != _min)
+                // The same rule applies to the minute.
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
