@@ -247,9 +247,10 @@ namespace ALMERO.StockManage.StockPrint
                     }, list);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw;
+                // 后台线程保存失败仅记录，不中断进程
+                System.Diagnostics.Trace.WriteLine(ex);
             }
         }
     }
