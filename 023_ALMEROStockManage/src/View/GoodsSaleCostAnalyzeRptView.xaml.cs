@@ -225,7 +225,7 @@ namespace ALMERO.StockManage.View
             {
                 // The detail query uses the dates now in the pickers, not Par, and the link must
                 // carry GoodsCode.
-                result = ALMERO.StockManage.ServiceConnect.StockConnect.SearchGoodsSaleCostAnalyzeDetailForList(new StockModels.ModelSet.GoodsSaleCostAnalyzeDetailModel { GoodsCode = parameters["GoodsCode"].ToString(), BeginTime = bt.SelectedDate.Value, EndTime = et.SelectedDate.Value, HotelCode = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode });
+                result = ALMERO.StockManage.ServiceConnect.StockConnect.SearchGoodsSaleCostAnalyzeDetailForList(new StockModels.ModelSet.GoodsSaleCostAnalyzeDetailModel { GoodsCode = parameters["GoodsCode"].ToString(), BeginTime = Convert.ToDateTime(bt.SelectedDate), EndTime = Convert.ToDateTime(et.SelectedDate), HotelCode = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode });
             }
 
             // The child window opens only when rows were found; otherwise a warning is shown.
