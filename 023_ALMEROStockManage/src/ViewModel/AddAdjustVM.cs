@@ -348,7 +348,7 @@ namespace ALMERO.StockManage.ViewModel
 					{
 						// First throws if no unit relation matches the goods and selected unit.
 						int? ratio = UnitRelaList.Where(y => y.GoodsCode == x.GoodsCode && y.UnitCode == x.SelectUnit.UnitCode).First().Ratio;
-						MainUnitAmount = MainUnitAmount + x.Amount * ratio;
+						MainUnitAmount = MainUnitAmount + (x.Amount ?? 0) * ratio;
 					});
 					if (MainUnitAmount.Value > SurplusNumber)
 					{
@@ -754,12 +754,12 @@ namespace ALMERO.StockManage.ViewModel
 					}
 					
 					NotificationShow.ShowSuccessBox(StockConstants.SUCCESS);
+					// The close message is sent only when the save succeeded, so a failed save
+					// keeps the entered lines.
+					Messenger.Default.Send<string>("CloseAddAdjust");
 				}
 				else
 					NotificationShow.ShowErrorBox(StockConstants.Failure);
-				// The close message is sent whenever validation passed, whether the save succeeded
-				// or failed.
-				Messenger.Default.Send<string>("CloseAddAdjust");
 			}
 		}
 		#endregion
