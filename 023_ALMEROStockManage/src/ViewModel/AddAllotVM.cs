@@ -91,9 +91,9 @@ namespace ALMERO.StockManage.ViewModel
             {
                 AddAllot = StockConnect.SelectAllotByAllotNo(allotNo);
                 TotalMoney = (decimal?)AddAllot.TotalMoney;
-                // First() throws if the saved source warehouse is not among the warehouses this
-                // user manages in the current state filter.
-                SelectedOutWarehouse = OutWarehouseList.Where(c => c.WarehouseCode == AddAllot.OutWarehouseCode).First();
+                // If the saved source warehouse is not among the warehouses this user manages in
+                // the current state filter, the "请选择" placeholder is selected instead.
+                SelectedOutWarehouse = OutWarehouseList.Where(c => c.WarehouseCode == AddAllot.OutWarehouseCode).FirstOrDefault() ?? OutWarehouseList[0];
                 SelectedInWarehouse = InWarehouseList.Where(cc => cc.WarehouseCode == AddAllot.InWarehouseCode).First();
                 // The cast assumes a loaded slip always has an AllotTime. A null value throws
                 // here.
