@@ -434,7 +434,7 @@ namespace ALMERO.StockManage.ViewModel
                                     infoModel.UnitName = infoModel.SelectUnit.UnitName;
                                     infoModel.MainUnitName = infoModel.UnitName;
                                     infoModel.MainUnitAmount = (int)(item.StockNum * numberRate);
-                                    infoModel.AccMainUnitAmount = infoModel.MainUnitAmount * 100;
+                                    infoModel.AccMainUnitAmount = infoModel.MainUnitAmount;
                                 }
 
                                 infoModel.AccountNumber = (int)(item.StockNum * numberRate);
