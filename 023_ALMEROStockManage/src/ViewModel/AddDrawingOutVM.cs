@@ -428,10 +428,10 @@ namespace ALMERO.StockManage.ViewModel
                     itemAdd.SelectUnit = temEnableit.Count() == 0 ?
                         itemAdd.UnitList.Where(x => x.IsMainCode == 1).First() :
                         temEnableit.First();
-                    // New rows start at 100 in both the selected unit and the main unit.
-                    // MainUnitAmount is not scaled by the unit ratio here.
+                    // New rows start at 100 in the selected unit.
+                    // MainUnitAmount is scaled by the selected unit's ratio, and is 0 when the ratio is missing.
                     itemAdd.Amount = 100;
-                    itemAdd.MainUnitAmount = 100;
+                    itemAdd.MainUnitAmount = itemAdd.Amount * itemAdd.SelectUnit.Ratio ?? 0;
                     itemAdd.MainUnitName = itemAdd.UnitList.Where(x => x.IsMainCode == 1).First().UnitName;
                     GoodsList.Add(itemAdd);
                     // The count is incremented per added row, so it stays equal to GoodsList.Count
