@@ -390,19 +390,18 @@ namespace ALMERO.StockManage.ViewModel
                     //添加单位关系数据
                     foreach (var item in EnterWarehouseDetailModelList)
                     {
-                        // Re-selects the unit the receipt was entered in. This assumes the
-                        // receipt's unit code is still in the goods' unit list, otherwise
-                        // SelectUnit is null and the next line throws.
+                        // Re-selects the unit the receipt was entered in. When the receipt's
+                        // unit code is no longer in the goods' unit list, SelectUnit is null and
+                        // the ratio counts as 0.
                         item.SelectUnit = item.UnitList.FirstOrDefault(x => x.UnitCode == item.InUnitCode);
                         item.MainUnitName = item.UnitList.Where(x => x.IsMainCode == 1)?.FirstOrDefault()?.UnitName;
                         // Converts the entered quantity to main units. For example, 5 boxes at
                         // ratio 12 gives 60. A missing ratio counts as 0.
-                        item.MainUnitAmount = item.Amount * (item.SelectUnit.Ratio.HasValue ? item.SelectUnit.Ratio.Value : 0);
+                        item.MainUnitAmount = item.Amount * (item.SelectUnit?.Ratio ?? 0);
                         // Price is derived as money per main-unit quantity and truncated to a
                         // whole number. For example, 250 over 3 main units gives 83. When the unit
-                        // ratio is missing, the main-unit quantity is 0, and the division gives
-                        // infinity or NaN before the cast.
-                        item.Price = (int)(item.TotalMoney / item.MainUnitAmount);
+                        // or its ratio is missing, the main-unit quantity is 0 and the price is 0.
+                        item.Price = item.MainUnitAmount != 0 ? (int)(item.TotalMoney / item.MainUnitAmount) : 0;
                     }
 
                     // Keeps listgoods in step with the loaded lines, so goods added later are
