@@ -242,8 +242,8 @@ namespace ALMERO.StockManage.ViewModel
                 return false;
             }
 
-            // A category cannot be its own parent.
-            if (SeleteGoodsCategoryItem != null && SeleteGoodsCategoryItem.Code == GoodsCategoryItem.CategoryCode)
+            // A category cannot be its own parent or sit under one of its own descendants.
+            if (SeleteGoodsCategoryItem != null && IsSelfOrDescendant(SeleteGoodsCategoryItem.Code))
             {
                 NotificationShow.ShowWarningBox("不能选择此上级分类！");
                 return false;
@@ -340,6 +340,20 @@ namespace ALMERO.StockManage.ViewModel
                 }
             }
             return null;
+        }
+
+        private bool IsSelfOrDescendant(string code)
+        {
+            for (int i = 0; i <= GoodsCategoryList.Count && code != null && code != "0"; i++)
+            {
+                if (code == GoodsCategoryItem.CategoryCode)
+                {
+                    return true;
+                }
+                string current = code;
+                code = GoodsCategoryList.FirstOrDefault(x => x.CategoryCode == current)?.CategoryParentCode;
+            }
+            return false;
         }
 
         private void CancelFunc()
