@@ -402,7 +402,7 @@ namespace ALMERO.StockManage.ViewModel
                     IsStockCode = IsStockCode
                 };
                 // UnitRelaList now holds the main unit too. The branches below that report an
-                // error empty the whole list.
+                // error remove it again.
                 this.UnitRelaList.Add(modelRela);
 
                 this.Goods.GoodsState = 1;
@@ -426,7 +426,7 @@ namespace ALMERO.StockManage.ViewModel
                 // marker.
                 if (s.EndsWith(StockConstants.ERROR2))
                 {
-                    this.UnitRelaList.Clear();
+                    this.UnitRelaList.Remove(modelRela);
                     NotificationShow.ShowWarningBox(s);
                 }
                 else if (s.Equals(StockConstants.SUCCESS))
@@ -441,7 +441,7 @@ namespace ALMERO.StockManage.ViewModel
                 }
                 else if (s.Equals(StockConstants.Failure))
                 {
-                    this.UnitRelaList.Clear();
+                    this.UnitRelaList.Remove(modelRela);
                     NotificationShow.ShowErrorBox(s);
                 }
             }
