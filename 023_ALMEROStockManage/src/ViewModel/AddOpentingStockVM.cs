@@ -258,11 +258,10 @@ namespace ALMERO.StockManage.ViewModel
                     // First() throws when the goods has neither.
                     goods.SelectUnit = unitList.Count() == 0 ? goods.UnitList.Where(cc => cc.IsMainCode == 1).First() : unitList.First();
                     goods.MainUnitName = goods.UnitList.Where(x => x.IsMainCode == 1).FirstOrDefault()?.UnitName;
-                    // New lines start at 100 in both the selected unit and the main unit, even
-                    // when the selected unit's ratio is not 1. The two values only agree again
-                    // once Amount is changed.
+                    // New lines start at 100 in the selected unit, and the main-unit amount is
+                    // derived from it using the selected unit's ratio.
                     goods.Amount = 100;
-                    goods.MainUnitAmount = 100;
+                    goods.MainUnitAmount = goods.SelectUnit.IsMainCode == 1 ? 100 : (goods.SelectUnit.Ratio ?? 0) * 100;
                     goods.PropertyChanged += Goods_PropertyChanged;
                     GoodsList.Add(goods);
                     // GoodsNum is incremented here rather than recounted, so it stays correct only
@@ -286,11 +285,10 @@ namespace ALMERO.StockManage.ViewModel
                 {
                     // When the selected unit is the main unit, the amount is copied straight
                     // across. Otherwise it is multiplied by the unit's ratio: 3 units with ratio
-                    // 12 gives 36 in the main unit. A missing ratio or amount counts as 0, but the
-                    // main-unit branch throws if Amount is null.
+                    // 12 gives 36 in the main unit. A missing ratio or amount counts as 0.
                     if (goodModel.UnitList.Where(x => x.IsMainCode == 1).FirstOrDefault().UnitCode == goodModel.SelectUnit.UnitCode)
                     {
-                        goodModel.MainUnitAmount = goodModel.Amount.Value;
+                        goodModel.MainUnitAmount = goodModel.Amount ?? 0;
                     }
                     else
                     {
