@@ -476,9 +476,13 @@ namespace ALMERO.StockManage.ViewModel
                     if (StockConnect.SaveSaleOutDatailListInfo(SelectAllSaleOut, SelectAllSaleOutDetailList, operateRecord, 1) != "失败")
                     {
                         NotificationShow.ShowSuccessBox("成功！");
+                        // The close message is sent only when the save succeeded.
+                        Messenger.Default.Send("CloseAddSaleOut");
                     }
-                    // The close message is sent whether or not the save succeeded.
-                    Messenger.Default.Send("CloseAddSaleOut");
+                    else
+                    {
+                        NotificationShow.ShowErrorBox(StockConstants.Failure);
+                    }
                     break;
                 case 2:
                     SelectAllSaleOut.IsConfirm = 0; //保存是否确认
