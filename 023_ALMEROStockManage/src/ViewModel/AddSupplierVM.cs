@@ -51,7 +51,7 @@ namespace ALMERO.StockManage.ViewModel
             if (!string.IsNullOrWhiteSpace(suppliermodel.CategoryCode))
             {
                 // SingleOrDefault throws if two categories share a code, and yields null if the
-                // stored code no longer exists, which makes SaveCom fail on SelectedCategory.Code.
+                // stored code no longer exists, in which case SaveCom keeps the stored code.
                 SelectedCategory = Categories.SingleOrDefault(x => x.Code == suppliermodel.CategoryCode);
             }
             else
@@ -101,7 +101,7 @@ namespace ALMERO.StockManage.ViewModel
                     // Trim throws if SupplierTitle was never entered, so the title must be filled
                     // before IsValid lets the save through.
                     SupplierModelSelect.SupplierTitle = SupplierModelSelect.SupplierTitle.Trim();
-                    SupplierModelSelect.CategoryCode = SelectedCategory.Code;
+                    SupplierModelSelect.CategoryCode = SelectedCategory?.Code ?? SupplierModelSelect.CategoryCode;
                     if (IsEdit)
                     {
                         result = StockConnect.EditSupplier(SupplierModelSelect);
