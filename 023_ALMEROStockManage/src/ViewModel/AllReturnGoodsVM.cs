@@ -166,15 +166,15 @@ namespace ALMERO.StockManage.ViewModel
         public bool CheckData()
         {
             bool flag = true;
-            // Throws if the supplier or warehouse selection is null, for example after Init found
-            // no matching code.
+            // Throws if the supplier selection is null, for example after Init found no matching
+            // code.
             if (string.IsNullOrEmpty(SelectAllSupplier.SupplierCode))
             {
                 MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("请选择供应商！");
                 flag = false;
 
             }
-            else if (string.IsNullOrEmpty(SelectedOutWarehouse.WarehouseCode))
+            else if (string.IsNullOrEmpty(SelectedOutWarehouse?.WarehouseCode))
             {
                 MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("请选择退货仓库！");
                 flag = false;
@@ -673,9 +673,8 @@ namespace ALMERO.StockManage.ViewModel
                     SelectAllRetuenGoods.SupplierCode = SelectAllSupplier.SupplierCode;
                     SelectAllRetuenGoods.IsConfirm =(int)YWConfirmType.UnConfirm;
                     SelectAllRetuenGoods.TotalItems = SelectAllRGDDetailList.Count;
-                    // The header total is written as the fixed value 100 rather than being taken
-                    // from TotalMoney.
-                    SelectAllRetuenGoods.TotalMoney =  100;
+                    // The header total is taken from TotalMoney.
+                    SelectAllRetuenGoods.TotalMoney =  (long?)TotalMoney;
                     SelectAllRetuenGoods.ReturnGoodsTime = SelectAllotTime;
                     SelectAllRetuenGoods.ReturnGoodsState = (int)YWState.UnExamine;
                     SelectAllRetuenGoods.Creater = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId;
@@ -704,7 +703,7 @@ namespace ALMERO.StockManage.ViewModel
                     SelectAllRetuenGoods.SupplierCode = SelectAllSupplier.SupplierCode;
                     SelectAllRetuenGoods.IsConfirm = (int)YWConfirmType.UnConfirm;
                     SelectAllRetuenGoods.TotalItems = SelectAllRGDDetailList.Count;
-                    SelectAllRetuenGoods.TotalMoney = 100;
+                    SelectAllRetuenGoods.TotalMoney = (long?)TotalMoney;
                     SelectAllRetuenGoods.ReturnGoodsTime = SelectAllotTime;
                     SelectAllRetuenGoods.ReturnGoodsState = (int)YWState.UnExamine;
                     SelectAllRetuenGoods.Creater = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId;
@@ -811,7 +810,7 @@ namespace ALMERO.StockManage.ViewModel
                         // saves the return and deducts stock in a single request.
                         SelectAllRetuenGoods.IsConfirm = (int)YWConfirmType.UnConfirm;
                         SelectAllRetuenGoods.TotalItems = SelectAllRGDDetailList.Count;
-                        SelectAllRetuenGoods.TotalMoney = 100;
+                        SelectAllRetuenGoods.TotalMoney = (long?)TotalMoney;
                         SelectAllRetuenGoods.ReturnGoodsTime = SelectAllotTime;
                         SelectAllRetuenGoods.ReturnGoodsState = (int)YWState.ExamineFinish;
                         SelectAllRetuenGoods.Creater = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId;
@@ -873,7 +872,7 @@ namespace ALMERO.StockManage.ViewModel
                         SelectAllRetuenGoods.SupplierCode = SelectAllSupplier.SupplierCode;
                         SelectAllRetuenGoods.IsConfirm = (int)YWConfirmType.UnConfirm;
                         SelectAllRetuenGoods.TotalItems = SelectAllRGDDetailList.Count;
-                        SelectAllRetuenGoods.TotalMoney = 100;
+                        SelectAllRetuenGoods.TotalMoney = (long?)TotalMoney;
                         SelectAllRetuenGoods.ReturnGoodsTime = SelectAllotTime;
                         SelectAllRetuenGoods.ReturnGoodsState = (int)YWState.ExamineFinish;
                         SelectAllRetuenGoods.Creater = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId;
