@@ -287,15 +287,15 @@ namespace ALMERO.StockManage.ViewModel
                 }
                 var model = o as AllotModel;
 
-                // Both warehouses are looked up in OutWarehouseList, so Single() throws unless
-                // each code appears there exactly once. The exception is caught below and shown as
-                // a warning.
+                // The out-warehouse is looked up in OutWarehouseList and the in-warehouse in
+                // InWarehouseList, so Single() throws unless each code appears there exactly once.
+                // The exception is caught below and shown as a warning.
                 if (OutWarehouseList.Where(x => x.WarehouseCode == model.OutWarehouseCode).Single().WarehouseState == 0)
                 {
                     NotificationShow.ShowWarningBox("出库仓库被禁用！");
                     return;
                 }
-                if (OutWarehouseList.Where(x => x.WarehouseCode == model.InWarehouseCode).Single().WarehouseState == 0)
+                if (InWarehouseList.Where(x => x.WarehouseCode == model.InWarehouseCode).Single().WarehouseState == 0)
                 {
                     NotificationShow.ShowWarningBox("入库仓库被禁用！");
                     return;
@@ -391,7 +391,7 @@ namespace ALMERO.StockManage.ViewModel
                     NotificationShow.ShowWarningBox("出库仓库被禁用！");
                     return;
                 }
-                if (OutWarehouseList.Where(x => x.WarehouseCode == model.InWarehouseCode).Single().WarehouseState == 0)
+                if (InWarehouseList.Where(x => x.WarehouseCode == model.InWarehouseCode).Single().WarehouseState == 0)
                 {
                     NotificationShow.ShowWarningBox("入库仓库被禁用！");
                     return;
