@@ -211,12 +211,16 @@ namespace ALMERO.StockManage.ViewModel
             {
                 return _cancleCommand ?? (_cancleCommand = new RelayCommand((param) =>
                 {
-                    CancleCom();
+                    CancleCom(param as CheckModel);
                 }));
             }
         }
-        private void CancleCom()
+        private void CancleCom(CheckModel checkItem)
         {
+            if (checkItem == null)
+            {
+                return;
+            }
             //弹出窗口，输入备注信息
             CancelAllotView cancelAllotView = new CancelAllotView("注：取消后将无法“恢复”和“修改”该盘存单");
             cancelAllotView.ShowDialog();
@@ -227,7 +231,7 @@ namespace ALMERO.StockManage.ViewModel
             #region 操作流水保存
             YWOperateRecordModel operateModel = new YWOperateRecordModel()
             {
-                RecordNo = SelectCheckItem.CheckNo,
+                RecordNo = checkItem.CheckNo,
                 OperateType = (int)OperateTypeEnum.CancelOperate,
                 Operator = StockUsers.GetStockUser().UserId,
                 Remark = remark
@@ -240,7 +244,7 @@ namespace ALMERO.StockManage.ViewModel
                 // call, together with the operation record.
                 CheckModel model = new CheckModel()
                 {
-                    CheckNo = SelectCheckItem.CheckNo,
+                    CheckNo = checkItem.CheckNo,
                     TotalItems = null,
                     TotalMoney = null,
                     CheckState = (short)StateTypeEnum.取消,
