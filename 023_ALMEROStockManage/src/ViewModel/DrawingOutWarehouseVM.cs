@@ -432,13 +432,15 @@ namespace ALMERO.StockManage.ViewModel
         /// <param name="selectDrawingOutWare"></param>
         public void RePrint(DrawingOutWarehouseModel selectDrawingOutWare)
         {
-            // Reprint uses the receipt print data with type 0 and sets the title to "入库单", while
-            // rendering with the issue slip template.
-            GoodsInPrintModel printModel = StockConnect.GetEnterWarePrintData(0, selectDrawingOutWare.DrawingOutOrderNo, selectDrawingOutWare.HotelCode);
-            printModel.InvoiceName = "入库单";
+            // Reprint uses the issue slip print data and renders with the issue slip template.
+            DrawingOutPrintModel printModel = StockConnect.GetDrawingOutWarePrintData(new DrawingOutWarehouseModel()
+            {
+                DrawingOutOrderNo = selectDrawingOutWare.DrawingOutOrderNo,
+                HotelCode = selectDrawingOutWare.HotelCode
+            });
             try
             {
-                StockRealPrint.FrontPrint<GoodsInPrintModel>(printModel, "DrawingOutRenderer");
+                StockRealPrint.FrontPrint<DrawingOutPrintModel>(printModel, "DrawingOutRenderer");
             }
             catch (Exception)
             {
