@@ -75,10 +75,11 @@ namespace ALMERO.StockManage.ViewModel
 
         public void Refresh(int pageIndex)
         {
-            // Returns without loading when the warehouse list holds nothing beyond the leading
-            // "全部" entry, so a user who manages no warehouse sees an empty grid instead of every
-            // warehouse's notes. The constructor relies on Init having filled the list first.
-            if (TuWarehouseList.Count <= 1) return;
+            // When warehouse restriction applies, returns without loading if the warehouse list
+            // holds nothing beyond the leading "全部" entry, so a restricted user who manages no
+            // warehouse does not see every warehouse's notes. The constructor relies on Init
+            // having filled the list first.
+            if (_isUsingWarehouseManager && TuWarehouseList.Count <= 1) return;
             IsBusy = true;
             this.pageIndex = pageIndex;
             YWEnterWarehouseModel entermodel = new YWEnterWarehouseModel();
