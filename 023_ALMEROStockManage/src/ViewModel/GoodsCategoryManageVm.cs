@@ -145,7 +145,7 @@ namespace ALMERO.StockManage.ViewModel
                 NotificationShow.ShowInformationBox("请选择分类");
                 return;
             }
-            else if (CategoryItem.CategoryCode == "0")
+            else if (CategoryItem.CategoryParentCode == "0")
             {
                 NotificationShow.ShowInformationBox("不允许删除顶级分类");
                 return;
