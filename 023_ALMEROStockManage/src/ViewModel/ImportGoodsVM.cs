@@ -442,6 +442,7 @@ namespace ALMERO.StockManage.ViewModel
                 {
                     InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
 
+                    RestoreDirectory = true,
                     Filter = "xls文件(*.xls)|*.xls|xlsx文件(*.xlsx)|*.xlsx",
                     FileName = "货品导入模板"
                 };
