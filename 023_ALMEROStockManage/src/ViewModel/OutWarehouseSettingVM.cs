@@ -156,6 +156,10 @@ namespace ALMERO.StockManage.ViewModel
                         sourceModel.IsEnabledCheck = true;//不要进去设置值ischeck状态会变
                         _selectedWarehouseItem.BusinessSourceList.Add(source);
                     }
+                    foreach (var item in BusinessList)
+                    {
+                        item.IsEnabledCheck = true;
+                    }
                 }
                 // The field is assigned only after the old checks are saved, so they are stored
                 // against the warehouse being left.
