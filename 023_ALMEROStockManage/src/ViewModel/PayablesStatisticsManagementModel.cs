@@ -206,23 +206,33 @@ namespace ALMERO.StockManage.ViewModel
             Task task = new Task(() =>
             {
                 IsUIBusy = true;
-                //调用数据访问层执行分页查询
-                var data = StockConnect.SearchPayableForPage(new PayablesItem
+                try
                 {
-                    SupplierName = Supplier,
-                    BeginTime = BeginDate,
-                    EndTime = EndDate,
-                    ShowZero = ShowZero,
-                    SupplierCode = SelectedTreeNode.Code,
-                    HotelCode = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode
-                }, new PageUtil(1)
-                {
-                    PageIndex = pageindex,
-                    Pagesize = StockConstants.PageSize
-                });
+                    //调用数据访问层执行分页查询
+                    var data = StockConnect.SearchPayableForPage(new PayablesItem
+                    {
+                        SupplierName = Supplier,
+                        BeginTime = BeginDate,
+                        EndTime = EndDate,
+                        ShowZero = ShowZero,
+                        SupplierCode = SelectedTreeNode.Code,
+                        HotelCode = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().HotelCode
+                    }, new PageUtil(1)
+                    {
+                        PageIndex = pageindex,
+                        Pagesize = StockConstants.PageSize
+                    });
 
-                Items = data;
-                IsUIBusy = false;
+                    Items = data;
+                }
+                catch (System.Exception ex)
+                {
+                    Application.Current?.Dispatcher.Invoke(() => MessageBox.Show(ex.Message));
+                }
+                finally
+                {
+                    IsUIBusy = false;
+                }
             });
             task.Start();
             return task;
