@@ -183,10 +183,12 @@ namespace ALMERO.StockManage.ViewModel
                 return;
             }
             // The service call runs off the UI thread, and the properties are set from that
-            // thread. A failure in the call leaves IsUIBusy true and blocks every later query.
+            // thread. A failure in the call is reported and IsUIBusy is cleared either way.
             Task task = new Task(() =>
             {
                 IsUIBusy = true;
+                try
+                {
                 var query = new PaymentRegistrationModel
                 {
                     BeginTime = BeginTime,
@@ -213,7 +215,15 @@ namespace ALMERO.StockManage.ViewModel
                 // result.
                 PayablesTotalMoney = Items.List.Sum(x=>x.Payables ?? 0);
                 PayTotalMoney = Items.List.Sum(x=>x.Payments ?? 0);
-                IsUIBusy = false;
+                }
+                catch (Exception ex)
+                {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => NotificationShow.ShowWarningBox(ex.Message)));
+                }
+                finally
+                {
+                    IsUIBusy = false;
+                }
             });
             task.Start();
         }
