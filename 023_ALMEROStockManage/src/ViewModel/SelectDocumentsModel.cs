@@ -46,7 +46,7 @@ namespace ALMERO.StockManage.ViewModel
                // With no prior list, codes is null and every row stays unchecked; matching is by
                // PayablesCode, so the passed items need not be the same instances.
                var codes= docList?.Select(x => x.PayablesCode).ToList();
-                if(codes!=null)
+                if(codes!=null && Documents!=null)
                 {
                     foreach (var item in Documents)
                     {
@@ -113,6 +113,8 @@ namespace ALMERO.StockManage.ViewModel
             Task tk = new Task(() =>
             {
                 IsUIBusy = true;
+                try
+                {
                var  list = StockConnect.SearchPayablesDocuments(new PayablesDocumentItem
                 {      
                     BeginTime = BeginDate,
@@ -127,7 +129,15 @@ namespace ALMERO.StockManage.ViewModel
                 list.ForEach(x => x.IsChecked = false);
 
                 Documents = list.ToObservableCollection();
-                IsUIBusy = false;
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    IsUIBusy = false;
+                }
             });
             tk.Start();
             return tk;
@@ -136,8 +146,8 @@ namespace ALMERO.StockManage.ViewModel
         private void ConfirmFunc()
         {          
             // Only rows checked in the current result are returned; Result stays null when the
-            // window is cancelled.
-            Result = Documents.Where(x => x.IsChecked == true).ToList();
+            // window is cancelled or no result has loaded yet.
+            Result = Documents?.Where(x => x.IsChecked == true).ToList();
             _host.Close();
         }
 
