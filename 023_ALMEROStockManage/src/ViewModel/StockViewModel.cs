@@ -171,11 +171,11 @@ namespace ALMERO.StockManage.ViewModel
 
         void GetSum(StoreModel store)
         {
-            ServiceConnect.StockConnect.SearchGoodsStoreForList(store, null);
-            // The totals are summed over GoodsStoreList, which holds only the current page, so
-            // they cover the rows shown rather than every matching row.
-            this.SumStockNum = GoodsStoreList.Sum(x => x.TotalNum);
-            this.SumStockMoney = GoodsStoreList.Sum(x => x.TotalMoney);
+            var allPage = ServiceConnect.StockConnect.SearchGoodsStoreForList(store, null);
+            // The totals are summed over the unpaged query, so they cover every matching row
+            // rather than only the rows shown.
+            this.SumStockNum = allPage.List.Sum(x => x.TotalNum);
+            this.SumStockMoney = allPage.List.Sum(x => x.TotalMoney);
         }
 
         /// <summary>
@@ -871,8 +871,8 @@ namespace ALMERO.StockManage.ViewModel
         }
 
         /// <summary>
-        /// The target is taken from SupplierModelItem rather than the command parameter, so a row
-        /// must be selected first.
+        /// The target is taken from the command parameter, so the row whose toggle was clicked
+        /// is changed.
         /// </summary>
         private void SwitchSupplierStateFunc(SupplierModel model)
         {
@@ -880,12 +880,12 @@ namespace ALMERO.StockManage.ViewModel
             {
 
                 SupplierModel tmp = new SupplierModel();
-                tmp.Id = SupplierModelItem.Id;
-                tmp.Stop = SupplierModelItem.Stop;
+                tmp.Id = model.Id;
+                tmp.Stop = model.Stop;
                 string operate = "";
                 // Stop 1 marks an enabled supplier: it is sent as 0 to disable it, and any other
                 // value is sent as 1 to enable it.
-                if (SupplierModelItem.Stop == 1)
+                if (model.Stop == 1)
                 {
                     tmp.Stop = 0;
                     operate = "禁用";
