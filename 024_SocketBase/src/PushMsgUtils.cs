@@ -39,15 +39,21 @@ namespace SocketBase
 
             return result;
         }
+        private static readonly Random ran = new Random();
+        private static readonly object ranLock = new object();
+
         /// <summary>
-        /// Id is prefix + seconds + five random digits, e.g. "pms" + "1700000000" + "48213". A new
-        /// Random per call is seeded from the clock, so calls in quick succession can repeat the
-        /// same digits and therefore the same id.
+        /// Id is prefix + seconds + five random digits, e.g. "pms" + "1700000000" + "48213". One
+        /// shared Random supplies the digits, so calls in quick succession draw successive values
+        /// from one sequence.
         /// </summary>
         private static string GetPushMsgId(string prefix)
         {
-            Random ran = new Random();
-            string ranStr = ran.Next(10000, 99999).ToString();
+            string ranStr;
+            lock (ranLock)
+            {
+                ranStr = ran.Next(10000, 99999).ToString();
+            }
 
             return prefix + GetTimeStamp() + ranStr;
         }
