@@ -180,9 +180,8 @@ namespace SynthesisReport.View
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            // .Value throws if the end picker is empty, unlike the begin date, which falls back to
-            // DateTime.MinValue.
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
+            // An empty end picker falls back to DateTime.MinValue, like the begin date.
+            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate);
             // Fixed project type code sent with every cash-out query.
             par.ProjectType = "YW-CZ-SR-XJ";
             par.CardNo = cardNo.Text.Trim();
