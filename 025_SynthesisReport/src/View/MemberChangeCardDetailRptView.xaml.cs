@@ -181,8 +181,8 @@ namespace SynthesisReport.View
         {
             par.OldCardNo = cardNo.Text.ToString().Trim();
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            // A null begin date becomes DateTime.MinValue. EndDate.Value throws when empty.
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
+            // A null begin or end date becomes DateTime.MinValue.
+            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate);
             par.Name = txtName.Text.ToString().Trim();
             par.Operator = txtOperator.Text.ToString().Trim();
             if (ReportType == 0)
