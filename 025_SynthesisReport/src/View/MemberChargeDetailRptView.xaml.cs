@@ -218,10 +218,9 @@ namespace SynthesisReport.View
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // Convert.ToDateTime on a null begin date yields DateTime.MinValue. EndDate uses
-            // .Value, which throws when no end date is chosen.
+            // Convert.ToDateTime on a null begin or end date yields DateTime.MinValue.
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
+            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate);
            
             // Every projectList item is a ProjectItem, so the cast holds. "全部" sends a null
             // ProjectType.
