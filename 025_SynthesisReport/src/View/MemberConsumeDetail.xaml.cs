@@ -90,19 +90,21 @@ namespace SynthesisReport.View
             this.Dispatcher.Invoke(new System.Action(() =>
             {
 
-                // Empty pickers are reset to today through tomorrow. That reset changes only the
-                // header dates here, not par, which keeps the values from the last query.
+                // Empty pickers are reset to today through tomorrow. That reset also updates
+                // par, so the rows cover the same range as the header.
                 if (BeginDate.SelectedDate == null || EndDate.SelectedDate == null)
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    par.BeginTime = DateTime.Now.Date;
+                    par.EndTime = DateTime.Now.Date.AddDays(1);
                 }
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate);
                 _ed = Convert.ToDateTime(EndDate.SelectedDate);
             }));
 
             // The header range (_bd/_ed) comes from the pickers at load time. The rows use par,
-            // which changes only when the query button is clicked.
+            // which changes when the query button is clicked or the pickers are reset above.
             if (rds.DataSource == "DataSource1" && rds.DataSet == "DataSet1")
                 return load_data();
             else if(rds.DataSource == "DataSource1" && rds.DataSet == "DataSet2")
