@@ -170,10 +170,10 @@ namespace SynthesisReport.View
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             par.CardNo = member.Text.Trim();
-            // Convert.ToDateTime turns a null SelectedDate into DateTime.MinValue. EndDate uses
-            // .Value, so an empty end date throws.
+            // Convert.ToDateTime turns a null SelectedDate into DateTime.MinValue for either
+            // date.
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
+            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate);
             crp.DisplayReport(this.ReportViewer, reportPath, siteName, null);
         }
 
