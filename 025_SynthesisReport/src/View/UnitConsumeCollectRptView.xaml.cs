@@ -232,10 +232,10 @@ namespace SynthesisReport.View
                 pageDoc.LocateDataSource += new GrapeCity.ActiveReports.LocateDataSourceEventHandler(getDataSource);
                 // Marking the click handled keeps the viewer from following the link itself.
                 e.Handled = true;
-                DateTime famcyStartTime = bt.SelectedDate.Value;
+                DateTime famcyStartTime = bt.SelectedDate.GetValueOrDefault();
                 // The end is pushed to the last second of the picked day, e.g. picked 10th gives
                 // 10th 23:59:59, so the PMS query includes that whole day.
-                DateTime famcyEndTime = et.SelectedDate.Value.AddDays(1).AddSeconds(-1);
+                DateTime famcyEndTime = et.SelectedDate.GetValueOrDefault().AddDays(1).AddSeconds(-1);
                 businessType = hyperData["Type"].ToString();
                 var unitCode = hyperData["UnitId"].ToString();
 
