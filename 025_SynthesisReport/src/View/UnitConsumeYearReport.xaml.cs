@@ -136,8 +136,8 @@ namespace SynthesisReport.View
         private void btnSearch_Click(object sender, RoutedEventArgs e)
         {
 
-            // Clearing the month picker makes YearMonth null, so the .Value below throws.
-            pars.YearMonth = dep_BeginTimes.SelectedDate;
+            // An empty month picker falls back to the current month.
+            pars.YearMonth = dep_BeginTimes.SelectedDate ?? DateTime.Now;
             if (_type == 1)
             {
                 pars.YearMonthStr = (pars.YearMonth.Value).ToString("yyyy年MM月");
