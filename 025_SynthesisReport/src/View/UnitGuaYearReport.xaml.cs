@@ -135,8 +135,8 @@ namespace SynthesisReport.View
         private void btnSearch_Click(object sender, RoutedEventArgs e)
         {
 
-            // A cleared month picker makes YearMonth null, and the following .Value throws.
-            pars.YearMonth = dep_BeginTimes.SelectedDate;
+            // A cleared month picker falls back to the current month.
+            pars.YearMonth = dep_BeginTimes.SelectedDate ?? DateTime.Now;
             if (_type == 1)
             {
                 pars.YearMonthStr = (pars.YearMonth.Value).ToString("yyyy年MM月");
