@@ -307,9 +307,9 @@ namespace ALMERO.FrontManage.AccountsView
             // The screen-space offset since the last move event; _oldPos is advanced at the end,
             // so each move applies only its own increment.
             Vector changePos = new_pos - _oldPos;
-            // Reads Window.Left/Top from the pager while the setter below writes Canvas.Left/Top,
-            // so the two positions are kept on different properties.
-            double left = (double)DishPage.GetValue(Window.LeftProperty) + changePos.X;
+            // Reads and writes Canvas.Left/Top on the pager, so each move starts from the current
+            // position.
+            double left = (double)DishPage.GetValue(Canvas.LeftProperty) + changePos.X;
             // Clamps the pager inside the canvas. For example, with a 1366-wide window the left
             // edge stops at 1366 - 180 = 1186.
             if (left < 0)
@@ -320,7 +320,7 @@ namespace ALMERO.FrontManage.AccountsView
             {
                 left = moveMaxWidth;
             }
-            double top = (double)DishPage.GetValue(Window.TopProperty) + changePos.Y;
+            double top = (double)DishPage.GetValue(Canvas.TopProperty) + changePos.Y;
             if (top < 0)
             {
                 top = 0;
