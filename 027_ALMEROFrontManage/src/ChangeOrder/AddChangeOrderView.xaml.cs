@@ -134,9 +134,9 @@ namespace ALMERO.FrontManage.ChangeOrder
             if (txt?.DataContext is ChangeOrderDishModel)
             {
                 var obj = txt.DataContext as ChangeOrderDishModel;
-                // Amount is cut to an int before multiplying, so 2.5 at price 10 gives 20; a
+                // Amount keeps its fraction when multiplying, so 2.5 at price 10 gives 25; a
                 // missing amount or price counts as 0.
-                obj.TotalMoney = (int) (obj.Amount ?? 0)*(obj.Price ?? 0);
+                obj.TotalMoney = (int) ((obj.Amount ?? 0)*(obj.Price ?? 0));
                 // Discount is a percentage with 100 as the default, so 200 at discount 85 gives
                 // 170.
                 obj.DiscountedMoney = obj.TotalMoney*(obj.Discount ?? 100)/100;
