@@ -129,6 +129,8 @@ namespace ALMERO.FrontManage.ChildView
             if (_vm.limits == 0 || (_vm.limits > 0 && Math.Round((decimal)m_lvalue, 2) > Math.Round((decimal)limit, 2)))
             {
                 _vm.RemoveOddment = 0;
+                _vm.Receivable = _vm.OrderAccountsInfo.Ye;
+                _vm.ActualReceipt = _vm.Receivable;
                 return;
             }
             var ss = _vm.OrderAccountsInfo.Ye - _vm.RemoveOddment;
