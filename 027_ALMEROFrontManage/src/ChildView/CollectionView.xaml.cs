@@ -101,6 +101,9 @@ namespace ALMERO.FrontManage.ChildView
             if (_vm.limits == 0 || (_vm.limits > 0 && Math.Round((decimal)m_lvalue, 2) > Math.Round((decimal)limit, 2)))
             {
                 _vm.RemoveOddment = 0;
+                _vm.Receivable = _vm.OrderAccountsInfo.Ye;
+                _vm.ActualReceipt = _vm.Receivable;
+                _vm.Change = 0;
                 return;
             }
             // Same rule as the member-card dialog: the oddment divided by 100 must not exceed
