@@ -133,10 +133,12 @@ namespace ALMERO.FrontManage.ChildView
             // RemoveOddment is in fen and limits is in yuan. For example, 150 fen becomes 1.50,
             // which is then compared against limits at 2 decimal places. When limits is 0 no
             // rounding-off is allowed, and any value above the limit resets to 0. After a reset
-            // Receivable is not recomputed.
+            // Receivable returns to the full balance Ye.
             if (_vm.limits == 0 || (_vm.limits > 0 && Math.Round((decimal)vv, 2) > Math.Round((decimal)_vm.limits, 2)))
             {
                 this._vm.RemoveOddment = 0;
+                _vm.Receivable = _vm.OrderAccountsInfo.Ye;
+                _vm.ActualReceipt = _vm.Receivable;
                 return;
             }
             // Receivable never drops below 0, even when the rounding-off is larger than the
