@@ -92,8 +92,8 @@ namespace ALMERO.FrontManage.ChildView
         private void txtML_SourceUpdated(object sender, DataTransferEventArgs e)
         {
             // RemoveOddment is in fen and limits is in yuan. For example, 250 fen gives 2.50. A
-            // limit of 0 forbids rounding-off, and an amount above the limit resets to 0 without
-            // recomputing Receivable.
+            // limit of 0 forbids rounding-off, and an amount above the limit resets to 0 and
+            // restores Receivable to the full balance.
             if (_vm.RemoveOddment < 0)
             {
                 _vm.RemoveOddment = 0;
@@ -104,6 +104,8 @@ namespace ALMERO.FrontManage.ChildView
             if (_vm.limits == 0 || (_vm.limits > 0 && Math.Round((decimal)vv, 2) > Math.Round((decimal)_vm.limits, 2)))
             {
                 this._vm.RemoveOddment = 0;
+                _vm.Receivable = _vm.OrderAccountsInfo.Ye;
+                _vm.ActualReceipt = _vm.Receivable;
                 return;
             }
             // Clamped at 0, and copied to ActualReceipt so the amount received starts at the
