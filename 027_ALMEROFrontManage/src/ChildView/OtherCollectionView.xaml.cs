@@ -85,7 +85,7 @@ namespace ALMERO.FrontManage.ChildView
 
 		private void txtML_SourceUpdated(object sender, DataTransferEventArgs e)
 		{
-			if (this._vm.RemoveOddment < 0)
+			if (!this._vm.RemoveOddment.HasValue || this._vm.RemoveOddment < 0)
 			{
 				this._vm.RemoveOddment = new int?(0);
 			}
@@ -97,6 +97,8 @@ namespace ALMERO.FrontManage.ChildView
 			if (this._vm.limits == 0.0 || (this._vm.limits > 0.0 && Math.Round((decimal)x, 2) > Math.Round((decimal)y, 2)))
 			{
 				this._vm.RemoveOddment = new int?(0);
+				this._vm.Receivable = this._vm.OrderAccountsInfo.Ye;
+				this._vm.ActualReceipt = this._vm.Receivable;
 				return;
 			}
 			// Receivable is balance minus oddment, floored at 0; for example Ye 1000 and oddment
