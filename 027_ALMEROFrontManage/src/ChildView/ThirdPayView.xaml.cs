@@ -31,15 +31,15 @@ namespace ALMERO.FrontManage.ChildView
             this.Owner = Application.Current.MainWindow;
             _vm = new ThirdPayVM(type, accountSet);
             this.DataContext = _vm;
-            // Any string message closes this window, not only its own. Only "CloseThirdPay" also
-            // sets result to true, which tells the caller the payment went through.
+            // Only "CloseThirdPay" closes this window; it also sets result to true, which tells
+            // the caller the payment went through.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "CloseThirdPay")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
@@ -112,10 +112,12 @@ namespace ALMERO.FrontManage.ChildView
             double saveTotalValue = (double)_vm.RemoveOddment.Value / 100;
             double count = _vm.limits;
             // A limit of 0 allows no rounding-off at all. Any amount over a positive limit,
-            // compared to two decimals, is reset to 0 and the amounts due are left unchanged.
+            // compared to two decimals, is reset to 0 and the amounts due go back to the full balance.
             if (_vm.limits == 0 || _vm.limits > 0 && Math.Round((decimal)saveTotalValue, 2) > Math.Round((decimal)count, 2))
             {
                 _vm.RemoveOddment = 0;
+                _vm.Receivable = _vm.OrderAccountsInfo.Ye;
+                _vm.ActualReceipt = _vm.Receivable;
                 return;
             }
             int? money = _vm.OrderAccountsInfo.Ye - _vm.RemoveOddment;
