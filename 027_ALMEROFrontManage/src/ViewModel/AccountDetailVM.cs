@@ -263,12 +263,12 @@ namespace ALMERO.FrontManage.ViewModel
                         foreach (var child in dishItem.MenuDishDetail)
                         {
                             newPrint = new PrintDetailsModel();
-                            newPrint.UnitName = dishItem.UnitTitle;
-                            newPrint.DishName = dishItem.IsGiving == 1 ? "  [赠]" + dishItem.DishName : (dishItem.DishName);
-                            newPrint.Number = dishItem.ViewAmount.Value.ToString("0.##") + "/" + dishItem.UnitTitle;
-                            newPrint.Price = ((decimal)(dishItem.Price.Value) / 100).ToString();
-                            newPrint.TotalMoney = ((decimal)dishItem.SumMoney.Value / 100).ToString();
-                            newPrint.Remark = dishItem.CookingRemark;
+                            newPrint.UnitName = child.UnitTitle;
+                            newPrint.DishName = child.IsGiving == 1 ? "  [赠]" + child.DishName : (child.DishName);
+                            newPrint.Number = child.ViewAmount.Value.ToString("0.##") + "/" + child.UnitTitle;
+                            newPrint.Price = ((decimal)(child.Price.Value) / 100).ToString();
+                            newPrint.TotalMoney = ((decimal)child.SumMoney.Value / 100).ToString();
+                            newPrint.Remark = child.CookingRemark;
                             printDetailsList.Add(newPrint);
                         }
                     }
@@ -309,7 +309,11 @@ namespace ALMERO.FrontManage.ViewModel
                 // stored separately in SubmitTime.
                 pringBillModel.PrintTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 pringBillModel.SiteCode = User.GetSiteCode().SiteCode;
-                pringBillModel.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+                var billRemarkPara = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault();
+                if (billRemarkPara != null)
+                {
+                    pringBillModel.BillRemark = billRemarkPara.FirstValue;
+                }
 
                 string strWXPaymentUserName = string.Empty;
                 // A protocol unit takes precedence over a member. When both are empty, the
