@@ -76,7 +76,13 @@ namespace ALMERO.FrontManage.ViewModel
                 {
                     if (DishIsSellOutByDishCode(item)){return;}
                 }
+                var oldSumMoney = item.SumMoney;
                 SetDishAmountAndSumMoney(item);
+                OrderAccountCollect.Consume = OrderAccountCollect.Consume + (item.SumMoney - oldSumMoney);
+                if (OrderAccountCollect.isDiscount)
+                {
+                    OrderAccountCollect.DiscountedConsume = OrderAccountCollect.DiscountedConsume + (item.SumMoney - oldSumMoney);
+                }
             }
             else
             {
