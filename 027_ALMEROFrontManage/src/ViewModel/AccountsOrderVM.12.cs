@@ -455,8 +455,9 @@ namespace ALMERO.FrontManage.ViewModel
         /// </summary>
         private void urgeDishMethod(object o)
         {
-            // Urging reloads without AddNoorderDish and without first caching, so unsent dishes
-            // are not restored here.
+            // Unsent dishes are cached before urging, because InitList reloads from the server;
+            // AddNoorderDish puts them back.
+            SaveNoOrderDish();
             ObservableCollection<YUOrderDishes> dishList = new ObservableCollection<YUOrderDishes>();
             OrderDishesItem.ToList().ForEach(c => { dishList.Add((YUOrderDishes)c); });
             List<YUOrderDishes> list = dishList.Where(c => !string.IsNullOrEmpty(c.OrderNo)).ToList();
@@ -471,6 +472,7 @@ namespace ALMERO.FrontManage.ViewModel
 
                 InitList();
                 LoadAccount();
+                AddNoorderDish();
                 OrderDishesItem = null;
                 IsAllChecked = false;
             }
