@@ -241,10 +241,9 @@ namespace ALMERO.FrontManage.ViewModel
                         printModel.CheckOutDetail = GetCollectionMoneyStr();
 
                         printModel.MemberInfo = GetMemberInfoStr(); //会员信息
-                        // FirstOrDefault is followed by .FirstValue, so a missing P-BILL parameter
-                        // throws here. This happens outside the inner try, after the order has
-                        // already been saved.
-                        printModel.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+                        // A missing P-BILL parameter leaves the bill remark empty. This happens
+                        // outside the inner try, after the order has already been saved.
+                        printModel.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue;
 
 
                         printModel.DocName = "BillAccountsDoc";
