@@ -89,13 +89,13 @@ namespace ALMERO.FrontManage.ViewModel
                                             //会员折扣后价格
                                             decimal? _temp = item.DishMemberPrice * item.ViewAmount;
                                             // The member price times the quantity is cast to int,
-                                            // dropping any fraction. Cook-method prices are not
-                                            // added on this branch, so a member-price dish counts
-                                            // only its member price. Example: DishMemberPrice
+                                            // dropping any fraction. The summed cook-method prices
+                                            // are added to the collected total on top of the
+                                            // member price. Example: DishMemberPrice
                                             // 1500, ViewAmount 2 gives 3000.
                                             lastSiscount = (int?)_temp;
                                             item.DiscountPrice = lastSiscount;
-                                            OrderAccountCollect.DiscountedConsume = OrderAccountCollect.DiscountedConsume + lastSiscount;
+                                            OrderAccountCollect.DiscountedConsume = OrderAccountCollect.DiscountedConsume + lastSiscount + baseSiscount;
                                         }
                                         else
                                         {
