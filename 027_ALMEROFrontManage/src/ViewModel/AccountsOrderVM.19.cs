@@ -411,14 +411,14 @@ namespace ALMERO.FrontManage.ViewModel
                     HotelCode = User.GetSiteCode().HotelCode,
                     SiteCode = User.GetSiteCode().SiteCode
                 };
-                // First() throws when the parameter is not found, and the rethrow passes that
-                // failure on to the print command.
-                var modelDinerCount = FrontConnect.SearchSysParameterForList(sysPara).First();
-                return modelDinerCount.FirstValue;
+                // A parameter that is not found, or a failed lookup, yields null, which lets the
+                // print command go ahead.
+                var modelDinerCount = FrontConnect.SearchSysParameterForList(sysPara).FirstOrDefault();
+                return modelDinerCount == null ? null : modelDinerCount.FirstValue;
             }
             catch (Exception)
             {
-                throw;
+                return null;
             }
         }
         #endregion
