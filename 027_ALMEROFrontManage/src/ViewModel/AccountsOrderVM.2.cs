@@ -25,6 +25,7 @@ namespace ALMERO.FrontManage.ViewModel
             // Totals, lists and texts are reset before each load so that repeated calls do not
             // accumulate.
             orderNoList = "";
+            TableCode = "";
 
             OrderAccountCollect.ServiceCharge = 0;
             OrderAccountCollect.MinCharge = 0;
