@@ -241,9 +241,11 @@ namespace ALMERO.FrontManage.ViewModel
                     .FirstOrDefault();
             }
 
-            // The result is ignored. ClearOrderInfo runs even if saving failed, so the current
-            // lines are discarded either way.
-            InsertOrderInfo();
+            // ClearOrderInfo runs only after a successful save, so unsaved lines are kept on failure.
+            if (!InsertOrderInfo())
+            {
+                return;
+            }
 
             ClearOrderInfo();
             if (ViewFlag == 1)
@@ -405,10 +407,9 @@ namespace ALMERO.FrontManage.ViewModel
         private void SnackAlterDishComMethod(object o)
         {
             var item = o as YUOrderDishes;
-            // Registers a new handler on every call without unregistering, so handlers pile up on
-            // this view model. Each handler removes the first unsaved line (Id null) whose
-            // DishCode matches the message; saved lines are never removed.
-            Messenger.Default.Register<YUOrderDishes>(this, (msg) =>
+            // Registers a handler while the dialog is open. It removes the first unsaved line
+            // (Id null) whose DishCode matches the message; saved lines are never removed.
+            Action<YUOrderDishes> handler = (msg) =>
             {
                 foreach (var m in OrderDishesList)
                 {
@@ -421,12 +422,14 @@ namespace ALMERO.FrontManage.ViewModel
                         }
                     }
                 }
-            });
+            };
+            Messenger.Default.Register<YUOrderDishes>(this, handler);
             var winAlterDish = new AlterDishView(item, 0, this, 1)
             {
                 Owner = Application.Current.MainWindow
             };
             winAlterDish.ShowDialog();
+            Messenger.Default.Unregister<YUOrderDishes>(this, handler);
             if (winAlterDish._VM.IsSnackOK)
             {
                 // Cooking options are applied only when the dialog confirms in snack mode.
