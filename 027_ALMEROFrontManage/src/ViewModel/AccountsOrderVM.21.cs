@@ -92,7 +92,8 @@ namespace ALMERO.FrontManage.ViewModel
                 cookAndRemark.Append(cookDish.CookingRemark);
             }
             // Clearing the list first replaces earlier extras instead of stacking them. The dish's
-            // SumMoney is not reduced, though, so surcharges from a previous call stay in it.
+            // SumMoney is first reduced by the surcharges from a previous call.
+            cookDish.SumMoney = cookDish.SumMoney - cookDish.CookList.Sum(x => (int)(x.SumMoney ?? 0));
             cookDish.CookList.Clear();
 
             foreach (var item in selectedCookList)
@@ -277,10 +278,9 @@ namespace ALMERO.FrontManage.ViewModel
                         NotificationShow.ShowWarningBox(item.FirstOrDefault().DishName + "库存不足");
                         if (!isPlaceOrder && selectedDish != null)
                         {
-                            // The result is remaining stock minus the total already counted, which
-                            // can be zero or negative. For example, stock 5 with 7 counted sets
-                            // ViewAmount to -2.
-                            selectedDish.ViewAmount = SellOutList.First().SelloutNum - TempDishCodeSum;
+                            // The result is remaining stock minus the total counted for the other
+                            // lines, leaving the selected dish with what stock still allows.
+                            selectedDish.ViewAmount = SellOutList.First().SelloutNum - (TempDishCodeSum - (selectedDish.Amount ?? 0));
                         }
                         return false;
                     }
@@ -455,7 +455,12 @@ namespace ALMERO.FrontManage.ViewModel
             try
             {
                 //获取根据模板选择的支付方式
-                KCZFSF sfType = (KCZFSF)Enum.Parse(typeof(KCZFSF), KCZF.FirstValue);
+                SysParaModel kczf = KCZF;
+                if (kczf == null)
+                {
+                    return;
+                }
+                KCZFSF sfType = (KCZFSF)Enum.Parse(typeof(KCZFSF), kczf.FirstValue);
 
                 string PayType = string.Empty;
                 switch (sfType)
