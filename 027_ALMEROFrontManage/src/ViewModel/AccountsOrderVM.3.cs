@@ -148,7 +148,7 @@ namespace ALMERO.FrontManage.ViewModel
                 int? totalMincharge = 0;
                 // ServiceMinConsume = 1 lets the service charge count toward the minimum spend. In
                 // snack mode the service charge is zeroed first, so it adds nothing.
-                if ((SurchargeItem.ServiceMinConsume ?? 0) == 1)
+                if (thisSurCharglist.Any() && (SurchargeItem.ServiceMinConsume ?? 0) == 1)
                 {
                     if (SnackFlag == 1)
                     {
