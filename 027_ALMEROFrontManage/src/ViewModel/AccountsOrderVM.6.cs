@@ -36,11 +36,11 @@ namespace ALMERO.FrontManage.ViewModel
             int Serscale = 100;
             MemberDiscount();
             var isMember = 0;
-            // Only rows whose CookAndDishGuid is null are walked. Every sibling lookup below
-            // searches this filtered list, so a cooking option or set-meal child that carries a
-            // CookAndDishGuid is never found here. Ordering by RelaId puts rows with a null RelaId
+            // Every row is walked, and every sibling lookup below searches this same list, so
+            // cooking options and set-meal children are found through their CookAndDishGuid.
+            // Ordering by RelaId puts rows with a null RelaId
             // first.
-            List<YUOrderDishes> itemOrders = OrderDishesListPro.Where(x => x.CookAndDishGuid == null).OrderBy(x=>x.RelaId).ToList();
+            List<YUOrderDishes> itemOrders = OrderDishesListPro.OrderBy(x=>x.RelaId).ToList();
             foreach (var item in itemOrders)
             {
                 var isDishDiscount = 0;
@@ -84,7 +84,7 @@ namespace ALMERO.FrontManage.ViewModel
                         {
                             continue;
                         }
-                        var CookList = itemOrders.Where(x => x.CookAndDishGuid == itemOrder.CookAndDishGuid).ToObservableCollection();
+                        var CookList = itemOrders.Where(x => x.CookAndDishGuid == itemOrder.CookAndDishGuid && x.DishFlag == 10).ToObservableCollection();
                         foreach (var cook in CookList)
                         {
                             // Price is in hundredths, the same scale Serscale divides by when it
