@@ -242,8 +242,8 @@ namespace ALMERO.FrontManage.ViewModel
                 else
                 {
                     inMoney = inMoney * 1 / 10;
+                    awaRes = Round(inMoney, 2, ljqFirstValue);
                 }
-                awaRes = Round(inMoney, 2, ljqFirstValue);
             }
             else if (lFirstValue == 3 && ljqFirstValue == 1)
             {
@@ -362,6 +362,7 @@ namespace ALMERO.FrontManage.ViewModel
                         else
                         {
                             if (x == 2) return MathRound(v) * 10;
+                            if (x == 1) return MathRound(v * 10) / 10;
                             return MathRound(v);
                         }
                     }
@@ -471,15 +472,12 @@ namespace ALMERO.FrontManage.ViewModel
             }, () =>
             {
                 IsBusy = false;
+                // This reads DishInfoList once the load has finished.
+                if (state == 1 && DishInfoList.Count() > 0)
+                {
+                    SetGQCommMethod(DishInfoList.First().DishCode);
+                }
             });
-
-
-            // This reads DishInfoList right after LoadData is started, so the result depends on
-            // whether the load has already finished.
-            if (state == 1 && DishInfoList.Count() > 0)
-            {
-                SetGQCommMethod(DishInfoList.First().DishCode);
-            }
         }
         #endregion
 
