@@ -891,7 +891,7 @@ namespace ALMERO.FrontManage.ViewModel
 
             getSettleAccountsXML.MemberInfo = GetMemberInfoStr(order.MemberAccNo);
 
-            getSettleAccountsXML.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+            getSettleAccountsXML.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue ?? "";
 
             getSettleAccountsXML.DocName = "BillAccountsDoc";
             getSettleAccountsXML.SiteName = User.GetSiteCode().SiteName;
