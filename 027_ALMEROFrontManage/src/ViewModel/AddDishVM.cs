@@ -131,9 +131,9 @@ namespace ALMERO.FrontManage.ViewModel
                     // A dish with no sell-out entry is not limited and passes.
                     if (orderyusellout == null)
                         continue;
-                    // A null or zero SelloutNum blocks the whole save at the first such dish, so
-                    // none of the selection is added.
-                    if (orderyusellout.SelloutNum == null || orderyusellout.SelloutNum == 0)
+                    // A null or zero SelloutNum, or an order above SelloutNum, blocks the whole save
+                    // at the first such dish, so none of the selection is added.
+                    if (orderyusellout.SelloutNum == null || orderyusellout.SelloutNum == 0 || orderDish.OrderNum > orderyusellout.SelloutNum)
                     {
                         NotificationShow.ShowWarningBox(orderDish.DishName + "库存不足");
                         return  ;
