@@ -102,9 +102,9 @@ namespace ALMERO.FrontManage.ViewModel
             if (_Reserve != null)
             {
                 this.Reserve = _Reserve;
-                // First() requires the stored salesman to be present in UserList. A salesman who
-                // is not in the salesman query of this hotel makes this call throw.
-                this.SelectedUser = Reserve.SalesMan == null ? null : UserList.Where(c => c.UserId == Reserve.SalesMan).First();
+                // A stored salesman who is not in the salesman query of this hotel leaves
+                // SelectedUser null.
+                this.SelectedUser = Reserve.SalesMan == null ? null : UserList.Where(c => c.UserId == Reserve.SalesMan).FirstOrDefault();
             }
             //默认预定完成发短信
             this.IsSendMsg = true;
@@ -129,7 +129,7 @@ namespace ALMERO.FrontManage.ViewModel
             else//修改
             {
                 SelectSalesMan = SalesManList.Where(x=>x.UserId == _Reserve.SalesMan)
-                    .FirstOrDefault();
+                    .FirstOrDefault() ?? SalesManList.First();
                 SelectDiningMode = DiningModeList.Where(x => x.Value == (int?) _Reserve.DiningMode)
                     .FirstOrDefault();
                 if (!string.IsNullOrWhiteSpace(_Reserve.PaymentWay))
@@ -565,10 +565,10 @@ namespace ALMERO.FrontManage.ViewModel
                     }
                     if (!string.IsNullOrEmpty(Reserve.ReserveTable))
                     {
-                        if (!str.Contains(item.TableNumber) && !Reserve.ReserveTable.Contains(item.TableNumber))
+                        if (!str.Split(',').Contains(item.TableNumber) && !Reserve.ReserveTable.Split(',').Contains(item.TableNumber))
                             str = str + "," + item.TableNumber;
                     }
-                    else if (!str.Contains(item.TableNumber))
+                    else if (!str.Split(',').Contains(item.TableNumber))
                         str = str + "," + item.TableNumber;
                 }
 
@@ -811,10 +811,6 @@ namespace ALMERO.FrontManage.ViewModel
                     Reserve.Source = 0;
 
                     Reserve.State = 0;
-                    // For a new booking this overwrites the SalesMan set just above from
-                    // SelectSalesMan, so the saved salesman is SelectedUser. For edits, the value
-                    // from SelectSalesMan stays.
-                    Reserve.SalesMan = SelectedUser.UserId;
                     Reserve.IsChooseDishes = 0;
                     if (this.custom.CustomerType == "1")
                     {
