@@ -165,11 +165,6 @@ namespace ALMERO.FrontManage.ViewModel
                 if (searchList.Any())
                 {
                     var useMember = searchList.First();
-                    if (useMember.IsCardTypeDisabled == 1)
-                    {
-                        NotificationShow.ShowWarningBox("会员级别已禁用！");
-                        return;
-                    }
                     if (searchList.Count > 1)
                     {
                         SelectMemberForPay select = new ChildView.SelectMemberForPay(searchList);
@@ -178,6 +173,11 @@ namespace ALMERO.FrontManage.ViewModel
                         {
                             useMember = select._VM.SelectMember ?? useMember;
                         }
+                    }
+                    if (useMember.IsCardTypeDisabled == 1)
+                    {
+                        NotificationShow.ShowWarningBox("会员级别已禁用！");
+                        return;
                     }
                     bool flag = GetMember(useMember);
                     // 如果是FE的老旧版日结状态，且为自动结账的会员卡，则不验证与不使用密码结账
@@ -227,7 +227,9 @@ namespace ALMERO.FrontManage.ViewModel
         private void GetMLLimits()
         {
             ObservableCollection<UserLoginModel> ListUserLoginModel = ServiceConnect.UserConnect.SearchLoginUserForList(new UserLoginModel { UserId = User.GetUser().UserId });
-            limits = ListUserLoginModel.FirstOrDefault().MaxMaleAmount.Value;
+            var loginUser = ListUserLoginModel?.FirstOrDefault();
+            if (loginUser != null && loginUser.MaxMaleAmount.HasValue)
+                limits = loginUser.MaxMaleAmount.Value;
         }
 
         /// <summary>
@@ -440,7 +442,8 @@ namespace ALMERO.FrontManage.ViewModel
             }
             else
             {
-                NotificationShow.ShowWarningBox(retResult);
+                if (flg == 0)
+                    NotificationShow.ShowWarningBox(retResult);
             }
         }
 
