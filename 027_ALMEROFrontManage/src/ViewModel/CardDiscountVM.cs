@@ -279,8 +279,8 @@ namespace ALMERO.FrontManage.ViewModel
             string strErCoce;
 
             var cardNumber = McardInterface.ReadCard(out strErCoce);
-            // Any error text other than "Success" is shown as-is, including on every timer tick
-            // while polling.
+            // Any error text other than "Success" is shown as-is on a manual swipe; polling
+            // ticks stay silent.
             if (strErCoce.Equals("Success"))
             {
                 // The query asks only for enabled members, yet the state is checked again below
@@ -310,7 +310,7 @@ namespace ALMERO.FrontManage.ViewModel
             }
             else
             {
-                NotificationShow.ShowWarningBox(strErCoce);
+                if (flg == 0) NotificationShow.ShowWarningBox(strErCoce);
             }
         }
         /// <summary>
