@@ -255,8 +255,8 @@ namespace ALMERO.FrontManage.ViewModel
             Window addChangeOrderView = new AddChangeOrderView(null);
             addChangeOrderView.Owner = System.Windows.Application.Current.MainWindow;
             addChangeOrderView.ShowDialog();
-            // Reads Page.PageUtil, so this assumes a page has already been loaded.
-            this.Refresh(Page.PageUtil.PageIndex);
+            // Reloads the current page, or the first page when none has been loaded yet.
+            this.Refresh(Page == null ? 1 : Page.PageUtil.PageIndex);
         }
 
         public ICommand SearchCommand
