@@ -331,14 +331,15 @@ namespace ALMERO.FrontManage.ViewModel
                         sysDisModel.Remark = "系统优惠价格";
                         sysDisModel.WxDiscountMoney = sysDisModel.Price;
                         sysDisModel.WxDiscount = 100;
-                        // The adjustment is appended to CostList in memory. Init reassigns
-                        // CostList from the reloaded order after a successful save.
-                        CostList.Add(sysDisModel);
+                        // The adjustment is held only for this save and sent after the rows
+                        // already in CostList. Init reassigns CostList from the reloaded order
+                        // after a successful save.
+                        dishInfoList.Add(sysDisModel);
                     }
                     // Only delivery orders send their lines to the service. Other dining types
                     // send an empty dish list. Union drops a row that is present in both
                     // collections.
-                    dishInfoList = CostList.Union(ReserveDishList).ToList();
+                    dishInfoList = CostList.Union(dishInfoList).Union(ReserveDishList).ToList();
                 }
 
                 if (FrontConnect.UpdateWXDCReserve(yUReserve, dishInfoList, AddDishOperationList))
@@ -495,7 +496,7 @@ namespace ALMERO.FrontManage.ViewModel
                 DiscountTotalMoney = ReserveDishList.ToList()
                                             .Where(x => x.WxDiscountWay != null)      //退菜后剩下的优惠订单
                                             .ToList()
-                                            .Sum(x => x.OrderNum * (x.Price - x.WxDiscountMoney)).Value;
+                                            .Sum(x => (x.SumMoney - x.WxDiscountMoney)).Value;
 
                 ConsumeMoney = ReserveDishList.ToList() //消费金额
                                               .Where(x => x.DishFlag != (int)FoodEntity.FoodFlag.优惠 &&
