@@ -247,7 +247,7 @@ namespace ALMERO.FrontManage.ViewModel
                                         DishTypeName = k.TypeName,
                                         UnitName = k.UnitTitle,
                                         DishCode = k.DishCode,
-                                        DishName = v.IsGroup == 1 ? "  [团]" + v.DishName : "  " + k.DishName,
+                                        DishName = v.IsGroup == 1 ? "  [团]" + k.DishName : "  " + k.DishName,
                                         Number = k.Amount.Value.ToString("0.##") + "/" + k.UnitTitle,
                                         IsWaiting = "0",
                                     };
