@@ -254,9 +254,9 @@ namespace ALMERO.FrontManage.ViewModel
             #region 查询加载服务员选择
             if (!string.IsNullOrEmpty(Order.Waiter))
             {
-                // First throws if the order's waiter is not in the waiter list, for example a user
-                // no longer marked as waiter.
-                SelectedUser = UserList.Where(x => x.UserId == Order.Waiter).First();
+                // Falls back to the placeholder if the order's waiter is not in the waiter list, for
+                // example a user no longer marked as waiter.
+                SelectedUser = UserList.Where(x => x.UserId == Order.Waiter).FirstOrDefault() ?? UserList.First();
             }
             #endregion
 
