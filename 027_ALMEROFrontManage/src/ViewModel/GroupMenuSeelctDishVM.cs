@@ -315,11 +315,10 @@ namespace ALMERO.FrontManage.ViewModel
                         {
                             var num = 0M;
                             // The usage is the dish as a component of set meals already in the
-                            // order, plus the Amount of the first plain order line with the same
+                            // order, plus the Amount of every plain order line with the same
                             // DishCode.
                             num = GetSellCountByDishCodeFromMenu(menuDishDetail.DishCode, this.OrderDishesList);
-                            var y = this.OrderDishesList.Where(x => x.DishCode == menuDishDetail.DishCode).FirstOrDefault();
-                            if (y != null)
+                            foreach (var y in this.OrderDishesList.Where(x => x.DishCode == menuDishDetail.DishCode))
                             {
                                 num += y.Amount ?? 0;
                             }
