@@ -98,10 +98,9 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 UserId = User.GetUser().UserId
             });
-            // This takes the first record for the current user. It assumes one exists and that
-            // MaxMaleAmount has a value; otherwise an exception is thrown while the view model is
-            // being built.
-            limits = list.FirstOrDefault().MaxMaleAmount.Value;
+            // This takes the first record for the current user. Without one, or without a
+            // MaxMaleAmount, the limit is 0 and no rounding-off is allowed.
+            limits = list?.FirstOrDefault()?.MaxMaleAmount ?? 0;
         }
 
         #region 房间卡
@@ -241,12 +240,15 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 if (RoomChecked)
                 {
-                    // A room typed by hand but not yet looked up is resolved here. The lookup's
-                    // outcome is not rechecked, so an invalid room number only raises the
-                    // "invalid" warning and the remaining checks still run.
+                    // A room typed by hand but not yet looked up is resolved here. If the lookup
+                    // finds no room, the check fails after the "invalid" warning.
                     if (!string.IsNullOrWhiteSpace(SelectText) && string.IsNullOrWhiteSpace(Order.RoomNo))
                     {
                         GetRoomInfo();
+                        if (string.IsNullOrWhiteSpace(Order.RoomNo))
+                        {
+                            return false;
+                        }
                     }
                     else if (string.IsNullOrWhiteSpace(Order.RoomNo))
                     {
