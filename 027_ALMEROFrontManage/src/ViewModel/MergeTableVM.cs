@@ -160,6 +160,11 @@ namespace ALMERO.FrontManage.ViewModel
             // OrderType holds 0 for a regular order, 1 for a banquet and 2 for a group meal, as
             // the messages below show. Any other target type matches no case, so the result stays
             // "OK" and the merge goes ahead without a check.
+            if (!OrderTargItem.OrderType.HasValue)
+            {
+                MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("目标桌台不允许为空！");
+                return "NO";
+            }
             switch (OrderTargItem.OrderType.Value)
             {
                 //4:目标台为普通单
@@ -394,7 +399,7 @@ namespace ALMERO.FrontManage.ViewModel
 
         /// <summary>
         /// The getter never returns null. If no target is chosen it gives an empty order, whose
-        /// OrderType.Value throws in LogicVerify because the nullable has no value.
+        /// OrderType has no value, so LogicVerify warns and stops the merge.
         /// </summary>
         public ALMERO.SvcModel.User.YUOrder OrderTargItem
         {
