@@ -71,6 +71,7 @@ namespace ALMERO.FrontManage.ViewModel
             // Single() throws unless the search returns exactly one reservation for this number
             // and hotel.
             Reserve = ServiceConnect.FrontConnect.SearchReserveForPage(new YUReserve { OrderNo = reserveNo, HotelCode = User.GetSiteCode().HotelCode }, null).List.Single();
+            ReserveTableList.Clear();
             List<YUReserveTable> YUReserveTable = ServiceConnect.FrontConnect.SearchYUReserveTableForList(new YUReserveTable { ReserveOrderNo = reserveNo });
 
             // The IsBanquet setter also locks the billing plan and resets it to the placeholder
@@ -577,6 +578,11 @@ namespace ALMERO.FrontManage.ViewModel
                         if (GroupDinnerList.Count <= 0)
                         {
                             MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("没有设置团餐活动,不能选择团餐开台！");
+                            return;
+                        }
+                        if (SelectedGroup == null)
+                        {
+                            MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("请选择团餐活动！");
                             return;
                         }
                         Order.OrderType = 2;
