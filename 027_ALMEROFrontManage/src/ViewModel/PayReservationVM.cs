@@ -409,12 +409,19 @@ namespace ALMERO.FrontManage.ViewModel
 
         #region 无前台支付按钮动作
 
+        private bool _isPaying;
+
         /// <summary>
-        /// A new worker is created for every click, and nothing blocks a second click while one is
-        /// running. Two quick clicks can therefore send two charges.
+        /// A new worker is created for every click. A click while a worker is still running is
+        /// ignored.
         /// </summary>
         public void AliOrWxinButton_Click()
         {
+            if (_isPaying)
+            {
+                return;
+            }
+            _isPaying = true;
             BackgroundWorker bw = new BackgroundWorker();
             bw.DoWork += OnBackgroundWorkerDoWork;
             bw.RunWorkerCompleted += OnBackgroundWorkerRunWorkerCompleted;
@@ -426,6 +433,7 @@ namespace ALMERO.FrontManage.ViewModel
         {
            (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork;
            (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            _isPaying = false;
             if (e.Error != null)
             {
                 // Rethrowing here happens on the thread that started the worker, normally the UI
