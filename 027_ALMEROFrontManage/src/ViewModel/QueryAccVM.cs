@@ -41,6 +41,7 @@ namespace ALMERO.FrontManage.ViewModel
           {
               //初始化时间查询条件
               DateTime toDaySysTime = DateTime.Today;
+              order = new YUOrder();
 
               switch (CycleItem)
               {
