@@ -177,16 +177,16 @@ namespace ALMERO.FrontManage.ViewModel
                             msgQuery.EndTime = DateTime.Now.Date;
                             break;
                         case "最近三天":
-                            // This range ends at today's midnight. On the 10th, "最近三天" (last three
-                            // days) covers the 8th 00:00 to the 10th 00:00, so if the server
-                            // treats EndTime as exclusive, today's messages are left out. "最近七天"
-                            // (last seven days) works the same way, from the 4th to the 10th.
+                            // This range ends at the next day's midnight, like "今天". On the 10th,
+                            // "最近三天" (last three days) covers the 8th 00:00 to the 11th 00:00,
+                            // so today's messages are included. "最近七天"
+                            // (last seven days) works the same way, from the 4th to the 11th.
                             msgQuery.BeginTime = DateTime.Now.Date.AddDays(-2);
-                            msgQuery.EndTime = DateTime.Now.Date;
+                            msgQuery.EndTime = DateTime.Now.Date.AddDays(1);
                             break;
                         case "最近七天":
                             msgQuery.BeginTime = DateTime.Now.Date.AddDays(-6);
-                            msgQuery.EndTime = DateTime.Now.Date;
+                            msgQuery.EndTime = DateTime.Now.Date.AddDays(1);
                             break;
                     }
                     msgQuery.TargetModule = (int)CYTargetModule.消息中心;
@@ -561,20 +561,19 @@ namespace ALMERO.FrontManage.ViewModel
                                         Remark = item.CookingRemark
                                     };
                                     billFormList.Add(p);
-                                    // Each set-menu detail row repeats the parent dish's name,
-                                    // amount and price, not the detail's own values.
+                                    // Each set-menu detail row prints the detail's own name,
+                                    // amount and price.
                                     if (item.MenuDishDetail.Count > 0)
                                     {
                                         foreach (var itemMenu in item.MenuDishDetail)
                                         {
                                             PrintDetailsModel pm = new PrintDetailsModel()
                                             {
-                                                UnitName = item.UnitTitle,
-                                                DishName = item.IsGiving == 1 ? "  [赠]" + item.DishName : item.DishName,
-                                                Number = item.ViewAmount.Value.ToString("0.##") + "/" + item.UnitTitle,
-                                                Price = ((decimal)item.Price.Value / 100).ToString(),
-                                                TotalMoney = ((decimal)item.SumMoney.Value / 100).ToString(),
-                                                Remark = item.CookingRemark
+                                                UnitName = itemMenu.UnitTitle,
+                                                DishName = item.IsGiving == 1 ? "  [赠]" + itemMenu.DishName : "  " + itemMenu.DishName,
+                                                Number = itemMenu.ViewAmount.Value.ToString("0.##") + "/" + itemMenu.UnitTitle,
+                                                Price = ((decimal)itemMenu.Price.Value / 100).ToString(),
+                                                Remark = itemMenu.CookingRemark
                                             };
                                             billFormList.Add(pm);
                                         }
