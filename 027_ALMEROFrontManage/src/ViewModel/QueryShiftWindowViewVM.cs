@@ -212,6 +212,10 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 try
                 {
+                    if (SelectYUShiftItem == null)
+                    {
+                        return;
+                    }
                     Mapper.Reset();
                     //交班解款单对象映射
                     Mapper.Initialize(cfg => cfg.CreateMap<YUShift, ShiftPrintModel>());
