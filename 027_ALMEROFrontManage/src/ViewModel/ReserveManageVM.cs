@@ -539,9 +539,9 @@ namespace ALMERO.FrontManage.ViewModel
                 opt.SideCode = User.GetSiteCode().SiteCode;
                 opt.LogType = (short)1;
                 opt.OrderNo = orderNo;
-                // The table number comes from the selected row, so that row needs to be set and
-                // match orderNo, or a null row throws here.
-                opt.TableNumber = SelectReserveItem.ReserveTable;
+                // The table number comes from the listed row whose order number matches orderNo.
+                var cancelledItem = ReserveList.FirstOrDefault(x => x.OrderNo == orderNo);
+                if (cancelledItem != null) opt.TableNumber = cancelledItem.ReserveTable;
                 opt.OperationDescription = "预定取消(订单号：" + orderNo + ",操作人：" + User.GetUser().Name + ",操作时间：" + DateTime.Now + ")";
 
                 // The log entry is written only when the update succeeds.
