@@ -313,6 +313,7 @@ namespace ALMERO.FrontManage.ViewModel
                         // Single() expects at most one line per DishCode for non-temporary dishes,
                         // which the branch above keeps true.
                         SelectItem.Single().OrderNum += 1;
+                        RefushSumMoney(SelectItem.Single());
                     }
                 }
             }
@@ -390,8 +391,8 @@ namespace ALMERO.FrontManage.ViewModel
                     var model = new SelectDishInfoModel();
                     // Quantity is Amount times SelectedCount. When SelectedCount is null, as for
                     // set-menu details that are not picked through the group dialog, OrderNum
-                    // becomes null.
-                    model.OrderNum = (int)menuDishDetailModel.Amount.Value * (menuDishDetailModel.SelectedCount ?? (int?)null);
+                    // is Amount alone.
+                    model.OrderNum = (int)menuDishDetailModel.Amount.Value * (menuDishDetailModel.SelectedCount ?? 1);
                     model.DishName = mainDish.DishName;
                     model.Price = mainDish.Price;
                     model.DishCode = mainDish.DishCode;
