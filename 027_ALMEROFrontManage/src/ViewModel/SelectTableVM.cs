@@ -197,7 +197,7 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 // Stops confirmation while the selected table has no TableNumber, such as the
                 // blank placeholder.
-                if (((TableModel)seletedItem).TableNumber == null) return;
+                if (((TableModel)SelectedItem).TableNumber == null) return;
             }
             else
             {
