@@ -106,8 +106,13 @@ namespace ALMERO.FrontManage.ViewModel
                     NotificationShow.ShowWarningBox("无交班数据！");
                     return;
                 }
-                // Any null operand makes this comparison false, so a null PayMoney or SpareMoney
-                // passes the check.
+                // Any null operand makes the comparison below false, so empty amounts are stopped
+                // first.
+                if (PayMoney is null || SpareMoney is null)
+                {
+                    NotificationShow.ShowWarningBox("上缴金额和备用金不能为空！");
+                    return;
+                }
                 if (PayMoney > ShiftSummaryInfoItem.CashTotal + SpareMoney)
                 {
                     NotificationShow.ShowWarningBox("上缴金额不能比上班备用金+现金合计的值大！");
