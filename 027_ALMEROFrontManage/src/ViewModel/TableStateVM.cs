@@ -825,7 +825,6 @@ namespace ALMERO.FrontManage.ViewModel
             TableStateTypeItem = null;
 
             Refresh();
-            this.IsBusy = false;
         }
 
 
