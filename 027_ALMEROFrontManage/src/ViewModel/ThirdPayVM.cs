@@ -130,10 +130,10 @@ namespace ALMERO.FrontManage.ViewModel
             Receivable = this.OrderAccountsInfo.Ye;
             ActualReceipt = this.Receivable;
             NoticeTxt = "请使用扫描枪扫码用户的条形码/二维码";
-            // Takes the first row for the logged-in user and reads its MaxMaleAmount with .Value,
-            // so an empty result or a null amount throws here, inside the constructor.
+            // Takes the first row for the logged-in user and reads its MaxMaleAmount; an empty
+            // result or a null amount leaves the limit at 0.
             var aa = ServiceConnect.UserConnect.SearchLoginUserForList(new SvcModel.User.UserLoginModel() { UserId = User.GetUser().UserId });
-            limits = aa.FirstOrDefault().MaxMaleAmount.Value;
+            limits = aa?.FirstOrDefault()?.MaxMaleAmount ?? 0;
         }
 
         /// <summary>
