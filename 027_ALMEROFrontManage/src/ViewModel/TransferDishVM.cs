@@ -96,9 +96,17 @@ namespace ALMERO.FrontManage.ViewModel
                 else
                 {
 
-                    // Single throws if the table list holds no entry or more than one entry for
-                    // this number.
-                    this.TableModel = this.TableList.Where(c => c.TableNumber == this.TableCode).ToList().Single();
+                    // The table list must hold exactly one entry for this number.
+                    var tables = this.TableList.Where(c => c.TableNumber == this.TableCode).ToList();
+                    if (tables.Count != 1)
+                    {
+                        NotificationShow.ShowWarningBox("没找到目标桌台!");
+                        flag = false;
+                    }
+                    else
+                    {
+                        this.TableModel = tables.Single();
+                    }
                 }
             }
             else
@@ -246,9 +254,10 @@ namespace ALMERO.FrontManage.ViewModel
            var Result= ServiceConnect.FrontConnect.SaveTransferDish(OrderList.ToList(), TableModel, new YUOperation() { Ip = User.GetHostIp(), Computer = User.GetHostName(), SideCode=User.GetSiteCode().SiteCode, Creater = User.GetUser().UserId }, this.Code);
             if (Result==true)
             {
-                // First throws if the site has no P_QYCD parameter; value "1" turns on the kitchen
+                // Without a P_QYCD parameter nothing is printed; value "1" turns on the kitchen
                 // notice.
-                var isPrint = ServiceConnect.FrontConnect.SearchSysParameterForList(new SvcModel.Dining.SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).First().FirstValue;
+                var para = ServiceConnect.FrontConnect.SearchSysParameterForList(new SvcModel.Dining.SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault();
+                var isPrint = para == null ? null : para.FirstValue;
                 if (isPrint == "1")
                 {
                     try
