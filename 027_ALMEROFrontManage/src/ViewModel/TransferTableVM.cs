@@ -70,7 +70,8 @@ namespace ALMERO.FrontManage.ViewModel
                     // warning after the close.
                     Messenger.Default.Send<string>("CloseTransferTable");
 
-                    var isPrint = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).First().FirstValue;
+                    var printPara = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault();
+                    var isPrint = printPara == null ? null : printPara.FirstValue;
                     // A P_QYCD value of "0" turns off printing; any other value leaves the
                     // decision to the server's IsPrint flag.
                     if (isPrint=="0")
