@@ -72,11 +72,10 @@ namespace ALMERO.FrontManage.ViewModel
             if (ServiceConnect.FrontConnect.SaveUrgeDish(OrderList.ToList()))
             {
                 // The rush slip prints only when both P_QYCD and DY-CC have first value "1".
-                // First() throws if either parameter is absent, and that exception is not caught
-                // here.
-                if (ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).ToList().First().FirstValue == "1")
+                // A parameter that is absent counts as not "1", so no slip prints.
+                if (ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).Select(p => p.FirstValue).FirstOrDefault() == "1")
                 {
-                    if (ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "DY-CC", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).ToList().First().FirstValue == "1")
+                    if (ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "DY-CC", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).Select(p => p.FirstValue).FirstOrDefault() == "1")
                     {
                         try
                         {
