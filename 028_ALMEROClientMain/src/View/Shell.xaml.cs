@@ -139,8 +139,8 @@ namespace ALMERO.Client.Main.View
             msgbox.ShowDialog();
             if (msgbox.Flag == 1)
             {
-                // A failed backup is only logged, and the caller still closes the window because
-                // the flag stays 1.
+                // A failed backup is logged and reported, and 0 is returned so the caller keeps
+                // the window open.
                 try
                 {
                     ALMERO.Services.ServiceConnect.HotelConnect.OutBackUps(new BackUpdata { Bkpath = "D:\\backup\\" });
@@ -149,6 +149,8 @@ namespace ALMERO.Client.Main.View
                 catch (Exception ex)
                 {
                     log.Error("数据库备份失败：", ex);
+                    MessageBox.Show("数据库备份失败！");
+                    return 0;
                 }
             }
 
