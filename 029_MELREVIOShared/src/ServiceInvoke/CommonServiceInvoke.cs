@@ -43,7 +43,7 @@ namespace MELREVIO.Shared.ServiceInvoke
             }
             catch (Exception)
             {
-                (channel as ICommunicationObject).Close();
+                if (channel != null) (channel as ICommunicationObject).Close();
                 throw;
             }
         }
@@ -84,7 +84,7 @@ namespace MELREVIO.Shared.ServiceInvoke
             }
             catch (Exception)
             {
-                (channel as ICommunicationObject).Close();
+                if (channel != null) (channel as ICommunicationObject).Close();
                 throw;
             }
             return result;
