@@ -216,7 +216,7 @@ namespace MELREVIO.Shared.UserCommon
 				if (value != null)
 				{
 					if (value.Length > 64)
-						throw new ArgumentOutOfRangeException("Invalid value for Password", value,value.ToString());
+						throw new ArgumentOutOfRangeException("Invalid value for Password", "Password exceeds 64 characters.");
 				}
 				if (_password != value)
 					_isChanged = true;
