@@ -489,7 +489,7 @@ namespace MELREVIO.Shared.Utils
             {
                 // Example: "report.xls" becomes "report_1.xls". A suffix of ".xls" leaves the path
                 // as chosen.
-                lastPath = filePath.Replace(".xls", childFileName);
+                lastPath = childFileName == ".xls" ? filePath : Path.Combine(Path.GetDirectoryName(filePath), Path.GetFileNameWithoutExtension(filePath) + childFileName);
 
                 //如果是第一次分部分导出则创建Excle文件
                 _book = new HSSFWorkbook();
