@@ -207,6 +207,11 @@ namespace Report.View
         private void btnSearch_Click(object sender, RoutedEventArgs e)
         {
             //根据选择属性重生成报表
+            if (!BeginDate.SelectedDate.HasValue || !EndDate.SelectedDate.HasValue)
+            {
+                BeginDate.SelectedDate = DateTime.Now.Date;
+                EndDate.SelectedDate = DateTime.Now.Date.AddDays(1).AddSeconds(0);
+            }
             Par.StartTime = Convert.ToDateTime(BeginDate.SelectedDate.Value);
             Par.EntTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
             Par.OrderNo = this.orderNo.Text;
