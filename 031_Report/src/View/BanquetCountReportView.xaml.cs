@@ -72,6 +72,8 @@ namespace Report.View
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    par.BeginTime = DateTime.Now.Date;
+                    par.EndTime = DateTime.Now.Date.AddDays(1);
                 }
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate);
                 // Unlike the waiter report, no day is added: the pickers include a time, so the
@@ -124,9 +126,9 @@ namespace Report.View
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            // SelectedDate.Value throws if the end picker is empty, while the begin value converts
-            // to DateTime.MinValue.
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
+            // An empty begin or end picker converts to DateTime.MinValue; OnLocateDataSource
+            // then resets both pickers and par to today.
+            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate);
             par.OrderNo = this.txtOrderNo.Text.Trim();
             // The "全部" entry yields a null SiteCode, meaning all outlets.
             par.SiteCode = (this.source.SelectedItem as ALMERO.SvcModel.User.YUSubjectionBusiness).SiteCode;
