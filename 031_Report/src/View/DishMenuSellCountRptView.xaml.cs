@@ -107,6 +107,8 @@ namespace Report.View
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    par.BeginTime = DateTime.Now.Date;
+                    par.EndTime = DateTime.Now.Date.AddDays(1);
                 }
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate);
                 _ed = Convert.ToDateTime(EndDate.SelectedDate.Value);
@@ -151,7 +153,7 @@ namespace Report.View
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
+            par.EndTime = EndDate.SelectedDate ?? DateTime.Now.Date.AddDays(1);
             par.DishName = txtDishName.Text.Trim();
             Load_Reprot();
         }
