@@ -149,15 +149,22 @@ namespace Report.View
         }
         private void btnSearch_Click(object sender, System.Windows.RoutedEventArgs e)
         {
+            if (BeginDate.SelectedDate == null || EndDate.SelectedDate == null)
+            {
+                BeginDate.SelectedDate = DateTime.Now.Date;
+                EndDate.SelectedDate = DateTime.Now.Date.AddDays(1).AddSeconds(0);
+            }
             Par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate.Value);
             Par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
             if ((this.source.SelectedItem as YUSubjectionBusiness).SiteCode == null)
             {
                 Par.WhereSiteCode = "'" + string.Join("','", SiteCodeList) + "'";
+                Par.SiteCode = null;
             }
             else
             {
                 Par.SiteCode = (this.source.SelectedItem as YUSubjectionBusiness).SiteCode;
+                Par.WhereSiteCode = null;
             }
 
             Par.DinnerType = (this.dinnerTypeList.SelectedItem as DinnerTypeModel).Value;
