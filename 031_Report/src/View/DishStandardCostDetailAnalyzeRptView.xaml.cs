@@ -163,6 +163,11 @@ namespace Report.View
         private void btnSearch_Click(object sender, RoutedEventArgs e)
         {
             //筛选时间，并将结果集放入参数中
+            if (!BeginDate.SelectedDate.HasValue || !EndDate.SelectedDate.HasValue)
+            {
+                BeginDate.SelectedDate = DateTime.Now.Date;
+                EndDate.SelectedDate = DateTime.Now.Date.AddDays(1).AddSeconds(0);
+            }
             Par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate.Value);
             // The end time goes to the service exactly as picked; the default is tomorrow 00:00,
             // so the range covers all of today.
