@@ -130,6 +130,11 @@ namespace Report.View
             // Trimmed text is stored even when empty, so an empty table number or operator is sent
             // as "" and not as null.
             par.TableNumber = tabelNumber.Text.Trim();
+            if (!BeginDate.SelectedDate.HasValue || !EndDate.SelectedDate.HasValue)
+            {
+                BeginDate.SelectedDate = DateTime.Now.Date;
+                EndDate.SelectedDate = DateTime.Now.Date.AddDays(+1);
+            }
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate.Value);
             par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value);
             par.CreaterName = user.Text.Trim();
