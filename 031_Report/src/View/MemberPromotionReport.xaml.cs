@@ -56,9 +56,9 @@ namespace Report.View
 			// Formats today as year, month name and "01" and parses it back to get the first of
 			// the month; this relies on the current culture reading its own output.
 			_beginTime = Convert.ToDateTime(DateTime.Now.ToString("yyyy MMMM 01"));
-			// The preset end is the first of next month, so the first query covers the whole
+			// The preset end is the last day of this month, so the first query covers the whole
 			// current month.
-			_endTime = _beginTime.AddMonths(1);
+			_endTime = _beginTime.AddMonths(1).AddDays(-1.0);
 			SiteName = User.GetSiteCode().SiteName;
 			BeginDate.SelectedDate = _beginTime;
 			EndDate.SelectedDate = _endTime;
