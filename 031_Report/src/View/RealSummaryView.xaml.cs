@@ -255,6 +255,7 @@ namespace Report.View
                     // Leaving shift mode clears the chosen shift so it does not carry over into a
                     // later switch back.
                     ShiftNoBegin.Text = null;
+                    par.SiteCode = (source.SelectedItem as YUSubjectionBusiness).SiteCode;
                     source.Visibility = Visibility.Visible;
                     labsource.Visibility = Visibility.Visible;
                     ContentTips.Visibility = System.Windows.Visibility.Collapsed;
