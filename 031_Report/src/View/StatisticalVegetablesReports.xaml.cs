@@ -193,7 +193,7 @@ namespace Report.View
         /// <param name="e"></param>
         private void et_SelectedDateChanged(object sender, SelectionChangedEventArgs e)
         {
-            orderInfo.Endtime = Convert.ToDateTime(EndDate.SelectedDate);
+            orderInfo.Endtime = Convert.ToDateTime(EndDate.SelectedDate).Date.AddDays(1).AddSeconds(-1);
  
         }
 
