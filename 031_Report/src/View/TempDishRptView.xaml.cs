@@ -43,8 +43,8 @@ namespace Report.View
             var bsModel=ServiceConnect.SysConnect.SearchBusinessSite(new BusinessSiteInfoModel{ HotelCode=User.GetUser().HotelCode,IsDelete=0}).First();
             siteName = bsModel.SiteName;
             this.BeginDate.SelectedDate = par.StartTime;
-            // The end picker shows tomorrow because par.EndTime is already exclusive, yet the
-            // query button adds another day to it.
+            // The end picker shows tomorrow because par.EndTime is exclusive; the query button
+            // takes it as it is.
             this.EndDate.SelectedDate = par.EndTime;
             var source=ServiceConnect.UserConnect.SearchYUSubjectionBusinessForList(new YUSubjectionBusiness
                                                                                             {
@@ -78,6 +78,8 @@ namespace Report.View
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    par.StartTime = BeginDate.SelectedDate;
+                    par.EndTime = EndDate.SelectedDate;
                 }
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate.Value);//查询开始时间
                 // Unlike the other screens, the picker value is used unchanged as the displayed
@@ -114,12 +116,11 @@ namespace Report.View
             var list = ServiceConnect.ReportConnect.SelectTempDishRptForList(par);
             foreach (var model in list)
             {
-                // Amount is cut to an int before multiplying, so a fractional quantity such as 1.5
-                // × 20 gives 20, not 30.
-                var s = (int)model.Amount;
+                // Amount keeps its fractional part, so a quantity such as 1.5 × 20 gives 30.
+                var s = (decimal)model.Amount;
                 var m = model.Price;
                 // A missing price leaves Money null instead of zero.
-                model.Money = m==null?null:s * m;
+                model.Money = m==null?null:(int?)(s * m);
             }
             return list;
         }
@@ -133,9 +134,9 @@ namespace Report.View
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             par.StartTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            // The chosen end date plus one day gives an exclusive upper bound, e.g. the 5th
-            // becomes the 6th 00:00.
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value.AddDays(1));
+            // The end picker already holds the exclusive end; an empty picker gives
+            // DateTime.MinValue here and is reset with par in OnLocateDataSource.
+            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate);
             par.DishName =this.txtDishName.Text.Trim();
             par.Operator = this.txtOperator.Text.Trim();
             par.SiteCode = (this.source.SelectedItem as YUSubjectionBusiness).SiteCode;

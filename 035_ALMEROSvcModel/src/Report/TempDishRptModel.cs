@@ -13,7 +13,7 @@ namespace ALMERO.SvcModel.Report
     {
         private decimal? _amount;
         /// <summary>
-        /// 数量（031 TempDishRptView 取整后乘单价）
+        /// 数量（031 TempDishRptView 乘单价）
         /// </summary>
         public decimal? Amount
         {
