@@ -177,9 +177,9 @@ namespace Report.View
                 result = ServiceConnect.ReportConnect.SelectUndoCheckoutDetail(oper);
             }
 
-            // Only the detail report fills result, so this check assumes the clicked link names
-            // UndoCheckoutDetailRpt.
-            if (result.AccountsList.Count > 0 || result.DishesList.Count > 0)
+            // Only the detail report fills result, so any other link leaves it null and shows the
+            // no-data warning.
+            if (result != null && (result.AccountsList.Count > 0 || result.DishesList.Count > 0))
             {
                 ChildrenRpt childrenRpt = new ChildrenRpt(childrenReport, 1.2f);
                 childrenRpt.Owner = Application.Current.MainWindow;
