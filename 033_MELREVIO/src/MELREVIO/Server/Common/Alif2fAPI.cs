@@ -301,9 +301,10 @@ namespace MELREVIO.Server.Common
         {
             //订单号一般有两种情况，一种是订单号，一种是支付宝交易号 字符窜长度小于28，为订单号，大于28为交易号
             AlipayTradeRefundContentBuilder content = new AlipayTradeRefundContentBuilder();
-            // The length decides which identifier is sent: under 28 characters it is treated as
-            // the merchant order number, 28 or more as the platform trade number.
-            if (orderNo.Length < 28)
+            // The length and characters decide which identifier is sent: under 28 characters, or
+            // containing any non-digit, it is treated as the merchant order number; 28 or more
+            // digits only as the platform trade number.
+            if (orderNo.Length < 28 || !orderNo.All(char.IsDigit))
             {
                 content.out_trade_no = orderNo;
             }
