@@ -71,6 +71,7 @@ namespace MELREVIO.Server.Common
 
                 AlneriaService.OrderApplyPaymentRS rsCheckOut = PMSserver.PmsCheckedOutNotice(pmsOrderApplyPayment);
                 rs = rsCheckOut.Items[0].ToString();
+                PMSserver.Close();
 
                 // Logging failures are swallowed so that they cannot hide a gateway reply that has
                 // already been received. The reply is logged at Error level whatever its outcome.
