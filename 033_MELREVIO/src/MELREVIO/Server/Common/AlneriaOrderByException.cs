@@ -136,8 +136,7 @@ namespace MELREVIO.Server.Common
         public static string OrdersExceptionMore(Orderstatus optratorstatus, List<OrderExamine> orderexamines)
         {
             // Sends stay status notices for many orders in one gateway call. Any exception is
-            // logged and reported as "Success", so the caller cannot tell a failed send from a
-            // successful one.
+            // logged and its message is returned to the caller.
             log4net.ILog logger = log4net.LogManager.GetLogger(typeof(AlneriaOrderByException));
             PMSGatewayServiceSoapClient PMSserver = new PMSGatewayServiceSoapClient();
             try
@@ -148,7 +147,7 @@ namespace MELREVIO.Server.Common
                 MELREVIO.Server.Common.AlneriaService.OTA_HotelStayInfoNotifRQ pmsStayInfoNofify = new MELREVIO.Server.Common.AlneriaService.OTA_HotelStayInfoNotifRQ();
                 logger.Info("开始写日志1");
                 // With an empty list StayInfos stays null. Line 372 then throws, and the catch
-                // below turns that into "Success".
+                // below returns the exception message.
                 if (count > 0)
                 {
                     pmsStayInfoNofify.Version = decimal.Parse("1.0");
@@ -217,6 +216,10 @@ namespace MELREVIO.Server.Common
                                 break;
                         }
                         //客人姓名 ，需要姓和名分开
+                        if (string.IsNullOrEmpty(orderexamines[i].Subname))
+                        {
+                            return orderexamines[i].ZHResid_value + "|" + "客人姓名不能为空";
+                        }
                         pmsStayInfoNofify.StayInfos.StayInfo[i].HotelReservation.ResGuests[0].Profiles[0].Profile.Customer.PersonName[0].Surname = orderexamines[i].Subname.Substring(0, 1);
                         string[] givenNames = new string[] { orderexamines[i].Subname.Substring(1) };
                         pmsStayInfoNofify.StayInfos.StayInfo[i].HotelReservation.ResGuests[0].Profiles[0].Profile.Customer.PersonName[0].GivenName = givenNames;
@@ -279,7 +282,7 @@ namespace MELREVIO.Server.Common
             {               
                 PMSserver.Abort();
                 logger.Error("众荟对接错误:" + ex.Message);
-                return "Success";
+                return ex.Message;
 
             }
 
