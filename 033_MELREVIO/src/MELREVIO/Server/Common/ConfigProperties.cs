@@ -86,9 +86,7 @@ namespace MELREVIO.Server.Common
         /// <param name="value"></param>
         public static void SetValue(string key, string value)
         {
-            // Writes go through Constants.ConfigName as given, while reads use it under the
-            // application base directory.
-            GetProperties().Update(Constants.ConfigName, key, value);
+            GetProperties().Update(AppDomain.CurrentDomain.BaseDirectory + Constants.ConfigName, key, value);
         }
 
         /// <summary>
@@ -100,9 +98,9 @@ namespace MELREVIO.Server.Common
             // overwritten.
             if (string.IsNullOrEmpty(GetValue("WebService.TcpPort")))
             {
-                // This path is relative to the current working directory, not to the application
-                // base directory used by GetProperties.
-                FileStream fs = new FileStream(Constants.ConfigName, FileMode.Open, FileAccess.ReadWrite);
+                // This path is under the application base directory, as used by GetProperties.
+                string path = AppDomain.CurrentDomain.BaseDirectory + Constants.ConfigName;
+                FileStream fs = new FileStream(path, FileMode.Open, FileAccess.ReadWrite);
                 byte[] data = new byte[fs.Length];
                 fs.Read(data, 0, data.Length);
                 string[] strR = Encoding.UTF8.GetString(data).Split('\n');
@@ -110,19 +108,18 @@ namespace MELREVIO.Server.Common
                 // "a\nb\nc\n" gives four elements.
                 if (string.IsNullOrEmpty(strR.Last().Trim()))
                 {
-                    // The file is emptied and only its first three lines are written back, so this
-                    // branch needs at least three lines.
+                    // The file is emptied and all lines except the trailing empty one are written back.
                     fs.SetLength(0);
                     fs.Close();
-                    for (int i = 0; i < 3; i++)
+                    for (int i = 0; i < strR.Length - 1; i++)
                     {
-                        StreamWriter sw = File.AppendText(Constants.ConfigName);
+                        StreamWriter sw = File.AppendText(path);
                         sw.WriteLine(strR[i]);
                         sw.Close();
                     }
                 }
                 fs.Close();
-                StreamWriter sr = File.AppendText(Constants.ConfigName);
+                StreamWriter sr = File.AppendText(path);
                 // The new line is appended at the end of the file, after whatever content remains.
                 sr.WriteLine("WebService.TcpPort=4530");
                 sr.Close();
