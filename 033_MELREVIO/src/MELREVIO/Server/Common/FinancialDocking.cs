@@ -135,7 +135,7 @@ namespace MELREVIO.Server.Common
                              ,[cDeptCode] ,[cDeptName],[cPersonCode],[cPersonName]
                              ,[iHeadMoney] ,[cMemo] ,[dUploadDate])
       values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}','{10}','{11}')", orgcId, SqlText(buyBill.CBillCode), SqlText(buyBill.DBillDate), SqlText(buyBill.CVenCode),
-                 SqlText(buyBill.CVenName), SqlText(buyBill.CDeptCode), SqlText(buyBill.CDeptName), SqlText(buyBill.CPersonCode), SqlText(buyBill.CDeptName), SqlText(buyBill.IHeadMoney), SqlText(buyBill.CMemo), SqlText(buyBill.DUploadDate));
+                 SqlText(buyBill.CVenName), SqlText(buyBill.CDeptCode), SqlText(buyBill.CDeptName), SqlText(buyBill.CPersonCode), SqlText(buyBill.CPersonName), SqlText(buyBill.IHeadMoney), SqlText(buyBill.CMemo), SqlText(buyBill.DUploadDate));
 
                List<string> detailList = new List<string>();
                // An empty list sends the header alone. A null list throws, ends in the catch and
@@ -183,7 +183,7 @@ namespace MELREVIO.Server.Common
                              ,[cDeptName],[cPersonCode],[cPersonName]
                              ,[iHeadMoney] ,[cMemo] ,[dUploadDate])
       values('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}','{10}')", orgcId, SqlText(buyBill.CBillCode), SqlText(buyBill.cTypeCode), SqlText(buyBill.dBillDate),
-                 SqlText(buyBill.CDeptCode), SqlText(buyBill.CDeptName), SqlText(buyBill.CPersonCode), SqlText(buyBill.CDeptName), SqlText(buyBill.IHeadMoney), SqlText(buyBill.CMemo), SqlText(buyBill.DUploadDate));
+                 SqlText(buyBill.CDeptCode), SqlText(buyBill.CDeptName), SqlText(buyBill.CPersonCode), SqlText(buyBill.CPersonName), SqlText(buyBill.IHeadMoney), SqlText(buyBill.CMemo), SqlText(buyBill.DUploadDate));
 
                List<string> detailList = new List<string>();
                if (buyBillDetailsList.Count > 0)
