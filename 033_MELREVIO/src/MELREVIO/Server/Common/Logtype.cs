@@ -25,7 +25,7 @@ namespace MELREVIO.Server.Common
                             // String concatenation calls ToString on the enums, so this part holds
                             // the member's name, not its number.
                             busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.取消预订; break;
-                        case "修改预订 ":
+                        case "修改预订":
                             busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.修改预订; break;
                         case "预订排房":
                             busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.预订排房; break;
