@@ -140,7 +140,7 @@ namespace MELREVIO.Server.Common
                         // empty name still counts), groupname=teamName, sex="1" for 男 and "2"
                         // otherwise, idno=DoctNumber, idtype="0", checkindate=openRoomTime and
                         // coutry=0.
-                        xml = string.Format(xml, usriId, txtSex, txtName, txtTeam, txtTeamName, idtype, txtIDNo, rbIDTypeValue, rbIdType, country);
+                        xml = string.Format(xml, usriId, txtSex, System.Security.SecurityElement.Escape(txtName), txtTeam, System.Security.SecurityElement.Escape(txtTeamName), idtype, System.Security.SecurityElement.Escape(txtIDNo), rbIDTypeValue, rbIdType, country);
                         u_log.Info(string.Format("当前客控信息：{0},当前时间：{1}", xml, DateTime.Now));
                         // The room is checked out before checkIn is sent, and the result of that
                         // checkout is not read.
