@@ -8,7 +8,7 @@ namespace MELREVIO.Server.Common.WeChatPay
 {
     /// <summary>
     /// Sets up WeChat Pay for one hotel's mini-program. The settings go into the static
-    /// WxPayConfig, so they apply process-wide and the last constructed instance wins.
+    /// WxPayConfig, so each call re-applies this instance's settings under a shared lock.
     /// </summary>
     public class MiniProgramJsAPI
     {
@@ -16,6 +16,10 @@ namespace MELREVIO.Server.Common.WeChatPay
         /// This is filled by the refund call through ref with the refund order number from WeChat.
         /// </summary>
         public string wechatRefundOrderNo;
+
+        private static readonly object ConfigLock = new object();
+
+        private Action applyConfig;
         /// <summary>
         /// 初始化
         /// </summary>
@@ -53,16 +57,24 @@ namespace MELREVIO.Server.Common.WeChatPay
             if (!string.IsNullOrWhiteSpace(appId) &&
                 !string.IsNullOrWhiteSpace(appSecret))
             {
-                WxPayConfig.APPID = appId;
-                WxPayConfig.APPSECRET = appSecret;
-                WxPayConfig.SUB_APPID = appSubId;
-                WxPayConfig.MCHID = merchantId;
-                WxPayConfig.SUB_MCHID = merchantSubId;
-                WxPayConfig.KEY = key;
-                // The certificate password is set to the merchant id.
-                WxPayConfig.SSLCERT_PASSWORD = merchantId;
                 // This throws if the hotel's configuration has no WechatPayCERT_PATH entry.
-                WxPayConfig.SSLCERT_PATH = table["WechatPayCERT_PATH"].ToString();
+                var certPath = table["WechatPayCERT_PATH"].ToString();
+                applyConfig = () =>
+                {
+                    WxPayConfig.APPID = appId;
+                    WxPayConfig.APPSECRET = appSecret;
+                    WxPayConfig.SUB_APPID = appSubId;
+                    WxPayConfig.MCHID = merchantId;
+                    WxPayConfig.SUB_MCHID = merchantSubId;
+                    WxPayConfig.KEY = key;
+                    // The certificate password is set to the merchant id.
+                    WxPayConfig.SSLCERT_PASSWORD = merchantId;
+                    WxPayConfig.SSLCERT_PATH = certPath;
+                };
+                lock (ConfigLock)
+                {
+                    applyConfig();
+                }
             }
 
         }
@@ -104,14 +116,18 @@ namespace MELREVIO.Server.Common.WeChatPay
         {
             // A bare Page is created only because JsApiPay requires one in its constructor. No
             // request data is read from it here.
-            System.Web.UI.Page page = new System.Web.UI.Page();
-            JsApiPay jsApiPay = new JsApiPay(page);
-            jsApiPay.total_fee = total_fee;
-            jsApiPay.body = body;
-            jsApiPay.openid = openid;
-            //调用微信统一下单
-            jsApiPay.unifiedOrderResult = jsApiPay.GetUnifiedOrderResult();
-            return jsApiPay.GetJsApiParameters();
+            lock (ConfigLock)
+            {
+                if (applyConfig != null) applyConfig();
+                System.Web.UI.Page page = new System.Web.UI.Page();
+                JsApiPay jsApiPay = new JsApiPay(page);
+                jsApiPay.total_fee = total_fee;
+                jsApiPay.body = body;
+                jsApiPay.openid = openid;
+                //调用微信统一下单
+                jsApiPay.unifiedOrderResult = jsApiPay.GetUnifiedOrderResult();
+                return jsApiPay.GetJsApiParameters();
+            }
         }
 
 
@@ -128,7 +144,11 @@ namespace MELREVIO.Server.Common.WeChatPay
         {
             WxPayData refundresult = new WxPayData();
             // The transaction id is passed empty, so the refund is matched by out_trade_no alone.
-            refundresult = WxPayAPI.Refund.Run("", out_trade_no, total_fee, refund_fee, ref wechatRefundOrderNo, refund_account, out_refund_no);
+            lock (ConfigLock)
+            {
+                if (applyConfig != null) applyConfig();
+                refundresult = WxPayAPI.Refund.Run("", out_trade_no, total_fee, refund_fee, ref wechatRefundOrderNo, refund_account, out_refund_no);
+            }
             return refundresult;
         }
     }
