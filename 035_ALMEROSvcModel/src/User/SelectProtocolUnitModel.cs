@@ -70,9 +70,13 @@ namespace ALMERO.SvcModel.User
         public string Source
         {
             get {  return _source; }
-            // This setter stores the value directly, with no length check and no change tracking,
-            // unlike the other setters here.
-            set { _source = value; }
+            // This setter tracks changes but has no length check, unlike the other string setters
+            // here.
+            set 
+            {
+                this._isChanged |= !Object.Equals(_source, value);
+                _source = value;
+            }
         }
 
         /// <summary>
@@ -294,8 +298,8 @@ namespace ALMERO.SvcModel.User
             get {  return _source_name; }
             set 
             {
-                // SourceName is length-checked and tracked, while the Source setter above does
-                // neither.
+                // SourceName is length-checked and tracked, while the Source setter above is only
+                // tracked.
                 if (value != null && value.Length > 128) 
                     throw new ArgumentOutOfRangeException("Invalid value for SourceName", value, value.ToString());
 
