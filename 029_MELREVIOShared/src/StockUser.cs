@@ -75,7 +75,7 @@ namespace MELREVIO.Shared
                 // fields.
                 if (value != null && value.Length > 64)
                 {
-                    throw new ArgumentOutOfRangeException("Invalid value for Password", value, value.ToString());
+                    throw new ArgumentOutOfRangeException("Invalid value for Password", "Password exceeds 64 characters.");
                 }
 
                 _password = value;
