@@ -255,7 +255,7 @@ namespace ALMERO.SvcModel.Member
             get { return _password; }
             // Limit of 32 characters. That is the length of an MD5 digest written as hexadecimal,
             // which the field's description says is stored here. Any longer text is rejected.
-            set { if ((null != value) && ((value?.Length??0) > 32)) {throw new ArgumentOutOfRangeException("Invalid value for Password", value, value.ToString());} _isChanged |= _password != value; _password = value; RaisePropertyChanged("Password"); }
+            set { if ((null != value) && ((value?.Length??0) > 32)) {throw new ArgumentOutOfRangeException("Invalid value for Password", "Password exceeds 32 characters.");} _isChanged |= _password != value; _password = value; RaisePropertyChanged("Password"); }
         }
 
         /// <summary>
