@@ -311,10 +311,9 @@ namespace ALMERO.SvcModel.User
 			get { return _password; }
 			set
 			{
-				// Up to 64 characters, twice the limit of the code and name fields. The exception
-				// carries the rejected value as its actual value and message.
+				// Up to 64 characters, twice the limit of the code and name fields.
 				if( value != null && value.Length > 64)
-					throw new ArgumentOutOfRangeException("Invalid value for Password", value, value.ToString());
+					throw new ArgumentOutOfRangeException("Invalid value for Password", "Password exceeds 64 characters.");
 				
 				_isChanged |= (_password != value); _password = value;
 			}
