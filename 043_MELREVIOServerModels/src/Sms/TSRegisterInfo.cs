@@ -143,7 +143,7 @@ namespace MELREVIO.Server.Models.Sms
                 // checks.
                 if (value != null && value.Length > 32)
                 {
-                    throw new System.ArgumentOutOfRangeException("Invalid value for PassWord", value, value.ToString());
+                    throw new System.ArgumentOutOfRangeException("Invalid value for PassWord", "PassWord exceeds 32 characters.");
                 }
                 // The flag is OR-ed, so once any property changes it stays true for the life of
                 // the instance.
