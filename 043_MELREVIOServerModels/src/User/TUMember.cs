@@ -505,7 +505,7 @@ namespace MELREVIO.Server.Models.User {
             set {
                 if (((value != null) 
                             && (value.Length > 32))) {
-                    throw new System.ArgumentOutOfRangeException("Invalid value for Password", ((object)(value)), value.ToString());
+                    throw new System.ArgumentOutOfRangeException("Invalid value for Password", "Password exceeds 32 characters.");
                 }
                 this._isChanged = (this._isChanged || (this._password != value));
                 this._password = value;
