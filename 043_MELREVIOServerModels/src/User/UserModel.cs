@@ -93,7 +93,7 @@ namespace MELREVIO.Server.Models.User
 			{
 				if (value != null && value.Length > 50)
 				{
-					throw new System.ArgumentOutOfRangeException("Invalid value for Password", value, value.ToString());
+					throw new System.ArgumentOutOfRangeException("Invalid value for Password", "Password exceeds 50 characters.");
 				}
 				this._isChanged |= this._password != value;
 				this._password = value;
