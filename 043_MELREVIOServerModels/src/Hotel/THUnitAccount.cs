@@ -170,14 +170,12 @@ namespace MELREVIO.Server.Models.Hotel
                 base.RaisePropertyChanged("WhereEndNo");
             }
         }
-        /// <summary>
-        /// Unlike the other setters, assigning Source never marks the record as changed.
-        /// </summary>
         public string Source
         {
             get { return _source; }
             set
             {
+                _isChanged |= _source != value;
                 _source = value;
                 base.RaisePropertyChanged("Source");
             }
