@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using MELREVIO.Server.Common;
 using Xunit;
 
@@ -15,6 +17,24 @@ namespace ServerCommon.Tests
             // 不认识的日志类为 "0"；预订日志里不认识的业务为 "Y0"
             Assert.Equal("0", Logtype.GetBusinesstype("不存在的日志", "预订"));
             Assert.Equal("Y0", Logtype.GetBusinesstype("预订日志", "不存在的业务"));
+        }
+
+        [Fact]
+        public void SetDefualtTcpPort_KeepsEveryLineOfTheConfig()
+        {
+            // 缺 TcpPort 的配置文件有四行：补默认端口时其余设置都要保留
+            string path = AppDomain.CurrentDomain.BaseDirectory + Constants.ConfigName;
+            File.WriteAllText(path, "WebService.IP=127.0.0.1\nWebService.Port=80\nSocket.Port=9000\nUpdate.Url=http://127.0.0.1/update\n");
+            try
+            {
+                ConfigProperties.SetDefualtTcpPort();
+                Assert.Equal("4530", ConfigProperties.GetWebServiceTcpPort());
+                Assert.Equal("http://127.0.0.1/update", ConfigProperties.GetUpdateUrl());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
