@@ -546,18 +546,17 @@ namespace ALMERO.FrontManage.ViewModel
                             printDetailsModels.Add(printDetailsModel);
                             if (item.MenuDishDetail.Count > 0)
                             {
-                                // One row is added per set-menu detail, but each row repeats the
-                                // parent dish's own fields rather than the detail's.
+                                // One row is added per set-menu detail, with the detail's own
+                                // name, amount and price.
                                 foreach (var item2 in item.MenuDishDetail)
                                 {
                                     PrintDetailsModel printDetailsModel2 = new PrintDetailsModel
                                     {
-                                        DishName = item.IsGiving == 1 ? "  [赠]" + item.DishName : item.DishName,
-                                        UnitName = item.UnitTitle,
-                                        Number = item.ViewAmount.Value.ToString("0.##") + "/" + item.UnitTitle,
-                                        Price = ((decimal)item.Price / 100).ToString(),
-                                        TotalMoney = ((decimal)item.SumMoney / 100).ToString(),
-                                        Remark = item.CookingRemark
+                                        DishName = item.IsGiving == 1 ? "  [赠]" + item2.DishName : "  " + item2.DishName,
+                                        UnitName = item2.UnitTitle,
+                                        Number = item2.ViewAmount.Value.ToString("0.##") + "/" + item2.UnitTitle,
+                                        Price = ((decimal)item2.Price / 100).ToString(),
+                                        Remark = item2.CookingRemark
                                     };
                                     printDetailsModels.Add(printDetailsModel2);
                                 }
@@ -1058,11 +1057,11 @@ namespace ALMERO.FrontManage.ViewModel
         /// </summary>
         private string GetParaFristValue()
         {
-            // Throws when parameter P_QYCD has no row for the site, since First needs at least one
-            // row. The catch rethrows unchanged, so the caller gets the exception.
+            // A site with no P_QYCD row gives null, so nothing is printed. The catch rethrows
+            // unchanged, so the caller gets any lookup exception.
             try
             {
-                return ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P_QYCD", HotelCode = Common.User.GetSiteCode().HotelCode, SiteCode = Common.User.GetSiteCode().SiteCode }).First().FirstValue;
+                return ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P_QYCD", HotelCode = Common.User.GetSiteCode().HotelCode, SiteCode = Common.User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue;
             }
             catch (Exception)
             {
