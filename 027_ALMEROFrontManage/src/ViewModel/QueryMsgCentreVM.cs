@@ -468,7 +468,6 @@ namespace ALMERO.FrontManage.ViewModel
                             // here.
                             List<YUOrderDishes> cookAddDishes = AddDishReserve(model.OrderNo).Where(x => x.Id == null).ToList();
                             // The ticket is printed only when parameter P_QYCD equals "1".
-                            // GetParaFristValue throws if the parameter is missing.
                             if (GetParaFristValue() == "1")
                             {
                                 try
@@ -1064,9 +1063,8 @@ namespace ALMERO.FrontManage.ViewModel
         {
             try
             {
-                // First() throws if the P_QYCD parameter is not configured, and the exception
-                // reaches the accept flow.
-                return ALMERO.Services.ServiceConnect.FrontConnect.SearchSysParameterForList(new ALMERO.SvcModel.Dining.SysParaModel { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).First().FirstValue;
+                // A missing P_QYCD parameter gives null, so nothing is printed.
+                return ALMERO.Services.ServiceConnect.FrontConnect.SearchSysParameterForList(new ALMERO.SvcModel.Dining.SysParaModel { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue;
             }
             catch (Exception)
             {
