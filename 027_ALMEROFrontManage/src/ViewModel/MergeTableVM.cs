@@ -87,15 +87,13 @@ namespace ALMERO.FrontManage.ViewModel
                             // cannot leave it open.
                             GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<string>("CloseMergeTable");
 
-                            // First() throws if the P_QYCD parameter is missing for this site. The
-                            // merge has already been saved by then, so only the kitchen notice is
-                            // lost.
+                            // A site without the P_QYCD parameter counts as not "0".
                             if (FrontConnect.SearchSysParameterForList(new ALMERO.SvcModel.Dining.SysParaModel
                             {
                                 Code = "P_QYCD",
                                 HotelCode = User.GetSiteCode().HotelCode,
                                 SiteCode = User.GetSiteCode().SiteCode
-                            }).First().FirstValue == "0")
+                            }).FirstOrDefault()?.FirstValue == "0")
                             {
                                 //不启用厨单则返回
                                 return;
