@@ -151,13 +151,13 @@ namespace ALMERO.FrontManage.ViewModel
                 {
                     // Price is divided by this, e.g. Price 2500 × Amount 2 / 100 gives 50.
                     int unit = 100;
-                    // First() throws if the parameter P_QYCD has no rows for this hotel and site.
+                    // Without a P_QYCD row for this hotel and site, nothing is printed.
                     if (ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel
                     {
                         Code = "P_QYCD",
                         HotelCode = User.GetSiteCode().HotelCode,
                         SiteCode = User.GetSiteCode().SiteCode
-                    }).First().FirstValue == "1")
+                    }).FirstOrDefault()?.FirstValue == "1")
                     {
 
                         #region 出菜后，优先打印出品单也要打印压台单
