@@ -292,9 +292,9 @@ namespace ALMERO.FrontManage.ViewModel
         {
             if (ServiceConnect.FrontConnect.SaveReturnDish(OrderList.ToList(), Remark, new YUOperation() { Ip = User.GetHostIp(), Computer = User.GetHostName(), SideCode = User.GetSiteCode().SiteCode, Creater = User.GetUser().UserId }, Order.TableNumber))
             {
-                // First() throws if parameter P_QYCD is missing for this hotel and site.
-                ALMERO.SvcModel.Dining.SysParaModel syspara = ServiceConnect.FrontConnect.SearchSysParameterForList(new ALMERO.SvcModel.Dining.SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).First();
-                if (syspara.FirstValue == "1")  //若获取退菜参数是启用退菜 退菜后重发退菜信息至厨房
+                // Without parameter P_QYCD for this hotel and site, nothing is printed.
+                ALMERO.SvcModel.Dining.SysParaModel syspara = ServiceConnect.FrontConnect.SearchSysParameterForList(new ALMERO.SvcModel.Dining.SysParaModel() { Code = "P_QYCD", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault();
+                if (syspara?.FirstValue == "1")  //若获取退菜参数是启用退菜 退菜后重发退菜信息至厨房
                 {
                     // A print failure only warns. The void is already saved, so the views still
                     // close and flag is set.
