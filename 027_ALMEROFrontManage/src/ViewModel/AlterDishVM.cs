@@ -250,8 +250,8 @@ namespace ALMERO.FrontManage.ViewModel
                     Code = "P_QYCD",
                     HotelCode = User.GetSiteCode().HotelCode,
                     SiteCode = User.GetSiteCode().SiteCode
-                }).First();
-                if (isPrintModel.FirstValue == "1")
+                }).FirstOrDefault();
+                if (isPrintModel?.FirstValue == "1")
                 {
 
                     try
