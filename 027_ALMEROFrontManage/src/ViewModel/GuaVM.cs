@@ -65,8 +65,8 @@ namespace ALMERO.FrontManage.ViewModel
         {
             var loginmodel = SV.UserConnect.SearchLoginUserForList(new UserLoginModel { UserId = ALMERO.Common.User.GetUser().UserId });
 
-            // Throws if the login search returns no row or MaxMaleAmount is null.
-            limits = loginmodel.FirstOrDefault().MaxMaleAmount.Value;
+            // No login row or no MaxMaleAmount leaves the limit at 0.
+            limits = loginmodel?.FirstOrDefault()?.MaxMaleAmount ?? 0;
         }
 
         /// <summary>
