@@ -67,9 +67,9 @@ namespace ALMERO.FrontManage.ViewModel
         private void GetMLLimits()
         {
             // Only the first matching login record is used. An empty result or a null
-            // MaxMaleAmount throws here, so construction fails before the screen opens.
+            // MaxMaleAmount leaves the limit at 0.
             ObservableCollection<UserLoginModel> ModelList = ServiceConnect.UserConnect.SearchLoginUserForList(new UserLoginModel() { UserId = User.GetUser().UserId });
-            limits = ModelList.FirstOrDefault().MaxMaleAmount.Value;
+            limits = ModelList?.FirstOrDefault()?.MaxMaleAmount ?? 0;
         }
 
         #region Command
