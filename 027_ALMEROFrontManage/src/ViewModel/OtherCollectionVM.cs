@@ -57,8 +57,8 @@ namespace ALMERO.FrontManage.ViewModel
             OrderSurcharge = OrderSurchargeList;
             Operation = OperationList;
             Init();
-            // This runs after Init, so the round-off limit is loaded once the amounts are set. It
-            // throws if the user lookup returns no row or MaxMaleAmount is null.
+            // This runs after Init, so the round-off limit is loaded once the amounts are set. No
+            // user row or a null MaxMaleAmount leaves the limit at 0.
             GetMLLimits();
         }
         #endregion
@@ -95,7 +95,7 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 UserId = User.GetUser().UserId
             });
-            limits = loginUser.ToList().FirstOrDefault().MaxMaleAmount.Value;
+            limits = loginUser?.FirstOrDefault()?.MaxMaleAmount ?? 0;
         }
 
         //验证数据
