@@ -227,13 +227,21 @@ namespace ALMERO.FrontManage.ViewModel
             return list;
         }
 
+        private bool _isPaying;
+
         /// <summary>
         /// 收款
         /// </summary>
         public void Collection()
         {
             // The payment call runs off the UI thread so the window stays responsive while the
-            // scan is being settled. A new worker is made on each call.
+            // scan is being settled. A new worker is made on each call; a call while one is still
+            // running is ignored.
+            if (_isPaying)
+            {
+                return;
+            }
+            _isPaying = true;
             BackgroundWorker _bg = new BackgroundWorker();
 
             _bg.DoWork += new DoWorkEventHandler(OnBackgroundWorkerDoWork);
@@ -248,6 +256,7 @@ namespace ALMERO.FrontManage.ViewModel
         {
             (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork;
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            _isPaying = false;
 
             if (e.Error != null)
             {
