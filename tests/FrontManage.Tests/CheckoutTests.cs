@@ -113,5 +113,23 @@ namespace FrontManage.Tests
                 Assert.Equal(1, refreshed);
             }
         }
+
+        /// <summary>收银员没设最大抹零额度（MaxMaleAmount 为空）：照样打开收款窗结账，抹零额度按 0</summary>
+        [Fact]
+        public void CheckOutWithoutOddmentLimit()
+        {
+            using (new LocalHost())
+            {
+                Session.SignIn("CYTSQX0008");
+                FrontHost.MaxMaleAmount = null;
+                FrontHost.SaveReply = "结账成功";
+                var vm = Collect("cash");
+
+                Session.Run(vm.CheckOutComm);
+
+                Assert.Equal(0, vm.limits);
+                Assert.Equal(12800, Assert.Single(Assert.Single(FrontHost.CheckedOut).accounts).Money);
+            }
+        }
     }
 }
