@@ -476,7 +476,7 @@ namespace ALMERO.FrontManage.ViewModel
                 {
                     printModel.PrintFormat = 2;
                 }
-                printModel.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+                printModel.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue;
                 if (LinkType == 1)
                 {
                     printModel.OrderNo = OrderAccountCollect.UOrder.RelaCode;
