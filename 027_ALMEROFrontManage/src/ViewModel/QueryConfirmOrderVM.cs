@@ -597,10 +597,8 @@ namespace ALMERO.FrontManage.ViewModel
                         basePrintModel.SubmitTime = viewOrder.CheckoutTime.ToString();//结账时间
                         basePrintModel.PrintTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                         basePrintModel.SiteCode = Common.User.GetSiteCode().SiteCode;
-                        // Throws if parameter P-BILL has no row for the site, because
-                        // FirstOrDefault gives null before FirstValue is read. Nothing in this
-                        // block catches that.
-                        basePrintModel.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P-BILL", HotelCode = Common.User.GetSiteCode().HotelCode, SiteCode = Common.User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+                        // A missing P-BILL parameter for the site leaves the bill remark empty.
+                        basePrintModel.BillRemark = ServiceConnect.FrontConnect.SearchSysParameterForList(new SysParaModel() { Code = "P-BILL", HotelCode = Common.User.GetSiteCode().HotelCode, SiteCode = Common.User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue;
                         string customerSource = string.Empty;
                         // A protocol unit takes precedence over a member, so an order with both is
                         // labelled "(单位)" plus the unit name.
