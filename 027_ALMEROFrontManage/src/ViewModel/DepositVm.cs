@@ -349,9 +349,8 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 deposit.PrintFormat = 2;
             }
-            // FirstOrDefault().FirstValue assumes the bill remark parameter exists for this site.
-            // If it is missing, this line throws before the try block is reached.
-            deposit.BillRemark = FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-YDJD-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+            // A missing bill remark parameter for this site leaves the remark empty.
+            deposit.BillRemark = FrontConnect.SearchSysParameterForList(new SysParaModel { Code = "P-YDJD-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue;
             
             deposit.Remark = SelectDepositAccount.Remark;
             deposit.DataID = new List<string>() { deposit.OrderNo }.ToList();
