@@ -117,7 +117,7 @@ namespace ALMERO.FrontManage.ChildView
         //抹零金额
         private void txtML_SourceUpdated(object sender, DataTransferEventArgs e)
         {
-            if (_vm.RemoveOddment < 0)
+            if (_vm.RemoveOddment == null || _vm.RemoveOddment < 0)
             {
                 _vm.RemoveOddment = 0;
             }
