@@ -31,15 +31,14 @@ namespace ALMERO.FrontManage.ChildView
             InitView(type);
             _vm = new CollectionVM(type, accountSet, OrderDishesList, OrderSurchargeList, OperationList);
             this.DataContext = _vm;
-            // Any string message closes this window; only "CloseCollection" also sets result to
-            // true, so any other message reads as a cancel.
+            // Only "CloseCollection" closes this window; it also sets result to true.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseCollection")
                 {
                     this.result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
@@ -91,7 +90,7 @@ namespace ALMERO.FrontManage.ChildView
         //抹零金额
         private void txtML_SourceUpdated(object sender, DataTransferEventArgs e)
         {
-            if (_vm.RemoveOddment < 0)
+            if (_vm.RemoveOddment == null || _vm.RemoveOddment < 0)
             {
                 _vm.RemoveOddment = 0;
             }
