@@ -122,8 +122,8 @@ namespace ALMERO.FrontManage.ChildView
         /// <param name="e"></param>
         private void txtML_SourceUpdated(object sender, DataTransferEventArgs e)
         {
-            // Negative rounding-off is clamped to 0 before the limit check.
-            if (_vm.RemoveOddment < 0)
+            // An empty or negative rounding-off is set to 0 before the limit check.
+            if (_vm.RemoveOddment == null || _vm.RemoveOddment < 0)
             {
                 _vm.RemoveOddment = 0;
             }
