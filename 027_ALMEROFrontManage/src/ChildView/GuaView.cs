@@ -94,7 +94,7 @@ namespace ALMERO.FrontManage.ChildView
             // RemoveOddment is in fen and limits is in yuan. For example, 250 fen gives 2.50. A
             // limit of 0 forbids rounding-off, and an amount above the limit resets to 0 and
             // restores Receivable to the full balance.
-            if (_vm.RemoveOddment < 0)
+            if (_vm.RemoveOddment == null || _vm.RemoveOddment < 0)
             {
                 _vm.RemoveOddment = 0;
             }
