@@ -102,8 +102,8 @@ namespace ALMERO.FrontManage.ChildView
 
         private void txtML_SourceUpdated(object sender, DataTransferEventArgs e)
         {
-            // A negative rounding amount is treated as zero.
-            if (_vm.RemoveOddment < 0)
+            // An empty or negative rounding amount is treated as zero.
+            if (_vm.RemoveOddment == null || _vm.RemoveOddment < 0)
             {
                 _vm.RemoveOddment = 0;
             }
