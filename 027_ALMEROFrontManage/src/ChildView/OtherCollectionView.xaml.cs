@@ -32,16 +32,15 @@ namespace ALMERO.FrontManage.ChildView
 			this._vm = new OtherCollectionVM(accountSet, OrderDishesList, OrderSurchargeList, OperationList);
 			base.DataContext = this._vm;
 			this.chequeNo.Focus();
-			// Any string message on the default messenger closes this window, not only
-			// "CloseOther"; only that one sets result to true. The registration is never removed
-			// here.
+			// Only "CloseOther" closes this window; it also sets result to true. The registration
+			// is never removed here.
 			Messenger.Default.Register<string>(this, delegate(string msg)
 			{
 				if (msg == "CloseOther")
 				{
 					this.result = true;
+					base.Close();
 				}
-				base.Close();
 			});
 		}
 
