@@ -33,14 +33,14 @@ namespace ALMERO.FrontManage.ChildView
 			this.Owner = Application.Current.MainWindow;
 			this._vm = new RefundVM(accountSet, accounts, operationType);
 			base.DataContext = this._vm;
-			// Any string message closes the window; only "CloseRefund" marks success.
+			// Only "CloseRefund" closes the window and marks success.
 			Messenger.Default.Register<string>(this, delegate(string msg)
 			{
 				if (msg == "CloseRefund")
 				{
 					this.result = true;
+					base.Close();
 				}
-				base.Close();
 			});
 		}
 
