@@ -29,15 +29,14 @@ namespace ALMERO.FrontManage.ChildView
 			this.Owner = Application.Current.MainWindow;
 			this._vm = new RepealAccountsVM(accountSet, accounts);
 			base.DataContext = this._vm;
-			// Any string message closes the window, so the caller must check result rather than
-			// assume success.
+			// Only "CloseRepealAccounts" closes the window and sets result to true.
 			Messenger.Default.Register<string>(this, delegate(string msg)
 			{
 				if (msg == "CloseRepealAccounts")
 				{
 					this.result = true;
+					base.Close();
 				}
-				base.Close();
 			});
 		}
 
