@@ -27,15 +27,15 @@ namespace ALMERO.SysConfig.ChildWindow
             }
             _vm = new AddCashierShiftVM(cashierShift, isAdd);
             this.DataContext = _vm;
-            // Any string message closes the window; only "Close" marks it as saved, so callers can
-            // tell a save from other closes.
+            // Only "Close" closes the window and marks it as saved, so callers can tell a save
+            // from other closes.
             Messenger.Default.Register<string>(this, (msg) =>
                 {
                     if (msg == "Close")
                     {
                         result = true;
+                        this.Close();
                     }
-                    this.Close();
                 }); 
         }
 
