@@ -26,14 +26,14 @@ namespace ALMERO.SysConfig.ChildWindow
             }
             vm = new AddDishCookTypeViewVM(dishCookTypeModel, isAdd);
             this.DataContext = vm;
-            // Any string on the default messenger closes this window, not only "Close".
+            // Only "Close" on the default messenger closes this window.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
