@@ -32,15 +32,14 @@ namespace ALMERO.SysConfig.ChildWindow
             _vm = new ALMERO.SysConfig.ViewModel.AddDishTypeManageVM(editDishType, isAdd, addDishType);
             this.DataContext = _vm;
 
-            // Any string sent through the messenger closes this dialog; only "Close" also sets
-            // result to true to signal a save.
+            // Only "Close" closes this dialog; it also sets result to true to signal a save.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
