@@ -40,15 +40,14 @@ namespace ALMERO.SysConfig.ChildWindow
             _vm.GetMemPayVis();
             this.DataContext = _vm;
 
-            // As in the category dialog, any message closes the window, and result is set only for
-            // "Close".
+            // As in the category dialog, only "Close" closes the window and sets result.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
