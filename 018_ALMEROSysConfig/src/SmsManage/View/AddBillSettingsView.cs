@@ -33,13 +33,12 @@ namespace SmsManage.View
             //注册VM
             Messenger.Default.Register<string>(this, (msg) =>
             {
-                // Every string message closes the window, but only "Close" marks the edit as
-                // returned through result.
+                // Only "Close" closes the window and marks the edit as returned through result.
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
