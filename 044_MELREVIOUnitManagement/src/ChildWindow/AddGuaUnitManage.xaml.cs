@@ -41,15 +41,15 @@ namespace MELREVIO.UnitManagement.ChildWindow
                 PmsGrid.Visibility = Visibility.Collapsed;
             }
             
-            // Messenger.Default is shared, so any string message closes this window. Only "Close"
-            // sets result to true.
+            // Messenger.Default is shared, so only "Close" closes this window; it also sets result
+            // to true.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
             
             // With no hotel code the detail fields are disabled as well, not just the account book
