@@ -30,15 +30,14 @@ namespace MELREVIO.UnitManagement.ChildWindow
             Owner = Application.Current.MainWindow;
             _vm = new OtherSettleReceiptVM(payMethod, accSum, proUnit);
             DataContext = _vm;
-            // Any string message closes this window, yet only "CloseOtherSettle" marks it a
-            // success; every other message closes it as a cancel.
+            // Only "CloseOtherSettle" closes this window and marks it a success.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseOtherSettle")
                 {
                     this.Result = true;
+                    this.Close();
                 }
-                this.Close();
             });
 
         }
