@@ -33,15 +33,15 @@ namespace MELREVIO.UnitManagement.ChildWindow
             Owner = Application.Current.MainWindow;
             _vm = new ProUnitRefundVM(accountlist, accSum, accBookCode);
             DataContext = _vm;
-            // Any message closes the window; only "CloseProUnitRefund" sets Result, so the refund
-            // counts as done only then.
+            // Only "CloseProUnitRefund" closes the window and sets Result, so the refund counts as
+            // done only then.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseProUnitRefund")
                 {
                     this.Result = true;
+                    this.Close();
                 }
-                this.Close();
             });
 
         }
