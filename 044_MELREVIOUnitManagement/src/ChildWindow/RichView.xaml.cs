@@ -24,15 +24,14 @@ namespace MELREVIO.UnitManagement.ChildWindow
             Owner = Application.Current.MainWindow;
             _vm = new RichVM(accounts);
             DataContext = _vm;
-            // Any message closes the view; Result is true only for "CloseRichView", so other
-            // senders close it as a cancel.
+            // Only "CloseRichView" closes the view and sets Result to true.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseRichView")
                 {
                     this.Result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
