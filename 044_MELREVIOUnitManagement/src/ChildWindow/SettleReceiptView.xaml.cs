@@ -26,15 +26,15 @@ namespace MELREVIO.UnitManagement.ChildWindow
             Owner = Application.Current.MainWindow;
             _vm = new SettleReceiptVM(accSum);
             DataContext = _vm;
-            // Any message closes the window; only "CloseSettleReceipt" sets Result and marks the
-            // receipt as entered.
+            // Only "CloseSettleReceipt" closes the window, sets Result and marks the receipt as
+            // entered.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseSettleReceipt")
                 {
                     this.Result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
