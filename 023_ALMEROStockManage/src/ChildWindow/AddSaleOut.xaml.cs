@@ -95,8 +95,8 @@ namespace ALMERO.StockManage.ChildWindow
  }
         private void DeleteBtn_Click(object sender, RoutedEventArgs e)
         {
-            // The selected row is matched by goods code, and if nothing is selected the cast gives
-            // null and this line throws.
+            // The selected row is matched by goods code; with nothing selected nothing is removed.
+            if (!(_VM.SelectSaleOutWareDetail is YWSaleOutDetailModel)) return;
             if (_VM.SelectAllSaleOutDetailList.Where(cc => cc.GoodsCode == (_VM.SelectSaleOutWareDetail as YWSaleOutDetailModel).GoodsCode).Count() > 0)
             {
                 // The row total comes off the order total before the row is removed, which keeps
