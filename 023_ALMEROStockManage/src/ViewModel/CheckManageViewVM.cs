@@ -184,18 +184,18 @@ namespace ALMERO.StockManage.ViewModel
             {
                 return _updateCommand ?? (_updateCommand = new RelayCommand((param) =>
                 {
-                    UpdateCom();
+                    UpdateCom(param as CheckModel);
                 }));
             }
         }
         /// <summary>
         /// 打开修改窗口，修改成功后刷新当前页
         /// </summary>
-        private void UpdateCom()
+        private void UpdateCom(CheckModel checkItem)
         {
-            // The selected sheet is opened in mode 1. The list is reloaded only when the window
+            // The clicked sheet is opened in mode 1. The list is reloaded only when the window
             // reports success.
-            AddCheckManage addCheckManage = new AddCheckManage(SelectCheckItem, 1);
+            AddCheckManage addCheckManage = new AddCheckManage(checkItem, 1);
             addCheckManage.ShowDialog();
             if (addCheckManage.result)
             {
@@ -270,7 +270,7 @@ namespace ALMERO.StockManage.ViewModel
             {
                 return _confirmCommand ?? (_confirmCommand = new RelayCommand((param) =>
                 {
-                    ConfirmCom();
+                    ConfirmCom(param as CheckModel);
                 }));
             }
         }
@@ -279,7 +279,7 @@ namespace ALMERO.StockManage.ViewModel
         /// 单据确认，验证是否有单据确认权限，获取单据的明细，
         /// 同时修改单据的审核状态，审核人
         /// </summary>
-        private void ConfirmCom()
+        private void ConfirmCom(CheckModel checkItem)
         {
             #region 权限管理
             //营业点为前厅时
@@ -315,7 +315,7 @@ namespace ALMERO.StockManage.ViewModel
             {
                 // The query looks for this warehouse in the Confirmed state. No match is treated
                 // as the warehouse being disabled, and the confirm is refused.
-                if (StockConnect.SearchWarehouseForList(new WarehouseModel() { WarehouseState = (short)StateItemEnum.Confirmed, WarehouseCode = SelectCheckItem.CheckWarehouseCode, HotelCode = StockUsers.GetStockUser().HotelCode, }).Count() <= 0)
+                if (StockConnect.SearchWarehouseForList(new WarehouseModel() { WarehouseState = (short)StateItemEnum.Confirmed, WarehouseCode = checkItem.CheckWarehouseCode, HotelCode = StockUsers.GetStockUser().HotelCode, }).Count() <= 0)
                 {
                     NotificationShow.ShowWarningBox("仓库已禁用,不允许确认盘存！");
                     return;
@@ -326,18 +326,18 @@ namespace ALMERO.StockManage.ViewModel
                     list = new ObservableCollection<CheckDetailModel>();
                     // The details are loaded fresh from the server so the save sends the sheet's
                     // full set of detail lines.
-                    list = StockConnect.SelectCheckDetailForList(new CheckDetailModel() { CheckNo = SelectCheckItem.CheckNo });
-                    // These fields are set on the selected item itself before saving. They stay
+                    list = StockConnect.SelectCheckDetailForList(new CheckDetailModel() { CheckNo = checkItem.CheckNo });
+                    // These fields are set on the clicked item itself before saving. They stay
                     // changed in memory even if the save fails, until the refresh below replaces
                     // the list.
-                    SelectCheckItem.Modifier = StockUsers.GetStockUser().UserId;//修改人
-                    SelectCheckItem.CheckState = (short)StateTypeEnum.已确认;//确认
-                    SelectCheckItem.Auditor = StockUsers.GetStockUser().UserId;
-                    SelectCheckItem.BusinessSource = StockUsers.GetStockUser().BusinessSource;
+                    checkItem.Modifier = StockUsers.GetStockUser().UserId;//修改人
+                    checkItem.CheckState = (short)StateTypeEnum.已确认;//确认
+                    checkItem.Auditor = StockUsers.GetStockUser().UserId;
+                    checkItem.BusinessSource = StockUsers.GetStockUser().BusinessSource;
 
                     // The sheet and its details are saved together as a Checkup operation. Success
                     // is read from the result flag.
-                    ReturnModel items = StockConnect.SaveCheckAndDetail(SelectCheckItem, list.ToList(), (int)OperateTypeEnum.ConfirmCheckOperate);
+                    ReturnModel items = StockConnect.SaveCheckAndDetail(checkItem, list.ToList(), (int)OperateTypeEnum.ConfirmCheckOperate);
                     if (items.Result)
                     {
                         NotificationShow.ShowSuccessBox(StockConstants.SUCCESS);
