@@ -232,7 +232,7 @@ namespace ALMERO.StockManage.ViewModel
 					// if the goods have neither, and IsStockCode.Value throws when it is null.
 					model.SelectUnit = model.UnitList.Where(cc => cc.IsStockCode.Value == 1).FirstOrDefault() ?? model.UnitList.Where(cc => cc.IsMainCode == 1).First();
 					model.Amount = 100;
-					model.MainUnitAmount = 100;
+					model.MainUnitAmount = model.Amount * model.SelectUnit.Ratio ?? 0;
 					model.MainUnitName = model.SelectUnit?.UnitName;
 
 					AdjustDetailList.Add(model);
@@ -444,6 +444,8 @@ namespace ALMERO.StockManage.ViewModel
 				// warehouse from being saved against another. It also fires during loading, so a
 				// caller must set the warehouse before filling AdjustDetailList.
 				AdjustDetailList.Clear();
+				GoodsNum = 0;
+				TotalMoney = 0;
 				_SelectedWarehouse = value;
 				RaisePropertyChanged("SelectedWarehouse");
 			}
