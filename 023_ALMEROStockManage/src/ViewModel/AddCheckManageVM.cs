@@ -558,7 +558,7 @@ namespace ALMERO.StockManage.ViewModel
             get { return _selectedWarehouse; }
             // Setting the warehouse always clears the detail lines, so anything that fills
             // CheckDetailList has to run after the warehouse is assigned.
-            set { CheckDetailList.Clear(); _selectedWarehouse = value; RaisePropertyChanged("SelectedWarehouse"); }
+            set { CheckDetailList.Clear(); GoodsNum = 0; TotalMoney = 0; _selectedWarehouse = value; RaisePropertyChanged("SelectedWarehouse"); }
         }
 
         public CheckModel AddCheck
