@@ -497,10 +497,13 @@ namespace ALMERO.StockManage.ViewModel
                         if (StockConnect.SaveAllotAndDetail(AddAllot, AllotDetailList.ToList(), StockUsers.GetStockUser().UserId))
                         {
                             NotificationShow.ShowSuccessBox("成功！");
+                            // The close message is sent only when the save succeeded.
+                            Messenger.Default.Send("CloseAddAllotWindow");
                         }
-                        // The close message is sent even when the service returns false. In that
-                        // case the window closes without a success notice.
-                        Messenger.Default.Send("CloseAddAllotWindow");
+                        else
+                        {
+                            NotificationShow.ShowErrorBox(StockConstants.Failure);
+                        }
                         break;
                     case 2:
                         AddAllot.OutWarehouseCode = this.SelectedOutWarehouse.WarehouseCode;
@@ -512,8 +515,12 @@ namespace ALMERO.StockManage.ViewModel
                         if (StockConnect.UpdateAllotAndDetail(AddAllot, AllotDetailList.ToList(), StockUsers.GetStockUser().UserId))
                         {
                             NotificationShow.ShowSuccessBox("成功！");
+                            Messenger.Default.Send("CloseAddAllotWindow");
                         }
-                        Messenger.Default.Send("CloseAddAllotWindow");
+                        else
+                        {
+                            NotificationShow.ShowErrorBox(StockConstants.Failure);
+                        }
                         break;
                     default:
                         break;
@@ -603,8 +610,12 @@ namespace ALMERO.StockManage.ViewModel
                             // so the printed bill carries the new slip number.
                             this.AddAllot.AllotNo = newAllotNo;
                             NotificationShow.ShowSuccessBox("成功！");
+                            Messenger.Default.Send("CloseAddAllotWindow");
                         }
-                        Messenger.Default.Send("CloseAddAllotWindow");
+                        else
+                        {
+                            NotificationShow.ShowErrorBox(StockConstants.Failure);
+                        }
                         break;
                     case 2:
                         AddAllot.OutWarehouseCode = this.SelectedOutWarehouse.WarehouseCode;
@@ -624,8 +635,12 @@ namespace ALMERO.StockManage.ViewModel
                         if (isSuccess)
                         {
                             NotificationShow.ShowSuccessBox("成功！");
+                            Messenger.Default.Send("CloseAddAllotWindow");
                         }
-                        Messenger.Default.Send("CloseAddAllotWindow");
+                        else
+                        {
+                            NotificationShow.ShowErrorBox(StockConstants.Failure);
+                        }
                         break;
                     default:
                         break;
@@ -683,9 +698,9 @@ namespace ALMERO.StockManage.ViewModel
                     // First() throws if the goods has neither.
                     model.SelectUnit = goodsUnitList.Count() == 0 ? model.UnitList.Where(cc => cc.IsMainCode == 1).First() : goodsUnitList.First();
                     model.MainUnitName = model.SelectUnit.UnitName;
-                    // New lines start with Amount and MainUnitAmount both at 100, whatever the
-                    // selected unit's ratio is.
-                    model.MainUnitAmount = 100;
+                    // New lines start with Amount at 100, and MainUnitAmount is 100 times the
+                    // selected unit's ratio.
+                    model.MainUnitAmount = 100 * model.SelectUnit.Ratio ?? 0;
                     model.Amount = 100;
 
                     AllotDetailList.Add(model);
