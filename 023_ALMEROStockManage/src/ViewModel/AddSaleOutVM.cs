@@ -504,8 +504,12 @@ namespace ALMERO.StockManage.ViewModel
                     if (StockConnect.UpdateSaleOutDatailListInfo(SelectAllSaleOut, SelectAllSaleOutDetailList, operateRecordTwo, 0))
                     {
                         NotificationShow.ShowSuccessBox("成功！");
+                        Messenger.Default.Send("CloseAddSaleOut");
                     }
-                    Messenger.Default.Send("CloseAddSaleOut");
+                    else
+                    {
+                        NotificationShow.ShowErrorBox(StockConstants.Failure);
+                    }
                     break;
             }
         }
@@ -739,7 +743,7 @@ namespace ALMERO.StockManage.ViewModel
                     sellTemp.MainUnitName = sellTemp.GoodsUnitRelaItem.UnitName;
                     // New lines start at an amount of 100 and a money total of 0. These defaults
                     // already pass the amount check in CheckData.
-                    sellTemp.MainUnitAmount = 100;
+                    sellTemp.MainUnitAmount = 100 * sellTemp.GoodsUnitRelaItem.Ratio ?? 0;
                     sellTemp.SaleTotalMoney = 0;
                     sellTemp.SaleUnitCode = sellTemp.GoodsUnitRelaItem.UnitCode;
                     sellTemp.Amount = 100;
