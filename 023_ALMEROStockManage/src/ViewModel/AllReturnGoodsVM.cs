@@ -688,15 +688,19 @@ namespace ALMERO.StockManage.ViewModel
                         OperateType = (int?)YWOperateType.OperateTypeSave,
                         Operator = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId
                     };
-                    // The success box is shown only on a positive result. The close message is
-                    // sent either way, so a failed save still closes the window.
+                    // The success box and the close message follow a positive result only, so a
+                    // failed save keeps the window open.
                     if (StockConnect.SaveYWReturnGoods(SelectAllRetuenGoods, this.SelectAllRGDDetailList, records,1) > 0)
                     {
                         MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowSuccessBox("成功！");
+                        // The window hosting this view is expected to listen for this string and
+                        // close.
+                        Messenger.Default.Send("CloseAddAllReturnGoods");
                     }
-                    // The window hosting this view is expected to listen for this string and
-                    // close.
-                    Messenger.Default.Send("CloseAddAllReturnGoods");
+                    else
+                    {
+                        MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowErrorBox(StockConstants.Failure);
+                    }
                     break;
                 case 2:
                     SelectAllRetuenGoods.ReturnWarehouseCode = SelectedOutWarehouse.WarehouseCode;
@@ -720,8 +724,12 @@ namespace ALMERO.StockManage.ViewModel
                     if (StockConnect.UpdateYWReturnGoods(SelectAllRetuenGoods, SelectAllRGDDetailList, records1,1))
                     {
                         MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowSuccessBox("成功！");
+                        Messenger.Default.Send("CloseAddAllReturnGoods");
                     }
-                    Messenger.Default.Send("CloseAddAllReturnGoods");
+                    else
+                    {
+                        MELREVIO.Controls.NotificationShowMessage.NotificationShow.ShowErrorBox(StockConstants.Failure);
+                    }
                     break;
                 default:
                     //详情
