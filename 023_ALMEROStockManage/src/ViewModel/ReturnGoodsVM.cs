@@ -375,9 +375,10 @@ namespace ALMERO.StockManage.ViewModel
        ///
        public void Refresh(int pageIndex)
        {
-           // Init always inserts the "全部" entry, so a count of one or less means the user manages
-           // no warehouse; the query is skipped and the grid keeps its previous rows.
-           if (TuWarehouseList.Count <= 1)
+           // Init always inserts the "全部" entry, so under warehouse restriction a count of one or
+           // less means the user manages no warehouse; the query is skipped and the grid keeps its
+           // previous rows.
+           if (_isUsingWarehouseManager && TuWarehouseList.Count <= 1)
            {
                return;
            }
