@@ -72,10 +72,10 @@ namespace ALMERO.StockManage.ViewModel
         /// </summary>
         public void Refresh(int pageIndex)
         {
-            // Init always inserts the "全部" placeholder into WarehouseList, so a count of one means
-            // the user manages no real warehouse. In that case nothing is queried and the grid
-            // keeps its previous contents.
-            if (WarehouseList.Count <= 1)
+            // Init always inserts the "全部" placeholder into WarehouseList, so under warehouse
+            // restriction a count of one means the user manages no real warehouse. In that case
+            // nothing is queried and the grid keeps its previous contents.
+            if (_isUsingWarehouseManager && WarehouseList.Count <= 1)
                 return;
 
             IsBusy = true;
