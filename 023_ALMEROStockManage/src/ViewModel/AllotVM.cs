@@ -83,9 +83,10 @@ namespace ALMERO.StockManage.ViewModel
         }
         public void Refresh(int pageIndex)
         {
-            // The list always holds the "全部" entry, so a count of one or less means the user
-            // manages no warehouse and nothing is loaded; the grid keeps its old content.
-            if (OutWarehouseList.Count <= 1)
+            // The list always holds the "全部" entry, so under warehouse restriction a count of one
+            // or less means the user manages no warehouse and nothing is loaded; the grid keeps
+            // its old content.
+            if (_isUsingWarehouseManager && OutWarehouseList.Count <= 1)
             {
                 return;
             }
