@@ -94,10 +94,10 @@ namespace ALMERO.StockManage.ViewModel
         /// <param name="pageIndex"></param>
         public void Refresh(int pageIndex)
         {
-            // The warehouse list always holds the inserted "全部" entry at index 0, so a count of
-            // one or less means the user manages no warehouse and nothing is queried; the grid
-            // keeps its previous contents.
-            if (TuWarehouseList.Count <= 1)
+            // The warehouse list always holds the inserted "全部" entry at index 0, so under
+            // second-level issue a count of one or less means the user manages no warehouse and
+            // nothing is queried; the grid keeps its previous contents.
+            if (_isUsingWarehouseManager && TuWarehouseList.Count <= 1)
             {
                 return;
             }
