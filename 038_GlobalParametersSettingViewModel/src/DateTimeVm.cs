@@ -31,7 +31,7 @@ namespace GlobalParametersSetting.ViewModel
             {
                 _curHour = value;
                 RaisePropertyChanged("CurHour");
-                if (CurHour != _hour)
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
@@ -54,7 +54,7 @@ namespace GlobalParametersSetting.ViewModel
             {
                 _curMin = value;
                 RaisePropertyChanged("CurMin");
-                if (CurMin != _min)
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
