@@ -133,10 +133,9 @@ namespace GlobalParametersSetting.ViewModel
             {
                 _curHour = value;
                 RaisePropertyChanged("CurHour");
-                // FirstValue is rewritten only when the value differs from the stored hour.
-                // Picking the original hour again, after changing only the hour, leaves the
-                // earlier edit in place.
-                if (CurHour != _hour)
+                // FirstValue is rewritten whenever the picked time differs from it, so picking
+                // the original hour again also writes it back.
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
@@ -158,8 +157,8 @@ namespace GlobalParametersSetting.ViewModel
             {
                 _curMin = value;
                 RaisePropertyChanged("CurMin");
-                // Same rule as CurHour, compared against the stored minute.
-                if (CurMin != _min)
+                // Same rule as CurHour.
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
