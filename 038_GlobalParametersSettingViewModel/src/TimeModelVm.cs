@@ -151,9 +151,8 @@ namespace GlobalParametersSetting.ViewModel
             {
                 _curHour = value;
                 RaisePropertyChanged("CurHour");
-                // FirstValue is rewritten only when the value differs from the originally loaded
-                // hour.
-                if (CurHour != hour)
+                // FirstValue is rewritten whenever the picked time differs from it.
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
@@ -175,7 +174,7 @@ namespace GlobalParametersSetting.ViewModel
             {
                 _curMin = value;
                 RaisePropertyChanged("CurMin");
-                if (CurMin != min)
+                if (ThSysConstant.FirstValue != CurHour + ":" + CurMin)
                 {
                     ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
