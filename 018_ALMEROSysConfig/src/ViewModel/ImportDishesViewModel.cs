@@ -605,6 +605,7 @@ namespace ALMERO.SysConfig.ViewModel
                 var dialog = new SaveFileDialog
                 {
                     InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
+                    RestoreDirectory = true,
                     Filter = "xls文件(*.xls)|*.xls|xlsx文件(*.xlsx)|*.xlsx",
                     FileName = "菜品导入模板"
                 };
