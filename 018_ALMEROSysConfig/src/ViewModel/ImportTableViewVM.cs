@@ -228,6 +228,7 @@ namespace ALMERO.SysConfig.ViewModel
                 var saveFileDialog = new SaveFileDialog
                 {
                     InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
+                    RestoreDirectory = true,
                     Filter = "xls文件(*.xls)|*.xls|xlsx文件(*.xlsx)|*.xlsx",
                     FileName = "桌台数据导入模板"
                 };
