@@ -350,7 +350,8 @@ namespace MELREVIO.MemberManagement.MemberPrint
 			}
 			catch (Exception ex)
 			{
-				throw;
+				// 后台线程保存失败仅记录，不中断进程
+				System.Diagnostics.Trace.WriteLine(ex);
 			}
 		}
 
