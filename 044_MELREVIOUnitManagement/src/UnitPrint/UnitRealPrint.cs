@@ -348,8 +348,7 @@ namespace MELREVIO.UnitManagement.UnitPrint
         {
             try
             {
-                // Runs off the UI thread. An exception rethrown here is unhandled on a worker
-                // thread.
+                // Runs off the UI thread, so a failure is only logged.
                 BasePrintModelS model = (BasePrintModelS)objParam;
                 //保存单号与订单关联
                 if (bsource == 2)
@@ -401,9 +400,9 @@ namespace MELREVIO.UnitManagement.UnitPrint
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw;
+                System.Diagnostics.Trace.WriteLine(ex);
             }
         }
 
