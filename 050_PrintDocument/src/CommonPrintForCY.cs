@@ -440,9 +440,8 @@ namespace PrintDocument
             }
             catch (Exception ex)
             {
-                // This runs on the worker thread, so a rethrown exception is not caught by the UI
-                // code and is unhandled there.
-                throw new Exception(ex.Message);
+                // This runs on the worker thread, so a failure is only logged.
+                System.Diagnostics.Trace.WriteLine(ex);
             }
         }
         #endregion
