@@ -571,9 +571,9 @@ namespace PrintDocument
             }
             catch (Exception ex)
             {
-                // Rethrowing on the background thread is unhandled there and can terminate the
-                // process.
-                throw new Exception(ex.Message);
+                // This runs on the background thread or after printing, so a failure is only
+                // logged.
+                System.Diagnostics.Trace.WriteLine(ex);
             }
         }
 
