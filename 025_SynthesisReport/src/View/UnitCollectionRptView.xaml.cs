@@ -112,6 +112,8 @@ namespace SynthesisReport.View
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    uacc.BeginTime = DateTime.Now.Date;
+                    uacc.EndTime = DateTime.Now.Date.AddDays(1);
                 }
 
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate);
@@ -148,8 +150,9 @@ namespace SynthesisReport.View
         /// <returns></returns>
         private object load_data()
         {
-            // Uses uacc as last set by Button_Click. Until then, it uses the defaults of today
-            // 00:00 to tomorrow 00:00 for the current hotel.
+            // Uses uacc as last set by Button_Click or the empty-picker reset in Crp_OnLoadData.
+            // Until then, it uses the defaults of today 00:00 to tomorrow 00:00 for the current
+            // hotel.
             return SynthesisReportConnect.SearchUnitCollectionModelForList(uacc);
         }
 
@@ -240,7 +243,7 @@ namespace SynthesisReport.View
             tempHUA.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
             // This widens the end to the last second of the chosen day, so an end date of 5 March
             // becomes 5 March 23:59:59. The main report instead uses the picker value as it is.
-            tempHUA.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value.AddDays(1).AddSeconds(-1));
+            tempHUA.EndTime = Convert.ToDateTime(EndDate.SelectedDate.GetValueOrDefault().AddDays(1).AddSeconds(-1));
             tempHUA.HotelCode = StockUsers.GetStockUser().HotelCode;
 
             // Only SynthesisUnitGuaSKRpt gets a payment type and account. Type "0" means advance
