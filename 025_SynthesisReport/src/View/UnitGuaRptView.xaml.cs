@@ -119,6 +119,8 @@ namespace SynthesisReport.View
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    uacc.BeginTime = DateTime.Now.Date;
+                    uacc.EndTime = DateTime.Now.Date.AddDays(1);
                 }
 
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate);
@@ -259,9 +261,9 @@ namespace SynthesisReport.View
             result = null;
             var tempHUA = new HUnitAccount();
             tempHUA.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            // The end date is moved to 23:59:59 of the chosen day; this throws if the end picker
-            // is empty.
-            tempHUA.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value.AddDays(1).AddSeconds(-1));
+            // The end date is moved to 23:59:59 of the chosen day; an empty end picker counts as
+            // DateTime.MinValue, as the begin date does.
+            tempHUA.EndTime = Convert.ToDateTime(EndDate.SelectedDate.GetValueOrDefault().AddDays(1).AddSeconds(-1));
             tempHUA.HotelCode = StockUsers.GetStockUser().HotelCode;
             if (!_isAll)
             {
