@@ -122,6 +122,8 @@ namespace SynthesisReport.View
                     //说明从预览页面来到此处datepicker 是个空时间，刷新时间默认设置为当前时间
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    par.BeginTime = DateTime.Now.Date;
+                    par.EndTime = DateTime.Now.Date.AddDays(1);
                 }
                 this._bd = Convert.ToDateTime(BeginDate.SelectedDate);
                 this._ed = Convert.ToDateTime(EndDate.SelectedDate);
