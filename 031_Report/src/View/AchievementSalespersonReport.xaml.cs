@@ -84,6 +84,10 @@ namespace Report.View
                     {
                         BeginDate.SelectedDate = DateTime.Now.AddDays(-DateTime.Now.Day + 1).Date;
                         EndDate.SelectedDate = DateTime.Now.Date;
+                        _beginTime = BeginDate.SelectedDate.Value;
+                        _endTime = EndDate.SelectedDate.Value.AddDays(1);
+                        _queryModel.BeginTime = _beginTime;
+                        _queryModel.EndTime = _endTime;
                     }
                 });
             if (rds.DataSource == "DataSource1" && rds.DataSet == "DataSet1")
