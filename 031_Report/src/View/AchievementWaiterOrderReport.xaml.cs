@@ -84,13 +84,16 @@ namespace Report.View
             // and reset through the dispatcher.
             Dispatcher.Invoke(() =>
             {
-                // An empty picker falls back to the first of this month through today; _queryModel
-                // keeps the values from the last button click, so this only changes what the
-                // pickers show.
+                // An empty picker falls back to the first of this month through today, and the
+                // queried range and _queryModel follow it.
                 if (!BeginDate.SelectedDate.HasValue || !EndDate.SelectedDate.HasValue)
                 {
                     BeginDate.SelectedDate = DateTime.Now.AddDays(-DateTime.Now.Day + 1).Date;
                     EndDate.SelectedDate = DateTime.Now.Date;
+                    _beginTime = BeginDate.SelectedDate.Value;
+                    _endTime = EndDate.SelectedDate.Value.AddDays(1);
+                    _queryModel.BeginTime = _beginTime;
+                    _queryModel.EndTime = _endTime;
                 }
             });
             // DataSet1 carries the report rows and DataSet2 the single date-range row shown in the
