@@ -77,6 +77,10 @@ namespace Report.View
 					DateTime now = DateTime.Now;
 					beginDate.SelectedDate = now.AddDays(-DateTime.Now.Day + 1).Date;
 					EndDate.SelectedDate = DateTime.Now.Date;
+					_beginTime = BeginDate.SelectedDate.Value;
+					_endTime = EndDate.SelectedDate.Value.AddDays(1.0);
+					queryModel.BeginTime = _beginTime;
+					queryModel.EndTime = _endTime;
 				}
 			}));
 			if (rds.DataSource == "DataSource1" && rds.DataSet == "DataSet1")
@@ -109,8 +113,8 @@ namespace Report.View
 
 		private void Query_Button_Click(object sender, RoutedEventArgs e)
 		{
-			// An empty picker converts to DateTime.MinValue here, before the reset in
-			// ReportOnLoadData can take effect.
+			// An empty picker converts to DateTime.MinValue here; ReportOnLoadData then resets
+			// the pickers and the queried range.
 			_beginTime = Convert.ToDateTime(BeginDate.SelectedDate);
 			// End is moved one day on so the chosen end date is included as a full day under an
 			// exclusive upper bound.
