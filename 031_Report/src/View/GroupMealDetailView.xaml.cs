@@ -117,6 +117,8 @@ namespace Report.View
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    par.BeginTime = DateTime.Now.Date;
+                    par.EndTime = DateTime.Now.Date.AddDays(1);
                 }
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate);
                 _ed = Convert.ToDateTime(EndDate.SelectedDate.Value);
