@@ -75,6 +75,8 @@ namespace Report.View
                     // a valid range.
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+                    oper.BeginTime = DateTime.Now.Date;
+                    oper.EndTime = DateTime.Now.Date.AddDays(1);
                 }
                 _bd = Convert.ToDateTime(BeginDate.SelectedDate);
                 _ed = Convert.ToDateTime(EndDate.SelectedDate);
@@ -106,8 +108,9 @@ namespace Report.View
         /// <returns></returns>
         private object load_data()
         {
-            // Reads only oper, which changes only when the query button is clicked, so a reload
-            // before any query uses today's range with no operator or site filter.
+            // Reads only oper, which changes when the query button is clicked or empty pickers are
+            // reset, so a reload before any query uses today's range with no operator or site
+            // filter.
             return ServiceConnect.ReportConnect.SelectUndoCheckoutForList(oper);
         }
 
