@@ -72,6 +72,8 @@ namespace Report.View
                 {
                     BeginDate.SelectedDate = DateTime.Now.Date;
                     EndDate.SelectedDate = DateTime.Now.Date;
+                    par.BeginTime = DateTime.Now.Date;
+                    par.EndTime = DateTime.Now.Date.AddDays(1);
                 }
                 // Hour spinners shift the displayed range, e.g. begin hour 8 gives 08:00 on the
                 // start day.
@@ -128,7 +130,7 @@ namespace Report.View
             par.BeginTimeHoure = int.Parse(this.BeginTimeHoure.Text.Trim());
             par.EndTimeHoure = int.Parse(this.EndTimeHoure.Text.Trim());
             par.BeginTime = Convert.ToDateTime(BeginDate.SelectedDate);
-            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.Value.AddDays(1));
+            par.EndTime = Convert.ToDateTime(EndDate.SelectedDate.GetValueOrDefault().AddDays(1));
             par.SiteCode = (this.source.SelectedItem as YUSubjectionBusiness).SiteCode;
             Load_Reprot();
         }
