@@ -157,8 +157,12 @@ namespace Report.View
 
         private void btnSearch_Click(object sender, RoutedEventArgs e)
         {
-            // .Value throws when a picker is empty; unlike OnLocateDataSource, this path does not
-            // fall back to defaults.
+            // An empty picker falls back to the same defaults as in OnLocateDataSource.
+            if (!BeginDate.SelectedDate.HasValue || !EndDate.SelectedDate.HasValue)
+            {
+                BeginDate.SelectedDate = DateTime.Now.Date;
+                EndDate.SelectedDate = DateTime.Now.Date.AddDays(1).AddSeconds(0);
+            }
             this.Par.StartTime = Convert.ToDateTime(this.BeginDate.SelectedDate.Value);
             this.Par.EntTime = Convert.ToDateTime(this.EndDate.SelectedDate.Value);
             // The casts rely on every item being the model type bound in the constructor.
