@@ -218,6 +218,7 @@ namespace Report.View
                     // Clearing the shift number means returning to shift mode shows no rows until
                     // one is picked.
                     ShiftNoBegin.Text = null;
+                    par.SiteCode = (source.SelectedItem as YUSubjectionBusiness).SiteCode;
                     source.Visibility = Visibility.Visible;
                     labsource.Visibility = Visibility.Visible;
                     ContentTips.Visibility = Visibility.Collapsed;
@@ -231,8 +232,8 @@ namespace Report.View
                     ContentTips.Visibility = Visibility.Visible;
                 }
                 name = selectitem.Name;
-                // Reloads with the previous payment and site values in par, since Button_Click is
-                // not run here.
+                // Reloads with the previous payment value in par, since Button_Click is not run
+                // here; the site is taken from the list when time mode returns.
                 Load_Reprot();
             }
         }
