@@ -246,6 +246,8 @@ namespace Report.View
                     // Leaving shift mode clears the shift number so a later switch back starts
                     // empty and load_data returns no rows until one is chosen.
                     ShiftNoBegin.Text = null;
+                    par.SiteCode = (source.SelectedItem as YUSubjectionBusiness).SiteCode;
+                    par.CreaterName = txtUser.Text.Trim();
                     source.Visibility = Visibility.Visible;
                     labsource.Visibility = Visibility.Visible;
                     ContentTips.Visibility = Visibility.Collapsed;
@@ -264,8 +266,8 @@ namespace Report.View
                     txtUser.Visibility = Visibility.Collapsed;
                 }
                 name = selectitem.Name;
-                // Reloads with the previous par values for payment, site and cashier, as
-                // Button_Click is not run here.
+                // Reloads with the previous payment value in par, as Button_Click is not run here;
+                // site and cashier are taken from their boxes when time mode returns.
                 Load_Reprot();
             }
            
