@@ -253,10 +253,10 @@ namespace Report.View
             // The shared list is cleared first so a child report for another link never shows
             // stale rows.
             result.Clear();
-            // Both pickers must have a value here; a null SelectedDate throws on the cast.
-            DateTime time = (DateTime)BeginDate.SelectedDate;
+            // An empty picker counts as DateTime.MinValue here.
+            DateTime time = BeginDate.SelectedDate.GetValueOrDefault();
             String strTime = time.ToString("yyyy-MM-dd 00:00:00");
-            DateTime endtime = (DateTime)EndDate.SelectedDate;
+            DateTime endtime = EndDate.SelectedDate.GetValueOrDefault();
             String stretime = endtime.ToString("yyyy-MM-dd 23:59:59");
            if ("StatisticalVegetablesChildRpt".Equals(childrenRptName))
             {
