@@ -86,12 +86,12 @@ namespace Reports.View
         {
             List<string> para = new List<string>();
             para.Add(hotelName);
-            para.Add(BeginDate.SelectedDate.Value.ToShortDateString());
-            para.Add(EndDate.SelectedDate.Value.ToShortDateString());
+            para.Add(BeginDate.SelectedDate.GetValueOrDefault().ToShortDateString());
+            para.Add(EndDate.SelectedDate.GetValueOrDefault().ToShortDateString());
 
-            startTime = BeginDate.SelectedDate.Value.Date;
+            startTime = BeginDate.SelectedDate.GetValueOrDefault().Date;
             // The end date is made inclusive by querying up to the start of the next day.
-            endTime = EndDate.SelectedDate.Value.Date.AddDays(1);
+            endTime = EndDate.SelectedDate.GetValueOrDefault().Date.AddDays(1);
 
             // Blank input sends a null room number, leaving it unfiltered. Whitespace-only input
             // passes this check and is trimmed to an empty string.
