@@ -141,7 +141,14 @@ namespace Common.TelephoneFee.TelFee.Product
                                 dataFile.Close();
                             }
                             //调用话单处理
-                            MainAnalysisMethod(completeString);
+                            try
+                            {
+                                MainAnalysisMethod(completeString);
+                            }
+                            catch (Exception ex)
+                            {
+                                this.log.Error("话单处理异常：" + completeString, ex);
+                            }
                             tempString = tempString.Remove(0, tempString.IndexOf(_serialPort.NewLine) + _serialPort.NewLine.Length);
                         }
                     }
@@ -150,8 +157,8 @@ namespace Common.TelephoneFee.TelFee.Product
             catch (Exception ex)
             {
                 this.log.Info("接收返回消息异常！具体原因：" + ex.Message);
-                // After any failure the buffered remainder is discarded, including records not yet
-                // processed, so a single bad record can also drop the ones that follow it.
+                // After a read failure the buffered remainder is discarded; a record that fails to
+                // parse or save is skipped on its own above.
                 tempString = "";
             }
         }
@@ -303,13 +310,12 @@ namespace Common.TelephoneFee.TelFee.Product
             int second = 100;//服务费百分比的除数
             decimal? result = null;
             type=null;
-            // All settings that are not deleted are fetched on every call, and the first whose
-            // AreaNumber is a prefix of the called number wins, in the order the service returns
-            // them. A longer, more specific prefix is not preferred.
+            // All settings that are not deleted are fetched on every call; of those whose
+            // AreaNumber is a prefix of the called number, the longest prefix wins.
             var callFeeSettingList = ServiceConnect.UserConnect.SearchCallFeeSettingForList(new Hashtable { { "IsDelete", 0 } }).Where(p => calledNumber.StartsWith(p.AreaNumber)).ToList();
             if (callFeeSettingList.Count > 0)
             {
-                var callFeeSetting = callFeeSettingList.FirstOrDefault();
+                var callFeeSetting = callFeeSettingList.OrderByDescending(p => p.AreaNumber.Length).FirstOrDefault();
                 //折扣时段
                 if (!string.IsNullOrWhiteSpace(callFeeSetting.DiscountPeriod))
                 {
