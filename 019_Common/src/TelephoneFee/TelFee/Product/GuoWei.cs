@@ -133,7 +133,14 @@ namespace Common.TelephoneFee.TelFee.Product
                                 fs.Close();
                             }
 
-                            MainAnalysisMethod(msg);
+                            try
+                            {
+                                MainAnalysisMethod(msg);
+                            }
+                            catch (Exception ex)
+                            {
+                                log.Error("话单处理异常：" + msg, ex);
+                            }
 
                             // 移除解析完成数据
                             tempString = tempString.Remove(0, tempString.IndexOf(_serialPort.NewLine) + _serialPort.NewLine.Length);
@@ -253,7 +260,7 @@ namespace Common.TelephoneFee.TelFee.Product
 
             // Fields are tab separated: 0 type, 2 called number, 3 start time, 5 duration in
             // seconds, 6 extension; 1 is logged as the caller. A record with fewer than seven
-            // fields throws, and the receive handler then drops the buffer.
+            // fields throws, and the receive handler then skips that record.
             string[] arrayNums = msg.Split('\t');
 
             if (arrayNums.Length > 0)
@@ -295,11 +302,10 @@ namespace Common.TelephoneFee.TelFee.Product
                 tuCallFee.State = 1;
                 tuCallFee.HotelCode = User.GetUser().HotelCode;
 
-                // The end time is parsed from the same field as the start time, so CallEndTime
-                // always equals CallStartTime.
+                // The end time is the start time plus the call length in seconds.
                 if (DateTime.TryParseExact(time, "yyyy/MM/dd HH:mm:ss", ifp, DateTimeStyles.AllowInnerWhite, out dt))
                 {
-                    tuCallFee.CallEndTime = dt;
+                    tuCallFee.CallEndTime = dt.AddSeconds(tuCallFee.CallTime ?? 0);
                     log.Info("1通话结束时间：" + time);
                 }
                 else
@@ -311,7 +317,7 @@ namespace Common.TelephoneFee.TelFee.Product
                     int I = Int32.Parse(time.Substring(14, 2));
                     int S = Int32.Parse(time.Substring(17, 2));
 
-                    tuCallFee.CallEndTime = new DateTime(Y , M, D, H, I, S);
+                    tuCallFee.CallEndTime = new DateTime(Y , M, D, H, I, S).AddSeconds(tuCallFee.CallTime ?? 0);
                     log.Info("2通话结束时间：" + time);
                 }
                 
@@ -341,7 +347,8 @@ namespace Common.TelephoneFee.TelFee.Product
 
             if (list.Count > 0)
             {
-                var entity = list.FirstOrDefault();
+                // When several area codes are prefixes of the number, the longest one is used.
+                var entity = list.OrderByDescending(p => p.AreaNumber.Length).FirstOrDefault();
 
                 // DiscountPeriod is read as "HHmmHHmm": the first four digits are the discount
                 // start, the last four the end, e.g. "22000700" runs 22:00 to 07:00.
