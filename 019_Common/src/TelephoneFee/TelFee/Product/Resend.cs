@@ -130,7 +130,14 @@ namespace Common.TelephoneFee.TelFee.Product
                                 fs.Close();
                             }
 
-                            MainAnalysisMethod(msg);
+                            try
+                            {
+                                MainAnalysisMethod(msg);
+                            }
+                            catch (Exception ex)
+                            {
+                                log.Error("话单处理异常：" + msg, ex);
+                            }
                             // Drops only the frame just handled, so any partial record after it
                             // stays buffered until the next read completes it. Without this the
                             // loop would never end.
@@ -142,8 +149,8 @@ namespace Common.TelephoneFee.TelFee.Product
             catch (Exception ex)
             {
                 log.Info("接收返回消息异常！具体原因：" + ex.Message);
-                // Any failure in parsing, pricing or saving throws away everything buffered,
-                // including later complete records and a partial one, so those records are lost.
+                // A read failure throws away everything buffered; a record that fails in parsing,
+                // pricing or saving is skipped on its own above.
                 tempString = "";
             }
         }
@@ -249,7 +256,7 @@ namespace Common.TelephoneFee.TelFee.Product
             log.Info("话单数据:" + msg);
             // Splits on single spaces with empty entries kept, so the column positions below
             // depend on the exact spacing the exchange sends. A record needs at least 19 pieces,
-            // or indexing throws and the catch in CommDataReceived clears the buffer.
+            // or indexing throws and CommDataReceived skips the record.
             string[] telArray = msg.Split(' ');
             // Split always returns at least one element, so this branch always runs.
             if (telArray.Length != 0)
@@ -327,13 +334,12 @@ namespace Common.TelephoneFee.TelFee.Product
             Nullable<decimal> fee = null;
             type = null;
             // Keeps every active setting whose area prefix starts the dialled number, then uses
-            // the first one in service order. With overlapping prefixes such as "0" and "010", the
-            // order of the service's result decides which one applies. If nothing matches, the fee
-            // and type stay null.
+            // the longest prefix. With overlapping prefixes such as "0" and "010", "010" applies.
+            // If nothing matches, the fee and type stay null.
             var list = ServiceConnect.UserConnect.SearchCallFeeSettingForList(new System.Collections.Hashtable { { "IsDelete", 0 } }).Where(p => calledNumber.StartsWith(p.AreaNumber)).ToList();
             if (list.Count > 0)
             {
-                TUCallFeeSetting fee1 = list.FirstOrDefault();
+                TUCallFeeSetting fee1 = list.OrderByDescending(p => p.AreaNumber.Length).FirstOrDefault();
                 // DiscountPeriod is read as HHmmHHmm, start then end. For example "22000700" means
                 // 22:00 to 07:00.
                 if (!string.IsNullOrWhiteSpace(fee1.DiscountPeriod))
