@@ -562,7 +562,7 @@ namespace Reception.ViewModel
             result.ForEach(a =>
             {
                 // Settlement types other than deposits and transfers are listed as receipts;
-                // refund types match both conditions and so appear twice.
+                // other-receivable types are listed in the other-total breakdown.
                 if (a.business.Contains("YW-JS"))
                 {
                     if (!a.business.Equals("YW-JS-YJ-HYDB") && !a.business.Equals("YW-JS-YJ-YSQ") && !a.business.Equals("YW-JS-YJ-AliYSQ") && !a.business.Equals("YW-JS-GZ-THIRD") && !a.business.Equals("YW-JS-GZ-GFC")
@@ -570,12 +570,12 @@ namespace Reception.ViewModel
                     {
                         detailBillPrintModels.TotalReceiptsDetails = detailBillPrintModels.TotalReceiptsDetails + a.businessDetail + ":" + a.money.Value + ",";
                     }
-                    if (a.business.Contains("YW-JS-TK"))
+                    else if (a.business.Contains("YW-JS-TK"))
                     {
                         detailBillPrintModels.TotalReceiptsDetails = detailBillPrintModels.TotalReceiptsDetails + a.businessDetail + ":" + a.money.Value + ",";
                     }
                 }
-                else if (a.business == "YW-JS-GZ-GFR"
+                if (a.business == "YW-JS-GZ-GFR"
                 || a.business == "YW-JS-GZ-GRC"
                 || a.business == "YW-JS-GZ-THIRD")
                 {
