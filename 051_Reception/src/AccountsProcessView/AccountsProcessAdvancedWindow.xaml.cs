@@ -1216,9 +1216,8 @@ namespace Reception.AccountsProcessView
 
             allList.GroupBy(x => new { x.BusinessType, x.BusinessDetail }).Select(h => new { business = h.Key.BusinessType, businessDetail = h.Key.BusinessDetail, count = h.Count(), money = h.Sum(l => l.Money) }).ToList().ForEach(a =>
             {
-                // Every YW-JS group not in the exclusion list is added to the receipts line.
-                // Refunds (YW-JS-TK) pass that test and are added a second time by the next check.
-                // The else branch cannot match, because its codes all contain YW-JS.
+                // Every YW-JS group not in the exclusion list is added to the receipts line once.
+                // Other-receivable groups are added to the other-total line.
                 if (a.business.Contains("YW-JS"))
                 {
                     if (
@@ -1231,12 +1230,12 @@ namespace Reception.AccountsProcessView
                     {
                         _printModel.TotalReceiptsDetails = _printModel.TotalReceiptsDetails + a.businessDetail + ":" + a.money.Value + ",";
                     }
-                    if (a.business.Contains("YW-JS-TK"))
+                    else if (a.business.Contains("YW-JS-TK"))
                     {
                         _printModel.TotalReceiptsDetails = _printModel.TotalReceiptsDetails + a.businessDetail + ":" + a.money.Value + ",";
                     }
                 }
-                else if (a.business == "YW-JS-GZ-GFR" || a.business == "YW-JS-GZ-GRC" || a.business == "YW-JS-GZ-THIRD")
+                if (a.business == "YW-JS-GZ-GFR" || a.business == "YW-JS-GZ-GRC" || a.business == "YW-JS-GZ-THIRD")
                 {
                     _printModel.OtherTotalDetails = _printModel.OtherTotalDetails + a.businessDetail + ":" + a.money.Value + ",";
                 }
