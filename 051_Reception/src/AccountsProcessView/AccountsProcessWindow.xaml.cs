@@ -1051,17 +1051,14 @@ namespace Reception.AccountsProcessView
                         !"YW-JS-GZ-THIRD".Equals(a.businessType) && !"YW-JS-GZ-GFC".Equals(a.businessType) && !"YW-JS-GZ-GFC".Equals(a.businessType)
                         && !"YW-JS-GZ-GRC".Equals(a.businessType))
                     {
-                        // Refund groups ("YW-JS-TK") pass the first filter too, so each refund is
-                        // appended twice to the receipt details.
                         dataContext.TotalReceiptsDetails += a.business + ":" + a.money.Value + ",";
                     }
-
-                    if (a.businessType.Contains("YW-JS-TK"))
+                    else if (a.businessType.Contains("YW-JS-TK"))
                     {
                         dataContext.TotalReceiptsDetails += a.business + ":" + a.money.Value + ",";
                     }
                 }
-                else if (a.businessType == "YW-JS-GZ-GFR" || a.businessType == "YW-JS-GZ-GRC" || a.businessType == "YW-JS-GZ-THIRD")
+                if (a.businessType == "YW-JS-GZ-GFR" || a.businessType == "YW-JS-GZ-GRC" || a.businessType == "YW-JS-GZ-THIRD")
                 {
                     dataContext.OtherTotalDetails += a.business + ":" + a.money.Value + ",";
                 }
