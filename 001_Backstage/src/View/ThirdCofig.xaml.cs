@@ -308,9 +308,9 @@ namespace Backstage.View
             {
                 if (itvsystem.TypeName == ItvSystmTypeEnum.pingjiekeji.ToString())
                 {
-                    // Several TV types share itvtab, so the cast assumes the currently selected
-                    // inner tab belongs to the selected type.
-                    ItvSystemByPingJie pingjie = (ItvSystemByPingJie)itvtab.SelectedContent;
+                    // Several TV types share itvtab, so the content is read with "as": an inner
+                    // tab of another type gives null and the TV save is skipped.
+                    ItvSystemByPingJie pingjie = itvtab.SelectedContent as ItvSystemByPingJie;
                     if (pingjie != null)
                     {
                         itvsystem.Address = pingjie._vm.url;
@@ -326,7 +326,7 @@ namespace Backstage.View
 
                 if (itvsystem.TypeName == ItvSystmTypeEnum.shiguang.ToString())
                 {
-                    ItvSystemByShiGuang shiguang = (ItvSystemByShiGuang)itvtab.SelectedContent;
+                    ItvSystemByShiGuang shiguang = itvtab.SelectedContent as ItvSystemByShiGuang;
                     if (shiguang != null)
                     {
                         itvsystem.Address = shiguang._vm.url;
@@ -340,7 +340,7 @@ namespace Backstage.View
 
                 if (itvsystem.TypeName == ItvSystmTypeEnum.pinweidao.ToString())
                 {
-                    ItvSystemByPingWeiDao pinweidao = (ItvSystemByPingWeiDao)itvtab.SelectedContent;
+                    ItvSystemByPingWeiDao pinweidao = itvtab.SelectedContent as ItvSystemByPingWeiDao;
                     if (pinweidao != null)
                     {
                         itvsystem.Address = pinweidao._vm.url;
@@ -356,7 +356,7 @@ namespace Backstage.View
 
                 if (itvsystem.TypeName == ItvSystmTypeEnum.deLai.ToString())
                 {
-                    ItvSystemByDeLai delai = (ItvSystemByDeLai)itvtab.SelectedContent;
+                    ItvSystemByDeLai delai = itvtab.SelectedContent as ItvSystemByDeLai;
                     if (delai != null)
                     {
                         itvsystem.Address = delai._vm.url;
@@ -369,7 +369,7 @@ namespace Backstage.View
 
                 if (itvsystem.TypeName == ItvSystmTypeEnum.leshi.ToString())
                 {
-                    ItvSystemByLeShi leshi = (ItvSystemByLeShi)itvtab.SelectedContent;
+                    ItvSystemByLeShi leshi = itvtab.SelectedContent as ItvSystemByLeShi;
                     if (leshi != null)
                     {
                         itvsystem.Address = leshi._vm.url;
@@ -740,7 +740,7 @@ namespace Backstage.View
             {
                 if (_lms.TypeName == LockMobileEnum.bidaKeJi.ToString())
                 {
-                    LockMobileByBiDa lockMeituan = (LockMobileByBiDa)LockMtab.SelectedContent;
+                    LockMobileByBiDa lockMeituan = LockMtab.SelectedContent as LockMobileByBiDa;
                     if (lockMeituan != null)
                     {
                         _lms.Address = lockMeituan._vm.url;
@@ -753,7 +753,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.jinweiMen.ToString())
                 {
-                    LockMobileByJWM lockMeituan = (LockMobileByJWM)LockMtab.SelectedContent;
+                    LockMobileByJWM lockMeituan = LockMtab.SelectedContent as LockMobileByJWM;
                     if (lockMeituan != null)
                     {
                         _lms.Address = lockMeituan._vm.Url;
@@ -769,7 +769,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.quHuhu.ToString())
                 {
-                    LockMobileByQuHuHu lockMeituan = (LockMobileByQuHuHu)LockMtab.SelectedContent;
+                    LockMobileByQuHuHu lockMeituan = LockMtab.SelectedContent as LockMobileByQuHuHu;
                     if (lockMeituan != null)
                     {
                         _lms.Address = lockMeituan._vm.url;
@@ -783,7 +783,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.yingTaiTongWire.ToString())
                 {
-                    LockMobileByYinTaiWire lockMeituan = (LockMobileByYinTaiWire)LockMtab.SelectedContent;
+                    LockMobileByYinTaiWire lockMeituan = LockMtab.SelectedContent as LockMobileByYinTaiWire;
                     if (lockMeituan != null)
                     {
                         _lms.Address = lockMeituan._vm.url;
@@ -796,7 +796,7 @@ namespace Backstage.View
 
                  if(_lms.TypeName == LockMobileEnum.Door.ToString())
                 {
-                    LockMobileByDoorDing lockMeituan = (LockMobileByDoorDing)LockMtab.SelectedContent;
+                    LockMobileByDoorDing lockMeituan = LockMtab.SelectedContent as LockMobileByDoorDing;
                     if (lockMeituan != null)
                     {
                         _lms.Address = lockMeituan._vm.URL;
@@ -818,7 +818,7 @@ namespace Backstage.View
                     LockMobileSystemByMeiTuan meituandianping = new LockMobileSystemByMeiTuan();
                     meituandianping.TypeName = _lms.TypeName;
                     meituandianping.IsOpen = _lms.IsOpen;
-                    LockMobileByMeiTuanDianPing lockMeituan = (LockMobileByMeiTuanDianPing)LockMtab.SelectedContent;
+                    LockMobileByMeiTuanDianPing lockMeituan = LockMtab.SelectedContent as LockMobileByMeiTuanDianPing;
                     if (lockMeituan != null)
                     {
                         // Sets URL rather than Address, which the first branches use. Which
@@ -844,7 +844,7 @@ namespace Backstage.View
                     LockMobileSystemByMeiTuan HangManager = new LockMobileSystemByMeiTuan();
                     HangManager.TypeName = _lms.TypeName;
                     HangManager.IsOpen = _lms.IsOpen;
-                    LockMobileByHansManager lockMeituan = (LockMobileByHansManager)LockMtab.SelectedContent;
+                    LockMobileByHansManager lockMeituan = LockMtab.SelectedContent as LockMobileByHansManager;
                     if (lockMeituan != null)
                     {
                         HangManager.URL = lockMeituan._vm.url;
@@ -861,7 +861,7 @@ namespace Backstage.View
                     LockMobileSystemByMeiTuan guojia = new LockMobileSystemByMeiTuan();
                     guojia.TypeName = _lms.TypeName;
                     guojia.IsOpen = _lms.IsOpen;
-                    LockMobileByGuoJia gjLockMobile = (LockMobileByGuoJia)LockMtab.SelectedContent;
+                    LockMobileByGuoJia gjLockMobile = LockMtab.SelectedContent as LockMobileByGuoJia;
                     if (gjLockMobile != null)
                     {
                         guojia.URL = gjLockMobile._vm.url;
@@ -878,7 +878,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.yunYou.ToString())
                 {
-                    LockMobileByYunYou gjLockMobile = (LockMobileByYunYou)LockMtab.SelectedContent;
+                    LockMobileByYunYou gjLockMobile = LockMtab.SelectedContent as LockMobileByYunYou;
                     if (gjLockMobile != null)
                     {
                         _lms.URL = gjLockMobile._vm.Url;
@@ -890,7 +890,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.diantang.ToString())
                 {
-                    LockMobileByDianTang dianTang = (LockMobileByDianTang)LockMtab.SelectedContent;
+                    LockMobileByDianTang dianTang = LockMtab.SelectedContent as LockMobileByDianTang;
                     if (dianTang != null)
                     {
                         // This type sends only the application id and secret, with no address.
@@ -904,7 +904,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.liFeng.ToString())
                 {
-                    LockMobileByLiFeng dianTang = (LockMobileByLiFeng)LockMtab.SelectedContent;
+                    LockMobileByLiFeng dianTang = LockMtab.SelectedContent as LockMobileByLiFeng;
                     if (dianTang != null)
                     {
                         _lms.URL = dianTang._vm.url;
@@ -918,7 +918,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.tongTongSuo.ToString())
                 {
-                    LockMobileByTongTongSuo tongTongSuo = (LockMobileByTongTongSuo)LockMtab.SelectedContent;
+                    LockMobileByTongTongSuo tongTongSuo = LockMtab.SelectedContent as LockMobileByTongTongSuo;
                     if (tongTongSuo != null)
                     {
                         _lms.URL = tongTongSuo._vm.url;
@@ -934,7 +934,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.danBei.ToString())
                 {
-                    LockMobileByDanBei danbei = (LockMobileByDanBei)LockMtab.SelectedContent;
+                    LockMobileByDanBei danbei = LockMtab.SelectedContent as LockMobileByDanBei;
                     if (danbei != null)
                     {
                         _lms.URL = danbei._vm.url;
@@ -948,7 +948,7 @@ namespace Backstage.View
                 }
                 if (_lms.TypeName == LockMobileEnum.tianQianDiKun.ToString())
                 {
-                    LockMobileByTianQianDiKun tianqianDiKun = (LockMobileByTianQianDiKun)LockMtab.SelectedContent;
+                    LockMobileByTianQianDiKun tianqianDiKun = LockMtab.SelectedContent as LockMobileByTianQianDiKun;
                     if (tianqianDiKun != null)
                     {
                         _lms.URL = tianqianDiKun._vm.url;
