@@ -1,15 +1,46 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.ServiceModel;
 using Common;
 using Common.TelephoneFee.TelFee.Product;
 using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.NewModel.User;
 using Model;
 using Xunit;
 using TelUtil = Common.TelephoneFee.Util.Util;
 
 namespace Common.Tests
 {
-    /// <summary>话单：华为交换机话单的解析，通话时长的显示格式</summary>
+    /// <summary>本机宿主上的 IUCallFeeService，只实现计费规则查询：依次给出区号 0 与 010 的规则</summary>
+    [ServiceContract(Name = "IUCallFeeService")]
+    public interface ICallFeeServiceHost
+    {
+        [OperationContract]
+        List<TUCallFeeSetting> SearchCallFeeSettingForList(Hashtable callfeesetting);
+    }
+
+    public class CallFeeServiceHost : ICallFeeServiceHost
+    {
+        public List<TUCallFeeSetting> SearchCallFeeSettingForList(Hashtable callfeesetting)
+        {
+            return new List<TUCallFeeSetting>
+            {
+                new TUCallFeeSetting { AreaNumber = "0", FirstLength = 180, FirstPrice = 0.01m, UnitLength = 60, UnitPrice = 0.5m },
+                new TUCallFeeSetting { AreaNumber = "010", FirstLength = 180, FirstPrice = 0.02m, UnitLength = 60, UnitPrice = 0.5m }
+            };
+        }
+    }
+
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:19130 开宿主</summary>
+    internal sealed class CallFeeHost : TestShared.LocalHostBase
+    {
+        public CallFeeHost() : base(typeof(CallFeeServiceHost), 19130, (typeof(ICallFeeServiceHost), "IUCallFeeService"))
+        {
+        }
+    }
+
+    /// <summary>话单：华为与国威交换机话单的解析，按计费规则算费，通话时长的显示格式</summary>
     public class TelephoneFeeTests
     {
         public TelephoneFeeTests()
@@ -43,6 +74,27 @@ namespace Common.Tests
             var fee = asu.AnalysisReceivedData("2024-01-05 08:03:07\t2024-01-05T08:04:00\t53\t8001\t021");
             Assert.Equal(new DateTime(2024, 1, 5, 8, 3, 7), fee.CallStartTime);
             Assert.Equal(new DateTime(2024, 1, 5, 8, 4, 0), fee.CallEndTime);
+        }
+
+        [Fact]
+        public void Asu_ShortCallPaysTheFirstBlockOfTheLongestAreaCode()
+        {
+            using (new CallFeeHost())
+            {
+                int? type;
+                // 30 秒短于首段 180 秒：只收区号 010 的首段 180 × 0.02
+                Assert.Equal(3.6m, new ASU("C:\\tel", "COM1", null).CalculationCost("01088886666", 30, out type));
+            }
+        }
+
+        [Fact]
+        public void GuoWei_ExtensionDropsTheLineEnd()
+        {
+            var fee = new GuoWei("C:\\tel", "COM1", null).AnalysisReceivedData("1\t8001\t13912345678\t2024/01/05 08:03:07\t0\t125\t8001\r\n");
+
+            // 分机号按房间的分机匹配，不能带着行尾的回车换行
+            Assert.Equal("8001", fee.ExtentionNumber);
+            Assert.Equal(new DateTime(2024, 1, 5, 8, 5, 12), fee.CallEndTime);
         }
 
         [Fact]
