@@ -582,9 +582,9 @@ namespace MELREVIO.MarketingManagement.ViewModel
             //当前酒店
             sendLogModel.HotelCode = StockUsers.GetStockUser().HotelCode;
             var model = new ObservableCollection<YMSendLog>();
-            // A null PageUtil asks the service for the whole filtered result rather than one page;
-            // exeCount is not used, so every call returns the same full set.
-            ExportPage = MarketingConnect.SearchSendLogForPage(sendLogModel, null);
+            // Each call asks for page exeCount of the filtered result, 1000 rows as passed to
+            // ExcelPartial.
+            ExportPage = MarketingConnect.SearchSendLogForPage(sendLogModel, new PageUtil(exeCount) { Pagesize = 1000 });
             foreach (var item in ExportPage.List.ToObservableCollection())
             {
                 // Builds the same validity period text and System operator fix as Refresh, so the
