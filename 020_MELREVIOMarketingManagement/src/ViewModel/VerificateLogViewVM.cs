@@ -428,7 +428,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
             logModel.WhereSietCode = strWhere;
             logModel.CouponNo = this.CouponNo;
             logModel.TableOrRoomNo = this.TableOrRoomNo;
-            ExportPage = MarketingConnect.SearchVerificateLogForPage(logModel, null);
+            logModel.HotelCode = StockUsers.GetStockUser().HotelCode;
+            ExportPage = MarketingConnect.SearchVerificateLogForPage(logModel, new PageUtil(exeCount) { Pagesize = 1000 });
 
             return ExportPage.List.ToList();
         }
