@@ -375,9 +375,9 @@ namespace MELREVIO.UnitManagement.ViewModel
         /// <returns></returns>
         private List<ProtocolUnitModel> CreateExportDataSoure(int execount)
         {
-            // The batch count is ignored. Each call fetches the full filtered list unpaged, with
-            // the same filters as the screen.
-            var result = ServiceConnect.SearchProtocolUnitForList(GetQueryModel(), null, true);
+            // Each call fetches batch execount of the filtered list, 1000 rows as passed to
+            // ExcelPartial, with the same filters as the screen.
+            var result = ServiceConnect.SearchProtocolUnitForList(GetQueryModel(), new PageUtil(1) { PageIndex = execount, Pagesize = 1000 }, true);
             return result.List.ToList();
         }
 
