@@ -141,8 +141,15 @@ namespace MELREVIO.MarketingManagement.ViewModel
             String key = obj as String;
             DishKey = key;
             // Null keeps the existing selection and only refetches the hotel list for the new
-            // keyword.
+            // keyword; the refetched hotels that are in SelectList are checked again.
             Refresh(null);
+            foreach (var temp in AllHotelsList)
+            {
+                if (SelectList.OfType<HHotel>().Any(x => x.HotelCode == temp.HotelCode))
+                {
+                    temp.IsChecked = true;
+                }
+            }
         }
 
 
