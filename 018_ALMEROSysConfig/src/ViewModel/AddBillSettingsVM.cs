@@ -92,7 +92,8 @@ namespace ALMERO.SysConfig.ViewModel
                 // Hotel, outlet and content are written onto the bound object before the call, so
                 // they stay changed even if the save fails.
                 BillSettingItem.HotelCode = User.GetUser().HotelCode;
-                BillSettingItem.SiteCode = SelectBusinessSiteInfo.SiteCode;
+                if (!string.IsNullOrEmpty(SelectBusinessSiteInfo.SiteCode))
+                    BillSettingItem.SiteCode = SelectBusinessSiteInfo.SiteCode;
                 BillSettingItem.Content = xmlStr;
                 BillSettingItem.PrintContent = txtStr;
                 var msg = "";
