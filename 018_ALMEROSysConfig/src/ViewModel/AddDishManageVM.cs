@@ -235,7 +235,8 @@ namespace ALMERO.SysConfig.ViewModel
                 Dish.UnitTitle = unitTitle;
                 Dish.DishCharacter = SelctedCharacter == "请选择" ? "无" : SelctedCharacter;
                 Dish.HotelCode = User.GetUser().HotelCode;
-                Dish.SiteCode = SelectBusinessSiteInfo.SiteCode;
+                if (!string.IsNullOrEmpty(SelectBusinessSiteInfo.SiteCode))
+                    Dish.SiteCode = SelectBusinessSiteInfo.SiteCode;
                 // DataValidation has already rejected an empty number or name, for example when
                 // GetNearNumber returned null and the field was left empty.
                 Dish.DishNumber = Dish.DishNumber.Trim();
