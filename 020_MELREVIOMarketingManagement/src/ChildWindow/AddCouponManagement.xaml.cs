@@ -82,15 +82,14 @@ namespace MELREVIO.MarketingManagement.ChildWindow
                     _vm.IsShowNoUseBtn = Visibility.Visible;
                 }
             }
-            // Every string message closes this window, not only "Close"; only "Close" marks the
-            // result as true.
+            // Only "Close" closes this window and marks the result as true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
