@@ -22,14 +22,14 @@ namespace MELREVIO.MarketingManagement.ChildWindow
             this.Owner = Application.Current.MainWindow;
             _vm = new AddCouponSendVM(CouponModel);
             this.DataContext = _vm;
-            // Any string message closes the window; result becomes true only for "Close".
+            // Only "Close" closes the window and sets result to true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
         private void Cancel_Click(object sender, RoutedEventArgs e)
