@@ -30,15 +30,14 @@ namespace MELREVIO.MarketingManagement.ChildWindow
             _vm = new AddCouponVerificateVM(SumConsume,order,OrderDishesList,couponBatchNo);
             this.DataContext = _vm;
             txtSearch.Focus();
-            // Only "CloseAddCouponVerificate" sets result to true, but any string message closes
-            // the window.
+            // Only "CloseAddCouponVerificate" closes the window and sets result to true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "CloseAddCouponVerificate")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
