@@ -56,15 +56,14 @@ namespace ALMERO.StockManage.ChildWindow
 
             _vm = new AddAdjustVM(adjustModel, operateType);
             DataContext = _vm;
-            // Any string message closes this window, but only "CloseAddAdjust" sets result to
-            // true, so the caller can tell a save from any other close.
+            // Only "CloseAddAdjust" closes this window and sets result to true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "CloseAddAdjust")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
         private void Cancel_Click(object sender, RoutedEventArgs e)
