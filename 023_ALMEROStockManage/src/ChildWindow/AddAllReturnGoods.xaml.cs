@@ -69,16 +69,14 @@ namespace ALMERO.StockManage.ChildWindow
                     break;
             }
 
-            // Any string message reaches this window. Only "CloseAddAllReturnGoods" marks a
-            // successful save, but every message closes the dialog, so the caller must read result
-            // after closing.
+            // Only "CloseAddAllReturnGoods" closes the dialog; it marks a successful save.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseAddAllReturnGoods")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
