@@ -39,14 +39,14 @@ namespace ALMERO.StockManage.ChildWindow
             _VM = new AddAllotVM(allotNo, para);
             DataContext = _VM;
             
-            // Any string message closes the window; only "CloseAddAllotWindow" marks result true.
+            // Only "CloseAddAllotWindow" closes the window and marks result true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "CloseAddAllotWindow")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
 
             });
             
