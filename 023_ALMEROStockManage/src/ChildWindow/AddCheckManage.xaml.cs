@@ -58,15 +58,14 @@ namespace ALMERO.StockManage.ChildWindow
             _vm = new AddCheckManageVM(checkModel, operateType);
             this.DataContext = _vm;
 
-            // Every string message closes the window. Only "CloseAddCheckManage" sets result to
-            // true.
+            // Only "CloseAddCheckManage" closes the window and sets result to true.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseAddCheckManage")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
 
 
