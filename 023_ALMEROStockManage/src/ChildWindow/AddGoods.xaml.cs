@@ -27,15 +27,14 @@ namespace ALMERO.StockManage.ChildWindow
             }
             _vm = new AddGoodsVM(goods, isAdd,model);
             this.DataContext = _vm;
-            // Any string message closes this window; only "Close" sets result to true, so other
-            // messages close it as not saved.
+            // Only "Close" closes this window and sets result to true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
