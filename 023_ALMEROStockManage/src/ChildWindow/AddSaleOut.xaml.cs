@@ -38,8 +38,7 @@ namespace ALMERO.StockManage.ChildWindow
             // and the view model's behaviour all follow one setting.
             _VM = new AddSaleOutVM( saleItem, Account_No, para);
             DataContext = _VM;
-            // Any string message closes this window, not just "CloseAddSaleOut"; only that message
-            // also sets result, so other messages close it with result left false.
+            // Only "CloseAddSaleOut" closes this window and sets result.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 
@@ -47,8 +46,8 @@ namespace ALMERO.StockManage.ChildWindow
                 if (msg == "CloseAddSaleOut")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
 
         }
