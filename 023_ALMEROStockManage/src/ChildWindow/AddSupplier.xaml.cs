@@ -32,15 +32,14 @@ namespace ALMERO.StockManage.ChildWindow
             }
             vm = new AddSupplierVM(suppliermodel, isEdit);
             this.DataContext = vm;
-            // Any string message closes this window; only "Close" also sets result to true, so
-            // callers can tell a completed save from other closes.
+            // Only "Close" closes this window and sets result to true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "Close")
                 {
                     result = true;
+                    this.Close();
                 }
-                this.Close();
             });
         }
 
