@@ -255,8 +255,8 @@ namespace ALMERO.FrontManage.ViewModel
                 {
                     YUOrderDishes orderDishes = new YUOrderDishes();
                     // Quantity is the per-item amount times the number of times it was picked.
-                    // Example: 2 × 3 = 6.
-                    orderDishes.ViewAmount = orderDishes.Amount = menuDishDetailModel.Amount * menuDishDetailModel.SelectedCount;
+                    // Example: 2 × 3 = 6. A fixed set menu's rows, never picked, count once.
+                    orderDishes.ViewAmount = orderDishes.Amount = menuDishDetailModel.Amount * (menuDishDetailModel.SelectedCount ?? 1);
                     // The int cast truncates. Price 12.5 × 3 = 37.5 gives 37.
                     orderDishes.SumMoney = (int)(menuDishDetailModel.Price * orderDishes.Amount);
                     orderDishes.DishName = menuDishDetailModel.DishName;
