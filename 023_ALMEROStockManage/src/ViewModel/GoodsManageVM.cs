@@ -448,8 +448,8 @@ namespace ALMERO.StockManage.ViewModel
         {
             var goodData = new GoodsModel();
             // This mirrors the filter built in Refresh, so the export matches the current
-            // category, keyword and disabled-goods setting. The exeCount argument is not used, so
-            // every call returns the same full list.
+            // category, keyword and disabled-goods setting. The query has no paging, so call
+            // exeCount takes its own 1000 rows of the full list.
             goodData.CategoryCode = SelectGoodsTypeTree.Code == "0" ? "" : SelectGoodsTypeTree.Code;
             goodData.GoodsName = GoodsKey;
             goodData.HotelCode = StockUsers.GetStockUser().HotelCode;
@@ -458,7 +458,7 @@ namespace ALMERO.StockManage.ViewModel
                 goodData.GoodsState = 1;
             }
 
-            return StockConnect.SearchImportGoodsForList(goodData);
+            return StockConnect.SearchImportGoodsForList(goodData).Skip((exeCount - 1) * 1000).Take(1000).ToList();
 
         }
 
