@@ -120,12 +120,8 @@ namespace MELREVIO.Server.Common.SocketConnect
             try
             {
                 log.Info("开始发送消息到3CJ服务端:");
-                // A data message (not a 3-byte ACK or NAK frame) is kept so a rejection from the
-                // server can send it again.
-                if (byteData.Length > 3)
-                {
-                    _sendBuffer = byteData;
-                }
+                // The bytes are kept so a rejection from the server can send them again.
+                _sendBuffer = byteData;
                 clientSocket.BeginSend(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(SendCallback), clientSocket);
             }
             catch (SocketException ex)
@@ -176,6 +172,8 @@ namespace MELREVIO.Server.Common.SocketConnect
                     // here.
                     return;
                 }
+                // Only SocketException is caught below, so other exceptions from this callback are
+                // not logged here.
                 int REnd = clientSocket.EndReceive(ar);
                 if (REnd > 0)
                 {
@@ -209,11 +207,10 @@ namespace MELREVIO.Server.Common.SocketConnect
                             else if (retmsg[0] == 0x15)
                             {
                                 log.Info("成功收到服务端发送的消息nak,服务端接受消息失败，准备重新发送消息");
-                                // The rejection resends the last data message, if one was sent.
-                                if (_sendBuffer != null)
-                                {
-                                    Send(_sendBuffer);
-                                }
+                                // The rejection resends whatever Send last stored, which may be an
+                                // acknowledgement this side sent rather than the last business
+                                // message.
+                                Send(_sendBuffer);
                             }
                         }
                         else
@@ -222,14 +219,7 @@ namespace MELREVIO.Server.Common.SocketConnect
                             // Any frame longer than 3 bytes is handed to the callback as text
                             // decoded with the system default code page, together with the hotel
                             // code, before the acknowledgement goes out.
-                            try
-                            {
-                                _receiveCallBack?.Invoke(retmsg_str, _hotelcode);
-                            }
-                            catch (Exception ex)
-                            {
-                                log.Error("处理消息回调异常:" + ex.Message);
-                            }
+                            _receiveCallBack?.Invoke(retmsg_str, _hotelcode);
 
                             byte head = 0x02;
                             byte end = 0x03;
@@ -266,7 +256,7 @@ namespace MELREVIO.Server.Common.SocketConnect
                     dispose();
                 }
             }
-            catch (Exception ex)
+            catch (SocketException ex)
             {
                 log.Error("接受消息异常:" + ex.Message);
             }
