@@ -170,6 +170,12 @@ namespace ALMERO.Common.Config
                     if (key == "") key = key + "#";
                     while (key.StartsWith("#") & base.Contains(key)) key = key + "#";
 
+                    if (base.Contains(key))
+                    {
+                        this[key] = value;
+                        continue;
+                    }
+
                     Add(key, value);
                 }
             }
