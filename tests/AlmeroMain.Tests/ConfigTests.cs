@@ -40,7 +40,7 @@ namespace AlmeroMain.Tests
         /// <summary>
         /// CommonServiceInvoke（009、029）以契约短名取终结点，另有以 ChannelFactory&lt;IX&gt;("名称") 自取的：餐饮客户端引用的各部分
         /// （028 的项目引用及其传递引用）源码里每个这样调用的契约，028 的 App.config 都要有同名同契约的客户端终结点；
-        /// 厨打服务 IPrintService 排在最后（ConfigurationMethod.UpdateConfigs 改到它即停，其后的终结点不改）
+        /// 厨打服务 IPrintService 排在最后（ConfigurationMethod.UpdateConfigs 给它厨打地址，不改成服务器地址）
         /// </summary>
         [Fact]
         public void EveryInvokedContractHasAnEndpointAndThePrintServiceComesLast()

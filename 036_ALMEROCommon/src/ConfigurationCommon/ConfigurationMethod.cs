@@ -70,8 +70,8 @@ namespace ALMERO.Common.ConfigurationCommon
                         var strAddress = address.ToString();
                         if (!string.IsNullOrEmpty(strAddress) && !("" == strAddress.Trim()))
                         {
-                            // The first PrintService endpoint ends the loop, so endpoints listed
-                            // after it are not rewritten.
+                            // A PrintService endpoint gets the print address and skips the
+                            // server rewrite below.
                             if (strAddress.Contains("PrintService"))
                             {
                                 //   打印处理地址
@@ -86,7 +86,7 @@ namespace ALMERO.Common.ConfigurationCommon
                                 strAddress = Regex.Replace(strAddress, pattern, print);
                                 linkurl = strAddress;
                                 endpointElement.Address = new Uri(strAddress);
-                                break;
+                                continue;
                             }
 
                             if (strAddress.Contains("net.tcp"))
