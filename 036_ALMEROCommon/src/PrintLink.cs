@@ -64,9 +64,9 @@ namespace ALMERO.Common
         /// <param name="port"></param>
         public static void SetValue(string ip, string port)
         {
-            // FileMode.Open throws when the file does not exist yet; it is truncated to zero
+            // FileMode.OpenOrCreate creates the file when it does not exist yet; it is truncated to zero
             // length first so the two lines below replace the whole file, dropping any other keys.
-            FileStream fs = new FileStream("PrintLink.properties", FileMode.Open, FileAccess.ReadWrite);
+            FileStream fs = new FileStream("PrintLink.properties", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             fs.SetLength(0);
             fs.Close();
             // The literal file name here must match Constants.PrintLinkName or reads and writes go
