@@ -38,7 +38,11 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
                 }
-                s_responseFromServer = new StreamReader(i_request.GetResponse().GetResponseStream()).ReadToEnd();
+                using (WebResponse i_webResponse = i_request.GetResponse())
+                using (StreamReader i_reader = new StreamReader(i_webResponse.GetResponseStream()))
+                {
+                    s_responseFromServer = i_reader.ReadToEnd();
+                }
                 i_response = Newtonsoft.Json.JsonConvert.DeserializeObject<response>(s_responseFromServer);
                 u_log.Info("返回结果" + s_responseFromServer);
             }
@@ -74,7 +78,11 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
                 }
-                s_responseFromServer = new StreamReader(i_request.GetResponse().GetResponseStream()).ReadToEnd();
+                using (WebResponse i_webResponse = i_request.GetResponse())
+                using (StreamReader i_reader = new StreamReader(i_webResponse.GetResponseStream()))
+                {
+                    s_responseFromServer = i_reader.ReadToEnd();
+                }
                 u_log.Info("返回结果" + s_responseFromServer);
 
                 resposeGet i_resposeGet = Newtonsoft.Json.JsonConvert.DeserializeObject<resposeGet>(s_responseFromServer);
@@ -116,7 +124,11 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
                 }
-                s_responseFromServer = new StreamReader(i_request.GetResponse().GetResponseStream()).ReadToEnd();
+                using (WebResponse i_webResponse = i_request.GetResponse())
+                using (StreamReader i_reader = new StreamReader(i_webResponse.GetResponseStream()))
+                {
+                    s_responseFromServer = i_reader.ReadToEnd();
+                }
                 u_log.Info("返回结果" + s_responseFromServer);
             }
             catch (Exception i_ex)
@@ -151,7 +163,11 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
                 }
-                s_responseFromServer = new StreamReader(i_request.GetResponse().GetResponseStream()).ReadToEnd();
+                using (WebResponse i_webResponse = i_request.GetResponse())
+                using (StreamReader i_reader = new StreamReader(i_webResponse.GetResponseStream()))
+                {
+                    s_responseFromServer = i_reader.ReadToEnd();
+                }
                 u_log.Info("返回结果" + s_responseFromServer);
             }
             catch (Exception i_ex)
@@ -186,7 +202,11 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
                 }
-                s_responseFromServer = new StreamReader(i_request.GetResponse().GetResponseStream()).ReadToEnd();
+                using (WebResponse i_webResponse = i_request.GetResponse())
+                using (StreamReader i_reader = new StreamReader(i_webResponse.GetResponseStream()))
+                {
+                    s_responseFromServer = i_reader.ReadToEnd();
+                }
                 u_log.Info("返回结果" + s_responseFromServer);
             }
             catch (Exception i_ex)
@@ -221,7 +241,11 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
                 }
-                s_responseFromServer = new StreamReader(i_request.GetResponse().GetResponseStream()).ReadToEnd();
+                using (WebResponse i_webResponse = i_request.GetResponse())
+                using (StreamReader i_reader = new StreamReader(i_webResponse.GetResponseStream()))
+                {
+                    s_responseFromServer = i_reader.ReadToEnd();
+                }
                 u_log.Info("返回结果" + s_responseFromServer);
             }
             catch (Exception i_ex)
