@@ -20,12 +20,10 @@ namespace ServerCommon.Tests
         }
 
         [Fact]
-        public void JiangXiCrypto_BadCipherTextReturnsMessageAndInputInsteadOfThrowing()
+        public void JiangXiCrypto_BadCipherTextThrowsInsteadOfReturningText()
         {
             Crypto crypto = Crypto.Create(0, "UTF8", "1234567890abcdef", "fedcba0987654321");
-            string result = crypto.Decrypt("not-base64!");
-            Assert.EndsWith("not-base64!", result);
-            Assert.NotEqual("not-base64!", result);
+            Assert.Throws<System.FormatException>(() => crypto.Decrypt("not-base64!"));
         }
 
         [Fact]
