@@ -168,8 +168,8 @@ namespace MELREVIO.Server.NewCommon.ApiPolice
                     request.Body.arg4 = Convert.ToInt32(CertificatesTypeEnum.社会保障将.ToString("d")).ToString();
                     break;
             }
-            request.Body.arg5 = order.CredNo;
-            request.Body.arg6 = order.Name;
+            request.Body.arg5 = guest.CertNo;
+            request.Body.arg6 = guest.Name;
             request.Body.arg7 = guest.Sex.ToString();
             request.Body.arg8 = "01";
             request.Body.arg9 = guest.Birthday.GetValueOrDefault().ToString("yyyy-MM-dd");
@@ -197,7 +197,7 @@ namespace MELREVIO.Server.NewCommon.ApiPolice
             request.Body.arg16 = order.InCreater;
             request.Body.arg17 = "1";
 
-            request.Body.arg18 = Convert.ToBase64String(guest.Photo);
+            request.Body.arg18 = guest.Photo == null ? String.Empty : Convert.ToBase64String(guest.Photo);
 
             return request;
         }
