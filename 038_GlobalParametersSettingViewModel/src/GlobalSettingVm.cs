@@ -174,7 +174,8 @@ namespace GlobalParametersSetting.ViewModel
                 // The trimmed text is written back to SearchText, so the search box shows it
                 // trimmed. Contains is an ordinal, case-sensitive match on Name.
                 SearchText=SearchText.Trim();
-                constants = ThSysConstantsCollection.Where(x => x.Name.Contains(SearchText)).ToList();              
+                if (!string.IsNullOrEmpty(SearchText))
+                    constants = ThSysConstantsCollection.Where(x => x.Name.Contains(SearchText)).ToList();              
             }
 
             bool showHomeOwner = ServiceConnect.HotelConnect.ChkCustomizedConfig("HomeOwner");
