@@ -33,7 +33,7 @@ namespace GuestInformation.ChildWindow
                 btn.IsEnabled = true;
                 return;
             }
-            if (SetSavePath())
+            if (Guest.Picture != null && SetSavePath())
             {
                 // The picture file is named after the guest's name and certificate number, e.g.
                 // "Name-123" becomes "Name-123.jpg".
