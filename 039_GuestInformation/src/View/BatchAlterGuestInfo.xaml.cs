@@ -111,16 +111,19 @@ namespace GuestInformation.View
         /// </summary>
         private void SelectedSex_btnClick(object sender, SelectionChangedEventArgs e)
         {
-            // Only combo box events inside a row count; AddedItems[0] is read directly, so a
-            // cleared selection with no added item would throw.
-            if (e.OriginalSource is Telerik.Windows.Controls.RadComboBox)
+            // Only combo box events inside a row count; a cleared selection with no added item
+            // is ignored.
+            if (e.OriginalSource is Telerik.Windows.Controls.RadComboBox && e.AddedItems.Count > 0)
             {
                 var objParent =
                     ((FrameworkElement) e.OriginalSource).ParentOfType<Telerik.Windows.Controls.GridView.GridViewRow>();
+                if (objParent == null) return;
                 var acct = (objParent.Item as Model.Common.TuGuestRoomInfo);
+                var sex = e.AddedItems[0] as SexModel;
+                if (acct == null || sex == null) return;
                 // Writes the picked sex Id straight into the bound guest entity of that row as a
                 // short.
-                acct.TuGuestRoom.TuGuest.Sex = Convert.ToInt16((e.AddedItems[0] as SexModel).Id);
+                acct.TuGuestRoom.TuGuest.Sex = Convert.ToInt16(sex.Id);
             }
         }
 
