@@ -239,6 +239,7 @@ namespace GuestInformation.View
                 CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "存时功能已关闭，如需使用请选择后台配置-全局参数开启存时功能" });
                 return;
             }
+            if (model == null) return;
             // Blacklisted guests may not transfer stored time.
             if (model.TuGuest.Black == 1)
             {
@@ -273,6 +274,7 @@ namespace GuestInformation.View
                 CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "存时功能已关闭，如需使用请选择后台配置-全局参数开启存时功能" });
                 return;
             }
+            if (model == null) return;
             CsAdjust adjustWindow = new CsAdjust(model.TuGuest);
             adjustWindow.ShowDialog();
             _mainGuestViewModel.Refresh();
