@@ -1008,7 +1008,7 @@ namespace GuestInformation.ViewModel
             TUMember tumember = new TUMember();
             if (!string.IsNullOrWhiteSpace(newOrder.MemberAccNo))
             {
-                tumember = ServiceConnect.UserConnect.SearchUMember(new TUMember { AccNo = newOrder.MemberAccNo }).FirstOrDefault();
+                tumember = ServiceConnect.UserConnect.SearchUMember(new TUMember { AccNo = newOrder.MemberAccNo }).FirstOrDefault() ?? new TUMember();
             }
             // The card balance and points are printed only for member market types. Other types
             // leave them null.
@@ -1171,7 +1171,7 @@ namespace GuestInformation.ViewModel
             {
                 // Refunds from the Alipay self-service machine are refused, whether that marker is
                 // in the detail or in the remark.
-                if (value.BusinessDetail.Equals("阿里自助机结账") || value.Remark.Equals("阿里自助机结账"))
+                if (value.BusinessDetail.Equals("阿里自助机结账") || "阿里自助机结账".Equals(value.Remark))
                 {
                     CustomShowMessage.ShowMessage("提示：", new EventHandlerArgs { Message = "阿里自助机支付宝退款不允许打印！" });
                     return;
