@@ -495,10 +495,9 @@ namespace GuestInformation.ViewModel
 
                 DepositAccountList = result;
 
-                // DepositAccountList is never empty here: Money >= 0 keeps or drops rows, and an
-                // empty result makes this indexing throw. When every row has negative Money, the
-                // list is empty and the call fails.
-                var sele = DepositAccountList.ToList()[0];
+                // DepositAccountList may be empty here: Money >= 0 keeps or drops rows. When every
+                // row has negative Money, the list is empty and no row is selected.
+                var sele = DepositAccountList.FirstOrDefault();
 
                 if (_bpm != null && _bpm.isByReport)
                 {
