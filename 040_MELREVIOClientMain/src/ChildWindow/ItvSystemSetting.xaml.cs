@@ -106,15 +106,15 @@ namespace MELREVIO.Client.Main.ChildWindow
                 // label in SelectedTabContent. Otherwise no address is filled in.
                 if (tmdl.TypeName == ItvSystmTypeEnum.拼联科技.ToString())
                 {
-                    // This cast assumes the selected ITV tab was built for the type now chosen. If
-                    // a different tab is selected, the cast throws InvalidCastException.
-                    var uclPingJie = (ItvSystemByPingJie)itvtab.SelectedContent;
+                    // The editor is taken from the ITV tab whose header matches the chosen type,
+                    // whichever tab is currently selected.
+                    var uclPingJie = (ItvSystemByPingJie)ItvTabContent(tmdl.TypeName);
                     tmdl.Address = uclPingJie._vm.url;
                 }
 
                 if (tmdl.TypeName == ItvSystmTypeEnum.拾光.ToString())
                 {
-                    var uclShiGuang = (ItvSystemByShiGuang)itvtab.SelectedContent;
+                    var uclShiGuang = (ItvSystemByShiGuang)ItvTabContent(tmdl.TypeName);
                     tmdl.Address = uclShiGuang._vm.url;
                 }
                 // The record is stored per hotel, so the hotel code comes from the logged-in user,
@@ -122,6 +122,16 @@ namespace MELREVIO.Client.Main.ChildWindow
                 tmdl.HotelCode = ((THUser)Common.User.GetUser()).HotelCode;
                 MELREVIO.Client.Services.ServiceConnect.HotelConnect.ThirditvSystemType(tmdl);
             }
+        }
+
+        private object ItvTabContent(string typeName)
+        {
+            foreach (TabItem item in itvtab.Items)
+            {
+                if (item.Header != null && item.Header.ToString() == typeName)
+                    return item.Content;
+            }
+            return null;
         }
 
         /// <summary>
@@ -141,6 +151,7 @@ namespace MELREVIO.Client.Main.ChildWindow
                     // same type name. Otherwise it throws InvalidCastException.
                     var uclFieErDe = (GuestControlSystemFeiErDe)Guesttab.SelectedContent;
                     gmdl.Address = uclFieErDe._vm.url;
+                    gmdl.Parameter3 = uclFieErDe._vm.Port;
                 }
                 if (gmdl.TypeName == GuestControlSystemTypeEnum.丽都.ToString())
                 {
