@@ -38,7 +38,7 @@ namespace MELREVIO.Client.Main.ExView {
             if (string.IsNullOrWhiteSpace(user.HHotels[0].QlyHotelCode)) {
                 //根据HotelCode取QlyHotelCode的值作为查询参数
                 var hotel = ServiceConnect.HotelConnect.SearchHHotelList(new THHotel() { HotelCode = user.HotelCode }).FirstOrDefault();
-                url = this.url + hotel.QlyHotelCode + "&uid=" + user.Id;
+                url = this.url + (hotel != null ? hotel.QlyHotelCode : "") + "&uid=" + user.Id;
             } else {
                 url = this.url + user.HHotels[0].QlyHotelCode + "&uid=" + user.Id;
             }
