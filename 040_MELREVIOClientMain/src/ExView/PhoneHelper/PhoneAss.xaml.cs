@@ -48,9 +48,9 @@ namespace MELREVIO.Client.Main.ExView.PhoneHelper
         //房态查看
         private void RoomMana_Click(object sender, RoutedEventArgs e)
         {
-            // The guard checks SelectedGuest, but the room window is opened with
+            // The guard checks TUGuest, and the room window is opened with
             // TUGuest.IsCheckin.
-            if (_PhoneAssVM.TUGuest != null && !string.IsNullOrEmpty(_PhoneAssVM.SelectedGuest.IsCheckin))
+            if (_PhoneAssVM.TUGuest != null && !string.IsNullOrEmpty(_PhoneAssVM.TUGuest.IsCheckin))
             {
                 var room = new RoomManager(_PhoneAssVM.TUGuest.IsCheckin);
                 room.Owner = Application.Current.MainWindow;
@@ -63,9 +63,8 @@ namespace MELREVIO.Client.Main.ExView.PhoneHelper
         {
             if (_PhoneAssVM.TUGuest != null && !string.IsNullOrEmpty(_PhoneAssVM.TUGuest.IsCheckin))
             {
-                // The check-in value is taken from SelectedGuest, while the guard above tested
-                // TUGuest.
-                var clock = new ClockServer(_PhoneAssVM.SelectedGuest.IsCheckin, _PhoneAssVM.TUGuest.Mobile);
+                // The check-in value is taken from TUGuest, as tested by the guard above.
+                var clock = new ClockServer(_PhoneAssVM.TUGuest.IsCheckin, _PhoneAssVM.TUGuest.Mobile);
                 clock.Owner = Application.Current.MainWindow;
                 clock.ShowDialog();
                 // Sent after ShowDialog returns, so the wake-up list reloads once the service
