@@ -118,7 +118,14 @@ namespace MELREVIO.Client.Main.ExView.PhoneHelper
             var s = LocalConfigProperties.GetLocalSettingRingSkin();
             if (!string.IsNullOrWhiteSpace(s))
             {
-                SetColor(s);
+                try
+                {
+                    SetColor(s);
+                }
+                catch (FormatException)
+                {
+                    // The shared key may hold a skin name rather than a colour; keep the default colour.
+                }
             }
 
         }
