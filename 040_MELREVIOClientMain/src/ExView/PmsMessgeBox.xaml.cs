@@ -63,7 +63,7 @@ namespace MELREVIO.Client.Main.ExView {
 
         /// <summary>
         /// Records which button closed the box: 1 for Yes, 2 for No, 0 for Cancel or ×. No button
-        /// sets DialogResult, so Show always returns false.
+        /// sets DialogResult; the static Show overloads return true for Yes, false for No, null otherwise.
         /// </summary>
         public short Flag { get; set; }
 
@@ -77,7 +77,8 @@ namespace MELREVIO.Client.Main.ExView {
             PmsMessgeBox win = new PmsMessgeBox();
             win.Title = title;
             win.Message = msg;
-            return win.ShowDialog();
+            win.ShowDialog();
+            return win.Flag == 1 ? true : (win.Flag == 2 ? (bool?)false : null);
         }
 
         public static bool? Show(string title, string msg, string yesStr, string noStr, string cancelStr) {
@@ -87,7 +88,8 @@ namespace MELREVIO.Client.Main.ExView {
             win.YesStr = yesStr;
             win.NOStr = noStr;
             win.CancelStr = cancelStr;
-            return win.ShowDialog();
+            win.ShowDialog();
+            return win.Flag == 1 ? true : (win.Flag == 2 ? (bool?)false : null);
         }
 
         private void ButtonBase_OnClick(object sender, RoutedEventArgs e) {
