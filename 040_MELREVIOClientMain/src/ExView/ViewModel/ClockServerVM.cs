@@ -314,8 +314,8 @@ namespace MELREVIO.Client.Main.ExView.ViewModel
         }
 
         /// <summary>
-        /// Builds and sends the wake-up frame on a worker thread. The try only covers starting the
-        /// thread, so exceptions inside it are not caught here.
+        /// Builds and sends the wake-up frame on a worker thread. Exceptions inside the thread are
+        /// caught there, so a failed lookup or send does not end the process.
         /// </summary>
         private void Send()
         {
@@ -324,6 +324,8 @@ namespace MELREVIO.Client.Main.ExView.ViewModel
                 Thread thr = new Thread(new ThreadStart(() =>
                 {
  
+                    try
+                    {
                     /*调用叫醒机*/
                     TelSystem telSys = HotelConnect.GetTelSystem(new MELREVIO.Server.NewModel.Common.TelSystem()
                     {
@@ -385,6 +387,10 @@ namespace MELREVIO.Client.Main.ExView.ViewModel
                                 ThreeCJSocket.Send(strList.ToArray());
                             }
                     }
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }));
                 thr.Start();
             }
@@ -409,10 +415,9 @@ namespace MELREVIO.Client.Main.ExView.ViewModel
             tuClock.Remark = Remark;
             tuClock.Name = SelectedSource.Name;
             tuClock.Room = SelectedSource.RoomNo;
-            // FirstOrDefault may return null when no room matches, and the next line dereferences
-            // it.
+            // FirstOrDefault may return null when no room matches; the current value is then kept.
             TRRoom room=RoomConnect.SearchRRoomForList(new TRRoom {RoomNo=SelectedSource.RoomNo}).FirstOrDefault();
-            tuClock.RoomMobile = room.OutsideLine;
+            tuClock.RoomMobile = room != null ? room.OutsideLine : tuClock.RoomMobile;
             // The hour and minute are added to midnight of the chosen date, e.g. date 2024-01-05,
             // Hour 6, Minute 30 gives 06:30 on that day.
             tuClock.ClockTime = SelectedDate.AddHours(Hour).AddMinutes(Minute);
