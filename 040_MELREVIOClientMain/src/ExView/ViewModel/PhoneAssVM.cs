@@ -75,11 +75,9 @@ namespace MELREVIO.Client.Main.ExView.ViewModel
                     prefix = prefix.Trim();
                     if (phonenum.StartsWith(prefix))
                     {
-                        char[] c = prefix.ToCharArray();
-                        // TrimStart removes any leading characters that appear in the prefix, not
-                        // just one copy of it. For example, with prefix "0", the number "0012"
-                        // becomes "12".
-                        phonenum = phonenum.TrimStart(c);
+                        // Exactly one copy of the prefix is removed. For example, with prefix "0",
+                        // the number "0012" becomes "012".
+                        phonenum = phonenum.Substring(prefix.Length);
                     }
                 }
 
