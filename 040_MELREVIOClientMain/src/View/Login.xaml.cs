@@ -265,6 +265,16 @@ namespace MELREVIO.Client.Main.View
                     boot.Run();
                     Close();
                 }
+                else if (Constants.IsBarmanager)
+                {
+                    Constants.IsBarmanager = false;
+                    Close();
+                    boot.Run();
+                }
+                else
+                {
+                    Close();
+                }
             }
         }
         private bool DataValidate()
