@@ -68,6 +68,7 @@ namespace MELREVIO.Client.Main
         private static void NavigateToContent<TModelViews>(NavigtionHeaderModel navigation, TModelViews viewName, IUnityContainer container, IRegionManager regionManager, params ResolverOverride[] exParams)
             where TModelViews : struct,IComparable, IFormattable, IConvertible//必须是枚举类型,且必须含有描述
         {
+            if (!container.IsRegistered<object>(viewName.ToString())) return;
             var viewKey = viewName.ToString();
             viewKey += typeof(TModelViews).Name;
             //判断该模块是否已加载(不用VIEW库，直接生成字符串名称来判断是否存在)，否则增加该模块到models(模块单一名称+模块名称的枚举名称,防止命名不一致)
@@ -152,9 +153,9 @@ namespace MELREVIO.Client.Main
             #region 如果已有TAB项，则直接激活
             if (topTwoHeaderModel != null)
             {
-                // Here navigation uses the stored ModelCode, which is the bare member name, not
-                // the member-plus-type key the Content view was added under.
-                regionManager.RequestNavigate(RegionsName.Content.ToString(), topTwoHeaderModel.ModelCode);
+                // The stored ModelCode is the bare member name, so the enum type name is appended
+                // to get the key the Content view was added under.
+                regionManager.RequestNavigate(RegionsName.Content.ToString(), new Uri(topTwoHeaderModel.ModelCode + typeof(TModelViews).Name, UriKind.Relative));
                 topTwoNav.SetSelectedTopTwoView(topTwoHeaderModel);
             }
             #endregion
@@ -363,7 +364,7 @@ namespace MELREVIO.Client.Main
                     if (tabitem.ModelCode == "WisdomWulian")
                         temp.wboWF._form.Visible = true;
                 }
-                regionManager.RequestNavigate(RegionsName.Content.ToString(), new Uri(tabitem.ModelCode, UriKind.Relative));
+                regionManager.RequestNavigate(RegionsName.Content.ToString(), new Uri(tabitem.ModelCode + typeof(TModelViews).Name, UriKind.Relative));
 
             }
         }

@@ -18,6 +18,9 @@ namespace Microsoft.Practices.Unity
         /// <summary>按类型与名称取对象；未登记的具体类型也会被创建。</summary>
         object Resolve(Type t, string name, params ResolverOverride[] resolverOverrides);
 
+        /// <summary>按类型与名称查是否已登记。</summary>
+        bool IsRegistered(Type t, string name);
+
         /// <summary>建子容器：子容器的登记不影响父容器，取不到的向父容器要。</summary>
         IUnityContainer CreateChildContainer();
     }
@@ -65,6 +68,11 @@ namespace Microsoft.Practices.Unity
         public object Resolve(Type t, string name, params ResolverOverride[] resolverOverrides)
         {
             return _inner.Resolve(t, name, ToUnity5(resolverOverrides));
+        }
+
+        public bool IsRegistered(Type t, string name)
+        {
+            return _inner.IsRegistered(t, name);
         }
 
         private static Unity5.Resolution.ResolverOverride[] ToUnity5(ResolverOverride[] resolverOverrides)

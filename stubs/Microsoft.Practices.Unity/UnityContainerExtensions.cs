@@ -40,5 +40,10 @@ namespace Microsoft.Practices.Unity
         {
             return (T)container.Resolve(typeof(T), name, overrides);
         }
+
+        public static bool IsRegistered<T>(this IUnityContainer container, string nameToCheck)
+        {
+            return container.IsRegistered(typeof(T), nameToCheck);
+        }
     }
 }
