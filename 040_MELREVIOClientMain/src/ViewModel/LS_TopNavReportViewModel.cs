@@ -43,12 +43,12 @@ namespace MELREVIO.Client.Main.ViewModel
             });
             Messenger.Default.Register<NotificationMessage<ItemParamsMsg>>(this, (nm) =>
             {
-                // FirstOrDefault returns null when no module is checked, and the next line then
-                // reads ModelName from null.
+                // FirstOrDefault returns null when no module is checked, and the message is then
+                // ignored.
                 var seleccedtMt = _container.Resolve<ObservableCollection<NavigtionHeaderModel>>(Constants.CURRENT_MODULE).FirstOrDefault(x => x.IsCheck);
                 // Parameterised report tabs open only while the report centre module is the
                 // checked one.
-                if ("报表中心".Equals(seleccedtMt.ModelName) && nm.Notification.Equals("AddBBSysTabReportItem"))
+                if (seleccedtMt != null && "报表中心".Equals(seleccedtMt.ModelName) && nm.Notification.Equals("AddBBSysTabReportItem"))
                 {
                     List<ResolverOverride> ro = new List<ResolverOverride>();
                     ((Dictionary<string, object>)nm.Content.Params).ToList().ForEach(x => {
