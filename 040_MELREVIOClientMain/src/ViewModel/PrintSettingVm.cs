@@ -349,13 +349,14 @@ namespace MELREVIO.Client.Main.ViewModel
             {
                 _listType76_L = value;
                 RaisePropertyChanged("ListType76_L");
-                // The left and right 76mm setters do not clear A4 three-part, so that flag can
+                // The left and right 76mm setters also clear A4 three-part, so that flag does not
                 // stay set along with either of them.
                 if (ListType76_L)//如果该单据为选中状态
                 {
                     ListType76 = false;//设置其它单据为未选中状态
                     ListType76_R = false;
                     ListTypeA421 = false;
+                    ListTypeA431 = false;
                 }
             }
         }
@@ -374,6 +375,7 @@ namespace MELREVIO.Client.Main.ViewModel
                     ListType76_L = false;//设置其它单据为未选中状态
                     ListType76 = false;
                     ListTypeA421 = false;
+                    ListTypeA431 = false;
                 }
             }
         }
