@@ -104,9 +104,9 @@ namespace MELREVIO.Client.Main.ViewModel
                         {
                             if (address.Contains("net.tcp"))
                             {
-                                // The replacement has no trailing slash, so the slash the pattern
-                                // consumed is dropped from net.tcp addresses.
-                                string rep = string.Format("://{0}:{1}", serverIpAddress, tcpport);
+                                // The replacement ends with a slash, restoring the one the pattern
+                                // consumed from net.tcp addresses.
+                                string rep = string.Format("://{0}:{1}/", serverIpAddress, tcpport);
                                 address = Regex.Replace(address, pattern, rep);
                                 endPoints.Address = new Uri(address);
                             }
@@ -164,14 +164,15 @@ namespace MELREVIO.Client.Main.ViewModel
                         {
                             if (address.Contains("net.tcp"))
                             {
-                                string rep = string.Format("://{0}:{1}", serverIpAddress, tcpport);
+                                string rep = string.Format("://{0}:{1}/", serverIpAddress, tcpport);
                                 if (string.IsNullOrWhiteSpace(tcpport))
                                 {
-                                    rep = string.Format("://{0}:{1}", serverIpAddress, "4530");
+                                    rep = string.Format("://{0}:{1}/", serverIpAddress, "4530");
                                 }
                                 address = Regex.Replace(address, pattern, rep);
                                 endPoints.Address = new Uri(address);
                             }
+                            else
                             {
                                 string replace = string.Format("://{0}:{1}/", serverIpAddress, serverPort);
                                 address = Regex.Replace(address, pattern, replace);
@@ -214,6 +215,8 @@ namespace MELREVIO.Client.Main.ViewModel
             {
                 string ss = host13;
                 ss = GetIpaddress4(host13);
+                // A host with no IPv4 address cannot be written into the endpoints.
+                if (string.IsNullOrEmpty(ss)) return false;
                 hostip = ss;
                 webUrl = webUrl.Replace(host13, ss);
                 UpdateConfigs(ss, port, tcpport);
@@ -232,11 +235,10 @@ namespace MELREVIO.Client.Main.ViewModel
             {
                 return false;
             }
-            // int.Parse and IPAddress.Parse throw outside the try blocks when the port is not
-            // numeric or resolution gave an empty string.
-            IPEndPoint remoteEp = new IPEndPoint(IPAddress.Parse(hostip), int.Parse(tcpport));
+            // int.Parse throws inside the try block when the port is empty or not numeric.
             try
             {
+                IPEndPoint remoteEp = new IPEndPoint(IPAddress.Parse(hostip), int.Parse(tcpport));
                 // The client is not closed after a successful connect.
                 TcpClient client = new TcpClient();
                 client.Connect(remoteEp);
