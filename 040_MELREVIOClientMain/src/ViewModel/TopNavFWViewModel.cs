@@ -60,8 +60,8 @@ namespace MELREVIO.Client.Main.ViewModel
                 var navMode = _container.Resolve<ObservableCollection<NavigtionHeaderModel>>(Constants.CURRENT_MODULE).FirstOrDefault(x => x.IsCheck);
                 // The report message is acted on only while the housekeeping module is the checked
                 // navigation header, so other modules' panels receiving the same message don't
-                // each open a tab. If no header is checked, navMode is null and this line throws.
-                if (Constants.FWGL.Equals(navMode.ModelName) && nm.Notification.Equals("AddFWSysTabReportItem"))
+                // each open a tab. If no header is checked, navMode is null and the message is ignored.
+                if (navMode != null && Constants.FWGL.Equals(navMode.ModelName) && nm.Notification.Equals("AddFWSysTabReportItem"))
                 {
                     List<ResolverOverride> ro = new List<ResolverOverride>();
                     // Each message parameter becomes a named constructor override, so the key must
