@@ -169,10 +169,10 @@ namespace MELREVIO.Client.Main.ViewModel
             }
             else
             {
-                // This entry's Id "sjgz" is the same as the upgrade-rules entry in HyMenuItems.
-                // Both therefore open the same tab through AddTabItemHandle.
+                // This entry's Id "zjxxyjg" is distinct from the upgrade-rules entry in HyMenuItems.
+                // Each therefore opens its own tab through AddTabItemHandle.
                 ZjMenuItems = new ObservableCollection<CustomedMenuItem>() {
-                    new CustomedMenuItem(){Id="sjgz",Name="中介信息与价格",Visibility=Common.User.VerifyRolePerm(Constants.HTPZ0041)?Visibility.Visible:Visibility.Collapsed},
+                    new CustomedMenuItem(){Id="zjxxyjg",Name="中介信息与价格",Visibility=Common.User.VerifyRolePerm(Constants.HTPZ0041)?Visibility.Visible:Visibility.Collapsed},
                     new CustomedMenuItem(){Id="zjyqjg",Name="中介远期价格设置",Visibility=Common.User.VerifyRolePerm(Constants.HTPZ0058)?(ysjs=="1"?Visibility.Visible:Visibility.Collapsed):Visibility.Collapsed}
                 };
             }
