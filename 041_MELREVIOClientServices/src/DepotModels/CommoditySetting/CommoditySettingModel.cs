@@ -105,7 +105,7 @@ namespace MELREVIO.Client.Services.DepotModels.CommoditySetting
                 IsEmployeePrice = updateCommodity.IsEmployeePrice
             };
 
-            this._SelectedCommodityCategory = this._CommodityCategoryList.First(p => p.CategoryCode == this._Commodity.CategoryCode);
+            this._SelectedCommodityCategory = this._CommodityCategoryList.FirstOrDefault(p => p.CategoryCode == this._Commodity.CategoryCode) ?? this._CommodityCategoryList[0];
             this._SelectSalePoint = this._SalePointList.First(p => p.Code == this._Commodity.SalePointCode);
             this._SelectBusinessPoint = this._BusinessPointList.First(p => p.code == this._Commodity.BusinessPointCode);
 
