@@ -183,6 +183,7 @@ namespace MELREVIO.Client.Services.MsgSocket
                     {
                         timer.Enabled = false;
                         timer.Dispose();
+                        timer = null;
                     }
                     return;
                 }
