@@ -12,7 +12,7 @@ namespace MELREVIO.Client.Services.OrderCaptureClientService.Imp
     /// <summary>
     /// 订单捕获第三方服务类
     /// </summary>
-    [ServiceBehavior(IncludeExceptionDetailInFaults = true, ConcurrencyMode = ConcurrencyMode.Multiple,
+    [ServiceBehavior(IncludeExceptionDetailInFaults = false, ConcurrencyMode = ConcurrencyMode.Multiple,
         UseSynchronizationContext = false), Serializable]
     public class OrderCaptureClientService : IOrderCaptureClientService
     {
