@@ -511,17 +511,16 @@ namespace MELREVIO.Client.Services.ServiceConnect
                             case "wechatpay": accounts.WechatPay = (Nullable<decimal>)item.Value; break;
                         }
                     }
-                    // Lifted nullable addition yields null if any one term is null, so a single
-                    // missing amount makes the whole total 0 through the ?? fallback instead of
-                    // summing the rest. Example: Cy 100, Sp null, Ff 50 gives Zxf 0, not 150.
-                    accounts.Zxf = Math.Round((Nullable<decimal>)(accounts.Cy + accounts.Sp + accounts.Ff) ?? 0, 2);
+                    // Each missing amount counts as 0, so the remaining amounts are still summed.
+                    // Example: Cy 100, Sp null, Ff 50 gives Zxf 150.
+                    accounts.Zxf = Math.Round((accounts.Cy ?? 0) + (accounts.Sp ?? 0) + (accounts.Ff ?? 0), 2);
                     // Total received is cash, bank card, member card and other receipts only;
                     // deposit, Alipay, WeChat Pay and the grr/groupr fields are read but do not
                     // count here, so they never affect the balance below.
-                    accounts.Zsk = Math.Round((Nullable<decimal>)(accounts.Xj + accounts.Yhk + accounts.Hyk + accounts.Qtsk) ?? 0, 2);
+                    accounts.Zsk = Math.Round((accounts.Xj ?? 0) + (accounts.Yhk ?? 0) + (accounts.Hyk ?? 0) + (accounts.Qtsk ?? 0), 2);
                     // Other receivables are the grc, groupc and third amounts; like the two totals
-                    // above, one null among them turns the sum into 0.
-                    accounts.OtherReceivables = Math.Round((Nullable<decimal>)(accounts.Grc + accounts.Groupc + accounts.Third) ?? 0, 2);
+                    // above, a null among them counts as 0.
+                    accounts.OtherReceivables = Math.Round((accounts.Grc ?? 0) + (accounts.Groupc ?? 0) + (accounts.Third ?? 0), 2);
                     // Balance is received minus consumed minus other receivables, rounded to 2
                     // places with Math.Round's default banker's rounding (midpoint to even, so
                     // 0.125 becomes 0.12). Example: Zsk 500, Zxf 320, OtherReceivables 80 gives Ye
