@@ -341,11 +341,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
                         else if (obj.Key.ToString() == "wechatpay")
                             HAccounts.WechatPay = (Decimal?)obj.Value;
                     }
-                    // Total consumption is the sum of Cy, Sp and Ff. If any one of the three is
-                    // null the whole total becomes 0 rather than a partial sum, so a missing
-                    // column hides every other charge. For example, Cy=100, Sp=50, Ff=null gives
-                    // Zxf=0, not 150.
-                    HAccounts.Zxf = Math.Round(HAccounts.Sp.HasValue && HAccounts.Cy.HasValue && HAccounts.Ff.HasValue ? HAccounts.Cy.Value + HAccounts.Sp.Value + HAccounts.Ff.Value : 0, 2);
+                    // Total consumption is the sum of Cy, Sp and Ff. A null column counts as 0,
+                    // so the total is the partial sum of the columns that are present. For
+                    // example, Cy=100, Sp=50, Ff=null gives
+                    // Zxf=150.
+                    HAccounts.Zxf = Math.Round(HAccounts.Cy.GetValueOrDefault() + HAccounts.Sp.GetValueOrDefault() + HAccounts.Ff.GetValueOrDefault(), 2);
                     // Total collected needs all four of Xj, Yhk, Hyk and Qtsk to be present,
                     // otherwise it falls back to 0. Ysq, Hydb, AliPay, WechatPay and ExistDeposit
                     // are read above but are not part of this sum.
