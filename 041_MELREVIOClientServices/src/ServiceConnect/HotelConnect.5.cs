@@ -423,14 +423,14 @@ namespace MELREVIO.Client.Services.ServiceConnect
             ObservableCollection<AClearingModel> pric = new ObservableCollection<AClearingModel>();
             try
             {
-                CommonServiceInvoke.Invoke<IHUnitAccountService, IList<Hashtable>>(
+                IList<Hashtable> THunit = CommonServiceInvoke.Invoke<IHUnitAccountService, IList<Hashtable>>(
 
                     client =>
 
                         client.QueryHUnitAccount(ht)
                     );
-                List<string> assemblyQualifiedName = new List<string>() { "THUnitAccount" };
-                var m = ResolveHashTable.CreateInstance<AClearingModel>("CustomerManagement.Bussiness.AClearingModel", assemblyQualifiedName, moneyd);
+                List<string> assemblyQualifiedName = new List<string>() { "MELREVIO.Server.Models.Hotel.THUnitAccount,MELREVIO.Server.Models" };
+                var m = ResolveHashTable.CreateInstanceHash<AClearingModel>("CustomerManagement.Bussiness.AClearingModel", assemblyQualifiedName, THunit);
                 
                 return m;
             }
