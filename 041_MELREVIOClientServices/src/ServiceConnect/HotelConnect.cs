@@ -52,10 +52,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static string InterfaceDownloadServicePath(string equipmentType, string brandType)
         {
-            // Uses its own fixed localhost base and does not read the value kept by
-            // DownloadServicePath. Both arguments are appended to the query string exactly as
-            // given.
-            return "http://localhost:80/MELREVIO.Server/InterfaceDownloadService/do?equipmentType=" + equipmentType + "&brandType=" + brandType;
+            // Takes its base from the value kept by DownloadServicePath, replacing the last path
+            // segment. Both arguments are escaped before being appended to the query string.
+            var basePath = (Downloadpath ?? "http://localhost:80/MELREVIO.Server/DownloadService").TrimEnd('/');
+            basePath = basePath.Substring(0, basePath.LastIndexOf('/') + 1);
+            return basePath + "InterfaceDownloadService/do?equipmentType=" + Uri.EscapeDataString(equipmentType ?? "") + "&brandType=" + Uri.EscapeDataString(brandType ?? "");
 
 
         }
