@@ -824,7 +824,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 {
                     if (item.Key.ToString() == "hotel_code")
                     {
-                        data1._building = item.Value == null ? "" : item.Value.ToString();
+                        data1._hotel_code = item.Value == null ? "" : item.Value.ToString();
                     }
                     else if (item.Key.ToString() == "room_no")
                     {
@@ -892,7 +892,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     }
                     else if (item.Key.ToString() == "card_num")
                     {
-                        data1._guest_num = (short)Convert.ToInt32(item.Value);
+                        data1._card_num = (short)Convert.ToInt32(item.Value);
                     }
                     else if (item.Key.ToString() == "name")
                     {
