@@ -238,6 +238,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             using (e.UserState as WebClient)
             {
+                if (e.Cancelled || e.Error != null)
+                {
+                    return;
+                }
                 saveHUpdateLog = true;
 
                 //断点--9--解压文件至指定路径
