@@ -134,13 +134,14 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             var resultDataPage = new DataPage<DestineManagementBusModel>();
             roomlist = null;
+            ChannelFactory<IUReserveService> channel = null;
             try
             {
                 var page = new Page<Hashtable>();
                 // This uses a directly built channel instead of CommonServiceInvoke, because the
                 // operation has an out parameter that a lambda cannot capture. The endpoint
                 // configuration name is "IUReserveService".
-                var channel = new ChannelFactory<IUReserveService>("IUReserveService");
+                channel = new ChannelFactory<IUReserveService>("IUReserveService");
                 // The room list is filled by the service through the out parameter and passed on
                 // to the caller unchanged.
                 page = channel.CreateChannel().QueryUReservePage(reserve, pageUtil, out roomlist);
@@ -153,6 +154,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     {
                         channel.Close();
                     }
+                    else
+                    {
+                        channel.Abort();
+                    }
                 }
                 catch (Exception)
                 {
@@ -162,6 +167,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (Exception)
             {
+                if (channel != null)
+                {
+                    channel.Abort();
+                }
                 throw;
             }
         }
@@ -200,12 +209,13 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             var resultDataPage = new DataPage<DestineManagementBusModel>();
             List<Hashtable> roomlist = null;
+            ChannelFactory<IUReserveService> channel = null;
             try
             {
                 var page = new Page<Hashtable>();
                 // The endpoint name here is "UReserveService". This differs from the overload that
                 // returns roomlist, so both names must exist in the client configuration.
-                var channel = new ChannelFactory<IUReserveService>("UReserveService");
+                channel = new ChannelFactory<IUReserveService>("UReserveService");
                 // The room list is requested but discarded.
                 page = channel.CreateChannel().QueryUReservePage(reserve, pageUtil, out roomlist);
                 resultDataPage.List = ConvertReserve(page.List);
@@ -219,6 +229,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     {
                         channel.Close();
                     }
+                    else
+                    {
+                        channel.Abort();
+                    }
                 }
                 catch (Exception)
                 {
@@ -228,6 +242,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (Exception)
             {
+                if (channel != null)
+                {
+                    channel.Abort();
+                }
                 throw;
             }
         }
