@@ -450,9 +450,9 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     foreach (DictionaryEntry de in uMedis[i])
                     {
                         // This check stands apart from the else-if chain below. custom_acc is
-                        // converted with ToString and has no null fallback like the other columns.
+                        // converted with ToString and falls back to "" when null.
                         if (de.Key.ToString() == "custom_acc")
-                            model._archives_no = de.Value.ToString();
+                            model._archives_no = de.Value == null ? "" : de.Value.ToString();
                         // The explicit (decimal) casts require the server to send these columns as
                         // boxed decimal. Any other numeric type throws InvalidCastException, which
                         // is rethrown. A null value becomes 0.
