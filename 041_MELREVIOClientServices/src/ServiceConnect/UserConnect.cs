@@ -107,7 +107,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                         }
                         if (de.Key.ToString() == "dept_name")
                         {
-                            HUser.DeptCode = de.Value == null ? "" : de.Value.ToString();
+                            HUser.DeptName = de.Value == null ? "" : de.Value.ToString();
                         }
                         if (de.Key.ToString() == "empl_no")
                         {
@@ -119,7 +119,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                         }
                         if (de.Key.ToString() == "empl_name")
                         {
-                            HUser.EmplNo = de.Value == null ? "" : de.Value.ToString();
+                            HUser.EmplName = de.Value == null ? "" : de.Value.ToString();
                         }
                         if (de.Key.ToString() == "fingerprint")
                         {
