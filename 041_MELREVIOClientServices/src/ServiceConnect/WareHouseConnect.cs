@@ -1614,10 +1614,9 @@ namespace MELREVIO.Client.Services.ServiceConnect
                             wSales.Avgprice = Convert.ToDecimal(dic.Value);
                         if (dic.Key.ToString() == "creater")
                             wSales.Creater = dic.Value == null ? string.Empty : dic.Value.ToString();
-                        // A missing sale time becomes an empty string, which DateTime.Parse
-                        // rejects, so such a row throws.
-                        if (dic.Key.ToString() == "sale_time")
-                            wSales.Saletime = DateTime.Parse(dic.Value == null ? string.Empty : dic.Value.ToString());
+                        // A missing sale time leaves Saletime at its default value.
+                        if (dic.Key.ToString() == "sale_time" && dic.Value != null)
+                            wSales.Saletime = DateTime.Parse(dic.Value.ToString());
                         if (dic.Key.ToString() == "no")
                             wSales.No = dic.Value == null ? string.Empty : dic.Value.ToString();
                         if (dic.Key.ToString() == "money")
@@ -1914,11 +1913,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
 
                         if (dic.Key.ToString() == "goods_num")
                             allotDetailclient.GoodsNum = Convert.ToSingle(dic.Value);
-                        // Both branches read goods_title, so GoodUnit receives the goods title.
+                        // GoodsName comes from goods_title and GoodUnit from unit_title.
                         if (dic.Key.ToString() == "goods_title")
                             allotDetailclient.GoodsName = dic.Value.ToString();
-                        if (dic.Key.ToString() == "goods_title")
-                            allotDetailclient.GoodUnit = dic.Value.ToString();
+                        if (dic.Key.ToString() == "unit_title")
+                            allotDetailclient.GoodUnit = dic.Value == null ? "" : dic.Value.ToString();
 
                     }
                     allotDetailList.Add(allotDetailclient);
