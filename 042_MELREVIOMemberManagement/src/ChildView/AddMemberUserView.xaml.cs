@@ -43,6 +43,8 @@ namespace MELREVIO.MemberManagement.ChildView
         }
         #endregion
 
+        private int _carState;
+
         /// <summary>
         /// Card state 1 keeps every action enabled. For any other state the card operations are
         /// disabled. State 2 also disables ZhuXiao, 3 disables GuaShi, and 0 disables both and
@@ -51,6 +53,7 @@ namespace MELREVIO.MemberManagement.ChildView
         public AddMemberUserView(string cardNo, int carState)
         {
             this.InitializeComponent();
+            _carState = carState;
             //卡状态
             if (carState != 1)
             {
@@ -130,7 +133,7 @@ namespace MELREVIO.MemberManagement.ChildView
             // Skips the initial selection event, when nothing has been deselected yet.
             if (e.RemovedItems.Count == 0)
                 return;
-            if (Tbc_Member.SelectedIndex == 0 && !string.IsNullOrWhiteSpace(StockUsers.GetStockUser().HotelCode))
+            if (Tbc_Member.SelectedIndex == 0 && _carState != 0 && !string.IsNullOrWhiteSpace(StockUsers.GetStockUser().HotelCode))
             {
                 btnValidation.Visibility = System.Windows.Visibility.Visible;
             }
