@@ -279,8 +279,8 @@ namespace MELREVIO.MemberManagementChildView
         public bool AddMember(string pwd)
         {
             // Fills member and guest from the form and the session user, saves both in one call,
-            // then prints the sign-up slip. Any exception is swallowed and returns false with no
-            // message.
+            // then prints the sign-up slip. A failure while printing is swallowed and still returns
+            // true; any other exception is swallowed and returns false with no message.
             try
             {
                 var st = StockUsers.GetStockUser().BusinessSource;
@@ -322,6 +322,8 @@ namespace MELREVIO.MemberManagementChildView
                 // ID number. Any other negative value returns false with no message.
                 if (memberId > -1)
                 {
+                    try
+                    {
                     VipRegistrationPrintModelS printobj = new VipRegistrationPrintModelS();
                     // Print data follows the business source. For any other source the model stays
                     // empty apart from the fields set below.
@@ -345,6 +347,10 @@ namespace MELREVIO.MemberManagementChildView
                         MemberRealPrint.MemberPrint<VipRegistrationPrintModelS>(printobj, "VipRegistrationRenderer");
                     }));
                     #endregion
+                    }
+                    catch (Exception)
+                    {
+                    }
                     return true;
                 }
 
