@@ -128,7 +128,7 @@ namespace MELREVIO.MemberManagementChildView
             {
                 // Import runs on a background thread so the mask can show while it works. Every UI
                 // change goes back through Dispatcher.BeginInvoke, and exceptions on the thread
-                // are only logged.
+                // are logged and reported in the result.
                 Thread td = new Thread(() =>
                 {
                     try
@@ -209,6 +209,11 @@ namespace MELREVIO.MemberManagementChildView
                     catch (Exception ex)
                     {
                         LogManager.GetLogger(typeof(MemberImportView)).Error(ex.Message, ex);
+                        Dispatcher.BeginInvoke(new Action(() =>
+                        {
+                            SetNoramlState();
+                            _VM.Result = "导入:数据中存在错误，导入失败，请采用预导入功能检查数据是否完全正确";
+                        }));
                     }
                 });
 
