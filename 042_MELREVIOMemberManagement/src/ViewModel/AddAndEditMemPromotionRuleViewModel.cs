@@ -125,8 +125,8 @@ namespace MELREVIO.MemberManagement.ViewModel
             {
                 return;
             }
-            // An exception thrown inside this task, including the not-found case below, is not
-            // observed by the caller and does not reach the UI.
+            // An exception thrown inside this task, including the not-found case below, is shown
+            // to the user as an error message and leaves SelectedPromotionRule null.
             Task.Factory.StartNew(() =>
             {
                 // The walk-in member type "散客" is left out, so it can never be picked as either
@@ -161,7 +161,14 @@ namespace MELREVIO.MemberManagement.ViewModel
                         throw new NullReferenceException("找不到对应ID的记录");
                     }
                 }
-            });
+            }).ContinueWith(t =>
+            {
+                var message = t.Exception.GetBaseException().Message;
+                if (Application.Current != null)
+                {
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => NotificationShow.ShowErrorBox(message)));
+                }
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -169,7 +176,7 @@ namespace MELREVIO.MemberManagement.ViewModel
         /// </summary>
         private void ExecuteSaveCommand()
         {
-            if (!IsValidate())
+            if (SelectedPromotionRule == null || !IsValidate())
             {
                 return;
             }
