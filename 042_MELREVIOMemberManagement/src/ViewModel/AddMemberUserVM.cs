@@ -88,7 +88,7 @@ namespace MELREVIO.MemberManagement.ViewModel {
             }
             IsCanceled = Member.MemberState == (short)TUMemberStateEnum.Logout;
             IsLost = Member.MemberState == (short)TUMemberStateEnum.Lost;
-            IsMemberNotCanceled = true;
+            IsMemberNotCanceled = !IsCanceled;
             // Gift money is whatever the stored total exceeds the recharged amount by, e.g.
             // TotalMoney 1200 and TotalRecharge 1000 give 200.
             GiftMoney = Member.TotalMoney - Member.TotalRecharge;
@@ -104,7 +104,7 @@ namespace MELREVIO.MemberManagement.ViewModel {
             // attaches to a fresh instance.
             GuestModelItem.PropertyChanged += GuestModelItem_PropertyChanged;
             // The "全部" entry has no TypeCode. If the member's type is not in the list,
-            // SelectMemberType stays null and Validate then throws instead of warning.
+            // SelectMemberType stays null and Validate then shows the card-type warning.
             var typelist = new ObservableCollection<MemberTypeModel> {
                 new MemberTypeModel{
                     TypeName = "全部"
@@ -122,10 +122,9 @@ namespace MELREVIO.MemberManagement.ViewModel {
             users.Insert(0, new UsersModel {  Name = "请选择", UserId = null   });
             UserList = users.ToObservableCollection();
             if(Member.Salesman != null) {
-                // Member.Salesman is matched against user names, but saving writes a UserId into
-                // the same field. After such a save the name match can fail, and the placeholder
-                // is then selected.
-                SelectedUser = UserList.FirstOrDefault(x => x.Name == Member.Salesman);
+                // Member.Salesman is matched against user names and user ids, since saving writes
+                // a UserId into the same field. With no match the placeholder is selected.
+                SelectedUser = UserList.FirstOrDefault(x => x.Name == Member.Salesman || (x.UserId != null && x.UserId == Member.Salesman));
             }
             SelectedUser = SelectedUser ?? UserList.First();
             IsUIBusy = false;
@@ -1062,8 +1061,8 @@ namespace MELREVIO.MemberManagement.ViewModel {
         /// </summary>
         /// <returns></returns>
         private bool Validate() {
-            // A null SelectMemberType makes this line throw instead of showing the warning.
-            if (SelectMemberType.TypeCode == null) {
+            // A null SelectMemberType shows the same warning as a missing type code.
+            if (SelectMemberType?.TypeCode == null) {
                 NotificationShow.ShowWarningBox(@"请选择卡类型！");
                 return false;
             }
@@ -1098,8 +1097,8 @@ namespace MELREVIO.MemberManagement.ViewModel {
         /// </summary>
         /// <returns></returns>
         private bool CheckMemberIsCanceled() {
-            // Nothing in this class sets IsMemberNotCanceled to false, so the canceled state shown
-            // by IsCanceled does not turn these commands off.
+            // IsMemberNotCanceled follows IsCanceled on load and on cancel or restore, so these
+            // commands are off for a canceled member.
             return IsMemberNotCanceled;
         }
 
@@ -1504,6 +1503,7 @@ namespace MELREVIO.MemberManagement.ViewModel {
                     SysConnect.SaveOperation(model);
                     Member.MemberState = (int)TUMemberStateEnum.Normal;
                     IsCanceled = false;
+                    IsMemberNotCanceled = true;
                 }
             } else {
                 m.MemberState = (int)TUMemberStateEnum.Logout;
@@ -1515,6 +1515,7 @@ namespace MELREVIO.MemberManagement.ViewModel {
                     SysConnect.SaveOperation(model);
                     Member.MemberState = (int)TUMemberStateEnum.Logout;
                     IsCanceled = true;
+                    IsMemberNotCanceled = false;
                 }
             }
         }
