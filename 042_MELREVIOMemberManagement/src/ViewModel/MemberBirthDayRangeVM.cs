@@ -99,8 +99,8 @@ namespace MELREVIO.MemberManagement.ViewModel
 
         /// <summary>
         /// Dates here are captured once, when the singleton is built.
-        /// ReturnBirthdayRangeOfSelection recomputes the next-seven-days and month bounds from the
-        /// current time, but it reads today and tomorrow from these stored dates.
+        /// ReturnBirthdayRangeOfSelection recomputes the today, tomorrow, next-seven-days and month
+        /// bounds from the current time.
         /// </summary>
         private ObservableCollection<TimeSelect> GetMemeberRange()
         {
@@ -195,8 +195,9 @@ namespace MELREVIO.MemberManagement.ViewModel
                     {
                         // Today and tomorrow use a single day for both bounds, so the compare flag
                         // becomes 2.
-                        dic.BirthQuery1 = SelectedBirth.StartTime.Value.Month * 100 + SelectedBirth.StartTime.Value.Day;
-                        dic.BirthQuery2 = SelectedBirth.StartTime.Value.Month * 100 + SelectedBirth.StartTime.Value.Day;
+                        DateTime day = SelectedBirth.Name == "当天" ? now.Date : now.AddDays(1).Date;
+                        dic.BirthQuery1 = day.Month * 100 + day.Day;
+                        dic.BirthQuery2 = day.Month * 100 + day.Day;
                     }
                     else if (SelectedBirth.Name == "后七天")
                     {
