@@ -287,9 +287,9 @@ namespace MELREVIO.MemberManagement.ViewModel
             // Clearing IsUsed blocks a second confirm while saving. Every failure path sets it
             // back to true.
             IsUsed = false;
-            // If RemainPoint is null, this comparison is false, so the points check does not block
+            // CanUsePoint counts a null RemainPoint as zero, so the points check still blocks
             // the exchange.
-            if (NeedPoint > Member.RemainPoint)
+            if (NeedPoint > CanUsePoint)
             {
                 NotificationShow.ShowWarningBox("剩余积分不足！");
                 IsUsed = true;
@@ -344,7 +344,14 @@ namespace MELREVIO.MemberManagement.ViewModel
                 {
                     // The receipt is printed before the success message and before the window
                     // closes.
-                    PrintPointExchRoom(model);
+                    try
+                    {
+                        PrintPointExchRoom(model);
+                    }
+                    catch (Exception printEx)
+                    {
+                        NotificationShow.ShowInformationBox(printEx.Message);
+                    }
 
                     NotificationShow.ShowSuccessBox(Constants.SUCCESS);
                     return true;
