@@ -222,10 +222,11 @@ namespace MELREVIO.MemberManagement.ViewModel
         }
         /// <summary>
         /// Nothing is sent unless Validate passes, and AllNeedPoint is sent as the points to
-        /// deduct, so it must be current when this runs.
+        /// deduct, so it is recomputed from the lines first.
         /// </summary>
         private void SaveFunc()
         {
+            this.AllNeedPoint = CountAllNeedPoint();
             if (Validate())
             {
                 var action = new PointExchangeActionModel
