@@ -851,7 +851,17 @@ namespace MELREVIO.MemberManagement.ViewModel
                         // Waits only for the print model to be built and the print to be queued;
                         // PrintInternal itself is fire-and-forget, so print errors cannot turn a
                         // saved top-up into false.
-                        Print(resultInfo.RelationId, resultInfo.TransactionId, resultInfo.OrderNo).Wait();
+                        try
+                        {
+                            Print(resultInfo.RelationId, resultInfo.TransactionId, resultInfo.OrderNo).Wait();
+                        }
+                        catch (Exception printEx)
+                        {
+                            DispatcherHelper.Invoke(Application.Current.Dispatcher, () =>
+                            {
+                                NotificationShow.ShowWarningBox(printEx.InnerException?.Message ?? printEx.Message);
+                            });
+                        }
                         return true;
                     }
                     return false;
