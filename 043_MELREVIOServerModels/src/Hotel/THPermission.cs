@@ -190,6 +190,7 @@ namespace MELREVIO.Server.Models.Hotel
             }
             set
             {
+                this._isChanged |= this._isLink != value;
                 this._isLink = value;
                 RaisePropertyChanged("IsLink");
             }
