@@ -148,8 +148,7 @@ namespace MELREVIO.Server.Models.Hotel
         }
 
         /// <summary>
-        /// This setter never sets IsChanged, so editing only Islink leaves the record looking
-        /// unchanged.
+        /// This setter sets IsChanged when a differing value is stored.
         /// </summary>
         public int? Islink
         {
@@ -159,6 +158,7 @@ namespace MELREVIO.Server.Models.Hotel
             }
             set
             {
+                _isChanged |= _is_link != value;
                 _is_link = value;
                 RaisePropertyChanged("Islink");
             }
