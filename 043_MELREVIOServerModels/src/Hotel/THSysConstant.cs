@@ -51,6 +51,7 @@ namespace MELREVIO.Server.Models.Hotel
             get { return _isLink; }
             set
             {
+                _isChanged |= _isLink != value;
                 _isLink = value;
                 RaisePropertyChanged("IsLink");
             }
