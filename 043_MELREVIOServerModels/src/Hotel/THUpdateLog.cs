@@ -44,7 +44,7 @@ namespace MELREVIO.Server.Models.Hotel
             get { return _verSionDesCrip; }
             set
             {
-                _verSionDesCrip = value;
+                _isChanged |= _verSionDesCrip != value; _verSionDesCrip = value;
                 RaisePropertyChanged("VerSionDesCrip");
             }
         }
