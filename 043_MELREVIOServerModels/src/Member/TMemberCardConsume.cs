@@ -71,13 +71,14 @@ namespace MELREVIO.Server.Models.Member
 		#region Public Properties
 
 		/// <summary>
-		/// MemberPayment, CashOut, SiteName, SalesMan and Creater raise PropertyChanged but never
-		/// set the change flag, so editing only these leaves IsChanged false.
+		/// MemberPayment, CashOut, SiteName, SalesMan and Creater raise PropertyChanged and
+		/// set the change flag when their value differs.
 		/// </summary>
 		public decimal? MemberPayment
 		{
 			get { return _member_payment; }
 			set {
+				_isChanged |= _member_payment != value;
 				_member_payment = value;
 				RaisePropertyChanged("MemberPayment");
 			}
@@ -88,6 +89,7 @@ namespace MELREVIO.Server.Models.Member
 			get { return _cash_out; }
 			set
 			{
+				_isChanged |= _cash_out != value;
 				_cash_out = value;
 				RaisePropertyChanged("CashOut");
 			}
@@ -101,6 +103,7 @@ namespace MELREVIO.Server.Models.Member
 			}
 			set
 			{
+				_isChanged |= _site_name != value;
 				_site_name = value;
 				RaisePropertyChanged("SiteName");
 			}
@@ -114,6 +117,7 @@ namespace MELREVIO.Server.Models.Member
 			}
 			set
 			{
+				_isChanged |= _salesman != value;
 				_salesman = value;
 				RaisePropertyChanged("SalesMan");
 			}
@@ -126,6 +130,7 @@ namespace MELREVIO.Server.Models.Member
 			}
 			set
 			{
+				_isChanged |= _creater != value;
 				_creater = value;
 				RaisePropertyChanged("Creater");
 			}
