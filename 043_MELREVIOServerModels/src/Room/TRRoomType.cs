@@ -393,8 +393,8 @@ namespace MELREVIO.Server.Models.Room
             }
             set
             {
-                // Only the value and the notification are updated here.
-                _class_code = value;
+                // The value, the change flag and the notification are updated here.
+                _isChanged |= (_class_code != value); _class_code = value;
                 RaisePropertyChanged("ClassCode");
             }
         }
