@@ -314,8 +314,9 @@ namespace MELREVIO.Server.Models.User
 			}
 			set
 			{
-                // This setter stores the value and raises the notification without touching
-                // _isChanged.
+                // This setter marks the record changed when the value differs, then stores it
+                // and raises the notification.
+                _isChanged |= _gift_flash_limit != value;
                 _gift_flash_limit = value;
                 RaisePropertyChanged("Gift_flash_limit");
 			}
