@@ -106,8 +106,8 @@ namespace MELREVIO.Server.Models.User
             }
             set
             {
-                // This setter does not touch the change flag, so assigning LinkCode alone leaves
-                // IsChanged as it was.
+                // A different value marks the record changed, as in the other setters.
+                _isChanged |= _linkcode != value;
                 _linkcode = value;
                 RaisePropertyChanged("LinkCode");
             }
