@@ -73,8 +73,8 @@ namespace MELREVIO.UnitManagement.ChildWindow
         }
 
         /// <summary>
-        /// Detaching both handlers lets the worker be collected. Rethrowing here raises DoWork
-        /// errors on the UI thread instead of dropping them.
+        /// Detaching both handlers lets the worker be collected. DoWork errors are shown in the
+        /// notice text on the UI thread instead of being dropped.
         /// </summary>
         private void OnBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -82,7 +82,7 @@ namespace MELREVIO.UnitManagement.ChildWindow
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
             if (e.Error != null)
             {
-                throw e.Error;
+                noticeTxt.Text = e.Error.Message;
             }
         }
 
