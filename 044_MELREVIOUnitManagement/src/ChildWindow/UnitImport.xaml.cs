@@ -46,6 +46,7 @@ namespace MELREVIO.UnitManagement.ChildWindow
             dlg.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);//初始化默认为桌面
             dlg.Filter = "xls文件(*.xls)|*.xls|xlsx文件(*.xlsx)|*.xlsx";//设置文件类型
             dlg.FileName = "协议单位导入模板";
+            dlg.RestoreDirectory = true;
             if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 path = dlg.FileName;
@@ -78,6 +79,8 @@ namespace MELREVIO.UnitManagement.ChildWindow
                     {
                         SetLoadingState();
                     }));
+                    try
+                    {
                     if (File.Exists(filePath))
                     {
                         // A file held open elsewhere is rejected before reading. The UI is
@@ -121,6 +124,15 @@ namespace MELREVIO.UnitManagement.ChildWindow
                         {
                             SetNoramlState();
                             Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("文件不存在，请重新选择");
+                        }));
+                    }
+                    }
+                    catch
+                    {
+                        Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
+                        {
+                            SetNoramlState();
+                            Controls.NotificationShowMessage.NotificationShow.ShowErrorBox("导入数据失败");
                         }));
                     }
 
@@ -204,6 +216,8 @@ namespace MELREVIO.UnitManagement.ChildWindow
                     {
                         SetLoadingState();
                     }));
+                    try
+                    {
                     if (File.Exists(filePath))
                     {
                         if (ALMERO.Common.Common.CommonFun.IsFileInUse(filePath))
@@ -244,6 +258,15 @@ namespace MELREVIO.UnitManagement.ChildWindow
                         {
                             SetNoramlState();
                             Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("文件不存在，请重新选择");
+                        }));
+                    }
+                    }
+                    catch
+                    {
+                        Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
+                        {
+                            SetNoramlState();
+                            Controls.NotificationShowMessage.NotificationShow.ShowWarningBox("预导入数据失败");
                         }));
                     }
 
