@@ -36,6 +36,7 @@ namespace MELREVIO.UnitManagement.ChildWindow
         public string out_trade_no;
         private string ProUnitCustomAcc;
         private string AccBookCode;
+        private bool paying;
         public THUnitAccount UnitAddAccountsList = new THUnitAccount();
         /// <summary>
         /// The amount is prefilled from accSum, and focus goes to the code box so a scanner can
@@ -61,6 +62,11 @@ namespace MELREVIO.UnitManagement.ChildWindow
             {
                 return;
             }
+            if (paying)
+            {
+                return;
+            }
+            paying = true;
             noticeTxt.Text = "支付中，请稍等。。。";
 
             authCode.IsEnabled = false;
@@ -71,16 +77,17 @@ namespace MELREVIO.UnitManagement.ChildWindow
         }
 
         /// <summary>
-        /// Detaches both handlers from the worker. An exception from DoWork is rethrown here on the
-        /// UI thread.
+        /// Detaches both handlers from the worker. An exception from DoWork is shown in noticeTxt on
+        /// the UI thread.
         /// </summary>
         private void OnBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork;
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            paying = false;
             if (e.Error != null)
             {
-                throw e.Error;
+                noticeTxt.Text = e.Error.Message;
             }
         }
 
@@ -176,13 +183,14 @@ namespace MELREVIO.UnitManagement.ChildWindow
         private void CollectionButton_Click(object sender, RoutedEventArgs e)
         {
             // The amount must be present and greater than 0 before code entry is allowed.
-            // Non-numeric text throws in Convert.ToDecimal.
+            // Non-numeric text is rejected like a non-positive amount.
             if (string.IsNullOrWhiteSpace(amount.Text))
             {
                 NotificationShow.ShowErrorBox("收款金额不允许为空！");
                 return;
             }
-            if (Convert.ToDecimal(amount.Text) <= 0)
+            decimal amountValue;
+            if (!decimal.TryParse(amount.Text, out amountValue) || amountValue <= 0)
             {
                 NotificationShow.ShowErrorBox("收款金额必须大于0！");
                 return;
