@@ -318,9 +318,15 @@ namespace MELREVIO.UnitManagement.ViewModel
                         model.HotelCode = HAccountBookItem.HotelCode;
                         model.IsSettle = 0;
                         bool bs = ServiceConnect.UpdateUnitAccountState(model);
-                        // If the account reset fails, the book has already been reversed. The
-                        // error is shown and no log entry or refresh follows.
-                        if (!bs) { NotificationShow.ShowErrorBox("失败"); return; }
+                        // If the account reset fails, the book is restored to its previous state,
+                        // the error is shown and the list is refreshed. No log entry follows.
+                        if (!bs)
+                        {
+                            ServiceConnect.EditAccountBook(new HAccountBook() { Id = HAccountBookItem.Id, State = HAccountBookItem.State }, null, null);
+                            NotificationShow.ShowErrorBox("失败");
+                            Refresh(pageIndex);
+                            return;
+                        }
                         NotificationShow.ShowSuccessBox(str);
 
                         #region 保存到操作日志表
