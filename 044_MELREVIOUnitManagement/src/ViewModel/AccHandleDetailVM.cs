@@ -463,12 +463,12 @@ namespace MELREVIO.UnitManagement.ViewModel
 						exportZTUnitAccount.Add(new ZTUnitAccount()
 						{
 							AccountBookName = item.AccountBookName,
-							GuaMoeny =  item.GuaMoeny.Value,
-							CheckMoney =  item.CheckMoney.Value,
+							GuaMoeny =  item.GuaMoeny.GetValueOrDefault(),
+							CheckMoney =  item.CheckMoney.GetValueOrDefault(),
 							State = item.State == "0" ? "未结" : (item.State == "1" ? "已结" : "未结"),
 							Creater = item.Creater,
 							SettleMen = item.SettleMen,
-							SettleTime = item.SettleTime.Value
+							SettleTime = item.SettleTime.GetValueOrDefault()
 						});
 					}
 					ExportExcel<ZTUnitAccount> export4 = new ExportExcel<ZTUnitAccount>();
