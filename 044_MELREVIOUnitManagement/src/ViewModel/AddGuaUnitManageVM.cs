@@ -163,7 +163,7 @@ namespace MELREVIO.UnitManagement.ViewModel
             #region 标准代码改成下拉--重写
             // Standard and room price data load only for Platform 1 with a non-blank hotel code.
             // If that code is blank, _SelectStandard stays null and the Platform 1 branch of
-            // _SaveCom dereferences it.
+            // _SaveCom asks for a standard before saving.
             if (Platform==1 && !string.IsNullOrWhiteSpace(StockUsers.GetStockUser().HotelCode))
             {
                 AllStandardObc = ServiceConnect.SearchHStandard(new THStandard { IsDisable = 0 });
@@ -314,6 +314,11 @@ namespace MELREVIO.UnitManagement.ViewModel
                     #region 修改，增加酒店协议单位价格设置
                     if (Platform==1)
                     {
+                        if (_SelectStandard == null)
+                        {
+                            NotificationShow.ShowWarningBox("请选择价格标准");
+                            return;
+                        }
                         // Name uniqueness is checked after trimming. A match is allowed only when
                         // it is this same unit, by Id; a new unit with any match is rejected.
                         var exitUnits = ServiceConnect.SearchUProtocolUnit(new TUProtocolUnit {UnitName = ProtocolUnitModelSelect.Name});
