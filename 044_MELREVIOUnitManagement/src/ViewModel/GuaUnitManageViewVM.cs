@@ -173,7 +173,7 @@ namespace MELREVIO.UnitManagement.ViewModel
 
         /// <summary>
         /// Rows from the user's own hotel are always editable, and other hotels' rows depend on the
-        /// UNIT-MODIFT control. A row with a null HotelCode would throw here.
+        /// UNIT-MODIFT control. A row with a null HotelCode counts as another hotel's row.
         /// </summary>
         private void isEdit()
         {
@@ -186,7 +186,7 @@ namespace MELREVIO.UnitManagement.ViewModel
             // updates the bound rows.
             ProtocolUnitModelList.ToList().ForEach(x =>
             {
-                if (x.HotelCode.Equals(StockUsers.GetStockUser().HotelCode))
+                if (x.HotelCode != null && x.HotelCode.Equals(StockUsers.GetStockUser().HotelCode))
                 {
                     x.IsEnabled = true;
                 }
