@@ -637,10 +637,10 @@ namespace MELREVIO.UnitManagement.ViewModel
                     id = Convert.ToInt64(rai.RelationId);
                     msg = rai.Msg;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // msg is still empty here when the service call throws, so the error box shows
-                    // no text.
+                    msg = ex.Message;
+                    // msg holds the exception message here, so the error box shows it.
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         NotificationShow.ShowErrorBox(msg);
@@ -648,7 +648,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                 }
 
                 // The refund counts as done only when the service message starts with "退款成功" and
-                // ends with "元"; any other text, including an empty one after an exception, is
+                // ends with "元"; any other text, including an exception message, is
                 // shown in RefundResult and the window stays open.
                 if (msg.StartsWith("退款成功") && (msg.EndsWith("元")))
                 {
@@ -660,7 +660,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                         BusinessType = "YW-DWJS-TK-AliPay",
                         BusinessDetail = "支付宝退款",
                         ReceivablesType = "支付宝退款",
-                        Money = RefundMoney,
+                        Money = ActualRefundMoney,
                         RichId = SelectRefundAccounts.ThUnitAccount.Id,
                         Remark = Remark,
                         Creater = StockUsers.GetStockUser().UserId,
@@ -686,8 +686,9 @@ namespace MELREVIO.UnitManagement.ViewModel
                     id = Convert.ToInt64(rw.RelationId);
                     msg = rw.Msg;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    msg = ex.Message;
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         NotificationShow.ShowErrorBox(msg);
@@ -704,7 +705,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                         BusinessType = "YW-DWJS-TK-WeChatPay",
                         BusinessDetail = "微信退款",
                         ReceivablesType = "微信退款",
-                        Money = RefundMoney,
+                        Money = ActualRefundMoney,
                         RichId = SelectRefundAccounts.ThUnitAccount.Id,
                         Remark = Remark,
                         Creater = StockUsers.GetStockUser().UserId,
