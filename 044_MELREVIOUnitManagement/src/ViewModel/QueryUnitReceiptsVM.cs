@@ -397,13 +397,17 @@ namespace MELREVIO.UnitManagement.ViewModel
                     else
                         acc.SiteCode = null;
                 }
-                // An empty name leaves UnitName unchanged in acc, so clearing the box does not
-                // clear a name filter set by an earlier search.
+                // An empty name clears UnitName in acc, so clearing the box also clears a name
+                // filter set by an earlier search.
                 if (UnitName != null && UnitName != "")
                 {
                     // The name is upper-cased before it is sent, so Latin letters match regardless
                     // of how they were typed.
                     acc.UnitName = UnitName.ToUpper();
+                }
+                else
+                {
+                    acc.UnitName = null;
                 }
                 // SelectClassify is set in Init to the "全部" entry with a null TypeCode, which
                 // means no category filter.
