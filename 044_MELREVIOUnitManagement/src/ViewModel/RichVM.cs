@@ -61,11 +61,16 @@ namespace MELREVIO.UnitManagement.ViewModel
             }
             else if (IsPart)
             {
-                // Only the partial amount is checked; it is not compared against the original
+                // The partial amount must be above zero and no larger than the original
                 // charge amount.
                 if ((SettleMoney == null || SettleMoney <= 0))
                 {
                     NotificationShow.ShowWarningBox("收款必须大于0！");
+                    return;
+                }
+                if (SettleMoney > Accounts.Money)
+                {
+                    NotificationShow.ShowWarningBox("冲调金额不能大于原金额！");
                     return;
                 }
                 Detail = "部分冲调-" + Accounts.BusinessDetail;
