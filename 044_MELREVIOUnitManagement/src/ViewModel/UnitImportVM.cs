@@ -117,6 +117,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                       }
                       );
                 int i;
+                var seenNames = new HashSet<string>();
                 // Reported row numbers are i + 2 because row 1 of the sheet is the header, so data
                 // row 0 is sheet row 2.
                 for (i = 0; i < dt.Rows.Count; i++)
@@ -124,8 +125,8 @@ namespace MELREVIO.UnitManagement.ViewModel
                     var unit = new TUProtocolUnit();
                     unit.Name = dt.Rows[i]["单位名称"] == null ? "" : dt.Rows[i]["单位名称"].ToString();
                     unit.Spell = new GetPingyin().Convert(unit.Name);
-                    // When the contact cell is null, the unit name is used as the contact.
-                    unit.Linkman = dt.Rows[i]["联系人"] == null ? dt.Rows[i]["单位名称"].ToString() : dt.Rows[i]["联系人"].ToString();
+                    // When the contact cell is empty, the unit name is used as the contact.
+                    unit.Linkman = string.IsNullOrWhiteSpace(dt.Rows[i]["联系人"].ToString()) ? dt.Rows[i]["单位名称"].ToString() : dt.Rows[i]["联系人"].ToString();
                     unit.Mobile = dt.Rows[i]["手机号"] == null ? "" : dt.Rows[i]["手机号"].ToString();
                     unit.UserId = dt.Rows[i]["销售员"] == null ? "" : dt.Rows[i]["销售员"].ToString();
                     if (string.IsNullOrWhiteSpace(unit.Name))
@@ -156,6 +157,11 @@ namespace MELREVIO.UnitManagement.ViewModel
                         unit.UserId = usermodel.UserId;//根据别名去取销售员 
                     }
                     //判断是否重复
+                    if (!seenNames.Add(unit.Name))
+                    {
+                        result = "第" + (i + 2) + "行的‘单位名称’与表中其他行重复，不可重复添加";
+                        return result;
+                    }
                     if (ServiceConnect.SearchBaseProtocolUnit(new SelectProtocolUnitModel()
                     {
                         Name = dt.Rows[i]["单位名称"].ToString(),
@@ -197,7 +203,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                         // The contract start is today unless the end date has already passed; then
                         // start equals end, so the start is never later than the end.
                         unit.ContractBegin = DateTime.Now;
-                        if (dt.Rows[i]["协议终止日期"] != null)
+                        if (!string.IsNullOrWhiteSpace(dt.Rows[i]["协议终止日期"].ToString()))
                         {
                             unit.ContractEnd = Convert.ToDateTime(dt.Rows[i]["协议终止日期"]);
                             var dtNow = DateTime.Now;
@@ -212,12 +218,12 @@ namespace MELREVIO.UnitManagement.ViewModel
                         result = "第" + (i + 2) + "行的‘协议终止日期’格式不正确";
                         return result;
                     }
-                    // Defaults to 0 when the validity cell is null; the parsed value is stored as
+                    // Defaults to 0 when the validity cell is empty; the parsed value is stored as
                     // IsDisable.
                     short enabled = 0;
                     try
                     {
-                        if (dt.Rows[i]["是否有效"] != null)
+                        if (!string.IsNullOrWhiteSpace(dt.Rows[i]["是否有效"].ToString()))
                         {
                             enabled = short.Parse(dt.Rows[i]["是否有效"].ToString());
                         }
