@@ -516,6 +516,10 @@ namespace MELREVIO.UserManagement.ViewModel
                 {
                     // Add and edit are told apart by the title text, so changing the titles set in
                     // the constructors would send every confirm to AddRole.
+                    if (DisPlayName == "查看权限")
+                    {
+                        return;
+                    }
                     if (DisPlayName == "修改角色")
                     {
                         EditRoleHandle(ShRole);
