@@ -91,7 +91,7 @@ namespace MELREVIO.UserManagement.ViewModel
                 if (isBySynthesis)
                 {
                     IsShowCYBtn = Visibility.Visible;
-                    IsCy = true;
+                    IsCy = !_isEdit || HUser.IsCy == 1;
                     return;
                 }
                 // IsCy is left as it was here, so an earlier value survives a switch to a hotel
@@ -110,7 +110,7 @@ namespace MELREVIO.UserManagement.ViewModel
                 }
 
                 IsShowCYBtn = Visibility.Visible;
-                IsCy        = true;
+                IsCy        = !_isEdit || HUser.IsCy == 1;
             }
 
             #endregion
@@ -745,10 +745,10 @@ namespace MELREVIO.UserManagement.ViewModel
                     ShowHotelList = Visibility.Visible;
                 }
 
-                // Preselects the first hotel, so SeletHotel is null only when the chain has no
-                // hotels. Because the handler is not attached yet, this does not trigger a switch.
+                // Preselects the edited user's hotel, else the first hotel, so SeletHotel is null only
+                // when the chain has no hotels. Because the handler is not attached yet, this does not trigger a switch.
                 HotelList = UserConnect.SearchHotelsWidthLinkCode(_CurrentUser.LinkCode, Session.GetSession.SessionId());
-                SeletHotel = HotelList.FirstOrDefault();
+                SeletHotel = (_isEdit ? HotelList.FirstOrDefault(x => x.HotelCode == HUser.HotelCode) : null) ?? HotelList.FirstOrDefault();
             }
         }
 
@@ -960,10 +960,10 @@ namespace MELREVIO.UserManagement.ViewModel
         {
             try
             {
-                // The logged-in user's hotel takes priority over the picker. The picked hotel is
-                // used only when that is blank.
+                // In chain mode the picked hotel is used. Otherwise the logged-in user's hotel takes
+                // priority, and the picked hotel is used only when that is blank.
                 string hotelcode = _CurrentUser.HotelCode;
-                if (string.IsNullOrWhiteSpace(hotelcode))
+                if (IsCenter || string.IsNullOrWhiteSpace(hotelcode))
                 {
                     if (SeletHotel != null)
                         hotelcode = SeletHotel.HotelCode;
@@ -1217,9 +1217,11 @@ namespace MELREVIO.UserManagement.ViewModel
                     else
                     {
                         // Here the name may have come from ManualEmpl while SelectEmpl is the
-                        // getter's empty model. In that case the code taken is that model's
-                        // EmplCode.
-                        emplModel.EmplCode = SelectEmpl.EmplCode;
+                        // getter's empty model. In that case the code is taken from the matching
+                        // position found by name.
+                        emplModel.EmplCode = string.IsNullOrWhiteSpace(SelectEmpl.EmplName)
+                            ? UserConnect.SearchEmplForList(emplModel).First().EmplCode
+                            : SelectEmpl.EmplCode;
                     }
                 }
                 else
