@@ -151,7 +151,12 @@ namespace MELREVIO.UserManagement.ViewModel
         /// </summary>
         private void ExcuteDelRoleCommand()
         {
-            // A role must be selected. RoleModelItem is dereferenced with no null check.
+            // A role must be selected.
+            if (RoleModelItem == null)
+            {
+                NotificationShow.ShowWarningBox("请选择角色！");
+                return;
+            }
             if (UMessageBox.Show(Constants.TOOLTIPTITLE, "确认删除【" + RoleModelItem.RoleName + "】此角色？") != true)
             {
                 return;
