@@ -118,6 +118,12 @@ namespace MarketingManagement.View
                 QNReserve.Label = $"去哪儿：{_markMainVM.HBusinessData.QNReserverRoomCount}单（共{_markMainVM.HBusinessData.QNReserverRoom}间）";
 
 
+                ReserveInfo.DataPoints.Clear();
+                ReserveInfo.DataPoints.Add(LocalReserve);
+                ReserveInfo.DataPoints.Add(AliReserve);
+                ReserveInfo.DataPoints.Add(WXinReserve);
+                ReserveInfo.DataPoints.Add(QNReserve);
+
                 // When every channel is zero, the chart is left with no data points at all.
                 if (LocalReserve.Value == 0 && AliReserve.Value == 0 && WXinReserve.Value == 0 && QNReserve.Value == 0)
                 {
