@@ -279,13 +279,14 @@ namespace MarketingManagement.ViewModel
             // list and leaves CustomerList empty.
             if (EventTarget == 1)
             {
-                // Member types are fetched only to show names. FirstOrDefault returns null, and
-                // reading TypeName then throws, if a target code no longer matches a member type.
+                // Member types are fetched only to show names. If a target code no longer matches a
+                // member type, the code itself is shown as the name.
                 var memberTypes = ServiceConnect.UserConnect.SearchUMemberType(new TUMemberType());
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (var item in EventMain.THEventTarget)
                 {
-                    var customerName = memberTypes.FirstOrDefault(x => x.TypeCode == item.TargetCode).TypeName;
+                    var memberType = memberTypes.FirstOrDefault(x => x.TypeCode == item.TargetCode);
+                    var customerName = memberType != null ? memberType.TypeName : item.TargetCode;
                     CustomerList.Add(new MarketingCustomerModel
                     {
                         Id = item.Id,
@@ -426,10 +427,8 @@ namespace MarketingManagement.ViewModel
         }
         private void ExecSave()
         {
-            // isSave is set to false at the end of every attempt that gets past DataVerify and the
-            // add-mode name check: on success, on a service failure, on an exception and when the
-            // target or room list is empty. After that, further clicks on this instance do
-            // nothing.
+            // isSave is set to false only after a successful save. After that, further clicks on
+            // this instance do nothing.
             if (!isSave)
             {
                 return;
@@ -580,6 +579,7 @@ namespace MarketingManagement.ViewModel
                 {
                     var message = isEdit ? "修改成功" : "保存成功";
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = message });
+                    isSave = false;
                     //关闭新增页面
                     Messenger.Default.Send<string, AddPointExchRoomActivity>("CloseAddPointExchRoomActivity");
 
@@ -596,7 +596,6 @@ namespace MarketingManagement.ViewModel
                 var message = isEdit ? "修改异常" : "保存异常";
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = message });
             }
-            isSave = false;
         }
 
         private short? ComputeValidDays(bool Monday, bool Tuesday, bool Wednesday, bool Thursday, bool Friday, bool Saturday, bool Sunday)
