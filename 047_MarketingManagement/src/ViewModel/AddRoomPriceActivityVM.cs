@@ -352,9 +352,9 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget THTarget in EventMain.THEventTarget)
                 {
-                    // The name lookup indexes the FirstOrDefault result directly, so every stored
-                    // TargetCode must still exist in the member type list or this throws.
-                    var customerName = customerTypes.FirstOrDefault(x => x.TypeCode == THTarget.TargetCode).TypeName;
+                    // A stored TargetCode that is no longer in the member type list leaves the
+                    // name empty.
+                    var customerName = customerTypes.Where(x => x.TypeCode == THTarget.TargetCode).Select(x => x.TypeName).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel() { Id = THTarget.Id,CustomerType = THTarget.TargetType.Value.ToString(), CustomerCode = THTarget.TargetCode,CustormerName= customerName });
                 }
             }
@@ -364,8 +364,8 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget THTarget in EventMain.THEventTarget)
                 {
-                    // As above, each stored code must still match a protocol unit's ArchivesNo.
-                    var customerName = customerTypes.FirstOrDefault(x => x.ArchivesNo == THTarget.TargetCode).Name;
+                    // As above, a code matching no protocol unit's ArchivesNo leaves the name empty.
+                    var customerName = customerTypes.Where(x => x.ArchivesNo == THTarget.TargetCode).Select(x => x.Name).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel() { Id = THTarget.Id, CustomerType = THTarget.TargetType.Value.ToString(), CustomerCode = THTarget.TargetCode,CustormerName= customerName });
                 }
             }
@@ -375,8 +375,8 @@ namespace MarketingManagement.ViewModel
                 SelectedCustomVisibility = Visibility.Visible;
                 foreach (THEventTarget THTarget in EventMain.THEventTarget)
                 {
-                    // As above, each stored code must still match a MediCode.
-                    var customerName = customerTypes.FirstOrDefault(x => x.MediCode == THTarget.TargetCode).MediName;
+                    // As above, a code matching no MediCode leaves the name empty.
+                    var customerName = customerTypes.Where(x => x.MediCode == THTarget.TargetCode).Select(x => x.MediName).FirstOrDefault();
                     CustomerList.Add(new MarketingCustomerModel() { Id = THTarget.Id, CustomerType = THTarget.TargetType.Value.ToString(), CustomerCode = THTarget.TargetCode,CustormerName= customerName });
                 }
             }
