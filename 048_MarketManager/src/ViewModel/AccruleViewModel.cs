@@ -65,9 +65,11 @@ namespace MarketManager.ViewModel
                     if (alist.Count > 0)
                     {
                         item.SelectTuMemberType = alist[0];
-                        // FirstOrDefault returns null when no hotel has this code, and reading
-                        // Name then throws.
-                        item.HotelName = hotelist.FirstOrDefault(x => x.HotelCode == item.TMActivities.HotelCode).Name;
+                        // FirstOrDefault returns null when no hotel has this code, and the
+                        // hotel name is then left unset.
+                        var hotel = hotelist.FirstOrDefault(x => x.HotelCode == item.TMActivities.HotelCode);
+                        if (hotel != null)
+                            item.HotelName = hotel.Name;
                     }
                 }
             }
