@@ -81,12 +81,11 @@ namespace MarketManager.ViewModel
             if(!CheckUserInput()) return;
 
             // Code is set from the selected entry's Id, so a rule records its parent type by Id;
-            // SelectItem must be non-null here or this throws, which happens when no top-level
-            // type exists.
+            // when no entry is selected, the rule's current Code is kept.
             var result=ServiceConnect.MarketConnect.UpdateorAddMAccrule(new TMAccrule
             {
                 Id=_addMAccrule.Id,
-                Code=_selectitem.Id.ToString(),
+                Code=_selectitem != null ? _selectitem.Id.ToString() : _addMAccrule.Code,
                 Accruletype=_addMAccrule.Accruletype,
                 Daymoney=_addMAccrule.Daymoney,
                 Remark=_addMAccrule.Remark,
