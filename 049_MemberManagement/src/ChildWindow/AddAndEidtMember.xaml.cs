@@ -107,7 +107,7 @@ namespace MemberManagement.ChildWindow
                 {
                     // With no type stored yet, the first remaining type is preselected. If the
                     // list was empty, TuMemberType keeps its previous value.
-                    memberAndGuest.TuMemberType = memberAndGuest.MemberTypeObc[0];
+                    if (memberAndGuest.MemberTypeObc.Any()) memberAndGuest.TuMemberType = memberAndGuest.MemberTypeObc[0];
                 }
                 else
                 {
