@@ -387,6 +387,7 @@ namespace MemberManagement.ViewModel
                 #endregion
 
                 #region 赋值操作
+                MemberAndGuest.TuMember.Password = pwd;
                 MemberAndGuest.TuGuest.Mobile = MemberAndGuest.TuMember.Tel;
                 
                 var result =
