@@ -657,11 +657,15 @@ namespace MemberManagement.ViewModel
         private object DataTransformFunc(string name, object value)
         {
             object newValue = null;
-            // This assumes Sex arrives as a boxed short. A value of 2 exports as female and
-            // anything else as male.
+            // This assumes Sex arrives as a boxed short or null. A null value exports as empty,
+            // a value of 2 exports as female and anything else as male.
             if (name == "Sex")
             {
-                if ((short)value == 2)
+                if (value == null)
+                {
+                    newValue = null;
+                }
+                else if ((short)value == 2)
                 {
                     newValue = "女";
                 }
@@ -732,8 +736,8 @@ namespace MemberManagement.ViewModel
             BirthDateEnd = null;
             SearchText = null;
             HobbySearchText = null;
-            // This assigns the backing field, so no change notification is raised for SelectedSex.
-            selectedSex = SexObc[0];
+            // This assigns through the property, so a change notification is raised for SelectedSex.
+            SelectedSex = SexObc[0];
             if (ExtendedVis != Visibility.Visible)
             {
                 ExtendedVis = Visibility.Visible;
