@@ -496,8 +496,8 @@ namespace PrintDocument
 			}
 			else
 			{
-				// The first print is recorded as "TEAMMXZD" while a reprint is recorded as "RZD".
-				IsPrintSetting(printModel, renderer, relatedNoList, Constants.PRINTRZ, Constants.RZDTIP, "TEAMMXZD", "TeamCheckInDoc", isSecondPrint, printModel.InvoiceNo, printOptions);
+				// The first print and a reprint are both recorded as "RZD".
+				IsPrintSetting(printModel, renderer, relatedNoList, Constants.PRINTRZ, Constants.RZDTIP, "RZD", "TeamCheckInDoc", isSecondPrint, printModel.InvoiceNo, printOptions);
 			}
 		}
 		private static void PrintLFRZD(AlCheckInRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
@@ -1014,11 +1014,11 @@ namespace PrintDocument
 			}
 			if(isSecondPrint)
 			{
-				PrintSetting(printModel, renderer, relatedNoList, Constants.RZDTIP, Constants.HFDTIP, "RoomChangeDoc", isSecondPrint, printModel.InvoiceNo);
+				PrintSetting(printModel, renderer, relatedNoList, Constants.HFDTIP, "HFD", "RoomChangeDoc", isSecondPrint, printModel.InvoiceNo);
 			}
 			else
 			{
-				IsPrintSetting(printModel, renderer, relatedNoList, Constants.PRINTHF, Constants.RZDTIP, Constants.HFDTIP, "RoomChangeDoc", isSecondPrint, printModel.InvoiceNo, printOptions);
+				IsPrintSetting(printModel, renderer, relatedNoList, Constants.PRINTHF, Constants.HFDTIP, "HFD", "RoomChangeDoc", isSecondPrint, printModel.InvoiceNo, printOptions);
 			}
 		}
 
