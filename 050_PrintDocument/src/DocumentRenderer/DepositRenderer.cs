@@ -134,9 +134,9 @@ namespace PrintDocument.DocumentRenderer
            }
            else if (IsType(CustomizedType, "PrintSJ"))
            {
-               // Keeps only the first 9 characters of each date.
-               model.Arrival = model.Arrival.Substring(0, 9);
-               model.Departure = model.Departure.Substring(0, 9);
+               // Keeps the first 10 characters, the "yyyy-MM-dd" date.
+               model.Arrival = model.Arrival.Substring(0, 10);
+               model.Departure = model.Departure.Substring(0, 10);
            }
            else if (IsType(CustomizedType, "PrintHJJP"))
            {
