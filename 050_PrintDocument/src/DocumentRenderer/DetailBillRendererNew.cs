@@ -92,8 +92,8 @@ namespace PrintDocument.DocumentRenderer
             // it is chronological only while all Time values share one fixed-width format. Items
             // with equal Time keep their incoming order, because OrderBy is a stable sort.
             model.BillInfoList = model.BillInfoList.OrderBy(cc => cc.Time).ToList();
-            // Only RenderPrintBDHZ adds to this list. It runs in the first branch, while the count
-            // of distinct rooms is taken in the else branch of the same if.
+            // RenderPrintBDHZ fills this list in the first branch. The else branch builds it from
+            // the bill items. Both branches then count the distinct rooms.
             List<string> roomNumList = new List<string>();
 
             // The custom switch runs only when a custom format is set and DocType is exactly
@@ -123,6 +123,7 @@ namespace PrintDocument.DocumentRenderer
                         break;
                     case "PrintBDHZ":
                         RenderPrintBDHZ(rowGrop, model.BillInfoList, roomNumList);
+                        model.BookTel = roomNumList.Distinct().Count().ToString();
                         break;
                     case "PrintGS":
                         RenderPrintGS(rowGrop, model.BillInfoList);
@@ -164,7 +165,7 @@ namespace PrintDocument.DocumentRenderer
                 // fields change, so the table stays empty unless the document fills it elsewhere.
                 if (printFormat == "PrintBDHZ")
                 {
-                    roomNumList = roomNumList.Distinct().ToList();
+                    roomNumList = model.BillInfoList.Select(p => p.RoomNo).Distinct().ToList();
                     // BookTel receives the number of distinct room numbers.
                     model.BookTel = roomNumList.Count.ToString();
                 }
