@@ -38,7 +38,7 @@ namespace PrintDocument.DocumentRenderer
                 cell = new TableCell(new Paragraph(new Run(bill.Count)));
                 row.Cells.Add(cell);
                 // Payment is printed with two decimals, e.g. 12.5 as "12.50".
-                cell = new TableCell(new Paragraph(new Run(bill.Payment.Value.ToString("#0.00"))));
+                cell = new TableCell(new Paragraph(new Run(bill.Payment.HasValue ? bill.Payment.Value.ToString("#0.00") : string.Empty)));
                 row.Cells.Add(cell);
                 billList.Rows.Add(row);
             }
