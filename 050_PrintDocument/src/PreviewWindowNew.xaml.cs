@@ -94,7 +94,7 @@ namespace PrintDocument
 		private void RadButton_Click(object sender, RoutedEventArgs e)
 		{
 			Dictionary<string, object> d = new Dictionary<string, object>();
-			d.Add("HotelName", "jjjjjjjjjjjjjjjjj");
+			d.Add("HotelName", m_doc.DataContext.GetType().GetProperty("HotelName").GetValue(m_doc.DataContext, null));
 			ModifyBill(d);
 		}
 	}
