@@ -55,6 +55,8 @@ namespace PrintDocument
         {
             m_data = data;
             m_doc = fd;
+            m_strTmplName = strTmplName;
+            render = renderer;
 
             this.Dispatcher.Invoke(new LoadXpsMethod(LoadXps), System.Windows.Threading.DispatcherPriority.ApplicationIdle);
         }
