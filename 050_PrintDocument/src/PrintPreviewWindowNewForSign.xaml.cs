@@ -60,6 +60,16 @@ namespace PrintDocument
         int m_btnMsg = 0;
 
         /// <summary>
+        /// True from a successful HWInitC until the device is closed.
+        /// </summary>
+        private bool m_deviceOpened;
+
+        /// <summary>
+        /// True once InitHW has completed without closing the window.
+        /// </summary>
+        private bool m_hwReady;
+
+        /// <summary>
         /// The bill is rendered here and converted at ApplicationIdle. The tablet itself is set up
         /// later, from Loaded.
         /// </summary>
@@ -74,6 +84,10 @@ namespace PrintDocument
         public void Init()
         {
             InitHW();
+            if (!m_hwReady)
+            {
+                return;
+            }
             RegisterButtons();
         }
 
@@ -235,7 +249,9 @@ namespace PrintDocument
                     this.Close();
                     return;
                 }
+                m_deviceOpened = true;
                 axHWPenSign1.HWSetPenMode(2);//设置为笔迹压感加速平滑
+                m_hwReady = true;
 
             }
             catch (Exception ex)
@@ -321,6 +337,7 @@ namespace PrintDocument
             try
             {
                 axHWPenSign1.HWCloseC();
+                m_deviceOpened = false;
             }
             catch (Exception ex)
             {
@@ -434,7 +451,18 @@ namespace PrintDocument
 
         private void Window_Closed(object sender, EventArgs e)
         {
-
+            if (m_deviceOpened)
+            {
+                try
+                {
+                    axHWPenSign1.HWCloseC();
+                    m_deviceOpened = false;
+                }
+                catch (Exception ex)
+                {
+                    log.Info(ex.Message, ex);
+                }
+            }
         }
 
     }
