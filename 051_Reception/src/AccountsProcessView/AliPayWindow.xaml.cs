@@ -62,9 +62,9 @@ namespace Reception.AccountsProcessView
             // Prefills the amount with the selected balance only when it is positive, so a zero or
             // negative balance starts the field at 0.
             this.amount.Value = (double)(_vm.AccountsOrders.SelectedAccountsBlance > 0 ? _vm.AccountsOrders.SelectedAccountsBlance : 0);
-            // First() throws when no "P-SK" constant exists, so the null branch below only covers
-            // a null element, not an empty result.
-            var config = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = "P-SK"}).First();
+            // When no "P-SK" constant exists, the null branch below defaults the receipt box to
+            // ticked.
+            var config = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = "P-SK"}).FirstOrDefault();
             if (config != null)
             {
                 // The receipt box starts ticked only when the stored value is exactly "1".
@@ -421,9 +421,8 @@ namespace Reception.AccountsProcessView
                 var title = "在住订单收款";
                 var SelfHelp = new Common.SelfHelpToolForPay.View.SelfHelpToolForPay(TransDetail, AddSOrder, outTradeNo, Sourcename, title);
                 SelfHelp.ShowDialog();
-                // Success here also requires a member account number. Without one, nothing is
-                // printed or closed, even after a successful payment.
-                if (!string.IsNullOrEmpty(collectionType.CustomAccNo) && SelfHelp.isSuccess)
+                // A successful payment prints and closes, with or without a member account number.
+                if (SelfHelp.isSuccess)
                 {
                     // The room path prints through the view model every time, whatever the receipt
                     // box says.
