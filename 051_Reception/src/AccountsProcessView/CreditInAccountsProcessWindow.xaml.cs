@@ -29,6 +29,7 @@ namespace Reception.AccountsProcessView
     public partial class CreditInAccountsProcessWindow : RadWindow
     {
         private AccountsProcessVm _vm;
+        private int _entryType;
 
         public AccountsOrder Accountsorder = new AccountsOrder();
         public THAccounts addHAccounts;
@@ -45,6 +46,7 @@ namespace Reception.AccountsProcessView
         public CreditInAccountsProcessWindow(RoomMaxStateModel _maxModel, int entryType = 1)
         {
             InitializeComponent();
+            _entryType = entryType;
 
             // The window listens for this notification so other code can close it; it closes first
             // and then disposes the view model, so nothing left in the window should touch _vm
@@ -138,7 +140,7 @@ namespace Reception.AccountsProcessView
                     clientInfoView.Visibility = Visibility.Collapsed;
                     BtnOut.Content = "退团";
                     op.IsEnabled = true;
-                    BtnOut.IsEnabled = true;
+                    BtnOut.IsEnabled = _entryType != 0;
                 }
                 else if (accountsOrders.Name.Equals("全部订单"))
                 {
@@ -162,7 +164,7 @@ namespace Reception.AccountsProcessView
             {
                 BtnOut.Content = "退房";
                 op.IsEnabled = true;
-                BtnOut.IsEnabled = true;
+                BtnOut.IsEnabled = _entryType != 0;
                 teamInfoView.Visibility = Visibility.Collapsed;
                 clientInfoView.Visibility = Visibility.Visible;
             }
@@ -617,8 +619,9 @@ namespace Reception.AccountsProcessView
                     {
                         tHAccounts.RelaCode = this.Accountsorder.RelaCode;
                         var team = ServiceConnect.UserConnect.SearchUTeam(new TUTeam { RelaCode = accountsorder.RelaCode }).FirstOrDefault();
-                        // These assignments change Accountsorder itself, which may be the view
-                        // model's own object when it was not deep-copied.
+                        // These assignments change a copy, so the view model's own row keeps
+                        // its name and dates.
+                        accountsorder = DeepCopyHelper.DeepCopy<AccountsOrder, AccountsOrder>(accountsorder);
                         accountsorder.Name = team.TeamName;
                         accountsorder.CheckInTime = team.InTime;
                         accountsorder.DueCheckOutTime = team.OutTime;
