@@ -39,8 +39,11 @@ namespace Reception.AccountsProcessView
         public Accounts accounts;
         public RoomMaxStateModel _maxmodel;
 
+        private int _entryType = 1;
+
         public CripAccountsProcessWindow(RoomMaxStateModel _maxModel, int entryType = 1)
         {
+            _entryType = entryType;
             InitializeComponent();
 
             #region Messenger注册
@@ -150,7 +153,7 @@ namespace Reception.AccountsProcessView
                     clientInfoView.Visibility = Visibility.Hidden;
                     BtnOut.Content = "退团";
                     op.IsEnabled = true;
-                    BtnOut.IsEnabled = true;
+                    BtnOut.IsEnabled = _entryType != 0;
                 }
                 else if (ordervm.Name.Equals("全部订单"))
                 {
@@ -180,7 +183,7 @@ namespace Reception.AccountsProcessView
             {
                 BtnOut.Content = "退房";
                 op.IsEnabled = true;
-                BtnOut.IsEnabled = true;
+                BtnOut.IsEnabled = _entryType != 0;
                 teamInfoView.Visibility = Visibility.Hidden;
                 clientInfoView.Visibility = Visibility.Visible;
             }
@@ -723,7 +726,7 @@ namespace Reception.AccountsProcessView
             // The detail bill uses the same prepared order as the actions, including the balance
             // of the selected entries.
             SetAccountsorder();
-            var accountsOrder = Accountsorder;
+            var accountsOrder = Accountsorder.DeepCopy<AccountsOrder, AccountsOrder>();
             var hotel = User.GetHotel();
             var hUser = User.GetUser();
             TUMember uMember = new TUMember();
