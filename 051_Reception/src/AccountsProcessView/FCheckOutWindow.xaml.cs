@@ -560,9 +560,10 @@ namespace Reception.AccountsProcessView
             if (_vm != null)
             {
                 _vm.DeleteCommand(t, _vm.SelectOrders.UOrder);
+                Accountsorder = _vm.Statistical;
             }
-            // Delete reads Accountsorder, which is only set by one of the posting handlers; the
-            // label shown reflects that last copy rather than a fresh read of the statistics.
+            // Delete reads Accountsorder, taken from the statistics after the deletion; the
+            // label shown reflects that fresh read of the statistics.
             _vm.Disye = Math.Abs(Convert.ToDecimal(Accountsorder.Ye));
             if (Accountsorder.Ye > 0)
             {
