@@ -50,9 +50,9 @@ namespace Reception.AccountsProcessView
         /// </summary>
         private void BtnOk_Click(object sender, RoutedEventArgs e)
         {
-            // Trim runs before the blank check, so a null _SelectRemark throws here instead of
-            // showing the prompt; the window stays open unless SaveHandle returns true.
-            if (!string.IsNullOrWhiteSpace(_vm._SelectRemark.Trim()))
+            // A null or blank _SelectRemark shows the prompt; the window stays open unless
+            // SaveHandle returns true.
+            if (!string.IsNullOrWhiteSpace(_vm._SelectRemark))
             {
                 if (_vm.SaveHandle())
                 {
