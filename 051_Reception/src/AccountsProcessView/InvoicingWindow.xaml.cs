@@ -575,8 +575,8 @@ namespace Reception.AccountsProcessView
                 });
             }
             // When the hotel constant C_YHQHX has FirstValue "2", any existing verification log
-            // for this order blocks a further voucher. FirstOrDefault assumes the constant exists.
-            if (MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = "C_YHQHX" }).FirstOrDefault().FirstValue == "2")
+            // for this order blocks a further voucher. A missing constant does not block it.
+            if (MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = "C_YHQHX" }).FirstOrDefault()?.FirstValue == "2")
             {
                 var ZsVoucher = MELREVIO.MarketingManagement.ServiceConnect.MarketingConnect.SearchVerificateLogForPage(new YMVerificateLog() { OrderNo = Accountsorder.OrderNo, SiteCode = User.GetUser().HotelCode, HotelCode = User.GetUser().HotelCode }, (PageUtil)null).List.ToList();
                 if (ZsVoucher.Count > 0)
