@@ -33,12 +33,16 @@ namespace Reception.AccountsProcessView
 
         private void BtnOk_Click(object sender, RoutedEventArgs e)
         {
-            // The button stays disabled when saving fails, which prevents a second submit from
-            // this window.
+            // The button is disabled while saving and enabled again when saving fails, so the
+            // input can be corrected and submitted again.
             BtnOk.IsEnabled = false;
             if (_vm.SaveHandle(flag, ref Result))
             {
                 Close();
+            }
+            else
+            {
+                BtnOk.IsEnabled = true;
             }
         }
 
