@@ -138,15 +138,15 @@ namespace Reception.AccountsProcessView
 			List<SumMoney> list = new List<SumMoney>();
 			SumMoney sumMoney = new SumMoney();
 			// Relies on Shift already being loaded by load_data; if the report asks for DataSet3
-			// first, Shift is an empty THShift. The WeChat and Alipay terms are added without
-			// GetValueOrDefault, so a null in either makes the sum null and Value throws.
-			decimal d = (Shift.AccCashSum.GetValueOrDefault() + Shift.AccBankSum.GetValueOrDefault() + Shift.AccMember.GetValueOrDefault() + Shift.AccGuaSum.GetValueOrDefault() + Shift.AccFree.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() + Shift.AccOther.GetValueOrDefault() + Shift.AccWxinPay + Shift.AccAliPay).Value;
+			// first, Shift is an empty THShift. Null terms, including WeChat and Alipay, count
+			// as zero.
+			decimal d = (Shift.AccCashSum.GetValueOrDefault() + Shift.AccBankSum.GetValueOrDefault() + Shift.AccMember.GetValueOrDefault() + Shift.AccGuaSum.GetValueOrDefault() + Shift.AccFree.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() + Shift.AccOther.GetValueOrDefault() + Shift.AccWxinPay.GetValueOrDefault() + Shift.AccAliPay.GetValueOrDefault());
 			d = Math.Round(d, 2);
 			decimal d2 = Shift.AccRoomSum.GetValueOrDefault() + Shift.AccShopSum.GetValueOrDefault();
 			sumMoney.AccSum = $"结算：      {d}(其中第三方消费应收:{Shift.AccThirdParty})            收入：   {d2}";
-			// Same null rule as the settlement sum: a null CashAliPay or CashWxinPay makes the
-			// whole sum null and Value throws.
-			decimal d3 = (Shift.CashCashSum.GetValueOrDefault() + Shift.CashBankSum.GetValueOrDefault() + Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() + Shift.CashSecurities.GetValueOrDefault() + Shift.CashOther.GetValueOrDefault() + Shift.CashAliPay + Shift.CashWxinPay).Value;
+			// Same null rule as the settlement sum: a null CashAliPay or CashWxinPay counts
+			// as zero.
+			decimal d3 = (Shift.CashCashSum.GetValueOrDefault() + Shift.CashBankSum.GetValueOrDefault() + Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() + Shift.CashSecurities.GetValueOrDefault() + Shift.CashOther.GetValueOrDefault() + Shift.CashAliPay.GetValueOrDefault() + Shift.CashWxinPay.GetValueOrDefault());
 			decimal d4 = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault();
 			sumMoney.CashSum = $"结算：      {d3}(其中含第三方消费应收:{Shift.CashThirdParty})            收入：   {d4}";
 			list.Add(sumMoney);
@@ -210,12 +210,11 @@ namespace Reception.AccountsProcessView
 			creater = creater.Distinct().ToList();
 			foreach (string item in creater)
 			{
-				// FirstOrDefault returning null for an unknown user id makes the cast and Name
-				// access throw.
+				// An unknown user id falls back to the id itself as the display name.
 				string name = ((THUser)ServiceConnect.UserConnect.QueryHUserLogin(new THUser
 				{
 					UserId = item
-				}).FirstOrDefault()).Name;
+				}).FirstOrDefault())?.Name ?? item;
 				list2.Add(name);
 			}
 			List<ReceptionMoney> list3 = new List<ReceptionMoney>();
