@@ -82,7 +82,11 @@ namespace Reception.AccountsProcessView
                         else
                         {
                             // Other parts pass a 0-based index, so part 1 becomes index 0.
-                            _VM.SplitMoneyAgain(indexnum - 1, Convert.ToDecimal(tb.Text));
+                            decimal money;
+                            if (decimal.TryParse(tb.Text, out money))
+                            {
+                                _VM.SplitMoneyAgain(indexnum - 1, money);
+                            }
                         }
                     }
                 }               
