@@ -420,9 +420,9 @@ namespace Reception.AccountsProcessView
                 AddAccountForPay pay=new AddAccountForPay{RoomNo=_vm.AccountsOrders.RoomNo, Name=_vm.AccountsOrders.Name,CheckInTime=_vm.AccountsOrders.CheckInTime.Value.ToString("yyyy-MM-dd HH:mm:ss"),DueCheckOutTime=_vm.AccountsOrders.DueCheckOutTime.Value.ToString("yyyy-MM-dd HH:mm:ss"),Remark=addAccounts.Remark };
                 SelfHelpToolForPay tool = new SelfHelpToolForPay(addAccounts, pay, out_trade_no,1,"在住订单收款");
                 tool.ShowDialog();
-                // The tool's success is only honored when the guest entry has a member account
-                // number; otherwise nothing is printed and the window stays open.
-                if (!string.IsNullOrEmpty(addAccounts.CustomAccNo))
+                // The tool's success is only honored when the guest entry still has an order or
+                // relation number; otherwise nothing is printed and the window stays open.
+                if (!string.IsNullOrEmpty(addAccounts.No))
                 {
                     if (tool.isSuccess)
                     {
