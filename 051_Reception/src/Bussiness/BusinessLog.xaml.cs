@@ -104,9 +104,12 @@ namespace Reception.Bussiness
             {
                 _vm = DataContext as BusinessLogVm;
             }
-            // Paging reuses the current filters with the pager's page index. Unlike Search, it
-            // does not check for a selected category.
-            _vm.QuerySelect(RadListBox.SelectedValue.ToString(), "", Datepicss.SelectedValue, EndtimeRadDate.SelectedValue, roomno.Text, names.Text, e.CurrentPageIndex, Common.Constants.Pagesize);
+            // Paging reuses the current filters with the pager's page index. Like Search, it
+            // does nothing without a selected category.
+            if (RadListBox.SelectedValue != null)
+            {
+                _vm.QuerySelect(RadListBox.SelectedValue.ToString(), "", Datepicss.SelectedValue, EndtimeRadDate.SelectedValue, roomno.Text, names.Text, e.CurrentPageIndex, Common.Constants.Pagesize);
+            }
 
         }
     }
