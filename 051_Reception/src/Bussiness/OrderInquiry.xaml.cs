@@ -429,14 +429,19 @@ namespace Reception.Bussiness
             uorderrela.InState = selOrder.InState;
             uorderrela.RelaCode = selOrder.RelaCode;
             uorderrela.OrderNo = selOrder.OrderNo;
-            uorderrela.Name = selOrder.UOrder.Name;
+            if (selOrder.UOrder != null)
+            {
+                uorderrela.Name = selOrder.UOrder.Name;
+            }
             uorderrela.Roomn = selOrder.RoomNumber;
-            uorderrela.Customer = selOrder.UOrder.GuestSource;
+            if (selOrder.UOrder != null)
+            {
+                uorderrela.Customer = selOrder.UOrder.GuestSource;
+            }
             // isMeal is true whenever GroupMark is non-empty, whatever its value.
             bool isMeal = (String.IsNullOrEmpty(uorderrela.GroupMark) ? 0 : 1) == 1;  //判断是否独立房
-            // If ConsumeTotalMoney is missing, the amount passed is 0. UOrder is read here without
-            // a null check.
-            BeInvoiced.Init(uorderrela, selOrder.UOrder.ConsumeTotalMoney.HasValue ? selOrder.UOrder.ConsumeTotalMoney.Value : 0, isMeal);
+            // If UOrder or ConsumeTotalMoney is missing, the amount passed is 0.
+            BeInvoiced.Init(uorderrela, selOrder.UOrder != null && selOrder.UOrder.ConsumeTotalMoney.HasValue ? selOrder.UOrder.ConsumeTotalMoney.Value : 0, isMeal);
             BeInvoiced.ShowDialog();
             Refresh();
             
