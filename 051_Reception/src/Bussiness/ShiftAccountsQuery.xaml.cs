@@ -136,6 +136,7 @@ namespace Reception.Bussiness
                     if (itemby.Creator.Equals("操作员"))
                     {
                         _vm.SelectBy = _vm.ByList[1];
+                        itemby = _vm.SelectBy;
                     }
                     if (_vm.ByList.Count > 3)
                     {
