@@ -171,6 +171,10 @@ namespace Reception.ChangeOrderView
             { 
                 this.Close();
             }
+            else
+            {
+                BtnTally.IsEnabled = true;
+            }
         }
 
         /// <summary>
