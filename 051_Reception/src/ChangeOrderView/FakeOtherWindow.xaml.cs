@@ -55,6 +55,11 @@ namespace Reception.ChangeOrderView
                     return;
                 }
             }
+            if (custom.IsChecked == true && zdy.SelectedValue == null)
+            {
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "请选择结算方式" });
+                return;
+            }
             if (custom.IsChecked == true && zdy.SelectedValue.ToString() == "YW-JS-ZDY-WEBHY")
             {
 
@@ -69,7 +74,7 @@ namespace Reception.ChangeOrderView
             {
                 thaccounts.BusinessType = Constants.YYXM_JS_ZP;
                 thaccounts.BusinessDetail = "支票号：" + check_voucher_no.Text;
-                thaccounts.Money = (decimal)(int)money.Value;
+                thaccounts.Money = System.Convert.ToDecimal(money.Value);
                 thaccounts.Remark = remark.Text;
                 var Settlemnt = ServiceConnect.HotelConnect.SearchHSettlement(new THSettlement() { Code = thaccounts.BusinessType }).FirstOrDefault();
                 businessName = Settlemnt.Name;
@@ -78,7 +83,7 @@ namespace Reception.ChangeOrderView
             {
                 thaccounts.BusinessType = Constants.YYXM_JS_DJJ;
                 thaccounts.BusinessDetail = "代金劵：" + securities_voucher_no.Text;
-                thaccounts.Money = (decimal)(int)money.Value;
+                thaccounts.Money = System.Convert.ToDecimal(money.Value);
                 thaccounts.Remark = remark.Text;
                 var Settlemnt = ServiceConnect.HotelConnect.SearchHSettlement(new THSettlement() { Code = thaccounts.BusinessType }).FirstOrDefault();
                 businessName = Settlemnt.Name;
@@ -87,7 +92,7 @@ namespace Reception.ChangeOrderView
             {
 
                 thaccounts.BusinessType = zdy.SelectedValue.ToString();
-                thaccounts.Money = (decimal)(int)money.Value;
+                thaccounts.Money = System.Convert.ToDecimal(money.Value);
                 thaccounts.Remark = remark.Text;
                 var Settlemnt = ServiceConnect.HotelConnect.SearchHSettlement(new THSettlement() { Code = thaccounts.BusinessType }).FirstOrDefault();
                 businessName = Settlemnt.Name;
@@ -98,7 +103,7 @@ namespace Reception.ChangeOrderView
             {
                 thaccounts.BusinessType = Constants.YYXM_JS_JFZF;
                 thaccounts.BusinessDetail = "积分支付会员卡号" + IsIntegrafailure_cardno.Text;
-                thaccounts.Money = (decimal)(int)money.Value;
+                thaccounts.Money = System.Convert.ToDecimal(money.Value);
                 thaccounts.Remark = remark.Text;
                 var Settlemnt = ServiceConnect.HotelConnect.SearchHSettlement(new THSettlement() { Code = thaccounts.BusinessType }).FirstOrDefault();
                 businessName = Settlemnt.Name;
