@@ -81,8 +81,8 @@ namespace Reception.ChangeOrderView
                 thaccounts.BusinessType = Constants.YYXM_JS_YJ_XJ;//现金业务类型
                 thaccounts.BusinessDetail = "现金押金";
                 payName = Constants.ZFFS_XJ_Name;
-                // The int cast drops the fractional part toward zero, so 12.75 is recorded as 12.
-                thaccounts.Money = (decimal)(int)this.cash_money.Value.Value;
+                // The amount keeps its fractional part, so 12.75 is recorded as 12.75.
+                thaccounts.Money = (decimal)this.cash_money.Value.Value;
                 thaccounts.Remark = this.cash_remark.Text;
             }
             else if (this.bank.IsChecked == true)
@@ -90,7 +90,7 @@ namespace Reception.ChangeOrderView
                 thaccounts.BusinessType = Constants.YYXM_JS_YJ_YHK;//银行卡业务类型
                 thaccounts.BusinessDetail = "银行卡押金";
                 payName = Constants.ZFFS_YHK_Name;
-                thaccounts.Money = (decimal)(int)this.bank_money.Value.Value;
+                thaccounts.Money = (decimal)this.bank_money.Value.Value;
                 thaccounts.Remark = this.bank_remark.Text;
             }
             else if (this.member.IsChecked == true)
@@ -100,7 +100,7 @@ namespace Reception.ChangeOrderView
                 // gave the guarantee.
                 thaccounts.BusinessDetail = member_cardno.Text + "会员担保";
                 payName = Constants.ZFFS_HYK_Name;
-                thaccounts.Money = (decimal)(int)this.member_money.Value.Value;
+                thaccounts.Money = (decimal)this.member_money.Value.Value;
                 thaccounts.Remark = this.member_remark.Text;
             }
             thaccounts.Num = 1;
