@@ -57,8 +57,8 @@ namespace Reception.ChangeOrderView
                 thaccounts.BusinessType = Constants.YYXM_JS_TK_XJ;//现金业务类型
                 thaccounts.BusinessDetail = "现金退款";
                 payName = Constants.ZFFS_XJ_Name;
-                // The int cast drops the fractional part toward zero, so 50.9 is recorded as 50.
-                thaccounts.Money = (decimal)(int)this.money.Value.Value;
+                // The decimal cast keeps the fractional part, so 50.9 is recorded as 50.9.
+                thaccounts.Money = (decimal)this.money.Value.Value;
                 thaccounts.Remark = this.remark.Text;
             }
             else if (this.bank.IsChecked == true)
@@ -66,7 +66,7 @@ namespace Reception.ChangeOrderView
                 thaccounts.BusinessType = Constants.YYXM_JS_TK_YHK;//银行卡业务类型
                 thaccounts.BusinessDetail = "银行卡退款";
                 payName = Constants.ZFFS_YHK_Name;
-                thaccounts.Money = (decimal)(int)this.money.Value.Value;
+                thaccounts.Money = (decimal)this.money.Value.Value;
                 thaccounts.Remark = this.remark.Text;
             }
             thaccounts.Num = 1;
