@@ -58,7 +58,7 @@ namespace Reception.ChangeOrderView
             }
 
             thaccounts.Num = 1;
-            thaccounts.Money = (decimal)(int)payDeposit.Value;
+            thaccounts.Money = (decimal)payDeposit.Value;
             thaccounts.Remark = remark.Text;
             var Settlemnt = ServiceConnect.HotelConnect.SearchHSettlement(new THSettlement() { Code = thaccounts.BusinessType }).FirstOrDefault();
             businessName = Settlemnt.Name;
