@@ -141,10 +141,9 @@ namespace Reception.ViewModel
         {
             wc.IsAuto = GetMeetingAutoBillStr(wc);
             //查询账单列表
-            var balance = ServiceConnect.HotelConnect.SearchHAccountsAndBalance(wc, TeamInformation.MaleCode);
+            var balance = ServiceConnect.HotelConnect.SearchHAccountsAndBalance(wc, TeamInformation == null ? "" : TeamInformation.MaleCode);
 
-            // The search above already reads TeamInformation.MaleCode without a null check, so
-            // this null guard never protects that earlier call.
+            // Without TeamInformation the search above gets an empty code, and MaleCode is null.
             AccountsOrders.MaleCode = TeamInformation == null ? null : TeamInformation.MaleCode;
 
             // Entries of these settlement business types are removed from the team list before the
