@@ -36,6 +36,7 @@ namespace Reception.ViewModel
             }
             // Only the first entry with IsAuto "yes" is removed. The break right after the removal
             // stops the loop from indexing the list after it has shrunk.
+            bool found = false;
             for (int i = 0; i < ThAccountsList.Count; i++)
             {
                 item = ThAccountsList[i];
@@ -46,12 +47,17 @@ namespace Reception.ViewModel
                     removeMoney= item.Money;
                     ThAccountsList.Remove(item);
                     SelectedAccountsItems.Remove(item);
+                    found = true;
                     break;
                 }
             }
             // GroupMark picks how totals are rebuilt: "1" for an alliance, "2" for a team,
             // anything else for a single order. The team and single paths get the removed entry's
             // No and IsAuto rather than an amount.
+            if (!found)
+            {
+                return;
+            }
             if(AccountsOrders.GroupMark =="1")
             {
                 GetAllianceAccStat(AccountsOrders,removeMoney);
