@@ -623,7 +623,7 @@ namespace Reception.ViewModel
 
             
             // The PrintBTD by-room bill is used only with flag 2. There the receipts figure is
-            // replaced by the summed deposits, and the room price shows the per-room price list.
+            // replaced by the summed deposits, and an unmasked room price shows the per-room price list.
             if (!BTDCustomized||flag==1)
             {
                 if (IsTeam)
@@ -649,7 +649,7 @@ namespace Reception.ViewModel
             }
             else
             {
-                if (BTDCustomized)
+                if (BTDCustomized && !(rs == 1 || accorder.MainMark == "1"))
                 {
                     printModelS.Roomprice = PriceList;
                 }
