@@ -237,9 +237,11 @@ namespace Reception.ViewModel
                     MELREVIO.Server.NewCommon.ApiPolice.JiangXi.API pi = new API();
                     // The uploads run on a background, below-normal-priority thread so the
                     // checkout screen does not wait on the police API. Exceptions thrown inside
-                    // the thread are not caught by the surrounding try block.
+                    // the thread are caught and logged there, not by the surrounding try block.
                     Thread t1 = new Thread(new ThreadStart(() =>
                     {
+                        try
+                        {
                         #region 退房上报
                         foreach (var outOrder in orders)
                         {
@@ -279,6 +281,11 @@ namespace Reception.ViewModel
                             pi.checkOut(policetype, requestCheckOut);
                         }
                         #endregion
+                        }
+                        catch (Exception ex)
+                        {
+                            log.Error(string.Format("江西公安退房:{0},{1}", ex.Message, ex));
+                        }
                         
                     }))
                     {
