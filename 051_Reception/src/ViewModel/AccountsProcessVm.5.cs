@@ -392,9 +392,8 @@ namespace Reception.ViewModel
                     try
                     {
                         string s = "信用住结账成功";
-                        // A failed settlement is only logged here, not aborted. The collection
-                        // entry below is still posted, with Remark set to the failure text so the
-                        // bill shows it.
+                        // A failed settlement is logged and shown, and checkout stops here. No
+                        // collection entry is posted for money that was not collected.
                         if (result != Constants.SUCCESS)
                         {
                             s = "信用住结账失败";
@@ -412,6 +411,9 @@ namespace Reception.ViewModel
                             uUCheckInLog.Bigbusinesstype = "Y5";
                             uUCheckInLog.CreateTime = DateTime.Now;
                             ServiceConnect.UserConnect.SaveUCheckInLog(uUCheckInLog);
+                            CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs
+                            { Message = s });
+                            return;
                         }
                         // The order number is preferred over the relation code as the bill number.
                         // This posts the settled amount as an AliCreditIn receipt before the
