@@ -225,7 +225,7 @@ namespace Reception.ViewModel
                     QunarCheckOut(TUOrderRelaModel, TUOrderModel);
                     if (_tempModel.GroupMark == "2")
                     {
-                        BalanceMode<Accounts> ComputeModel = ServiceConnect.HotelConnect.SearchHAccountsAndBalance(new THAccounts { No = _tempModel.OrderNo }, TeamInformation.MaleCode);
+                        BalanceMode<Accounts> ComputeModel = ServiceConnect.HotelConnect.SearchHAccountsAndBalance(new THAccounts { No = _tempModel.OrderNo }, TeamInformation == null ? "" : TeamInformation.MaleCode);
                         AccountsOrders.MaleCode = TeamInformation == null ? null : TeamInformation.MaleCode;  //为了打印结账明细能显示账套名称
                         SetAccountOrderComputeData(ComputeModel, _tempModel);
                         PrintMXZD(_tempModel);
