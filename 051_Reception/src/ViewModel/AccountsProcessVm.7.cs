@@ -115,14 +115,13 @@ namespace Reception.ViewModel
                 _groupmark = item.GroupMark;
                 _tempOrderType = item.OrderType;
                 _RelaCode = item.RelaCode;
-                // item is never null here, since it is dereferenced on the lines above, so this
-                // block never runs as written; the authority check is only reached if the null
-                // test is changed.
-                if (item == null && item.Ff <= 0 && item.MainMark != "1")
+                // Orders with a room fee of zero or less that are not main orders require authority
+                // TSQX0021; without it checkout stops.
+                if (item != null && item.Ff <= 0 && item.MainMark != "1")
                 {
                     if (!User.VerifyAuthority(Constants.TSQX0021))
                     {
-                        break;
+                        return;
                     }
 
                 }
@@ -293,10 +292,10 @@ namespace Reception.ViewModel
             NaviGationSystem navigation = new NaviGationSystem();
             string _hotelCode = Common.User.GetHotel().HotelCode;
             navigation.HotelCode = _hotelCode;
-            // Room-control notification runs regardless of whether the checkout succeeded, but
-            // only when the navigation system reports that it is open. First() throws if a room
+            // Room-control notification runs only after a successful checkout, and only when the
+            // navigation system reports that it is open. First() throws if a room
             // number is not found.
-            if (HotelConnect.GetNaviGationIsReboot(navigation).IsOpen)
+            if (response.ResultCode == ResultCodeEnum.退房成功_完成退房 && HotelConnect.GetNaviGationIsReboot(navigation).IsOpen)
             {
                 foreach (TUOrder item in _succeedlist)
                 {
@@ -365,14 +364,14 @@ namespace Reception.ViewModel
                 {
                     if (_setvalue == "0")
                     {
-                        // A successful custom print ends the whole method, so the remaining team
-                        // orders get no bill.
-                        if (PrintCustom(relaCode, tuo.OrderNo)) return;
+                        // A successful custom print replaces the standard bill for this order, and
+                        // the loop moves on to the next team order.
+                        if (PrintCustom(relaCode, tuo.OrderNo)) continue;
                         PrintHZZD(1, relaCode, tuo.OrderNo);
                     }
                     else if (_setvalue == "1")
                     {
-                        if (PrintCustom(relaCode, tuo.OrderNo)) return;
+                        if (PrintCustom(relaCode, tuo.OrderNo)) continue;
                         PrintHZZD(2, relaCode, tuo.OrderNo);
                     }
                     else if (_setvalue == "2")// 退房分单
