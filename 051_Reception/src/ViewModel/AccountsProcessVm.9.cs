@@ -151,7 +151,7 @@ namespace Reception.ViewModel
                     }
 
                     // The service returns Constants.SUCCESS on success. Any other string is
-                    // treated as a failure but is still logged and followed by a receipt line.
+                    // treated as a failure; it is logged and shown, and checkout stops there.
                     string result = ServiceConnect.HotelConnect.AlneRiaOrderFlashCheckOut(orderList != null ? orderList.ToArray() : null, Convert.ToDecimal(AccountsOrders.Zxf));
                     var remark = "闪住结账成功";
                     if (result != Constants.SUCCESS)
@@ -172,6 +172,8 @@ namespace Reception.ViewModel
                         log.Bigbusinesstype = "Y5";
                         log.CreateTime = DateTime.Now;
                         ServiceConnect.UserConnect.SaveUCheckInLog(log);
+                        CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = remark });
+                        return;
                     }
                     else
                     {
@@ -208,8 +210,8 @@ namespace Reception.ViewModel
                         Remark = remark,
                         PaymentMethod = "ZFFS-CripIn"
                     };
-                    // The receipt line is written whatever the service returned. The remark set
-                    // above is what records whether the flash checkout succeeded.
+                    // The receipt line is written only after the service reported success. The
+                    // remark set above records that the flash checkout succeeded.
                     try
                     {
                         var Column = ServiceConnect.HotelConnect.CollectionHAccounts(accounts, new TUMember() { AccNo = AccountsOrders.MemberAccNo }, out id);
@@ -277,7 +279,7 @@ namespace Reception.ViewModel
             // The order's relation row is needed later to find its related orders. The later steps
             // assume it exists.
             TUOrderRela relaOrder = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela { OrderNo = accountsOrder.OrderNo }).FirstOrDefault();
-            List<Accounts> retAccountsList = null;
+            List<Accounts> retAccountsList = new List<Accounts>();
             if (accountsOrder.GroupMark == "2")
             {
                 #region 团队打印账单
