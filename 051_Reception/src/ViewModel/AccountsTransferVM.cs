@@ -37,8 +37,14 @@ namespace Reception.ViewModel
         /// </summary>
         private Model.UserModels.AccountsOrder AccountSorder;
 
+        /// <summary>
+        /// 按关系号构造时的关系号
+        /// </summary>
+        private string _relaCode;
+
         public AccountsTransferVM(string relacode)
         {
+            _relaCode = relacode;
             // Loads the charges of one relation code. The service result is copied first, so the
             // filtering below works on a private list and not on the objects the service returned.
             ObservableCollection<HotelModels.Accounts> accountsList = ObjectExtensions.Copy<ObservableCollection<HotelModels.Accounts>>(
@@ -282,8 +288,12 @@ namespace Reception.ViewModel
                 {
                     InvoState.InvoicState = "1";
                     InvoState.InState = "3";
-                    InvoState.OrderNo = AccountSorder.OrderNo;
-                    InvoState.RelaCode = AccountSorder.RelaCode;
+                    InvoState.OrderNo = AccountSorder?.OrderNo;
+                    InvoState.RelaCode = AccountSorder?.RelaCode;
+                    if (AccountSorder == null)
+                    {
+                        InvoState.RelaCode = _relaCode;
+                    }
                     InvoState.MainMark = "0";
                 }
 
@@ -301,8 +311,12 @@ namespace Reception.ViewModel
                 {
                     InvoState.InvoicState = "0";
                     InvoState.InState = "4";
-                    InvoState.OrderNo = AccountSorder.OrderNo;
-                    InvoState.RelaCode = AccountSorder.RelaCode;
+                    InvoState.OrderNo = AccountSorder?.OrderNo;
+                    InvoState.RelaCode = AccountSorder?.RelaCode;
+                    if (AccountSorder == null)
+                    {
+                        InvoState.RelaCode = _relaCode;
+                    }
                 }
                 var OrderWindow = new AllOrderInfo(InvoState, SeItem);
                 // ShowDialog blocks until the picker closes. Its DataContext is then read to find
