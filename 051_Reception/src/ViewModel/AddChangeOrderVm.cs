@@ -768,7 +768,7 @@ namespace Reception.ViewModel
             TUMember member = new TUMember();
             if (SelectCheckInCustomer.CustomerType == "1")
             {
-                member = ServiceConnect.UserConnect.SearchUMember(new TUMember { AccNo = SelectCheckInCustomer.CustomerCode }).FirstOrDefault();
+                member = ServiceConnect.UserConnect.SearchUMember(new TUMember { AccNo = SelectCheckInCustomer.CustomerCode }).FirstOrDefault() ?? new TUMember();
             }
 
             List<BillInfo> billInfoList = new List<BillInfo>();
