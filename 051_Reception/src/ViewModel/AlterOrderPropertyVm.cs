@@ -194,8 +194,8 @@ namespace Reception.ViewModel
                 roomMaxModel._is_handprice = "0";
             }
             // The handler is attached only after the customer object is final; before that, the
-            // member, unit and agent assignments replace the object. ChangedCust attaches the same
-            // handler again, so each call there adds another subscription to the same object.
+            // member, unit and agent assignments replace the object. ChangedCust detaches and
+            // reattaches the handler, so the current object holds a single subscription.
             SelectCustomer.PropertyChanged += SelectCustomer_PropertyChanged;
             GuestSecrecy = _maxmodel.KeepGuestInfoSecret == 1;
             // Meeting orders never load a price code. oldRoomPriceName stays empty unless the
@@ -227,7 +227,8 @@ namespace Reception.ViewModel
         public void ChangedCust()
         {
             var maxModel = roomMaxModel;
-            // This adds the handler to the current customer again on every call.
+            // This attaches the handler once to the current customer.
+            SelectCustomer.PropertyChanged -= SelectCustomer_PropertyChanged;
             SelectCustomer.PropertyChanged += SelectCustomer_PropertyChanged;
             switch (SelectCustomer.CustomerType)
             {
@@ -270,6 +271,7 @@ namespace Reception.ViewModel
                     break;
                 default:
                     targetType = 8;
+                    customCode = "";
                     maxModel._market_type = "散客";
                     if (NormalStandard)
                     {
@@ -313,8 +315,7 @@ namespace Reception.ViewModel
                 if (!string.IsNullOrEmpty(roomtypecode))
                 {
                        // The preferential schedule is fetched with standard type 3 and customCode.
-                       // For a walk-in, customCode keeps whatever the last customer set, because
-                       // the default branch does not reset it.
+                       // For a walk-in, customCode is empty, because the default branch resets it.
                        var shcList =
                         ServiceConnect.HotelConnect.GetOrderForwardPrice(roomtypecode, 3, maxModel._market_type,
                                                                          customCode, SelectCheckInStandard.StandardCode,
