@@ -94,24 +94,23 @@ namespace Reception.ViewModel
         public bool _bargaining;
         public bool Bargaining
         {
-            // Reading this property overwrites CustomPrice each time: the employee price while
-            // bargaining is on, otherwise the sale price, so any price typed by hand is lost on
-            // the next read.
+            // Setting this property sets CustomPrice: the employee price while bargaining is on,
+            // otherwise the sale price, rounded to two places.
             get 
             {
-                if (_bargaining)
-                {
-                    SelectTWCommodity.CustomPrice = SelectTWCommodity.EmployeePrice;
-                }
-                else
-                {
-                    SelectTWCommodity.CustomPrice = SelectTWCommodity.SalePrice;
-                }
                 return _bargaining;
             }
             set
             {
                 _bargaining = value;
+                if (_bargaining)
+                {
+                    SelectTWCommodity.CustomPrice = Math.Round(Convert.ToDecimal(SelectTWCommodity.EmployeePrice), 2);
+                }
+                else
+                {
+                    SelectTWCommodity.CustomPrice = Math.Round(Convert.ToDecimal(SelectTWCommodity.SalePrice ?? 0), 2);
+                }
                 RaisePropertyChanged(" Bargaining");
             }
         }
