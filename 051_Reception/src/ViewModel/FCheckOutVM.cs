@@ -595,7 +595,8 @@ namespace Reception.ViewModel
                                     };
 
                                     //立即结账
-                                    if (MELREVIO.Client.Services.ServiceConnect.HotelConnect.CreditCheckInSettle(thistoryorder, fangfei.Value, other.Value) != Constants.SUCCESS)
+                                    var settleResult = MELREVIO.Client.Services.ServiceConnect.HotelConnect.CreditCheckInSettle(thistoryorder, fangfei.Value, other.Value);
+                                    if (settleResult != Constants.SUCCESS)
                                     {
                                         TUCheckInLog cl = new TUCheckInLog();
                                         cl.HotelCode = this.historyOrder.Hotelcode;
@@ -611,7 +612,8 @@ namespace Reception.ViewModel
                                         cl.Bigbusinesstype = "Y5";
                                         cl.CreateTime = DateTime.Now;
                                         MELREVIO.Client.Services.ServiceConnect.UserConnect.SaveUCheckInLog(cl);
-                                        return true;
+                                        CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "信用住订单结账失败,原因:" + settleResult });
+                                        return false;
                                     }
                                     else
                                     {
