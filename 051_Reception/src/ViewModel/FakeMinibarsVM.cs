@@ -229,11 +229,15 @@ namespace Reception.ViewModel
                     SelectCategorie = CategorieList.FirstOrDefault(x => x.CateTitle == "全部类别");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 
-                // Rethrows on the background thread, where nothing catches the exception.
-                throw;
+                // Reports the error on the UI thread; nothing above this background thread would catch it.
+                Application app = Application.Current;
+                if (app != null)
+                {
+                    app.Dispatcher.BeginInvoke(new Action(() => MessageBox.Show(ex.Message, "提示")));
+                }
             }
         }
 
