@@ -150,7 +150,14 @@ namespace Reception.ViewModel
 
                     // Runs only after a successful save, so guests are never reported as departed
                     // for a checkout that failed.
-                    uploadJiangXiPublic(orders);
+                    try
+                    {
+                        uploadJiangXiPublic(orders);
+                    }
+                    catch (Exception uploadEx)
+                    {
+                        log.Error(uploadEx.Message, uploadEx);
+                    }
 
                     MessageEx.RefreshRoomStateEx(orders.RoomCode);
                     AccountsOrders.IsVerifyPassword = true; //扩展属性 处理因为结账头尾修改为是否 收银结账             
@@ -200,6 +207,8 @@ namespace Reception.ViewModel
                     // start.
                     Thread t = new Thread(() =>
                     {
+                        try
+                        {
                         requestCheckOut requestCheckOut = new requestCheckOut();
                         requestCheckOut.method = "check_out";
                         requestCheckOut.room_id = orders.RoomCode;//房间Id
@@ -244,6 +253,11 @@ namespace Reception.ViewModel
                         }
                         requestCheckOut.customers = customers;                       //客人身份证列表
                         policeApi.checkOut(policetype, requestCheckOut);
+                        }
+                        catch (Exception threadEx)
+                        {
+                            log.Error(threadEx.Message, threadEx);
+                        }
                     });
                     // A background thread does not keep the application alive, so a report still
                     // running at exit is dropped.
