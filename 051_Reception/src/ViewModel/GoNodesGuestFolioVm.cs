@@ -79,7 +79,7 @@ namespace Reception.ViewModel
                             // Clears the collection the grid is currently bound to before the new
                             // page arrives. The fresh collection that follows means the old
                             // instance is never refilled.
-                            OrdersList.Clear();
+                            System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => OrdersList.Clear()));
                             OrdersList = new ObservableCollection<OrderRelaModel>();
                             
                             // The filter always restricts results to InvoicState =
