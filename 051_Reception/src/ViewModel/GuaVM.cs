@@ -452,8 +452,8 @@ namespace Reception.ViewModel
                 }
 
                 // A guest cannot pay on their own behalf: the selected payer's code must differ
-                // from this bill's OrderNo. OrderNo must be non-null here.
-                if (AccountsOrders.OrderNo.Equals(SelectCustomer.CustomerCode))
+                // from this bill's OrderNo, or its RelaCode for a group bill.
+                if (string.Equals(AccountsOrders.OrderNo ?? AccountsOrders.RelaCode, SelectCustomer.CustomerCode))
                 {
                     CustomShowMessage.ShowMessage.Invoke(null,
                      new EventHandlerArgs
