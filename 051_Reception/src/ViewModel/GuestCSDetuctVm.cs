@@ -37,9 +37,9 @@ namespace Reception.ViewModel
             var comp = ServiceConnect.UserConnect.SearchCheckInUGuestInfo(hh, null);//查询顾客自动入账信息
 
             // MainGuest comes from the first row whose flag equals "", and TogetherGuest from the
-            // first row flagged "同来". First throws InvalidOperationException when no row matches.
+            // first row flagged "同来", or null when there is none. First throws InvalidOperationException when no main row matches.
             MainGuest = comp.List.Where(p => p["flag"] == "").First().TuGuest;
-            TogetherGuest = comp.List.Where(p => p["flag"] == "同来").First().TuGuest;
+            TogetherGuest = comp.List.Any(p => p["flag"] == "同来") ? comp.List.First(p => p["flag"] == "同来").TuGuest : null;
 
             var acclist = ServiceConnect.AutoChargingConnect.GetAutoChargingAccount(orderNo,Common.User.GetUser().HotelCode);
 
