@@ -290,7 +290,12 @@ namespace Reception.ViewModel
             }
             catch (Exception ex)
             {
-                throw;
+                Application.Current.Dispatcher.Invoke(new Action(
+                        () =>
+                        {
+                            CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = Common.Constants.EXCEPTION });
+                        }
+                    ));
             }
         }
 
