@@ -239,7 +239,7 @@ namespace Reception.ViewModel
             int bad = 100;
             // The web-member custom settlement code is exempt from the positive-amount rule, so it
             // may carry a negative amount. Zero is still rejected by the next check.
-            if (AddHAccounts.Money == null || ((SelectSettlementItem.Code != "YW-JS-ZDY-WEBHY") && (AddHAccounts.Money < 0.01M)))
+            if (AddHAccounts.Money == null || ((!IsCustom || SelectSettlementItem.Code != "YW-JS-ZDY-WEBHY") && (AddHAccounts.Money < 0.01M)))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "金额要大于0" });
                 return false;
@@ -306,10 +306,10 @@ namespace Reception.ViewModel
                 PaymentMethod = Constants.ZFFS_HYK;
                 BusinessDetail = "积分支付会员卡号" + AccountsOrders.CardNo;
                 xe = Math.Round((AccountsOrders.Zxf ?? 0) + (AccountsOrders.Totalys ?? 0) - (AccountsOrders.Zsk ?? 0) + (AccountsOrders.Xj ?? 0) + (AccountsOrders.Yhk ?? 0) + (AccountsOrders.WxPAY ?? 0) + (AccountsOrders.ZfbPay ?? 0), 2);
-                // The remaining points balance is compared directly with the money amount, while
-                // the deduction further down uses 100 points per unit. RemainPoint.Value throws if
+                // The remaining points balance is compared with the money amount at 100 points per
+                // unit, as in the deduction further down. RemainPoint.Value throws if
                 // the member has no point balance.
-                if ((decimal)AccountsOrders.RemainPoint.Value < AddHAccounts.Money)
+                if ((decimal)AccountsOrders.RemainPoint.Value < AddHAccounts.Money * bad)
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "积分支付余额不足" });
                     return false;
