@@ -74,13 +74,12 @@ namespace Reception.ViewModel
                     Num = 1,
                     IsMeeting=AccountsOrders.IsMeeting
                 };
-                // The cash row is added to the caller's shared list before the save. If the save
-                // fails, the row stays in that list.
-                ThAccountsList.Add(accouts);
+                // The cash row is sent with the save and added to the caller's shared list only
+                // after the save succeeds.
                 ObservableCollection<THAccounts> thAccountsLists = new ObservableCollection<THAccounts>();
                 // Every row in the list is sent again, not only the new cash row. The current
                 // shift, the order's ArchivesNo and IsMeeting are applied to all rows.
-                foreach (THAccounts item in ThAccountsList.Select(item=>{ return new THAccounts()
+                foreach (THAccounts item in ThAccountsList.Concat(new[] { accouts }).Select(item=>{ return new THAccounts()
                 {
                     No = item.No,
                     Name = item.Name,
@@ -103,9 +102,15 @@ namespace Reception.ViewModel
                     thAccountsLists.Add(item);
                 }
                 var returnCode = ServiceConnect.HotelConnect.SaveMinibarHAccounts(thAccountsLists);
-                // Success depends on the exact code Constants.SUCCESS. Any other return code still
-                // prints the bill and shows that code, but the method returns false.
+                // Success depends on the exact code Constants.SUCCESS. Any other return code shows
+                // that code without printing the bill, and the method returns false.
                 AccountsOrders.IsVerifyPassword = returnCode.Equals(Constants.SUCCESS);
+                if (!AccountsOrders.IsVerifyPassword)
+                {
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = returnCode });
+                    return false;
+                }
+                ThAccountsList.Add(accouts);
                 decimal? receipts = 0;  //总收款,业务项目代码包含YW-JS-SK
                 decimal? consumption = 0; //总消费
                 List<BillInfoS> billinfolist = new List<BillInfoS>();
