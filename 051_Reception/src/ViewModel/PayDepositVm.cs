@@ -952,6 +952,7 @@ namespace Reception.ViewModel
             }
 
 
+            string responseString = null;
             try
             {
                 //快捷消费
@@ -1002,7 +1003,7 @@ namespace Reception.ViewModel
 
                 // Anything other than the SUCCESS constant counts as a failed save, and nothing is
                 // printed then.
-                var responseString = ServiceConnect.HotelConnect.SaveYjAccounts(institution);
+                responseString = ServiceConnect.HotelConnect.SaveYjAccounts(institution);
                 if (!responseString.Equals(Common.Constants.SUCCESS))
                 {
                     ShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = "保存失败" });
@@ -1025,8 +1026,12 @@ namespace Reception.ViewModel
             {
                 log.Error(er.Message, er);
                 ShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = er.Message });
+                // Only a failure before the save answered is a failed deposit; a print failure
+                // after a successful save still counts as saved.
+                if (responseString == null)
+                    return false;
             }
-            // Reached after a successful save and also after a caught exception; both return true.
+            // Reached only after a successful save, which returns true.
             this.AccountsOrders.IsVerifyPassword = true;
             return true;
         }
