@@ -944,7 +944,7 @@ namespace Reception.ViewModel
 			RefundMoney = ye;
 			if (tHSysConstant != null && tHSysConstant.FirstValue == "0")
 			{
-				CanRefundMoney = new decimal?((CanRefundMoney - AccountsOrders.Yhk) ?? 0m);
+				CanRefundMoney = new decimal?((CanRefundMoney - (AccountsOrders.Yhk ?? 0m)) ?? 0m);
 			}
 			if (tHSysConstant2 != null && tHSysConstant2.FirstValue == "0")
 			{
@@ -1003,10 +1003,14 @@ namespace Reception.ViewModel
 					InvoicState = "3"
 				}).Count<TUOrderRela>() > 0)
 				{
-					CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs
+					RefundResult = "订单状态已改变！请稍后再试！";
+					Application.Current.Dispatcher.Invoke(new Action(delegate
 					{
-						Message = "订单状态已改变！请稍后再试！"
-					});
+						CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs
+						{
+							Message = "订单状态已改变！请稍后再试！"
+						});
+					}), new object[0]);
 					return;
 				}
 			}
@@ -1050,7 +1054,7 @@ namespace Reception.ViewModel
 							Id = new long?(0L),
 							BusinessType = "YW-DWJS-TK-AliPay",
 							BusinessDetail = "支付宝退款",
-							Money = RefundMoney,
+							Money = ActualRefundMoney,
 							Remark = Remark,
 							RichId = SelectRefundAccounts.ThUnitAccount.Id
 						});
@@ -1059,9 +1063,9 @@ namespace Reception.ViewModel
 					resu = "退款成功！";
 					// These balances are reduced only after the payment service reports SUCCESS,
 					// by the amount that was sent to it.
-					AccountsOrders.Zsk = Math.Round((AccountsOrders.Zsk - RefundMoney) ?? 0m, 2);
-					AccountsOrders.Ye = Math.Round((AccountsOrders.Ye - RefundMoney) ?? 0m, 2);
-					AccountsOrders.ZfbPay = Math.Round(((AccountsOrders.ZfbPay ?? 0m) - RefundMoney) ?? 0m, 2);
+					AccountsOrders.Zsk = Math.Round((AccountsOrders.Zsk - ActualRefundMoney) ?? 0m, 2);
+					AccountsOrders.Ye = Math.Round((AccountsOrders.Ye - ActualRefundMoney) ?? 0m, 2);
+					AccountsOrders.ZfbPay = Math.Round(((AccountsOrders.ZfbPay ?? 0m) - ActualRefundMoney) ?? 0m, 2);
 					AccountsOrders.IsVerifyPassword = true;
 					Application.Current.Dispatcher.Invoke(new Action(delegate
 					{
@@ -1113,14 +1117,14 @@ namespace Reception.ViewModel
 							Id = new long?(0L),
 							BusinessType = "YW-DWJS-TK-WeChatPay",
 							BusinessDetail = "微信退款",
-							Money = RefundMoney,
+							Money = ActualRefundMoney,
 							Remark = Remark,
 							RichId = SelectRefundAccounts.ThUnitAccount.Id
 						});
 					}
-					AccountsOrders.Zsk = Math.Round((AccountsOrders.Zsk - RefundMoney) ?? 0m, 2);
-					AccountsOrders.Ye = Math.Round((AccountsOrders.Ye - RefundMoney) ?? 0m, 2);
-					AccountsOrders.WxPAY = Math.Round(((AccountsOrders.WxPAY ?? 0m) - RefundMoney) ?? 0m, 2);
+					AccountsOrders.Zsk = Math.Round((AccountsOrders.Zsk - ActualRefundMoney) ?? 0m, 2);
+					AccountsOrders.Ye = Math.Round((AccountsOrders.Ye - ActualRefundMoney) ?? 0m, 2);
+					AccountsOrders.WxPAY = Math.Round(((AccountsOrders.WxPAY ?? 0m) - ActualRefundMoney) ?? 0m, 2);
 					// Only a "#" flag gets the AliOrWXinResult message. "账务已平" is sent when the
 					// balance reaches exactly zero, and "账务未平" otherwise.
 					if (_flag.Equals("#"))
