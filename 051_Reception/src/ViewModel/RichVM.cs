@@ -337,7 +337,7 @@ namespace Reception.ViewModel
 
                 // A null result (dialog dismissed) counts as No here, so only an explicit Yes goes
                 // on.
-                if (!result == true)
+                if (result != true)
                 {
                     return false;
                 }
