@@ -94,9 +94,7 @@ namespace Reception.ViewModel
                     //按条件查询
                     THShift tHShift = new THShift { WhereBeginTime = BeginDateTime, WhereEndTime = EndDateTime == null ? null : (DateTime?)EndDateTime.Value.AddDays(1) ,Whether=1};
 
-                    // Clearing runs inside the background load on an ObservableCollection bound to
-                    // the view; the list is replaced on the next line anyway.
-                    ShiftList.Clear();
+                    // The bound list is not cleared on this worker thread; it is replaced below.
                     Page = ServiceConnect.HotelConnect.SearchHShiftPage(tHShift, new PageUtil(1) { Pagesize = Common.Constants.Pagesize, PageIndex = Common.Constants.PageIndex });
                     ShiftList = Page.List;
 
