@@ -76,10 +76,10 @@ namespace Reception.ViewModel
         {
             get
             {
-                // Built from the current Shift each time it is read, so the merged AccOther from
-                // the constructor already contains AccCheck, which is also added separately.
+                // Built from the current Shift each time it is read; the merged AccOther from
+                // the constructor already contains AccCheck, so it is not added separately.
                 decimal acc = Shift.AccCashSum.GetValueOrDefault() + Shift.AccBankSum.GetValueOrDefault() + Shift.AccMember.GetValueOrDefault() +Shift.AccGuaSum.GetValueOrDefault() + 
-                             Shift.AccFree.GetValueOrDefault() + Shift.AccCheck.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() +
+                             Shift.AccFree.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() +
                               Shift.AccOther.GetValueOrDefault() + Shift.AccAliPay.GetValueOrDefault() + Shift.AccWxinPay.GetValueOrDefault();
 
                 // Rounded to two decimal places for display; the cash figure below is not rounded.
@@ -102,7 +102,7 @@ namespace Reception.ViewModel
         {
             get
             {
-                decimal cah = Shift.CashCashSum.GetValueOrDefault() + Shift.CashBankSum.GetValueOrDefault() + Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() + Shift.CashCheck.GetValueOrDefault() +
+                decimal cah = Shift.CashCashSum.GetValueOrDefault() + Shift.CashBankSum.GetValueOrDefault() + Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() +
                                                        Shift.CashSecurities.GetValueOrDefault() + Shift.CashOther.GetValueOrDefault() + Shift.CashAliPay.GetValueOrDefault() + Shift.CashWxinPay.GetValueOrDefault();
 
                 decimal rcm = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault();
