@@ -183,14 +183,14 @@ namespace Reception.ViewModel
                 //计算剩余总金额
                 var restMoney = Convert.ToDouble(SelectAccounts.Money - SplitAccountslist.Take(index+1).Sum(cc => cc.Money));
                 //每笔基本的金额
-                var eMoney = Math.Floor(restMoney / (SplitNum - index - 1));
+                var eMoney = Math.Floor(restMoney / (SplitAccountslist.Count - index - 1));
                 //剩余的金额
-                var lMoney = eMoney + restMoney - eMoney * (SplitNum - index - 1);
+                var lMoney = eMoney + restMoney - eMoney * (SplitAccountslist.Count - index - 1);
                 LastNum = lMoney.ToString();
-                for (var i = index+1; i < SplitNum; i++)
+                for (var i = index+1; i < SplitAccountslist.Count; i++)
                 {
                     //最后一位，使用剩余价格来进行变化
-                    if (i == (SplitNum - 1))
+                    if (i == (SplitAccountslist.Count - 1))
                     {
                         SplitAccountslist[i].Money = Convert.ToDecimal(lMoney); 
                         break;
@@ -202,7 +202,7 @@ namespace Reception.ViewModel
             //如果前面已经填的等于应拆分金额，则剩余全部为0
             if (SplitAccountslist.Take(index+1).Sum(cc => cc.Money) == SelectAccounts.Money)
             {
-                for (var i = index + 1; i < SplitNum; i++)
+                for (var i = index + 1; i < SplitAccountslist.Count; i++)
                 {
                     SplitAccountslist[i].Money = 0;
                 }
