@@ -193,7 +193,7 @@ namespace Reception.ViewModel
            // Only consumption rows are checked. Payment rows alone cannot be submitted.
            if (GoodAccountsList.Count > 0)
            {
-               IEnumerable<Accounts> osAccountsWxAli = AddAccountsList.Where(x => !"支付宝".Equals(x.BusinessName) || !"微信".Equals(x.BusinessName));
+               IEnumerable<Accounts> osAccountsWxAli = AddAccountsList.Where(x => !"支付宝".Equals(x.BusinessName) && !"微信".Equals(x.BusinessName));
                List<THAccounts> saveaccountlist=new List<THAccounts>();
                // Rows from AddAccountsList are added to the save list before the consumption rows.
                // Both kinds are saved under the name "非在住客".
@@ -481,10 +481,10 @@ namespace Reception.ViewModel
 
            try
            {
-               // Zsk and Ye are both lowered by SelectAddAccounts.Money. If Zsk, Ye or Money is
+               // Zsk and Ye are both lowered by SelectAccounts.Money. If Zsk, Ye or Money is
                // null, the result is null.
-               SelectOrders.UOrder.Zsk = SelectOrders.UOrder.Zsk - SelectAddAccounts.Money;
-               SelectOrders.UOrder.Ye = SelectOrders.UOrder.Ye - SelectAddAccounts.Money; ;
+               SelectOrders.UOrder.Zsk = SelectOrders.UOrder.Zsk - SelectAccounts.Money;
+               SelectOrders.UOrder.Ye = SelectOrders.UOrder.Ye - SelectAccounts.Money; ;
                AddAccountsList.Remove(SelectAccounts);
            }
            catch (Exception)
