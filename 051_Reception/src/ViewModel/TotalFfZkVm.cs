@@ -21,7 +21,7 @@ namespace Reception.ViewModel
     {
         private MELREVIO.Server.Models.User.TUMemberType selectedType;
         private decimal _totalFf;//总房费
-        private decimal _ffzk;//折扣
+        private decimal _ffzk = 10.00M;//折扣
         private decimal _zhff;//折后房费
         private string _remark;//备注
         private string AccName=string.Empty;
