@@ -72,6 +72,21 @@ namespace ALMERO.Common.Config
             return new PropertiesUtil(strFileName, key, value);
         }
 
+        /// <summary>Rewrites the file, replacing the lines of the given keys and keeping all other lines.</summary>
+        private static void WriteEntries(string fileName, Dictionary<string, string> entries)
+        {
+            var lines = new List<string>();
+            foreach (var line in File.ReadAllLines(fileName))
+            {
+                var index = line.IndexOf('=');
+                if (index < 0 || !entries.ContainsKey(line.Substring(0, index).Trim()))
+                    lines.Add(line);
+            }
+            foreach (var item in entries)
+                lines.Add(item.Key + "=" + item.Value);
+            File.WriteAllLines(fileName, lines.ToArray());
+        }
+
         /// <summary>获取是否启用会员读卡器参数值</summary>
         /// <returns>true 启用  false 不启用</returns>
         public static string GetLocalSettingIsReaderMember()
@@ -108,12 +123,17 @@ namespace ALMERO.Common.Config
         /// <param name="value">值</param>
         public static void SetValue(string key, string value)
         {
-            // Writes only when the file is empty, and then writes the value under the given key.
+            // Appends the entry when the file is empty; otherwise replaces any existing line for
+            // the key and keeps the other lines.
             var strFileName = "WebService.properties";
             //如果文件为空则保存新值到文件
             if (GetProperties().PropertiesFileEmpty(strFileName))
             {
                 GetProperties(key, value);
+            }
+            else
+            {
+                WriteEntries(strFileName, new Dictionary<string, string> { { key, value } });
             }
         }
 
@@ -123,20 +143,16 @@ namespace ALMERO.Common.Config
         /// <param name="tcpport">TCP端口号</param>
         public static void SetValue(string ip,string port,string tcpport)
         {
-            // Truncates the file before appending, so the result holds exactly these three lines
-            // and any other settings are lost; the file must already exist or FileMode.Open
-            // throws.
+            // Replaces the three WebService lines and keeps any other settings; the file must
+            // already exist or reading it throws.
             var strFileName = "WebService.properties";
-            //清空数据
-            var deleteStream = new FileStream(strFileName, FileMode.Open, FileAccess.ReadWrite);
-            deleteStream.SetLength(0);
-            deleteStream.Close();
             //write
-            var sw = File.AppendText(strFileName);
-            sw.WriteLine("WebService.IP=" + ip);
-            sw.WriteLine("WebService.Port=" + port);
-            sw.WriteLine("WebService.TcpPort=" + tcpport);
-            sw.Close();
+            WriteEntries(strFileName, new Dictionary<string, string>
+            {
+                { "WebService.IP", ip },
+                { "WebService.Port", port },
+                { "WebService.TcpPort", tcpport }
+            });
         }
 
         /// <summary>设置TCP端口号</summary>
@@ -177,11 +193,9 @@ namespace ALMERO.Common.Config
                     }
                     else
                     {
-                        // Any other layout is wiped to an empty file.
-                        fs.SetLength(0); //清空数据
+                        // Any other layout keeps its lines and gets the default TCP port 4530.
                         fs.Close();
-                        var sw = File.AppendText(strFileName);
-                        sw.Close();
+                        WriteEntries(strFileName, new Dictionary<string, string> { { "WebService.TcpPort", "4530" } });
                     }
                 }
             } //如果文件不为空 结束
