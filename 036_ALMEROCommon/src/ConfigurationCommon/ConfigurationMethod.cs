@@ -138,11 +138,10 @@ namespace ALMERO.Common.ConfigurationCommon
                     {
                         _Ipadress = GetIpaddress4(ipaddress);
                     }
-                    // The TcpClient is never closed, so each successful check leaves an open
-                    // socket.
                     var ep = new IPEndPoint(IPAddress.Parse(_Ipadress), Int32.Parse(tcpport));
                     var client = new TcpClient();
                     client.Connect(ep);
+                    client.Close();
                 }
                 catch
                 {
