@@ -33,9 +33,9 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 cStream.FlushFinalBlock();
                 return CryptoParameter.ConvertBytesToString(dms.ToArray()).Replace("\0", string.Empty);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message + cipherText;
+                throw;
             }
         }
 
