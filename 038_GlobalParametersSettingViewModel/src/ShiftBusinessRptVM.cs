@@ -107,6 +107,7 @@ namespace GlobalParametersSetting.ViewModel
                     {
                         CurMin = "00";
                     }
+                    ThSysConstant.FirstValue = CurHour + ":" + CurMin;
                 }
                 else if (_SelectedTimeMode == "每日首次交班时间")
                 {
