@@ -127,8 +127,10 @@ namespace GlobalParametersSetting.ViewModel
                 }
                 ThSysConstant.SecondValue = _SelectedTimeMode.TypeCode;
                 FixedTimeVisibility = _SelectedTimeMode.Vis;
-                // This uses the option's own time, which is the time loaded at startup. A time
-                // picked earlier is overwritten when the rule changes.
+                // The option takes the currently shown time, so a time picked earlier is kept
+                // when the rule changes.
+                _SelectedTimeMode.CurHour = CurHour;
+                _SelectedTimeMode.CurMin = CurMin;
                 ThSysConstant.FirstValue = _SelectedTimeMode.CurHour + ":" + _SelectedTimeMode.CurMin;
                 // The earlier assignment has already set FirstValue, so the change checks in these
                 // setters at most rewrite the same time again.
