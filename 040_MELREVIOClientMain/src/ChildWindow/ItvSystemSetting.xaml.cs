@@ -54,8 +54,6 @@ namespace MELREVIO.Client.Main.ChildWindow
                 tabitem.Header = _vm.GuestControlSeting.SelectGuestType;
                 tabitem.Content = SelectedGuestTabContent(_vm.GuestControlSeting.SelectGuestType);
                 Guesttab.Items.Add(tabitem);
-                // The new tab is selected, so SelectedContent holds the control that was just
-                // built when Save reads it.
                 index = Guesttab.Items.IndexOf(tabitem);
                 Guesttab.SelectedIndex = index;
             }
@@ -82,7 +80,7 @@ namespace MELREVIO.Client.Main.ChildWindow
         }
         /// <summary>
         /// ITV is saved before guest control. Each save sends its own request, and both read the
-        /// currently selected tab of their own TabControl.
+        /// tab of their own TabControl whose header is the chosen type.
         /// </summary>
         public void Save_click(object sender, RoutedEventArgs e)
         {
@@ -108,13 +106,13 @@ namespace MELREVIO.Client.Main.ChildWindow
                 {
                     // The editor is taken from the ITV tab whose header matches the chosen type,
                     // whichever tab is currently selected.
-                    var uclPingJie = (ItvSystemByPingJie)ItvTabContent(tmdl.TypeName);
+                    var uclPingJie = (ItvSystemByPingJie)TabContent(itvtab, tmdl.TypeName);
                     tmdl.Address = uclPingJie._vm.url;
                 }
 
                 if (tmdl.TypeName == ItvSystmTypeEnum.拾光.ToString())
                 {
-                    var uclShiGuang = (ItvSystemByShiGuang)ItvTabContent(tmdl.TypeName);
+                    var uclShiGuang = (ItvSystemByShiGuang)TabContent(itvtab, tmdl.TypeName);
                     tmdl.Address = uclShiGuang._vm.url;
                 }
                 // The record is stored per hotel, so the hotel code comes from the logged-in user,
@@ -124,9 +122,9 @@ namespace MELREVIO.Client.Main.ChildWindow
             }
         }
 
-        private object ItvTabContent(string typeName)
+        private object TabContent(TabControl tab, string typeName)
         {
-            foreach (TabItem item in itvtab.Items)
+            foreach (TabItem item in tab.Items)
             {
                 if (item.Header != null && item.Header.ToString() == typeName)
                     return item.Content;
@@ -147,15 +145,15 @@ namespace MELREVIO.Client.Main.ChildWindow
             {
                 if (gmdl.TypeName == GuestControlSystemTypeEnum.菲尔德.ToString())
                 {
-                    // The cast depends on Guesttab's selected content being the control for the
-                    // same type name. Otherwise it throws InvalidCastException.
-                    var uclFieErDe = (GuestControlSystemFeiErDe)Guesttab.SelectedContent;
+                    // The editor is taken from the guest-control tab whose header matches the chosen
+                    // type, whichever tab is currently selected.
+                    var uclFieErDe = (GuestControlSystemFeiErDe)TabContent(Guesttab, gmdl.TypeName);
                     gmdl.Address = uclFieErDe._vm.url;
                     gmdl.Parameter3 = uclFieErDe._vm.Port;
                 }
                 if (gmdl.TypeName == GuestControlSystemTypeEnum.丽都.ToString())
                 {
-                    var uclLidu = (GuestControlSystemByLidu)Guesttab.SelectedContent;
+                    var uclLidu = (GuestControlSystemByLidu)TabContent(Guesttab, gmdl.TypeName);
                     gmdl.Address = uclLidu._vm.url;
                     // Order: Parameter1 is the database, Parameter2 the user id, Parameter3 the
                     // port and Parameter4 the password. Whatever reads the stored record must use
@@ -167,25 +165,25 @@ namespace MELREVIO.Client.Main.ChildWindow
                 }
                 if (gmdl.TypeName == GuestControlSystemTypeEnum.盛园.ToString())
                 {
-                    var uclShengYuan = (GuestControlSystemByShengYuan)Guesttab.SelectedContent;
+                    var uclShengYuan = (GuestControlSystemByShengYuan)TabContent(Guesttab, gmdl.TypeName);
                     gmdl.Address = uclShengYuan._vm.url;
                     gmdl.Parameter3 = uclShengYuan._vm.Port;
                 }
                 if (gmdl.TypeName == GuestControlSystemTypeEnum.众亿鑫.ToString())
                 {
-                    var uclZhongYiXin = (GuestControlSystemByZhongYiXing)Guesttab.SelectedContent;
+                    var uclZhongYiXin = (GuestControlSystemByZhongYiXing)TabContent(Guesttab, gmdl.TypeName);
                     gmdl.Address = uclZhongYiXin._vm.url;
                     gmdl.Parameter3 = uclZhongYiXin._vm.Port;
                 }
                 if (gmdl.TypeName == GuestControlSystemTypeEnum.天翔园.ToString())
                 {
-                    var uclTianXiangYuan = (GuestControlSystemByTianXiangYuan)Guesttab.SelectedContent;
+                    var uclTianXiangYuan = (GuestControlSystemByTianXiangYuan)TabContent(Guesttab, gmdl.TypeName);
                     gmdl.Address = uclTianXiangYuan._vm.url;
                     gmdl.Parameter3 = uclTianXiangYuan._vm.Port;
                 }
                 if (gmdl.TypeName == GuestControlSystemTypeEnum.拾光.ToString())
                 {
-                    var uclShiGuang = (GuestControlSystemByShiGuang)Guesttab.SelectedContent;
+                    var uclShiGuang = (GuestControlSystemByShiGuang)TabContent(Guesttab, gmdl.TypeName);
                     gmdl.Address = uclShiGuang._vm.url;
                     gmdl.Parameter3 = uclShiGuang._vm.Port;
                 }
