@@ -271,11 +271,11 @@ namespace MELREVIO.Client.Main.ViewModel
             });
             Messenger.Default.Register<NotificationMessage<ItemParamsMsg>>(this, nm =>
             {
-                // FirstOrDefault yields null when no module is checked, and module.ModelName then
-                // throws; report requests are acted on only while the finance module is the
+                // FirstOrDefault yields null when no module is checked, and the message is then
+                // ignored; report requests are acted on only while the finance module is the
                 // checked one.
                 NavigtionHeaderModel module = _container.Resolve<ObservableCollection<NavigtionHeaderModel>>(Constants.CURRENT_MODULE).FirstOrDefault(x => x.IsCheck);
-                if (Constants.CWGL.Equals(module.ModelName))
+                if (module != null && Constants.CWGL.Equals(module.ModelName))
                 {
                     if (nm.Notification.Equals("AddCWSysTabReportItem"))
                     {
