@@ -88,7 +88,7 @@ namespace MELREVIO.Client.Main.ViewModel
                                                                                                                    .FirstOrDefault(
                                                                                                                        x => x.IsCheck);
                                                                                                
-                                                                                                     if (Constants.YXGL.Equals(_select.ModelName) && nm.Notification.Equals("AddYXSysTabReportItem"))
+                                                                                                     if (_select != null && Constants.YXGL.Equals(_select.ModelName) && nm.Notification.Equals("AddYXSysTabReportItem"))
                                                                                                      {
                                                                                                          List<ResolverOverride> l = new List<ResolverOverride>();
                                                                                                          nm.Content.Params.ToList().ForEach(x=>
