@@ -73,14 +73,14 @@ namespace MELREVIO.Client.Main.ViewModel
                 if (_selectTopTwoList.ModelCode == "LS_MainGuest")//判断是客人管理
                 {
                     // Only LS_MainGuest is opened with the IsLink=Y query; every other page
-                    // navigates by its bare ModelCode.
+                    // navigates by its ModelCode plus the enum type name, the key it was added under.
                     UriQuery a = new UriQuery();
                     a.Add("IsLink", "Y");
                     _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri("LS_MainGuest" + a.ToString(), UriKind.Relative));
                 }
                 else
                 { 
-                    _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri(_selectTopTwoList.ModelCode, UriKind.Relative));
+                    _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri(_selectTopTwoList.ModelCode + typeof(GuestViews).Name, UriKind.Relative));
                 }
                 // "客人管理" must match the left navigation group name for the highlight to be found.
                 ViewKey.SetLeftNavModelCode(_regionManager, "客人管理", SelectTopTwoList);
