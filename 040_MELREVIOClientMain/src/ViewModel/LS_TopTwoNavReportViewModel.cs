@@ -84,7 +84,7 @@ namespace MELREVIO.Client.Main.ViewModel
                 }
                 else
                 {
-                    _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri(_selectTopTwoList.ModelCode, UriKind.Relative));
+                    _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri(_selectTopTwoList.ModelCode + typeof(ReportViews).Name, UriKind.Relative));
                 }
                 // Runs after navigation and tells the left navigation under "报表中心" which page is
                 // current.
