@@ -77,7 +77,7 @@ namespace MELREVIO.Client.Main.ViewModel
                 }
                 else
                 {
-                    _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri(_selectTopTwoList.ModelCode, UriKind.Relative));
+                    _regionManager.RequestNavigate(RegionsName.Content.ToString(), new System.Uri(_selectTopTwoList.ModelCode + typeof(ReserveViews).Name, UriKind.Relative));
                 }
                 // Keeps the "中央预订" left navigation in step with the tab just opened.
                 ViewKey.SetLeftNavModelCode(_regionManager, "中央预订", SelectTopTwoList);
