@@ -57,7 +57,7 @@ namespace MELREVIO.Client.Main.ViewModel
                 _selectTopTwoList = value;
                 this.RaisePropertyChanged("SelectTopTwoList");
                 if (_selectTopTwoList == null) return;
-                _regionManager.RequestNavigate(RegionsName.Content.ToString(), new Uri(_selectTopTwoList.ModelCode, UriKind.Relative));
+                _regionManager.RequestNavigate(RegionsName.Content.ToString(), new Uri(_selectTopTwoList.ModelCode + typeof(MarketViews).Name, UriKind.Relative));
                 ViewKey.SetLeftNavModelCode(_regionManager, "营销管理", SelectTopTwoList);
             }
         }
