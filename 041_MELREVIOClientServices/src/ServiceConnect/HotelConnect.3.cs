@@ -346,13 +346,13 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     // example, Cy=100, Sp=50, Ff=null gives
                     // Zxf=150.
                     HAccounts.Zxf = Math.Round(HAccounts.Cy.GetValueOrDefault() + HAccounts.Sp.GetValueOrDefault() + HAccounts.Ff.GetValueOrDefault(), 2);
-                    // Total collected needs all four of Xj, Yhk, Hyk and Qtsk to be present,
-                    // otherwise it falls back to 0. Ysq, Hydb, AliPay, WechatPay and ExistDeposit
-                    // are read above but are not part of this sum.
-                    HAccounts.Zsk = Math.Round(HAccounts.Xj.HasValue && HAccounts.Yhk.HasValue && HAccounts.Hyk.HasValue && HAccounts.Qtsk.HasValue ? HAccounts.Xj.Value + HAccounts.Yhk.Value + HAccounts.Hyk.Value + HAccounts.Qtsk.Value : 0, 2);
-                    // Other receivables combine Grc, Groupc and Third, with the same all-or-zero
-                    // rule for nulls. Grr and Groupr are read but not used here.
-                    HAccounts.OtherReceivables = Math.Round(HAccounts.Grc.HasValue && HAccounts.Groupc.HasValue && HAccounts.Third.HasValue ? HAccounts.Grc.Value + HAccounts.Groupc.Value + HAccounts.Third.Value : 0, 2);
+                    // Total collected is the sum of Xj, Yhk, Hyk and Qtsk, a null column counting
+                    // as 0. Ysq, Hydb, AliPay, WechatPay and ExistDeposit are read above but are
+                    // not part of this sum.
+                    HAccounts.Zsk = Math.Round(HAccounts.Xj.GetValueOrDefault() + HAccounts.Yhk.GetValueOrDefault() + HAccounts.Hyk.GetValueOrDefault() + HAccounts.Qtsk.GetValueOrDefault(), 2);
+                    // Other receivables combine Grc, Groupc and Third, with the same rule for
+                    // nulls. Grr and Groupr are read but not used here.
+                    HAccounts.OtherReceivables = Math.Round(HAccounts.Grc.GetValueOrDefault() + HAccounts.Groupc.GetValueOrDefault() + HAccounts.Third.GetValueOrDefault(), 2);
                     // The balance is collected minus consumed minus other receivables, rounded to
                     // 2 places. For example, Zsk=500, Zxf=320.5, OtherReceivables=79.5 gives
                     // Ye=100.00. A positive value means the guest has paid more than the charges.
@@ -433,6 +433,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static string CollectionHAccounts(THAccounts hAccounts, TUMember uMember, out long? id)
         {
+            ChannelFactory<IHAccounts> channelFactory = null;
             try
             {
                 string rest = string.Empty;
@@ -440,19 +441,23 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 // because the contract method has an out parameter that the lambda wrapper cannot
                 // pass through. The endpoint name "IHAccounts" must exist in the client
                 // configuration.
-                ChannelFactory<IHAccounts> channelFactory = new ChannelFactory<IHAccounts>("IHAccounts");
+                channelFactory = new ChannelFactory<IHAccounts>("IHAccounts");
                 IHAccounts client = channelFactory.CreateChannel();
                 // The out id is assigned only if this call returns normally. If the call throws,
-                // the exception propagates and the factory is neither closed nor aborted.
+                // the factory is aborted below and the exception propagates.
                 rest = client.SaveCollectionHAccountsNew(hAccounts, uMember, out id);
                 try
                 {
-                    // Calling Close on a faulted factory would throw, so it is skipped in that
-                    // state. Any exception raised while closing falls through to Abort so the
-                    // channel resources are released.
+                    // Calling Close on a faulted factory would throw, so a faulted factory is
+                    // aborted instead. Any exception raised while closing falls through to Abort
+                    // so the channel resources are released.
                     if (channelFactory.State != CommunicationState.Faulted)
                     {
                         channelFactory.Close();
+                    }
+                    else
+                    {
+                        channelFactory.Abort();
                     }
                 }
                 catch (Exception)
@@ -463,6 +468,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (Exception)
             {
+                if (channelFactory != null)
+                {
+                    channelFactory.Abort();
+                }
                 throw;
             }
         }
