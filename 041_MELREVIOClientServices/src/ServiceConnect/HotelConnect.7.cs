@@ -213,23 +213,28 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static ObservableCollection<THHotel> SearchHHotelPage(THHotel hHotel, ref PageUtil pageUtil)
         {
+            ChannelFactory<IHotelService> factory = null;
             try
             {
                 List<THHotel> thhotel = new List<THHotel>();
-                ChannelFactory<IHotelService> factory = new ChannelFactory<IHotelService>("IHotelService");
+                factory = new ChannelFactory<IHotelService>("IHotelService");
                 // Calls through a raw ChannelFactory instead of CommonServiceInvoke because the
                 // page parameter is passed by ref and the service writes the total count back into
                 // it; a lambda cannot capture a ref parameter.
                 thhotel = factory.CreateChannel().SearchHHotelPage(hHotel, ref pageUtil).ToList();
                 try
                 {
-                    // Close on a faulted factory throws, so it is only attempted when not faulted;
+                    // Close on a faulted factory throws, so a faulted factory is aborted instead;
                     // if Close itself throws, Abort releases the factory instead. A failure in
-                    // CreateChannel or the service call skips this block, so the factory is left
-                    // open in that case.
+                    // CreateChannel or the service call skips this block; the outer catch then
+                    // aborts the factory.
                     if (factory.State != System.ServiceModel.CommunicationState.Faulted)
                     {
                         factory.Close();
+                    }
+                    else
+                    {
+                        factory.Abort();
                     }
                 }
                 catch (Exception)
@@ -240,6 +245,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (Exception)
             {
+                if (factory != null)
+                {
+                    factory.Abort();
+                }
                 throw;
             }
         }
