@@ -596,20 +596,25 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// </summary>
         public static ObservableCollection<THEventMain> SearchTHEventMainByEventPointPage(THEventMain THEventMain, ref PageUtil pageUtil)
         {
+            ChannelFactory<IHEventMainService> tHEventMainServiceChannelFactory = null;
             try
             {
                 List<THEventMain> list = new List<THEventMain>();
                 // The factory is built from the client endpoint configuration named
                 // "IHEventMainService". That name must exist in the app config, or construction
                 // throws.
-                ChannelFactory<IHEventMainService> tHEventMainServiceChannelFactory = new ChannelFactory<IHEventMainService>("IHEventMainService");
+                tHEventMainServiceChannelFactory = new ChannelFactory<IHEventMainService>("IHEventMainService");
                 list = tHEventMainServiceChannelFactory.CreateChannel().SearchTHEventMainpPage(THEventMain, ref pageUtil).ToList();
                 try
                 {
-                    // Calling Close on a faulted factory throws, so a faulted factory skips Close.
+                    // Calling Close on a faulted factory throws, so a faulted factory is aborted.
                     if (tHEventMainServiceChannelFactory.State != CommunicationState.Faulted)
                     {
                         tHEventMainServiceChannelFactory.Close();
+                    }
+                    else
+                    {
+                        tHEventMainServiceChannelFactory.Abort();
                     }
                 }
                 catch (Exception)
@@ -622,6 +627,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (Exception)
             {
+                if (tHEventMainServiceChannelFactory != null)
+                {
+                    tHEventMainServiceChannelFactory.Abort();
+                }
                 // Errors from the service call, such as communication or fault exceptions, reach
                 // the caller with their stack trace intact.
                 throw;
@@ -633,17 +642,22 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// </summary>
         public static ObservableCollection<THEventMain> SearchTHEventMainByRoomPricePage(THEventMain THEventMain, ref PageUtil pageUtil)
         {
+            ChannelFactory<IHEventMainService> tHEventMainServiceChannelFactory = null;
             try
             {
                 List<THEventMain> list = new List<THEventMain>();
-                ChannelFactory<IHEventMainService> tHEventMainServiceChannelFactory = new ChannelFactory<IHEventMainService>("IHEventMainService");
+                tHEventMainServiceChannelFactory = new ChannelFactory<IHEventMainService>("IHEventMainService");
                 list = tHEventMainServiceChannelFactory.CreateChannel().SearchTHEventMainByRoomPricePage(THEventMain, ref pageUtil).ToList();
                 try
                 {
-                    // Calling Close on a faulted factory throws, so a faulted factory skips Close.
+                    // Calling Close on a faulted factory throws, so a faulted factory is aborted.
                     if (tHEventMainServiceChannelFactory.State != CommunicationState.Faulted)
                     {
                         tHEventMainServiceChannelFactory.Close();
+                    }
+                    else
+                    {
+                        tHEventMainServiceChannelFactory.Abort();
                     }
                 }
                 catch (Exception)
@@ -655,6 +669,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (Exception)
             {
+                if (tHEventMainServiceChannelFactory != null)
+                {
+                    tHEventMainServiceChannelFactory.Abort();
+                }
                 throw;
             }
         }
