@@ -224,6 +224,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static List<Hashtable> SelectTHForwardPriceByMonthPage(ref THForwardPriceParams paramslist)
         {
+            ChannelFactory<IHForwardPriceService> channelFactory = null;
             try
             {
                 List<Hashtable> reshash = new List<Hashtable>();
@@ -232,7 +233,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 // parameters by ref. Passing a ref argument into a lambda is not allowed, so the
                 // generic helper cannot be used here. The string names an endpoint configuration
                 // that must exist in the client config file.
-                ChannelFactory<IHForwardPriceService> channelFactory = new ChannelFactory<IHForwardPriceService>("IHForwardPriceService");
+                channelFactory = new ChannelFactory<IHForwardPriceService>("IHForwardPriceService");
                 // The ref argument is written back with whatever the service returns, so the
                 // caller's paging object carries the updated paging state after the call. The
                 // channel created here is never closed or aborted by itself. Only the factory is
@@ -240,12 +241,16 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 reshash = channelFactory.CreateChannel().SelectTHForwardPriceByMonthPage(ref paramslist).ToList();
                 try
                 {
-                    // Calling Close on a faulted factory throws, so it is only attempted when the
-                    // state is not Faulted. Any failure during Close falls through to Abort, which
-                    // releases the resources without a graceful shutdown.
+                    // Calling Close on a faulted factory throws, so a faulted factory is aborted
+                    // instead. Any failure during Close falls through to Abort, which releases the
+                    // resources without a graceful shutdown.
                     if (channelFactory.State != CommunicationState.Faulted)
                     {
                         channelFactory.Close();
+                    }
+                    else
+                    {
+                        channelFactory.Abort();
                     }
                 }
                 catch (Exception)
@@ -254,11 +259,15 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     channelFactory.Abort();
                 }
                 // The result is returned even if closing the factory failed. If the service call
-                // itself throws, the factory is left open and the exception reaches the caller.
+                // itself throws, the factory is aborted and the exception reaches the caller.
                 return reshash;
             }
             catch (Exception)
             {
+                if (channelFactory != null)
+                {
+                    channelFactory.Abort();
+                }
                 throw;
             }
         }
