@@ -430,6 +430,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// </summary>
         public static List<Hashtable> SelectTHRoomForwardPricePPage(ref THRoomForwardPriceParams paramslist)
         {
+            ChannelFactory<IHRoomPirceService> factory = null;
             try
             {
                  // This empty list is always replaced by the service result on the next assignment
@@ -439,7 +440,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 // instead of going through CommonServiceInvoke, because the ref parameter has to
                 // come back to the caller, and a ref parameter cannot be captured inside the
                 // lambda that CommonServiceInvoke takes.
-                ChannelFactory<IHRoomPirceService> factory = new ChannelFactory<IHRoomPirceService>("IHRoomPirceService");
+                factory = new ChannelFactory<IHRoomPirceService>("IHRoomPirceService");
                 IHRoomPirceService channel = factory.CreateChannel();
                 // The server writes back into paramslist through the ref argument, so after this
                 // call the caller's object is the one the server returned. ToList copies the
@@ -448,11 +449,15 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 try
                 {
                     // Close is only attempted on a factory that is not Faulted, because closing a
-                    // faulted communication object throws. If Close throws anyway, Abort releases
-                    // the resources without the graceful shutdown.
+                    // faulted communication object throws; a faulted factory is aborted. If Close
+                    // throws anyway, Abort releases the resources without the graceful shutdown.
                     if (factory.State != System.ServiceModel.CommunicationState.Faulted)
                     {
                         factory.Close();
+                    }
+                    else
+                    {
+                        factory.Abort();
                     }
                 }
                 catch (Exception)
@@ -465,6 +470,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (Exception)
             {
+                if (factory != null)
+                {
+                    factory.Abort();
+                }
                 throw;
             }
         }
