@@ -56,11 +56,12 @@ namespace MELREVIO.Client.Services.ServiceConnect
         public static void Update(string ip, string port)
         {
             u_update = false;
+            ChannelFactory<IUpdateService> updateFac = null;
             try
             {
                 u_server_version = UserConnect.ServerVesion();
                 _verSionDesCrip = UserConnect.UpdateDescrip();
-                ChannelFactory<IUpdateService> updateFac = new ChannelFactory<IUpdateService>("UpdateService");
+                updateFac = new ChannelFactory<IUpdateService>("UpdateService");
                 IUpdateService updateService = updateFac.CreateChannel();
 
                 //断点--1--检查版本号如果有新版本返回不在进行版本更新（升级时关闭辅助应用程序）-可升级
@@ -106,6 +107,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     {
                         updateFac.Close();
                     }
+                    else
+                    {
+                        updateFac.Abort();
+                    }
                 }
                 catch (System.Exception)
                 {
@@ -114,6 +119,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (System.Exception)
             {
+                if (updateFac != null)
+                {
+                    updateFac.Abort();
+                }
                 throw;
             }
         }
@@ -124,10 +133,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
         public static void Update()
         {
             u_update = false;
+            ChannelFactory<IUpdateService> updateFac = null;
             try
             {
                 u_server_version = UserConnect.ServerVesion();
-                ChannelFactory<IUpdateService> updateFac = new ChannelFactory<IUpdateService>("UpdateService");
+                updateFac = new ChannelFactory<IUpdateService>("UpdateService");
                 IUpdateService updateService = updateFac.CreateChannel();
 
                 //断点--1--检查版本号如果有新版本返回不在进行版本更新（升级时关闭辅助应用程序）-可升级
@@ -173,6 +183,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     {
                         updateFac.Close();
                     }
+                    else
+                    {
+                        updateFac.Abort();
+                    }
                 }
                 catch (System.Exception)
                 {
@@ -181,6 +195,10 @@ namespace MELREVIO.Client.Services.ServiceConnect
             }
             catch (System.Exception)
             {
+                if (updateFac != null)
+                {
+                    updateFac.Abort();
+                }
                 throw;
             }
         }
