@@ -427,19 +427,17 @@ namespace MELREVIO.Client.Services.ServiceConnect
                     // 20 give Totalys 120.
                     uOrderRelaModel.UOrder.Totalys = (uOrderRelaModel.UOrder.Grc ?? 0) + (uOrderRelaModel.UOrder.Groupc ?? 0) + (uOrderRelaModel.UOrder.Thirdxf ?? 0);
 
-                    // These are lifted nullable additions without ?? 0, so if any of Cy, Sp or Ff
-                    // is null, Zxf is null.
-                    uOrderRelaModel.UOrder.Zxf = (uOrderRelaModel.UOrder.Cy + uOrderRelaModel.UOrder.Sp) + uOrderRelaModel.UOrder.Ff;
+                    // Missing parts count as 0 here too, so Zxf is the sum of the parts present.
+                    uOrderRelaModel.UOrder.Zxf = ((uOrderRelaModel.UOrder.Cy ?? 0) + (uOrderRelaModel.UOrder.Sp ?? 0)) + (uOrderRelaModel.UOrder.Ff ?? 0);
 
-                    // Same null rule as Zxf: a single missing payment column makes Zsk null.
-                    uOrderRelaModel.UOrder.Zsk = uOrderRelaModel.UOrder.Xj + uOrderRelaModel.UOrder.Yhk + uOrderRelaModel.UOrder.Hyk + uOrderRelaModel.UOrder.Qtsk;
+                    // Same null rule as Zxf: a missing payment column counts as 0 in Zsk.
+                    uOrderRelaModel.UOrder.Zsk = (uOrderRelaModel.UOrder.Xj ?? 0) + (uOrderRelaModel.UOrder.Yhk ?? 0) + (uOrderRelaModel.UOrder.Hyk ?? 0) + (uOrderRelaModel.UOrder.Qtsk ?? 0);
 
                     // Balance is payments minus consumption minus Totalys. For example, Zsk 500,
-                    // Zxf 300 and Totalys 50 give Ye 150. If Zsk or Zxf is null, Ye is null.
+                    // Zxf 300 and Totalys 50 give Ye 150.
                     uOrderRelaModel.UOrder.Ye = uOrderRelaModel.UOrder.Zsk - uOrderRelaModel.UOrder.Zxf - uOrderRelaModel.UOrder.Totalys;
 
-                    // A null Ye compares false, so it falls to the "应收" branch with DisYe null. A
-                    // zero balance is also shown as receivable 0.
+                    // A zero balance is shown as receivable 0.
                     if (uOrderRelaModel.UOrder.Ye > 0)//大于0，退款
                     {
                         uOrderRelaModel.UOrder.YsYt = "应退:";
