@@ -367,17 +367,15 @@ namespace MELREVIO.Client.Services.ServiceConnect
 
                     }
                     // Charges come from three parts: Grc plus Groupc plus Thirdxf. These are
-                    // nullable decimals, so if any one of them is null, Totalys becomes null. The
-                    // same null rule applies to Zxf, Zsk and Ye below.
-                    accountsOrder.Totalys = accountsOrder.Grc + accountsOrder.Groupc + accountsOrder.Thirdxf;
-                    accountsOrder.Zxf = accountsOrder.Cy + accountsOrder.Sp + accountsOrder.Ff;
-                    accountsOrder.Zsk = accountsOrder.Xj + accountsOrder.Yhk + accountsOrder.Hyk + accountsOrder.Qtsk;
+                    // nullable decimals; a null part counts as 0. The same null rule applies to
+                    // Zxf and Zsk below.
+                    accountsOrder.Totalys = (accountsOrder.Grc ?? 0) + (accountsOrder.Groupc ?? 0) + (accountsOrder.Thirdxf ?? 0);
+                    accountsOrder.Zxf = (accountsOrder.Cy ?? 0) + (accountsOrder.Sp ?? 0) + (accountsOrder.Ff ?? 0);
+                    accountsOrder.Zsk = (accountsOrder.Xj ?? 0) + (accountsOrder.Yhk ?? 0) + (accountsOrder.Hyk ?? 0) + (accountsOrder.Qtsk ?? 0);
                     // The balance is payments minus consumption minus other charges. For example,
                     // Zsk 1000, Zxf 300 and Totalys 200 give Ye 500. A positive Ye means money is
                     // owed back to the guest.
                     accountsOrder.Ye = accountsOrder.Zsk - accountsOrder.Zxf - accountsOrder.Totalys;
-                    // If Ye is null this comparison is false. The record then takes the else
-                    // branch, and DisYe is also null.
                     if (accountsOrder.Ye > 0)
                     {
                         accountsOrder.YsYt = "应退:";
