@@ -378,19 +378,18 @@ namespace MELREVIO.Client.Services.ServiceConnect
 
                     }
                     //计算各种消费总计
-                    count.Totalys = (count.Grc + count.Groupc) + count.Thirdxf;
+                    count.Totalys = ((count.Grc ?? 0) + (count.Groupc ?? 0)) + (count.Thirdxf ?? 0);
                     // Consumption total Zxf = Cy + Sp + Ff, e.g. 100 + 50 + 150 = 300.
-                    count.Zxf = (count.Cy + count.Sp) + count.Ff;
+                    count.Zxf = ((count.Cy ?? 0) + (count.Sp ?? 0)) + (count.Ff ?? 0);
                     // Receipts total Zsk uses Hyk once here; the Qtsk adjustment below must stay
                     // after this line.
-                    count.Zsk = (count.Xj + count.Yhk) + count.Hyk + count.Qtsk;
+                    count.Zsk = ((count.Xj ?? 0) + (count.Yhk ?? 0)) + (count.Hyk ?? 0) + (count.Qtsk ?? 0);
                     // Balance is total received minus total consumption minus the "Totalys"
                     // charges. Example: Zsk 500, Zxf 300, Totalys 50 gives Ye 150, shown below as
-                    // "应退:" 150. If any of the summed nullable values is null, the sum and Ye are
-                    // null too.
+                    // "应退:" 150. A null value among the summed ones counts as 0.
                     count.Ye = (count.Zsk - count.Zxf) - count.Totalys;
                     //统计其他收款
-                    count.Qtsk = count.Qtsk + count.Hyk;
+                    count.Qtsk = (count.Qtsk ?? 0) + (count.Hyk ?? 0);
                     //支出和其他收款总和
                     count.SumQtsk = (count.SumQtsk ?? 0) + (count.SumHyk ?? 0);
                     //累计应退余额
