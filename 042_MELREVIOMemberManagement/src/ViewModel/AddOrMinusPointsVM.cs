@@ -151,7 +151,7 @@ namespace MELREVIO.MemberManagement.ViewModel
             }
             // Only deductions are checked against the balance; e.g. with 100 remaining, taking 120
             // is refused while adding 120 is allowed.
-            if (Points > MemberItem.RemainPoint && IsCheckedMinus==true)
+            if (Points > (MemberItem.RemainPoint ?? 0) && IsCheckedMinus==true)
             {
                 NotificationShow.ShowWarningBox("减少积分数不允许大于剩余积分数");
                 return;
