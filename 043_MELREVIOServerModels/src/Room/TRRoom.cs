@@ -120,8 +120,8 @@ namespace MELREVIO.Server.Models.Room
             _class_code = null;
         }
         /// <summary>
-        /// ClassCode, WesternExposure and TopFloor raise notifications but never touch the dirty
-        /// flag, so editing only these leaves IsChanged false.
+        /// WesternExposure and TopFloor raise notifications but never touch the dirty flag, so
+        /// editing only these leaves IsChanged false.
         /// </summary>
         public Int16? ClassCode
         {
@@ -131,6 +131,7 @@ namespace MELREVIO.Server.Models.Room
             }
             set
             {
+                _isChanged |= _class_code != value;
                 _class_code = value;
                 RaisePropertyChanged("ClassCode");
             }
