@@ -49,8 +49,8 @@ namespace MELREVIO.Server.Models.Hotel
         #region islink
         private System.Nullable<int> _Islink;
         /// <summary>
-        /// This setter does not mark the record as changed and raises its notice under the name
-        /// "Islink".
+        /// This setter marks the record changed when the value differs and raises its notice
+        /// under the name "Islink".
         /// </summary>
         public System.Nullable<int> Islink
         {
@@ -60,6 +60,7 @@ namespace MELREVIO.Server.Models.Hotel
                 return _Islink;
             }
             set{
+            _isChanged = _isChanged || !object.Equals(_Islink, value);
             _Islink = value;
             RaisePropertyChanged("Islink");
             }
