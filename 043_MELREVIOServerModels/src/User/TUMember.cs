@@ -140,10 +140,10 @@ namespace MELREVIO.Server.Models.User {
             }
             set
             {
+                this._isChanged = (this._isChanged || (this._cash_out != value));
                 this._cash_out = value;
-                // This setter raises the notification but never touches the change flag, so
-                // editing CashOut alone leaves IsChanged false. The same holds for IsValid,
-                // IsGroup, Thirdmoney, Thirdscore and Thirdorder.
+                // IsValid, IsGroup, Thirdmoney, Thirdscore and Thirdorder raise the notification
+                // but never touch the change flag, so editing only these leaves IsChanged false.
                 this.RaisePropertyChanged("CashOut");
             }
         }
