@@ -119,7 +119,7 @@ namespace MELREVIO.Server.Models.User
         /// <summary>
         /// Notifies the view but does not feed _isChanged, so this edit alone does not make
         /// IsChanged true. The same holds for HasDayNumChanged, Customer, Displayorder,
-        /// Receptionist, Gift_flash_limit, Thrid_version, BatchNo, Order_method, the
+        /// Receptionist, Thrid_version, BatchNo, Order_method, the
         /// underscore-named flags, GuaranteeTpye, RelatedNo and MainRelatedNo.
         /// </summary>
         public string RoomPriceCode
@@ -165,6 +165,7 @@ namespace MELREVIO.Server.Models.User
             get { return _gift_flash_limit; }
             set
             {
+                _isChanged |= _gift_flash_limit != value;
                 _gift_flash_limit = value;
                 RaisePropertyChanged("Gift_flash_limit");
             }
