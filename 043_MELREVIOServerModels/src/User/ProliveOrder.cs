@@ -19,8 +19,8 @@ namespace MELREVIO.Server.Models.User
     /// <summary>
     /// Long-stay room order model. Most setters feed one dirty flag, and the setters with a length
     /// rule throw before storing, so an over-long value never replaces the old one and never sets
-    /// the flag. Room, RoomPriceCode, PliveDays, Plivedate, Isboot, Cancel_Auto, Receptionist and
-    /// Gift_flash_limit only raise change notice and leave IsChanged alone.
+    /// the flag. Room, RoomPriceCode, PliveDays, Plivedate, Isboot, Cancel_Auto and Receptionist
+    /// only raise change notice and leave IsChanged alone.
     /// </summary>
     [Serializable]
     public class ProliveOrder : BaseViewModel
@@ -265,6 +265,7 @@ namespace MELREVIO.Server.Models.User
             get { return _gift_flash_limit; }
             set
             {
+                _isChanged |= _gift_flash_limit != value;
                 _gift_flash_limit = value;
                 RaisePropertyChanged("Gift_flash_limit");
             }
