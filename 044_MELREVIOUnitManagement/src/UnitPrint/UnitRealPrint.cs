@@ -132,12 +132,11 @@ namespace MELREVIO.UnitManagement.UnitPrint
                     if (ServiceConnect.SearchSysParameterForList(
                     new global::ALMERO.SvcModel.Dining.SysParaModel
                     {
-                        // Single throws unless exactly one C_SYY row comes back. The source 1
-                        // branch tolerates a missing row instead.
+                        // A missing C_SYY row is tolerated, as in the source 1 branch.
                         Code = "C_SYY",
                         HotelCode = UserCommon.StockUsers.GetStockUser().HotelCode,
                         SiteCode = UserCommon.StockUsers.GetStockUser().SiteCode
-                    }).Single().FirstValue == "1") { printModel.SoftOpeningSourceA4 = null; }
+                    }).FirstOrDefault()?.FirstValue == "1") { printModel.SoftOpeningSourceA4 = null; }
                     else
                     {
                         // The soft-opening watermark shows whenever C_SYY is anything but "1",
@@ -154,14 +153,14 @@ namespace MELREVIO.UnitManagement.UnitPrint
                     // This value picks the template size passed to GetPrintFormatAndTemplate, such
                     // as "76" or "A4 1/2".
                     isBefore = PrintSetConfig.GetOrderPrintFormat();
-                    // FirstOrDefault followed by FirstValue throws when no PRINTYL row exists.
+                    // A missing PRINTYL row leaves isYL null, so nothing is shown or printed.
                     isYL = ServiceConnect.SearchSysParameterForList(
                     new SvcModel.Dining.SysParaModel
                     {
                         Code = Constants.PRINTYL,
                         HotelCode = UserCommon.StockUsers.GetStockUser().HotelCode,
                         SiteCode = UserCommon.StockUsers.GetStockUser().SiteCode
-                    }).FirstOrDefault().FirstValue;
+                    }).FirstOrDefault()?.FirstValue;
                 }
                 else if (bsource == 1)
                 {
@@ -189,7 +188,7 @@ namespace MELREVIO.UnitManagement.UnitPrint
                     isBefore = LocalConfigProperties.GetLocalSettingListType();
                     isYL = ServiceConnect.SearchHSysConstants(
                     new Server.Models.Hotel.THSysConstant { Code = Constants.PRINTYL }
-                    ).FirstOrDefault().FirstValue;
+                    ).FirstOrDefault()?.FirstValue;
                 }
                 // Set after the branches, so the hotel name is filled for every business source.
                 printModel.HotelName = UserCommon.StockUsers.GetStockUser().HotelName;
@@ -207,8 +206,7 @@ namespace MELREVIO.UnitManagement.UnitPrint
                     PrintPreviewWindow window = new PrintPreviewWindow();
                     //执行打印存单号
                     window.Innit<T>(printFormat, printModel, renderer, root, SaveSerialNo);
-                    // Modal, so the save thread below starts only after the preview closes, even
-                    // if nothing was printed.
+                    // Modal, so the save thread below starts only after the preview closes.
                     window.ShowDialog();
                 }
 
@@ -287,9 +285,9 @@ namespace MELREVIO.UnitManagement.UnitPrint
                     }
                 }
 
-                // Reprints and refunds (isLate) skip the history save. If isYL is neither "1" nor
-                // "0", history is still saved even though nothing printed.
-                if (!IsLate)
+                // Reprints and refunds (isLate) skip the history save, and so does a slip that got
+                // no bill number because nothing printed.
+                if (!IsLate && !string.IsNullOrEmpty(printModel.InvoiceNo))
                 {
                     //将线程设为后台线程
                     Thread saveThread = new Thread(new ParameterizedThreadStart(SavePrintThreadMethod))
