@@ -35,6 +35,7 @@ namespace MELREVIO.UnitManagement.ChildWindow
         public string out_trade_no;
         private string ProUnitCustomAcc;    //单位编码
         private string AccBookCode;  //单位帐套
+        private bool paying;
         public string AdSource;
 
         /// <summary>
@@ -61,6 +62,11 @@ namespace MELREVIO.UnitManagement.ChildWindow
             {
                 return;
             }
+            if (paying)
+            {
+                return;
+            }
+            paying = true;
 
             noticeTxt.Text = "支付中，请稍等。。。";
             // The code box is disabled while the request runs so a second scan cannot start a
@@ -80,6 +86,7 @@ namespace MELREVIO.UnitManagement.ChildWindow
         {
             (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork;
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            paying = false;
             if (e.Error != null)
             {
                 noticeTxt.Text = e.Error.Message;
@@ -179,14 +186,15 @@ namespace MELREVIO.UnitManagement.ChildWindow
         private void CollectionButton_Click(object sender, RoutedEventArgs e)
         {
             // Checks that the amount is present and positive before the code box is enabled, so no
-            // scan can go through with a bad amount. Text that is not a number throws at
-            // Convert.ToDecimal.
+            // scan can go through with a bad amount. Text that is not a number is rejected like a
+            // non-positive amount.
             if (string.IsNullOrWhiteSpace(amount.Text))
             {
                 NotificationShow.ShowErrorBox("收款金额不允许为空！");
                 return;
             }
-            if (Convert.ToDecimal(amount.Text) <= 0)
+            decimal amountValue;
+            if (!decimal.TryParse(amount.Text, out amountValue) || amountValue <= 0)
             {
                 NotificationShow.ShowErrorBox("收款金额必须大于0！");
                 return;
