@@ -35,7 +35,8 @@ namespace MemberManagement.Tests
             (typeof(IClassifyHost), "IUSubjectionClassifyService"), (typeof(IHotelHost), "IHotelService"),
             (typeof(IUnitAccountHost), "IUnitAccountService"), (typeof(IDeptHost), "IUDeptService"),
             (typeof(IUserHost), "IYUUserService"), (typeof(ISerialCodeHost), "IDSerialCodeService"),
-            (typeof(IRoleHost), "IRoleService"))
+            (typeof(IRoleHost), "IRoleService"), (typeof(IProUnitHost), "IUProUnitService"),
+            (typeof(IUnitMediHost), "IUnitMediService"))
         {
             MemberHost.Reset();
             StockUsers.SetStockUser(new StockUsersInfo { HotelCode = "H001", HotelName = "西湖宾馆", SiteCode = "S01", UserId = "u01", Name = "王", BusinessSource = 1 });
@@ -131,12 +132,18 @@ namespace MemberManagement.Tests
     [ServiceContract(Name = "IRoleService")]
     public interface IRoleHost { [OperationContract] List<THRole> SearchHRole(THRole hRole); }
 
+    [ServiceContract(Name = "IUProUnitService")]
+    public interface IProUnitHost { [OperationContract] CyPage.Page<SelectProtocolUnitModel> SearchBaseProtocolUnit(SelectProtocolUnitModel pro, CyPage.PageUtil page); }
+
+    [ServiceContract(Name = "IUnitMediService")]
+    public interface IUnitMediHost { [OperationContract] string UpdateorAddUProtocolUnit(TUProtocolUnit protocolUnit, List<TUProtocolPrice> protocolPriceList); }
+
     /// <summary>
     /// 本机宿主：按测试给的数据作答，记下收到的查询与保存
     /// </summary>
     public class MemberHost : IMemberTypeHost, IUMemberTypeHost, ISerialNoHost, IGuestHost, IMemberHost, IUMemberHost, IHUnitAccountHost,
         IMPointLogHost, IMPointExchangeLogHost, IHAccountsHost, IBusinessSiteHost, IMemberConsumeHost, IClassifyHost, IHotelHost,
-        IUnitAccountHost, IDeptHost, IUserHost, ISerialCodeHost, IRoleHost
+        IUnitAccountHost, IDeptHost, IUserHost, ISerialCodeHost, IRoleHost, IProUnitHost, IUnitMediHost
     {
         public static List<MemberTypeModel> MemberTypes;
         public static List<string> DuplicateCards;
@@ -250,6 +257,11 @@ namespace MemberManagement.Tests
         public string GetCommonSerialCode(string serialCode) => serialCode + "0001";
 
         public List<THRole> SearchHRole(THRole hRole) { Keep(hRole); return new List<THRole> { new THRole { RoleCode = "R1", RoleName = "前台" } }; }
+
+        public CyPage.Page<SelectProtocolUnitModel> SearchBaseProtocolUnit(SelectProtocolUnitModel pro, CyPage.PageUtil page) =>
+            new CyPage.Page<SelectProtocolUnitModel> { List = new List<SelectProtocolUnitModel>(), pageUtil = page };
+
+        public string UpdateorAddUProtocolUnit(TUProtocolUnit protocolUnit, List<TUProtocolPrice> protocolPriceList) { Keep(protocolUnit); return "成功"; }
 
         public bool UpdateUMemberWithPromotionManual(TUMember uMember, TMPromotionLog tlog, TMPointLog plog, THUnitAccount account)
         {
