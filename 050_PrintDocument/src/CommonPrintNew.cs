@@ -528,11 +528,19 @@ namespace PrintDocument
                     DetailBillPrintModelS billParam = (DetailBillPrintModelS)objParam;
                     if (!string.IsNullOrEmpty(billParam.BillNo))
                     {
-                        ServiceConnect.HotelConnect.SaveUpdatePrintCount(new THPrintCount()
+                        try
                         {
-                            OrderNo = billParam.BillNo,
-                            PrintCount = billParam.PrintCount
-                        });
+                            ServiceConnect.HotelConnect.SaveUpdatePrintCount(new THPrintCount()
+                            {
+                                OrderNo = billParam.BillNo,
+                                PrintCount = billParam.PrintCount
+                            });
+                        }
+                        catch (Exception ex)
+                        {
+                            // This runs on the background thread, so a failure is only logged.
+                            System.Diagnostics.Trace.WriteLine(ex);
+                        }
                     }
                 }
             }
