@@ -61,6 +61,23 @@ namespace MarketManager.Tests
         }
 
         [Fact]
+        public void RuleList_LoadsRuleWhoseHotelIsNotListed()
+        {
+            using (new LocalHost())
+            {
+                MemberTypesAndHotels();
+                // 酒店已不在列表里的规则：列表照常载入，不填酒店名
+                RuleHost.PointRules.Add(new Hashtable { { "tmactivities_activitiesname", "住店积分" }, { "tmactivities_cardtypeid", 2L }, { "tmactivities_hotelcode", "H009" } });
+
+                var vm = new AccruleViewModel(new UnityContainer(), new RegionManager());
+
+                var rule = Assert.Single(vm.MemberPointModelList);
+                Assert.Equal("金卡", rule.SelectTuMemberType.TypeName);
+                Assert.Null(rule.HotelName);
+            }
+        }
+
+        [Fact]
         public void NewRule_AtHeadOffice_DropsWalkInAndSavesCodesAndFirstHotel()
         {
             using (new LocalHost())
