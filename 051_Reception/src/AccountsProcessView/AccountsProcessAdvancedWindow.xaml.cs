@@ -936,7 +936,7 @@ namespace Reception.AccountsProcessView
                 // A checkout with no room fee posted (Ff 0) needs the extra TSQX0021 permission.
                 // The group branch applies the same rule to the summed Ff, counting null as 0. For
                 // example, 0 + 0 gives 0, which needs the permission, while 0 + 180 does not.
-                if (Accountsorder.Ff == 0 && !Common.User.VerifyAuthority(Common.Constants.TSQX0021))
+                if ((Accountsorder.Ff ?? 0) == 0 && !Common.User.VerifyAuthority(Common.Constants.TSQX0021))
                 {
                     return;
                 }
