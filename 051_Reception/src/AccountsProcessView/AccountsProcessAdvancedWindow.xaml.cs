@@ -2122,8 +2122,8 @@ namespace Reception.AccountsProcessView
             AccountsOrder selectOrder = this._vm.AccountsOrders;
             var _HSis = MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHSysConstant(new MELREVIO.Server.Models.Hotel.THSysConstant() { Code = "C_YHQHX" }).FirstOrDefault();
             // FirstValue "2" means offline verification, which allows only one voucher per order.
-            // A missing constant makes _HSis null, and this line throws.
-            string r_flag = _HSis.FirstValue; //"1" 后台核销     2 线下核销   
+            // A missing constant does not limit the vouchers.
+            string r_flag = _HSis?.FirstValue; //"1" 后台核销     2 线下核销   
 
             if (_vm.AccountsOrders.GroupMark == "1")
             {
