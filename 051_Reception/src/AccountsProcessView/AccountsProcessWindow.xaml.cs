@@ -770,7 +770,7 @@ namespace Reception.AccountsProcessView
             // need the TSQX0021 permission, and null Ff counts as 0 in the sum.
             if (!string.IsNullOrEmpty(Accountsorder.RoomManageState))
             {
-                if (Accountsorder.Ff == 0)
+                if ((Accountsorder.Ff ?? 0) == 0)
                 {
                     if (User.VerifyAuthority(Constants.TSQX0021) == false)
                     {
@@ -1817,7 +1817,7 @@ namespace Reception.AccountsProcessView
             }
 
             //现场核销优惠券张数设置
-            if (VoucherIsNum.FirstValue == "2")
+            if (VoucherIsNum?.FirstValue == "2")
             {
                 var verifResult = MarketingConnect.SearchVerificateLogForPage(new ALMERO.SvcModel.Marketing.YMVerificateLog { OrderNo = order.OrderNo, SiteCode = User.GetUser().HotelCode, HotelCode = User.GetUser().HotelCode }, null);
                 if (verifResult.List.ToList().Count > 0)
