@@ -608,10 +608,9 @@ namespace Reception.AccountsProcessView
             }
 
             // The one-voucher-per-order check runs only when system constant C_YHQHX has first
-            // value "2"; any other value lets several vouchers be verified on the same order.
-            // FirstOrDefault returns null when the constant is absent, so its FirstValue read then
-            // throws.
-            if ((HotelConnect.SearchHSysConstant(new THSysConstant {Code="C_YHQHX" }).FirstOrDefault()).FirstValue=="2")
+            // value "2"; any other value, or a missing constant, lets several vouchers be verified
+            // on the same order.
+            if ((HotelConnect.SearchHSysConstant(new THSysConstant {Code="C_YHQHX" }).FirstOrDefault())?.FirstValue=="2")
             {
                 // The lookup is keyed on the order number and the current hotel code as both site
                 // and hotel, so any existing verification log for this order in this hotel blocks
