@@ -63,7 +63,7 @@ namespace Reception.ChangeOrderView
                 thaccounts.BusinessType = Constants.YYXM_JS_SK_XJ;
                 thaccounts.BusinessDetail = "现金收款";
                 payName = Constants.ZFFS_XJ_Name;
-                thaccounts.Money = (decimal)(int)cash_money.Value;
+                thaccounts.Money = (decimal)cash_money.Value;
                 thaccounts.Remark = cash_remark.Text;
             }
             else if (bank.IsChecked == true)
@@ -71,7 +71,7 @@ namespace Reception.ChangeOrderView
                 thaccounts.BusinessType = Constants.YYXM_JS_SK_YHK;
                 thaccounts.BusinessDetail = "银行卡收款";
                 payName = Constants.ZFFS_YHK_Name;
-                thaccounts.Money = (decimal)(int)bank_money.Value;
+                thaccounts.Money = (decimal)bank_money.Value;
                 thaccounts.Remark = bank_remark.Text;
             }
             else if (member.IsChecked == true)
@@ -79,7 +79,7 @@ namespace Reception.ChangeOrderView
                 thaccounts.BusinessType = Constants.YYXM_JS_SK_HYK;
                 thaccounts.BusinessDetail = member_cardno.Text + "会员卡收款";
                 payName = Constants.ZFFS_HYK_Name;
-                thaccounts.Money = (decimal)(int)member_money.Value;
+                thaccounts.Money = (decimal)member_money.Value;
                 thaccounts.Remark = member_remark.Text;
             }
             thaccounts.Num = 1;
