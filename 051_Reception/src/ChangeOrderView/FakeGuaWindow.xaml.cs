@@ -69,15 +69,15 @@ namespace Reception.ChangeOrderView
             {
                 thaccounts.BusinessType = Constants.YYXM_JS_GZ_DW;//单位业务类型
                 thaccounts.BusinessDetail = unitName.Text + "挂账";
-                // The int cast drops the fractional part toward zero, so 300.5 is recorded as 300.
-                thaccounts.Money = (decimal)(int)this.money.Value.Value;
+                // The amount keeps its fractional part, so 300.5 is recorded as 300.5.
+                thaccounts.Money = (decimal)this.money.Value.Value;
                 thaccounts.Remark = this.remark.Text;
             }
             else if (this.medi.IsChecked == true)
             {
                 thaccounts.BusinessType = Constants.YYXM_JS_GZ_ZJ;//中介业务类型
                 thaccounts.BusinessDetail = mediName.Text + "挂账";
-                thaccounts.Money = (decimal)(int)this.money.Value.Value;
+                thaccounts.Money = (decimal)this.money.Value.Value;
                 thaccounts.Remark = this.remark.Text;
             }
             thaccounts.Num = 1;
