@@ -241,12 +241,15 @@ namespace Reception.AccountsProcessView
                 if (!_vm.ExcuteQueryStoreNum(accounts))
                     return;
             }
-            // The button stays disabled if TallyProcess fails, so a retry means reopening the
-            // window.
+            // The button is enabled again if TallyProcess fails, so the user can retry.
             BtnTally.IsEnabled = false;
             if (_vm.TallyProcess(flag))
             {
                 Close();
+            }
+            else
+            {
+                BtnTally.IsEnabled = true;
             }
         }
 
