@@ -71,9 +71,9 @@ namespace Reception.AccountsProcessView
             creater = creater.Distinct().ToList();
             foreach (var cc in creater)
             {
-                // Each creator id is expected to match a user login; the name is read from the
-                // first match.
-                var name = ((THUser)(ServiceConnect.UserConnect.QueryHUserLogin(new THUser { UserId = cc }).FirstOrDefault())).Name;
+                // The name is read from the first matching user login; an unknown user id falls
+                // back to the id itself as the display name.
+                var name = ((THUser)(ServiceConnect.UserConnect.QueryHUserLogin(new THUser { UserId = cc }).FirstOrDefault()))?.Name ?? cc;
                 CreaterList.Add(name);
             }
 
