@@ -298,10 +298,9 @@ namespace Reception.ViewModel
             }
             catch (Exception err)
             {
-                // Logs the failure and then rethrows it. This covers only the config lookup and
-                // thread start, not the uploads themselves.
+                // Logs the failure; the checkout already saved goes on. This covers only the config
+                // lookup and thread start, not the uploads themselves.
                 log.Error(string.Format("江西公安退房:{0},{1}",err.Message,err));
-                throw;
             }
         }
     }
