@@ -139,8 +139,8 @@ namespace Reception.ViewModel
                 return;
             }
             // Any non-blank result is shown, success or not. The branches below then act only on
-            // the exact texts "联房退房成功" and "退房成功"; any other text skips them but still reaches the
-            // navigation reset and Refresh.
+            // the exact texts "联房退房成功" and "退房成功"; any other text skips them and the
+            // navigation reset but still reaches Refresh.
             if (!string.IsNullOrWhiteSpace(_result))
             {
                 Common.Event.CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = _result });
@@ -239,10 +239,10 @@ namespace Reception.ViewModel
             NaviGationSystem model = new NaviGationSystem();
             model.HotelCode = Common.User.GetHotel().HotelCode;
             NaviGationSystem _ModelNa = ServiceConnect.HotelConnect.GetNaviGationIsReboot(model);
-            // The navigation system is reset only when it is enabled for the hotel and the room's
-            // InterfaceCode equals NavigaitonByDoorlock.Active. First() throws if the room number
-            // finds no room.
-            if (_ModelNa.IsOpen)
+            // The navigation system is reset only after a successful check-out, when it is enabled
+            // for the hotel and the room's InterfaceCode equals NavigaitonByDoorlock.Active.
+            // First() throws if the room number finds no room.
+            if ((_result == "联房退房成功" || _result == "退房成功") && _ModelNa.IsOpen)
             {
                 //调用导航系统重置房间
                 string InterfaceCode = (from a in ServiceConnect.RoomConnect.SearchRRoom(new TRRoom { HotelCode = model.HotelCode, RoomNo = TUOrderModel.RoomNo }) select a).First().InterfaceCode;
