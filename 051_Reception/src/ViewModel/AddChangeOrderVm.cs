@@ -661,11 +661,11 @@ namespace Reception.ViewModel
 
             var member = new TUMember();
 
-            // Member details are looked up only for a type "1" customer who has a code. Otherwise
-            // an empty TUMember supplies the card fields.
+            // Member details are looked up only for a type "1" customer who has a code. Otherwise,
+            // or when no member is found, an empty TUMember supplies the card fields.
             if (SelectCheckInCustomer.CustomerType == "1" && !string.IsNullOrEmpty(SelectCheckInCustomer.CustomerCode))
             {
-                member = ServiceConnect.UserConnect.SearchUMember(new TUMember { AccNo = SelectCheckInCustomer.CustomerCode }).FirstOrDefault();
+                member = ServiceConnect.UserConnect.SearchUMember(new TUMember { AccNo = SelectCheckInCustomer.CustomerCode }).FirstOrDefault() ?? new TUMember();
             }
 
             List<BillInfo> billInfoList = new List<BillInfo>();
