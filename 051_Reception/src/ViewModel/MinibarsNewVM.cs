@@ -432,9 +432,13 @@ namespace Reception.ViewModel
 
                 QueryCommodity();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                throw;
+                // Shown on the UI thread; nothing above this background thread would catch it.
+                Application.Current.Dispatcher.Invoke(new Action(() =>
+                {
+                    CustomShowMessage.ShowMessage?.Invoke(null, new EventHandlerArgs() { Message = ex.Message });
+                }));
             }
         }
 
