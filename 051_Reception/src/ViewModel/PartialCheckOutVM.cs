@@ -981,9 +981,9 @@ namespace Reception.ViewModel
                 IsAllChecked = true;
                 foreach (var item in AccountsList)
                 {
-                    // Items that were already selected are added to SelectedAccountsItems a second
-                    // time, since the collection is not cleared first.
-                    SelectedAccountsItems.Add(item);
+                    // Items that were already selected are not added to SelectedAccountsItems again.
+                    if (!SelectedAccountsItems.Contains(item))
+                        SelectedAccountsItems.Add(item);
                     AddBalanceAccounts(item);
                 }
             }
