@@ -64,5 +64,24 @@ namespace Reception.Tests
                 Assert.Equal(7m, vm.Shift.CashOther);
             }
         }
+
+        [Fact]
+        public void ShiftSummarySettlementCountsTheCheckOnce()
+        {
+            using (new LocalHost())
+            {
+                ReceptionHost.Shifts.Add(new THShift
+                {
+                    No = "B0014",
+                    AccCashSum = 100m, AccCheck = 20m, AccOther = 10m,
+                    CashCashSum = 60m, CashCheck = 7m, CashOther = 3m
+                });
+                var vm = new ShiftSumVM("B0014");
+
+                // 支票已并入其他，结算里只算一次：权责 100 + 30，收付 60 + 10
+                Assert.Equal("130", vm.AccSum.Split('：')[1].Split('(')[0].Trim());
+                Assert.Equal("70", vm.CashSum.Split('：')[1].Split('(')[0].Trim());
+            }
+        }
     }
 }
