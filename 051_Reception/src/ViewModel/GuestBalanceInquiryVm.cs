@@ -78,9 +78,9 @@ namespace Reception.ViewModel
                         {
                             tuOrder.Channel = "1";
                         }
-                         // Clears the bound list before the query, so the grid shows empty while
-                         // the request runs.
-                         AccountsOrdersList.Clear();
+                         // Replaces the bound list before the query, so the grid shows empty while
+                         // the request runs; it is not cleared on this worker thread.
+                         AccountsOrdersList = new ObservableCollection<GuestBalanceModel>();
                          if (!string.IsNullOrWhiteSpace(this.Name))
                          {
                              tuOrder.Name = Name;
