@@ -182,7 +182,7 @@ namespace Reception.ViewModel
                 {
                     // Any failure in the query body is caught and shown as one generic message.
                     // The busy flag is still cleared in the completion callback.
-                    OrdersList.Clear();
+                    OrdersList = new ObservableCollection<OrderQueryModel>();
                     // Truncated to midnight here, before TryGetDateRange reads it, so every
                     // computed range starts on a day boundary.
                     _whereouttime = _whereouttime.Date;
