@@ -359,7 +359,7 @@ namespace Reception.ViewModel
             this.IsBusy = true;
             new AsyncLoadData().LoadData(() =>
             {
-                ThAccountsList.Clear();
+                ThAccountsList = new ObservableCollection<Accounts>();
                 // Empty search text is sent as null, so the field is not treated as a filter that
                 // matches an empty value.
                 if (string.IsNullOrEmpty(this.Name))
