@@ -76,9 +76,8 @@ namespace Reception.ViewModel
                 new AsyncLoadData().LoadData(
                 () =>
                      {
-                         // The old list is cleared before a new instance is assigned, so any view
-                         // still bound to the old collection also shows it empty.
-                         OrdersList.Clear();
+                         // A new instance is assigned; the bound list is not cleared on this
+                         // worker thread.
                          OrdersList = new ObservableCollection<OrderRelaModel>();
                          tuOrderreal = new TUOrderRela
                          {
