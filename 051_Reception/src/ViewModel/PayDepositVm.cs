@@ -83,10 +83,9 @@ namespace Reception.ViewModel
                 {
                     _isProyj = true;
                 }
-                // First() throws when the "P-SK" lookup returns no row; that exception is caught
-                // below and shown to the user. Only a FirstValue of "1" turns on wallet slip
-                // printing; any other value turns it off, and a null row leaves it on.
-                var temp = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = "P-SK" }).First() as THSysConstant;
+                // Only a FirstValue of "1" turns on wallet slip printing; any other value turns it
+                // off, and a missing "P-SK" row leaves it on.
+                var temp = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = "P-SK" }).FirstOrDefault() as THSysConstant;
                 if (temp != null)
                 {
                     if (temp.FirstValue == "1")
