@@ -60,7 +60,7 @@ namespace Reception.ViewModel
                 // This check applies only when no order is passed in, so the current
                 // AccountsOrders is used. If Ff is zero or less, the order is not the main one and
                 // the user lacks TSQX0021, the method returns without any message.
-                if (_tempModel.Ff <= 0 && _tempModel.MainMark != "1" && !Common.User.VerifyAuthority(Common.Constants.TSQX0021))
+                if ((_tempModel.Ff ?? 0) <= 0 && _tempModel.MainMark != "1" && !Common.User.VerifyAuthority(Common.Constants.TSQX0021))
                 {
                     return;
                 }
