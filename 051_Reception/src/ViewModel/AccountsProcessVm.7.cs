@@ -117,7 +117,7 @@ namespace Reception.ViewModel
                 _RelaCode = item.RelaCode;
                 // Orders with a room fee of zero or less that are not main orders require authority
                 // TSQX0021; without it checkout stops.
-                if (item != null && item.Ff <= 0 && item.MainMark != "1")
+                if (item != null && (item.Ff ?? 0) <= 0 && item.MainMark != "1")
                 {
                     if (!User.VerifyAuthority(Constants.TSQX0021))
                     {
