@@ -303,7 +303,7 @@ namespace Reception.ViewModel
             // Checkout with zero or negative room fee on a non-main order needs permission
             // TSQX0021.
             if (AccountsOrders != null &&
-                AccountsOrders.Ff <= Decimal.Zero && AccountsOrders.MainMark != "1"
+                (AccountsOrders.Ff ?? 0) <= Decimal.Zero && AccountsOrders.MainMark != "1"
 )
             {
                 if (!User.VerifyAuthority(Constants.TSQX0021))
