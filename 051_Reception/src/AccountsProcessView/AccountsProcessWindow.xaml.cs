@@ -1483,8 +1483,8 @@ namespace Reception.AccountsProcessView
                 }
             }
 
-            // The merged layout prints only for a "PrintBTD" direct-sign slip. It replaces room
-            // prices with the per-room list and receipts with the deposit total.
+            // The merged layout prints only for a "PrintBTD" direct-sign slip. It replaces unmasked
+            // room prices with the per-room list and receipts with the deposit total.
             if (!IsCusMerge || flag == 1)
             {
                 if (IsLF)
@@ -1501,7 +1501,7 @@ namespace Reception.AccountsProcessView
             }
             else
             {
-                if (IsCusMerge)
+                if (IsCusMerge && !(roompriceSecrecy == 1 || thisorder.MainMark == "1"))
                 {
                     dataContext.Roomprice = PriceList;
                 }
