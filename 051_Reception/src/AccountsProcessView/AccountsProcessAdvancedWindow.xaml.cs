@@ -1757,7 +1757,10 @@ namespace Reception.AccountsProcessView
             }
             else if (billPrintBus)
             {
-                _printModelS.Roomprice = PriceList;
+                if (!(_selectOrder.RoompriceSecrecy == 1 || _selectOrder.MainMark == "1"))
+                {
+                    _printModelS.Roomprice = PriceList;
+                }
                 _printModelS.TotalReceipts = yingjiaomoney + ""; //应交金额
                 _printModelS.Customer = _selectOrder.MainMark == "1" ? _selectOrder.GroupName : _selectOrder.Name;
                 _printModelS.BillTime = DateTime.Now;
