@@ -114,13 +114,12 @@ namespace MELREVIO.MemberManagement.MemberPrint
 				var printNeedSet = "";
 				// Source 2 reads its settings from SysConnect with site scope. Source 1 reads them
 				// from HotelConnect with hotel scope. Any other source leaves the format and
-				// preview setting empty, so nothing is printed, though the history thread still
-				// starts.
+				// preview setting empty, so nothing is printed.
 				if (bsource == 2)
 				{
 					List<SysParaModel> syslist = SysConnect.SearchSysParameterForList(new SysParaModel() { Code = "C_SYY", HotelCode = StockUsers.GetStockUser().HotelCode, SiteCode = StockUsers.GetStockUser().SiteCode });
-					// Single throws unless exactly one C_SYY row comes back.
-					if (syslist.Single().FirstValue == "1")
+					// A missing C_SYY row is tolerated, as in the source 1 branch.
+					if (syslist.FirstOrDefault()?.FirstValue == "1")
 					{
 						printModel.SoftOpeningSourceA4 = null;
 					}
@@ -135,9 +134,8 @@ namespace MELREVIO.MemberManagement.MemberPrint
 					}
 
 					printFormat = PrintSetConfig.GetOrderPrintFormat();
-					// FirstOrDefault is dereferenced directly, so a missing PRINTYL parameter
-					// throws a NullReferenceException.
-					printNeedSet = SysConnect.SearchSysParameterForList(new SysParaModel() { Code = Constants.PRINTYL, HotelCode = StockUsers.GetStockUser().HotelCode, SiteCode = StockUsers.GetStockUser().SiteCode }).FirstOrDefault().FirstValue;
+					// A missing PRINTYL parameter leaves printNeedSet null, so nothing is printed.
+					printNeedSet = SysConnect.SearchSysParameterForList(new SysParaModel() { Code = Constants.PRINTYL, HotelCode = StockUsers.GetStockUser().HotelCode, SiteCode = StockUsers.GetStockUser().SiteCode }).FirstOrDefault()?.FirstValue;
 
 				}
 				else if (bsource == 1)
@@ -165,7 +163,7 @@ namespace MELREVIO.MemberManagement.MemberPrint
 						printModel.LatePrintSource = "/ResoureAndStyle;component/Image/LatePrintS.png";
 					}
 					printFormat = LocalConfigProperties.GetLocalSettingListType();
-					printNeedSet = HotelConnect.SearchHSysConstants(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault().FirstValue;
+					printNeedSet = HotelConnect.SearchHSysConstants(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault()?.FirstValue;
 				}
 
 				printModel.HotelName = StockUsers.GetStockUser().HotelName;
@@ -173,8 +171,7 @@ namespace MELREVIO.MemberManagement.MemberPrint
 				// Unrecognised formats fall back to the 76 template.
 				string templatePath = GetPrintFormatAndTemplate(printModel.DocName, printFormat);
 
-				// "1" opens a preview and "0" prints directly. Any other value prints nothing, but
-				// history is still saved.
+				// "1" opens a preview and "0" prints directly. Any other value prints nothing.
 				if (printNeedSet == "1")//进入打印预览界面
 				{
 					FlowDocument flwDoc = FlowDocumentRender.FolwDocumentAndRender<T>(templatePath, printModel, renderer);
@@ -255,9 +252,12 @@ namespace MELREVIO.MemberManagement.MemberPrint
 						return;
 					}
 				}
-				// This runs after both the preview and the direct paths. When the preview is
-				// cancelled, InvoiceNo may still be empty.
-				new Thread(SavePrintThreadMethod) { IsBackground = true, Priority = ThreadPriority.Highest }.Start(printModel);
+				// This runs after both the preview and the direct paths, but not for a slip that
+				// got no invoice number because nothing printed.
+				if (!string.IsNullOrEmpty(printModel.InvoiceNo))
+				{
+					new Thread(SavePrintThreadMethod) { IsBackground = true, Priority = ThreadPriority.Highest }.Start(printModel);
+				}
 			}
 			catch (Exception ex)
 			{
