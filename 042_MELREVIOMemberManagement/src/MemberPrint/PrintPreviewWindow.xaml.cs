@@ -31,7 +31,7 @@ namespace MELREVIO.MemberManagement.MemberPrint
         public void Innit<T>(string strTmplName, T data, IDocumentRenderer renderer = null, System.Windows.Documents.FlowDocument fd = null, Action<object> fc = null)
         {
             m_data = data;
-            m_doc = fd;
+            m_doc = fd ?? FlowDocumentRender.FolwDocumentAndRender(strTmplName, data, renderer);
             m_name = strTmplName;
             render = renderer;
             SaveSerialNo = fc;
