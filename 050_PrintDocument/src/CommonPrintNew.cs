@@ -163,7 +163,7 @@ namespace PrintDocument
             string docName = SetPrintFormatAndTemplateNew(basePrintModelS.DocName);
             // PRINTYL chooses the mode: "1" opens a preview window, and "0" prints directly. Any
             // other value does neither, but the history thread below still starts.
-            string PRINT_YL = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault().FirstValue;
+            string PRINT_YL = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault()?.FirstValue;
             if (basePrintModelS.DocName == "BreakFastDoc")
             {
                 // Breakfast tickets always print directly and never open a preview.
@@ -259,7 +259,7 @@ namespace PrintDocument
             }
 
             string docName = SetPrintFormatAndTemplateNew(basePrintModelS.DocName);
-            string PRINT_YL = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault().FirstValue;
+            string PRINT_YL = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault()?.FirstValue;
             if (PRINT_YL == "1")
             {
                 DisplayWindow(docName);
@@ -336,7 +336,7 @@ namespace PrintDocument
             }
 
             string docName = SetPrintFormatAndTemplateNew(basePrintModelS.DocName);
-            string PRINT_YL = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault().FirstValue;
+            string PRINT_YL = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.PRINTYL }).FirstOrDefault()?.FirstValue;
             if (PRINT_YL == "1")
             {
                 DisplayWindow(docName);
