@@ -399,7 +399,7 @@ namespace PrintDocument
 
             // SoftOpening set to "1" clears the soft-opening image so the template renders without
             // it. The same switch appears in every slip method below.
-            var tran = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+            var tran = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (tran)
 			{
 				case "0":
@@ -426,7 +426,7 @@ namespace PrintDocument
 		{
 			// A wrong model type yields null here and throws on the first property access.
 			var printModel = pringModel as RightCircumstancesPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -447,7 +447,7 @@ namespace PrintDocument
             // Both branches below clear the same field, so the customised list type has no effect
             // on this step.
             string str = LocalConfigProperties.GetLocalSettingCustomizedListType();
-            var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+            var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -478,7 +478,7 @@ namespace PrintDocument
         private static void PrintTeamRZD(TeamCheckInRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as CheckInPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -505,7 +505,7 @@ namespace PrintDocument
 			var printModel = pringModel as CheckInPrintModel;
 
             string str = LocalConfigProperties.GetLocalSettingCustomizedListType();
-            var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+            var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -537,7 +537,7 @@ namespace PrintDocument
 		private static void PrintCKD(GoodsInRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as GoodsInPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -559,7 +559,7 @@ namespace PrintDocument
 		private static void PrintYDD(DestineRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions, int type = 0)
 		{
 			var printModel = pringModel as DestinePrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -587,7 +587,7 @@ namespace PrintDocument
 		public static void PrintRKD(GoodsInRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as GoodsInPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -613,7 +613,7 @@ namespace PrintDocument
 
             string str = LocalConfigProperties.GetLocalSettingCustomizedListType();
 
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -668,7 +668,7 @@ namespace PrintDocument
 		{
 			var printModel = pringModel as DetailBillPrintModel;
 
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -719,7 +719,7 @@ namespace PrintDocument
 		{
 			var printModel1 = printModel as TeamSummarizingPrintModel;
 
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -758,7 +758,7 @@ namespace PrintDocument
 		{
 			var printModel1 = printModel as TeamSummarizingPrintModel;
 
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -800,7 +800,7 @@ namespace PrintDocument
 			// so callers must pass that type.
 			var printModel1 = printModel as TeamSummarizingPrintModel;
 
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -839,7 +839,7 @@ namespace PrintDocument
 		{
 			var printModel1 = printModel as TeamSummarizingPrintModel;
 
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -879,7 +879,7 @@ namespace PrintDocument
 		private static void PrintJFDHLPD(PointsRedeemRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as PointsRedeemPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -896,7 +896,7 @@ namespace PrintDocument
 		private static void PrintHYDJD(VipRegistrationRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as VipRegistrationPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -913,7 +913,7 @@ namespace PrintDocument
 		private static void PrintHYCZD(VipRechargeRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as VipRechargePrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -930,7 +930,7 @@ namespace PrintDocument
 		private static void PrintDWYSKD(PrePaymentRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as PrePaymentPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -947,7 +947,7 @@ namespace PrintDocument
 		private static void PrintZJYSKD(PrePaymentRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as PrePaymentPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -965,7 +965,7 @@ namespace PrintDocument
 		private static void PrintDWJZD(SettlementRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as SettlementPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -982,7 +982,7 @@ namespace PrintDocument
 		private static void PrintZJJZD(SettlementRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as SettlementPrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
@@ -1000,7 +1000,7 @@ namespace PrintDocument
 		private static void PrintHFD(RoomChangeRenderer renderer, List<string> relatedNoList, object pringModel, bool isSecondPrint, string printOptions)
 		{
 			var printModel = pringModel as RoomChangePrintModel;
-			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue;
+			var soft = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue;
 			switch (soft)
 			{
 				case "0":
