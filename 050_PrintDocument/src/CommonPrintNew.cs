@@ -152,9 +152,9 @@ namespace PrintDocument
             {
                 basePrintModelS.LatePrintSource = "/ResoureAndStyle;component/Image/LatePrintS.png";
             }
-            // FirstOrDefault().FirstValue throws if the constant is not configured. When the
+            // A constant that is not configured keeps the soft-opening image. When the
             // constant equals "1", the soft-opening image is cleared from A4 documents.
-            if (ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue == "1")
+            if (ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue == "1")
             {
                 basePrintModelS.SoftOpeningSourceA4 = null;
             }
@@ -253,7 +253,7 @@ namespace PrintDocument
             basePrintModelS.QRSource76 = CommonFun.GetHotelQR();
             // This is the same soft-opening rule as in RealPrint, but deposit slips never receive
             // the late-print image.
-            if (ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue == "1")
+            if (ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue == "1")
             {
                 basePrintModelS.SoftOpeningSourceA4 = null;
             }
@@ -330,7 +330,7 @@ namespace PrintDocument
             basePrintModelS.SoftOpeningSourceA4 = "/ResoureAndStyle;component/Image/softOpening.png";
             basePrintModelS.LogoSource76 = CommonFun.GetHotelLogo();
             basePrintModelS.QRSource76 = CommonFun.GetHotelQR();
-            if (ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening }).FirstOrDefault().FirstValue == "1")
+            if (ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening }).FirstOrDefault()?.FirstValue == "1")
             {
                 basePrintModelS.SoftOpeningSourceA4 = null;
             }
