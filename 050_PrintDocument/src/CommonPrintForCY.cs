@@ -133,9 +133,9 @@ namespace PrintDocument
             basePrintModelS.QRSource76 = CommonFun.GetHotelQR();
 
             var syscons = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening });
-            // A soft-opening constant of "1" removes the soft-opening image. The first returned
-            // constant must exist, or FirstOrDefault yields null and the access throws.
-            if (syscons.FirstOrDefault().FirstValue == "1")
+            // A soft-opening constant of "1" removes the soft-opening image; a missing constant
+            // keeps it.
+            if (syscons.FirstOrDefault()?.FirstValue == "1")
             {
                 basePrintModelS.SoftOpeningSourceA4 = null;
             }
@@ -320,7 +320,7 @@ namespace PrintDocument
             basePrintModelS.QRSource76 = CommonFun.GetHotelQR();
             #region 软开业栏位设置
             var syscons = ServiceConnect.HotelConnect.SearchHSysConstant(new THSysConstant() { Code = Constants.SoftOpening });
-            if (syscons.FirstOrDefault().FirstValue == "1")
+            if (syscons.FirstOrDefault()?.FirstValue == "1")
             {
                 basePrintModelS.SoftOpeningSourceA4 = null;
             }
