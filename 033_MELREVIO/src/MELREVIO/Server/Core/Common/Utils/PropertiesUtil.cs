@@ -103,6 +103,12 @@ namespace MELREVIO.Server.Core.Common.Utils
                     if (key == "") key = key + "#";
                     while (key.StartsWith("#") & base.Contains(key)) key = key + "#";
 
+                    if (base.Contains(key))
+                    {
+                        this[key] = value;
+                        continue;
+                    }
+
                     Add(key, value);
                 }
             }
