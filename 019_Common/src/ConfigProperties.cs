@@ -84,34 +84,39 @@ namespace Common
             return GetProperties()[key].ToString();
         }
 
+        /// <summary>Rewrites the file, replacing the lines of the given keys and keeping all other lines.</summary>
+        private static void WriteEntries(Dictionary<string, string> entries)
+        {
+            var lines = File.ReadAllLines(Constants.WebServiceConfigName).Where(l => l.IndexOf('=') < 0 || !entries.ContainsKey(l.Substring(0, l.IndexOf('=')).Trim())).ToList();
+            lines.AddRange(entries.Select(e => e.Key + "=" + e.Value));
+            File.WriteAllLines(Constants.WebServiceConfigName, lines.ToArray());
+        }
+
         public static void SetValue(string key, string value)
         {
-            // Acts only when the settings file is empty. The value is set under the given key.
+            // Appends the entry when the settings file is empty; otherwise replaces any line for
+            // the key and keeps the other lines.
             if (GetProperties().PropertiesFileEmpty(Constants.WebServiceConfigName))
             {
                 GetProperties(key, value);
+            }
+            else
+            {
+                WriteEntries(new Dictionary<string, string> { { key, value } });
             }
         }
 
         public static void SetValue(string ip, string port, string tcpport)
         {
-            // Truncating first makes the appends below rewrite the whole file with exactly three
-            // lines. FileMode.Open throws if the file does not exist.
-            FileStream fs2 = new FileStream(Constants.WebServiceConfigName, FileMode.Open, FileAccess.ReadWrite);
-            fs2.SetLength(0);
-            fs2.Close();
-
-            StreamWriter newsw2 = File.AppendText(Constants.WebServiceConfigName);
-            newsw2.WriteLine("WebService.IP" + "=" + ip);
-            newsw2.WriteLine("WebService.Port" + "=" + port);
-            newsw2.WriteLine("WebService.TcpPort" + "=" + tcpport);
-            newsw2.Close();
+            // Replaces the three WebService lines and keeps any other settings. Reading throws if
+            // the file does not exist.
+            WriteEntries(new Dictionary<string, string> { { "WebService.IP", ip }, { "WebService.Port", port }, { "WebService.TcpPort", tcpport } });
         }
 
 
         /// <summary>
-        /// When the file has content but no usable TcpPort, the file is rewritten. Its first two
-        /// lines are kept and "WebService.TcpPort=4530" is added.
+        /// When the file has content but no usable TcpPort, "WebService.TcpPort=4530" is added. If
+        /// the first line is WebService.IP, only the first two lines are kept before it.
         /// </summary>
         public static void SetDefualtTcpPort()
         {
@@ -142,11 +147,9 @@ namespace Common
                     }
                     else
                     {
-                        // When the first line is not WebService.IP, the file is left empty.
-                        fs.SetLength(0);
+                        // When the first line is not WebService.IP, every line is kept.
                         fs.Close();
-                        StreamWriter new1 = File.AppendText(Constants.WebServiceConfigName);
-                        new1.Close();
+                        WriteEntries(new Dictionary<string, string> { { "WebService.TcpPort", "4530" } });
                     }
                 }
             }
