@@ -51,5 +51,15 @@ namespace Common.Tests
             Assert.Equal(new[] { "WebService.IP=192.168.1.2", "WebService.Port=9000", "WebService.TcpPort=4531" },
                 Lines(Constants.WebServiceConfigName));
         }
+
+        [Fact]
+        public void WebService_RewriteKeepsOtherSettings()
+        {
+            File.WriteAllText(Constants.WebServiceConfigName, "WebService.IP=10.0.0.1\nWebService.Port=8080\nUpdate.Url=http://10.0.0.1/update\n");
+
+            ConfigProperties.SetValue("192.168.1.2", "9000", "4531");
+            Assert.Equal("http://10.0.0.1/update", ConfigProperties.GetUpdateUrl());
+            Assert.Equal("192.168.1.2", ConfigProperties.GetWebServiceIp());
+        }
     }
 }
