@@ -433,8 +433,12 @@ namespace Reception.ViewModel
 
                 #region 核销调用
                 // accountItem runs before the save, and when Flag is not 0 it already adds the
-                // amount to the order's totals. Those in-memory totals are changed whatever the
-                // save returns.
+                // amount to the order's totals. Those in-memory totals are put back if the save
+                // does not succeed.
+                var oldZsk = accountsorder.Zsk;
+                var oldDjq = accountsorder.Djq;
+                var oldYe = accountsorder.Ye;
+                var oldFq = accountsorder.Fq;
                 THAccounts result = this.accountItem();
                 string MSG = MarketingConnect.SaveVoucherForPMS(item, result, SelectFQ);
                 // Success is detected by the reply containing "成功", while Refresh requires
@@ -454,6 +458,10 @@ namespace Reception.ViewModel
                 }
                 else
                 {
+                    accountsorder.Zsk = oldZsk;
+                    accountsorder.Djq = oldDjq;
+                    accountsorder.Ye = oldYe;
+                    accountsorder.Fq = oldFq;
                     CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = MSG });
                 }
                 #endregion
@@ -672,12 +680,12 @@ namespace Reception.ViewModel
         private THAccounts accountItem()
         {
 
-            // The entry amount is the selected room-charge entry's Money when one is selected, and
-            // the coupon's Money otherwise. The coupon number goes into CustomAccNo and Num is
-            // always 1.
+            // The entry amount is the selected room-charge entry's Money for a room coupon, and
+            // the coupon's Money for a voucher or when no entry is selected. The coupon number
+            // goes into CustomAccNo and Num is always 1.
             THAccounts Taccount = new THAccounts()
             {
-                Money = SelectFQ == null ? Convert.ToDecimal(SelectSendLogItem.Money) : SelectFQ.Money,
+                Money = (SelectSendLogItem.CouponType == 0 || SelectFQ == null) ? Convert.ToDecimal(SelectSendLogItem.Money) : SelectFQ.Money,
                 CustomAccNo = SelectSendLogItem.CouponNo,
                 Creater = User.GetUser().UserId,
                 HotelCode = User.GetUser().HotelCode,
@@ -733,10 +741,12 @@ namespace Reception.ViewModel
                 //增加当前订单余额
                 AddHAccounts = Taccount;
                 accountsorder.Zsk = Math.Round(((accountsorder.Zsk ?? 0) + AddHAccounts.Money) ?? 0, 2);
-                accountsorder.Djq = Math.Round(((accountsorder.Djq ?? 0) + AddHAccounts.Money) ?? 0, 2);
+                if (SelectSendLogItem.CouponType == 0)
+                    accountsorder.Djq = Math.Round(((accountsorder.Djq ?? 0) + AddHAccounts.Money) ?? 0, 2);
 
                 accountsorder.Ye = Math.Round(((accountsorder.Ye ?? 0) + AddHAccounts.Money) ?? 0, 2);
-                accountsorder.Fq = Math.Round(((accountsorder.Fq ?? 0) + AddHAccounts.Money) ?? 0, 2);
+                if (SelectSendLogItem.CouponType != 0)
+                    accountsorder.Fq = Math.Round(((accountsorder.Fq ?? 0) + AddHAccounts.Money) ?? 0, 2);
             }
             #endregion
             return Taccount;
