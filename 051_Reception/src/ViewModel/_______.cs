@@ -12,7 +12,7 @@ namespace Reception.ViewModel
         /// </summary>
         public Decimal addAccountXJZfRedSum = 0;
         /// <summary>
-        /// Bank-card receipts pending in AddAccountsList. This stays 0 unless Y-YH is "1".
+        /// Net of bank-card entries pending in AddAccountsList. This stays 0 unless Y-YH is "1".
         /// </summary>
         public Decimal addAccountYHKZfRedSum = 0;
 
@@ -110,13 +110,18 @@ namespace Reception.ViewModel
                         case "YW-JS-TK-XJ":  //结算退款
                             addAccountXJZfRedSum -= item.Money.Value;
                             break;
-                        // Bank-card refunds are not subtracted here, unlike cash refunds.
-                        // Bank-card receipts are only counted when Y-YH is "1".
+                        // Bank-card receipts and refunds are only counted when Y-YH is "1".
                         case "YW-JS-SK-YHK":  //结算收款 （银行卡）
                         case "YW-JS-YJ-YHK":
                             if (sysConstant != null && sysConstant.FirstValue == "1")
                             {
                                 addAccountYHKZfRedSum += item.Money.Value;
+                            }
+                            break;
+                        case "YW-JS-TK-YHK":  //结算退款 （银行卡）
+                            if (sysConstant != null && sysConstant.FirstValue == "1")
+                            {
+                                addAccountYHKZfRedSum -= item.Money.Value;
                             }
                             break;
                     }
@@ -134,9 +139,9 @@ namespace Reception.ViewModel
         /// <param name="flag">"1" 仅加入待保存账单列表；"#" 直接退款并返回账务是否已平；其他 直接退款</param>
         public bool SaveHandle(string flag, ref string res)
         {
-            // Rejects a null amount and anything strictly between -0.01 and 0.01, so 0.01 passes.
-            // Negative amounts of -0.01 or less are not stopped here.
-            if (AddHAccounts.Money == null || (AddHAccounts.Money > -0.01M && AddHAccounts.Money < 0.01M))
+            // Rejects a null amount and anything below 0.01, so 0.01 passes.
+            // Negative amounts are stopped here as well.
+            if (AddHAccounts.Money == null || AddHAccounts.Money < 0.01M)
             {
                 Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs
                 {
@@ -182,9 +187,8 @@ namespace Reception.ViewModel
             }
             else if (IsBank)
             {
-                // Against a null Yhk the lifted comparison is false, so the bank-card refund
-                // passes this check.
-                if (AddHAccounts.Money > AccountsOrders.Yhk)
+                // A null Yhk counts as 0, so the bank-card refund is checked against 0.
+                if (AddHAccounts.Money > (AccountsOrders.Yhk ?? 0))
                 {
                     Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs
                     {
@@ -486,9 +490,11 @@ namespace Reception.ViewModel
             YYXM = Common.Constants.YYXM_JS_MD;
             ZFFS = Common.Constants.ZFFS_QT;
             BUSINESSTYPE = "免单";
-            // The bill totals change here, before the entry is queued or posted. They have already
-            // changed if the server call later returns a non-SUCCESS result or throws, because
-            // that path does not reverse them.
+            // The bill totals change here, before the entry is queued or posted. If the server
+            // call later returns a non-SUCCESS result or throws, that path restores them.
+            var oldZsk = AccountsOrders.Zsk;
+            var oldQtsk = AccountsOrders.Qtsk;
+            var oldYe = AccountsOrders.Ye;
             if (AccountsOrders.Zsk == null) AccountsOrders.Zsk = 0;
             if (AccountsOrders.Zxf == null) AccountsOrders.Zxf = 0;
             AccountsOrders.Zsk = AccountsOrders.Zsk + AddHAccounts.Money;
@@ -562,11 +568,17 @@ namespace Reception.ViewModel
                 }
                 else
                 {
+                    AccountsOrders.Zsk = oldZsk;
+                    AccountsOrders.Qtsk = oldQtsk;
+                    AccountsOrders.Ye = oldYe;
                     return false;
                 }
             }
             catch (Exception ex)
             {
+                AccountsOrders.Zsk = oldZsk;
+                AccountsOrders.Qtsk = oldQtsk;
+                AccountsOrders.Ye = oldYe;
                 log.Error(ex.Message, ex);
                 Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs
                 {
