@@ -216,10 +216,10 @@ namespace Reports.ReportCommon
                         ComputeByyearItems(HBusinessReports1Month);
                         HBusinessReports1Month.GuestAccount = null;
                         HBusinessReports1Month.ThSumBusiness.StageOldBalance = null;
-                        // Example for year 2024: dt1 is 2023-01-01. dt2 is 2024-01-01, because
-                        // adding 12 months and removing a year returns to startTime.
+                        // Example for year 2024: dt1 is 2023-01-01. dt2 is 2023-12-31, the last
+                        // day of the previous year.
                         DateTime dt1 = startTime.AddYears(-1);
-                        DateTime dt2 = startTime.AddMonths(12).AddYears(-1);
+                        DateTime dt2 = startTime.AddMonths(12).AddYears(-1).AddDays(-1);
                         hBusinessRept = ServiceConnect.HotelConnect.QuerySumBusinessReport(new MELREVIO.Server.Models.Hotel.THBusiness()
                         {
                             BusinessStartDatetime = dt1,
@@ -616,14 +616,15 @@ namespace Reports.ReportCommon
                 + hBusinessRept.ThSumBusiness.UnitMediAli
                 + hBusinessRept.ThSumBusiness.UnitMediWXin;
             hBusinessRept.TurnReceivable = hBusinessRept.ThSumBusiness.TurnReceivablesUnit + hBusinessRept.ThSumBusiness.TurnReceivablesMedi;
-            // This sum stops at the ZDY term. The other three compute methods also add
+            // This sum takes the same terms as the other three compute methods, including
             // ReceivableRecoveryAdvance.
             hBusinessRept.ReceivableRecovery = hBusinessRept.ThSumBusiness.ReceivableRecoveryCash
                 + hBusinessRept.ThSumBusiness.ReceivableRecoveryCard
                 + hBusinessRept.ThSumBusiness.ReceivableRecoveryCheque
                 + (hBusinessRept.ThSumBusiness.ReceivableRecoveryWeChat ?? 0)
                 + (hBusinessRept.ThSumBusiness.ReceivableRecoveryAli ?? 0)
-                + (hBusinessRept.ThSumBusiness.ReceivableRecoveryZDY ?? 0);
+                + (hBusinessRept.ThSumBusiness.ReceivableRecoveryZDY ?? 0)
+                + (hBusinessRept.ThSumBusiness.ReceivableRecoveryAdvance ?? 0);
             hBusinessRept.RoomSalesNum = (float)(hBusinessRept.ThSumBusiness.PrivateRoomTotal + hBusinessRept.ThSumBusiness.TeamRoomTotal);
             hBusinessRept.OccupancyOfSum =
                 hBusinessRept.ThSumBusiness.AllRoomTotal.GetValueOrDefault() == 0 ? 0 : (float)Math.Round(Convert.ToDecimal((decimal)hBusinessRept.RoomSalesNum.GetValueOrDefault()
