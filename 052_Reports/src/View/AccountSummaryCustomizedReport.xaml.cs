@@ -84,8 +84,8 @@ namespace Reports.View
             {
                 this.Dispatcher.Invoke(new Action(() =>
                 {
-                    // Clearing a picker leaves a null here, and the (DateTime) casts in
-                    // SummaryAccountsConverter then throw once a row exists.
+                    // Clearing a picker leaves a null here, which SummaryAccountsConverter
+                    // shows as the default date.
                     beginDate = BeginDate.SelectedValue;
                     endDate = EndDate.SelectedValue;
                 }));
@@ -232,9 +232,9 @@ namespace Reports.View
                             break;
                     }
                 }
-                // Throws InvalidOperationException when a date picker was left empty.
-                accountSummaryRpt.BeginTime = (DateTime)beginDate;
-                accountSummaryRpt.EndTime = (DateTime)endDate;
+                // An empty date picker gives the default DateTime here.
+                accountSummaryRpt.BeginTime = beginDate.GetValueOrDefault();
+                accountSummaryRpt.EndTime = endDate.GetValueOrDefault();
                 // In_Count sums all five room-rate categories plus minibar and other consumption;
                 // e.g. 3 + 1 + 0 + 1 + 0 + 2 + 4 = 11.
                 accountSummaryRpt.In_Count = accountSummaryRpt.FF_QRZ_Count + accountSummaryRpt.FF_ZD_Count + accountSummaryRpt.FF_BRZ_Count + accountSummaryRpt.FF_FFZK_Count + accountSummaryRpt.FF_JCF_Count + accountSummaryRpt.XF_Minibar_Count + accountSummaryRpt.XF_Other_Count;
@@ -244,9 +244,9 @@ namespace Reports.View
                 // Other and never on its own.
                 accountSummaryRpt.Other_Count = accountSummaryRpt.Other_Count + accountSummaryRpt.CripinIn_Count;
                 accountSummaryRpt.Other = accountSummaryRpt.Other + accountSummaryRpt.CripinIn;
-                // Pay_Count leaves out NewlandPay_Count, while Pay_Total below does add the
-                // NewlandPay amount.
-                accountSummaryRpt.Pay_Count = accountSummaryRpt.Deposit_Count + accountSummaryRpt.Bank_Count + accountSummaryRpt.Card_Count + accountSummaryRpt.Gua_Count + accountSummaryRpt.Third_Count + accountSummaryRpt.AliPay_Count + accountSummaryRpt.WXinPay_Count + accountSummaryRpt.CreditIn_Count + accountSummaryRpt.Free_Count + accountSummaryRpt.Cheque_Count + accountSummaryRpt.Other_Count + accountSummaryRpt.DJQ_Count + accountSummaryRpt.FQ_Count;
+                // Pay_Count includes NewlandPay_Count, matching the NewlandPay amount in
+                // Pay_Total below.
+                accountSummaryRpt.Pay_Count = accountSummaryRpt.Deposit_Count + accountSummaryRpt.Bank_Count + accountSummaryRpt.Card_Count + accountSummaryRpt.Gua_Count + accountSummaryRpt.Third_Count + accountSummaryRpt.AliPay_Count + accountSummaryRpt.NewlandPay_Count + accountSummaryRpt.WXinPay_Count + accountSummaryRpt.CreditIn_Count + accountSummaryRpt.Free_Count + accountSummaryRpt.Cheque_Count + accountSummaryRpt.Other_Count + accountSummaryRpt.DJQ_Count + accountSummaryRpt.FQ_Count;
                 // Third_GZ is subtracted, not added; e.g. Deposit 500, Bank 300, Third_GZ 100 and
                 // the rest zero gives 700.
                 accountSummaryRpt.Pay_Total = accountSummaryRpt.Deposit + accountSummaryRpt.Bank + accountSummaryRpt.Card + accountSummaryRpt.Gua - accountSummaryRpt.Third_GZ + accountSummaryRpt.AliPay + accountSummaryRpt.NewlandPay + accountSummaryRpt.WXinPay + accountSummaryRpt.CreditIn + accountSummaryRpt.Free + accountSummaryRpt.Cheque + accountSummaryRpt.Other + accountSummaryRpt.DJQ + accountSummaryRpt.FQ;
