@@ -176,15 +176,15 @@ namespace Reports.View
                 this.no = urlInfo["No"].ToString();
                 pageDocument.LocateDataSource += OnLocateDataSourceDetails;
                 e.Handled = true;
-                // Throws a NullReferenceException if no account matches the Id, or if no order
-                // matches the account number.
+                // Throws a NullReferenceException if no account matches the Id. If no order
+                // matches the account number, the order parameters are left unfilled.
                 MELREVIO.Server.Models.Hotel.THAccounts account = ServiceConnect.HotelConnect.SearchHAccounts(
                     new MELREVIO.Server.Models.Hotel.THAccounts() { Id = this.Id }).FirstOrDefault();
                 System.Collections.Hashtable table = ServiceConnect.UserConnect.SearchSingleOrderByOrderNo(
                     new MELREVIO.Server.Models.User.TUOrder() { OrderNo=account.No}).FirstOrDefault();
                 // Parameters are filled by name. Each one gets the order data as a default value;
                 // parameters whose names are not listed keep their definitions.
-                for (int i = 0; i < pageReport.Report.ReportParameters.Count; i++)
+                for (int i = 0; table != null && i < pageReport.Report.ReportParameters.Count; i++)
                 {
                     string name = pageReport.Report.ReportParameters[i].Name;
                     if ("CheckIntime" == name)
