@@ -119,8 +119,10 @@ namespace Reports.View
             // Dispatcher.
             Dispatcher.Invoke(new Action(() =>
             {
-                beginDate=BeginDate.SelectedValue;
-                endDate=EndDate.SelectedValue;
+                if (BeginDate.SelectedValue.HasValue)
+                    beginDate=BeginDate.SelectedValue;
+                if (EndDate.SelectedValue.HasValue)
+                    endDate=EndDate.SelectedValue;
             }));
             List<ReportDateModel> list = new List<ReportDateModel>();
             
@@ -138,8 +140,10 @@ namespace Reports.View
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                beginDate=BeginDate.SelectedValue;
-                endDate=EndDate.SelectedValue;
+                if (BeginDate.SelectedValue.HasValue)
+                    beginDate=BeginDate.SelectedValue;
+                if (EndDate.SelectedValue.HasValue)
+                    endDate=EndDate.SelectedValue;
             }));
             // Both the calendar dates and the business-period times go to the service; the hotel
             // code comes from CommonEnums, not the signed-in hotel.
