@@ -144,8 +144,8 @@ namespace Reports.View
             // business times worked out at the last load.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                beginDate = BeginDate.SelectedDate;
-                endDate = EndDate.SelectedDate;
+                if (BeginDate.SelectedDate.HasValue) beginDate = BeginDate.SelectedDate;
+                if (EndDate.SelectedDate.HasValue) endDate = EndDate.SelectedDate;
             }));
 
             List<ReportDateModel> result = new List<ReportDateModel>();
@@ -160,8 +160,8 @@ namespace Reports.View
 
             this.Dispatcher.Invoke(new Action(() =>
             {
-                beginDate = BeginDate.SelectedDate;
-                endDate = EndDate.SelectedDate;
+                if (BeginDate.SelectedDate.HasValue) beginDate = BeginDate.SelectedDate;
+                if (EndDate.SelectedDate.HasValue) endDate = EndDate.SelectedDate;
             }));
             // The date range and the business open and close times are both passed in. The dates
             // come straight from the pickers, with no extra day added.
