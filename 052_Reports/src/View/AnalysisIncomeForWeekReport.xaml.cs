@@ -118,8 +118,10 @@ namespace Reports.View
             // Dispatcher.
             Dispatcher.Invoke(new Action(() =>
             {
-                beginDate=BeginDate.SelectedValue;
-                endDate=EndDate.SelectedValue;
+                if (BeginDate.SelectedValue.HasValue)
+                    beginDate=BeginDate.SelectedValue;
+                if (EndDate.SelectedValue.HasValue)
+                    endDate=EndDate.SelectedValue;
             }));
             List<ReportDateModel> list = new List<ReportDateModel>();
 
@@ -137,8 +139,10 @@ namespace Reports.View
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                beginDate=BeginDate.SelectedValue;
-                endDate=EndDate.SelectedValue;
+                if (BeginDate.SelectedValue.HasValue)
+                    beginDate=BeginDate.SelectedValue;
+                if (EndDate.SelectedValue.HasValue)
+                    endDate=EndDate.SelectedValue;
             }));
             // Calendar dates and business-period times both go to the service under the
             // CommonEnums hotel code.
