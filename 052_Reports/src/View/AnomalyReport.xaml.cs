@@ -101,9 +101,11 @@ namespace Reports.View
 
         private string AnomalyTypeCode2Name(string p)
         {
-            // The list codes are trimmed but p is not. A code missing from the list gives null,
-            // and reading .Name then throws.
-            return AnomalyTypeList.FirstOrDefault(x => x.Code.Trim().ToString() == p).Name;
+            // Both the list codes and p are trimmed before comparing. A code missing from the list
+            // is shown as the raw code.
+            string code = p == null ? null : p.Trim();
+            var type = AnomalyTypeList.FirstOrDefault(x => x.Code.Trim().ToString() == code);
+            return type == null ? p : type.Name;
         }
 
         DateTime? _condition_begin_time;
