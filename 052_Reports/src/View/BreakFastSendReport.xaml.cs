@@ -49,9 +49,9 @@ namespace Reports.View
         }
         private object load_data()
         {
-            // Only issued-state vouchers inside the range are listed, and no HotelCode is set on
-            // this filter.
-            return ServiceConnect.UserConnect.SearchBreakfastVoucherPage(new MELREVIO.Server.Models.User.TUBreakfastVoucher { State = "发放", Validdate1 = PAR.StartTime, Valid_date = PAR.EndTime }, null).List;
+            // Only issued-state vouchers inside the range are listed, limited to the report hotel
+            // by HotelCode.
+            return ServiceConnect.UserConnect.SearchBreakfastVoucherPage(new MELREVIO.Server.Models.User.TUBreakfastVoucher { HotelCode = PAR.HotelCode, State = "发放", Validdate1 = PAR.StartTime, Valid_date = PAR.EndTime }, null).List;
         }
 
         private object GetDateData()
