@@ -205,9 +205,9 @@ namespace Reports.View
                 businessByRptModel.OldReceivableBack = System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.ReceivableRecovery);
                 businessByRptModel.OldRCarsh = System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryCash);
                 businessByRptModel.OldRBankCard = System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryCard);
-                // This comparison column sums cheque, WeChat, Ali and ZDY recovery, with null
-                // parts counted as 0. For example, 100 + 50 + null + 0 gives 150.
-                businessByRptModel.OldRCheck = System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryCheque ?? 0) + System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryWeChat ?? 0) + System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryAli ?? 0) + System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryZDY ?? 0);
+                // This comparison column sums cheque, WeChat, Ali, ZDY and advance recovery, with null
+                // parts counted as 0. For example, 100 + 50 + null + 0 + 20 gives 170.
+                businessByRptModel.OldRCheck = System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryCheque ?? 0) + System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryWeChat ?? 0) + System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryAli ?? 0) + System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryZDY ?? 0) + System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.ReceivableRecoveryAdvance ?? 0);
                 businessByRptModel.OldRoomSalesStatistic = System.Convert.ToSingle(0);//该字段暂时为0，保留以防将来需求使用
                 // Room counts and occupancy rates are stored as float, and money fields as
                 // decimal.
@@ -229,7 +229,7 @@ namespace Reports.View
                 businessByRptModel.OldAliPay = System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.AliPay);
                 businessByRptModel.OldWeChatPay = System.Convert.ToDecimal(businessBycompute.HBusinessReportsLastYearByday.TuBusiness.WeChatPay);
             }
-            if (!res.Equals(null))
+            if (res != null)
             {
                 // When the business date, start time or end time is missing, the current time is
                 // shown. Otherwise the nullable value is passed through its string form to get a
@@ -508,7 +508,7 @@ namespace Reports.View
             // SplitDay is either 0 or a value from 20 to 28, as init() enforces.
             HSumBusinessReports res = u_compute.QueryBusiness("月报", year, month, SplitDay);
             //重新获取数据
-            if (!res.Equals(null))
+            if (res != null)
             {
                 BusinessByRptModels businessByRptModel = new BusinessByRptModels();
 
