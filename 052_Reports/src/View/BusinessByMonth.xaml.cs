@@ -225,7 +225,7 @@ namespace Reports.View
             }
             #endregion
 
-            if (!hSumBusiness.Equals(null))
+            if (hSumBusiness != null)
             {
                 monthdata.Hotel ="营业月报";
                 byUtils.GetCurrentMonthData(hSumBusiness,monthdata,selectYear,selectMonth);
