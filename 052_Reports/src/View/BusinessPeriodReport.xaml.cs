@@ -167,11 +167,10 @@ namespace Reports.View
                 Business_rpt.OldReceivableBack = Convert.ToDecimal(HsbReport_old.ReceivableRecovery);
                 Business_rpt.OldRCarsh = Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryCash);
                 Business_rpt.OldRBankCard = Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryCard);
-                // The last-year "check" figure folds cheque, WeChat, Alipay and ZDY recovery into
-                // one, treating each missing value as zero. The current-period sum on the other
-                // branch also adds advance recovery, so the two columns are not built from the
-                // same parts.
-                Business_rpt.OldRCheck = Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryCheque ?? 0) + Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryWeChat ?? 0) + Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryAli ?? 0) + Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryZDY ?? 0);
+                // The last-year "check" figure folds cheque, WeChat, Alipay, ZDY and advance
+                // recovery into one, treating each missing value as zero. The current-period sum
+                // on the other branch is built from the same parts, so the two columns match.
+                Business_rpt.OldRCheck = Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryCheque ?? 0) + Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryWeChat ?? 0) + Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryAli ?? 0) + Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryZDY ?? 0) + Convert.ToDecimal(HsbReport_old.ThSumBusiness.ReceivableRecoveryAdvance ?? 0);
                 Business_rpt.OldTotalRoom = Convert.ToSingle(HsbReport_old.ThSumBusiness.AllRoomTotal);
                 Business_rpt.OldRepairRoom = Convert.ToSingle(HsbReport_old.ThSumBusiness.RepairRoomTotal);
                 Business_rpt.OldForSaleRoom = Convert.ToSingle(HsbReport_old.ThSumBusiness.AvailableRoomTotal);
