@@ -127,9 +127,9 @@ namespace Reports.View {
             DateTime startDate;
             if (SplitDay > 0)
             {
-                // With split day 25 and year Y, the end is Y-12-26 and the start below works out
-                // to (Y-1)-12-27. With month end, the range is Y-01-01 to Y-12-31.
-                startDate = Convert.ToDateTime(selectYear + "-12-" + SplitDay).AddDays(1);
+                // With split day 25 and year Y, the end is Y-12-25 and the start below works out
+                // to (Y-1)-12-26. With month end, the range is Y-01-01 to Y-12-31.
+                startDate = Convert.ToDateTime(selectYear + "-12-" + SplitDay);
             }
             else
             {
