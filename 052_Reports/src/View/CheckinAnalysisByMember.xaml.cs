@@ -60,7 +60,7 @@ namespace Reports.View
             var hcaBegin = MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHCheckinAnalysisByGuest(new MELREVIO.Server.Models.Hotel.THCheckinAnalysisByGuest { BusinessDate = BeginDate.SelectedValue });
             var hcaEnd = MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHCheckinAnalysisByGuest(new MELREVIO.Server.Models.Hotel.THCheckinAnalysisByGuest { BusinessDate = EndDate.SelectedValue });
             // With no stored business day for a date, the bare picker date is used. Its midnight
-            // time makes the range start at midnight of the begin date and end at midnight of the
+            // time makes the range start at midnight of the begin date and end at midnight after the
             // end date.
             if (hcaBegin.Count > 0)
             {
@@ -77,7 +77,7 @@ namespace Reports.View
             }
             else
             {
-                EndBusinessTime = EndDate.SelectedValue.Value;
+                EndBusinessTime = EndDate.SelectedValue.Value.AddDays(1);
             }
             // These bounds must be set before DisplayReport, because the data callbacks read
             // BeginBusinessTime and EndBusinessTime rather than the pickers.
