@@ -95,6 +95,10 @@ namespace Reports.View
 
         private void Load_Reprot()
         {
+            if (BeginDate.SelectedValue == null || EndDate.SelectedValue == null)
+            {
+                return;
+            }
             // Each selected date is turned into its business-day boundaries. The range starts at
             // the business start of the begin date and ends at the business end of the end date. A
             // business day need not match calendar midnight.
