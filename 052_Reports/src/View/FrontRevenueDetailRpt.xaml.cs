@@ -169,9 +169,9 @@ namespace Reports.View
         {
             var comboItem = ((sender as Telerik.Windows.Controls.RadComboBox).SelectedItem) as ComboBoxItem;
 
-            // This reads the combo box text instead of comboItem, so "全部" is matched by its
+            // This reads the selected item's text, so "全部" is matched by its
             // display text.
-            if (rcb_salesman.Text.Equals("全部"))
+            if (comboItem.Text.Equals("全部"))
             {
                 model.CreaterId = null;
             }
