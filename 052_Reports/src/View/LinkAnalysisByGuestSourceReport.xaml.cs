@@ -157,9 +157,8 @@ namespace Reports.View
                 }
                 // The total is the sum of the four sources' night counts.
                 roomsTotal = indvCustNights13 + unitRange13 + memberNights13 + agentRange13;
-                // This adds up the four per-source averages as they are. It is not recomputed from
-                // the summed rooms and nights.
-                rangeTotal = indvCustAvg + unitAvg + memberAvg + agentAvg;
+                // This is nights per room over all four sources, and it is zero when there are no rooms.
+                rangeTotal = (indvCustRooms + unitRooms + memberRooms + agentRooms) == 0 ? 0 : roomsTotal / (indvCustRooms + unitRooms + memberRooms + agentRooms);
                 revTotal = indvCustRev + unitRev + memberRev + agentRev;
                 // This is revenue per night over all four sources. For example, 12000 over 40
                 // nights gives 300.
