@@ -116,9 +116,8 @@ namespace Reports.View
 
             //构造模型数据
             BusinessByRptModels BusinessByRptModelsRe = new BusinessByRptModels();
-            // Calling Equals on a null result would throw before this check could help, so this
-            // guard does not cover a null result.
-            if (!HBusinessReportsRe.Equals(null))
+            // A null result skips the field mapping and leaves the row empty.
+            if (HBusinessReportsRe != null)
             {
                 //基本信息
                 BusinessByRptModelsRe.QueryDate = (HBusinessReportsRe.TuBusiness.BusinessDate == null) ? DateTime.Now : (DateTime.Parse(HBusinessReportsRe.TuBusiness.BusinessDate.ToString()));
