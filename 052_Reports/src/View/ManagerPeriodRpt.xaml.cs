@@ -100,7 +100,7 @@ namespace Reports.View
             hs.RefsherPeriodTime(selectedDateValue1, selectedDateValue2);
 
             var DayBusiness = new BusinessByRptModels();
-            if (!hs.HBusinessReportPeriod.Equals(null))
+            if (hs.HBusinessReportPeriod != null)
             {
                 var b = hs.HBusinessReportPeriod;
                 // Looked up by the constant code T_HTIME.
