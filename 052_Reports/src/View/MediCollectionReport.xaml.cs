@@ -75,8 +75,13 @@ namespace Reports.View
         /// <param name="e"></param>
         private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            // Convert.ToDateTime turns a null SelectedValue into DateTime.MinValue, so an empty
-            // picker queries from year one.
+            // If either date is empty both are reset to today and tomorrow, so the query matches
+            // the range shown in the report header.
+            if (!BeginDate.SelectedDate.HasValue || !EndDate.SelectedDate.HasValue)
+            {
+                BeginDate.SelectedDate = DateTime.Now.Date;
+                EndDate.SelectedDate = DateTime.Now.Date.AddDays(1);
+            }
             uacc.TimeBegin = Convert.ToDateTime(BeginDate.SelectedValue);
             uacc.TimeEnd = Convert.ToDateTime(EndDate.SelectedValue);
             uacc.Name = TbMedi.Text.Trim();
