@@ -153,9 +153,9 @@ namespace Reports.View
 
         private void salesman_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // cbi is null when nothing is selected, so cbi.Value would throw.
+            // cbi is null when nothing is selected, and the creator is then cleared.
             ComboBoxItem cbi = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            if (cbi.Value != null)
+            if (cbi != null && cbi.Value != null)
             {
                 PAR.Creater = cbi.Value.ToString();
             }
