@@ -152,9 +152,9 @@ namespace Reports.View
             ComboBoxItem r = (sender as RadComboBox).SelectedItem as ComboBoxItem;
 
             // The cast to ComboBoxItem gives null when the selected item is of another type or
-            // nothing is selected, and reading r.Value then throws; a null value clears the
+            // nothing is selected; a null item or null value clears the
             // salesman filter.
-            if (r.Value != null)
+            if (r != null && r.Value != null)
                 PAR.Creater = r.Value.ToString();
             else
                 PAR.Creater = null;
