@@ -165,9 +165,9 @@ namespace Reports.View
         private void salesman_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             // This cast assumes the sender is a RadComboBox with a ComboBoxItem selected.
-            // Otherwise item is null and reading item.Value throws.
+            // Otherwise item is null and Creater is cleared.
             ComboBoxItem item = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            if (item.Value != null)
+            if (item != null && item.Value != null)
             {
                 // A null Value means no salesperson is chosen, so Creater is cleared and that
                 // filter is left out.
