@@ -115,9 +115,9 @@ namespace Reports.View
             }
             else
             {
-                // With a specific project selected, only the cash top-up code reaches the service;
-                // any other project yields an empty list and no call is made.
-                if (PAR.ProjectType != Constants.YWCZCODE)
+                // With a specific project selected, its code reaches the service; an empty
+                // project code yields an empty list and no call is made.
+                if (string.IsNullOrEmpty(PAR.ProjectType))
                 {
                     return meberModel;
                 }
