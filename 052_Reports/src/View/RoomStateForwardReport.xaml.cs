@@ -96,7 +96,7 @@ namespace Reports.View
         /// </summary>
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if ((this.EndDate.SelectedValue.Value - this.BeginDate.SelectedValue.Value).TotalDays > 30)
+            if (this.EndDate.SelectedValue.HasValue && this.BeginDate.SelectedValue.HasValue && (this.EndDate.SelectedValue.Value - this.BeginDate.SelectedValue.Value).TotalDays > 30)
             {
                 this.EndDate.SelectedValue = this.BeginDate.SelectedValue.Value.AddDays(30);
                 System.Windows.MessageBox.Show("所选时间的时间间隔不能超过30天");
