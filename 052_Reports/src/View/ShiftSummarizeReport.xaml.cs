@@ -162,17 +162,17 @@ namespace Reports.View
         {
             List<SumMoney> list = new List<SumMoney>();
             SumMoney a = new SumMoney();
-            // Settlement total across all ten payment methods. For example, cash 100 plus WeChat
-            // 50.555 gives 150.555, which is rounded to 150.56. The cash-side total below is not
-            // rounded.
-            decimal acc = Shift.AccCashSum.GetValueOrDefault() + Shift.AccBankSum.GetValueOrDefault() + Shift.AccMember.GetValueOrDefault() + Shift.AccGuaSum.GetValueOrDefault() + Shift.AccFree.GetValueOrDefault() + Shift.AccCheck.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() + Shift.AccOther.GetValueOrDefault() + Shift.AccWxinPay.GetValueOrDefault() + Shift.AccAliPay.GetValueOrDefault();
+            // Settlement total across all ten payment methods; checks are counted once, inside
+            // AccOther, where load_data merged them. For example, cash 100 plus WeChat 50.555
+            // gives 150.555, which is rounded to 150.56. The cash-side total below is not rounded.
+            decimal acc = Shift.AccCashSum.GetValueOrDefault() + Shift.AccBankSum.GetValueOrDefault() + Shift.AccMember.GetValueOrDefault() + Shift.AccGuaSum.GetValueOrDefault() + Shift.AccFree.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() + Shift.AccOther.GetValueOrDefault() + Shift.AccWxinPay.GetValueOrDefault() + Shift.AccAliPay.GetValueOrDefault();
             acc = Math.Round(acc, 2);
             // Income counts only room and shop amounts, so it is shown next to the settlement
             // total and is not part of it.
             decimal in_acc = Shift.AccRoomSum.GetValueOrDefault() + Shift.AccShopSum.GetValueOrDefault();
             a.AccSum = "结算：      " + acc + "(其中第三方消费应收:" + Shift.AccThirdParty.GetValueOrDefault() + ")            收入：   " + in_acc;
 
-            decimal cash = Shift.CashCashSum.GetValueOrDefault() + Shift.CashBankSum.GetValueOrDefault() + Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() + Shift.CashCheck.GetValueOrDefault() + Shift.CashSecurities.GetValueOrDefault() + Shift.CashOther.GetValueOrDefault() + Shift.CashAliPay.GetValueOrDefault() + Shift.CashWxinPay.GetValueOrDefault();
+            decimal cash = Shift.CashCashSum.GetValueOrDefault() + Shift.CashBankSum.GetValueOrDefault() + Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() + Shift.CashSecurities.GetValueOrDefault() + Shift.CashOther.GetValueOrDefault() + Shift.CashAliPay.GetValueOrDefault() + Shift.CashWxinPay.GetValueOrDefault();
             decimal in_cash = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault();
             a.CashSum = "结算：      " + cash + "(其中含第三方消费应收:" + Shift.CashThirdParty.GetValueOrDefault() + ")            收入：   " + in_cash;
             list.Add(a);
@@ -190,9 +190,9 @@ namespace Reports.View
            Shift = ServiceConnect.HotelConnect.SearchHShiftRpt(query_shift);
            Shift.YShiftTotal = Shift.AccRoomSum.GetValueOrDefault() + Shift.AccShopSum.GetValueOrDefault() + Shift.MemberpayOthers.GetValueOrDefault() + Shift.MemberpayCash.GetValueOrDefault() + Shift.MemberpayBank.GetValueOrDefault() + Shift.AccThirdParty.GetValueOrDefault();
            Shift.YShiftDeduction = Shift.AccMember.GetValueOrDefault() + Shift.AccGuaSum.GetValueOrDefault() + Shift.AccFree.GetValueOrDefault() + Shift.AccCheck.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() + Shift.AccOther.GetValueOrDefault() + Shift.AccWxinPay.GetValueOrDefault() + Shift.AccAliPay.GetValueOrDefault() + Shift.MemberpayOthers.GetValueOrDefault();
-           // CashThirdParty is added without GetValueOrDefault, unlike every other term. If it is
-           // a nullable decimal and null, SShiftTotal becomes null.
-           Shift.SShiftTotal = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault() + Shift.CashMemberPay.GetValueOrDefault() + Shift.CashThirdParty;
+           // CashThirdParty is read with GetValueOrDefault, like every other term, so a missing
+           // value counts as zero.
+           Shift.SShiftTotal = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault() + Shift.CashMemberPay.GetValueOrDefault() + Shift.CashThirdParty.GetValueOrDefault();
            Shift.SShiftDeduction = Shift.CashMember.GetValueOrDefault() + Shift.CashGuaSum.GetValueOrDefault() + Shift.CashFree.GetValueOrDefault() + Shift.CashCheck.GetValueOrDefault() + Shift.CashSecurities.GetValueOrDefault() + Shift.CashOther.GetValueOrDefault() + Shift.CashWxinPay.GetValueOrDefault() + Shift.CashAliPay.GetValueOrDefault() + Shift.MemberpayOthers.GetValueOrDefault();
            // AccOther and CashOther are folded together with the check amounts only after both
            // deductions above have counted AccCheck/CashCheck and AccOther/CashOther separately.
