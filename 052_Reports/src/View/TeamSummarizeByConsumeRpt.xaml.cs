@@ -60,11 +60,11 @@ namespace Reports.View
         /// </summary>
         private void init()
         {
-            // Default window is today 00:00:00 to 23:59:59. That is now plus one day minus one
-            // second, with the clock time of now kept.
+            // Default window is today 00:00:00 to 23:59:59. That is the start of tomorrow minus one
+            // second.
             var _nowday = DateTime.Now;
             var begindate = _nowday.Date;
-            var enddate = _nowday.AddDays(1);
+            var enddate = _nowday.Date.AddDays(1);
             this.BeginDate.SelectedValue = begindate;
             this.EndDate.SelectedValue = enddate.AddSeconds(-1);
             Load_Reprot();
