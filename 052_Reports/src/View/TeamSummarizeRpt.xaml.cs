@@ -111,10 +111,9 @@ namespace Reports.View
         {
             List<ReportDateModel> lists = new List<ReportDateModel>();
             ReportDateModel model = new ReportDateModel();
-            // Throws if either picker was cleared, because the nullable times are cast straight to
-            // DateTime.
-            model.StartTime = (DateTime)PAR.StartInTime;
-            model.EndTime = (DateTime)PAR.EndInTime;
+            // A cleared picker leaves its nullable time empty, so the default DateTime is used.
+            model.StartTime = PAR.StartInTime.GetValueOrDefault();
+            model.EndTime = PAR.EndInTime.GetValueOrDefault();
             lists.Add(model);
 
             return lists;
