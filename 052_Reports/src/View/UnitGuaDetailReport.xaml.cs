@@ -228,7 +228,7 @@ namespace Reports.View
             ComboBoxItem item = (sender as RadComboBox).SelectedItem as ComboBoxItem;
 
             // The chosen item decides the filter; any other item passes its UserId as a string.
-            if (rcb_salesman.Text.Equals("全部"))
+            if (item.Text.Equals("全部"))
             {
                 par.SalesMan = null;
             }
