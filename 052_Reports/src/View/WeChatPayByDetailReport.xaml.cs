@@ -108,14 +108,18 @@ namespace Reports.View
             // report loads data off the UI thread.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                // If the hotel box is empty, any code left over from an earlier pick is cleared.
+                // If the hotel box is empty, any code left over from an earlier pick is cleared and
+                // every hotel is queried; the shared report hotel code is then left as it is.
                 if (string.IsNullOrWhiteSpace(TxtName.Text))
                 {
                     hotelCode = string.Empty;
                 }
-                // This writes the shared static, so the next screen that reads
-                // CommonEnums.ReportHotelCode sees this selection.
-                CommonEnums.ReportHotelCode = hotelCode;
+                else
+                {
+                    // This writes the shared static, so the next screen that reads
+                    // CommonEnums.ReportHotelCode sees this selection.
+                    CommonEnums.ReportHotelCode = hotelCode;
+                }
                 begintime = BeginDate.SelectedValue;
                 endtime = EndDate.SelectedValue;
             }));
@@ -124,7 +128,7 @@ namespace Reports.View
                 BeginTime = begintime,
                 EndTime=endtime,
                 PayNo=payNos,
-                HotelCode = CommonEnums.ReportHotelCode,
+                HotelCode = hotelCode,
             });
             GrapeCity.Viewer.Common.ObservableCollection<WeChatPayDetailRpt> items = new GrapeCity.Viewer.Common.ObservableCollection<WeChatPayDetailRpt>();
             foreach(var item in wePayAccountDetail)
