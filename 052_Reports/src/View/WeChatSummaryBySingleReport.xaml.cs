@@ -94,8 +94,8 @@ namespace Reports.View
         {
             List<ReportDateModel> list = new List<ReportDateModel>();
             ReportDateModel reportDate = new ReportDateModel();
-            reportDate.StartTime = this.PAR.StartTime.Value;
-            reportDate.EndTime = this.PAR.EndTime.Value;
+            reportDate.StartTime = this.PAR.StartTime.GetValueOrDefault();
+            reportDate.EndTime = this.PAR.EndTime.GetValueOrDefault();
             list.Add(reportDate);
             return list;
         }
