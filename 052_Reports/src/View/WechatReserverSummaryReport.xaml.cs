@@ -146,7 +146,7 @@ namespace Reports.View
         //结束日期更改
         void EndDate_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            PAR.ConsumeTime2 = Convert.ToDateTime(EndDate.DateTimeText);
+            PAR.ConsumeTime2 = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
 
         #region 选择酒店
