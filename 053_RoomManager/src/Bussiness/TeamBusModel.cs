@@ -20,8 +20,8 @@ namespace RoomManager.Bussiness
         /// </summary>
         private bool _normalStandard = true;
         /// <summary>
-        /// Setting this reloads the list from the hotel standards on every assignment, whether set
-        /// to true or false, and it never clears the preferential or hourly flags.
+        /// Setting this to true reloads the list from the hotel standards and clears the
+        /// preferential and hourly flags; false leaves the current list and selection as they are.
         /// </summary>
         public bool NormalStandard
         {
@@ -29,6 +29,9 @@ namespace RoomManager.Bussiness
             set
             {
                 _normalStandard = value; RaisePropertyChanged("NormalStandard");
+                if (!_normalStandard) return;
+                _preferentialStandard = false;
+                _hourStandard = false;
                 // The list is cleared before reloading so entries from a previous mode never stay
                 // next to the new ones.
                 CheckInStandardObc.Clear();
@@ -233,11 +236,10 @@ namespace RoomManager.Bussiness
                     _housePlanObc = new ObservableCollection<string>();
                     _housePlanObc.Add(Constants.FJFASK);
                     _housePlanObc.Add(Constants.FJFASGFJ);
+                    // The selection is set to the first plan only when the list is first built.
+                    if (_housePlanObc.Count > 0)
+                    { _selectHousePlan = _housePlanObc[0]; }
                 }
-                // The selection is reset to the first plan on every read, so a plan chosen by the
-                // user is replaced whenever the list is read again.
-                if (_housePlanObc.Count > 0)
-                { _selectHousePlan = _housePlanObc[0]; }
 
                 return _housePlanObc;
             }
