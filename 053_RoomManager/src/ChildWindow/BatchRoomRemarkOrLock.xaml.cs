@@ -118,14 +118,17 @@ namespace RoomManager.ChildWindow
                         //设置维修计划
                         TRRepairPlan tRepairPlan = this.SetRepairPlanList(item.RoomCode, lockWhy);
                         string roomState = item.RoomState;
-                        // A found plan that asks for a dirty state sends the room to VD and is
-                        // kept for saving. In every other case, including when no plan is found,
-                        // the room goes to VC. Plans with IsSetDirty other than 1 are not added to
-                        // RepairPlanList.
+                        // Every found plan is kept for saving. A found plan that asks for a dirty
+                        // state sends the room to VD. In every other case, including when no plan
+                        // is found, the room goes to VC. Plans with IsSetDirty other than 1 are
+                        // also added to RepairPlanList.
+                        if (tRepairPlan != null)
+                        {
+                            RepairPlanList.Add(tRepairPlan);
+                        }
                         if (tRepairPlan != null && tRepairPlan.IsSetDirty == 1)
                         {
                             roomState = Constants.VD;
-                            RepairPlanList.Add(tRepairPlan);
                         }
                         else
                         {
