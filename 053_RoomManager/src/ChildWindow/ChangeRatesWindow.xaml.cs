@@ -47,6 +47,10 @@ namespace RoomManager.ChildWindow
             _vm = this.DataContext as ChangeRatesViewModel;
 
             var item = _vm._SelectUOrderItem;
+            if (item == null)
+            {
+                return;
+            }
 
             // The header joins room number, room type title and guest order name with two spaces,
             // e.g. "8101  Twin  Smith".
