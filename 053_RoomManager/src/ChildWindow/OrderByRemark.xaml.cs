@@ -46,18 +46,18 @@ namespace RoomManager.ChildWindow
                 if (_check2other.IsChecked == true)
                 {
                     // Each linked order is fetched again, so the update sends the stored order
-                    // with only the remark replaced. The first failed update throws and ends the
-                    // loop, and rooms already updated keep the new remark.
-                    LivingOrders.ForEach(x =>
+                    // with only the remark replaced. The first failed update ends the loop,
+                    // and rooms already updated keep the new remark.
+                    foreach (var x in LivingOrders)
                     {
                         TUOrder o = SearchUOrder(((TUOrder)x.UOrder).OrderNo);
                         o.Remark = newRemark;
                         ret = UpdateUOrder(o);
                         if (!ret)
                         {
-                            throw new Exception("同步关联房间备注出错");
+                            break;
                         }
-                    });
+                    }
                 }
                 else
                 {
