@@ -105,7 +105,7 @@ namespace RoomManager.ChildWindow
 
         /// <summary>
         /// Detaching the handlers leaves the worker with no reference to this window. The worker
-        /// was started from the UI thread, so this runs there and the error is rethrown after the
+        /// was started from the UI thread, so this runs there and the error is shown after the
         /// busy flag is cleared.
         /// </summary>
         private void OnBackgroundWorkerRunWorkerCompletedCheckIn(object sender, RunWorkerCompletedEventArgs e)
@@ -115,7 +115,7 @@ namespace RoomManager.ChildWindow
             _vm.IsBusy = false;
             if (e.Error != null)
             {
-                throw e.Error;
+                MessageBox.Show(e.Error.Message);
             }
         }
 
