@@ -63,11 +63,11 @@ namespace RoomManager.ChildWindow
                 minmodel._room_code = c.Value.ToString();
                 u_vm = new RoomManager.ViewModel.RoomStateViewModel(null, null, false);
                 u_vm.RefreshMax(minmodel);
-                // The order is looked up before the null check on the relation code; First throws
-                // if the search returns no order.
-                TUOrder order = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { OrderNo = minmodel.MaxStateModel._order_no }).First();
+                // The order is looked up before the null check on the relation code; a missing order
+                // is reported by the same check.
+                TUOrder order = ServiceConnect.UserConnect.SearchUOrder(new TUOrder() { OrderNo = minmodel.MaxStateModel._order_no }).FirstOrDefault();
 
-                if (minmodel.MaxStateModel._rela_code == null)
+                if (minmodel.MaxStateModel._rela_code == null || order == null)
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs()
                     {
