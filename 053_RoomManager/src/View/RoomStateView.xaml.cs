@@ -47,6 +47,8 @@ namespace RoomManager.View
         /// </summary>
         static RoomStateViewModel _vm;
 
+        private readonly Dictionary<BackgroundWorker, RoomMinStateModel> _maxWorkerModels = new Dictionary<BackgroundWorker, RoomMinStateModel>();
+
         public static Model.UserModels.AccountsOrder Accountsorder;
 
         private void OpenRoomState_Click(object sender, RoutedEventArgs e)
@@ -124,6 +126,7 @@ namespace RoomManager.View
                     BackgroundWorker worker = new BackgroundWorker();
                     worker.DoWork += OnBackgroundWorkerDoWork;
                     worker.RunWorkerCompleted += OnBackgroundWorkerRunWorkerCompleted;
+                    _maxWorkerModels[worker] = roomstate;
                     worker.RunWorkerAsync(roomstate);
                     roomstate.Lived_Visibility = true;
 
@@ -182,11 +185,12 @@ namespace RoomManager.View
 
         /// <summary>
         /// Runs on the UI thread. The inspection button is enabled only for users holding role
-        /// permission TSQX0087. The "more" menu is re-enabled before any error is rethrown.
+        /// permission TSQX0087. The "more" menu is re-enabled before any error is shown.
         /// </summary>
         private void OnBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var minmodel = e.Result as RoomMinStateModel;
+            var minmodel = _maxWorkerModels[(BackgroundWorker)sender];
+            _maxWorkerModels.Remove((BackgroundWorker)sender);
 
             (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork;
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
@@ -202,7 +206,7 @@ namespace RoomManager.View
             }
             if (e.Error != null)
             {
-                throw e.Error;
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "数据加载错误" });
             }
         }
 
@@ -240,9 +244,9 @@ namespace RoomManager.View
                     {
                         roomstatemodel.RModelList[i].Size = _vm.GetSize(roomstatemodel.RModelList[i]);
 
-                        // With ColumnCountNow at 0 (pane narrower than one small tile), the modulo
-                        // throws DivideByZeroException.
-                        if ((i + 1) % _vm.ColumnCountNow == 0 || (i + 1) % _vm.ColumnCountNow == (_vm.ColumnCountNow - 1))
+                        // With ColumnCountNow at 0 (pane narrower than one small tile), the scroll
+                        // check is skipped.
+                        if (_vm.ColumnCountNow > 0 && ((i + 1) % _vm.ColumnCountNow == 0 || (i + 1) % _vm.ColumnCountNow == (_vm.ColumnCountNow - 1)))
                         {
                             this.StateScrollView.ScrollToRightEnd();
                         }
@@ -891,12 +895,12 @@ namespace RoomManager.View
         private void Btn_Black_Click(object sender, RoutedEventArgs e)
         {
             RoomMinStateModel roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
-            // First() throws when no guest matches the archive number, so the null check after it
-            // never sees an empty result.
+            // FirstOrDefault() yields null when no guest matches the archive number, and the null
+            // check then skips the window.
             var tf = ServiceConnect.UserConnect.SearchUGuest(new TUGuest()
             {
                 ArchivesNo = Convert.ToString(roomstate.MaxStateModel._archives_no)
-            }).First();
+            }).FirstOrDefault();
             if (tf != null)
             {
                 new GuestInformation.View.Black(tf).ShowDialog();
@@ -908,13 +912,14 @@ namespace RoomManager.View
         private void BtnGuest_Click(object sender, RoutedEventArgs e)
         {
             RoomMinStateModel roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
-            // FirstOrDefault().GroupMark throws when no order relation matches. Group marks "1"
+            // The group mark is null when no order relation matches. Group marks "1"
             // and "2" open batch editing. Any other mark edits the first guest on the archive, if
             // there is one.
-            var state = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela
+            var orderRela = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela
             {
                 RelaCode = roomstate.MaxStateModel._rela_code
-            }).FirstOrDefault().GroupMark;
+            }).FirstOrDefault();
+            var state = orderRela == null ? null : orderRela.GroupMark;
             if (state == "1" || state == "2")
             {
                 GuestInformation.View.BatchAlterGuestInfo alterwindow = new GuestInformation.View.BatchAlterGuestInfo(roomstate.MaxStateModel._rela_code,roomstate.MaxStateModel);
