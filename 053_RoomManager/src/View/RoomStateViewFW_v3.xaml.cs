@@ -208,16 +208,17 @@ namespace RoomManager.View
         }
         private void OnBackgroundWorkerRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var uri = e.Result as RoomMinStateModel;
             (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork;
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorkerRunWorkerCompleted;
+            if (e.Error != null)
+            {
+                CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs() { Message = "数据加载错误" });
+                return;
+            }
+            var uri = e.Result as RoomMinStateModel;
             // Turns the buttons back on that OnBackgroundWorkerDoWork turned off.
             uri.IsBtnSpEnbale = true;
             uri.IsChkRoomBtnEnable = true;
-            if (e.Error != null)
-            {
-                throw e.Error;
-            }
         }
         private void OnBackgroundWorkerDoWork(object sender, DoWorkEventArgs e)
         {
@@ -227,10 +228,19 @@ namespace RoomManager.View
             e.Result = item;
             item.IsBtnSpEnbale = false;
             item.IsChkRoomBtnEnable = false;
-            _vm.RefreshMax(item);
-            // Price data is queried after RefreshMax, in the same worker, so both are done before
-            // the buttons return.
-            _vm.QueryOrderPrice(item);
+            try
+            {
+                _vm.RefreshMax(item);
+                // Price data is queried after RefreshMax, in the same worker, so both are done before
+                // the buttons return.
+                _vm.QueryOrderPrice(item);
+            }
+            catch
+            {
+                item.IsBtnSpEnbale = true;
+                item.IsChkRoomBtnEnable = true;
+                throw;
+            }
         }
         /// <summary>
         /// Recomputes Size for every tile with the same room code, in every group, not only the
