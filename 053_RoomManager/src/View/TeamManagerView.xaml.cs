@@ -122,12 +122,13 @@ namespace RoomManager.View
             var selectItem = (sender as RadButton).DataContext as TeamBusModel;
             if (selectItem == null) return;
             // Looks up the main order relation (MainMark "1") for the team's RelaCode;
-            // FirstOrDefault gives null when none exists, and the lines below dereference it.
+            // FirstOrDefault gives null when none exists, and then nothing more happens here.
             var orderRela = ServiceConnect.UserConnect.QueryUOrderRelaPage(new TUOrderRela
             {
                 OrderNo = selectItem._uTeam.RelaCode,
                 MainMark = "1",
             }, null).List.FirstOrDefault();
+            if (orderRela == null) return;
 
             var hAccounts = new THAccounts();
             BalanceMode<Model.HotelModels.Accounts> modelto = new BalanceMode<Model.HotelModels.Accounts>();
