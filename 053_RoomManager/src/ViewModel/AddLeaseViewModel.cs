@@ -148,7 +148,7 @@ namespace RoomManager.ViewModel
                 result = "物品名称为空";
             }
 
-            else if (_lease_price <= 0m)
+            else if (_lease_price.GetValueOrDefault() <= 0m)
             {
                 result = "租赁价格不能小于或等于0";
             }
