@@ -122,6 +122,7 @@ namespace RoomManager.ViewModel
                 RoomTypeTitle = _room_type_title,
                 CheckInNum = _check_in_num,
                 FirstDeposit = _first_deposit,
+                NextDeposit = _next_deposit,
                 MarketPrice = _market_price,
                 IndividualPrice = _individual_price,
                 AgreementPrice = _agreement_price,
