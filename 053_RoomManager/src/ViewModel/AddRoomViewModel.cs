@@ -320,7 +320,7 @@ namespace RoomManager.ViewModel
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "批量增加房间格式有误" });
                     return false;
                 }
-                else if (!this.RoomNoTo.Substring(0, genericindex).Equals(RoomNo.Substring(0, genericindex)))
+                else if (RoomNo.Length < genericindex || !this.RoomNoTo.Substring(0, genericindex).Equals(RoomNo.Substring(0, genericindex)))
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "起始房号格式与结束房号格式不符" });
                     return false;
@@ -353,8 +353,8 @@ namespace RoomManager.ViewModel
                             Floor = SelectFloorItem.Code,
                             RoomTypeCode = SelectRoomTypeItem.RoomTypeCode,
                             RoomNo = this.RoomNoTo.Substring(0, genericindex) + ((Convert.ToInt32(RoomNo.Substring(genericindex, RoomNo.Length - Convert.ToInt32(genericindex)))) + i).ToString(),
-                            TelExt = (Convert.ToInt32(TelExt) + i).ToString(),
-                            OutsideLine = (Convert.ToInt32(OutsideLine) + i).ToString(),
+                            TelExt = OffsetNumber(TelExt, i),
+                            OutsideLine = OffsetNumber(OutsideLine, i),
                             RoomStateCode = Constants.VC,
                             Toward = Toward,
                             Road = Road,
@@ -398,6 +398,12 @@ namespace RoomManager.ViewModel
             return true;
         }
         #endregion
+
+        private static string OffsetNumber(string value, int offset)
+        {
+            int n;
+            return int.TryParse(value, out n) ? (n + offset).ToString() : value;
+        }
 
         #region 函数--检查输入数据是否通过--CheckAllInputData
         /// <summary>
