@@ -165,8 +165,11 @@ namespace RoomManager.ViewModel
                             var sws = CustomShowMessage.ShowMessage;
                             sws(this, new EventHandlerArgs { Message = "全部选中房间加入联房操作成功！" });        // 提示信息
                         }
+                        return true;
                     }
-                    return true;
+                    var _sws = CustomShowMessage.ShowMessage;
+                    _sws(this, new EventHandlerArgs { Message = "加入联房操作失败！请稍后再试！" });        // 提示信息
+                    return false;
                 }
                 else
                 {
