@@ -80,7 +80,7 @@ namespace RoomManager.ViewModel
             if (_is_true_info)
             {
                 RoomManager.Bussiness.CheckInfoList cl = new RoomManager.Bussiness.CheckInfoList();
-                cl.name = "配置信息";
+                cl.name = "门锁配置信息";
                 CheckList.Add(cl);
             }
             if (_is_true_locknum)
@@ -125,6 +125,12 @@ namespace RoomManager.ViewModel
             {
                 RoomManager.Bussiness.CheckInfoList cl = new RoomManager.Bussiness.CheckInfoList();
                 cl.name = "端口";
+                CheckList.Add(cl);
+            }
+            if (_is_lock_type)
+            {
+                RoomManager.Bussiness.CheckInfoList cl = new RoomManager.Bussiness.CheckInfoList();
+                cl.name = "特殊门锁";
                 CheckList.Add(cl);
             }
             return CheckList;
