@@ -91,9 +91,13 @@ namespace RoomManager.ViewModel
                 //选中非空 启用确认按钮
                 if (value != null)
                 {
-                    // The button is enabled once a template is chosen and is never disabled again
-                    // here, even if the selection is cleared.
+                    // The button is enabled once a template is chosen and disabled again
+                    // here if the selection is cleared.
                     OkBtnIsEnable = true;
+                }
+                else
+                {
+                    OkBtnIsEnable = false;
                 }
                 _SelectedMalePay = value;
                 this.RaisePropertyChanged("SelectedMalePay");
@@ -130,8 +134,8 @@ namespace RoomManager.ViewModel
         /// </summary>
         private void ExecOk()
         {
-            // SelectedMalePay is read here without a null check; the command itself never guards
-            // on it.
+            // SelectedMalePay is read here without a null check; the OK button is enabled only
+            // while a template is selected (OkBtnIsEnable).
             if (ServiceConnect.UserConnect.ChangeMalePay(new TUTeam()
             {
                 RelaCode = _rela_Code,
