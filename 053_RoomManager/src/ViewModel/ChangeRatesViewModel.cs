@@ -295,6 +295,10 @@ namespace RoomManager.ViewModel
                         {
                             MessageEx.RefreshRoomStateEx(uOrder.RoomCode);
                         }
+                        else
+                        {
+                            return false;
+                        }
                     }
                 }
             }
