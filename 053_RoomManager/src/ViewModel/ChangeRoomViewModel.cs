@@ -1374,14 +1374,19 @@ namespace RoomManager.ViewModel
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "打印换房单异常" });
                     }
                 }
+                else
+                {
+                    return false;
+                }
             }
             catch (Exception ex)
             {
                 log.Error(ex.Message, ex);
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = ex.Message });
+                return false;
             }
-            // Returns true whenever no early validation failed, including when the server result
-            // is not success or an exception was caught.
+            // Returns true only when the server result is success and no exception reached the
+            // outer catch.
             return true;
         }
         /// <summary>
@@ -1470,6 +1475,8 @@ namespace RoomManager.ViewModel
                         MELREVIO.Server.NewCommon.ApiPolice.JiangXi.API jianxi_api = new MELREVIO.Server.NewCommon.ApiPolice.JiangXi.API();
                         new System.Threading.Thread(() =>
                         {
+                            try
+                            {
                             MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Model.requestExchange modle = new MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Model.requestExchange();
                             modle.method = "exchange";
                             modle.out_room_id = originRoom.RoomCode;
@@ -1485,8 +1492,8 @@ namespace RoomManager.ViewModel
                             // time.
                             modle.exchange_time = DateTime.Parse(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                             modle.customers = new System.Collections.Generic.List<MELREVIO.Server.NewCommon.ApiPolice.JiangXi.Model.customer>();
-                            // First() throws when no guest record matches, which ends the worker
-                            // thread. The null check below never sees an empty result.
+                            // First() throws when no guest record matches; the catch below logs it
+                            // and nothing is sent. The null check below never sees an empty result.
                             var userguest = ServiceConnect.UserConnect.SearchUGuest(new MELREVIO.Server.Models.User.TUGuest() { ArchivesNo = order.ArchivesNo }).First();
                             if (userguest != null)
                             {
@@ -1505,7 +1512,11 @@ namespace RoomManager.ViewModel
                                 }
                             }
                             jianxi_api.exchange(policetype, modle);
-
+                            }
+                            catch (Exception threadEx)
+                            {
+                                log.Error(string.Format("江西公安换房住:{0},{1}", threadEx.Message, threadEx));
+                            }
                         })
                         { IsBackground = true, Name = "换房调用公安接口", Priority = System.Threading.ThreadPriority.BelowNormal }.Start();
                     }
