@@ -217,9 +217,9 @@ namespace RoomManager.ViewModel
                         exeCount++;
                         return;
                     }
-                    // Clear runs on the background loader thread while the old list may still be
-                    // bound, and the assignment below replaces it anyway.
-                    ItemsSourceList.Clear();
+                    // Clear runs on the UI thread because the old list may still be bound, and the
+                    // assignment below replaces it anyway.
+                    Application.Current.Dispatcher.Invoke(new Action(() => ItemsSourceList.Clear()));
                     CurrentOrderState _csModel = new CurrentOrderState()
                     {
                         HotelCode = User.GetHotel().HotelCode,
