@@ -73,8 +73,8 @@ namespace RoomManager.ViewModel
         private DateTime? GetBirthDayFromCert(string certno)
         {
             DateTime birthday = DateTime.MinValue;
-            // A null number throws here, because Length is read without a null check.
-            if (certno.Length == 18)
+            // A null number is treated like any other length and gives null.
+            if (certno != null && certno.Length == 18)
             {
                 // TryParseExact leaves DateTime.MinValue on failure, which the next line turns
                 // into null.
