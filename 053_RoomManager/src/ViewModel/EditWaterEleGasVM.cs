@@ -120,9 +120,9 @@ namespace RoomManager.ViewModel
                 if (list.Any())
                 {
                     var lastOne = list.LastOrDefault();
-                    GasUnitPrice = Division(lastOne.MoneyGas.Value, lastOne.UsageGas.Value);
-                    WaterUnitPrice = Division(lastOne.MoneyWater.Value, lastOne.UsageWater.Value);
-                    EleUnitPrice = Division(lastOne.MoneyElectric.Value, lastOne.UsageElectric.Value);
+                    if (lastOne.UsageGas.Value != 0) GasUnitPrice = Division(lastOne.MoneyGas.Value, lastOne.UsageGas.Value);
+                    if (lastOne.UsageWater.Value != 0) WaterUnitPrice = Division(lastOne.MoneyWater.Value, lastOne.UsageWater.Value);
+                    if (lastOne.UsageElectric.Value != 0) EleUnitPrice = Division(lastOne.MoneyElectric.Value, lastOne.UsageElectric.Value);
                 }
             }
         }
@@ -222,6 +222,9 @@ namespace RoomManager.ViewModel
                                 TotalUsageWater0 = lastOne.TotalUsageWater.Value;
                                 TotalUsageEle0 = lastOne.TotalUsageElectric.Value;
                                 TotalUsageGas0 = lastOne.TotalUsageGas.Value;
+                                TotalUsageWater = TotalUsageWater;
+                                TotalUsageEle = TotalUsageEle;
+                                TotalUsageGas = TotalUsageGas;
                             }
                         }
                         else
@@ -291,15 +294,17 @@ namespace RoomManager.ViewModel
                 return TipsType.CheckTime;
             }
 
-            // Missing building or floor only shows a message. It does not stop validation.
+            // Missing building or floor shows a message and points back to the room number.
             if (CurrentBuild == null)
             {
                 ShowMsg("楼栋不能为空");
+                return TipsType.RoomNo;
             }
 
             if (CurrentFloor == null)
             {
                 ShowMsg("楼层不能为空");
+                return TipsType.RoomNo;
             }
             // A reading may equal the previous one, giving zero usage, but may not be lower.
             if (this.TotalUsageWater < this.TotalUsageWater0)
