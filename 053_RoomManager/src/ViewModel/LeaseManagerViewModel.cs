@@ -163,8 +163,11 @@ namespace RoomManager.ViewModel
         public void UpdateItemHandle()
         {
 
-            // Dereferences SelectLeaseItem without a check, so editing with no row selected
-            // throws.
+            // Nothing is done when no row is selected.
+            if (SelectLeaseItem == null)
+            {
+                return;
+            }
             AddLeaseViewModel addLease = _unity.Resolve<AddLeaseViewModel>("AddLeaseViewModel");
             if (addLease.NotfityViewEvent == null)
             {
