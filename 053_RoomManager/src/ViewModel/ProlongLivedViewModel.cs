@@ -138,6 +138,11 @@ namespace RoomManager.ViewModel
                     }
                     else
                     {
+                        // A cleared date leaves the row as it is until a new date is entered.
+                        if (!item._PLiveDate.HasValue)
+                        {
+                            break;
+                        }
                         _isEditDay = true;
 
                         // A date in the past is replaced with the same time tomorrow. The count is
