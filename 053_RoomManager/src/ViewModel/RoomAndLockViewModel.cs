@@ -227,8 +227,8 @@ namespace RoomManager.ViewModel
                         // state.
                         kkk.RoomCode = ServiceConnect.WareHouseConnect.GetSerialNo(Constants.RFJ);
                         kkk.RoomStateCode = Constants.VC;
-                        // A failure while saving one room is swallowed, and the import goes on
-                        // with the next row. IsImportOk still ends up true.
+                        // A failure while saving one room does not stop the import, which goes on
+                        // with the next row. IsImportOk and the result then end up false.
                         try
                         {
                             if (ServiceConnect.RoomConnect.UpdateorAddRRoom(kkk) != Constants.SUCCESS)
@@ -238,12 +238,13 @@ namespace RoomManager.ViewModel
                         }
                         catch
                         {
+                            result = false;
                         }
                     }
                 }
-                // This is reached even when every row was skipped or failed to save. It only means
-                // no exception left the row loop.
-                IsImportOk = true;
+                // This is reached even when every row was skipped or failed to save. It is false
+                // when saving a room threw.
+                IsImportOk = result;
             }
             catch (Exception)
             {
@@ -480,7 +481,7 @@ namespace RoomManager.ViewModel
                 DoorLockNum = rm.Room.DoorLockNum,
                 GuestNum = rm.Room.GuestNum,
                 CardNum = rm.Room.CardNum,
-                ReverseOpen = rm.Room.ReverseOpen != null ? (short)1 : (short)0,
+                ReverseOpen = rm.Room.ReverseOpen != null && rm.Room.ReverseOpen != 0 ? (short)1 : (short)0,
                 LockParameterf = rm.Room.LockParameterf,
                 LockParametero = rm.Room.LockParametero,
                 LockParameters = rm.Room.LockParameters,
@@ -682,7 +683,7 @@ namespace RoomManager.ViewModel
             // The parent is found in the bound tree and not in the flat list, so it can be removed
             // from its parent's children after the delete succeeds.
             var nodeParent = FindDownward(outputList, bulid.ParentCode);
-            if (!string.IsNullOrEmpty(nodeParent.Code) || !string.IsNullOrEmpty(nodeParent.Title))
+            if (nodeParent != null && (!string.IsNullOrEmpty(nodeParent.Code) || !string.IsNullOrEmpty(nodeParent.Title)))
             {
                 // ERROR2 from the delete means rooms still use this building or floor.
                 var result = ServiceConnect.RoomConnect.DeleteRBuilding(new TRBuilding { Title = bulid.Title, Code = bulid.Code, Id = bulid.Id, ParentCode = bulid.ParentCode, IsChanged = true, IsDeleted = false });
