@@ -68,10 +68,11 @@ namespace RoomManager.ViewModel
                 {
                     prolongmodel._IsChecked = true;
                 }
-                // Masking overwrites the name on the loaded order object itself. SaveHandle copies
-                // Name from that object, so "***" is what gets sent when saving.
+                // Masking overwrites the name on the loaded order object itself. The real name is
+                // kept aside first, and SaveHandle sends that one.
                 if (_maxmodel.IsKeepSercret2FW)
                 {
+                    this._realNames[prolongmodel] = prolongmodel._UOrderRela.UOrder.Name;
                     prolongmodel._UOrderRela.UOrder.Name = "***";
                 }
                 this._uOrderList.Add(prolongmodel);
@@ -110,7 +111,7 @@ namespace RoomManager.ViewModel
                     Id = model._UOrderRela.UOrder.Id,
                     OrderNo = model._UOrderRela.UOrder.OrderNo,
                     Hotelcode = model._UOrderRela.UOrder.Hotelcode,
-                    Name = model._UOrderRela.UOrder.Name,
+                    Name = this._realNames.ContainsKey(model) ? this._realNames[model] : model._UOrderRela.UOrder.Name,
                     Spell = model._UOrderRela.UOrder.Spell,
                     CredTypeCode = model._UOrderRela.UOrder.CredTypeCode,
                     CredNo = model._UOrderRela.UOrder.CredNo,
@@ -164,6 +165,7 @@ namespace RoomManager.ViewModel
             }
             return issave;
         }
+        private readonly Dictionary<RoomManager.Bussiness.ProlongLivedModel, string> _realNames = new Dictionary<RoomManager.Bussiness.ProlongLivedModel, string>();
         bool staypop = true;
         public bool Staypop
         {
