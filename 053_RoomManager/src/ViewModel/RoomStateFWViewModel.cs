@@ -372,7 +372,7 @@ namespace RoomManager.ViewModel
             set
             {
                 _otherConditions = value;
-                RaisePropertyChanged("_TodayReserveConditions");
+                RaisePropertyChanged("_OtherConditions");
             }
         }
 
@@ -1383,6 +1383,10 @@ namespace RoomManager.ViewModel
                     RoomCode = rm._room_code,
                     NotState = 3
                 }).FirstOrDefault();
+                if (repairplan == null)
+                {
+                    return;
+                }
                 repairplan.State = 1;
                 repairplan.EndOp = Common.User.GetUser().UserId;
                 repairplan.EndTime = System.DateTime.Now;
@@ -1628,8 +1632,9 @@ namespace RoomManager.ViewModel
                         case "roomState":
                             {
                                 // Besides plain state codes, the room-state category has
-                                // pseudo-codes. YL means due out today, and YEZT2/YEZT3 match on
-                                // balance status instead of the state code.
+                                // pseudo-codes. YL means due out today, YEZT2/YEZT3 match on
+                                // balance status instead of the state code, and YEZT4 matches
+                                // rooms with a reservation (_yyd "1").
                                 if (cm._ConditionCode == "YL")
                                 {
                                     roomTypeChooseResList = allRoomList.Where(x => x._due_check_out_time == "1").ToList();
@@ -1641,6 +1646,10 @@ namespace RoomManager.ViewModel
                                 else if (cm._ConditionCode == "YEZT3")
                                 {
                                     roomTypeChooseResList = allRoomList.Where(x => x._Balance == Common.Constants.YEZT3).ToList();
+                                }
+                                else if (cm._ConditionCode == "YEZT4")
+                                {
+                                    roomTypeChooseResList = allRoomList.Where(x => x._yyd == "1").ToList();
                                 }
                                 else
                                 {
