@@ -400,7 +400,7 @@ namespace RoomManager.ViewModel
                     }
 
                     _minstatemodel.MediumStateModel.Reason = "维修原因：";
-                    _minstatemodel.MediumStateModel._lock_room_why = MELREVIO.Client.Services.ServiceConnect.RoomConnect.SearchRRepairPlan(new TRRepairPlan { RoomCode = _minstatemodel._room_code, State = 3 }).FirstOrDefault().Content;
+                    _minstatemodel.MediumStateModel._lock_room_why = MELREVIO.Client.Services.ServiceConnect.RoomConnect.SearchRRepairPlan(new TRRepairPlan { RoomCode = _minstatemodel._room_code, State = 3 }).FirstOrDefault()?.Content;
                     break;
             }
 
