@@ -116,7 +116,7 @@ namespace RoomManager.ViewModel
                 {"RoomtypeCode",_minstatemodel._room_type_code},
                 {"CheckInType","1"},
                 {"StandCode",_Order.Standard},
-                {"Code",market_type=="单位"?_Order.UnitAccNo:market_type=="中介"?_Order.MediCode:market_type=="会员"?(ServiceConnect.UserConnect.SearchUMember(new TUMember{AccNo=_Order.MemberAccNo}).FirstOrDefault()).MemberType:null},
+                {"Code",market_type=="单位"?_Order.UnitAccNo:market_type=="中介"?_Order.MediCode:market_type=="会员"?(ServiceConnect.UserConnect.SearchUMember(new TUMember{AccNo=_Order.MemberAccNo}).FirstOrDefault())?.MemberType:null},
                 {"RoomPriceCode",_Order.RoomPriceCode}
             });
             // When the lookup returns no rows NowPrice keeps whatever value it had before this
