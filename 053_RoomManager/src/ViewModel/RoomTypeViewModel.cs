@@ -167,14 +167,15 @@ namespace RoomManager.ViewModel
         /// </summary>
         public void UpdateItemHandle()
         {
+            if (SelectRoomTypeItem == null)
+                return;
             AddRoomTypeViewModel _AddRoomTypeViewModel = _unity.Resolve<AddRoomTypeViewModel>("AddRoomTypeViewModel");
             if (_AddRoomTypeViewModel.NotfityViewEvent == null)
             {
                 _AddRoomTypeViewModel.NotfityViewEvent += ExcuteRefresh;
             }
             _AddRoomTypeViewModel.IsAddFlag = false;
-            // SelectRoomTypeItem must be set before this runs; with no row selected, every read
-            // below throws.
+            // SelectRoomTypeItem is read below; with no row selected the command does nothing.
             _AddRoomTypeViewModel._id = SelectRoomTypeItem.Id;
             _AddRoomTypeViewModel._room_type_code = SelectRoomTypeItem.RoomTypeCode;
             _AddRoomTypeViewModel._room_type_title = SelectRoomTypeItem.RoomTypeTitle;
@@ -315,18 +316,19 @@ namespace RoomManager.ViewModel
                         #region 写数据库，并检查数据库存储结果，实现异常处理
                         try
                         {
-                            // A failed save for one row is swallowed and the loop goes on, so
-                            // IsImportOk can be true while some rows were never stored.
+                            // A failed save for one row is recorded and the loop goes on, so
+                            // the import reports failure when any row was not stored.
                             ServiceConnect.RoomConnect.UpdateorAddRRoomType(roomType);
                         }
                         catch
                         {
+                            erturValue = false;
                         }
 
                         #endregion
                     }
                 }
-                this.IsImportOk = true;
+                this.IsImportOk = erturValue;
             }
             catch (Exception)
             {
