@@ -180,9 +180,9 @@ namespace RoomManager.ViewModel
                 {
                     _InTimeList = new ObservableCollection<TimeSelect>();
                     DateTime today = DateTime.Now;
-                    // DayOfWeek "d" is 0 for Sunday, so on a Sunday the week starts the next day.
-                    // Example: Sunday the 10th gives week start Monday the 11th.
-                    DateTime nowWeekBegin = today.AddDays(1 - Convert.ToInt32(today.DayOfWeek.ToString("d")));
+                    // Weeks start on Monday, so on a Sunday the week starts on the previous Monday.
+                    // Example: Sunday the 10th gives week start Monday the 4th.
+                    DateTime nowWeekBegin = today.AddDays(-((Convert.ToInt32(today.DayOfWeek.ToString("d")) + 6) % 7));
                     DateTime nowWeekEnd = nowWeekBegin.AddDays(7);
                     DateTime nowMonthBegin = today.AddDays(1 - today.Day);
                     DateTime nowMonthEnd = nowMonthBegin.AddMonths(1);
@@ -644,8 +644,9 @@ namespace RoomManager.ViewModel
             foreach (var item in userAccounts)
             {
                 // Replaces the type code with its settlement display name. A code with no match in
-                // hs makes FirstOrDefault return null and throws.
-                item.BusinessType = hs.FirstOrDefault(x => x.Code == item.BusinessType).Name;
+                // hs keeps the original code.
+                var settlement = hs.FirstOrDefault(x => x.Code == item.BusinessType);
+                item.BusinessType = settlement != null ? settlement.Name : item.BusinessType;
                 model.Actouns.Add(item);
             }
         }
@@ -1071,10 +1072,8 @@ namespace RoomManager.ViewModel
                     case "YW-SR-FF-JCF":
                         // Each running total is rounded to 2 decimals after every entry, so the
                         // result can differ slightly from rounding one grand total. A null Money
-                        // counts as 0, because ?? binds looser than + and so applies to the whole
-                        // sum. If the sum is null (for example, null Money), it becomes 0 before
-                        // Math.Round.
-                        ff = Math.Round(ff + item.Money ?? 0, 2);
+                        // counts as 0.
+                        ff = Math.Round((ff ?? 0) + (item.Money ?? 0), 2);
 
                         break;
                     case "YW-SR-XF-KFB":
@@ -1083,89 +1082,89 @@ namespace RoomManager.ViewModel
                     case "YW-SR-XF-DH":
                     case "YW-SR-XF-KL":
                     case "YW-SR-XF-QT":
-                        sp = Math.Round(sp + item.Money ?? 0, 2);
+                        sp = Math.Round((sp ?? 0) + (item.Money ?? 0), 2);
                         break;
                     // Restaurant entries count twice: once in others and once in the goods total
                     // sp.
                     case "YW-SR-XF-CY":
-                        others = Math.Round(others + item.Money ?? 0, 2);
-                        sp = Math.Round(sp + item.Money ?? 0, 2);
+                        others = Math.Round((others ?? 0) + (item.Money ?? 0), 2);
+                        sp = Math.Round((sp ?? 0) + (item.Money ?? 0), 2);
 
                         break;
                     case "YW-JS-YJ-XJ":
-                        xj = Math.Round(xj + item.Money ?? 0, 2);
-                        decTotal = Math.Round(decTotal + item.Money ?? 0, 2);
+                        xj = Math.Round((xj ?? 0) + (item.Money ?? 0), 2);
+                        decTotal = Math.Round((decTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-YJ-YHK":
-                        yhk = Math.Round(yhk + item.Money ?? 0, 2);
-                        decTotal = Math.Round(decTotal + item.Money ?? 0, 2);
+                        yhk = Math.Round((yhk ?? 0) + (item.Money ?? 0), 2);
+                        decTotal = Math.Round((decTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-YJ-YSQ":
                     case "YW-JS-YJ-AliYSQ":
-                        yjysq = Math.Round(yjysq + item.Money ?? 0, 2);
-                        decTotal = Math.Round(decTotal + item.Money ?? 0, 2);
+                        yjysq = Math.Round((yjysq ?? 0) + (item.Money ?? 0), 2);
+                        decTotal = Math.Round((decTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-YJ-HYDB":
-                        yjhyzf = Math.Round(yjhyzf + item.Money ?? 0, 2);
-                        decTotal = Math.Round(decTotal + item.Money ?? 0, 2);
+                        yjhyzf = Math.Round((yjhyzf ?? 0) + (item.Money ?? 0), 2);
+                        decTotal = Math.Round((decTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-SK-XJ":
-                        xj = Math.Round(xj + item.Money ?? 0, 2);
+                        xj = Math.Round((xj ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-SK-YHK":
-                        yhk = Math.Round(yhk + item.Money ?? 0, 2);
+                        yhk = Math.Round((yhk ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-SK-HYK":
-                        hyk = Math.Round(hyk + item.Money ?? 0, 2);
+                        hyk = Math.Round((hyk ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-GZ-DW":
-                        unit = Math.Round(unit + item.Money ?? 0, 2);//统一挂账
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        unit = Math.Round((unit ?? 0) + (item.Money ?? 0), 2);//统一挂账
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-GZ-ZJ":
-                        medi = Math.Round(medi + item.Money ?? 0, 2);
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        medi = Math.Round((medi ?? 0) + (item.Money ?? 0), 2);
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-GZ-GRR":
-                        grr = Math.Round(grr + item.Money ?? 0, 2);//个人签单
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        grr = Math.Round((grr ?? 0) + (item.Money ?? 0), 2);//个人签单
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-GZ-GRC":
-                        grc = Math.Round(grc + item.Money ?? 0, 2);
+                        grc = Math.Round((grc ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-GZ-GFR":
-                        gfr = Math.Round(gfr + item.Money ?? 0, 2);
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        gfr = Math.Round((gfr ?? 0) + (item.Money ?? 0), 2);
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-GZ-GFC":
-                        gfc = Math.Round(gfc + item.Money ?? 0, 2);
+                        gfc = Math.Round((gfc ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-MD":
-                        md = Math.Round(md + item.Money ?? 0, 2);
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        md = Math.Round((md ?? 0) + (item.Money ?? 0), 2);
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-ZP":
-                        zp = Math.Round(zp + item.Money ?? 0, 2);
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        zp = Math.Round((zp ?? 0) + (item.Money ?? 0), 2);
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-DJJ":
-                        djj = Math.Round(djj + item.Money ?? 0, 2);
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        djj = Math.Round((djj ?? 0) + (item.Money ?? 0), 2);
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-FQ":
-                        otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                        otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         break;
 
                     // Refunds subtract their amount from the tender total, which is the opposite
                     // of the receipt cases above.
                     case "YW-JS-TK-XJ":
-                        xj = Math.Round(xj - item.Money ?? 0, 2);
+                        xj = Math.Round((xj ?? 0) - (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-TK-YHK":
-                        yhk = Math.Round(yhk - item.Money ?? 0, 2);
+                        yhk = Math.Round((yhk ?? 0) - (item.Money ?? 0), 2);
                         break;
                     case "YW-JS-GZ-THIRD":
-                        thrid = Math.Round(thrid + item.Money ?? 0, 2);
+                        thrid = Math.Round((thrid ?? 0) + (item.Money ?? 0), 2);
                         break;
                     // Any unlisted code is counted as a receipt in otherTotal. Codes starting with
                     // YW-JS-TK subtract, and every other unknown code adds. This includes unlisted
@@ -1173,18 +1172,18 @@ namespace RoomManager.ViewModel
                     default:
                         if (item.BusinessType.StartsWith("YW-JS-SK") || item.BusinessType.StartsWith("YW-JS-YJ") || item.BusinessType.StartsWith("YW-JS-DJ"))//预付押金
                         {
-                            ve = Math.Round(ve + item.Money ?? 0, 2);
-                            otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                            ve = Math.Round((ve ?? 0) + (item.Money ?? 0), 2);
+                            otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         }
                         else if (item.BusinessType.StartsWith("YW-JS-TK"))//退款押金
                         {
-                            ve = Math.Round(ve - item.Money ?? 0, 2);
-                            otherTotal = Math.Round(otherTotal - item.Money ?? 0, 2);
+                            ve = Math.Round((ve ?? 0) - (item.Money ?? 0), 2);
+                            otherTotal = Math.Round((otherTotal ?? 0) - (item.Money ?? 0), 2);
                         }
                         else
                         {
-                            ve = Math.Round(ve + item.Money ?? 0, 2);
-                            otherTotal = Math.Round(otherTotal + item.Money ?? 0, 2);
+                            ve = Math.Round((ve ?? 0) + (item.Money ?? 0), 2);
+                            otherTotal = Math.Round((otherTotal ?? 0) + (item.Money ?? 0), 2);
                         }
                         break;
                 }
