@@ -112,9 +112,8 @@ namespace RoomManager.ViewModel
             child.ShowDialog();
             if (child.DialogResult == true)
             {
-                // Reloading uses the default argument, which shows disabled types whatever
-                // IsShowDisable holds.
-                LoadData();
+                // Reloading keeps the current IsShowDisable filter.
+                LoadData(IsShowDisable);
             }
         }
 
@@ -128,7 +127,7 @@ namespace RoomManager.ViewModel
             if (result)
             {
                 ShowMsg("成功!");
-                LoadData();
+                LoadData(IsShowDisable);
             }
         }
 
@@ -144,7 +143,7 @@ namespace RoomManager.ViewModel
             if (result)
             {
                 ShowMsg("成功!");
-                LoadData();
+                LoadData(IsShowDisable);
             }
         }
 
