@@ -146,6 +146,7 @@ namespace RoomManager.ViewModel
                 {
                     // 初始化楼层
                     this.FloorList = this.FloorCopyList.Where(x => x.Title == "全部").ToList();
+                    this.SelectFloor = this.FloorList.FirstOrDefault();
                 }
                 else
                 {
