@@ -115,12 +115,13 @@ namespace SmsManagement.ViewModel
             }
             // Adds a single member chosen individually; color 1 marks an exclusion and is handled
             // below instead. Find returns null when the account is not in the active snapshot, and
-            // that null is added as is.
+            // then nothing is added.
             if (type == "1" && color != 1)
             {
-                if (AllMemberList.ToList().Where(c => c.AccNo == code).Count() <= 0)
+                TUMember found = allmemberlist.ToList().Find(cc => cc.AccNo == code);
+                if (found != null && AllMemberList.ToList().Where(c => c.AccNo == code).Count() <= 0)
                 {
-                    AllMemberList.Add(allmemberlist.ToList().Find(cc => cc.AccNo == code));
+                    AllMemberList.Add(found);
                 }
                 if (CustomerList.ToList().FindAll(cc => cc.CustomerType == "4") != null)
                 {
@@ -210,8 +211,9 @@ namespace SmsManagement.ViewModel
             {
                 if (CustomerList.ToList().Find(cc => cc.CustomerType == "1") == null)
                 {
-                    // First() throws if this member is not currently a recipient.
-                    string type = AllMemberList.Where(bc => bc.AccNo == deleteItem.CustomerCode).First().MemberType;
+                    // The type is null when this member is not currently a recipient, e.g. one
+                    // missing from the startup snapshot.
+                    string type = AllMemberList.Where(bc => bc.AccNo == deleteItem.CustomerCode).FirstOrDefault()?.MemberType;
 
                     // The individual stays a recipient when a member type whose code matches their
                     // MemberType is still selected.
