@@ -64,10 +64,10 @@ namespace SmsManagement.ViewModel
                 YesterdayCount =
                     dataPage.List.Where(tsQueue => tsQueue.CreateTime.Value.Date == centerTime.AddDays(-1).Date)
                             .Count();
-                // Matches on month number only, so the same month of any year is counted. For
-                // example, a message from March last year counts in this March.
+                // Matches on both year and month, so only messages from the current month of the
+                // current year are counted.
                 MonthCount =
-                   dataPage.List.Where(tsQueue => tsQueue.CreateTime.Value.Month == centerTime.Month)
+                   dataPage.List.Where(tsQueue => tsQueue.CreateTime.Value.Year == centerTime.Year && tsQueue.CreateTime.Value.Month == centerTime.Month)
                            .Count();
                 // The total number of Status 1 entries returned by the search.
                 AllCount = dataPage.List.Select(tsQueue => tsQueue).Count();
