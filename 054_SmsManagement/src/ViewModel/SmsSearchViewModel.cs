@@ -359,8 +359,9 @@ namespace SmsManagement.ViewModel
             {
                 _selectOrderDate = value;
                 this.RaisePropertyChanged("SelectOrderDate");
-                // Every branch takes the current local time, so the range ends at this moment, not
-                // at the end of the day.
+                // Every branch but yesterday takes the current local time, so a range ending today
+                // ends at this moment, not at the end of the day. Yesterday runs from its midnight
+                // to today's midnight.
                 if (SelectOrderDate.OrderDate.Equals(Constants.Orderdate1))//今天
                 {
                     var date = DateTime.Now;
@@ -369,7 +370,7 @@ namespace SmsManagement.ViewModel
                 }
                 else if (SelectOrderDate.OrderDate.Equals(Constants.Orderdate2)) //昨天
                 {
-                    var date = DateTime.Now;
+                    var date = DateTime.Now.Date;
                     BeginDate = date.AddDays(-1);
                     EndDate = date;
                 }
@@ -516,14 +517,14 @@ namespace SmsManagement.ViewModel
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = Constants.SUCCESS });
                         Fifter();
+                        // Called only when the update succeeds, and after Fifter has already
+                        // reloaded the list.
+                        ServiceConnect.SmsConnect.SendSmsAngin(model);
                     }
                     else
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = Constants.ERROR0 });
                     }
-                    // Called after the update whatever its result, and after Fifter has already
-                    // reloaded the list.
-                    ServiceConnect.SmsConnect.SendSmsAngin(model);
                 }
               
             }
