@@ -175,9 +175,9 @@ namespace SmsManagement.ViewModel
             try
             {
                 // Looks up templates that point to this content; the check below blocks deletion
-                // when exactly one template is found.
+                // when any template is found.
                 var tsTemplets = ServiceConnect.SmsConnect.SearchSTemplet(new TSTemplet() { ContentId = tsTempletcontent.Id });
-                if (tsTemplets.Count == 1) //模板内容仍被模板引用时,不能删除
+                if (tsTemplets.Count > 0) //模板内容仍被模板引用时,不能删除
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = Constants.SMSDelete });
                     return;
@@ -187,9 +187,10 @@ namespace SmsManagement.ViewModel
                 if (flag)
                 {
                     CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = Constants.SUCCESS });
-                    // Refresh reloads the list only when no type is selected yet; otherwise the
-                    // list is not queried again here.
+                    // Refresh reloads the list only when no type is selected yet; the list is then
+                    // queried again for the current selection.
                     Refresh();
+                    Fifter();
                 }
                 else
                 {
