@@ -453,7 +453,7 @@ namespace Reception.ViewModel
         /// <param name="flag">"1" 仅加入待保存账单列表；其他 直接免单</param>
         public bool SaveHandle(string flag)
         {
-            if (AddHAccounts.Money == null || (AddHAccounts.Money > -0.01M && AddHAccounts.Money < 0.01M))
+            if (AddHAccounts.Money == null || AddHAccounts.Money < 0.01M)
             {
                 Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs
                 {
