@@ -244,10 +244,9 @@ namespace Reception.ViewModel
         public bool SaveHandle(string flag)
         {
             var max = -1;
-            // Any amount whose absolute value is below 0.01 is refused, so an amount that would
-            // round to zero never reaches the two-place rounding below. Negative amounts of 0.01
-            // or more are not refused here.
-            if (AddHAccounts.Money == null || (AddHAccounts.Money > -0.01m && AddHAccounts.Money < 0.01m))
+            // Any amount below 0.01 is refused, negative ones included, so an amount that would
+            // round to zero never reaches the two-place rounding below.
+            if (AddHAccounts.Money == null || AddHAccounts.Money < 0.01m)
             {
                 CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = "金额要大于0" });
                 return false;
@@ -495,8 +494,10 @@ namespace Reception.ViewModel
                 businessdetail = "被" + hacpaid.RoomNo + "代付";
             }
             // Null totals are set to zero so the balance below can use .Value. The bill totals are
-            // updated before saving, so a save that fails later still leaves them changed in
-            // memory.
+            // updated before saving; a save that fails later puts them back.
+            var oldZsk = AccountsOrders.Zsk;
+            var oldQtsk = AccountsOrders.Qtsk;
+            var oldYe = AccountsOrders.Ye;
             if (AccountsOrders.Zsk == null) AccountsOrders.Zsk = 0;
             if (AccountsOrders.Zxf == null) AccountsOrders.Zxf = 0;
             AccountsOrders.Zsk = AccountsOrders.Zsk + AddHAccounts.Money;
@@ -573,10 +574,16 @@ namespace Reception.ViewModel
                     AccountsOrders.IsVerifyPassword = true;
                     return true;
                 }
+                AccountsOrders.Zsk = oldZsk;
+                AccountsOrders.Qtsk = oldQtsk;
+                AccountsOrders.Ye = oldYe;
                 return false;
             }
             catch (Exception ex)
             {
+                AccountsOrders.Zsk = oldZsk;
+                AccountsOrders.Qtsk = oldQtsk;
+                AccountsOrders.Ye = oldYe;
                 log.Error(ex.Message, ex);
                 CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs { Message = ex.Message });
                 return false;
