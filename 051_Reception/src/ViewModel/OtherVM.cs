@@ -330,6 +330,9 @@ namespace Reception.ViewModel
             }
             // Zsk and Zxf are set to 0 when null so the nullable += below and the decimal casts in
             // the Ye calculation have a value to work on.
+            var oldZsk = AccountsOrders.Zsk;
+            var oldQtsk = AccountsOrders.Qtsk;
+            var oldYe = AccountsOrders.Ye;
             if (AccountsOrders.Zsk == null)
             {
                 AccountsOrders.Zsk = 0;
@@ -339,8 +342,8 @@ namespace Reception.ViewModel
                 AccountsOrders.Zxf = 0;
             }
 
-            // Zsk and Qtsk are updated before the queue-or-post branch. They stay changed even
-            // when the server post later fails or returns a non-success message.
+            // Zsk and Qtsk are updated before the queue-or-post branch. A non-success reply from
+            // the server post puts them back.
             AccountsOrders.Zsk += AddHAccounts.Money;
             AccountsOrders.Qtsk += AddHAccounts.Money;
             // The balance is recomputed as received - consumed - Totalys, so it is negative while
@@ -406,6 +409,9 @@ namespace Reception.ViewModel
                 }
                 else
                 {
+                    AccountsOrders.Zsk = oldZsk;
+                    AccountsOrders.Qtsk = oldQtsk;
+                    AccountsOrders.Ye = oldYe;
                     return false;
                 }
             }
