@@ -49,9 +49,8 @@ namespace Reception.ViewModel
         /// <returns> 是否保存成功 </returns>
         public bool OkClick()
         {
-            // An amount within one cent of zero is rejected. A negative amount beyond one cent
-            // still passes.
-            if (AccountsOrders.PayDeposit == null || (AccountsOrders.PayDeposit < 0.01M && AccountsOrders.PayDeposit > -0.01M))
+            // An amount below one cent is rejected, negative amounts included.
+            if (AccountsOrders.PayDeposit == null || AccountsOrders.PayDeposit < 0.01M)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message= "金额要大于0" });
                 return false;
