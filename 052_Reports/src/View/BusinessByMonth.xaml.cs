@@ -201,9 +201,9 @@ namespace Reports.View
                 monthdata.OldReceivableBack = Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ReceivableRecovery);
                 monthdata.OldRCarsh = Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryCash);
                 monthdata.OldRBankCard = Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryCard);
-                // The cheque column also collects the WeChat, Alipay and ZDY recovery amounts, so
-                // this figure is the sum of all four.
-                monthdata.OldRCheck = Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryCheque) + Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryWeChat) + Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryAli) + Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryZDY);
+                // The cheque column also collects the WeChat, Alipay, ZDY and advance recovery
+                // amounts, as the current-month column does, so this figure is the sum of all five.
+                monthdata.OldRCheck = Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryCheque) + Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryWeChat) + Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryAli) + Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryZDY) + Convert.ToDecimal(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.ReceivableRecoveryAdvance);
                 monthdata.OldRoomSalesStatistic = Convert.ToSingle(0);
                 monthdata.OldTotalRoom = Convert.ToSingle(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.AllRoomTotal);
                 monthdata.OldRepairRoom = Convert.ToSingle(byUtils.HBusinessReportsLastYearByMonth.ThSumBusiness.RepairRoomTotal);
