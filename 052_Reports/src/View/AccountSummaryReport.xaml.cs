@@ -283,10 +283,9 @@ namespace Reports.View
                             break;
                     }
                 }
-                // .Value throws if either picker is empty, so both dates must be set before the
-                // report loads.
-                item.BeginTime = beginDate.Value;
-                item.EndTime = endDate.Value;
+                // An empty date picker gives the default DateTime here.
+                item.BeginTime = beginDate.GetValueOrDefault();
+                item.EndTime = endDate.GetValueOrDefault();
                 // Income count is the sum of the five FF room-charge items plus the two XF
                 // consumption items.
                 item.In_Count = item.FF_QRZ_Count + item.FF_ZD_Count + item.FF_BRZ_Count + item.FF_FFZK_Count + item.FF_JCF_Count + item.XF_Minibar_Count + item.XF_Other_Count;
