@@ -113,9 +113,9 @@ namespace Reports.View
             }), new object[] { });
             List<ReportDateModel> list = new List<ReportDateModel>();
             ReportDateModel reportDate = new ReportDateModel();
-            // .Value throws if a picker is empty.
-            reportDate.StartTime = this.beginDate.Value;
-            reportDate.EndTime =this.endDate.Value;
+            // An empty picker gives the default DateTime here.
+            reportDate.StartTime = this.beginDate.GetValueOrDefault();
+            reportDate.EndTime =this.endDate.GetValueOrDefault();
             list.Add(reportDate);
             return list;
         }
@@ -247,8 +247,8 @@ namespace Reports.View
                                 + item.CreditInPay
                                 + item.OtherPay + item.TotalCash;
                 // Every row carries the query range, so the report can show it in row scope.
-                item.BeginTime = this.beginDate.Value;
-                item.EndTime = this.endDate.Value;
+                item.BeginTime = this.beginDate.GetValueOrDefault();
+                item.EndTime = this.endDate.GetValueOrDefault();
                 models.Add(item);
             }
             return models;
