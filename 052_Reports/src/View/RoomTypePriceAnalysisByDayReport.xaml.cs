@@ -105,8 +105,8 @@ namespace Reports.View
             // Dispatcher.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                beginDate = this.BeginDate.SelectedValue;
-                endDate = this.EndDate.SelectedValue;
+                beginDate = this.BeginDate.SelectedValue ?? DateTime.Now.Date.AddDays(-7);
+                endDate = this.EndDate.SelectedValue ?? DateTime.Now.Date;
             }));
 
             List<ReportDateModel> list = new List<ReportDateModel>();
@@ -123,8 +123,8 @@ namespace Reports.View
             }
             else
             {
-                // If no business day exists, the raw picked date is used. It throws if the picker
-                // is empty.
+                // If no business day exists, the raw picked date is used. An empty picker takes
+                // the same fallback as load_data, the last seven days ending today.
                 data.StartTime = beginDate.Value;
             }
             if (endData.Count > 0)
