@@ -110,8 +110,8 @@ namespace Reports.View
             // another thread.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                beginDate = this.BeginDate.SelectedDate;
-                endDate = this.EndDate.SelectedDate;
+                beginDate = this.BeginDate.SelectedDate ?? DateTime.Now.Date.AddDays(-7);
+                endDate = this.EndDate.SelectedDate ?? DateTime.Now.Date;
             }));
 
             List<ReportDateModel> list = new List<ReportDateModel>();
@@ -128,8 +128,8 @@ namespace Reports.View
             }
             else
             {
-                // If no business day is recorded, the picked date itself is used. It throws if the
-                // picker is empty.
+                // If no business day is recorded, the picked date itself is used. An empty picker
+                // takes the same fallback as load_data, the last seven days ending today.
                 data.StartTime = beginDate.Value;
             }
             if (endData.Count > 0)
