@@ -81,8 +81,8 @@ namespace Reports.View
             // dispatcher.
             Dispatcher.Invoke(new Action(() =>
             {
-                _beginDate = BeginDate.SelectedValue;
-                _endDate = EndDate.SelectedValue;
+                _beginDate = BeginDate.SelectedValue ?? DateTime.Now.Date.AddDays(-7);
+                _endDate = EndDate.SelectedValue ?? DateTime.Now.Date;
             }));
             var Reportdata = new List<ReportDateModel>();
             var data = new ReportDateModel();
@@ -97,7 +97,8 @@ namespace Reports.View
 
             });
             // If the begin date has a business-day record, the range starts at that day's business
-            // start time. Otherwise it falls back to the picked date at midnight.
+            // start time. Otherwise it falls back to the picked date at midnight. An empty picker
+            // takes the same fallback as load_data, the last seven days ending today.
             if (ybb.Count > 0)
             {
                 data.StartTime = ybb.First().TuBusiness.BusinessStartDatetime.Value;
