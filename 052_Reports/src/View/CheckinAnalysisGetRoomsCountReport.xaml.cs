@@ -109,8 +109,8 @@ namespace Reports.View
             // Dispatcher. The result overwrites the default fields.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                this.beginDate = this.BeginDate.SelectedValue;
-                this.endDate = this.EndDate.SelectedValue;
+                this.beginDate = this.BeginDate.SelectedValue ?? DateTime.Now.Date.AddDays(-7);
+                this.endDate = this.EndDate.SelectedValue ?? DateTime.Now.Date;
             }));
 
             List<ReportDateModel> list = new List<ReportDateModel>();
@@ -127,8 +127,8 @@ namespace Reports.View
             }
             else
             {
-                // If no business day is found, the picked date is used. It throws if the picker is
-                // empty.
+                // If no business day is found, the picked date is used. An empty picker takes the
+                // same fallback as load_data, the last seven days ending today.
                 data.StartTime = beginDate.Value;
             }
             if (endData.Count > 0)
