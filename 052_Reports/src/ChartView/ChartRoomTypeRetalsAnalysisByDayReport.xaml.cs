@@ -139,8 +139,8 @@ namespace Reports.ChartView {
                 new Action(
                     () =>
                         {
-                            this.beginDate = this.BeginDate.SelectedValue;
-                            this.endDate = this.EndDate.SelectedValue;
+                            this.beginDate = this.BeginDate.SelectedValue ?? DateTime.Now.Date.AddDays(-7);
+                            this.endDate = this.EndDate.SelectedValue ?? DateTime.Now.Date;
                         }));
             var items = new List<ReportDateModel>();
             var item = new ReportDateModel();
@@ -156,7 +156,7 @@ namespace Reports.ChartView {
             else
             {
                 // With no business record for the begin date, the plain date (midnight) is used; a
-                // cleared picker leaves the value null and Value throws here.
+                // cleared picker takes the same fallback as load_data, seven days ago.
                 item.StartTime = this.beginDate.Value;    
             }
 
