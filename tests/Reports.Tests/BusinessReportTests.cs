@@ -105,6 +105,8 @@ namespace Reports.Tests
             Queries.Add(hBusiness);
             var sum = Zeroed<THSumBusiness>();
             sum.FullRoomFee = 27000m; sum.StageOldBalance = 800m;
+            // 应收回款：现金 300，预付款 200
+            sum.ReceivableRecoveryCash = 300m; sum.ReceivableRecoveryAdvance = 200m;
             sum.PrivateRoomTotal = 1300; sum.TeamRoomTotal = 50; sum.AllRoomTotal = 1860; sum.AvailableRoomTotal = 1800;
             return sum;
         }
@@ -181,6 +183,22 @@ namespace Reports.Tests
                 Assert.Null(month.ThSumBusiness.StageOldBalance);
                 Assert.Null(compute.HBusinessReportsLastYearByMonth.GuestAccount);
                 Assert.Equal(27000m, compute.HBusinessReportsLastYearByMonth.RoomRevenue);
+            }
+        }
+
+        [Fact]
+        public void QueryBusiness_Year_TakesLastYearToItsLastDayAndAdvanceRecovery()
+        {
+            using (new LocalHost())
+            {
+                var compute = new BusinessByCompute();
+                compute.QueryBusiness("年报", "2024", null, 0);
+
+                // 1 月之后取去年全年：2023-01-01 至 2023-12-31（止日含当天，不含 2024-01-01）
+                Assert.Equal(new DateTime(2023, 1, 1), ReportsHost.Queries[1].BusinessStartDatetime);
+                Assert.Equal(new DateTime(2023, 12, 31), ReportsHost.Queries[1].BusinessEndDatetime);
+                // 年报的应收回款与月报一样含预付款：300 + 200
+                Assert.Equal(500m, compute.HBusinessReports1Month.ReceivableRecovery);
             }
         }
 
