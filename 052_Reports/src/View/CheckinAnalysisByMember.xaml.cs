@@ -54,6 +54,10 @@ namespace Reports.View
 
         private void Load_Reprot()
         {
+            if (BeginDate.SelectedValue == null || EndDate.SelectedValue == null)
+            {
+                return;
+            }
 
             // Each picker date is mapped to its stored business day so the range can follow
             // business start and end times rather than midnight.
