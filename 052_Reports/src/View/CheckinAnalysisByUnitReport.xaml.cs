@@ -122,7 +122,8 @@ namespace Reports.View
             }
             else
             {
-                EndBusinessTime = EndDate.SelectedValue.Value;
+                // Without a record the range ends at midnight after the end date.
+                EndBusinessTime = EndDate.SelectedValue.Value.AddDays(1);
             }
             // DisplayReport makes the report engine call back into Crp_OnLoadData, and those
             // callbacks read BeginBusinessTime and EndBusinessTime, so both must be set before
