@@ -77,6 +77,10 @@ namespace Reports.View
         /// </summary>
         private void Load_Reprot()
         {
+            if (BeginDate.SelectedValue == null || EndDate.SelectedValue == null)
+            {
+                return;
+            }
             ObservableCollection<THCheckinAnalysisByGuest> beginData = ServiceConnect.HotelConnect.SearchHCheckinAnalysisByGuest(new THCheckinAnalysisByGuest() { BusinessDate = BeginDate.SelectedValue });
             ObservableCollection<THCheckinAnalysisByGuest> endData = ServiceConnect.HotelConnect.SearchHCheckinAnalysisByGuest(new THCheckinAnalysisByGuest() { BusinessDate = EndDate.SelectedValue });
             // The window starts at the recorded business start of the first row for the begin
@@ -91,14 +95,14 @@ namespace Reports.View
                 BeginBusinessTime = BeginDate.SelectedValue.Value;
             }
             // The window ends at the recorded business end of the end date. With no row for that
-            // date, it ends at midnight of the picked end date, not at the close of that day.
+            // date, it ends at midnight after the picked end date.
             if (endData.Count > 0)
             {
                 EndBusinessTime = endData.First().BusinessEndDatetime.Value;
             }
             else
             {
-                EndBusinessTime = EndDate.SelectedValue.Value;
+                EndBusinessTime = EndDate.SelectedValue.Value.AddDays(1);
             }
 
             // Rendering raises OnLoadData for each dataset in the .rdlx file, so the business
