@@ -80,8 +80,10 @@ namespace Reports.View
         }
         private void LoadRoprt()
         {
-            // .Value throws if a picker has been cleared, so both dates must be set before a
-            // query.
+            if (BeginDate.SelectedValue == null || EndDate.SelectedValue == null)
+            {
+                return;
+            }
             startTime = BeginDate.SelectedValue.Value;
             endTime = EndDate.SelectedValue.Value;
 
