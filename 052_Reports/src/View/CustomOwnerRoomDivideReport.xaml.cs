@@ -179,6 +179,10 @@ namespace Reports.View
         #endregion
         private void LoadRoprt()
         {
+            if (BeginDate.SelectedValue == null || EndDate.SelectedValue == null)
+            {
+                return;
+            }
             startTime = BeginDate.SelectedValue.Value;
             // The end moves to the next midnight so the whole last day is included, e.g. an end of
             // the 31st queries up to the 1st at 00:00.
