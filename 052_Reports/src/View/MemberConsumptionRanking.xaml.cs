@@ -259,15 +259,13 @@ namespace Reports.View
         {
             ComboBoxItem selectedItem = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
 
-            // Checks the display text rather than the null Value of the "全部" item.
-            if (rcb_salesman.Text.Equals("全部"))
+            // Checks the selected item's display text rather than the null Value of the "全部" item.
+            if (selectedItem.Text.Equals("全部"))
             {
                 PAR.SalesMan = null;
             }
             else
             {
-                // A null Value would throw here. That happens only when the text differs from
-                // "全部".
                 PAR.SalesMan = selectedItem.Value.ToString();
             }
         }
