@@ -194,9 +194,9 @@ namespace Reports.View
         private void MemberTypeList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            // The check uses the combo box text, so an item whose display text is "全部" also clears
-            // the filter.
-            if (MemberTypeList.Text.Equals("全部"))
+            // The check uses the selected item's text, so an item whose display text is "全部" also
+            // clears the filter.
+            if (cbi.Text.Equals("全部"))
             {
                 PAR.MemberType = null;
             }
@@ -210,7 +210,7 @@ namespace Reports.View
         private void tb_salesman_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            if (rcb_salesman.Text.Equals("全部"))
+            if (cbi.Text.Equals("全部"))
             {
                 PAR.SalesMan = null;
             }
