@@ -161,9 +161,9 @@ namespace Reports.View
         private void receptionist_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             var reception = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            // The filter is decided by the combo box text, not the selected item, so a user whose
-            // name is "全部" would also clear it.
-            if (Receptionist.Text.Equals("全部"))
+            // The filter is decided by the selected item's text, so a user whose name is "全部"
+            // would also clear it.
+            if (reception.Text.Equals("全部"))
             {
                 PAR.Receptionist = null;
             }
