@@ -142,9 +142,9 @@ namespace Reports.View
         private void tb_salesman_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem cbi = (sender as RadComboBox).SelectedItem as ComboBoxItem;
-            // 全部 is detected by the combo's text, not by the item's null value. Any other
+            // 全部 is detected by the selected item's text, not by its null value. Any other
             // selection calls cbi.Value.ToString(), so that item needs a non-null Value.
-            if (rcb_salesman.Text.Equals("全部"))
+            if (cbi.Text.Equals("全部"))
             {
                 PAR.SalesMan = null;
             }
