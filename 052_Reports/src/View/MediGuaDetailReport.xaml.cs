@@ -154,9 +154,9 @@ namespace Reports.View
         private void tb_salesman_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem item = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            // This checks the combo text, not item.Value, so a salesperson named "全部" would also
-            // clear the filter.
-            if (rcb_salesman.Text.Equals("全部"))
+            // This checks the selected item's text, not item.Value, so a salesperson named "全部"
+            // would also clear the filter.
+            if (item.Text.Equals("全部"))
             {
                 par.SalesMan = null;
             }
