@@ -211,7 +211,7 @@ namespace Reports.View
             ComboBoxItem selectedItem = (sender as RadComboBox).SelectedItem as ComboBoxItem;
             // Matches on the displayed text, so a third-party channel whose name is "全部" or "客房"
             // would also clear the server filter.
-            sourceStr = AuthorSourceList.Text;
+            sourceStr = selectedItem.Text;
             if (sourceStr.Equals("全部") || sourceStr.Equals("客房"))
             {
                 PAR.UnitSource = null;
@@ -227,7 +227,7 @@ namespace Reports.View
             ComboBoxItem selectedItem = (sender as RadComboBox).SelectedItem as ComboBoxItem;
             // Compares the shown text rather than Value; any non-"全部" entry must carry a non-null
             // Value or ToString throws.
-            if (rcb_salesman.Text.Equals("全部"))
+            if (selectedItem.Text.Equals("全部"))
             {
                 PAR.SalesMan = null;
             }
