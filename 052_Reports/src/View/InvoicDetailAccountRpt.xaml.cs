@@ -143,10 +143,9 @@ namespace Reports.View
             List<ReportDateModel> RDM = new List<ReportDateModel>();
 
             ReportDateModel RD = new ReportDateModel();
-            // The cast throws if either picker is cleared, since a null SelectedValue is copied
-            // into PAR unchanged.
-            RD.StartTime = (DateTime)PAR.BeginInvoicTime;
-            RD.EndTime = (DateTime)PAR.EndInvoicTime;
+            // A cleared picker leaves its nullable time empty, so the default DateTime is used.
+            RD.StartTime = PAR.BeginInvoicTime.GetValueOrDefault();
+            RD.EndTime = PAR.EndInvoicTime.GetValueOrDefault();
 
             RDM.Add(RD);
 
