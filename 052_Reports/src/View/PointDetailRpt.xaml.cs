@@ -139,10 +139,9 @@ namespace Reports.View
             List<ReportDateModel> RDM = new List<ReportDateModel>();
 
             ReportDateModel RD = new ReportDateModel();
-            // The cast throws if either picker is cleared, since a null SelectedValue is copied
-            // into PAR unchanged.
-            RD.StartTime = (DateTime)PAR.ExchBeginTime;
-            RD.EndTime = (DateTime)PAR.ExchEndTime;
+            // A cleared picker leaves its nullable time empty, so the default DateTime is used.
+            RD.StartTime = PAR.ExchBeginTime.GetValueOrDefault();
+            RD.EndTime = PAR.ExchEndTime.GetValueOrDefault();
 
             RDM.Add(RD);
 
