@@ -120,9 +120,9 @@ namespace Reports.View
         {
             List<ReportDateModel> list = new List<ReportDateModel>();
             ReportDateModel reportDate = new ReportDateModel();
-            // .Value throws if either picker was left empty.
-            reportDate.StartTime = this.PAR.StartTime.Value;
-            reportDate.EndTime = this.PAR.EndTime.Value;
+            // A cleared picker leaves its nullable time empty, so the default DateTime is used.
+            reportDate.StartTime = this.PAR.StartTime.GetValueOrDefault();
+            reportDate.EndTime = this.PAR.EndTime.GetValueOrDefault();
             list.Add(reportDate);
             return list;
         }
