@@ -72,7 +72,7 @@ namespace Reports.View
 
         private void init()
         {
-            // SelectedValue can be null, and GetDateData then throws when it reads .Value.
+            // SelectedValue can be null; GetDateData then shows the default date for it.
             PAR.StartTime = BeginDate.SelectedValue;
             PAR.EndTime = EndDate.SelectedValue;
             payNos = PayNo.Text;
@@ -147,8 +147,8 @@ namespace Reports.View
         {
             List<ReportDateModel> PARs = new List<ReportDateModel>();
             ReportDateModel date = new ReportDateModel();
-            date.StartTime = PAR.StartTime.Value;
-            date.EndTime = PAR.EndTime.Value;
+            date.StartTime = PAR.StartTime.GetValueOrDefault();
+            date.EndTime = PAR.EndTime.GetValueOrDefault();
             PARs.Add(date);
             return PARs;
         }
