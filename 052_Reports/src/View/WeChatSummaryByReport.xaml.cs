@@ -107,18 +107,22 @@ namespace Reports.View
             // for later use by the drill-down child report.
             this.Dispatcher.Invoke(new Action(() =>
             {
+                // An empty code is sent when no hotel is chosen; only a picked hotel is written to
+                // the shared static, so an empty code never replaces the report hotel code.
                 if (string.IsNullOrWhiteSpace(TxtName.Text))
                 {
                     hotelCode = string.Empty;
                 }
-                // This writes the shared static. An empty code is sent when no hotel is chosen.
-                CommonEnums.ReportHotelCode = hotelCode;
+                else
+                {
+                    CommonEnums.ReportHotelCode = hotelCode;
+                }
                 begintime = BeginDate.SelectedValue;
                 endtime = EndDate.SelectedValue;
             }));
             return ServiceConnect.HotelConnect.SelectWeChatSummaryReport(new WeChatSummaryRpt
             {
-                HotelCode = CommonEnums.ReportHotelCode,
+                HotelCode = hotelCode,
                 BeginTime = begintime,
                 EndTime = endtime,
             });
