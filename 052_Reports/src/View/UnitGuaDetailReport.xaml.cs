@@ -208,11 +208,11 @@ namespace Reports.View
             ComboBoxItem isSettle = (sender as RadComboBox).SelectedItem as ComboBoxItem;
 
             // sourceStr is kept so load_data can apply the "客房" filter on the client side.
-            sourceStr = AuthorSourceList.Text;
+            sourceStr = isSettle.Text;
 
             // Neither "全部" nor "客房" is a server-side source code, so both clear UnitSource.
-            if (AuthorSourceList.Text.Equals("全部") 
-                || AuthorSourceList.Text.Equals("客房"))
+            if (isSettle.Text.Equals("全部") 
+                || isSettle.Text.Equals("客房"))
             {
                 par.UnitSource = null;
             }
