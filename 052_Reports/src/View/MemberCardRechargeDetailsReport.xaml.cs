@@ -168,10 +168,10 @@ namespace Reports.View
 
         private void Projectlist_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Null if the selected item is not a ComboBoxItem; the else branch then dereferences
+            // Null if the selected item is not a ComboBoxItem; the check below then dereferences
             // it.
             ComboBoxItem sItem = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            if (Projectlist.Text.Equals("全部"))
+            if (sItem.Text.Equals("全部"))
             {
                 PAR.ProjectType = null;
                 // "全部" is sent as Type "YW-CZ" with ProjectType cleared; load_data relies on this
@@ -189,7 +189,7 @@ namespace Reports.View
         private void Createrlist_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem sItem = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            if (Createrlist.Text.Equals("全部"))
+            if (sItem.Text.Equals("全部"))
             {
                 PAR.Creater = null;
             }
@@ -203,7 +203,7 @@ namespace Reports.View
         private void tb_salesman_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem sItem = (sender as Telerik.Windows.Controls.RadComboBox).SelectedItem as ComboBoxItem;
-            if (rcb_salesman.Text.Equals("全部"))
+            if (sItem.Text.Equals("全部"))
             {
                 PAR.SalesMan = null;
             }
