@@ -237,7 +237,7 @@ namespace Reports.View
         private void tb_guesttype_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             ComboBoxItem typename = (sender as RadComboBox).SelectedItem as ComboBoxItem;
-            if (this.rcb_guesttype.Text.Equals("全部"))
+            if (typename.Text.Equals("全部"))
                 this.PAR.MarketType = null;
             else
                 this.PAR.MarketType = typename.Value.ToString();
