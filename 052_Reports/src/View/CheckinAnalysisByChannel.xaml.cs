@@ -180,13 +180,14 @@ namespace Reports.View
         /// <param name="e"></param>
         private void channel_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (channel.Text.Equals("全部"))
+            ComboBoxItem item = channel.SelectedItem as ComboBoxItem;
+            if (item.Text.Equals("全部"))
             {
                 para.Channel = null;
             }
             else
             {
-                para.Channel = channel.Text;
+                para.Channel = item.Text;
             }
         }
 
