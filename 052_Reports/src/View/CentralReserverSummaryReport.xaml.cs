@@ -223,7 +223,7 @@ namespace Reports.View
         /// </summary>
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PAR.ConsumeTime2 = Convert.ToDateTime(EndDate.DateTimeText);
+            PAR.ConsumeTime2 = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
         #endregion
         private void SelectHotel_Click(object sender, RoutedEventArgs e)
