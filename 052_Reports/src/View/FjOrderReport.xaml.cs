@@ -145,7 +145,7 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            Par.DueCheckOutTime  = Convert.ToDateTime(EndDate.DateTimeText);
+            Par.DueCheckOutTime  = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
     }
 }
