@@ -201,7 +201,7 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PAR.EndTime = System.Convert.ToDateTime(this.EndDate.DateTimeText);
+            PAR.EndTime = System.Convert.ToDateTime(this.EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
 
         /// <summary>
