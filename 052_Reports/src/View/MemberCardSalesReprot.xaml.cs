@@ -127,7 +127,7 @@ namespace Reports.View
         /// </summary>
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText);
+            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
         #endregion
     }
