@@ -172,7 +172,7 @@ namespace Reports.View
         private void EndDate_SelectionChanged(object sender, RoutedEventArgs e)
         {
             monthcb.SelectedIndex = 0;
-            par.TimeEnd = Convert.ToDateTime(EndDate.DateTimeText);
+            par.TimeEnd = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
 
         }
     }
