@@ -128,7 +128,7 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PAR.EndTime = Convert.ToDateTime(this.EndDate.DateTimeText);
+            PAR.EndTime = Convert.ToDateTime(this.EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
     }
 }
