@@ -134,7 +134,7 @@ namespace Reports.View
         /// </summary>
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText);
+            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
         #endregion
         #region 接单员CreatorName选择
