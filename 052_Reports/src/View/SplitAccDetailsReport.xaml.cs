@@ -101,9 +101,9 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // The end date's time of day is whatever the picker text holds; choosing a day here
-            // may replace the default 23:59:59 end.
-            PAR.ConsumeTime2 =Convert.ToDateTime(EndDate.DateTimeText);
+            // The picker text holds the day only, so the end is set to 23:59:59 of the chosen day,
+            // like the default end.
+            PAR.ConsumeTime2 =Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
 
         private void RadButton_Click(object sender, RoutedEventArgs e)
