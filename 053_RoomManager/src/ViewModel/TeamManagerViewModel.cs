@@ -227,7 +227,7 @@ namespace RoomManager.ViewModel
                 {
                     _OutTimeList = new ObservableCollection<TimeSelect>();
                     DateTime today = DateTime.Now;
-                    var nowWeekBegin = today.AddDays(1 - Convert.ToInt32(today.DayOfWeek.ToString("d")));
+                    var nowWeekBegin = today.AddDays(-((Convert.ToInt32(today.DayOfWeek.ToString("d")) + 6) % 7));
                     var nowWeekEnd = nowWeekBegin.AddDays(7);
                     var nowMonthBegin = today.AddDays(1 - today.Day);
                     var nowMonthEnd = nowMonthBegin.AddMonths(1);
