@@ -102,7 +102,7 @@ namespace RoomManager.ViewModel
             {
                 // The list reloads only when the dialog returns true; a cancelled dialog leaves it
                 // as is.
-                LoadData();
+                LoadData(IsShowDisable);
             }
         }
 
