@@ -80,5 +80,18 @@ namespace RoomManager.Tests
             // 余额取负：收款 430 减消费 370.5 减其他应收 10 为 49.5，Ye 为 -49.5
             Assert.Equal(-49.5m, res.Ye.Value);
         }
+
+        [Fact]
+        public void BillBalance_AnEntryWithoutMoney_CountsAsZero_KeepsTheTotalsSoFar()
+        {
+            var res = TeamManagerViewModel.GetSelectedAccoutsBalance(new List<Accounts>
+            {
+                new Accounts { BusinessType = "YW-SR-FF-QRZ", Money = 300m },
+                new Accounts { BusinessType = "YW-SR-FF-QRZ", Money = null },
+                new Accounts { BusinessType = "YW-JS-YJ-XJ", Money = 500m },
+                new Accounts { BusinessType = "YW-JS-YJ-XJ", Money = null },
+            });
+            Assert.Equal((300m, 500m, 500m), (res.Ff.Value, res.Zsk.Value, res.ExistDeposit.Value));
+        }
     }
 }
