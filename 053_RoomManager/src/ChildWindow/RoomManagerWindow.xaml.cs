@@ -153,8 +153,12 @@ namespace RoomManager.ChildWindow
 
             ProlongLivedModel model = _vm._SelectUOrderItem;
 
-            // The header shows room number, room type and guest name, joined by two spaces each.
-            _vm._HeaderText = model._UOrderRela.RoomNumber + "  " + model._UOrderRela.RoomTypeTitle + "  " + model._UOrderRela.UOrder.Name;
+            // The header shows room number, room type and guest name, joined by two spaces each;
+            // it is left as it is when no row is selected.
+            if (model != null)
+            {
+                _vm._HeaderText = model._UOrderRela.RoomNumber + "  " + model._UOrderRela.RoomTypeTitle + "  " + model._UOrderRela.UOrder.Name;
+            }
 
             // Moving to another row closes any open remark popup.
             ProlongLivedModel _selectItem = _vm._uOrderList.FirstOrDefault(order => order._IsOpenPop);
