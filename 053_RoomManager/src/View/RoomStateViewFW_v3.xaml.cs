@@ -257,8 +257,9 @@ namespace RoomManager.View
                         model.RModelList[j].Size = _vm.GetSize(model.RModelList[j]);
                         // Scrolls right when the tile sits in the last or second-to-last column.
                         // With 5 columns, tiles 4, 5, 9, 10 and so on match, because (j+1) % 5 is
-                        // 4 or 0. With 1 column, every tile matches.
-                        if ((j + 1) % _vm.ColumnCountNow == 0 || (j + 1) % _vm.ColumnCountNow == _vm.ColumnCountNow - 1)
+                        // 4 or 0. With 1 column, every tile matches; with 0 (pane narrower than
+                        // one small tile), none does.
+                        if (_vm.ColumnCountNow > 0 && ((j + 1) % _vm.ColumnCountNow == 0 || (j + 1) % _vm.ColumnCountNow == _vm.ColumnCountNow - 1))
                             StateScrollView.ScrollToRightEnd();
                     }
                 }
@@ -926,7 +927,9 @@ namespace RoomManager.View
 
             // The first relation record for this order decides whether the team editor or the
             // single-guest editor opens.
-            string _group_mark = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela { RelaCode = model.MaxStateModel._rela_code }).FirstOrDefault().GroupMark;
+            // With no relation record the mark is null and the single-guest editor opens.
+            var orderRela = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela { RelaCode = model.MaxStateModel._rela_code }).FirstOrDefault();
+            string _group_mark = orderRela == null ? null : orderRela.GroupMark;
             // Group marks "1" and "2" open the batch guest editor for the whole relation.
             if (_group_mark == "1" || _group_mark == "2")//团队
             {
