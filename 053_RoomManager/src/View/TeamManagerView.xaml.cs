@@ -191,6 +191,7 @@ namespace RoomManager.View
                     OrderNo = selectItem._uTeam.RelaCode,
                     MainMark = "1",
                 }, null).List.FirstOrDefault();
+                if (orderRela == null) return;
 
                 InvoicingWindow a = new InvoicingWindow(orderRela, "", "");
                 a.ShowDialog();
@@ -243,6 +244,7 @@ namespace RoomManager.View
                 OrderNo = selectItem._uTeam.RelaCode,
                 MainMark = "1",
             }, null).List.FirstOrDefault();
+            if (orderRela == null) return;
             BeInvoiced bi = new BeInvoiced();
             // A null total consumption (ZXF) is passed as 0.
             bi.Init(orderRela, selectItem._uTeam.ZXF ?? 0, false);
