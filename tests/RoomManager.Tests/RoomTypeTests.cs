@@ -5,7 +5,8 @@ using Xunit;
 namespace RoomManager.Tests
 {
     /// <summary>
-    /// 房型新增与修改：新增取 RFX 流水号为房型编码，修改按 Id；输入不全或服务端回“已存在”时不通知房型界面关窗刷新
+    /// 房型新增与修改：新增取 RFX 流水号为房型编码，修改按 Id；输入不全或服务端回“已存在”时不通知房型界面关窗刷新；
+    /// 租赁物品新增同样先校验输入
     /// </summary>
     public class RoomTypeTests
     {
@@ -78,6 +79,32 @@ namespace RoomManager.Tests
                 Assert.Equal(new[] { "挂牌价不能小于或等于0", "房型名称不可用", "已存在" }, host.Messages);
                 Assert.Single(RoomHost.SavedRoomTypes);
                 Assert.Equal(0, notified);
+            }
+        }
+
+        [Fact]
+        public void Save_SendsTheNextDayDeposit()
+        {
+            using (new LocalHost())
+            {
+                var add = Filled(true);
+                add._next_deposit = 150m;
+                add.SaveCommand.Execute(null);
+
+                Assert.Equal(150m, RoomHost.SavedRoomTypes.Single().NextDeposit);
+            }
+        }
+
+        [Fact]
+        public void LeaseSave_RefusesAnEmptyLeasePrice()
+        {
+            using (var host = new LocalHost())
+            {
+                var lease = new AddLeaseViewModel(null) { IsAddFlag = true, _title = "熨斗", _remark = "前台", _lease_price = null };
+                lease.SaveCommand.Execute(null);
+
+                Assert.Equal(new[] { "租赁价格不能小于或等于0" }, host.Messages);
+                Assert.Empty(RoomHost.SerialCodes);
             }
         }
     }
