@@ -352,6 +352,10 @@ namespace RoomManager.ViewModel
         /// </summary>
         public void UpdateItemHandle()
         {
+            if (SelectRoomItem == null)
+            {
+                return;
+            }
             // The dialog gets the selected room row itself. The list is reloaded from the server
             // afterwards.
             AddRoomView view = new AddRoomView(SelectRoomItem) { Header = "维护房间信息" };
