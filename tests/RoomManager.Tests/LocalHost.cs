@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ServiceModel;
+using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
@@ -11,7 +12,7 @@ using Xunit;
 
 namespace RoomManager.Tests
 {
-    /// <summary>按 App.config 的客户端地址在 127.0.0.1:19090 开宿主（basicHttpBinding），RoomHost 承担八个契约</summary>
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:19090 开宿主（basicHttpBinding），RoomHost 承担九个契约</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
         public LocalHost() : base(typeof(RoomHost), 19090,
@@ -22,7 +23,8 @@ namespace RoomManager.Tests
             (typeof(ISerialNoHost), "ISerialNoService"),
             (typeof(IOwnerRoomHost), "IROwnerRelatedRoomService"),
             (typeof(IBuildingHost), "IRBuildingService"),
-            (typeof(IRoomHost), "IRRoomService"))
+            (typeof(IRoomHost), "IRRoomService"),
+            (typeof(IHotelHost), "IHotelService"))
         {
             RoomHost.Reset();
         }
@@ -50,6 +52,7 @@ namespace RoomManager.Tests
     public interface IRoomTypeHost
     {
         [OperationContract] string UpdateorAddRRoomType(TRRoomType obj);
+        [OperationContract] List<TRRoomType> SearchRRoomType(TRRoomType rRoomType);
     }
 
     [ServiceContract(Name = "ISerialNoService")]
@@ -76,12 +79,19 @@ namespace RoomManager.Tests
     public interface IRoomHost
     {
         [OperationContract] List<TRRoom> SearchRRoom(TRRoom rRoom);
+        [OperationContract] string UpdateorAddRRoom(TRRoom obj);
+    }
+
+    [ServiceContract(Name = "IHotelService")]
+    public interface IHotelHost
+    {
+        [OperationContract] List<THHotel> SearchHHotel(THHotel hHotel);
     }
 
     /// <summary>
     /// 本机宿主：记下收到的查询条件、页码与保存的房型，按预设的行与结果回答；流水号为编码加 "0001"
     /// </summary>
-    public class RoomHost : ITeamHost, IRoomStateLogHost, IRepairPlanHost, IRoomTypeHost, ISerialNoHost, IOwnerRoomHost, IBuildingHost, IRoomHost
+    public class RoomHost : ITeamHost, IRoomStateLogHost, IRepairPlanHost, IRoomTypeHost, ISerialNoHost, IOwnerRoomHost, IBuildingHost, IRoomHost, IHotelHost
     {
         public static List<(TUOwner owner, bool isAdd)> SavedOwners;
         public static List<TRWaterElectricGas> SavedReadings;
@@ -89,6 +99,7 @@ namespace RoomManager.Tests
         public static List<TRWaterElectricGas> Readings;
         public static List<TRBuilding> Buildings;
         public static List<TRRoom> Rooms;
+        public static List<TRRoom> SavedRooms;
         public static List<(TUTeam query, PageUtil page)> TeamQueries;
         public static List<(TRRoomStateLog query, PageUtil page)> LogQueries;
         public static List<(TRRepairPlan query, PageUtil page)> RepairQueries;
@@ -115,6 +126,7 @@ namespace RoomManager.Tests
             Readings = new List<TRWaterElectricGas>();
             Buildings = new List<TRBuilding>();
             Rooms = new List<TRRoom>();
+            SavedRooms = new List<TRRoom>();
         }
 
         public string SaveOwnerAndRoom(TUOwner owner, List<TROwnerRelatedRoom> orrList, bool isAdd)
@@ -137,6 +149,16 @@ namespace RoomManager.Tests
         public List<TRBuilding> SearchRBuilding(TRBuilding rBuilding) { return Buildings; }
 
         public List<TRRoom> SearchRRoom(TRRoom rRoom) { return Rooms.FindAll(r => r.RoomNo == rRoom.RoomNo); }
+
+        public string UpdateorAddRRoom(TRRoom obj)
+        {
+            SavedRooms.Add(obj);
+            return "成功";
+        }
+
+        public List<TRRoomType> SearchRRoomType(TRRoomType rRoomType) { return new List<TRRoomType>(); }
+
+        public List<THHotel> SearchHHotel(THHotel hHotel) { return new List<THHotel> { new THHotel { HotelCode = hHotel.HotelCode, Name = "本店" } }; }
 
         public Page<TUTeam> SearchUTeamPage(TUTeam team, PageUtil pageUtil)
         {
