@@ -1,4 +1,6 @@
 using System.Linq;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Unity;
 using RoomManager.ViewModel;
 using Xunit;
 
@@ -6,7 +8,7 @@ namespace RoomManager.Tests
 {
     /// <summary>
     /// 房型新增与修改：新增取 RFX 流水号为房型编码，修改按 Id；输入不全或服务端回“已存在”时不通知房型界面关窗刷新；
-    /// 租赁物品新增同样先校验输入
+    /// 未选中房型时“修改”不开窗；租赁物品新增同样先校验输入
     /// </summary>
     public class RoomTypeTests
     {
@@ -105,6 +107,21 @@ namespace RoomManager.Tests
 
                 Assert.Equal(new[] { "租赁价格不能小于或等于0" }, host.Messages);
                 Assert.Empty(RoomHost.SerialCodes);
+            }
+        }
+
+        [Fact]
+        public void Update_WithNoRoomTypeSelected_OpensNothing()
+        {
+            using (new LocalHost())
+            {
+                var vm = new RoomTypeViewModel(new UnityContainer(), new RegionManager());
+                int opened = 0;
+                vm.OpenWindowEvent += (s, e) => opened++;
+
+                vm.UpdateCommand.Execute(null);
+
+                Assert.Equal(0, opened);
             }
         }
     }
