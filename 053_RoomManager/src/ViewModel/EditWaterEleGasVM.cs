@@ -104,11 +104,11 @@ namespace RoomManager.ViewModel
                         MoneyGas = _fakeModel.MoneyGas.Value;
 
                         // Unit price is derived back from stored money divided by usage, e.g.
-                        // 35.00 / 10 = 3.5. Zero usage gives a price of 0. Setting a price also
-                        // re-runs Update, recomputing money from the usage already loaded.
-                        GasUnitPrice = Division(MoneyGas, UsageGas);
-                        WaterUnitPrice = Division(MoneyWater, UsageWater);
-                        EleUnitPrice = Division(MoneyEle, UsageEle);
+                        // 35.00 / 10 = 3.5. Zero usage keeps the default price. Setting a price
+                        // also re-runs Update, recomputing money from the usage already loaded.
+                        if (UsageGas != 0) GasUnitPrice = Division(MoneyGas, UsageGas);
+                        if (UsageWater != 0) WaterUnitPrice = Division(MoneyWater, UsageWater);
+                        if (UsageEle != 0) EleUnitPrice = Division(MoneyEle, UsageEle);
                     }
                 }
             }
