@@ -100,6 +100,7 @@ namespace RoomManager.Tests
         public static List<TRBuilding> Buildings;
         public static List<TRRoom> Rooms;
         public static List<TRRoom> SavedRooms;
+        public static List<TRRoomType> RoomTypes;
         public static List<(TUTeam query, PageUtil page)> TeamQueries;
         public static List<(TRRoomStateLog query, PageUtil page)> LogQueries;
         public static List<(TRRepairPlan query, PageUtil page)> RepairQueries;
@@ -127,6 +128,7 @@ namespace RoomManager.Tests
             Buildings = new List<TRBuilding>();
             Rooms = new List<TRRoom>();
             SavedRooms = new List<TRRoom>();
+            RoomTypes = new List<TRRoomType>();
         }
 
         public string SaveOwnerAndRoom(TUOwner owner, List<TROwnerRelatedRoom> orrList, bool isAdd)
@@ -156,7 +158,7 @@ namespace RoomManager.Tests
             return "成功";
         }
 
-        public List<TRRoomType> SearchRRoomType(TRRoomType rRoomType) { return new List<TRRoomType>(); }
+        public List<TRRoomType> SearchRRoomType(TRRoomType rRoomType) { return RoomTypes; }
 
         public List<THHotel> SearchHHotel(THHotel hHotel) { return new List<THHotel> { new THHotel { HotelCode = hHotel.HotelCode, Name = "本店" } }; }
 

@@ -1,6 +1,8 @@
 using System.Linq;
+using MELREVIO.Server.Models.Room;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Unity;
+using RoomManager.Bussiness;
 using RoomManager.ViewModel;
 using Xunit;
 
@@ -8,7 +10,7 @@ namespace RoomManager.Tests
 {
     /// <summary>
     /// 房型新增与修改：新增取 RFX 流水号为房型编码，修改按 Id；输入不全或服务端回“已存在”时不通知房型界面关窗刷新；
-    /// 未选中房型时“修改”不开窗；租赁物品新增同样先校验输入
+    /// 未选中房型时“修改”不开窗；租赁物品新增同样先校验输入；另测房间的批量新增
     /// </summary>
     public class RoomTypeTests
     {
@@ -122,6 +124,31 @@ namespace RoomManager.Tests
                 vm.UpdateCommand.Execute(null);
 
                 Assert.Equal(0, opened);
+            }
+        }
+
+        [Fact]
+        public void BatchAddRooms_WithoutExtensionOrOutsideLine_SavesEachRoomWithThemLeftEmpty()
+        {
+            using (var host = new LocalHost())
+            {
+                RoomHost.Buildings.AddRange(new[]
+                {
+                    new TRBuilding { Code = "B1", Title = "一号楼", ParentCode = "0" },
+                    new TRBuilding { Code = "F8", Title = "八层", ParentCode = "B1" },
+                });
+                RoomHost.RoomTypes.Add(new TRRoomType { RoomTypeCode = "RT1", RoomTypeTitle = "标准间" });
+                var vm = new AddRoomViewModel(new RoomModel { Room = new TRRoom { Building = "B1", Floor = "F8", RoomTypeCode = "RT1" } });
+                vm.IsBatchAdd = true;
+                vm.RoomNo = "801";
+                vm.RoomNoTo = "803";
+                vm.OutsideLine = "";
+
+                Assert.True(vm.Save());
+
+                Assert.Equal(new[] { "801", "802", "803" }, RoomHost.SavedRooms.Select(r => r.RoomNo));
+                Assert.All(RoomHost.SavedRooms, r => Assert.Equal((null, ""), (r.TelExt, r.OutsideLine)));
+                Assert.Equal(new[] { "批量保存成功" }, host.Messages);
             }
         }
     }
