@@ -72,5 +72,41 @@ namespace RoomManager.Tests
                 Assert.Equal((5m, 15m), (saved.UsageGas.Value, saved.MoneyGas.Value));
             }
         }
+
+        [Fact]
+        public void AddReading_TotalsTypedBeforeTheRoom_UsageFromItsLastReading_NoGasUsedLastKeepsTheDefaultPrice()
+        {
+            Common.User.SetUser(new HUser { UserId = "U0", HotelCode = "H001", HHotels = new List<THHotel>() });
+            using (new LocalHost())
+            {
+                RoomHost.Buildings.AddRange(new[]
+                {
+                    new TRBuilding { Code = "B1", Title = "一号楼", ParentCode = "0" },
+                    new TRBuilding { Code = "F2", Title = "二层", ParentCode = "B1" },
+                });
+                RoomHost.Rooms.Add(new TRRoom { RoomCode = "R201", RoomNo = "201", Building = "B1", Floor = "F2" });
+                RoomHost.Readings.Add(new TRWaterElectricGas
+                {
+                    Id = 1, RoomCode = "R201", CheckTime = DateTime.Today.AddDays(-30),
+                    TotalUsageWater = 100m, UsageWater = 10m, MoneyWater = 35m,
+                    TotalUsageElectric = 500m, UsageElectric = 50m, MoneyElectric = 50m,
+                    TotalUsageGas = 20m, UsageGas = 0m, MoneyGas = 0m,
+                });
+
+                var vm = new EditWaterEleGasVM(true);
+                vm.SelectedTime = DateTime.Today;
+                vm.TotalUsageWater = 120m;
+                vm.TotalUsageEle = 530m;
+                vm.TotalUsageGas = 25m;
+                vm.RoomNoTxt = "201";
+
+                Assert.Equal(TipsType.None, vm.CheckData());
+                Assert.True(vm.ExcuteSaveCommand(vm));
+
+                var saved = Assert.Single(RoomHost.SavedReadings);
+                Assert.Equal((20m, 70m), (saved.UsageWater.Value, saved.MoneyWater.Value));
+                Assert.Equal((5m, 5m), (saved.UsageGas.Value, saved.MoneyGas.Value));
+            }
+        }
     }
 }
