@@ -143,7 +143,7 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PAR.ConsumeTime2 = Convert.ToDateTime(EndDate.DateTimeText);
+            PAR.ConsumeTime2 = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
 
         /// <summary>
