@@ -140,7 +140,7 @@ namespace Reports.View
         /// <param name="e"></param>
         private void EndDate_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            PAR.EndTime = Convert.ToDateTime(this.EndDate.DateTimeText);
+            PAR.EndTime = Convert.ToDateTime(this.EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
         /// <summary>
         /// 销售员
