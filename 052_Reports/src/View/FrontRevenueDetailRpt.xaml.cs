@@ -157,7 +157,7 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            model.EndTime = Convert.ToDateTime(EndDate.DateTimeText);
+            model.EndTime = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
 
         private void Export_Button_Click(object sender, RoutedEventArgs e)
