@@ -194,9 +194,9 @@ namespace Reports.View
         }
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // EndTime takes the picker text as is, so a picked date may carry 00:00 instead of the
-            // default 23:59:59 end of day.
-            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText);
+            // The picker text holds the day only, so EndTime is set to 23:59:59 of that day, like
+            // the default end of day.
+            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
 
         /// <summary>
