@@ -155,7 +155,7 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText);
+            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddMilliseconds(-1);
         }
 
         private void receptionist_SelectionChanged(object sender, SelectionChangedEventArgs e)
