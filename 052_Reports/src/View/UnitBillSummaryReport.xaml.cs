@@ -184,7 +184,7 @@ namespace Reports.View
 
         private void EndDate_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText);
+            PAR.EndTime = Convert.ToDateTime(EndDate.DateTimeText).Date.AddDays(1).AddSeconds(-1);
         }
 
         private void salesman_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
