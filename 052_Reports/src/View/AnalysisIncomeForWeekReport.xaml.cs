@@ -105,7 +105,7 @@ namespace Reports.View
             }
             else
             {
-                EndBusinessTime = endDate.Value;
+                EndBusinessTime = endDate.Value.AddDays(1);
             }
             crp.DisplayReport(ReportViewer, "Reports\\AR\\AnalysisIncomeForWeekRpt.rdlx", HotelName);
 
