@@ -114,7 +114,7 @@ namespace Reports.View
             else
             {
                
-                EndBusinessTime = endDate.Value;
+                EndBusinessTime = endDate.Value.AddDays(1);
             }
             crp.DisplayReport(ReportViewer, "Reports\\AR\\AnalysisIncomeForMonthRpt.rdlx",hotelName, null);
         }
