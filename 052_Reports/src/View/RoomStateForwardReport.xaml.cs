@@ -68,11 +68,15 @@ namespace Reports.View
         }
 
         /// <summary>
-        /// Reads both pickers without checking for null, so an empty picker throws here. The report
-        /// gets its parameters in this order: hotel, start, end, user.
+        /// Does nothing while either picker is empty. The report gets its parameters in this
+        /// order: hotel, start, end, user.
         /// </summary>
         private void LoadRoprt()
         {
+            if (!this.BeginDate.SelectedValue.HasValue || !this.EndDate.SelectedValue.HasValue)
+            {
+                return;
+            }
             startTime = this.BeginDate.SelectedValue.Value;
             endTime = this.EndDate.SelectedValue.Value;
             List<string> p = new List<string> { hotelName,this.BeginDate.SelectedValue.Value.ToString("yyyy-MM-dd"),this.EndDate.SelectedValue.Value.ToString("yyyy-MM-dd"),thisUser};
