@@ -301,9 +301,9 @@ namespace Common.Print
                     case "YW-SR-FF-FFZK":
                     case "YW-SR-FF-JCF":
                     case "YW-SR-FF-NOSHOW":
-                        // A null Money makes the sum null, and the ?? then sets the running total
-                        // to zero. Each total is rounded to two decimals after every entry.
-                        YS = Math.Round(((YS + account.Money) ?? decimal.Zero), 2);
+                        // A null Money counts as zero. Each total is rounded to two decimals after
+                        // every entry.
+                        YS = Math.Round(((YS + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-SR-XF-KFB":
                     case "YW-SR-XF-PC":
@@ -311,98 +311,98 @@ namespace Common.Print
                     case "YW-SR-XF-DH":
                     case "YW-SR-XF-KL":
                     case "YW-SR-XF-QT":
-                        XJ = Math.Round(((XJ + account.Money) ?? decimal.Zero), 2); ;
+                        XJ = Math.Round(((XJ + (account.Money ?? 0)) ?? decimal.Zero), 2); ;
                         break;
                     case "YW-SR-XF-CY":
-                        TK = Math.Round(((TK + account.Money) ?? decimal.Zero), 2);
-                        XJ = Math.Round(((XJ + account.Money) ?? decimal.Zero), 2);
+                        TK = Math.Round(((TK + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        XJ = Math.Round(((XJ + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     // Cash and bank-card refunds reduce the cash and card receipt totals rather
                     // than being added to them.
                     case "YW-JS-TK-XJ":
-                        sk = Math.Round(((sk - account.Money) ?? decimal.Zero), 2);
+                        sk = Math.Round(((sk - (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-TK-YHK":
-                        ST = Math.Round(((ST - account.Money) ?? decimal.Zero), 2);
+                        ST = Math.Round(((ST - (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
 
                     // Deposits count twice: once in their payment-method total, which feeds zsk,
                     // and once in YJ, which reports the existing deposit.
                     case "YW-JS-YJ-XJ":
-                        sk = Math.Round(((sk + account.Money) ?? decimal.Zero), 2);
-                        YJ = Math.Round(((YJ + account.Money) ?? decimal.Zero), 2);
+                        sk = Math.Round(((sk + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        YJ = Math.Round(((YJ + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
 
                     case "YW-JS-YJ-YHK":
-                        ST = Math.Round(((ST + account.Money) ?? decimal.Zero), 2);
-                        YJ = Math.Round(((YJ + account.Money) ?? decimal.Zero), 2);
+                        ST = Math.Round(((ST + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        YJ = Math.Round(((YJ + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
 
                     // Pre-authorisations and member stored-value deposits go only into YJ and
                     // their own totals, not into zsk.
                     case "YW-JS-YJ-YSQ":
                     case "YW-JS-YJ-AliYSQ":
-                        YSQ = Math.Round(((YSQ + account.Money) ?? decimal.Zero), 2);
-                        YJ = Math.Round(((YJ + account.Money) ?? decimal.Zero), 2);
+                        YSQ = Math.Round(((YSQ + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        YJ = Math.Round(((YJ + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
 
                     case "YW-JS-YJ-HYDB":
-                        HYDB = Math.Round(((HYDB + account.Money) ?? decimal.Zero), 2);
-                        YJ = Math.Round(((YJ + account.Money) ?? decimal.Zero), 2);
+                        HYDB = Math.Round(((HYDB + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        YJ = Math.Round(((YJ + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
 
                     case "YW-JS-SK-XJ":
-                        sk = Math.Round(((sk + account.Money) ?? decimal.Zero), 2);
+                        sk = Math.Round(((sk + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
 
                     case "YW-JS-SK-YHK":
-                        ST = Math.Round(((ST + account.Money) ?? decimal.Zero), 2);
+                        ST = Math.Round(((ST + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
 
                     case "YW-JS-SK-HYK":
-                        CZ = Math.Round(((CZ + account.Money) ?? decimal.Zero), 2);
+                        CZ = Math.Round(((CZ + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-GZ-DW":
-                        unit = Math.Round(((unit + account.Money) ?? decimal.Zero), 2);
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        unit = Math.Round(((unit + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-GZ-ZJ":
-                        medi = Math.Round(((medi + account.Money) ?? decimal.Zero), 2);
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        medi = Math.Round(((medi + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-GZ-GRR":
-                        DYJ = Math.Round(((DYJ + account.Money) ?? decimal.Zero), 2);
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        DYJ = Math.Round(((DYJ + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     // GRC and GFC do not go into ZQB. They are summed into otherReceivables and
                     // subtracted from the balance instead.
                     case "YW-JS-GZ-GRC":
-                        dg = Math.Round(((dg + account.Money) ?? decimal.Zero), 2);
+                        dg = Math.Round(((dg + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-GZ-GFR":
-                        BX = Math.Round(((BX + account.Money) ?? decimal.Zero), 2);
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        BX = Math.Round(((BX + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-GZ-GFC":
-                        DGF = Math.Round(((DGF + account.Money) ?? decimal.Zero), 2);
+                        DGF = Math.Round(((DGF + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-MD":
-                        Mark = Math.Round(((Mark + account.Money) ?? decimal.Zero), 2);
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        Mark = Math.Round(((Mark + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-ZP":
-                        JF = Math.Round(((JF + account.Money) ?? decimal.Zero), 2);
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        JF = Math.Round(((JF + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-DJJ":
-                        KS = Math.Round(((KS + account.Money) ?? decimal.Zero), 2);
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        KS = Math.Round(((KS + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-FQ":
-                        ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                        ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     case "YW-JS-GZ-THIRD":
-                        THIRD = Math.Round(((THIRD + account.Money) ?? decimal.Zero), 2);
+                        THIRD = Math.Round(((THIRD + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         break;
                     // Any type not listed above counts as a receipt in ZQB. Types starting with
                     // YW-JS-TK are subtracted, and everything else, including unlisted YW-SR
@@ -410,19 +410,19 @@ namespace Common.Print
                     default:
                         if (account.BusinessType.StartsWith("YW-JS-SK") || account.BusinessType.StartsWith("YW-JS-YJ") || account.BusinessType.StartsWith("YW-JS-DJ"))
                         {
-                            OtherReve = Math.Round(((OtherReve + account.Money) ?? decimal.Zero), 2);
-                            ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                            OtherReve = Math.Round(((OtherReve + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                            ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
 
                         }
                         else if (account.BusinessType.StartsWith("YW-JS-TK"))
                         {
-                            OtherReve = Math.Round(((OtherReve - account.Money) ?? decimal.Zero), 2);
-                            ZQB = Math.Round(((ZQB - account.Money) ?? decimal.Zero), 2);
+                            OtherReve = Math.Round(((OtherReve - (account.Money ?? 0)) ?? decimal.Zero), 2);
+                            ZQB = Math.Round(((ZQB - (account.Money ?? 0)) ?? decimal.Zero), 2);
                         }
                         else
                         {
-                            OtherReve = Math.Round(((OtherReve + account.Money) ?? decimal.Zero), 2);
-                            ZQB = Math.Round(((ZQB + account.Money) ?? decimal.Zero), 2);
+                            OtherReve = Math.Round(((OtherReve + (account.Money ?? 0)) ?? decimal.Zero), 2);
+                            ZQB = Math.Round(((ZQB + (account.Money ?? 0)) ?? decimal.Zero), 2);
                         }
 
                         break;
