@@ -84,9 +84,8 @@ namespace Reception.ViewModel
                     case "YW-SR-FF-FFZK":
                     case "YW-SR-FF-JCF":
                         // Each running total is rounded to 2 places after every addition. A null
-                        // Money makes the sum null, and ?? 0 then resets the whole running total
-                        // to zero instead of skipping the entry.
-                        jk = Math.Round((jk + item.Money) ?? 0, 2);
+                        // Money counts as 0.
+                        jk = Math.Round((jk + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //还款                    
                     case "YW-SR-XF-KFB":
@@ -95,114 +94,114 @@ namespace Reception.ViewModel
                     case "YW-SR-XF-DH":
                     case "YW-SR-XF-KL":
                     case "YW-SR-XF-QT":
-                        hk = Math.Round((hk + item.Money) ?? 0, 2);
+                        hk = Math.Round((hk + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-SR-XF-CY":
                         // Catering entries count toward both sp and hk. sp is never read
                         // afterwards, so the result reports only hk.
-                        sp = Math.Round((sp + item.Money) ?? 0, 2);
-                        hk = Math.Round((hk + item.Money) ?? 0, 2);
+                        sp = Math.Round((sp + (item.Money ?? 0)) ?? 0, 2);
+                        hk = Math.Round((hk + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //现金退款
                     case "YW-JS-TK-XJ":
                         // Refunds are subtracted, so cash and card can go negative when refunds
                         // exceed receipts.
-                        xj = Math.Round((xj - item.Money) ?? 0, 2);
+                        xj = Math.Round((xj - (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //银行卡退款
                     case "YW-JS-TK-YHK":
-                        yhk = Math.Round((yhk - item.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk - (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //押金
                     case "YW-JS-YJ-XJ":
                         // A deposit paid in cash or by card counts twice, once in its tender total
                         // (xj/yhk) and once in the deposit total yj. yj is reported separately and
                         // never added into zsk.
-                        xj = Math.Round((xj + item.Money) ?? 0, 2);
-                        yj = Math.Round((yj + item.Money) ?? 0, 2);
+                        xj = Math.Round((xj + (item.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-YJ-YHK":
-                        yhk = Math.Round((yhk + item.Money) ?? 0, 2);
-                        yj = Math.Round((yj + item.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk + (item.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-YJ-YSQ":
                     case "YW-JS-YJ-AliYSQ":
                     case "YW-JS-YJ-WxYSQ":
                         // Pre-authorisation deposits go only to yjjys and yj, and neither is part
                         // of zsk, so they never change the balance.
-                        yjjys = Math.Round((yjjys + item.Money) ?? 0, 2);
-                        yj = Math.Round((yj + item.Money) ?? 0, 2);
+                        yjjys = Math.Round((yjjys + (item.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-YJ-HYDB":
-                        yjjyszz = Math.Round((yjjyszz + item.Money) ?? 0, 2);
-                        yj = Math.Round((yj + item.Money) ?? 0, 2);
+                        yjjyszz = Math.Round((yjjyszz + (item.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //订金  
                     case "YW-JS-SK-XJ":
-                        xj = Math.Round((xj + item.Money) ?? 0, 2);
+                        xj = Math.Round((xj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-YHK":
-                        yhk = Math.Round((yhk + item.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-HYK":
-                        dj = Math.Round((dj + item.Money) ?? 0, 2);
+                        dj = Math.Round((dj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //挂账
                     //单位
                     case "YW-JS-GZ-DW":
-                        gzdwzz = Math.Round((gzdwzz + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        gzdwzz = Math.Round((gzdwzz + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //直接挂账
                     case "YW-JS-GZ-ZJ":
                         // Direct charges feed the medical-insurance figure as well as the charge
                         // total gzje.
-                        ybzc = Math.Round((ybzc + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        ybzc = Math.Round((ybzc + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //个人挂转单位
                     case "YW-JS-GZ-GRR":
-                        gzgrbf = Math.Round((gzgrbf + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        gzgrbf = Math.Round((gzgrbf + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //个人挂转现金
                     case "YW-JS-GZ-GRC":
                         // Both kinds of transfers to cash (yjzdj here, djyj below) go to other
                         // receivables instead of receipts.
-                        yjzdj = Math.Round((yjzdj + item.Money) ?? 0, 2);
+                        yjzdj = Math.Round((yjzdj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //超额挂转单位
                     case "YW-JS-GZ-GFR":
-                        gzdebf = Math.Round((gzdebf + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        gzdebf = Math.Round((gzdebf + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //超额转现金
                     case "YW-JS-GZ-GFC":
-                        djyj = Math.Round((djyj + item.Money) ?? 0, 2);
+                        djyj = Math.Round((djyj + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //免单
                     case "YW-JS-MD":
-                        md = Math.Round((md + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        md = Math.Round((md + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-ZP":
-                        zp = Math.Round((zp + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        zp = Math.Round((zp + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-DJJ":
-                        djj = Math.Round((djj + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        djj = Math.Round((djj + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //分期免息
                     case "YW-JS-FQ":
-                        fqms = Math.Round((fqms + item.Money) ?? 0, 2);
-                        gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                        fqms = Math.Round((fqms + (item.Money ?? 0)) ?? 0, 2);
+                        gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     //第三方挂账
                     case "YW-JS-GZ-THIRD":
                         // Third-party charges are only counted in other receivables (qtys), never
                         // in gzje.
-                        threeGzdw = Math.Round((threeGzdw + item.Money) ?? 0, 2);
+                        threeGzdw = Math.Round((threeGzdw + (item.Money ?? 0)) ?? 0, 2);
                         break;
                     default: 
                         // Any unlisted business type lands here. Every branch adds to gzje, so
@@ -212,18 +211,18 @@ namespace Reception.ViewModel
                         // throws.
                         if (item.BusinessType.StartsWith("YW-JS-SK") || item.BusinessType.StartsWith("YW-JS-YJ") || item.BusinessType.StartsWith("YW-JS-DJ"))
                         {
-                            Money = Math.Round((Money + item.Money) ?? 0, 2);
-                            gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                            Money = Math.Round((Money + (item.Money ?? 0)) ?? 0, 2);
+                            gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         }
                         else if (item.BusinessType.StartsWith("YW-JS-TK"))
                         {
-                            Money = Math.Round((Money - item.Money) ?? 0, 2);
-                            gzje = Math.Round((gzje - item.Money) ?? 0, 2);
+                            Money = Math.Round((Money - (item.Money ?? 0)) ?? 0, 2);
+                            gzje = Math.Round((gzje - (item.Money ?? 0)) ?? 0, 2);
                         }
                         else
                         {
-                            Money = Math.Round((Money + item.Money) ?? 0, 2);
-                            gzje = Math.Round((gzje + item.Money) ?? 0, 2);
+                            Money = Math.Round((Money + (item.Money ?? 0)) ?? 0, 2);
+                            gzje = Math.Round((gzje + (item.Money ?? 0)) ?? 0, 2);
                         }
                         break;
                 }
