@@ -59,7 +59,7 @@ namespace Reception.ViewModel
                     case "YW-SR-FF-ZD":
                     case "YW-SR-FF-FFZK":
                     case "YW-SR-FF-JCF":
-                        fangFei = fangFei + selectedItem.Money ?? 0;
+                        fangFei = fangFei + (selectedItem.Money ?? 0);
                         break;
                     case "YW-SR-XF-KFB":
                     case "YW-SR-XF-PC":
@@ -67,95 +67,95 @@ namespace Reception.ViewModel
                     case "YW-SR-XF-DH":
                     case "YW-SR-XF-KL":
                     case "YW-SR-XF-QT":
-                        other = other + selectedItem.Money ?? 0;
+                        other = other + (selectedItem.Money ?? 0);
                         break;
                     // Catering is added to both caiYin and other. caiYin is only a subtotal and is
                     // never added into the result again, so catering is counted once in total
                     // spending.
                     case "YW-SR-XF-CY":
-                        caiYin = caiYin + selectedItem.Money ?? 0;
-                        other = other + selectedItem.Money ?? 0;
+                        caiYin = caiYin + (selectedItem.Money ?? 0);
+                        other = other + (selectedItem.Money ?? 0);
                         break;
                     // Refunds (TK) subtract from the same cash or card total that payments and
                     // deposits add to, so that total is the net amount actually held.
                     case "YW-JS-TK-XJ":
-                        xianJin = xianJin - selectedItem.Money ?? 0;
+                        xianJin = xianJin - (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-TK-YHK":
-                        yinHangKa = yinHangKa - selectedItem.Money ?? 0;
+                        yinHangKa = yinHangKa - (selectedItem.Money ?? 0);
                         break;
                     // Cash and card deposits count as paid through xianJin or yinHangKa. yaJin
                     // only tracks the deposit part and does not feed the returned totals.
                     case "YW-JS-YJ-XJ":
-                        xianJin = xianJin + selectedItem.Money ?? 0;
-                        yaJin = yaJin + selectedItem.Money ?? 0;
+                        xianJin = xianJin + (selectedItem.Money ?? 0);
+                        yaJin = yaJin + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-YJ-YHK":
-                        yinHangKa = yinHangKa + selectedItem.Money ?? 0;
-                        yaJin = yaJin + selectedItem.Money ?? 0;
+                        yinHangKa = yinHangKa + (selectedItem.Money ?? 0);
+                        yaJin = yaJin + (selectedItem.Money ?? 0);
                         break;
                     // Pre-authorisations and member-card deposits only reach shangQuan, huiYuanDB
                     // and yaJin. None of these feed zsk, so they never count as paid.
                     case "YW-JS-YJ-YSQ":
                     case "YW-JS-YJ-AliYSQ":
-                        shangQuan = shangQuan + selectedItem.Money ?? 0;
-                        yaJin = yaJin + selectedItem.Money ?? 0;
+                        shangQuan = shangQuan + (selectedItem.Money ?? 0);
+                        yaJin = yaJin + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-YJ-HYDB":
-                        huiYuanDB = huiYuanDB + selectedItem.Money ?? 0;
-                        yaJin = yaJin + selectedItem.Money ?? 0;
+                        huiYuanDB = huiYuanDB + (selectedItem.Money ?? 0);
+                        yaJin = yaJin + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-SK-XJ":
-                        xianJin = xianJin + selectedItem.Money ?? 0;
+                        xianJin = xianJin + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-SK-YHK":
-                        yinHangKa = yinHangKa + selectedItem.Money ?? 0;
+                        yinHangKa = yinHangKa + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-SK-HYK":
-                        huiYuanKa = huiYuanKa + selectedItem.Money ?? 0;
+                        huiYuanKa = huiYuanKa + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-GZ-DW":
-                        feiQieDW = feiQieDW + selectedItem.Money ?? 0;
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        feiQieDW = feiQieDW + (selectedItem.Money ?? 0);
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-GZ-ZJ":
-                        zuanJia = zuanJia + selectedItem.Money ?? 0;
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        zuanJia = zuanJia + (selectedItem.Money ?? 0);
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-GZ-GRR":
-                        guanLiRen = guanLiRen + selectedItem.Money ?? 0;
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        guanLiRen = guanLiRen + (selectedItem.Money ?? 0);
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     // Charges moved out to another guest or to another room (GRC, GFC) and
                     // third-party postings are not payments. They go into otherReceivables and are
                     // subtracted from the balance like spending.
                     case "YW-JS-GZ-GRC":
-                        guaRenChu = guaRenChu + selectedItem.Money ?? 0;
+                        guaRenChu = guaRenChu + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-GZ-GFR":
-                        guanJia = guanJia + selectedItem.Money ?? 0;
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        guanJia = guanJia + (selectedItem.Money ?? 0);
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-GZ-GFC":
-                        guanFang = guanFang + selectedItem.Money ?? 0;
+                        guanFang = guanFang + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-MD":
-                        mianDan = mianDan + selectedItem.Money ?? 0;
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        mianDan = mianDan + (selectedItem.Money ?? 0);
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-ZP":
-                        zhaoPin = zhaoPin + selectedItem.Money ?? 0;
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        zhaoPin = zhaoPin + (selectedItem.Money ?? 0);
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-DJJ":
-                        daijinqua = daijinqua + selectedItem.Money ?? 0;
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        daijinqua = daijinqua + (selectedItem.Money ?? 0);
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-FQ":
-                        shouKuan = shouKuan + selectedItem.Money ?? 0;
+                        shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         break;
                     case "YW-JS-GZ-THIRD":
-                        thirdWalk = thirdWalk + selectedItem.Money ?? 0;
+                        thirdWalk = thirdWalk + (selectedItem.Money ?? 0);
                         break;
                     // Only types not matched above reach this point. Unlisted SK, YJ and DJ types
                     // count as paid, and unlisted TK types reduce what was paid. Any other type is
@@ -163,13 +163,13 @@ namespace Reception.ViewModel
                     default:
                         if (selectedItem.BusinessType.StartsWith("YW-JS-SK") || selectedItem.BusinessType.StartsWith("YW-JS-YJ") || selectedItem.BusinessType.StartsWith("YW-JS-DJ"))
                         {
-                            qiTaShouKuan = qiTaShouKuan + selectedItem.Money ?? 0;
-                            shouKuan = shouKuan + selectedItem.Money ?? 0;
+                            qiTaShouKuan = qiTaShouKuan + (selectedItem.Money ?? 0);
+                            shouKuan = shouKuan + (selectedItem.Money ?? 0);
                         }
                         else if (selectedItem.BusinessType.StartsWith("YW-JS-TK"))
                         {
-                            qiTaShouKuan = qiTaShouKuan - selectedItem.Money ?? 0;
-                            shouKuan = shouKuan - selectedItem.Money ?? 0;
+                            qiTaShouKuan = qiTaShouKuan - (selectedItem.Money ?? 0);
+                            shouKuan = shouKuan - (selectedItem.Money ?? 0);
                         }
                         break;
                 }
