@@ -499,9 +499,8 @@ namespace Reception.ViewModel
         private RoomMaxStateModel _maxModel = new RoomMaxStateModel();
         /// <summary>
         /// Sorts each line into running totals by its exact BusinessType code. Every partial sum is
-        /// rounded to 2 places after each addition, and a null Money leaves that total at 0 because
-        /// of the ?? 0 fallback. Refund codes (TK) subtract, while deposit and receipt codes (YJ,
-        /// SK) add.
+        /// rounded to 2 places after each addition, and a null Money counts as 0. Refund codes (TK)
+        /// subtract, while deposit and receipt codes (YJ, SK) add.
         /// </summary>
         public AccountStatistics GetSelectedAccoutsBalance(List<Accounts> accountsList)
         {
@@ -532,7 +531,7 @@ namespace Reception.ViewModel
                     case "YW-SR-FF-ZD":
                     case "YW-SR-FF-FFZK":
                     case "YW-SR-FF-JCF":
-                        ff = Math.Round((ff + x.Money) ?? 0, 2);
+                        ff = Math.Round((ff + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-SR-XF-KFB":
                     case "YW-SR-XF-PC":
@@ -540,78 +539,78 @@ namespace Reception.ViewModel
                     case "YW-SR-XF-DH":
                     case "YW-SR-XF-KL":
                     case "YW-SR-XF-QT":
-                        xf = Math.Round((xf + x.Money) ?? 0, 2);
+                        xf = Math.Round((xf + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     // Catering lines count twice: once in their own total and once in the general
                     // xf, which feeds zxf.
                     case "YW-SR-XF-CY":
-                        cyf = Math.Round((cyf + x.Money) ?? 0, 2);
-                        xf = Math.Round((xf + x.Money) ?? 0, 2);
+                        cyf = Math.Round((cyf + (x.Money ?? 0)) ?? 0, 2);
+                        xf = Math.Round((xf + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     // Refunds reduce the payment-method total. Example: cash deposit 300 followed
                     // by cash refund 100 leaves xj at 200.
                     case "YW-JS-TK-XJ":
-                        xj = Math.Round((xj - x.Money) ?? 0, 2);
+                        xj = Math.Round((xj - (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-TK-YHK":
-                        yhk = Math.Round((yhk - x.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk - (x.Money ?? 0)) ?? 0, 2);
                         break;
                     // A deposit counts both toward its payment method (xj or yhk) and toward yj.
                     // Only the method totals reach zsk, so the deposit is not counted twice there.
                     case "YW-JS-YJ-XJ":
-                        xj = Math.Round((xj + x.Money) ?? 0, 2);
-                        yj = Math.Round((yj + x.Money) ?? 0, 2);
+                        xj = Math.Round((xj + (x.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-YJ-YHK":
-                        yhk = Math.Round((yhk + x.Money) ?? 0, 2);
-                        yj = Math.Round((yj + x.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk + (x.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     // HYDB deposits go into hydb and yj only. Neither of these reaches zsk, so
                     // they do not change receipts or balance.
                     case "YW-JS-YJ-HYDB":
-                        hydb = Math.Round((hydb + x.Money) ?? 0, 2);
-                        yj = Math.Round((yj + x.Money) ?? 0, 2);
+                        hydb = Math.Round((hydb + (x.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-XJ":
-                        xj = Math.Round((xj + x.Money) ?? 0, 2);
+                        xj = Math.Round((xj + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-YHK":
-                        yhk = Math.Round((yhk + x.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-HYK":
-                        hyk = Math.Round((hyk + x.Money) ?? 0, 2);
+                        hyk = Math.Round((hyk + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     // DW, ZJ, ZP and DJJ lines are also added into qtsk, which is the only one of
                     // these totals that feeds zsk.
                     case "YW-JS-GZ-DW":
-                        gzdw = Math.Round((gzdw + x.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + x.Money) ?? 0, 2);
+                        gzdw = Math.Round((gzdw + (x.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-ZJ":
-                        gzzj = Math.Round((gzzj + x.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + x.Money) ?? 0, 2);
+                        gzzj = Math.Round((gzzj + (x.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-ZP":
-                        zp = Math.Round((zp + x.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + x.Money) ?? 0, 2);
+                        zp = Math.Round((zp + (x.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-DJJ":
-                        djj = Math.Round((djj + x.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + x.Money) ?? 0, 2);
+                        djj = Math.Round((djj + (x.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-FQ":
-                        qtsk = Math.Round((qtsk + x.Money) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     // THIRD, GRC and GFC are kept out of zsk and are combined into
                     // OtherReceivables instead.
                     case "YW-JS-GZ-THIRD":
-                        third = Math.Round((third + x.Money) ?? 0, 2);
+                        third = Math.Round((third + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-GRC":
-                        grc = Math.Round((grc + x.Money) ?? 0, 2);
+                        grc = Math.Round((grc + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-GFC":
-                        gfc = Math.Round((gfc + x.Money) ?? 0, 2);
+                        gfc = Math.Round((gfc + (x.Money ?? 0)) ?? 0, 2);
                         break;
                     // Any code not listed above is routed by prefix. SK, YJ or DJ codes add to
                     // qtsk, TK codes subtract from it, and every other code (including unlisted
@@ -620,18 +619,18 @@ namespace Reception.ViewModel
                     default:
                         if (x.BusinessType.StartsWith("YW-JS-SK") || x.BusinessType.StartsWith("YW-JS-YJ") || x.BusinessType.StartsWith("YW-JS-DJ"))
                         {
-                            qt = Math.Round((qt + x.Money) ?? 0, 2);
-                            qtsk = Math.Round((qtsk + x.Money) ?? 0, 2);
+                            qt = Math.Round((qt + (x.Money ?? 0)) ?? 0, 2);
+                            qtsk = Math.Round((qtsk + (x.Money ?? 0)) ?? 0, 2);
                         }
                         else if (x.BusinessType.StartsWith("YW-JS-TK"))
                         {
-                            qt = Math.Round((qt - x.Money) ?? 0, 2);
-                            qtsk = Math.Round((qtsk - x.Money) ?? 0, 2);
+                            qt = Math.Round((qt - (x.Money ?? 0)) ?? 0, 2);
+                            qtsk = Math.Round((qtsk - (x.Money ?? 0)) ?? 0, 2);
                         }
                         else
                         {
-                            qt = Math.Round((qt + x.Money) ?? 0, 2);
-                            qtsk = Math.Round((qtsk + x.Money) ?? 0, 2);
+                            qt = Math.Round((qt + (x.Money ?? 0)) ?? 0, 2);
+                            qtsk = Math.Round((qtsk + (x.Money ?? 0)) ?? 0, 2);
                         }
                         break;
                 }
