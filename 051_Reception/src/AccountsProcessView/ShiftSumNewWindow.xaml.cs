@@ -165,9 +165,9 @@ namespace Reception.AccountsProcessView
 		private object load_data()
 		{
 			Shift = ServiceConnect.HotelConnect.SearchHShiftObject(query_shift);
-			Shift.YShiftTotal = Shift.AccRoomSum.GetValueOrDefault() + Shift.AccShopSum.GetValueOrDefault() + Shift.MemberpayOthers.GetValueOrDefault() + Shift.MemberpayCash.GetValueOrDefault() + Shift.MemberpayBank.GetValueOrDefault() + Shift.AccThirdParty;
+			Shift.YShiftTotal = Shift.AccRoomSum.GetValueOrDefault() + Shift.AccShopSum.GetValueOrDefault() + Shift.MemberpayOthers.GetValueOrDefault() + Shift.MemberpayCash.GetValueOrDefault() + Shift.MemberpayBank.GetValueOrDefault() + Shift.AccThirdParty.GetValueOrDefault();
 			Shift.YShiftDeduction = Shift.AccMember.GetValueOrDefault() + Shift.AccGuaSum.GetValueOrDefault() + Shift.AccFree.GetValueOrDefault() + Shift.AccCheck.GetValueOrDefault() + Shift.AccSecurities.GetValueOrDefault() + Shift.AccOther.GetValueOrDefault() + Shift.AccWxinPay.GetValueOrDefault() + Shift.AccAliPay.GetValueOrDefault() + Shift.MemberpayOthers.GetValueOrDefault();
-			Shift.SShiftTotal = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault() + Shift.CashMemberPay.GetValueOrDefault() + Shift.CashThirdParty;
+			Shift.SShiftTotal = Shift.CashRoomSum.GetValueOrDefault() + Shift.CashShopSum.GetValueOrDefault() + Shift.CashMemberPay.GetValueOrDefault() + Shift.CashThirdParty.GetValueOrDefault();
 			// The shift's derived totals are computed here, after the fetch, so the report's main
 			// data set carries them; AccCheck and CashCheck are added into the deductions before
 			// being folded into AccOther and CashOther, so moving these two lines up would count
