@@ -386,13 +386,13 @@ namespace SmsManage.ViewModel
                     {
                         NotificationShow.ShowSuccessBox(SmsConstants.SUCCESS);
                         Fifter();
+                        // The resend call runs only when the status update reported success.
+                        SmsConnect.SendSmsAngin(model);
                     }
                     else
                     {
                         NotificationShow.ShowErrorBox(SmsConstants.Failure);
                     }
-                    // The resend call runs whether or not the status update reported success.
-                    SmsConnect.SendSmsAngin(model);
                 }
             }
             catch (Exception ex)
