@@ -74,90 +74,88 @@ namespace Reception.ViewModel
                     {
                         case "YW-JS-SK-XJ":
                             // Each running total is rounded to 2 places after every addition,
-                            // using banker's rounding, so 0.125 becomes 0.12. If Money is null the
-                            // sum is null, and "?? 0" sets the total back to 0 rather than
-                            // skipping the entry: XJ 100 plus a null Money gives 0.
-                            XJ = Math.Round(((decimal?)XJ + ((THAccounts)accounts).Money) ?? 0, 2);
+                            // using banker's rounding, so 0.125 becomes 0.12. A null Money counts as 0.
+                            XJ = Math.Round(((decimal?)XJ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-YHK":
-                            YHK = Math.Round(((decimal?)YHK + ((THAccounts)accounts).Money) ?? 0, 2);
+                            YHK = Math.Round(((decimal?)YHK + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-AliPay":
-                            Zfb = Math.Round(((decimal?)Zfb + ((THAccounts)accounts).Money) ?? 0, 2);
+                            Zfb = Math.Round(((decimal?)Zfb + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             // Deposit entries are counted twice: once under their own channel and
                             // once in YSQ, which is returned as ExistDeposit.
-                            YSQ = Math.Round(((decimal?)YSQ + ((THAccounts)accounts).Money) ?? 0, 2);
+                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-WXinPay":
-                            Wx = Math.Round(((decimal?)Wx + ((THAccounts)accounts).Money) ?? 0, 2);
-                            YSQ = Math.Round(((decimal?)YSQ + ((THAccounts)accounts).Money) ?? 0, 2);
+                            Wx = Math.Round(((decimal?)Wx + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-YSQ":
                         case "YW-JS-YJ-AliYSQ":
-                            YSQ_ZFB = Math.Round(((decimal?)YSQ_ZFB + ((THAccounts)accounts).Money) ?? 0, 2);
-                            YSQ = Math.Round(((decimal?)YSQ + ((THAccounts)accounts).Money) ?? 0, 2);
+                            YSQ_ZFB = Math.Round(((decimal?)YSQ_ZFB + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-HYDB":
-                            HYDB = Math.Round(((decimal?)HYDB + ((THAccounts)accounts).Money) ?? 0, 2);
-                            YSQ = Math.Round(((decimal?)YSQ + ((THAccounts)accounts).Money) ?? 0, 2);
+                            HYDB = Math.Round(((decimal?)HYDB + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-AliPay":
-                            SkAli = Math.Round(((decimal?)SkAli + ((THAccounts)accounts).Money) ?? 0, 2);
+                            SkAli = Math.Round(((decimal?)SkAli + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-WXinPay":
-                            SkWX = Math.Round(((decimal?)SkWX + ((THAccounts)accounts).Money) ?? 0, 2);
+                            SkWX = Math.Round(((decimal?)SkWX + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-HYK":
-                            HYK = Math.Round(((decimal?)HYK + ((THAccounts)accounts).Money) ?? 0, 2);
+                            HYK = Math.Round(((decimal?)HYK + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-TK-AliPay":
-                            TkAli = Math.Round(((decimal?)TkAli + ((THAccounts)accounts).Money) ?? 0, 2);
+                            TkAli = Math.Round(((decimal?)TkAli + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-TK-WeChatPay":
-                            TkWX = Math.Round(((decimal?)TkWX + ((THAccounts)accounts).Money) ?? 0, 2);
+                            TkWX = Math.Round(((decimal?)TkWX + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-DW":
-                            Unit = Math.Round(((decimal?)Unit + ((THAccounts)accounts).Money) ?? 0, 2);
+                            Unit = Math.Round(((decimal?)Unit + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             // Company, group and other GZ charges also go into OtherReceivables,
                             // so they count toward Zsk. GRC, GFC and THIRD are left out of
                             // OtherReceivables; they feed Other below instead.
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-ZJ":
-                            CorporateWeChat = Math.Round(((decimal?)CorporateWeChat + ((THAccounts)accounts).Money) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                            CorporateWeChat = Math.Round(((decimal?)CorporateWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GRR":
-                            PersonWeChat = Math.Round(((decimal?)PersonWeChat + ((THAccounts)accounts).Money) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                            PersonWeChat = Math.Round(((decimal?)PersonWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GRC":
-                            PersonAliPay = Math.Round(((decimal?)PersonAliPay + ((THAccounts)accounts).Money) ?? 0, 2);
+                            PersonAliPay = Math.Round(((decimal?)PersonAliPay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GFR":
-                            AuthWeChat = Math.Round(((decimal?)AuthWeChat + ((THAccounts)accounts).Money) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                            AuthWeChat = Math.Round(((decimal?)AuthWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GFC":
-                            AuthAliPay = Math.Round(((decimal?)AuthAliPay + ((THAccounts)accounts).Money) ?? 0, 2);
+                            AuthAliPay = Math.Round(((decimal?)AuthAliPay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-MD":
-                            Sp = Math.Round(((decimal?)Sp + ((THAccounts)accounts).Money) ?? 0, 2);
+                            Sp = Math.Round(((decimal?)Sp + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-ZP":
-                            ZP = Math.Round(((decimal?)ZP + ((THAccounts)accounts).Money) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                            ZP = Math.Round(((decimal?)ZP + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-DJJ":
-                            DJJ = Math.Round(((decimal?)DJJ + ((THAccounts)accounts).Money) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                            DJJ = Math.Round(((decimal?)DJJ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-FQ":
-                            FQ = Math.Round(((decimal?)FQ + ((THAccounts)accounts).Money) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                            FQ = Math.Round(((decimal?)FQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-THIRD":
-                            THIRD = Math.Round(((decimal?)THIRD + ((THAccounts)accounts).Money) ?? 0, 2);
+                            THIRD = Math.Round(((decimal?)THIRD + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         default:
                             // Codes with no case of their own fall here. SK, YJ and DJ prefixes
@@ -167,18 +165,18 @@ namespace Reception.ViewModel
                             if (((THAccounts)accounts).BusinessType.StartsWith("YW-JS-SK") || ((THAccounts)accounts).BusinessType.StartsWith("YW-JS-YJ") ||
                             ((THAccounts)accounts).BusinessType.StartsWith("YW-JS-DJ"))
                             {
-                                CustomePay = Math.Round(((decimal?)CustomePay + ((THAccounts)accounts).Money) ?? 0, 2);
-                                OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                                CustomePay = Math.Round(((decimal?)CustomePay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             }
                             else if (((THAccounts)accounts).BusinessType.StartsWith("YW-JS-TK"))
                             {
-                                CustomePay = Math.Round(((decimal?)CustomePay - ((THAccounts)accounts).Money) ?? 0, 2);
-                                OtherReceivables = Math.Round(((decimal?)OtherReceivables - ((THAccounts)accounts).Money) ?? 0, 2);
+                                CustomePay = Math.Round(((decimal?)CustomePay - (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                OtherReceivables = Math.Round(((decimal?)OtherReceivables - (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             }
                             else
                             {
-                                CustomePay = Math.Round(((decimal?)CustomePay + ((THAccounts)accounts).Money) ?? 0, 2);
-                                OtherReceivables = Math.Round(((decimal?)OtherReceivables + ((THAccounts)accounts).Money) ?? 0, 2);
+                                CustomePay = Math.Round(((decimal?)CustomePay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             }
 
                             break;
