@@ -157,18 +157,16 @@ namespace RoomManager.View
             }
         }
         /// <summary>
-        /// Only unhooks the handlers. The result isn't used. Rethrowing e.Error here raises the
-        /// worker's failure on the UI thread, where no handler in this view catches it.
+        /// Only unhooks the handlers. The result isn't used. A failure of the worker is shown
+        /// as a load error.
         /// </summary>
         private void OnBackgroundWorker2RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var result = e.Result;
-
             (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork2;
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorker2RunWorkerCompleted;
             if (e.Error != null)
             {
-                throw e.Error;
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "数据加载错误" });
 
             }
         }
