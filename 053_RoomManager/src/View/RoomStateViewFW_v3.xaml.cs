@@ -188,14 +188,11 @@ namespace RoomManager.View
         /// </summary>
         private void OnBackgroundWorker2RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var uri = e.Result;
             (sender as BackgroundWorker).DoWork -= OnBackgroundWorkerDoWork2;
             (sender as BackgroundWorker).RunWorkerCompleted -= OnBackgroundWorker2RunWorkerCompleted;
             if (e.Error != null)
             {
-                // Rethrowing here raises the worker's error on the UI thread, where
-                // RunWorkerCompleted runs.
-                throw e.Error;
+                CustomShowMessage.ShowMessage.Invoke(null, new EventHandlerArgs() { Message = "数据加载错误" });
             }
         }
         private void OnBackgroundWorkerDoWork2(object sender, DoWorkEventArgs e)
