@@ -477,10 +477,11 @@ namespace RoomManager.ViewModel
         public void Refresh(int pageindex, int pagesize)
         {
             IsBusy = true;
+            // Cleared here on the UI thread, not on the loader, because the list may be bound.
+            TeamList.Clear();
             var loader = new AsyncLoadData();
             loader.LoadData(() =>
             {
-                TeamList.Clear();
                 GetQueryCondition();
                 Page = ServiceConnect.UserConnect.SearchUTeamPage(team, new PageUtil(1) { PageIndex = pageindex, Pagesize = pagesize });
                 if (Page.List.Count > 0)
