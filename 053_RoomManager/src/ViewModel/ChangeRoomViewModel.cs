@@ -1026,8 +1026,8 @@ namespace RoomManager.ViewModel
         }
         /// <summary>
         /// The customer code that pricing uses depends on the market type: member type for members,
-        /// agent code for agents, unit account for companies, and empty otherwise. For members,
-        /// FirstOrDefault on an empty query result causes a null dereference.
+        /// agent code for agents, unit account for companies, and empty otherwise. A member that
+        /// is not found gives no code.
         /// </summary>
         private void GetCustomCode()
         {
@@ -1036,7 +1036,7 @@ namespace RoomManager.ViewModel
             {
                 case ("会员"):
                     ObservableCollection<MemberClient> tMember = ServiceConnect.UserConnect.QueryUMember(new MELREVIO.Server.Models.User.TUMember { AccNo = _MaxStateModel._member_acc_no });
-                    customcode = tMember.FirstOrDefault().MemberType;
+                    customcode = tMember.FirstOrDefault()?.MemberType;
                     break;
                 case ("中介"):
                     customcode = _MaxStateModel._medi_code;
