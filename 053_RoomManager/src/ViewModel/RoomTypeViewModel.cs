@@ -149,6 +149,7 @@ namespace RoomManager.ViewModel
             _AddRoomTypeViewModel._room_type_title = null;
             _AddRoomTypeViewModel._check_in_num = null;
             _AddRoomTypeViewModel._first_deposit = null;
+            _AddRoomTypeViewModel._next_deposit = null;
             _AddRoomTypeViewModel._market_price = null;
             _AddRoomTypeViewModel._individual_price = null;
             _AddRoomTypeViewModel._agreement_price = null;
@@ -181,6 +182,7 @@ namespace RoomManager.ViewModel
             _AddRoomTypeViewModel._room_type_title = SelectRoomTypeItem.RoomTypeTitle;
             _AddRoomTypeViewModel._check_in_num = SelectRoomTypeItem.CheckInNum;
             _AddRoomTypeViewModel._first_deposit = SelectRoomTypeItem.FirstDeposit;
+            _AddRoomTypeViewModel._next_deposit = SelectRoomTypeItem.NextDeposit;
             _AddRoomTypeViewModel._market_price = SelectRoomTypeItem.MarketPrice;
             _AddRoomTypeViewModel._individual_price = SelectRoomTypeItem.IndividualPrice;
             _AddRoomTypeViewModel._agreement_price = SelectRoomTypeItem.AgreementPrice;
