@@ -100,6 +100,29 @@ namespace RoomManager.Tests
         }
 
         [Fact]
+        public void Update_LoadsTheNextDayDeposit_SoSavingTheEditKeepsIt()
+        {
+            using (new LocalHost())
+            {
+                var unity = new UnityContainer();
+                var add = new AddRoomTypeViewModel(null);
+                unity.RegisterInstance("AddRoomTypeViewModel", add);
+                var vm = new RoomTypeViewModel(unity, new RegionManager());
+                vm.SelectRoomTypeItem = new TRRoomType
+                {
+                    Id = 7, RoomTypeTitle = "豪华大床房", CheckInNum = 2, FirstDeposit = 200m, NextDeposit = 150m, MarketPrice = 588m,
+                    IndividualPrice = 388m, AgreementPrice = 328m, MembersPrice = 358m, MediationPrice = 348m, HoursPrice = 128m,
+                };
+
+                vm.UpdateCommand.Execute(null);
+                add.SaveCommand.Execute(null);
+
+                var saved = RoomHost.SavedRoomTypes.Single();
+                Assert.Equal((7L, 150m), (saved.Id.Value, saved.NextDeposit.Value));
+            }
+        }
+
+        [Fact]
         public void LeaseSave_RefusesAnEmptyLeasePrice()
         {
             using (var host = new LocalHost())
