@@ -1471,7 +1471,7 @@ namespace RoomManager.ViewModel
                         targetCode = ServiceConnect.UserConnect.SearchUMember(new TUMember()
                         {
                             AccNo = _roomMaxStateModel._member_acc_no
-                        }).Single().MemberType;
+                        }).SingleOrDefault()?.MemberType;
                         GetMemberStandard(NormalStandard ? 1 : 4);
                     }
                     else if (!String.IsNullOrEmpty(_roomMaxStateModel._medi_code))
