@@ -339,8 +339,8 @@ namespace MELREVIO.Client.Main.ViewModel
 
         public static void UnZipFile(string zipFilePath, string targetDir)
         {
-            FenreNo.SharpZipLib.Zip.FastZipEvents doNothing = new FenreNo.SharpZipLib.Zip.FastZipEvents();
-            FenreNo.SharpZipLib.Zip.FastZip fastZip = new FenreNo.SharpZipLib.Zip.FastZip(doNothing);
+            ICSharpCode.SharpZipLib.Zip.FastZipEvents doNothing = new ICSharpCode.SharpZipLib.Zip.FastZipEvents();
+            ICSharpCode.SharpZipLib.Zip.FastZip fastZip = new ICSharpCode.SharpZipLib.Zip.FastZip(doNothing);
             fastZip.ExtractZip(zipFilePath, targetDir, "");
         }
 

@@ -8,7 +8,7 @@ using System.ServiceModel;
 using System.Text;
 using System.Windows;
 using System.Xml;
-using FenreNo.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using MELREVIO.Client.Services.Common;
 using MELREVIO.Server.Contracts.FilesDownload;
 using GalaSoft.MvvmLight.Messaging;

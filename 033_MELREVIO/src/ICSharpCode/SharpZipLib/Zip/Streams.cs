@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace FenreNo.SharpZipLib.Zip
+namespace ICSharpCode.SharpZipLib.Zip
 {
 	#region Enumerations
 

@@ -1,6 +1,6 @@
 using System;
 
-namespace FenreNo.SharpZipLib.Core
+namespace ICSharpCode.SharpZipLib.Core
 {
 	// Now the base ones
 
