@@ -113,7 +113,7 @@ namespace CustomerManagement.Tests
         [OperationContract] Page<Hashtable> SearchHAccountPage(Hashtable hasTable, PageUtil pageUtil, short? BusinessSource);
         [OperationContract] Hashtable GetHUnitAccountAggregated(Hashtable hashtable);
         [OperationContract] string UpdateorAddHUnitAccount(THUnitAccount hUnitAccount);
-        // 选择挂账账务的测试（#59）
+        // 选择挂账账务的测试
         [OperationContract] List<UnitResultPara> SelectUnitUnSettleAccountList(UnitInPara hashtable);
     }
 
@@ -235,7 +235,7 @@ namespace CustomerManagement.Tests
             return Common.Constants.SUCCESS;
         }
 
-        // ---- 选择挂账账务的测试（#59）：中介 M01 一笔挂账，其关联订单没有订单关系记录 ----
+        // ---- 选择挂账账务的测试：中介 M01 一笔挂账，其关联订单没有订单关系记录 ----
         public List<UnitResultPara> SelectUnitUnSettleAccountList(UnitInPara q) =>
             new List<UnitResultPara> { new UnitResultPara { Id = 9, Money = 150m, RelatedOrderNo = "O404" } };
 
