@@ -8,7 +8,7 @@ namespace ALMERO.Services.ServicePage
     /// Bindable page holder: PageUtil carries the paging state and List the rows, each setter
     /// raising its own change notification for the view.
     /// </summary>
-    public class DataPage1<T> : BaseViewModel
+    public class DataPage<T> : BaseViewModel
     {
         private PageUtil _pageUtil;
 
