@@ -430,9 +430,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                         client.QueryHUnitAccount(ht)
                     );
                 List<string> assemblyQualifiedName = new List<string>() { "MELREVIO.Server.Models.Hotel.THUnitAccount,MELREVIO.Server.Models" };
-                var m = ResolveHashTable.CreateInstanceHash<AClearingModel>("CustomerManagement.Bussiness.AClearingModel", assemblyQualifiedName, THunit);
-                
-                return m;
+                return ResolveHashTable.CreateInstanceHash<AClearingModel>("CustomerManagement.Bussiness.AClearingModel", assemblyQualifiedName, THunit);
             }
             catch (Exception)
             {

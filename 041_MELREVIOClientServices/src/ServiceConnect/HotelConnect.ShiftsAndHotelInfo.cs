@@ -34,8 +34,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                (
                 client => 
                    {
-                       MELREVIO.Server.Models.Utils.Page<THShift> page = client.SearchHShift(thShift,null);
-                       return page;
+                       return client.SearchHShift(thShift,null);
                    }
                ).List.ToObservableCollection();
        }

@@ -125,8 +125,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         }
         public static List<TRRoom> SearchRRoomForList(TRRoom rm)
         {
-            var entityList = CommonServiceInvoke.Invoke<IRRoomService, List<TRRoom>>(client => client.SearchRRoom(rm));
-            return entityList;
+            return CommonServiceInvoke.Invoke<IRRoomService, List<TRRoom>>(client => client.SearchRRoom(rm));
         }
 
         /// <summary>

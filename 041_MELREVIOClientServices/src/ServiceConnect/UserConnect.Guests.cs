@@ -529,12 +529,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
             try
             {
                 var dictionaryPage = CommonServiceInvoke.Invoke<IUGuestService, Page<TUGuest>>(client => client.SearchCheckInUGuest(tuGuest, pageUtil));
-                var roomReturn = new DataPage<TUGuest>
+                return new DataPage<TUGuest>
                 {
                     List = dictionaryPage.List.ToObservableCollection(),
                     PageUtil = dictionaryPage.pageUtil
                 };
-                return roomReturn;
             }
             catch (Exception)
             {

@@ -132,10 +132,8 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             try
             {
-                MELREVIO.Server.NewModel.User.UConsumptionRecord UConsumptionRecord =
-                     CommonServiceInvoke.Invoke<IUHistoryOrderService, MELREVIO.Server.NewModel.User.UConsumptionRecord>(
+                return CommonServiceInvoke.Invoke<IUHistoryOrderService, MELREVIO.Server.NewModel.User.UConsumptionRecord>(
                         client => client.SearchConsumptionRecord(uHistoryOrder));
-                return UConsumptionRecord;
             }
             catch (Exception)
             {
@@ -218,9 +216,8 @@ namespace MELREVIO.Client.Services.ServiceConnect
             {
                 // Rows come back as untyped Hashtables, so key names and value types are only
                 // checked when callers read them.
-                List<Hashtable> ut = CommonServiceInvoke.Invoke<IUTogtherService, List<Hashtable>>(client =>
+                return CommonServiceInvoke.Invoke<IUTogtherService, List<Hashtable>>(client =>
                                         client.QueryUTogetherNew(uTogether));
-                return ut;
             }
             catch (Exception)
             {

@@ -462,8 +462,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
 
             // Forwards the delete to the order service. The server's string result is returned
             // unchanged.
-            string result = CommonServiceInvoke.Invoke<IUOrderService, string>(client => client.DeleteUOrder(uOrder));
-            return result;
+            return CommonServiceInvoke.Invoke<IUOrderService, string>(client => client.DeleteUOrder(uOrder));
 
 
 
@@ -478,8 +477,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
 
             // Forwards the update to the order service and returns the server's string result.
-            string result = CommonServiceInvoke.Invoke<IUOrderService, string>(client => client.UpdateUOrder(uOrder));
-            return result;
+            return CommonServiceInvoke.Invoke<IUOrderService, string>(client => client.UpdateUOrder(uOrder));
 
 
         }
@@ -493,8 +491,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
 
             // Forwards the add-or-update to the order service and returns the server's string
             // result.
-            string result = CommonServiceInvoke.Invoke<IUOrderService, string>(client => client.UpdateorAddUOrder(uOrder));
-            return result;
+            return CommonServiceInvoke.Invoke<IUOrderService, string>(client => client.UpdateorAddUOrder(uOrder));
 
 
         }

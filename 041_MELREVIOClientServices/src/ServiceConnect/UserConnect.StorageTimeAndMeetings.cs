@@ -90,8 +90,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             try
             {
-                var ucallfeelist = CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUCallFeeService, List<TUCallFee>>(client => client.SearchUCallFeeForRpt(callfee));
-                return ucallfeelist;
+                return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IUCallFeeService, List<TUCallFee>>(client => client.SearchUCallFeeForRpt(callfee));
             }
             catch (Exception ex)
             {
@@ -185,8 +184,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             try
             {
-                TUAccumulateStorageTime data = CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, TUAccumulateStorageTime>(client => client.SelectAccumulateStorageTimeForSingle(paramList));
-                return data;
+                return CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, TUAccumulateStorageTime>(client => client.SelectAccumulateStorageTimeForSingle(paramList));
             }
             catch (Exception ex)
             {
@@ -235,8 +233,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             try
             {
-                var ucallfeesettinglist = CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, List<TUAccumulateStorageTime>>(client => client.SearchAccumulateStorageTimeForList(callfeesetting));
-                return ucallfeesettinglist;
+                return CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, List<TUAccumulateStorageTime>>(client => client.SearchAccumulateStorageTimeForList(callfeesetting));
             }
             catch (Exception ex)
             {
@@ -251,8 +248,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             try
             {
-                int i = CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, int>(client => client.UpdateAccumulateStorageTime(paramList));
-                return i;
+                return CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, int>(client => client.UpdateAccumulateStorageTime(paramList));
 
             }
             catch (Exception ex)
@@ -268,8 +264,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             try
             {
-                long i = CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, long>(client => client.InsertAccumulateStorageTime(paramList));
-                return i;
+                return CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, long>(client => client.InsertAccumulateStorageTime(paramList));
             }
             catch (Exception ex)
             {
@@ -290,8 +285,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 // The guest, the account rows and the transfer records go to the service together
                 // in one call. Per the parameter notes, only the guest's WEBUSERID is used from
                 // orgGuest.
-                long i = CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, long>(client => client.SaveStorageTimeTransfer(orgGuest, list1, list2));
-                return i;
+                return CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, long>(client => client.SaveStorageTimeTransfer(orgGuest, list1, list2));
 
             }
             catch (Exception ex)
@@ -308,8 +302,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
             {
                 // ArchivesNo is passed through unchanged with the storage-time object. Any failure
                 // comes back as a plain Exception carrying only the message.
-                long i = CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, long>(client => client.UpdateAdujustStorageTime(ArchivesNo, storageTime));
-                return i;
+                return CommonServiceInvoke.Invoke<IUAccumulateStorageTimeService, long>(client => client.UpdateAdujustStorageTime(ArchivesNo, storageTime));
 
             }
             catch (Exception ex)
@@ -405,8 +398,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static TUOwner SearchUOwner(TUOwner owner)
         {
-            var result = CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IOwnerService, TUOwner>(client => client.SearchUOwner(owner));
-            return result;
+            return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IOwnerService, TUOwner>(client => client.SearchUOwner(owner));
         }
 
         /// <summary>
@@ -432,8 +424,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static bool DeleteUOwner(TUOwner owner)
         {
-            bool delResult = CommonServiceInvoke.Invoke<IOwnerService, bool>(client => client.DeleteUOwner(owner));
-            return delResult;
+            return CommonServiceInvoke.Invoke<IOwnerService, bool>(client => client.DeleteUOwner(owner));
         }
         /// <summary>
         /// 修改业主信息
@@ -442,8 +433,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static bool UpdateUOwner(TUOwner owner)
         {
-            bool result = CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IOwnerService, bool>(client => client.UpdateUOwner(owner));
-            return result;
+            return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IOwnerService, bool>(client => client.UpdateUOwner(owner));
         }
         /// <summary>
         /// 新增业主信息
@@ -452,8 +442,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns></returns>
         public static bool SaveUOwner(TUOwner owner)
         {
-            bool result = CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IOwnerService, bool>(client => client.SaveUOwner(owner));
-            return result;
+            return CommonServiceInvoke.Invoke<MELREVIO.Server.Contracts.User.IOwnerService, bool>(client => client.SaveUOwner(owner));
         }
         #endregion TUOwner
 

@@ -344,8 +344,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         {
             // ToArray is applied straight to the service result, so a null list throws
             // ArgumentNullException here. An empty list gives an empty array.
-            TUTeam[] tuTeams = CommonServiceInvoke.Invoke<Server.Contracts.User.IUTeamService, List<TUTeam>>(client => client.SearchTeamSummarizeRpt(team)).ToArray();
-            return tuTeams;
+            return CommonServiceInvoke.Invoke<Server.Contracts.User.IUTeamService, List<TUTeam>>(client => client.SearchTeamSummarizeRpt(team)).ToArray();
         }
         /// <summary>
         /// 合并查询接口-模糊查询带分页
