@@ -63,9 +63,7 @@ namespace MELREVIO.Shared.Utils
             var item = Expression.Parameter(typeof(T));
             // A dotted path walks nested properties: "Guest.Name" gives x => x.Guest.Name. The
             // last property must be a string, and a null link throws when the delegate runs.
-            var sortExpression = Expression.Lambda<Func<T, string>>(propertyName.Split('.').Aggregate<string, Expression>(item, Expression.Property) as MemberExpression, item).Compile();
-
-            return sortExpression;
+            return Expression.Lambda<Func<T, string>>(propertyName.Split('.').Aggregate<string, Expression>(item, Expression.Property) as MemberExpression, item).Compile();
         }
         /// <summary>
         /// 提取字符串中的数字，按数字排序
