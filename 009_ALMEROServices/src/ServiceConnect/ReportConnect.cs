@@ -465,8 +465,7 @@ namespace ALMERO.Services.ServiceConnect
         {
             // No service is called here. The method always returns an empty sequence, whatever the
             // query holds.
-            var empty = Enumerable.Empty<object>();
-            return empty;
+            return Enumerable.Empty<object>();
         }
         #endregion
 
