@@ -600,27 +600,27 @@ namespace MELREVIO.Client.Services.ServiceConnect
        /// <returns></returns>
        public static bool IsLinkHotelVesion()
        {
-           bool a = false;
+           bool isLinkHotel = false;
            try
            {
                // The edition flag is cached under casheEnum.IsLinkVersion, so only the first call in each
                // cache period goes to the server and later calls read the cached bool.
                if (!CacheHelper.IsContains(casheEnum.IsLinkVersion))
                {
-                   a = CommonServiceInvoke.Invoke<IHotelService, bool>
+                   isLinkHotel = CommonServiceInvoke.Invoke<IHotelService, bool>
                       (
                        client => client.IsLinkHotelVesion()
                       );
                    // Stores the result with a lifetime of 480; the unit is whatever
                    // CacheHelper.Add expects. If the service call throws, nothing is cached, and
                    // the next call tries the server again.
-                   CacheHelper.Add(casheEnum.IsLinkVersion, a, 480);
+                   CacheHelper.Add(casheEnum.IsLinkVersion, isLinkHotel, 480);
                }
                else
                {
                    // The stored value must be a bool, because it is read back as one; this holds
                    // as long as only the branch above writes this key.
-                   a = CacheHelper.Get<bool>(casheEnum.IsLinkVersion);
+                   isLinkHotel = CacheHelper.Get<bool>(casheEnum.IsLinkVersion);
                } 
            }
            catch(Exception)
@@ -628,7 +628,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                throw;
            }
            
-           return a;
+           return isLinkHotel;
        }
        #endregion
 
