@@ -25,10 +25,10 @@ namespace MELREVIO.Client.Services.MsgSocket
             MessageHandle messageHandle = null;
             switch (package.Type) 
             {
-                case 3:
+                case (byte)PackageType.BusinessSMsg:
                     BusinessDeal(SocketObjectExt<BusinessSendMsg>.BytesToObject(package.Data));
                     break;
-                case 4:
+                case (byte)PackageType.NotificationMsg:
                     NotificationDeal(SocketObjectExt<NotificationMsg>.BytesToObject(package.Data));
                     break;
             }

@@ -11,10 +11,10 @@ namespace MELREVIO.Client.Services.MsgSocket
         /// <param name="nm"></param>
         public static void HandleMsg(NotificationMsg nm)
         {
-            MessageHandle messageHandle = new MessageHandle() { MsgId = nm.MsgId, MsgState = 8, SecondType = (int)nm.SecondType };
+            MessageHandle messageHandle = new MessageHandle() { MsgId = nm.MsgId, MsgState = (byte)Enums.MsgState.Handled, SecondType = (int)nm.SecondType };
             messageHandle.Opr = messageHandle.Opr;
             byte[] mhb = SocketObjectExt<MessageHandle>.ObjectToBytes(messageHandle);
-            SocketClient.Send2Server(1, mhb);
+            SocketClient.Send2Server((byte)PackageType.MsgHandleResult, mhb);
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace MELREVIO.Client.Services.MsgSocket
         public static void SendNotificationMsg(NotificationMsg nm)
         {
             byte[] mhb = SocketObjectExt<NotificationMsg>.ObjectToBytes(nm);
-            SocketClient.Send2Server(4, mhb);
+            SocketClient.Send2Server((byte)PackageType.NotificationMsg, mhb);
         }
 
         /// <summary>

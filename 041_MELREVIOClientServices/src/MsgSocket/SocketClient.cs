@@ -204,9 +204,9 @@ namespace MELREVIO.Client.Services.MsgSocket
             rm.UserId = usrId;
             rm.HotelCode = hotelCode;
             rm.IsRegister = isRegister;
-            rm.UserSource = 1;
+            rm.UserSource = (byte)CYUserSource.PMSClient;
             byte[] rb = SocketObjectExt<RegisterModel>.ObjectToBytes(rm);
-            Send2Server(2, rb);
+            Send2Server((byte)PackageType.RigtserunRegister, rb);
         }
         #endregion
 
@@ -227,7 +227,7 @@ namespace MELREVIO.Client.Services.MsgSocket
                 else
                 {
                     byte[] mhb = SocketObjectExt<MessageHandle>.ObjectToBytes(messageHandle);
-                    Response2Server(1, mhb);
+                    Response2Server((byte)PackageType.MsgHandleResult, mhb);
                 }
             }
             catch (Exception ex)
