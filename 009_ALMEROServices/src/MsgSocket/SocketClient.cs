@@ -259,7 +259,7 @@ namespace ALMERO.Services.MsgSocket
                     {
                         byte[] data = SocketObjectExt<MessageHandle>.ObjectToBytes(mh);
                         //有业务返回值响应给服务端
-                        Response2Server(1, data);
+                        Response2Server((byte)PackageType.MsgHandleResult, data);
                     }
                 }
             }
