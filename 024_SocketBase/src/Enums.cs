@@ -64,7 +64,7 @@ namespace SocketBase
             WatchRemind = 7
         }
         /// <summary>
-        /// Numbers are grouped by area (room 1-5, booking 11-14, alerts 21-25); they travel as
+        /// Numbers are grouped by area (room 1-6, booking 11-14, alerts 21-30); they travel as
         /// ints, so existing values must not change.
         /// </summary>
         public enum SecondMsgType
