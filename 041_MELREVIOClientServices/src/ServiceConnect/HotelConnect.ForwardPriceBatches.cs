@@ -33,22 +33,22 @@ namespace MELREVIO.Client.Services.ServiceConnect
             bool flag = false;
             try
             {
-                int num = 50000;
+                int chunkSize = 50000;
                 int length = memberForwardPrice.Length;
                 // Ceiling division. 100000 items give exactly 2 chunks, and 100001 items give 3.
-                int num3 = (length % num) == 0 ? (length / num) : ((length / num) + 1);
-                int num4 = 0;
-                for (int i = 0; i < num3; i++)
+                int chunkCount = (length % chunkSize) == 0 ? (length / chunkSize) : ((length / chunkSize) + 1);
+                int chunkLength = 0;
+                for (int i = 0; i < chunkCount; i++)
                 {
                     // Only the last chunk can be short, and only when the length is not an exact
                     // multiple of 50000. For example, 120000 % 50000 = 20000.
-                    num4 = (i == (num3 - 1) && (length % num) != 0) ? (length % num) : num;
+                    chunkLength = (i == (chunkCount - 1) && (length % chunkSize) != 0) ? (length % chunkSize) : chunkSize;
                     // The chunk starts at i * 50000, so the ranges cover the array in order with
                     // no overlap or gap. The whole array is copied into a new list on each pass.
-                    THForwardPriceMember[] temp = memberForwardPrice.ToList().GetRange(i * num, num4).ToArray();
-                    // The chunk number is i + 1, so the service sees numbers from 1 to num3, not
+                    THForwardPriceMember[] temp = memberForwardPrice.ToList().GetRange(i * chunkSize, chunkLength).ToArray();
+                    // The chunk number is i + 1, so the service sees numbers from 1 to chunkCount, not
                     // from 0.
-                    flag = CommonServiceInvoke.Invoke<IHForwardPriceService, bool>(client => client.SaveOrUpdateForwardPriceMemberBatch(temp.ToList(), isall, i + 1, num3));
+                    flag = CommonServiceInvoke.Invoke<IHForwardPriceService, bool>(client => client.SaveOrUpdateForwardPriceMemberBatch(temp.ToList(), isall, i + 1, chunkCount));
                 }
                 return flag;
             }
@@ -72,17 +72,17 @@ namespace MELREVIO.Client.Services.ServiceConnect
             bool flag = false;
             try
             {
-                int num = 50000;
+                int chunkSize = 50000;
                 int length = mediForwardPrice.Length;
-                int num3 = (length % num) == 0 ? (length / num) : ((length / num) + 1);
-                int num4 = 0;
-                for (int i = 0; i < num3; i++)
+                int chunkCount = (length % chunkSize) == 0 ? (length / chunkSize) : ((length / chunkSize) + 1);
+                int chunkLength = 0;
+                for (int i = 0; i < chunkCount; i++)
                 {
                     // The last chunk takes the remainder, unless the length divides evenly by
                     // 50000.
-                    num4 = (i == (num3 - 1) && (length % num) != 0) ? (length % num) : num;
-                    THForwardPriceMedi[] temp = mediForwardPrice.ToList().GetRange(i * num, num4).ToArray();
-                    flag = CommonServiceInvoke.Invoke<IHForwardPriceService, bool>(client => client.SaveOrUpdateForwardPriceMediBatch(temp.ToList(), isall, i + 1, num3));
+                    chunkLength = (i == (chunkCount - 1) && (length % chunkSize) != 0) ? (length % chunkSize) : chunkSize;
+                    THForwardPriceMedi[] temp = mediForwardPrice.ToList().GetRange(i * chunkSize, chunkLength).ToArray();
+                    flag = CommonServiceInvoke.Invoke<IHForwardPriceService, bool>(client => client.SaveOrUpdateForwardPriceMediBatch(temp.ToList(), isall, i + 1, chunkCount));
                 }
                 return flag;
             }
@@ -103,17 +103,17 @@ namespace MELREVIO.Client.Services.ServiceConnect
             bool flag = false;
             try
             {
-                int num = 50000;
+                int chunkSize = 50000;
                 int length = unitForwardPrice.Length;
-                int num3 = (length % num) == 0 ? (length / num) : ((length / num) + 1);
-                int num4 = 0;
-                for (int i = 0; i < num3; i++)
+                int chunkCount = (length % chunkSize) == 0 ? (length / chunkSize) : ((length / chunkSize) + 1);
+                int chunkLength = 0;
+                for (int i = 0; i < chunkCount; i++)
                 {
                     // The last chunk takes the remainder, unless the length divides evenly by
                     // 50000.
-                    num4 = (i == (num3 - 1) && (length % num) != 0) ? (length % num) : num;
-                    THForwardPriceUnit[] temp = unitForwardPrice.ToList().GetRange(i * num, num4).ToArray();
-                    flag = CommonServiceInvoke.Invoke<IHForwardPriceService, bool>(client => client.SaveOrUpdateForwardPriceUnitBatch(temp.ToList(), isall, i + 1, num3));
+                    chunkLength = (i == (chunkCount - 1) && (length % chunkSize) != 0) ? (length % chunkSize) : chunkSize;
+                    THForwardPriceUnit[] temp = unitForwardPrice.ToList().GetRange(i * chunkSize, chunkLength).ToArray();
+                    flag = CommonServiceInvoke.Invoke<IHForwardPriceService, bool>(client => client.SaveOrUpdateForwardPriceUnitBatch(temp.ToList(), isall, i + 1, chunkCount));
                 }
                 return flag;
             }
