@@ -210,7 +210,7 @@ namespace MELREVIO.Server.Common
                 request.AddHeader("Content-Type", "application/json");
                 request.AddHeader("charset", "utf-8");
                 request.AddHeader("ticket", key);
-                IRestResponse response = (IRestResponse)client.Execute(request);
+                IRestResponse response = client.Execute(request);
                 // A null Content throws here and comes back as the wrapped exception.
                 return response.Content.ToString();
             }
@@ -271,7 +271,7 @@ namespace MELREVIO.Server.Common
                 request.AddHeader("Content-Type", "application/json");
                 request.AddHeader("ticket", key);
                 request.AddHeader("charset", "utf-8");
-                IRestResponse response = (IRestResponse)client.Execute(request);
+                IRestResponse response = client.Execute(request);
                 return response.Content.ToString();
             }
             catch (Exception err)
@@ -298,7 +298,7 @@ namespace MELREVIO.Server.Common
                 request.AddHeader("Content-Type", "application/json");
                 request.AddHeader("ticket", key);
                 request.AddHeader("charset", "utf-8");
-                IRestResponse response = (IRestResponse)client.Execute(request);
+                IRestResponse response = client.Execute(request);
                 return response.Content.ToString();
             }
             catch (Exception err)
