@@ -401,8 +401,7 @@ namespace MELREVIO.Server.Common
                 // The thread is not a background thread, so it keeps the process alive until its
                 // loop ends.
                 Thread thread = new Thread(new ParameterizedThreadStart(cancelThreadFunc));
-                object oo = (object)out_trade_no;
-                thread.Start(oo);
+                thread.Start(out_trade_no);
             }
             return response;
         }
