@@ -197,8 +197,7 @@ namespace MELREVIO.Server.Common
         /// <returns></returns>
         public static string SerializeObject(object o)
         {
-            string json = Newtonsoft.Json.JsonConvert.SerializeObject(o);
-            return json;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(o);
         }
     }
 }

@@ -31,8 +31,7 @@ namespace MELREVIO.Server.Common
         #region ----- 方法 -----
         public XmlNode FindNode(string xPath)
         {
-            XmlNode node = this.SelectSingleNode(xPath);
-            return node;
+            return this.SelectSingleNode(xPath);
         }
 
         public string GetNodeValue(string xPath)
@@ -45,8 +44,7 @@ namespace MELREVIO.Server.Common
         public XmlNodeList GetNodeList(string xPath) 
         {
             // Returns only the children of the first match; throws when nothing matches.
-            var list = this.SelectSingleNode(xPath).ChildNodes;
-            return list;
+            return this.SelectSingleNode(xPath).ChildNodes;
         }
 
         /// <summary>
