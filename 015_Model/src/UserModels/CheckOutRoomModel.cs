@@ -68,8 +68,7 @@ namespace Model.UserModels
         public CheckOutRoomModel()
         {
             _AccOrder=new AccountsOrder ();
-            decimal count = 0;
-            _ff = count;
+            _ff = 0;
         }
 
     }
