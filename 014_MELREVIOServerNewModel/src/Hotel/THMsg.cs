@@ -1,4 +1,4 @@
-// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.THMsg，消息/床卡信息），按调用方（022 IHMsgService、041 HotelConnect.7.cs、
+// 补写：首次提交缺少此类（MELREVIO.Server.NewModel.Hotel.THMsg，消息/床卡信息），按调用方（022 IHMsgService、041 HotelConnect.MessagesAndInvoiceRecords.cs、
 // 040 BottomStatusBarQTViewModel、053 RoomCkLogVm 与子类 CkLogMsg）写出，写法照本目录其他带变更跟踪的实体行。
 namespace MELREVIO.Server.NewModel.Hotel
 {
