@@ -1,4 +1,4 @@
-// 补写：首次提交缺少此服务契约（服务端实现，不在本项目中），按调用方（021_MELREVIOCommonWindows/src/ServerConnect/CommonConnect.cs、025_SynthesisReport/src/ServerConnect/SynthesisReportConnect.cs、041_MELREVIOClientServices/src/ServiceConnect/UserConnect.16.cs、044_MELREVIOUnitManagement/src/ServerConnect/ServiceConnect.cs）写出，只含客户端调用到的操作。
+// 补写：首次提交缺少此服务契约（服务端实现，不在本项目中），按调用方（021_MELREVIOCommonWindows/src/ServerConnect/CommonConnect.cs、025_SynthesisReport/src/ServerConnect/SynthesisReportConnect.cs、041_MELREVIOClientServices/src/ServiceConnect/UserConnect.StorageTimeAndMeetings.cs、044_MELREVIOUnitManagement/src/ServerConnect/ServiceConnect.cs）写出，只含客户端调用到的操作。
 using System.Collections.Generic;
 using System.ServiceModel;
 using ALMERO.SvcModel.User;
