@@ -75,87 +75,87 @@ namespace Reception.ViewModel
                         case "YW-JS-SK-XJ":
                             // Each running total is rounded to 2 places after every addition,
                             // using banker's rounding, so 0.125 becomes 0.12. A null Money counts as 0.
-                            XJ = Math.Round(((decimal?)XJ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            XJ = Math.Round((XJ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-YHK":
-                            YHK = Math.Round(((decimal?)YHK + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YHK = Math.Round((YHK + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-AliPay":
-                            Zfb = Math.Round(((decimal?)Zfb + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            Zfb = Math.Round((Zfb + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             // Deposit entries are counted twice: once under their own channel and
                             // once in YSQ, which is returned as ExistDeposit.
-                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ = Math.Round((YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-WXinPay":
-                            Wx = Math.Round(((decimal?)Wx + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            Wx = Math.Round((Wx + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ = Math.Round((YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-YSQ":
                         case "YW-JS-YJ-AliYSQ":
-                            YSQ_ZFB = Math.Round(((decimal?)YSQ_ZFB + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ_ZFB = Math.Round((YSQ_ZFB + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ = Math.Round((YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-YJ-HYDB":
-                            HYDB = Math.Round(((decimal?)HYDB + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            YSQ = Math.Round(((decimal?)YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            HYDB = Math.Round((HYDB + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            YSQ = Math.Round((YSQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-AliPay":
-                            SkAli = Math.Round(((decimal?)SkAli + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            SkAli = Math.Round((SkAli + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-WXinPay":
-                            SkWX = Math.Round(((decimal?)SkWX + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            SkWX = Math.Round((SkWX + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-SK-HYK":
-                            HYK = Math.Round(((decimal?)HYK + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            HYK = Math.Round((HYK + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-TK-AliPay":
-                            TkAli = Math.Round(((decimal?)TkAli + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            TkAli = Math.Round((TkAli + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-TK-WeChatPay":
-                            TkWX = Math.Round(((decimal?)TkWX + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            TkWX = Math.Round((TkWX + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-DW":
-                            Unit = Math.Round(((decimal?)Unit + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            Unit = Math.Round((Unit + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             // Company, group and other GZ charges also go into OtherReceivables,
                             // so they count toward Zsk. GRC, GFC and THIRD are left out of
                             // OtherReceivables; they feed Other below instead.
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-ZJ":
-                            CorporateWeChat = Math.Round(((decimal?)CorporateWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            CorporateWeChat = Math.Round((CorporateWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GRR":
-                            PersonWeChat = Math.Round(((decimal?)PersonWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            PersonWeChat = Math.Round((PersonWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GRC":
-                            PersonAliPay = Math.Round(((decimal?)PersonAliPay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            PersonAliPay = Math.Round((PersonAliPay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GFR":
-                            AuthWeChat = Math.Round(((decimal?)AuthWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            AuthWeChat = Math.Round((AuthWeChat + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-GFC":
-                            AuthAliPay = Math.Round(((decimal?)AuthAliPay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            AuthAliPay = Math.Round((AuthAliPay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-MD":
-                            Sp = Math.Round(((decimal?)Sp + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            Sp = Math.Round((Sp + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-ZP":
-                            ZP = Math.Round(((decimal?)ZP + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            ZP = Math.Round((ZP + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-DJJ":
-                            DJJ = Math.Round(((decimal?)DJJ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            DJJ = Math.Round((DJJ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-FQ":
-                            FQ = Math.Round(((decimal?)FQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                            OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            FQ = Math.Round((FQ + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         case "YW-JS-GZ-THIRD":
-                            THIRD = Math.Round(((decimal?)THIRD + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                            THIRD = Math.Round((THIRD + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             break;
                         default:
                             // Codes with no case of their own fall here. SK, YJ and DJ prefixes
@@ -165,18 +165,18 @@ namespace Reception.ViewModel
                             if (((THAccounts)accounts).BusinessType.StartsWith("YW-JS-SK") || ((THAccounts)accounts).BusinessType.StartsWith("YW-JS-YJ") ||
                             ((THAccounts)accounts).BusinessType.StartsWith("YW-JS-DJ"))
                             {
-                                CustomePay = Math.Round(((decimal?)CustomePay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                                OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                CustomePay = Math.Round((CustomePay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             }
                             else if (((THAccounts)accounts).BusinessType.StartsWith("YW-JS-TK"))
                             {
-                                CustomePay = Math.Round(((decimal?)CustomePay - (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                                OtherReceivables = Math.Round(((decimal?)OtherReceivables - (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                CustomePay = Math.Round((CustomePay - (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                OtherReceivables = Math.Round((OtherReceivables - (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             }
                             else
                             {
-                                CustomePay = Math.Round(((decimal?)CustomePay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
-                                OtherReceivables = Math.Round(((decimal?)OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                CustomePay = Math.Round((CustomePay + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
+                                OtherReceivables = Math.Round((OtherReceivables + (((THAccounts)accounts).Money ?? 0)) ?? 0, 2);
                             }
 
                             break;
@@ -184,23 +184,23 @@ namespace Reception.ViewModel
                 }
             }
 
-            decimal? Zxf = Math.Round(((decimal?)Medi + YSQ_WX) ?? 0, 2);
+            decimal? Zxf = Math.Round((Medi + YSQ_WX) ?? 0, 2);
 
             // Other is taken away from the balance below and is returned as OtherReceivables, not
             // as part of Zsk.
-            decimal? Other = Math.Round(((decimal?)PersonAliPay + AuthAliPay + THIRD) ?? 0, 2);
+            decimal? Other = Math.Round((PersonAliPay + AuthAliPay + THIRD) ?? 0, 2);
 
             // Total received: XJ 100, YHK 50, HYK 20 and OtherReceivables 30 give Zsk 200.
-            decimal? Zsk = Math.Round(((decimal?)XJ + YHK + HYK + OtherReceivables) ?? 0, 2);
+            decimal? Zsk = Math.Round((XJ + YHK + HYK + OtherReceivables) ?? 0, 2);
 
             // Balance before the sign flip: Zsk 200, Zxf 150 and Other 20 give Ye 30, which is
             // returned as Ye -30.
-            decimal? Ye = Math.Round(((decimal?)Zsk - Zxf - Other) ?? 0, 2);
+            decimal? Ye = Math.Round((Zsk - Zxf - Other) ?? 0, 2);
 
-            Medi = Math.Round(((decimal?)Medi) ?? 0, 2);
-            YSQ = Math.Round(((decimal?)YSQ) ?? 0, 2);
-            CorporateWeChat = Math.Round(((decimal?)CorporateWeChat) ?? 0, 2);
-            Unit = Math.Round(((decimal?)Unit) ?? 0, 2);
+            Medi = Math.Round(Medi ?? 0, 2);
+            YSQ = Math.Round(YSQ ?? 0, 2);
+            CorporateWeChat = Math.Round(CorporateWeChat ?? 0, 2);
+            Unit = Math.Round(Unit ?? 0, 2);
 
             // QT is the sum of the already-rounded channel totals and is not rounded again. It
             // leaves out XJ and YHK but includes HYK, so HYK counts in both Zsk and QT.
