@@ -67,9 +67,8 @@ namespace Reception.ViewModel
                 // "是" is left out of all totals.
                 if (!(AccountsOrders.GroupMark == "2" && AccountsOrders.Name != "团队总账务" && accounts.IsMalePay == "是"))
                 {
-                    // Every entry is cast to THAccounts, so any other Accounts subtype throws
-                    // InvalidCastException. A null BusinessType matches no case and reaches
-                    // default, where StartsWith throws NullReferenceException.
+                    // A null BusinessType matches no case and reaches default, where StartsWith
+                    // throws NullReferenceException.
                     switch (((THAccounts)accounts).BusinessType)
                     {
                         case "YW-JS-SK-XJ":

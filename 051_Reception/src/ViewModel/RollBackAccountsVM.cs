@@ -29,8 +29,7 @@ namespace Reception.ViewModel
 
         public RollBackAccountsVM(ObservableCollection<Accounts> accountsList,AccountsOrder Accountsorder)
         {
-            // Only the "全部订单" entry skips the TUOrder cast. Any other order must be a TUOrder, or
-            // the RoomNo cast throws InvalidCastException.
+            // Only the "全部订单" entry skips the TUOrder cast.
             if (Accountsorder.Name == "全部订单")
             {
                 this.Name = Accountsorder.Name;
