@@ -90,8 +90,6 @@ namespace Common.RoomPriceCode.ViewModel
             // ignored.
             System.Collections.Generic.List<Hashtable> ret = ServiceConnect.HotelConnect.SelectTHRoomForwardPriceByRoomType(ref param);
 
-            // Every Hashtable in ret is cast, so any other element type throws
-            // InvalidCastException.
             foreach (Hashtable item in ret)
             {
                 string hsPrice = "";
