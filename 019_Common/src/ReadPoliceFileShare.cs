@@ -229,9 +229,7 @@ namespace Common
 
             #endregion
 
-            string line = ReadFirstLineFromRemoteFile(path, userName, domain, password);
-
-            return line;
+            return ReadFirstLineFromRemoteFile(path, userName, domain, password);
         }
 
         /// <summary>
@@ -297,8 +295,7 @@ namespace Common
         {
             try
             {
-                string[] lines = System.IO.File.ReadAllLines(path, Encoding.UTF8);
-                return lines;
+                return System.IO.File.ReadAllLines(path, Encoding.UTF8);
             }
             catch (Exception e)
             {

@@ -13,52 +13,43 @@ namespace Common
     {
         public static string GetSecuritySettingIsChecked(string filePath)
         {
-            string val = GetValue(filePath, "IsChecked");
-            return val;
+            return GetValue(filePath, "IsChecked");
         }
         public static string GetSecuritySettingSelectSecurityType(string filePath)
         {
-            string val = GetValue(filePath, "SelectSecurityType");
-            return val;
+            return GetValue(filePath, "SelectSecurityType");
         }
         public static string GetSecuritySettingIp(string filePath)
         {
-            string val = GetValue(filePath, "Ip");
-            return val;
+            return GetValue(filePath, "Ip");
         }
 
         public static string GetSecuritySettingName(string filePath)
         {
-            string val = GetValue(filePath, "Name");
-            return val;
+            return GetValue(filePath, "Name");
         }
         public static string GetSecuritySettingPassWord(string filePath)
         {
-            string val = GetValue(filePath, "PassWord");
-            return val;
+            return GetValue(filePath, "PassWord");
         }
         public static string GetSecuritySettingAccessPassWordPassWord(string filePath)
         {
-            string val = GetValue(filePath, "AccessPassWord");
-            return val;
+            return GetValue(filePath, "AccessPassWord");
         }
         public static string GetSecuritySettingFilePath(string filePath)
         {
-            string val = GetValue(filePath, "FilePath");
-            return val;
+            return GetValue(filePath, "FilePath");
         }
 
         public static string GetSecuritySettingHotelNo(string filePath)
         {
-            string val = GetValue(filePath, "HotelNo");
-            return val;
+            return GetValue(filePath, "HotelNo");
         }
 
 
         public static string GetSecuritySettingPort(string filePath)
         {
-            string val = GetValue(filePath, "Port");
-            return val;
+            return GetValue(filePath, "Port");
         }
 
         /// <summary>
