@@ -281,8 +281,7 @@ namespace MELREVIO.CommonWindows.ServerConnect
         /// </summary>
         public static List<YMStockGift> SearchYMStockGiftForList(ALMERO.SvcModel.Marketing.YMGift ymGift)
         {
-            var lst = CommonServiceInvoke.Invoke<IMGiftService, List<YMStockGift>>(e => e.SearchYMStockGiftForList(ymGift));
-            return lst;
+            return CommonServiceInvoke.Invoke<IMGiftService, List<YMStockGift>>(e => e.SearchYMStockGiftForList(ymGift));
         }
 
         /// <summary>
@@ -369,8 +368,7 @@ namespace MELREVIO.CommonWindows.ServerConnect
         public static List<YUSubjectionClassify> SearchYUSubjectionClassify(YUSubjectionClassify classify, bool forShow)
         {
             // forShow is forwarded unchanged. Its effect on filtering is decided by the service.
-            var lst = CommonServiceInvoke.Invoke<IUSubjectionClassifyService, List<YUSubjectionClassify>>(client => client.SearchYUSubjectionClassify(classify, forShow));
-            return lst;
+            return CommonServiceInvoke.Invoke<IUSubjectionClassifyService, List<YUSubjectionClassify>>(client => client.SearchYUSubjectionClassify(classify, forShow));
         }
 
         /// <summary>
@@ -432,9 +430,7 @@ namespace MELREVIO.CommonWindows.ServerConnect
         {
             // Single-code check. It returns the matching StockUser entries for the given hotel and
             // site codes.
-            var list = CommonServiceInvoke.Invoke<IWWarehouseService, List<StockUser>>(client => client.VerifyAuthorityStock(code, hotelcode, sitecode));
-
-            return list;
+            return CommonServiceInvoke.Invoke<IWWarehouseService, List<StockUser>>(client => client.VerifyAuthorityStock(code, hotelcode, sitecode));
         }
 
         /// <summary>
@@ -443,9 +439,7 @@ namespace MELREVIO.CommonWindows.ServerConnect
         /// </summary>
         public static List<StockUser> VerifyAuthorityStock(string[] codeList, string hotelcode, string sitecode)
         {
-            var list = CommonServiceInvoke.Invoke<IWWarehouseService, List<StockUser>>(client => client.VerifyAuthorityParamList(codeList, hotelcode, sitecode));
-
-            return list;
+            return CommonServiceInvoke.Invoke<IWWarehouseService, List<StockUser>>(client => client.VerifyAuthorityParamList(codeList, hotelcode, sitecode));
         }
 
         /// <summary>
@@ -467,9 +461,7 @@ namespace MELREVIO.CommonWindows.ServerConnect
         public static List<TUUnitMediType> SearchUUnitMediType(TUUnitMediType uUnitMediType)
         {
             // Goes through IUnitMediTypeService and returns the service list without wrapping it.
-            var list = CommonServiceInvoke.Invoke<IUnitMediTypeService, List<TUUnitMediType>>(client => client.SearchUUnitMediType(uUnitMediType));
-
-            return list;
+            return CommonServiceInvoke.Invoke<IUnitMediTypeService, List<TUUnitMediType>>(client => client.SearchUUnitMediType(uUnitMediType));
         }
 
 
