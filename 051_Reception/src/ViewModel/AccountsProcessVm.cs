@@ -247,8 +247,7 @@ namespace Reception.ViewModel
             // Ye is the negated balance: receipts 500 against 320 of charges and 0 other
             // receivables gives ye 180 and Ye -180. Sp carries hk, not sp, and QT sums only md,
             // djj and fqms.
-            AccountStatistics result = new AccountStatistics { Zxf = zwzj, Zsk = zsk, Ye = -ye, Sp = hk, ExistDeposit = yj, Medi = ybzc, YHK = yhk, XJ = xj, QT = md + djj + fqms, Unit = gzdwzz, OtherReceivables = qtys };
-            return result;
+            return new AccountStatistics { Zxf = zwzj, Zsk = zsk, Ye = -ye, Sp = hk, ExistDeposit = yj, Medi = ybzc, YHK = yhk, XJ = xj, QT = md + djj + fqms, Unit = gzdwzz, OtherReceivables = qtys };
         }
 
     }

@@ -325,8 +325,7 @@ namespace Reception.ViewModel
         /// </summary>
         List<PreAuthorizationModel> CreateExportDataSoure()
         {
-            var items = ServiceConnect.HotelConnect.SelectPreAuthorization(GetHashPara(), null).List.ToList();
-            return items;
+            return ServiceConnect.HotelConnect.SelectPreAuthorization(GetHashPara(), null).List.ToList();
         }
     }
 }
