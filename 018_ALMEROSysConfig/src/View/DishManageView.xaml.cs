@@ -57,10 +57,10 @@ namespace ALMERO.SysConfig.View
             // false; TypeName must name a DishModel property.
             if (e.SortId == 1)
             {
-                _vm.DishList = IEnumerableExtensions.OrderBy(query, (string)e.TypeName, true).ToObservableCollection();
+                _vm.DishList = IEnumerableExtensions.OrderBy(query, e.TypeName, true).ToObservableCollection();
                 return;
             }
-            _vm.DishList = IEnumerableExtensions.OrderBy(query, (string)e.TypeName, false).ToObservableCollection();
+            _vm.DishList = IEnumerableExtensions.OrderBy(query, e.TypeName, false).ToObservableCollection();
         }
 
         /// <summary>
