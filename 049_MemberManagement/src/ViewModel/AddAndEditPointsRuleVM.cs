@@ -502,8 +502,7 @@ namespace MemberManagement.ViewModel
         /// </summary>
         private Boolean CanExecSave()
         {
-            bool flag = true;
-            return flag;
+            return true;
         }
 
         /// <summary>
@@ -524,8 +523,7 @@ namespace MemberManagement.ViewModel
 
         private Boolean CanExecCancel()
         {
-            bool flag = true;
-            return flag;
+            return true;
         }
 
 
