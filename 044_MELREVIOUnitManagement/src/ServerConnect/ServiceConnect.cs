@@ -712,9 +712,8 @@ namespace MELREVIO.UnitManagement.ServerConnect
         public static bool SaveCYPrintHistoryInfo(YPFrontPrintHistoryModel PrintHistory, List<YPFrontPrintRelatedModel> PrintRelatedList)
         {
           // Saves a print record, with the header and its detail lines sent together in one call.
-          var flag = CommonServiceInvoke.Invoke<IYPFrontPrintHistoryService, bool>(
+          return CommonServiceInvoke.Invoke<IYPFrontPrintHistoryService, bool>(
                     client => client.AddFrontPrintHistory(PrintHistory, PrintRelatedList));
-          return flag;
         }
 
         /// <summary>
@@ -727,9 +726,8 @@ namespace MELREVIO.UnitManagement.ServerConnect
         {
             // Saves a print record through the hotel print history service, with the header and
             // the related bills sent in one call.
-            var flag = CommonServiceInvoke.Invoke<IHPrintHistoryService, bool>(
+            return CommonServiceInvoke.Invoke<IHPrintHistoryService, bool>(
                     client => client.SaveBillPrintInfo(PrintHistory, PrintRelatedList));
-            return flag;
         }
 
         /// <summary>
