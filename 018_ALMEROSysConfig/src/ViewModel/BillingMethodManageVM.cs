@@ -122,7 +122,7 @@ namespace ALMERO.SysConfig.ViewModel
                 var allList = list.Select(x =>
                 {
                     var rate = 100;
-                    var one = new Item
+                    return new Item
                     {
                         Name = x.Name,
                         Code = x.Code,
@@ -135,7 +135,6 @@ namespace ALMERO.SysConfig.ViewModel
                         HotelCode = x.HotelCode,
                         SiteCode = x.SiteCode
                     };
-                    return one;
                 });
                 BillingMethods = new ObservableCollection<object>(allList);
             }
