@@ -174,8 +174,7 @@ namespace ALMERO.SysConfig.ViewModel
 
         public void DishSearchCom(object obj)
         {
-            var key = obj as string;
-            CookKey = key;
+            CookKey = obj as string;
 
             // An unchecked state box limits results to state 0; a checked one sends a null state
             // so entries of every state come back.

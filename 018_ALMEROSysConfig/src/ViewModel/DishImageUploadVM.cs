@@ -159,8 +159,7 @@ namespace ALMERO.SysConfig.ViewModel
 
         public void DishSearchCom(object obj)
         {
-            var key = obj as string;
-            DishKey = key;
+            DishKey = obj as string;
 
             Refresh(Constants.PageIndex);
         }

@@ -254,8 +254,7 @@ namespace ALMERO.SysConfig.ViewModel
         }
         public void DishSearchCom(object obj)
         {
-            string value = obj as string;
-            DishKey = value;
+            DishKey = obj as string;
             this.Refresh(new DishModel(), ALMERO.Common.Constants.PageIndex);
         }
         #endregion
