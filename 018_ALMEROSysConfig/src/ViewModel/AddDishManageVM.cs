@@ -142,8 +142,7 @@ namespace ALMERO.SysConfig.ViewModel
 
             if (!_isAdd && Dish.DishPhotoByte != null)
             {
-                BitmapImage img = ImageCommon.ShowImg(Dish.DishPhotoByte);
-                DishPhoto = img;
+                DishPhoto = ImageCommon.ShowImg(Dish.DishPhotoByte);
             }
             // Shows the unit title of the dish that was passed in, for the manual unit input.
             ManualInputUnit = dish.UnitTitle;

@@ -122,8 +122,7 @@ namespace ALMERO.SysConfig.ViewModel
             }
             if (!_isAdd && Dish.DishPhotoByte != null)
             {
-                BitmapImage resultImage = MELREVIO.Controls.ShowImage.ImageCommon.ShowImg(Dish.DishPhotoByte);
-                DishPhoto = resultImage;
+                DishPhoto = MELREVIO.Controls.ShowImage.ImageCommon.ShowImg(Dish.DishPhotoByte);
             }
             // The character is taken from the passed-in dish, in add mode too.
             SelctedCharacter = dish.DishCharacter;

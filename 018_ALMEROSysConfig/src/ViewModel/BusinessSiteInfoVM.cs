@@ -114,21 +114,18 @@ namespace ALMERO.SysConfig.ViewModel
 
                     if (AddSite.LogByte!=null)
                     {
-                        BitmapImage image = ImageCommon.ShowImg(AddSite.LogByte);
-                        this.LogoSource = image;
+                        this.LogoSource = ImageCommon.ShowImg(AddSite.LogByte);
                         // Keeps only the part after the last '/' of the logo path as ImageName,
                         // for example "img/site/logo.png" gives "logo.png"; with no '/', index is
                         // -1 and the whole string is kept.
                         int index = this.AddSite.Log.LastIndexOf("/");
-                        string temp = this.AddSite.Log.Substring(index + 1, this.AddSite.Log.Length-index- 1);
-                        this.AddSite.ImageName = temp;
+                        this.AddSite.ImageName = this.AddSite.Log.Substring(index + 1, this.AddSite.Log.Length-index- 1);
 
                     }
 
                     if (AddSite.PhotoByte!=null)
                     {
-                        BitmapImage image = ImageCommon.ShowImg(AddSite.PhotoByte);
-                        this.PhotoSource = image;
+                        this.PhotoSource = ImageCommon.ShowImg(AddSite.PhotoByte);
                     }
 
                     // First() throws if the stored WxOrderType is not 1, 2 or 3.

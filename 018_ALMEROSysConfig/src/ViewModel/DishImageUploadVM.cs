@@ -76,8 +76,7 @@ namespace ALMERO.SysConfig.ViewModel
                     // without one.
                     if (obj.DishPhotoByte != null)
                     {
-                        BitmapImage image = MELREVIO.Controls.ShowImage.ImageCommon.ShowImg(obj.DishPhotoByte);
-                        obj.DishImageSource = image;
+                        obj.DishImageSource = MELREVIO.Controls.ShowImage.ImageCommon.ShowImg(obj.DishPhotoByte);
                     }
                     list.Add(obj);
                 }
