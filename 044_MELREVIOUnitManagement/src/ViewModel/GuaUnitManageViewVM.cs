@@ -102,8 +102,8 @@ namespace MELREVIO.UnitManagement.ViewModel
             // after the load.
             IsBusy = true;
 
-            var alduas = new AsyncLoadData();
-            alduas.LoadData(() =>
+            var loader = new AsyncLoadData();
+            loader.LoadData(() =>
             {
                 //加载客户权限、
                 GetUnitParam();
