@@ -47,23 +47,23 @@ namespace MELREVIO.UnitManagement.ChildWindow
         /// </summary>
         private void SaveUpdate_Click(object sender, RoutedEventArgs e)
         {
-            var _xx = _vm.Save();
-            if (_xx != "")
+            var result = _vm.Save();
+            if (result != "")
             {
-                if (_xx == "成功")
+                if (result == "成功")
                 {
-                    NotificationShow.ShowSuccessBox(_xx);
+                    NotificationShow.ShowSuccessBox(result);
                     this.Close();
                     return;
                 }
-                else if (_xx == "失败")
+                else if (result == "失败")
                 {
                     NotificationShow.ShowErrorBox("失败");
                     
                 }
                 else
                 {
-                    NotificationShow.ShowWarningBox(_xx);
+                    NotificationShow.ShowWarningBox(result);
                 }
             }
         }
