@@ -323,24 +323,24 @@ namespace UserManager.ViewModel
                     // A type cannot be disabled while any member uses it, or while a promotion
                     // rule names it as the new type or the old type.
                     TUMember t = new TUMember { MemberType = obj.TuMemberType.TypeCode };
-                    var aa = ServiceConnect.UserConnect.SearchUMember(t);
-                    if (aa.Any())
+                    var members = ServiceConnect.UserConnect.SearchUMember(t);
+                    if (members.Any())
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该数据已关联不能禁用" });
                         return;
                     }
 
                     TMPromotionrule tm = new TMPromotionrule {Newtypecode = obj.TuMemberType.TypeCode };
-                    var qq1 = ServiceConnect.MarketConnect.SearchMPromotionrule(tm);
-                    if (qq1.Any())
+                    var newTypeRules = ServiceConnect.MarketConnect.SearchMPromotionrule(tm);
+                    if (newTypeRules.Any())
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该数据已关联不能禁用" });
                         return;
                     }
 
                     TMPromotionrule tm2 = new TMPromotionrule { Oldtypecode = obj.TuMemberType.TypeCode };
-                    var qq2 = ServiceConnect.MarketConnect.SearchMPromotionrule(tm2);
-                    if (qq2.Any())
+                    var oldTypeRules = ServiceConnect.MarketConnect.SearchMPromotionrule(tm2);
+                    if (oldTypeRules.Any())
                     {
                         CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该数据已关联不能禁用" });
                         return;
