@@ -105,8 +105,8 @@ namespace MELREVIO.UnitManagement.ViewModel
             });
             // Only Alipay receipts are refund candidates; the full list is still searched below
             // for refunds linked to them.
-            var WXinUnitAccountList = UnitAccountList.ToList().Where(x => x.BusinessType == "YW-DWJS-SK-AliPay").ToList();
-            foreach (var item in WXinUnitAccountList.ToList())
+            var AliPayUnitAccountList = UnitAccountList.ToList().Where(x => x.BusinessType == "YW-DWJS-SK-AliPay").ToList();
+            foreach (var item in AliPayUnitAccountList.ToList())
             {
                 RefundAccounts Rass = new RefundAccounts();
                 Rass.ThUnitAccount = item;
