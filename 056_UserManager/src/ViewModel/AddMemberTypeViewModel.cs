@@ -331,7 +331,7 @@ namespace UserManager.ViewModel
         /// AddUMemberType.CheckinStandard, and the rebate step reads SystemDefault, so these must
         /// be set before calling.
         /// </summary>
-        public void InitializeAccruleList(string blast)
+        public void InitializeAccruleList(string loadFlag)
         {
             THSysConstant constant = HotelConnect.SearchHSysConstant(new THSysConstant
             {
@@ -341,7 +341,7 @@ namespace UserManager.ViewModel
             {
                 SysJGTX = constant.FirstValue;
             }
-            this.GetSearchRoomPrice(this.TypeCode, blast);
+            this.GetSearchRoomPrice(this.TypeCode, loadFlag);
             // 补写：首次提交没有载入积分规则集这一步（下拉框无项，保存时 AccruleCode 总为空，编辑会抹掉原规则），
             // 按会员类型列表（MemberTypeViewModel.InitList 以 SearchMAccrule 取全部规则、按 Id 对 AccruleCode）写出：
             // 载入全部规则，编辑时选中该类型原有的规则。
@@ -379,7 +379,7 @@ namespace UserManager.ViewModel
                 }
             }
             #endregion
-            GetCusZk(this.TypeCode, blast);
+            GetCusZk(this.TypeCode, loadFlag);
         }
 
         /// <summary>
@@ -559,8 +559,8 @@ namespace UserManager.ViewModel
         /// 查询房型价格
         /// </summary>
         /// <param name="TypeCode">会员类型CODE</param>
-        /// <param name="selectarart">第一次加载标识</param>
-        public void GetSearchRoomPrice(string TypeCode, string selectarart)
+        /// <param name="loadFlag">第一次加载标识</param>
+        public void GetSearchRoomPrice(string TypeCode, string loadFlag)
         {
             TRRoomType[] conditionRoomType = RoomConnect.SearchRRoomType(new TRRoomType
             {
@@ -596,7 +596,7 @@ namespace UserManager.ViewModel
                     }
                     // The default type takes the individual price only when a load flag is given;
                     // otherwise the members price is used.
-                    if (type.SystemDefault == "0" && !string.IsNullOrEmpty(selectarart))
+                    if (type.SystemDefault == "0" && !string.IsNullOrEmpty(loadFlag))
                     {
                         finalPrice = trRoomType.IndividualPrice.Value;
                     }
@@ -721,8 +721,8 @@ namespace UserManager.ViewModel
         /// 获取返房折扣
         /// </summary>
         /// <param name="TypeCode"></param>
-        /// <param name="selectarart"></param>
-        private void GetCusZk(string TypeCode, string selectarart)
+        /// <param name="loadFlag"></param>
+        private void GetCusZk(string TypeCode, string loadFlag)
         {
             bool IsChecked = false;
 
@@ -745,7 +745,7 @@ namespace UserManager.ViewModel
                     CusZkVis = System.Windows.Visibility.Visible;
                     // The stored rebate is loaded only when a load flag is given, for example when
                     // editing an existing type.
-                    if (!string.IsNullOrWhiteSpace(selectarart))
+                    if (!string.IsNullOrWhiteSpace(loadFlag))
                     {
                         //  加载返房折扣
                         MemberInterestModel model = UserConnect.GetMemberInterestModel(new MemberInterestModel { TypeCode = this.TypeCode, SiteCode = ((THUser)Common.User.GetUser()).HotelCode });
