@@ -108,9 +108,9 @@ namespace MELREVIO.UnitManagement.ViewModel
             var AliPayUnitAccountList = UnitAccountList.ToList().Where(x => x.BusinessType == "YW-DWJS-SK-AliPay").ToList();
             foreach (var item in AliPayUnitAccountList.ToList())
             {
-                RefundAccounts Rass = new RefundAccounts();
-                Rass.ThUnitAccount = item;
-                RefundAccountsList.Add(Rass);
+                RefundAccounts refundAccount = new RefundAccounts();
+                refundAccount.ThUnitAccount = item;
+                RefundAccountsList.Add(refundAccount);
             }
 
             foreach (var item in RefundAccountsList.ToList())
@@ -199,9 +199,9 @@ namespace MELREVIO.UnitManagement.ViewModel
             var WXinUnitAccountList = UnitAccountList.ToList().Where(x => x.BusinessType == "YW-DWJS-SK-WeChatPay").ToList();
             foreach (var item in WXinUnitAccountList.ToList())
             {
-                RefundAccounts Rass = new RefundAccounts();
-                Rass.ThUnitAccount = item;
-                RefundAccountsList.Add(Rass);
+                RefundAccounts refundAccount = new RefundAccounts();
+                refundAccount.ThUnitAccount = item;
+                RefundAccountsList.Add(refundAccount);
             }
 
             foreach (var item in RefundAccountsList.ToList())
