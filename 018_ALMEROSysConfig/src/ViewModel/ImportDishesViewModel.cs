@@ -845,8 +845,7 @@ namespace ALMERO.SysConfig.ViewModel
         /// </summary>
         private static string GetAbbr(string str)
         {
-            GetPingyin t = new GetPingyin();
-            return t.Convert(str, false).ToUpper();
+            return new GetPingyin().Convert(str, false).ToUpper();
         }
 
         #endregion
