@@ -341,15 +341,15 @@ namespace MELREVIO.UserManagement.ServiceConnect
             var lstHRolePerm = new ObservableCollection<HRolePerm>();
             try
             {
-                List<Hashtable> lstContchangeJLDeatil = CommonServiceInvoke.Invoke<IRolePermService, List<Hashtable>>(client =>
+                List<Hashtable> lstRolePermRows = CommonServiceInvoke.Invoke<IRolePermService, List<Hashtable>>(client =>
                 {
                     return client.QueryHRolePerm(thRolePerm).ToList();
                 });
                 // A null list from the service throws here, and the catch only rethrows it.
-                for (int i = 0; i < lstContchangeJLDeatil.Count(); i++)
+                for (int i = 0; i < lstRolePermRows.Count(); i++)
                 {
                     HRolePerm curr = new HRolePerm();
-                    foreach (DictionaryEntry de in lstContchangeJLDeatil[i])
+                    foreach (DictionaryEntry de in lstRolePermRows[i])
                     {
                         if (de.Key.ToString() == "id")
                         { curr.Id = Convert.ToInt32(de.Value); }
