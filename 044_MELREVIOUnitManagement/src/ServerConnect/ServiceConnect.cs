@@ -226,21 +226,21 @@ namespace MELREVIO.UnitManagement.ServerConnect
         {
             try
             {
-                string cZpanel;
+                string result;
                 // Both branches make the same call; the null branch passes an explicit null. The
                 // null and non-null price lists are handled separately so the server receives
                 // exactly null when no price list is given.
                 if (protocolPriceList == null)
                 {
-                    cZpanel = CommonServiceInvoke.Invoke<IUnitMediService, string>(
+                    result = CommonServiceInvoke.Invoke<IUnitMediService, string>(
                     client => client.UpdateorAddUProtocolUnit(obj, null));
                 }
                 else
                 {
-                    cZpanel = CommonServiceInvoke.Invoke<IUnitMediService, string>(
+                    result = CommonServiceInvoke.Invoke<IUnitMediService, string>(
                     client => client.UpdateorAddUProtocolUnit(obj, protocolPriceList));
                 }
-                return cZpanel;
+                return result;
             }
             catch (System.Exception)
             {
@@ -342,16 +342,16 @@ namespace MELREVIO.UnitManagement.ServerConnect
             // Exceptions are turned into their message text and returned in the same string
             // channel as a successful result, so the caller cannot tell a server reply from a
             // client-side failure by type.
-            string cZpanel = "";
+            string result = "";
             try
             {
-                cZpanel = CommonServiceInvoke.Invoke<IHUnitAccountService, string>(client => client.SaveUnitAccountSet(thAccounts, flag, UserId));
+                result = CommonServiceInvoke.Invoke<IHUnitAccountService, string>(client => client.SaveUnitAccountSet(thAccounts, flag, UserId));
             }
             catch (System.Exception ex)
             {
-                cZpanel = ex.Message;
+                result = ex.Message;
             }
-            return cZpanel;
+            return result;
 
         }
 
