@@ -1,140 +1,83 @@
-using MELREVIO.Client.Services;
-
-using Model;
-using Model.Common;
-
-using MELREVIO.Server.Models.Hotel;
-using MELREVIO.Server.Models.Utils;
-
-using Microsoft.Practices.Prism.Commands;
-
-using Common.ViewModelBase;
-
 using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using Telerik.Windows.Controls;
 
 namespace Reports.View
 {
-    #region vm
     /// <summary>
-    /// Shift picker; the constructor queries the server straight away, so creating this view model
-    /// costs a service round trip.
+    /// SelectClass.xaml 的交互逻辑
     /// </summary>
-    public class SelectClassVm : BaseViewModel
+    public partial class SelectClass
     {
-        public SelectClassVm()
+        public event EventHandler ReturnSelectClass;
+
+        /// <summary>
+        /// Copies the delegate first so a handler removed on another thread between the check and
+        /// the call can't cause a null call.
+        /// </summary>
+        protected virtual void OnReturnSelect()
         {
-            Refresh(Common.Constants.Pagesize, Common.Constants.PageIndex);
+            EventHandler handler = ReturnSelectClass;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+        //输出内容
+        public MELREVIO.Server.Models.Hotel.THShift ThShiftSelected;
+
+
+        public string shiftNo = "";
+        SelectClassVm selectClassViewMode;
+
+
+        public SelectClass()
+        {
+            InitializeComponent();
+
+            selectClassViewMode = new SelectClassVm();
+           
+            this.DataContext = selectClassViewMode;
+
+            this.Owner = System.Windows.Application.Current.MainWindow;
+        }
+
+
+        private void ButtonBase_OnClick(object sender, RoutedEventArgs e)
+        {
+            this.Close();
         }
 
         /// <summary>
-        /// Replaces the list with the page the server returns; the filter always asks for Whether =
-        /// 1 and passes SearchClass and EndTime as they stand, with null meaning no value set.
+        /// Raises ReturnSelectClass even when no row is selected; listeners then see
+        /// ThShiftSelected and shiftNo unchanged from before.
         /// </summary>
-        public void Refresh(int pagesize, int pageIndex)
+        private void RadButton_Click(object sender, RoutedEventArgs e)
         {
-            // Clearing first empties the bound grid even if the service call below throws.
-            ThShiftList.Clear();
-            THShift thShift = new THShift { No = SearchClass, Whether =1, Endtime = EndTime };
-            PageUtil util = new PageUtil(1);
-            util.Pagesize = pagesize;
-            util.PageIndex = pageIndex;
-            Page = ServiceConnect.HotelConnect.SearchHShiftPage(thShift, util);
-            // Reassigning the collection, not filling the old one, is what raises ThShiftList
-            // change notification for the view.
-            ThShiftList = Page.List;
+            selectClassViewMode.ThShiftSelected = (ParentGridView.SelectedItem as MELREVIO.Server.Models.Hotel.THShift);
+            if (selectClassViewMode.ThShiftSelected != null)
+            {
+                shiftNo = selectClassViewMode.ThShiftSelected.No;
+                this.ThShiftSelected=  selectClassViewMode.ThShiftSelected;
+               
+            }
+           
+            OnReturnSelect();
+            this.Close();
         }
-
-        #region 查询
 
         /// <summary>
-        /// A new command object is built on every get, so callers that cache it and callers that
-        /// re-read it hold different instances.
+        /// Re-reads the view model from DataContext if the field is null, then asks it for the page
+        /// at the fixed Common.Constants.Pagesize.
         /// </summary>
-        public DelegateCommand SearchCommand
+        private void dataPager1_PageChanged(object sender, Common.Control.PageChangedEventArgs e)
         {
-            get
+            if (null == selectClassViewMode)
             {
-                return new DelegateCommand(ExecSearchCommand, CanExecSearchCommand);
+                this.selectClassViewMode = this.DataContext as SelectClassVm;
             }
-        }
-
-        private void ExecSearchCommand()
-        {
-            // A search always goes back to the default page size and index instead of keeping the
-            // current page.
-            Refresh(Common.Constants.Pagesize, Common.Constants.PageIndex);
-        }
-
-        private bool CanExecSearchCommand()
-        {
-            return true;
-        }
-
-        #endregion
-
-        private string _searchClass;
-        public string SearchClass
-        {
-            get { return _searchClass; }
-            set
+            if (null != selectClassViewMode)
             {
-                _searchClass = value;
-                RaisePropertyChanged("SearchClass");
+                selectClassViewMode.Refresh(Common.Constants.Pagesize, e.CurrentPageIndex);
             }
-        }
-
-        private ObservableCollection<THShift> _thShiftList = new ObservableCollection<THShift>();
-        public ObservableCollection<THShift> ThShiftList
-        {
-            get { return _thShiftList; }
-            set
-            {
-                _thShiftList = value;
-                RaisePropertyChanged("ThShiftList");
-            }
-        }
-
-        private THShift _thShiftSelected = new THShift();
-        public THShift ThShiftSelected
-        {
-            get { return _thShiftSelected; }
-            set
-            {
-                _thShiftSelected = value;
-                RaisePropertyChanged("ThShiftSelected");
-            }
-        }
-
-        private DataPage<THShift> _page;
-        /// <summary>
-        /// Never returns null: a missing page is replaced by an empty DataPage on first read.
-        /// </summary>
-        public DataPage<THShift> Page
-        {
-            get
-            {
-                if (_page == null)
-                {
-                    _page = new DataPage<THShift>();
-                }
-                return _page;
-            }
-            set
-            {
-                _page = value;
-                RaisePropertyChanged("Page");
-            }
-        }
-
-        private DateTime? _EndTime;
-        public DateTime? EndTime
-        {
-            get { return _EndTime; }
-            set { _EndTime = value; this.RaisePropertyChanged("EndTime"); }
         }
     }
-    #endregion
-
 }
