@@ -1,17 +1,22 @@
+using ALMERO.Common.Report;
+using ALMERO.SvcModel.Report;
+using ALMERO.SvcModel.User;
+using GrapeCity.ActiveReports;
+using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Shared;
+using MELREVIO.Shared.UserCommon;
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Data;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using ALMERO.SvcModel.Report;
-using SynthesisReport.ReportCommon;
-using ALMERO.Common.Report;
-using SynthesisReport.ReportModels;
 using SynthesisReport.ServerConnect;
-using ALMERO.SvcModel.User;
-using MELREVIO.Shared.UserCommon;
+using MELREVIO.Server.NewModel.Common;
+using SynthesisReport.ReportCommon;
+using SynthesisReport.ReportModels;
+using ALMERO.Common;
 
 namespace SynthesisReport.View
 {
@@ -20,151 +25,155 @@ namespace SynthesisReport.View
     /// </summary>
     public partial class UnitGuaYearReport : UserControl
     {
-        private CommReport report;
+        private ReportComQuery reportCon = new ReportComQuery();
+        private CommReport crp = new CommReport();
+        private string siteName = string.Empty;
+        private string strHotel = StockUsers.GetStockUser().HotelCode;
+        private string thisYear = DateTime.Now.Year.ToString();
+        private int maxMonth = DateTime.Now.Month;
+        private string reportPath = @"AR\UnitGuaYearRpt.rdlx";
         private int _type;
         /// <summary>
-        /// YearMonth starts as now, so the header shows the current month before any search.
+        /// type 1 reports on the whole hotel: the title comes from the hotel's own entry and
+        /// SiteCode stays null, so no site restriction is applied. Any other value uses the current
+        /// user's site. First() throws if the lookup returns nothing.
         /// </summary>
-        private Report4LineModel pars = new Report4LineModel() { YearMonth = DateTime.Now, HotelCode = StockUsers.GetStockUser().HotelCode };
-        public UnitGuaYearReport(int type = 0)
+        public UnitGuaYearReport(int type=0)
         {
-            report = new CommReport();
             InitializeComponent();
+            Init();
             _type = type;
-            // Only the single-hotel mode loads units; in combined mode cb_unit stays empty and is
-            // never read.
-            if (type == 0)
-            {
-                cb_unit.ItemsSource = SynthesisReportConnect.SearchYUSubjectionBusinessForList(new YUSubjectionBusiness() { HotelCode = StockUsers.GetStockUser().HotelCode, BusinessCode = StockUsers.GetStockUser().UserId });
-                cb_unit.SelectedValuePath = "SiteCode";
-                cb_unit.DisplayMemberPath = "SiteName";
-                // The cast assumes the service returns an ObservableCollection; any other type
-                // makes it null and .Count throws.
-                if ((cb_unit.ItemsSource as ObservableCollection<YUSubjectionBusiness>).Count > 0)
-                    cb_unit.SelectedIndex = 0;
-            }
-            report.OnLoadData += Report_OnLoadData;
-            Load_Reprot();
+            siteName = SynthesisReportConnect.SearchHotelAndSiteForList(new BusinessSourceModel { Hotel = StockUsers.GetStockUser().HotelCode, Code =type==1?StockUsers.GetStockUser().HotelCode: StockUsers.GetStockUser().SiteCode }).First().Name;
+            reportCon.HotelCode = StockUsers.GetStockUser().HotelCode;
+            reportCon.SiteCode = type == 1 ? null : StockUsers.GetStockUser().SiteCode;
+            reportCon.StrPara2 = thisYear;
+            crp.OnLoadData += OnLocateDataSource;
+            crp.DisplayReport(ReportViewer, reportPath, siteName);
         }
 
-        private object Report_OnLoadData(ReportDataSet rds)
+        #region Click事件
+        //查询
+        private void Button_Click(object sender, RoutedEventArgs e)
         {
+            // The "全部" entry maps to a null Creater, meaning no salesperson filter. Any other
+            // entry sends its pair's Value, which was filled from UserId.
+            reportCon.Creater = CbSale.SelectedValue.ToString() == "全部" ? null : (CbSale.SelectedValue as ListItemPair).Value.ToString();
+            reportCon.StrPara1 = TbUnit.Text.Trim();
+            // StrPara2 holds the year as text. GetDateData builds the report's date range from it,
+            // so it must stay a plain four-digit year.
+            reportCon.StrPara2 = CbYear.SelectedValue.ToString();
+       
+            if (reportCon.StrPara2 != thisYear)
+            {
+                maxMonth = 12;
+            }
+            // The "全部" category carries a null TypeCode, so null means every category.
+            reportCon.StrPara3 = (this.cb_classify.SelectedItem as YUSubjectionClassify).TypeCode;
+            
+            crp.DisplayReport(ReportViewer, reportPath, siteName);
+        }
+
+        //报表导出
+        private void Export_Button_Click(object sender, RoutedEventArgs e)
+        {
+            crp.ExprtOut("单位挂账年报",_type);
+        }
+        #endregion
+
+        #region 方法
+
+        // 初始化
+        private void Init()
+        {
+            CbYear.Items.Clear();
+            // The current year is skipped here and inserted at index 0 below. It is therefore
+            // listed once, always present and selected by default, even when SelectAllYear does
+            // not return it.
+            foreach (var item in SynthesisReportConnect.SelectAllYear())
+            {
+                if (item == thisYear)
+                    continue;
+                CbYear.Items.Add(item.ToString());
+            }
+
+            CbYear.Items.Insert(0, DateTime.Now.Year.ToString());
+            CbYear.SelectedIndex = 0;
+
+            // 销售员
+            CbSale.Items.Clear();
+            var userentity = new MELREVIO.Server.Models.Hotel.THUser();
+            userentity.Salesman = 1;
+            userentity.HotelCode = strHotel;
+            var saleList = SynthesisReportConnect.SearchHUser(userentity);
+            foreach (var item in saleList)
+            {
+                ListItemPair li = new ListItemPair { Text = item.Name, Value = item.UserId };
+                CbSale.Items.Add(li);
+            }
+            CbSale.Items.Insert(0, new ListItemPair() { Text = "全部", Value = "" });
+            CbSale.SelectedIndex = 0;
+
+
+            //get subject complex binding
+            this.cb_classify.Items.Clear();
+            YUSubjectionClassify rCondition = new YUSubjectionClassify();
+            rCondition.SubjectType = SynthesisReport.ReportCommon.Constants.DWLX;
+            foreach (YUSubjectionClassify item in SynthesisReportConnect.SearchYUSubjectionClassifyList(rCondition))
+            {
+                this.cb_classify.Items.Add(item.Copy());
+            }
+            this.cb_classify.Items.Insert(0, new YUSubjectionClassify() { TypeCode = null, TypeName = "全部" });
+            this.cb_classify.SelectedIndex = 0;
+        }
+
+        //报表数据
+        private object OnLocateDataSource(ReportDataSet rds)
+        {
+            // The report asks for each dataset by name. DataSet1 holds the amount rows and
+            // DataSet2 a single date-range row. Unknown names get null.
             if (rds.DataSource == "DataSource1" && rds.DataSet == "DataSet1")
-            {
                 return load_data();
-            }
             else if (rds.DataSource == "DataSource1" && rds.DataSet == "DataSet2")
-            {
                 return GetDateData();
-            }
-            else if (rds.DataSource == "DataSource1" && rds.DataSet == "YearMonthDataSet")
-            {
-                return GetYearMonthData();
-            }
-            return null;
+            else
+                return null;
         }
 
-        private Object load_data()
+        private object load_data()
         {
-            // The combined query takes no arguments, so the picked month and unit do not affect
-            // its data.
-            if (_type == 1)
-                return SynthesisReportConnect.SearchComYearReport();
-            else
-                return SynthesisReportConnect.SearchLineModelList2(pars);
+            var ret = SynthesisReportConnect.SelectCustomZfByYear(reportCon, 0); // 客户类型 0 单位（1 中介、2 会员）
+            return ret;
         }
 
         private object GetDateData()
         {
-            var data = new List<ReportDateModel>();
-            var temp = new ReportDateModel();
-            if (pars.YearMonth == null)
-            {
-                temp.StartTime = DateTime.Now;
-            }
-            else
-            {
-                temp.StartTime = pars.YearMonth.Value;
-            }
-
-            data.Add(temp);
-            return data;
+            // For "2023" the range is 2023-01-01 to 2023-12-31. For the current year it ends at
+            // the present moment instead of year end.
+            DateTime startTime = Convert.ToDateTime(reportCon.StrPara2 + "-01-01");
+            DateTime endTime = reportCon.StrPara2 == thisYear ? DateTime.Now : Convert.ToDateTime(reportCon.StrPara2 + "-12-31");
+            List<ReportDateModel> list = new List<ReportDateModel>();
+            ReportDateModel model = new ReportDateModel();
+            model.StartTime = startTime;
+            model.EndTime = endTime;
+            list.Add(model);
+            return list;
         }
+        #endregion
+    }
 
+    /// <summary>
+    /// 单位挂账年报(综合报表)
+    /// </summary>
+    public class UnitGuaYearComReport : UnitGuaYearReport
+    {
         /// <summary>
-        /// Header texts fall back to the current month and year when no month has been chosen.
+        /// Defaults type to 1 so an argument-free construction yields the hotel-wide report.
         /// </summary>
-        private object GetYearMonthData()
+        public UnitGuaYearComReport(int type = 1)
+            : base(type)
         {
-            var data = new List<ReportTextBoxDateModel>();
-            var temp = new ReportTextBoxDateModel();
-            if (pars.YearMonth == null)
-            {
-                temp.TXTEndMonth = DateTime.Now.ToString("yyyy年MM月");
-                temp.TXTYear = DateTime.Now.ToString("yyyy年");
-            }
-            else
-            {
-                temp.TXTEndMonth = pars.YearMonthStr;
-                temp.TXTYear = pars.YearMonth.Value.ToString("yyyy年");
-            }
-            data.Add(temp);
-            return data;
-        }
-
-        private void Load_Reprot()
-        {
-            string arName = string.Empty;
-
-            if (_type == 1)
-            {
-                arName = "SynthesisUnitGuaMonthRpt.rdlx";
-            }
-            else
-            {
-                arName = "UnitGuaYearRpt.rdlx";
-            }
-            report.DisplayReport(ReportViewer, "AR\\" + arName, StockUsers.GetStockUser().SiteName);
-        }
-
-        /// <summary>
-        /// 查询
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void btnSearch_Click(object sender, RoutedEventArgs e)
-        {
-
-            // A cleared month picker falls back to the current month.
-            pars.YearMonth = dep_BeginTimes.SelectedDate ?? DateTime.Now;
-            if (_type == 1)
-            {
-                pars.YearMonthStr = (pars.YearMonth.Value).ToString("yyyy年MM月");
-                // Combined mode clears hotel and unit so the query is not narrowed to one hotel.
-                pars.HotelCode = null;
-                pars.UnitCode = null;
-            }
-            else
-            {
-                pars.YearMonthStr = (pars.YearMonth.Value).ToString("yyyy年MM月");
-                pars.HotelCode = StockUsers.GetStockUser().HotelCode;
-                // With no unit selected, UnitCode keeps its previous value rather than being
-                // cleared.
-                if (cb_unit.SelectedItem != null)
-                {
-                    pars.UnitCode = (cb_unit.SelectedItem as YUSubjectionBusiness).SiteCode;
-                }
-            }
-
-            Load_Reprot();
 
         }
 
-
-        private void Export_Button_Click(object sender, RoutedEventArgs e)
-        {
-            // Export mode follows the view type: 1 for combined, 0 otherwise.
-            report.ExprtOut("单位往年对比表", _type == 1 ? 1 : 0);
-        }
     }
 }
