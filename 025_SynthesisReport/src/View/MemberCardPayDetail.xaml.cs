@@ -171,8 +171,7 @@ namespace SynthesisReport.View
                 //生产环境厅室代码为空，以此来区分
                 par.DiffHotelSiteCode = par.HotelCode;
             }
-            List<MemberCardPayModel> list = SynthesisReportConnect.SelectMemberCardPayDetail(par);
-            return list;
+            return SynthesisReportConnect.SelectMemberCardPayDetail(par);
         }
 
         private void Export_Button_Click(object sender, RoutedEventArgs e)

@@ -105,8 +105,7 @@ namespace SynthesisReport.View
             {
                 par.DiffHotelSiteCode = this.par.HotelCode;
             }
-            List<MemberCardPayModel> list = SynthesisReportConnect.SelectMemberCardPayDetail(par).ToList();
-            return list;
+            return SynthesisReportConnect.SelectMemberCardPayDetail(par).ToList();
         }
         private object load_data()
         {

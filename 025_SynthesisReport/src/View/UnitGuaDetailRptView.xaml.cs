@@ -139,8 +139,7 @@ namespace SynthesisReport.View
             // IsAll is copied on every load so the server query always matches the chosen report
             // file.
             Par.IsAll = _isAll;
-            var ret = SynthesisReportConnect.SelectUnitGuaRptDetail(Par);
-            return ret;
+            return SynthesisReportConnect.SelectUnitGuaRptDetail(Par);
         }
 
         private object GetDateData()
