@@ -152,8 +152,7 @@ namespace Report.View
         /// </summary>
         private object load_data()
         {
-            List<GroupMealCountReportModel> data = ServiceConnect.ReportConnect.SelectGroupMealCountRptForList(par);
-            return data;
+            return ServiceConnect.ReportConnect.SelectGroupMealCountRptForList(par);
         }
 
         #endregion

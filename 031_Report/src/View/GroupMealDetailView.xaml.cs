@@ -154,8 +154,7 @@ namespace Report.View
         /// </summary>
         private object load_data()
         {
-            List<GroupMealCountReportModel> data = ServiceConnect.ReportConnect.SelectGroupMealDetailRptForList(par);
-            return data;
+            return ServiceConnect.ReportConnect.SelectGroupMealDetailRptForList(par);
         }
         #endregion
         #region 按钮减触发函数
