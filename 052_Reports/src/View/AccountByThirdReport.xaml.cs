@@ -105,8 +105,7 @@ namespace Reports.View
             thacc.ConsumeTime = begintime;
             thacc.ConsumeTime2 = endtime;
             thacc.InvoicState = state;
-            var models = ServiceConnect.HotelConnect.SearchHAccountsByThird(thacc);
-            return models;
+            return ServiceConnect.HotelConnect.SearchHAccountsByThird(thacc);
         }
         private object GetDateData()
         {

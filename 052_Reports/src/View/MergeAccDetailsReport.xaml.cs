@@ -95,8 +95,7 @@ namespace Reports.View
 
             // Rows whose business detail contains "DEL" are dropped; a row with a null business
             // detail throws here.
-            var result = ServiceConnect.HotelConnect.SelectSplitOrMergeAccDetailsRpt(PAR).Where(p => !p.BusinessDetail.Contains("DEL"));
-            return result;
+            return ServiceConnect.HotelConnect.SelectSplitOrMergeAccDetailsRpt(PAR).Where(p => !p.BusinessDetail.Contains("DEL"));
         }
 
 

@@ -117,8 +117,7 @@ namespace Reports.View
             }));
             // The dates come straight from the pickers here, while the header dataset reads PAR;
             // both are set from the same pickers in init.
-            var result = ServiceConnect.UserConnect.GetCheckInDetailByStandCode(begintime, endtime, "3", CommonEnums.ReportHotelCode.ToString());
-            return result;
+            return ServiceConnect.UserConnect.GetCheckInDetailByStandCode(begintime, endtime, "3", CommonEnums.ReportHotelCode.ToString());
         }
 
         private object GetDateData()
