@@ -59,8 +59,8 @@ namespace Backstage.ViewModel
             else
                 IsSex = true;
 
-            IsSalesman = (int?)HUser.Salesman == (int)1 ? true : false;
-            AllowManualPrice = (hUser.AllowManualPrice != null) && (int?)hUser.AllowManualPrice == (int)1 ? true : false;
+            IsSalesman = (int?)HUser.Salesman == 1 ? true : false;
+            AllowManualPrice = (hUser.AllowManualPrice != null) && (int?)hUser.AllowManualPrice == 1 ? true : false;
             DiscountLowerLimit = hUser.DiscountLowerLimit;
 
             THRole hRole = new THRole { IsLinkRole = (short)HUser.IsLink };
