@@ -224,12 +224,12 @@ namespace RoomManager.ViewModel
 
                         if (!add)
                         {
-                            int ccc = 0;
-                            int ccc2 = 0;
-                            ccc = allRoomList.Where(x => x._building == bc.Code).Count();
-                            ccc2 = allRoomList.Where(x => x._building == bc.Code && (x._room_state_code == Constants.VC || x._room_state_code == Constants.VD)).Count();
+                            int buildingRoomCount = 0;
+                            int buildingEmptyCount = 0;
+                            buildingRoomCount = allRoomList.Where(x => x._building == bc.Code).Count();
+                            buildingEmptyCount = allRoomList.Where(x => x._building == bc.Code && (x._room_state_code == Constants.VC || x._room_state_code == Constants.VD)).Count();
 
-                            buildingConds.Add(new ConditionsModel { _ConditionCode = bc.Code, _ConditionTitile = bc.Title + "(" + ccc + "/" + ccc2 + ")", _IsChecked = false });
+                            buildingConds.Add(new ConditionsModel { _ConditionCode = bc.Code, _ConditionTitile = bc.Title + "(" + buildingRoomCount + "/" + buildingEmptyCount + ")", _IsChecked = false });
                         }
                     }
                     else
@@ -250,13 +250,13 @@ namespace RoomManager.ViewModel
                             // ends the refresh, so the building, floor and later groups are not
                             // updated this time.
                             BuildingCategory build = BuildingCategoryList.Where(x => x.Code == bc.ParentCode).FirstOrDefault();
-                            int ccc = 0;
-                            int ccc2 = 0;
+                            int floorRoomCount = 0;
+                            int floorEmptyCount = 0;
                             // Floor codes can repeat across buildings, so rooms are matched on
                             // both floor and building.
-                            ccc = allRoomList.Where(x => x._floor == bc.Code && x._building == build.Code).Count();
-                            ccc2 = allRoomList.Where(x => x._floor == bc.Code && x._building == build.Code && (x._room_state_code == Constants.VC || x._room_state_code == Constants.VD)).Count();
-                            floorConds.Add(new ConditionsModel { _ConditionCode = bc.Code, _ConditionTitile = build.Title + bc.Title + "(" + ccc + "/" + ccc2 + ")", _IsChecked = false });
+                            floorRoomCount = allRoomList.Where(x => x._floor == bc.Code && x._building == build.Code).Count();
+                            floorEmptyCount = allRoomList.Where(x => x._floor == bc.Code && x._building == build.Code && (x._room_state_code == Constants.VC || x._room_state_code == Constants.VD)).Count();
+                            floorConds.Add(new ConditionsModel { _ConditionCode = bc.Code, _ConditionTitile = build.Title + bc.Title + "(" + floorRoomCount + "/" + floorEmptyCount + ")", _IsChecked = false });
                         }
 
                         //将楼层排序用
