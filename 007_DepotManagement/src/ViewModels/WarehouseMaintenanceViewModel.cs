@@ -178,15 +178,15 @@ namespace DepotManagement.ViewModels
             if (dialog != true) return;
 
             AddWarehouse = obj as TWWarehouse;
-            var ss = MELREVIO.Client.Services.ServiceConnect.WareHouseConnect.DeleteWWarehouse(AddWarehouse);
+            var result = MELREVIO.Client.Services.ServiceConnect.WareHouseConnect.DeleteWWarehouse(AddWarehouse);
             // The server returns a status string. ERROR0 means a failed delete and ERROR2 means
             // the warehouse still has stock. Any other value counts as success.
-            if (ss.Equals(Constants.ERROR0))
+            if (result.Equals(Constants.ERROR0))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "删除失败" });
                 return;
             }
-            if (ss.Equals(Constants.ERROR2))
+            if (result.Equals(Constants.ERROR2))
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs() { Message = "该仓库已关联库存"});
                 return;
