@@ -140,7 +140,7 @@ namespace Reports.View
         {
             // Finds shifts with Whether = 1 to prefill the shift box; if none match, the box stays
             // empty and the query runs with an empty shift number.
-            var aa = ServiceConnect.HotelConnect.SearchHShiftPage(
+            var shiftPage = ServiceConnect.HotelConnect.SearchHShiftPage(
             new THShift
             {
                 Whether = 1,
@@ -151,9 +151,9 @@ namespace Reports.View
                 Pagesize = Common.Constants.Pagesize,
                 PageIndex = Common.Constants.PageIndex
             });
-            if (aa.List.Count > 0)
+            if (shiftPage.List.Count > 0)
             {
-                ClassNo.Text = aa.List.First().No;
+                ClassNo.Text = shiftPage.List.First().No;
             }
             // First() throws if the hotel lookup returns nothing, so construction fails when the
             // report hotel code has no match.

@@ -168,9 +168,9 @@ namespace Reports.View
                 var yesmodel = new MELREVIO.Server.Models.Hotel.THSettlement();
                 // The single quotes are part of the parent code string sent to SearchHSettlement.
                 yesmodel.ParentCode = "'YW-SR-XF'";
-                var ss = MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHSettlement(yesmodel);
+                var settlements = MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHSettlement(yesmodel);
 
-                foreach (var s in ss)
+                foreach (var s in settlements)
                 {
 
                     ComboBoxItem item = new ComboBoxItem { Text = s.Name };

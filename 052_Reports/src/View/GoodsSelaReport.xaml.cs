@@ -161,9 +161,9 @@ namespace Reports.View
                 var yesmodel = new MELREVIO.Server.Models.Hotel.THSettlement();
                 // The quotes inside the string are part of the value passed to SearchHSettlement.
                 yesmodel.ParentCode = "'YW-SR-XF'";
-                var ss = MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHSettlement(yesmodel);
+                var settlements = MELREVIO.Client.Services.ServiceConnect.HotelConnect.SearchHSettlement(yesmodel);
 
-                foreach (var s in ss)
+                foreach (var s in settlements)
                 {
 
                     ComboBoxItem item = new ComboBoxItem { Text = s.Name };
