@@ -203,23 +203,23 @@ namespace RoomManager.ViewModel
             // Maps the display text to the stored code: 0 not started, 1 completed, 2 cancelled, 3
             // in progress. The value -1 ("all") and any unknown text leave State unset, so no
             // state filter applies.
-            int? _repairState = -1;
+            int? _repairState = (int)RepairState.全部;
             switch (SelectedRepairState)
             {
                 case "全部":
-                    _repairState = -1;
+                    _repairState = (int)RepairState.全部;
                     break;
                 case "未开始":
-                    _repairState = 0;
+                    _repairState = (int)RepairState.未开始;
                     break;
                 case "已完成":
-                    _repairState = 1;
+                    _repairState = (int)RepairState.已完成;
                     break;
                 case "已取消":
-                    _repairState = 2;
+                    _repairState = (int)RepairState.已取消;
                     break;
                 case "正在进行":
-                    _repairState = 3;
+                    _repairState = (int)RepairState.正在进行;
                     break;
 
                 default:
