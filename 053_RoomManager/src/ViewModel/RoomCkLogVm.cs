@@ -430,13 +430,13 @@ namespace RoomManager.ViewModel
             {
                 switch ((int)value)
                 {
-                    case 3:
+                    case (int)SocketBase.Enums.SecondMsgType.ROOM_CHK_WAIT_STATE:
                         o = "请求查房";
                         break;
-                    case 4:
+                    case (int)SocketBase.Enums.SecondMsgType.ROOM_CHKING_STATE:
                         o = "查房中";
                         break;
-                    case 5:
+                    case (int)SocketBase.Enums.SecondMsgType.ROOM_CHK_OK:
                         o = "查房OK";
                         break;
                     default:
