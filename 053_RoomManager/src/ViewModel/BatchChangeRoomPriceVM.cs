@@ -416,17 +416,17 @@ namespace RoomManager.ViewModel
             ObservableCollection<DateModel> dateList = new ObservableCollection<DateModel>();
             // The row with the most dates supplies the date grid for the dialog; on a tie the
             // earliest row wins. Rows missing some of those dates just skip them.
-            int mx = SelectItemList[0].DateList.Count;
-            int mm = 0;
+            int maxDateCount = SelectItemList[0].DateList.Count;
+            int maxDateRow = 0;
             for (int i = 1; i < SelectItemList.Count; i++)
             {
-                if (mx < SelectItemList[i].DateList.Count)
+                if (maxDateCount < SelectItemList[i].DateList.Count)
                 {
-                    mx = SelectItemList[i].DateList.Count;
-                    mm = i;
+                    maxDateCount = SelectItemList[i].DateList.Count;
+                    maxDateRow = i;
                 }
             }
-            SelectItemList[mm].DateList.ToList().ForEach(c => { dateList.Add(c); });
+            SelectItemList[maxDateRow].DateList.ToList().ForEach(c => { dateList.Add(c); });
             BatchAlterPriceWindow batch = new BatchAlterPriceWindow(dateList, isSameRoomType);
             batch.Owner = Application.Current.MainWindow;
             batch.ShowDialog();

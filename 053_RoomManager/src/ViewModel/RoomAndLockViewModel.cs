@@ -89,7 +89,7 @@ namespace RoomManager.ViewModel
         {
             // Every field of a room type created during import gets this value: agreement,
             // deposit, hourly, individual, market, mediation and member prices.
-            int jj = 100;
+            int defaultMoney = 100;
             bool result = true;
             // The sheet is read before the try block, so an exception while reading reaches the
             // caller instead of setting IsImportOk to false.
@@ -100,7 +100,7 @@ namespace RoomManager.ViewModel
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        TRRoom kkk = new TRRoom();
+                        TRRoom room = new TRRoom();
                         TRRoomType rootmodel = new TRRoomType();
                         // A building is matched by title under the root parent "0" within the
                         // current user's hotel. Only the first match is used.
@@ -121,7 +121,7 @@ namespace RoomManager.ViewModel
                             };
 
                             ServiceConnect.RoomConnect.UpdateorAddRBuilding(t1);
-                            kkk.Building = t1.Code; //为房间表中的building楼栋赋值
+                            room.Building = t1.Code; //为房间表中的building楼栋赋值
                             //查询楼层
                             ObservableCollection<BuildingCategory> floor = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding() { Title = dt.Rows[i]["楼层"].ToString(), HotelCode = ((THUser)User.GetUser()).HotelCode, ParentCode = t1.Code});
                             if (floor.Count <= 0)
@@ -136,16 +136,16 @@ namespace RoomManager.ViewModel
                                     ParentCode = t1.Code
                                 };
                                 ServiceConnect.RoomConnect.UpdateorAddRBuilding(t2);
-                                kkk.Floor = t2.Code; //为房间表中的floor楼层赋值
+                                room.Floor = t2.Code; //为房间表中的floor楼层赋值
                             }
                             else
                             {
-                                kkk.Floor = floor.First().Code; //为房间表中的floor楼层赋值
+                                room.Floor = floor.First().Code; //为房间表中的floor楼层赋值
                             }
                         }
                         else //如果楼栋存在
                         {
-                            kkk.Building = build.First().Code; //为房间表中的building楼栋赋值
+                            room.Building = build.First().Code; //为房间表中的building楼栋赋值
                             //查询楼层
                             ObservableCollection<BuildingCategory> floor = ServiceConnect.RoomConnect.SearchRBuilding(new TRBuilding() { Title = dt.Rows[i]["楼层"].ToString(), HotelCode = ((THUser)User.GetUser()).HotelCode, ParentCode = build.First().Code});
                             if (floor.Count <= 0)
@@ -160,18 +160,18 @@ namespace RoomManager.ViewModel
                                     ParentCode = build.First().Code
                                 };
                                 ServiceConnect.RoomConnect.UpdateorAddRBuilding(t2);
-                                kkk.Floor = t2.Code; //为房间表中的floor楼层赋值
+                                room.Floor = t2.Code; //为房间表中的floor楼层赋值
                             }
                             else
                             {
-                                kkk.Floor = floor.First().Code; //为房间表中的floor楼层赋值
+                                room.Floor = floor.First().Code; //为房间表中的floor楼层赋值
                             }
                         }
                         
                         // The "房号" column must exist in the sheet, because indexing a DataTable
                         // row by a column name it does not have throws. That exception is caught
                         // by the outer catch and ends the whole import.
-                        kkk.RoomNo = dt.Rows[i]["房号"] == null ? "" : dt.Rows[i]["房号"].ToString();
+                        room.RoomNo = dt.Rows[i]["房号"] == null ? "" : dt.Rows[i]["房号"].ToString();
                         //查询房型
                         TRRoomType[] roomtype = ServiceConnect.RoomConnect.SearchRRoomType(new TRRoomType() { RoomTypeTitle = dt.Rows[i]["房型"] == null ? "" : dt.Rows[i]["房型"].ToString(), HotelCode = ((THUser)User.GetUser()).HotelCode, IsDisable=null});
                         if (roomtype.Count() > 0)
@@ -180,58 +180,58 @@ namespace RoomManager.ViewModel
                             // already created for that row stays saved.
                             if (roomtype.First().IsDisable == 1)
                                 continue;
-                            kkk.RoomTypeCode = roomtype.First().RoomTypeCode;
+                            room.RoomTypeCode = roomtype.First().RoomTypeCode;
                             //已存
                         }
                         else
                         {
                             rootmodel.RoomTypeTitle = dt.Rows[i]["房型"] == null ? "" : dt.Rows[i]["房型"].ToString();
                             // A room type that does not exist yet is created with an RFX serial
-                            // number, 2 guests and all prices set to jj. The room is pointed at it
+                            // number, 2 guests and all prices set to defaultMoney. The room is pointed at it
                             // before the type is saved.
                             rootmodel.RoomTypeCode = ServiceConnect.WareHouseConnect.GetSerialNo(Constants.RFX);
-                            rootmodel.AgreementPrice = jj;
+                            rootmodel.AgreementPrice = defaultMoney;
                             rootmodel.CheckInNum = 2;
-                            rootmodel.FirstDeposit = jj;
+                            rootmodel.FirstDeposit = defaultMoney;
                             rootmodel.HotelCode = ((THUser)User.GetUser()).HotelCode;
-                            rootmodel.HoursPrice = jj;
-                            rootmodel.IndividualPrice = jj;
-                            rootmodel.MarketPrice = jj;
-                            rootmodel.MediationPrice = jj;
-                            rootmodel.MembersPrice = jj;
-                            kkk.RoomTypeCode = rootmodel.RoomTypeCode;
+                            rootmodel.HoursPrice = defaultMoney;
+                            rootmodel.IndividualPrice = defaultMoney;
+                            rootmodel.MarketPrice = defaultMoney;
+                            rootmodel.MediationPrice = defaultMoney;
+                            rootmodel.MembersPrice = defaultMoney;
+                            room.RoomTypeCode = rootmodel.RoomTypeCode;
                             ServiceConnect.RoomConnect.UpdateorAddRRoomType(rootmodel);
                         }
-                        kkk.TelExt = dt.Rows[i]["电话分机"] == null ? "" : dt.Rows[i]["电话分机"].ToString();
-                        kkk.TelExt = dt.Rows[i]["电话外线"] == null ? "" : dt.Rows[i]["电话外线"].ToString();
-                        kkk.Toward = dt.Rows[i]["朝向"] == null ? "" : dt.Rows[i]["朝向"].ToString();
+                        room.TelExt = dt.Rows[i]["电话分机"] == null ? "" : dt.Rows[i]["电话分机"].ToString();
+                        room.TelExt = dt.Rows[i]["电话外线"] == null ? "" : dt.Rows[i]["电话外线"].ToString();
+                        room.Toward = dt.Rows[i]["朝向"] == null ? "" : dt.Rows[i]["朝向"].ToString();
 
                         // An empty cell leaves the flag at its default. Any other value must
                         // convert to Int16, or the outer catch aborts the rest of the import.
                         if (!string.IsNullOrEmpty(dt.Rows[i]["是否无烟房"].ToString()))
-                            kkk.Smokeless = Convert.ToInt16(dt.Rows[i]["是否无烟房"]);
+                            room.Smokeless = Convert.ToInt16(dt.Rows[i]["是否无烟房"]);
                         if (!string.IsNullOrEmpty(dt.Rows[i]["是否靠马路"].ToString()))
-                            kkk.Road = Convert.ToInt16(dt.Rows[i]["是否靠马路"]);
+                            room.Road = Convert.ToInt16(dt.Rows[i]["是否靠马路"]);
                         if (!string.IsNullOrEmpty(dt.Rows[i]["是否有窗"].ToString()))
-                            kkk.Window = Convert.ToInt16(dt.Rows[i]["是否有窗"]);
+                            room.Window = Convert.ToInt16(dt.Rows[i]["是否有窗"]);
                         if (!string.IsNullOrEmpty(dt.Rows[i]["是否发布"].ToString()))
-                            kkk.Publish = Convert.ToInt16(dt.Rows[i]["是否发布"]);
+                            room.Publish = Convert.ToInt16(dt.Rows[i]["是否发布"]);
                         if (!string.IsNullOrEmpty(dt.Rows[i]["是否西晒"].ToString()))
-                            kkk.WesternExposure = Convert.ToInt16(dt.Rows[i]["是否西晒"]);
+                            room.WesternExposure = Convert.ToInt16(dt.Rows[i]["是否西晒"]);
                         if (!string.IsNullOrEmpty(dt.Rows[i]["是否顶楼"].ToString()))
-                            kkk.TopFloor = Convert.ToInt16(dt.Rows[i]["是否顶楼"]);
+                            room.TopFloor = Convert.ToInt16(dt.Rows[i]["是否顶楼"]);
 
 
                         // Every imported row gets a new RFJ serial code, so importing the same
                         // sheet twice adds the rooms twice. Imported rooms always start in the VC
                         // state.
-                        kkk.RoomCode = ServiceConnect.WareHouseConnect.GetSerialNo(Constants.RFJ);
-                        kkk.RoomStateCode = Constants.VC;
+                        room.RoomCode = ServiceConnect.WareHouseConnect.GetSerialNo(Constants.RFJ);
+                        room.RoomStateCode = Constants.VC;
                         // A failure while saving one room does not stop the import, which goes on
                         // with the next row. IsImportOk and the result then end up false.
                         try
                         {
-                            if (ServiceConnect.RoomConnect.UpdateorAddRRoom(kkk) != Constants.SUCCESS)
+                            if (ServiceConnect.RoomConnect.UpdateorAddRRoom(room) != Constants.SUCCESS)
                             {
                                 continue;
                             }

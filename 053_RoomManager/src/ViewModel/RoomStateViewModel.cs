@@ -223,14 +223,14 @@ namespace RoomManager.ViewModel
                 {
                     continue;
                 }
-                var qqq = BuildingCategoryList.Where(f => f.ParentCode == bitem.Code);
+                var floors = BuildingCategoryList.Where(f => f.ParentCode == bitem.Code);
                 // Where never returns null, so this check never skips; an empty floor sequence
                 // simply yields no groups.
-                if (qqq == null)
+                if (floors == null)
                 {
                     continue;
                 }
-                foreach (var fitem in qqq)
+                foreach (var fitem in floors)
                 {
                     var rsmodel = new RoomStateModel()
                     {
