@@ -105,8 +105,8 @@ namespace DepotManagement.ChildWindow
                     // "file does not exist" branch.
                     if (File.Exists(filePath))
                     {
-                        _vm.ImportExcelToRoom(filePath);
-                        // IsImportOk is read only after ImportExcelToRoom returns, so it reflects
+                        _vm.ImportExcelToGoods(filePath);
+                        // IsImportOk is read only after ImportExcelToGoods returns, so it reflects
                         // this import.
                         if (_vm.IsImportOk)
                         {

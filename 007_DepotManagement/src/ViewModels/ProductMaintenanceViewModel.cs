@@ -699,7 +699,7 @@ namespace DepotManagement.ViewModels
         /// rows by the name check below. Required columns: 名称, 仓库, 类别, 单位, 条形码, 售价, 员工价, 备注, 销售点,
         /// 进货价, 数量. A missing column throws and ends the import as failed.
         /// </summary>
-        public bool ImportExcelToRoom(string excelFilePath)
+        public bool ImportExcelToGoods(string excelFilePath)
         {
             int gzl = 100;
             bool flag = true;
