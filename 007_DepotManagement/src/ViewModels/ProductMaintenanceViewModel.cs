@@ -701,7 +701,7 @@ namespace DepotManagement.ViewModels
         /// </summary>
         public bool ImportExcelToGoods(string excelFilePath)
         {
-            int gzl = 100;
+            int defaultRebate = 100;
             bool flag = true;
 
             string hotelCode = User.GetUser().HotelCode;
@@ -859,7 +859,7 @@ namespace DepotManagement.ViewModels
                         Twgoodsin.InTime = DateTime.Now;
                         Twgoodsin.InType = "2";
                         Twgoodsin.Creater = User.GetUser().Name;
-                        Twgoodsin.Rebate = gzl;
+                        Twgoodsin.Rebate = defaultRebate;
 
                         Twgoodsindetail.GoodsCode = whpp;
                         Twgoodsindetail.HotelCode = hotelCode;
