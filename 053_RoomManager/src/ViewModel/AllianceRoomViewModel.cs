@@ -105,8 +105,7 @@ namespace RoomManager.ViewModel
             orderrelalist.GroupMark = null;     // 团队标记
             if (ServiceConnect.UserConnect.UpdateUOrderRela(orderrelalist).Equals(Constants.SUCCESS))       // 修改成功返回状态值
             {
-                var sws = CustomShowMessage.ShowMessage;
-                sws(null, new EventHandlerArgs { Message = "退出联房成功" });
+                CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "退出联房成功" });
             }
         }
         /// <summary>
@@ -131,8 +130,7 @@ namespace RoomManager.ViewModel
                 // refused even though the message also mentions removal.
                 if (inAllianceOrderNoList.Count == 0)       // 未选择房间
                 {
-                    var sws = CustomShowMessage.ShowMessage;
-                    sws(this, new EventHandlerArgs { Message = "至少选择一间加入联房或者移除一间退出联房" });
+                    CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "至少选择一间加入联房或者移除一间退出联房" });
                     return false;
                 }
                 if (!string.IsNullOrEmpty(_MaxStateModel._order_no))        // 非空
@@ -162,19 +160,16 @@ namespace RoomManager.ViewModel
                             // numbers were gathered.
                             string roomcode = newRooms.Count > 0 ? _MaxStateModel._room_code : inAllianceOrderNoList[0];
                             SaveRAnomaly(anomaly, roomcode);
-                            var sws = CustomShowMessage.ShowMessage;
-                            sws(this, new EventHandlerArgs { Message = "全部选中房间加入联房操作成功！" });        // 提示信息
+                            CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "全部选中房间加入联房操作成功！" });        // 提示信息
                         }
                         return true;
                     }
-                    var _sws = CustomShowMessage.ShowMessage;
-                    _sws(this, new EventHandlerArgs { Message = "加入联房操作失败！请稍后再试！" });        // 提示信息
+                    CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "加入联房操作失败！请稍后再试！" });        // 提示信息
                     return false;
                 }
                 else
                 {
-                    var sws = CustomShowMessage.ShowMessage;
-                    sws(this, new EventHandlerArgs { Message = "加入联房操作失败！请稍后再试！" });        // 提示信息
+                    CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "加入联房操作失败！请稍后再试！" });        // 提示信息
                     return false;
                 }
             }
@@ -194,8 +189,7 @@ namespace RoomManager.ViewModel
                 {
                     if (model._UOrderRela.InState != "3")       // 在住判断
                     {
-                        var sws = CustomShowMessage.ShowMessage;
-                        sws(this, new EventHandlerArgs { Message = "非在住房不能退出联房" });       // 提示框
+                        CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "非在住房不能退出联房" });       // 提示框
                         return false;
                     }
                 }
@@ -210,16 +204,14 @@ namespace RoomManager.ViewModel
                 // least one in-house room stays.
                 if (SelectedOutAllianceItems.Count() == _uOrderList.Where(x => x._UOrderRela.InState == "3").Count())       // 保证有一间房是在住
                 {
-                    var sws = CustomShowMessage.ShowMessage;
-                    sws(this, new EventHandlerArgs { Message = "联房中至少要保持一间在住房间" });     // 操作提示框
+                    CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "联房中至少要保持一间在住房间" });     // 操作提示框
                     return false;
                 }
                 // An empty selection reaches this check only after the check above. With nothing
                 // selected, that check passes unless the group has no in-house room.
                 if (_outAllianceOrderNoList.Count == 0)       // 最少选择一项
                 {
-                    var sws = CustomShowMessage.ShowMessage;
-                    sws(this, new EventHandlerArgs { Message = "至少选择一间加入联房或者移除一间退出联房" });
+                    CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "至少选择一间加入联房或者移除一间退出联房" });
                     return false;
                 }
                 if (_outAllianceOrderNoList.Count > 0)      //保证原有数量不为零
@@ -232,8 +224,7 @@ namespace RoomManager.ViewModel
                     // list and the board are left as they were.
                     if (!ServiceConnect.UserConnect.QuitAlliance(_outAllianceOrderNoList, _MaxStateModel._rela_code, oldRooms).Equals(Constants.SUCCESS))        // 是否操作成功
                     {
-                        var _sws = CustomShowMessage.ShowMessage;
-                        _sws(this, new EventHandlerArgs { Message = "退出联房操作失败！" });      // 提示框
+                        CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "退出联房操作失败！" });      // 提示框
                         return false;
                     }
                     // Only the leaving rooms are refreshed here; the remaining rooms are not
@@ -255,8 +246,7 @@ namespace RoomManager.ViewModel
                     // rather than under each leaving room.
                     string roomcode = outRooms.Count > 0 ? _MaxStateModel._room_code : _outAllianceOrderNoList[0];
                     SaveRAnomaly(anomaly, roomcode);
-                    var sws = CustomShowMessage.ShowMessage;
-                    sws(this, new EventHandlerArgs { Message = "退出联房操作成功！" });      // 操作提示
+                    CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "退出联房操作成功！" });      // 操作提示
                 }
                 return true;        // 退出操作成功标记
             }
@@ -273,8 +263,7 @@ namespace RoomManager.ViewModel
             {
                 if (item._UOrderRela.InState != "3")        // 有不在住房间
                 {
-                    var sws = CustomShowMessage.ShowMessage;
-                    sws(null, new EventHandlerArgs { Message = "已存在离店房间不允许解散联房" });        // 提示信息
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "已存在离店房间不允许解散联房" });        // 提示信息
                     return;
                 }
             }
@@ -305,15 +294,13 @@ namespace RoomManager.ViewModel
                 // close.
                 SaveRAnomaly(remark, _MaxStateModel._room_code);
                 MessageEx.RefreshRoomStateEx(_outAllianceRoomCodeList);     // 刷新房间集合状态
-                var sws = CustomShowMessage.ShowMessage;
-                sws(this, new EventHandlerArgs { Message = "解散联房成功！" });      // 操作提示框
+                CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = "解散联房成功！" });      // 操作提示框
                 // The window closes through a messenger notice rather than a direct reference. A
                 // listener must subscribe to this exact string.
                 Messenger.Default.Send(new GalaSoft.MvvmLight.Messaging.NotificationMessage("CloseAllianceRoomWindow"));       // 关闭界面信号
                 return;
             }
-            var _sws = CustomShowMessage.ShowMessage;
-            _sws(this, new EventHandlerArgs { Message = isSuccess });      // 提示框消息
+            CustomShowMessage.ShowMessage(this, new EventHandlerArgs { Message = isSuccess });      // 提示框消息
         }
         /// <summary>
         /// 添加联房房间Model集合
