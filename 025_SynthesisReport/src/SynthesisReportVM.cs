@@ -772,8 +772,7 @@ namespace SynthesisReport
         /// </summary>
         void RefreshColelct()
         {
-            var ds = DataSource;
-            CollectRptList = GetCollectRptList(ds);
+            CollectRptList = GetCollectRptList(DataSource);
         }
 
         #endregion
