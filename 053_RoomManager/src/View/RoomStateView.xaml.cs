@@ -1295,8 +1295,7 @@ namespace RoomManager.View
 
             ObservableCollection<RoomStateModel> searchexpress = new ObservableCollection<RoomStateModel>();
 
-            string seatchtext = this.SearchText.Text;
-            searchexpress = _vm.SearchRoomResult(seatchtext);
+            searchexpress = _vm.SearchRoomResult(this.SearchText.Text);
             this.SearchText.Text = "";
             _vm.IsShowGroup = false;
 

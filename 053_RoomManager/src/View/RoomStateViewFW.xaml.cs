@@ -1277,8 +1277,7 @@ namespace RoomManager.View
         private void SearchBtn_Clicked(object sender, RoutedEventArgs e)
         {
             ObservableCollection<RoomStateModel> _findresult = new ObservableCollection<RoomStateModel>();
-            var str = SearchText.Text;
-            _findresult = _vm.SearchRoomResult(str);
+            _findresult = _vm.SearchRoomResult(SearchText.Text);
             // The search box is cleared after each search, whether or not anything matched.
             SearchText.Text = "";
             if (_findresult.Count == 1)
