@@ -292,8 +292,8 @@ namespace CheckIn.ViewModel
             foreach (var item in (SelectCheckInLists[0]).ThLiveOrderPriceList)
             {
                 dateModel = new DateModel();
-                dateModel.Date = (DateTime) item.Date.Value.Date;
-                dateModel.NewPrice = (decimal) item.Price;
+                dateModel.Date = item.Date.Value.Date;
+                dateModel.NewPrice = item.Price;
                 priceList.Add(dateModel);
             }
 
@@ -380,7 +380,7 @@ namespace CheckIn.ViewModel
                     orderItem.ThLiveOrderPriceList.ToList().ForEach(cc =>
                     {
                         var dateroom = new DateModel();
-                        dateroom.Date = (DateTime) cc.Date.Value.Date;
+                        dateroom.Date = cc.Date.Value.Date;
                         dateroom.NewPrice = cc.Price;
                         orderItem.DateRoomList.Add(dateroom);
                     });
