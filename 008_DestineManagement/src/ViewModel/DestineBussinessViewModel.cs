@@ -2256,7 +2256,7 @@ namespace DestineManagement.ViewModel
                         _uReserve.OutTime = DateTime.Parse(outdate + " " + time);
                         // Available rooms are reloaded only when the number of nights actually
                         // changed and this is a daily stay (CheckInType 1).
-                        var utime = (int)((Convert.ToDateTime(otime).Date - ((DateTime)_uReserve.InTime).Date).Days);
+                        var utime = (Convert.ToDateTime(otime).Date - ((DateTime)_uReserve.InTime).Date).Days;
                         if (utime == _uReserve.Daynum || CheckInType != 1)
                         {
                             return;
@@ -2276,7 +2276,7 @@ namespace DestineManagement.ViewModel
                     _isEditDay = true;
                     var oldday = Convert.ToDateTime(_uReserve.OutTime).Date;
                     var nowday = ((DateTime)_uReserve.InTime).Date;
-                    int num = (int)(oldday - nowday).Days;
+                    int num = (oldday - nowday).Days;
                     // Zero nights is counted as one, so a same-day departure is not compared as a
                     // zero-night stay.
                     if (num == 0)
@@ -2288,8 +2288,8 @@ namespace DestineManagement.ViewModel
                         _isEditDay = false;
                     }
                     var _daynumtemp = _uReserve.Daynum;
-                    _uReserve.Daynum = (int)((Convert.ToDateTime(_uReserve.OutTime).Date - ((DateTime)_uReserve.InTime).Date).Days);
-                    if ((int)((Convert.ToDateTime(_uReserve.OutTime).Date - ((DateTime)_uReserve.InTime).Date).Days) == _daynumtemp|| CheckInType != 1)
+                    _uReserve.Daynum = (Convert.ToDateTime(_uReserve.OutTime).Date - ((DateTime)_uReserve.InTime).Date).Days;
+                    if ((Convert.ToDateTime(_uReserve.OutTime).Date - ((DateTime)_uReserve.InTime).Date).Days == _daynumtemp|| CheckInType != 1)
                     {
                         return;
                     }
@@ -2317,7 +2317,7 @@ namespace DestineManagement.ViewModel
                         string indate1 = Convert.ToDateTime(_uReserve.InTime).AddDays(Convert.ToDouble(_uReserve.Daynum)).ToShortDateString();
                         _uReserve.OutTime = DateTime.Parse(indate1 + " " + time1);
                     }
-                    if ((int)(Convert.ToDateTime(time2).Date - ((DateTime)_uReserve.InTime).Date).Days != _uReserve.Daynum && CheckInType == 1)
+                    if ((Convert.ToDateTime(time2).Date - ((DateTime)_uReserve.InTime).Date).Days != _uReserve.Daynum && CheckInType == 1)
                     {
                         this.GetRoooms(Convert.ToDateTime(_uReserve.InTime), Convert.ToDateTime(_uReserve.OutTime), _uReserve.OrderNo);
                         RemoveRoomNo();
@@ -2750,7 +2750,7 @@ namespace DestineManagement.ViewModel
             {
                 // This reverses ResetOutTime: nights equal the days from the first-night departure
                 // plus one.
-                _uReserve.Daynum =  (int)((_uReserve.OutTime.Value.Date - (DateTime)OUT_TIME.Date).Days)+1;
+                _uReserve.Daynum =  (_uReserve.OutTime.Value.Date - OUT_TIME.Date).Days+1;
             }
             _uReserve.KeepTime = SetKeepTime();
             ResetRoomPrices();
