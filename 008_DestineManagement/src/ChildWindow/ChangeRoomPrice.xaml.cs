@@ -33,7 +33,7 @@ namespace DestineManagement.ChildWindow
             // The text is parsed with the current culture. Empty or non-numeric input is
             // rejected before any price is changed, and the window stays open.
             decimal price;
-            if (!decimal.TryParse(((FieldTextBox)this.roomPrice).Text, out price))
+            if (!decimal.TryParse(this.roomPrice.Text, out price))
             {
                 return;
             }
