@@ -371,7 +371,7 @@ namespace DestineManagement.ViewModel
                 {
                     ResserveRoomModel _object = new ResserveRoomModel();
 
-                    foreach (DictionaryEntry p in (Hashtable)item)
+                    foreach (DictionaryEntry p in item)
                     {
                         if (p.Key.ToString() == "id")
                         {
