@@ -297,7 +297,7 @@ namespace DestineManagement.ChildWindow
             _vm = _vm ?? this.DataContext as CheckBookWindowViewModel;
             if (e.Visibility == Visibility.Visible)
             {
-                DestineManagementBusModel destineManagement = (e.Row as GridViewRow).DataContext as DestineManagementBusModel;
+                DestineManagementBusModel destineManagement = e.Row.DataContext as DestineManagementBusModel;
                 _vm.GetReserveRoomList(destineManagement);
             }
         }
