@@ -443,7 +443,7 @@ namespace DestineManagement.View
             // Rooms are loaded only when a row is expanded, not when it collapses.
             if (e.Visibility == Visibility.Visible)
             {
-                DestineManagementBusModel itbus = (e.Row as GridViewRow).DataContext as DestineManagementBusModel;
+                DestineManagementBusModel itbus = e.Row.DataContext as DestineManagementBusModel;
                 _vm.GetReserveRoomList(itbus);
             }
         }
