@@ -528,7 +528,7 @@ namespace CheckIn.ViewModel
                             memberClient = MELREVIO.Client.Services.ServiceConnect.UserConnect.QueryUMember(new TUMember
                             {
                                 ArchivesNo = entity.ArchivesNo,
-                                MemberState = 1
+                                MemberState = (short)MemberState.有效
                             }).FirstOrDefault();
                             if (memberClient != null)
                             {
@@ -572,7 +572,7 @@ namespace CheckIn.ViewModel
                     memberClient = MELREVIO.Client.Services.ServiceConnect.UserConnect.QueryUMember(new TUMember
                     {
                         ArchivesNo = tugest.ArchivesNo,
-                        MemberState = 1
+                        MemberState = (short)MemberState.有效
                     }).FirstOrDefault();
                     if (memberClient != null)
                     {
