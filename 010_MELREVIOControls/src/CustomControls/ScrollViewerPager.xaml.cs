@@ -213,12 +213,12 @@ namespace MELREVIO.Controls.CustomControls
 
             private void ScrollDown()
             {
-                (_scrollViewer as ScrollViewer).Invoke(x => { x.PageDown(); });
+                _scrollViewer.Invoke(x => { x.PageDown(); });
             }
 
             private void ScrollUp()
             {
-                (_scrollViewer as ScrollViewer).Invoke(x => { x.PageUp(); });
+                _scrollViewer.Invoke(x => { x.PageUp(); });
             }
 
             private bool CanScrollDown()
@@ -238,7 +238,7 @@ namespace MELREVIO.Controls.CustomControls
             private bool IsScrollViewerAtTop()
             {
                 // With no viewer the fallback is true, so both buttons stay disabled.
-                return (_scrollViewer as ScrollViewer).Value(x => x.VerticalOffset == 0d, true);
+                return _scrollViewer.Value(x => x.VerticalOffset == 0d, true);
             }
 
             private bool IsScrollViewerAtBottom()
@@ -247,7 +247,7 @@ namespace MELREVIO.Controls.CustomControls
                 // Offset 0 is never counted as the bottom, so content that fits in one page still
                 // enables Next. Example: offset 200 + viewport 300 == extent 500 is the bottom;
                 // exact double equality is required.
-                return (_scrollViewer as ScrollViewer).Value(x =>
+                return _scrollViewer.Value(x =>
                      x.VerticalOffset != 0d
                      && x.VerticalOffset + x.ViewportHeight == _scrollViewer.ExtentHeight, true);
 
