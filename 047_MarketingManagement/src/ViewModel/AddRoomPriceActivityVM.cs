@@ -766,7 +766,7 @@ namespace MarketingManagement.ViewModel
         {
             // Removes the first customer with this code; CustomerList holds no duplicate codes
             // because ExecSelectCustomer skips codes already present.
-            string customCode = (string)obj.ToString();
+            string customCode = obj.ToString();
             MarketingCustomerModel cus = CustomerList.FirstOrDefault(x => x.CustomerCode == customCode);
             CustomerList.Remove(cus);
         }
@@ -814,11 +814,11 @@ namespace MarketingManagement.ViewModel
         private void ExecSelectCustomer()
         {
             GuestState guestState = new GuestState();
-            guestState.State = (int)EventTarget;
+            guestState.State = EventTarget;
             guestState.SelectionMode = SelectionMode.Extended;
             // The picker is limited to the current target type, so every returned customer matches
             // EventTarget.
-            guestState.StateList.Add((int)EventTarget);
+            guestState.StateList.Add(EventTarget);
             SelectCustomer selectCustomer = new SelectCustomer(guestState);
             selectCustomer.Owner = Application.Current.MainWindow;
             selectCustomer.ShowDialog();
