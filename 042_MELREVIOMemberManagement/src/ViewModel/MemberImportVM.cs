@@ -461,8 +461,7 @@ namespace MELREVIO.MemberManagement.ViewModel
         {
             // Only digits are accepted, so a phone number with a plus sign, spaces or dashes fails
             // this check.
-            bool flag = Regex.IsMatch(strNum, @"^([0-9]\d*|0)$");//非负整数
-            return flag;
+            return Regex.IsMatch(strNum, @"^([0-9]\d*|0)$");//非负整数
            
         }
      
