@@ -304,19 +304,17 @@ namespace MELREVIO.MarketingManagement.ViewModel
                     // Any null component makes the decimal? sum null, and the null carries through
                     // every later total.
                     decimal? d1 = yUBusiness.YGivingMoney + yUBusiness.YDiscountMoney;
-                    decimal? d2 = d1 + yUBusiness.YSystemDiscount;
+                    decimal? preferentialAmount = d1 + yUBusiness.YSystemDiscount;
 
 
 
-                    decimal? preferentialAmount = d2;
                     // The sales side comes from the last business day record, or from the queried
                     // business row when there is none. The discount side comes from the queried
                     // business row.
                     YUBusiness salesSource = businessdate ?? yUBusiness;
                     decimal? d3 = salesSource.YDishConsume + salesSource.YServiceCharge;
                     decimal? d4 = d3 + salesSource.YBoxFee;
-                    decimal? d5 = d4 + salesSource.YGroupDishBuCha;
-                    decimal? actualAmount = d5;
+                    decimal? actualAmount = d4 + salesSource.YGroupDishBuCha;
                     // Receivable is the sales total plus the minimum-charge balance. The received
                     // amount then subtracts discounts: with sales 500, balance 20 and discounts
                     // 30, shouldAmount is 520 and amountReceivable is 490.
