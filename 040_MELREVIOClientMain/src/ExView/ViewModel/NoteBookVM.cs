@@ -123,11 +123,11 @@ namespace MELREVIO.Client.Main.ExView.ViewModel
         private void ExecEditCommand()
         {
             // SelectedItem may be null if nothing is selected; it is handed to the dialog as is.
-            var _aa = new AddNoteBook(SelectedItem);
-            _aa.Owner = System.Windows.Application.Current.MainWindow;
+            var addNoteBook = new AddNoteBook(SelectedItem);
+            addNoteBook.Owner = System.Windows.Application.Current.MainWindow;
             // ShowDialog blocks until the dialog closes, so the refresh below runs only after the
             // edit has finished.
-            _aa.ShowDialog();
+            addNoteBook.ShowDialog();
             this.Refush(1);
         }
 
@@ -147,9 +147,9 @@ namespace MELREVIO.Client.Main.ExView.ViewModel
 
         private void ExecAddCommand()
         {
-            var _aa = new AddNoteBook();
-            _aa.Owner = System.Windows.Application.Current.MainWindow;
-            _aa.ShowDialog();
+            var addNoteBook = new AddNoteBook();
+            addNoteBook.Owner = System.Windows.Application.Current.MainWindow;
+            addNoteBook.ShowDialog();
             this.Refush(1);
         }
 
