@@ -207,18 +207,18 @@ namespace MELREVIO.Client.Main.ViewModel
         {
             var httpWebRequest = new WebClient();
             string ipaddstring = webUrl.Substring(0, webUrl.LastIndexOf(":"));
-            string host13 = ipaddstring.Substring(webUrl.LastIndexOf("//") + 2);
-            string hostip = host13;
+            string host = ipaddstring.Substring(webUrl.LastIndexOf("//") + 2);
+            string hostip = host;
             // For a host name, it resolves an IPv4 address, rewrites the URL, and saves the config
             // again with that address.
-            if (!Ipaddress(host13))
+            if (!Ipaddress(host))
             {
-                string ss = host13;
-                ss = GetIpaddress4(host13);
+                string ss = host;
+                ss = GetIpaddress4(host);
                 // A host with no IPv4 address cannot be written into the endpoints.
                 if (string.IsNullOrEmpty(ss)) return false;
                 hostip = ss;
-                webUrl = webUrl.Replace(host13, ss);
+                webUrl = webUrl.Replace(host, ss);
                 UpdateConfigs(ss, port, tcpport);
             }
             try
