@@ -159,12 +159,12 @@ namespace MELREVIO.MemberManagement.View
                 NotificationShow.ShowWarningBox("该会员已过期,不能充值！");
                 return;
             }
-            if ((int?)radMemberItem.MemberState == 2)
+            if ((int?)radMemberItem.MemberState == (int)TUMemberStateEnum.Lost)
             {
                 NotificationShow.ShowWarningBox("该会员已挂失,不能充值！");
                 return;
             }
-            if ((int?)radMemberItem.MemberState == 3)
+            if ((int?)radMemberItem.MemberState == (int)TUMemberStateEnum.Logout)
             {
                 NotificationShow.ShowWarningBox("该会员已注销,不能充值！");
                 return;
