@@ -31,7 +31,7 @@ namespace MELREVIO.Client.Main.ExView {
             if (!isShow) {
                 yes.Visibility = Visibility.Collapsed;
                 this.lblMsg.Text = "请确认是否退出系统?";
-                ((Telerik.Windows.Controls.RadButton)no).Content = "退出";
+                no.Content = "退出";
             }
         }
 
@@ -49,16 +49,16 @@ namespace MELREVIO.Client.Main.ExView {
             set { this.lblMsg.Text = value; }
         }
         public object YesStr {
-            get { return ((Telerik.Windows.Controls.RadButton)yes).Content; }
-            set { ((Telerik.Windows.Controls.RadButton)yes).Content = value; }
+            get { return yes.Content; }
+            set { yes.Content = value; }
         }
         public object NOStr {
-            get { return ((Telerik.Windows.Controls.RadButton)no).Content; }
-            set { ((Telerik.Windows.Controls.RadButton)no).Content = value; }
+            get { return no.Content; }
+            set { no.Content = value; }
         }
         public object CancelStr {
-            get { return ((Telerik.Windows.Controls.RadButton)cancel).Content; }
-            set { ((Telerik.Windows.Controls.RadButton)cancel).Content = value; }
+            get { return cancel.Content; }
+            set { cancel.Content = value; }
         }
 
         /// <summary>
