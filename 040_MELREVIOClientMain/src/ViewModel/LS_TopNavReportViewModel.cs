@@ -51,7 +51,7 @@ namespace MELREVIO.Client.Main.ViewModel
                 if (seleccedtMt != null && "报表中心".Equals(seleccedtMt.ModelName) && nm.Notification.Equals("AddBBSysTabReportItem"))
                 {
                     List<ResolverOverride> ro = new List<ResolverOverride>();
-                    ((Dictionary<string, object>)nm.Content.Params).ToList().ForEach(x => {
+                    nm.Content.Params.ToList().ForEach(x => {
                        ParameterOverride param = new ParameterOverride(x.Key, x.Value);
                         ro.Add(param);
                     });
