@@ -161,8 +161,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
         }
         public void DeleteCom(object o)
         {
-            var name = o as SelectDishInfoModel;
-            SelectDishList.Remove(name);
+            var dish = o as SelectDishInfoModel;
+            SelectDishList.Remove(dish);
         }
 
         #region 属性

@@ -166,8 +166,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
         /// </summary>
         public void DeleteCom(Object o)
         {
-            HHotel goodsModel = o as HHotel;
-            SelectHotelsList.Remove(goodsModel);
+            HHotel hotel = o as HHotel;
+            SelectHotelsList.Remove(hotel);
         }
 
 

@@ -165,8 +165,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
         /// </summary>
         public void DeleteCom(Object o)
         {
-            TRRoomType goodsModel = o as TRRoomType;
-            SelectRoomsList.Remove(goodsModel);
+            TRRoomType roomType = o as TRRoomType;
+            SelectRoomsList.Remove(roomType);
         }
 
 
