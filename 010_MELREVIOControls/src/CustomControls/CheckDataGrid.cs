@@ -191,7 +191,7 @@ namespace MELREVIO.Controls.CustomControls
         {
             ObservableCollection<object> c = SelectedItemsSource == null ? new ObservableCollection<object>() : SelectedItemsSource;
             // IsSelectAllChecked must be true or false here. Casting null throws.
-            bool dd = (bool)IsSelectAllChecked;
+            bool checkAll = (bool)IsSelectAllChecked;
 
             // ItemsSource must be set. Every item must have a writable bool property named
             // IsChecked.
@@ -221,8 +221,8 @@ namespace MELREVIO.Controls.CustomControls
                     }
                     else
                     {
-                        info.SetValue(enumerator.Current, dd, null);
-                        if (dd)
+                        info.SetValue(enumerator.Current, checkAll, null);
+                        if (checkAll)
                         {
                             c.Add(enumerator.Current);
                         }
@@ -230,8 +230,8 @@ namespace MELREVIO.Controls.CustomControls
                 }
                 else
                 {
-                    info.SetValue(enumerator.Current, dd, null);
-                    if (dd)
+                    info.SetValue(enumerator.Current, checkAll, null);
+                    if (checkAll)
                     {
                         c.Add(enumerator.Current);
                     }
