@@ -99,17 +99,17 @@ namespace MELREVIO.MarketingManagement.ViewModel
                     State = (SelectedDiscountItem.State ^ 1),
                 };
                 discountInfo.Modifier = StockUsers.GetStockUser().UserId;
-                var syncUserpass = MarketingConnect.UpdateDiscountState(discountInfo);
-                if (syncUserpass.Equals(MarketingConstants.SUCCESS))
+                var result = MarketingConnect.UpdateDiscountState(discountInfo);
+                if (result.Equals(MarketingConstants.SUCCESS))
                 {
-                    NotificationShow.ShowSuccessBox(syncUserpass);
+                    NotificationShow.ShowSuccessBox(result);
                     // Refresh rebuilds the filter from the screen fields and the current user, so
                     // passing a blank model keeps the filters the user set.
                     Refresh(new DiscountModel(), Page.PageUtil.PageIndex);
                 }
                 else
                 {
-                    NotificationShow.ShowWarningBox(syncUserpass);
+                    NotificationShow.ShowWarningBox(result);
                 }
             }
             catch (Exception)
@@ -154,17 +154,17 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 State = -1,
             };
             delState.Modifier = StockUsers.GetStockUser().UserId;
-            var syncUserpass = MarketingConnect.UpdateDiscountState(delState);
+            var result = MarketingConnect.UpdateDiscountState(delState);
             // The service answers with a message string; only an exact match with the success text
             // counts as success, and anything else is shown as a warning.
-            if (syncUserpass.Equals(MarketingConstants.SUCCESS))
+            if (result.Equals(MarketingConstants.SUCCESS))
             {
-                NotificationShow.ShowSuccessBox(syncUserpass);
+                NotificationShow.ShowSuccessBox(result);
                 Refresh(new DiscountModel(), Page.PageUtil.PageIndex);
             }
             else
             {
-                NotificationShow.ShowWarningBox(syncUserpass);
+                NotificationShow.ShowWarningBox(result);
             }
         }
 
