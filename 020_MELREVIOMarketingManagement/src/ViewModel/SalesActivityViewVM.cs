@@ -180,52 +180,52 @@ namespace MELREVIO.MarketingManagement.ViewModel
             this.IsBusy = true;
             new AsyncLoadData().LoadData(()=>
                  {
-                     YMSalesActivity couponModel = new YMSalesActivity();
+                     YMSalesActivity salesActivity = new YMSalesActivity();
                 string selectActivityTypeItem = this.SelectActivityTypeItem;
                 // These display strings map to service codes: type 0 is normal, 1 is birthday;
                 // state 0 is enabled, 1 is disabled. Unknown text means no filter.
                 switch (selectActivityTypeItem)
                 {
                     case "全部":
-                        couponModel.SaleType = null;
+                        salesActivity.SaleType = null;
                         break;
 
                     case "普通活动":
-                        couponModel.SaleType = 0;
+                        salesActivity.SaleType = 0;
                         break;
 
                     case "生日活动":
-                        couponModel.SaleType = 1;
+                        salesActivity.SaleType = 1;
                         break;
 
                     default:
-                        couponModel.SaleType = null;
+                        salesActivity.SaleType = null;
                         break;
                 }
                 selectActivityTypeItem = this.SelectActivityStateItem;
                 switch (selectActivityTypeItem)
                 {
                     case "全部":
-                        couponModel.SaleState = null;
+                        salesActivity.SaleState = null;
                         break;
 
                     case "启用":
-                        couponModel.SaleState = 0;
+                        salesActivity.SaleState = 0;
                         break;
 
                     case "禁用":
-                        couponModel.SaleState = 1;
+                        salesActivity.SaleState = 1;
                         break;
 
                     default:
-                        couponModel.SaleState = null;
+                        salesActivity.SaleState = null;
                         break;
                 }
-                couponModel.SaleBeginTime = new DateTime?(this.BeginTime);
-                couponModel.SaleEndTime = new DateTime?(this.EndTime);
-                couponModel.HotelCode = StockUsers.GetStockUser().HotelCode;
+                salesActivity.SaleBeginTime = new DateTime?(this.BeginTime);
+                salesActivity.SaleEndTime = new DateTime?(this.EndTime);
+                salesActivity.HotelCode = StockUsers.GetStockUser().HotelCode;
                 ObservableCollection<YMSalesActivity> list = new ObservableCollection<YMSalesActivity>();
-                this.Page = MarketingConnect.SearchSalesActivityForPage(couponModel, new PageUtil(pageIndex) { Pagesize = 20 });
+                this.Page = MarketingConnect.SearchSalesActivityForPage(salesActivity, new PageUtil(pageIndex) { Pagesize = 20 });
                 foreach (YMSalesActivity activity in this.Page.List.ToObservableCollection<YMSalesActivity>())
                 {
                     // Works out whether a row can still be edited. Birthday activities lock once
