@@ -582,10 +582,10 @@ namespace SmsManage.ViewModel
 
         private void ExecHotelCloseCommand(object obj)
         {
-            var hotels = obj as ALMERO.SvcModel.Hotel.HHotel;
-            string customCode = hotels.HotelCode;
-            var allMemders = HotelList.Where(x => x.HotelCode == customCode).FirstOrDefault();
-            HotelList.Remove(allMemders);
+            var hotel = obj as ALMERO.SvcModel.Hotel.HHotel;
+            string customCode = hotel.HotelCode;
+            var listedHotel = HotelList.Where(x => x.HotelCode == customCode).FirstOrDefault();
+            HotelList.Remove(listedHotel);
 
             // Removing a hotel changes which hotels the server counts, so the count is
             // recalculated from the remaining selection.
