@@ -114,10 +114,10 @@ namespace MELREVIO.MarketingManagement.ViewModel
         }
         public void DeleteCom(object o)
         {
-            var name = o as ALMERO.SvcModel.Dining.BusinessSiteInfoModel;
+            var site = o as ALMERO.SvcModel.Dining.BusinessSiteInfoModel;
             // A non-site argument becomes null after the cast; Remove then finds nothing and the
             // list is unchanged.
-            SelectBusinessList.Remove(name);
+            SelectBusinessList.Remove(site);
         }
 
         public ObservableCollection<ALMERO.SvcModel.Dining.BusinessSiteInfoModel> AllBussinessList
