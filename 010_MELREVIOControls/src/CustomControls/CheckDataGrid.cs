@@ -171,9 +171,9 @@ namespace MELREVIO.Controls.CustomControls
         {
             // The event is raised with the grid as source and bubbles up. The change arguments are
             // not used.
-            var CheckDataGrid = d as UIElement;
-            var args = new RoutedEventArgs(SelectedItemsChangedEvent, CheckDataGrid);
-            CheckDataGrid.RaiseEvent(args);
+            var grid = d as UIElement;
+            var args = new RoutedEventArgs(SelectedItemsChangedEvent, grid);
+            grid.RaiseEvent(args);
         }
 
         #endregion
