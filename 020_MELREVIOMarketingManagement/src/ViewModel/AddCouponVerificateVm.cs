@@ -104,8 +104,8 @@ namespace MELREVIO.MarketingManagement.ViewModel
         {
             // A non-string parameter becomes null, which clears DishKey and makes Refresh skip the
             // search.
-            string item = obj as string;
-            DishKey = item;
+            string key = obj as string;
+            DishKey = key;
             Refresh();
         }
         public RelayCommand SearchCommand
