@@ -1,4 +1,4 @@
-// 补写：首次提交缺少 ServiceConnect.AliConnect（041 里没有），按调用方（AccountsProcessVm.12 SetAliZiZhiJi：
+// 补写：首次提交缺少 ServiceConnect.AliConnect（041 里没有），按调用方（AccountsProcessVm.AlipayKioskAndPoliceUpload 的 SetAliZiZhiJi：
 // 自助机支付宝退款）写出，转到 022 的契约 IAliService.AliPayRefund。
 using MELREVIO.Server.Contracts.ZiZhuJi;
 using MELREVIO.Server.Models.ZiZhuJi;
