@@ -137,9 +137,8 @@ namespace CheckIn.ViewModel
                 if (ord != null)
                 {
                     OrderInfo order = ord.SelectedOrderItem;
-                    // This assumes the dialog always leaves a selected order. If it is closed with
-                    // nothing selected, order is null and this line throws.
-                    if (!string.IsNullOrWhiteSpace(order.tUOrder.OrderNo))
+                    // 取消或未选订单时 order 为 null，不改房号
+                    if (order != null && !string.IsNullOrWhiteSpace(order.tUOrder.OrderNo))
                     {
                         Roomno = order.tUOrder.RoomNo;
                         GetBreakfastInfo();

@@ -151,7 +151,7 @@ namespace CheckIn.ViewModel
                 if (vm != null)
                 {
                     OrderInfo si = vm.SelectedOrderItem;
-                    if (!string.IsNullOrWhiteSpace(si.tUOrder.OrderNo))
+                    if (si != null && !string.IsNullOrWhiteSpace(si.tUOrder.OrderNo))
                     {
                         this.Init(si.tUOrder.RoomNo);
                     }
