@@ -26,7 +26,7 @@ namespace ALMERO.Common.EnumType.Business
     public enum IsComplaintMoney
     {
         /// <summary>
-        /// 未冲账：别处以 Red != 1 取未冲账的账务（AccountsOrderVM.8、QueryAccVM），未冲账记为 0
+        /// 未冲账：别处以 Red != 1 取未冲账的账务（AccountsOrderVM.AccountsAndProperties、QueryAccVM），未冲账记为 0
         /// </summary>
         Not = 0
     }

@@ -59,7 +59,7 @@ namespace ALMERO.FrontManage
         }
 
         /// <summary>
-        /// 会员优惠方式（AccountsOrderVM.6：PreferentialWay == 1 //会员价方式为优惠菜品，== 2 //会员价方式为会员卡打折）
+        /// 会员优惠方式（AccountsOrderVM.OrderDishesLoading：PreferentialWay == 1 //会员价方式为优惠菜品，== 2 //会员价方式为会员卡打折）
         /// </summary>
         public enum PreferentialWay
         {
@@ -68,7 +68,7 @@ namespace ALMERO.FrontManage
         }
 
         /// <summary>
-        /// 菜品是否享受会员打折（AccountsOrderVM.6：itemOrder.IsDiscount==1）
+        /// 菜品是否享受会员打折（AccountsOrderVM.OrderDishesLoading：itemOrder.IsDiscount==1）
         /// </summary>
         public enum MemberDish
         {
@@ -105,7 +105,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 费用类型：包厢费与 SurchargeType.FieldAccount 是同一行附加费（AccountsOrderVM.3 按 FieldAccount 查 AccountsOrderVM.5 加的包厢费）
+    /// 费用类型：包厢费与 SurchargeType.FieldAccount 是同一行附加费（AccountsOrderVM.Surcharges 按 FieldAccount 查 AccountsOrderVM.RoomCharge 加的包厢费）
     /// </summary>
     public enum CostTypes
     {
@@ -113,7 +113,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 计费方式（YDBillingMethod.BillingModel），无出处，按 AccountsOrderVM.5 中 case 的顺序从 1 起
+    /// 计费方式（YDBillingMethod.BillingModel），无出处，按 AccountsOrderVM.RoomCharge 中 case 的顺序从 1 起
     /// </summary>
     public enum BillingMode
     {
@@ -144,7 +144,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 菜品折扣方式（YUOrderDishes.DiscountWay）。AccountsOrderVM.6 会员价写 0、会员卡打折写 3，AccountsOrderVM.18 整单打折写 2
+    /// 菜品折扣方式（YUOrderDishes.DiscountWay）。AccountsOrderVM.OrderDishesLoading 会员价写 0、会员卡打折写 3，AccountsOrderVM.WholeDiscountAndWithdrawal 整单打折写 2
     /// </summary>
     public enum DiscountType
     {
@@ -154,7 +154,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 赠送/套菜标记：1 为“是”（AccountsOrderVM.16 的注释：IsGroupDish == Single //是套菜）
+    /// 赠送/套菜标记：1 为“是”（AccountsOrderVM.BillTextAndSomeDiscounts 的注释：IsGroupDish == Single //是套菜）
     /// </summary>
     public enum DishesStatus
     {
@@ -162,7 +162,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 赠送标记（IsGiving == 1 为赠送，AccountsOrderVM.2 等处）
+    /// 赠送标记（IsGiving == 1 为赠送，AccountsOrderVM.OrderLoading 等处）
     /// </summary>
     public enum DishGiftE
     {
@@ -178,7 +178,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 红冲标记（Red != 1 为未冲账，AccountsOrderVM.8、QueryAccVM）
+    /// 红冲标记（Red != 1 为未冲账，AccountsOrderVM.AccountsAndProperties、QueryAccVM）
     /// </summary>
     public enum ReversalState
     {
@@ -194,7 +194,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 改单（反结账）标记（IsUndoCheckout == 1，AccountsOrderVM.5）
+    /// 改单（反结账）标记（IsUndoCheckout == 1，AccountsOrderVM.RoomCharge）
     /// </summary>
     public enum OrderModificationFlag
     {
@@ -293,7 +293,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 联单类型：LinkType == 1 为多台联单（AccountsOrderVM.14），微信取 2，无出处
+    /// 联单类型：LinkType == 1 为多台联单（AccountsOrderVM.SettleAndRepeal），微信取 2，无出处
     /// </summary>
     public enum LinkTypes
     {
@@ -301,7 +301,7 @@ namespace ALMERO.FrontManage
     }
 
     /// <summary>
-    /// 打印格式（PrintFormat）：76 为 1、58 为 0、A4 为 2（AccountsOrderVM.14、QueryAccVM 直接写的数）
+    /// 打印格式（PrintFormat）：76 为 1、58 为 0、A4 为 2（AccountsOrderVM.SettleAndRepeal、QueryAccVM 直接写的数）
     /// </summary>
     public enum PrintFormat
     {
