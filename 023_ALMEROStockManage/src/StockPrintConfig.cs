@@ -31,14 +31,12 @@ namespace ALMERO.StockManage
                 {
                 }
             }
-            PropertiesUtil n = new PropertiesUtil(Constants.StockPrintConfigName);
-            return n;
+            return new PropertiesUtil(Constants.StockPrintConfigName);
         }
 
         public static PropertiesUtil InsertProperties(string key)
         {
-            PropertiesUtil n = new PropertiesUtil(Constants.StockPrintConfigName, key);
-            return n;
+            return new PropertiesUtil(Constants.StockPrintConfigName, key);
         }
 
         public static string GetValue(string key)

@@ -104,8 +104,7 @@ namespace ALMERO.StockManage.View
 
         private object load_data()
         {
-            var data = StockConnect.SearchGoodsStockInOutForList(Par);
-            return data;
+            return StockConnect.SearchGoodsStockInOutForList(Par);
         }
         private object GetDateData()
         {

@@ -45,8 +45,7 @@ namespace ALMERO.StockManage.ViewModel
             // Going back Day-1 days gives the 1st; one month forward and one day back gives the
             // last day, e.g. 2024-02-10 gives 2024-02-01, then 2024-03-01, then 2024-02-29.
             DateTime firstDayOfMonth = datetime.AddDays(1 - datetime.Day);
-            DateTime lastDayOfMonth = firstDayOfMonth.AddMonths(1).AddDays(-1);
-            return lastDayOfMonth;
+            return firstDayOfMonth.AddMonths(1).AddDays(-1);
         }
         int pageIndex;
         /// <summary>

@@ -255,8 +255,7 @@ namespace ALMERO.StockManage.ViewModel
             // This page size must match the batch size of 1000 passed to ExcelPartial, or the
             // batches would not line up.
             DataPage<StoreModel> dataPage = ServiceConnect.StockConnect.SearchGoodsStoreForList(store, new PageUtil(exeCount) { Pagesize = 1000 });
-            var list = dataPage.List.ToList();
-            return list;
+            return dataPage.List.ToList();
         }
 
         /// <summary>
