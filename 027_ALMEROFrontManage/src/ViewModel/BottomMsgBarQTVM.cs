@@ -307,8 +307,7 @@ namespace ALMERO.FrontManage.ViewModel {
         public int GetMsgStateCount() {
             var paramModel = new YUMsg { HotelCode = User.GetUser().HotelCode, SiteCode = User.GetSiteCode().SiteCode, CondStateInequal = 8, TargetModule = (int)CYTargetModule.AshcanManage };
             var list = HotelConnect.SearchHandleMsg(paramModel, (PageUtil)null).List;
-            var state1count = list.Where(x => x.MsgState == 1 || x.MsgState == 4).Count();
-            return state1count;
+            return list.Where(x => x.MsgState == 1 || x.MsgState == 4).Count();
         }
         #endregion
     }

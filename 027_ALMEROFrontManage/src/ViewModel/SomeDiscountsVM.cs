@@ -278,8 +278,7 @@ namespace ALMERO.FrontManage.ViewModel
             if (users.FirstOrDefault().DiscountLowerLimit != null)
             {
                 // The cast drops any fraction of the lower limit, e.g. 8.5 becomes 8.
-                var number = (int)users.FirstOrDefault().DiscountLowerLimit;
-                return number;
+                return (int)users.FirstOrDefault().DiscountLowerLimit;
             }
             return 0;
         }
