@@ -269,8 +269,7 @@ namespace ALMERO.Common.Report
             // Any parse failure is reported and replaced by strDef, which must itself parse.
             try
             {
-                Length dt = new Length(strDes);
-                return dt;
+                return new Length(strDes);
             }
             catch (Exception)
             {
