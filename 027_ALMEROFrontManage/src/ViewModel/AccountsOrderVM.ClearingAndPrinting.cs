@@ -71,7 +71,7 @@ namespace ALMERO.FrontManage.ViewModel
                     // A dish with no DiscountWay and a discount of 100 or 0 counts as undiscounted
                     // and is left as it is. This loop also resets given dishes, which the reset
                     // below skips.
-                    if (((int?)orderDish.Discount == 100 || (int?)orderDish.Discount == 0) && orderDish.DiscountWay == null)
+                    if ((orderDish.Discount == 100 || orderDish.Discount == 0) && orderDish.DiscountWay == null)
                         continue;
                     orderDish.Discount = 100;
                     orderDish.DiscountPrice = null;

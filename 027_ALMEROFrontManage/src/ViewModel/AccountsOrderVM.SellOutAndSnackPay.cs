@@ -93,14 +93,14 @@ namespace ALMERO.FrontManage.ViewModel
             }
             // Clearing the list first replaces earlier extras instead of stacking them. The dish's
             // SumMoney is first reduced by the surcharges from a previous call.
-            cookDish.SumMoney = cookDish.SumMoney - cookDish.CookList.Sum(x => (int)(x.SumMoney ?? 0));
+            cookDish.SumMoney = cookDish.SumMoney - cookDish.CookList.Sum(x => x.SumMoney ?? 0);
             cookDish.CookList.Clear();
 
             foreach (var item in selectedCookList)
             {
                 // Surcharges are integers, apparently in units of 1/100, since the remark below
-                // divides by 100. A fractional AddMoney is truncated by the int cast.
-                sumCookMoney = sumCookMoney + (int)(item.AddMoney ?? 0);
+                // divides by 100.
+                sumCookMoney = sumCookMoney + (item.AddMoney ?? 0);
                 cookDish.CookList.Add(new YUOrderDishes
                 {
                     Amount = num,

@@ -189,7 +189,7 @@ namespace ALMERO.FrontManage.ViewModel
                         {
                             // All amounts are in cents, so rule amounts are multiplied by 100.
                             // Type 1 is a flat charge per order.
-                            servicecharge = (int?)((long?)SurchargeItem.Servicecharge * 100);
+                            servicecharge = (int?)(SurchargeItem.Servicecharge * 100);
                         }
                         else if (serviceType == 2)
                         {
@@ -197,12 +197,12 @@ namespace ALMERO.FrontManage.ViewModel
                             // math is integer, so each dish's share is truncated before it is
                             // multiplied. Example: price 2500, rate 10, quantity 2: 2500*10/100 =
                             // 250, times 2 = 500.
-                            servicecharge = OrderDishesList.Where(x => x.OrderNo == order.OrderNo).Sum(x => (int?)((x.Price * (long?)SurchargeItem.Servicecharge) / 100 * x.ViewAmount));
+                            servicecharge = OrderDishesList.Where(x => x.OrderNo == order.OrderNo).Sum(x => (int?)((x.Price * SurchargeItem.Servicecharge) / 100 * x.ViewAmount));
                         }
                         else if (serviceType == 3)
                         {
                             // Type 3 charges per diner. Example: 4 diners at 5 gives 2000 cents.
-                            servicecharge = (int?)((long?)order.DinerNum * (long?)SurchargeItem.Servicecharge * 100);
+                            servicecharge = (int?)((long?)order.DinerNum * SurchargeItem.Servicecharge * 100);
                         }
                         else if (serviceType == 4)
                         {
@@ -222,7 +222,7 @@ namespace ALMERO.FrontManage.ViewModel
                                 // minutes with a 30-minute standard gives 4 units, so a charge of
                                 // 5 becomes 2000 cents. A standard of zero would divide by zero.
                                 int addStandCharge = minote % SurchargeItem.ServiceStandard != 0 ? (minote / SurchargeItem.ServiceStandard).Value + 1 : (minote / SurchargeItem.ServiceStandard).Value;
-                                servicecharge = (int?)((addStandCharge * (long?)SurchargeItem.Servicecharge) * 100);
+                                servicecharge = (int?)((addStandCharge * SurchargeItem.Servicecharge) * 100);
                             }
                         }
                     }
@@ -233,7 +233,7 @@ namespace ALMERO.FrontManage.ViewModel
                         {
                             // Minimum type 1 is a fixed amount per order. Type 2 scales with the
                             // diner count. Any other type leaves the minimum at 0.
-                            minCharge = (int?)SurchargeItem.Mincharge * 100;
+                            minCharge = SurchargeItem.Mincharge * 100;
                         }
                         else if (minchargeType == 2)
                         {

@@ -290,7 +290,7 @@ namespace ALMERO.FrontManage.ViewModel {
                 Creater = msg.Creater,
                 HotelCode = msg.HotelCode,
                 CreateTime = (msg.CreateTime == null ? msg.CreateTime.Value : (DateTime)msg.CreateTime),
-                HandleTime = (DateTime?)(msg.HandleTime == null ? (DateTime?)null : (DateTime)msg.HandleTime),
+                HandleTime = (msg.HandleTime == null ? (DateTime?)null : (DateTime)msg.HandleTime),
                 Handler = msg.Handler,
                 RoomNo = msg.TableNo,
                 RoomCode = msg.TableCode,

@@ -262,7 +262,7 @@ namespace ALMERO.FrontManage.ViewModel
             }
             else
             {
-                AllSelectedDishList = (ObservableCollection<MenuDishDetailModel>)selectDishs.Copy();
+                AllSelectedDishList = selectDishs.Copy();
                 IsSuccess = true;
                 Messenger.Default.Send<string>("GroupMenuSelectDishClose");
             }

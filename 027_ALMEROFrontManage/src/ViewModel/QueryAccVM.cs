@@ -271,7 +271,7 @@ namespace ALMERO.FrontManage.ViewModel
                     {
                         UnitName = info.UnitTitle,
                         DishName = info.DishName,
-                        Number = ((decimal)info.ViewAmount.Value).ToString("0.##") + "/" + info.UnitTitle,
+                        Number = info.ViewAmount.Value.ToString("0.##") + "/" + info.UnitTitle,
                         Price = ((decimal)info.Price.Value / 100).ToString(),
                         TotalMoney =((decimal)info.SumMoney.Value/100).ToString(),
                         Remark = info.CookingRemark,
@@ -285,7 +285,7 @@ namespace ALMERO.FrontManage.ViewModel
                             {
                                 UnitName = subdetail.UnitTitle,
                                 DishName = "  " + subdetail.DishName,
-                                Number = ((decimal)subdetail.ViewAmount.Value).ToString("0.##") + "/" + subdetail.UnitTitle,
+                                Number = subdetail.ViewAmount.Value.ToString("0.##") + "/" + subdetail.UnitTitle,
                                 Remark = subdetail.CookingRemark,
                             };
                             listPrintDetailsModel.Add(detailSubInfo);

@@ -43,7 +43,7 @@ namespace ALMERO.FrontManage.ViewModel
             ReasonList = ServiceConnect.SysConnect.SearchReasonRemark(new ReasonRemarkModel()
             {
                 ReasonTypeCode =
-                  ((ReasonRemarkType.ReasonEnum)ReasonRemarkType.ReasonEnum.Checkout_Reason).ToString(),
+                  ReasonRemarkType.ReasonEnum.Checkout_Reason.ToString(),
                   HotelCode=User.GetUser().HotelCode,
                   SiteCode=User.GetSiteCode().SiteCode 
             });
