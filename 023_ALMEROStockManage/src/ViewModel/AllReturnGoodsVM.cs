@@ -829,7 +829,7 @@ namespace ALMERO.StockManage.ViewModel
                         SelectAllRetuenGoods.BusinessSource = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().BusinessSource;
                         YWOperateRecordModel model = new YWOperateRecordModel()
                         {
-                            OperateType = (int)YWOperateType.OperateTypeSave,
+                            OperateType = YWOperateType.OperateTypeSave,
                             Operator = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId
                         };
                         ReturnModel inventoryResult = StockConnect.SaveReturnGoodsSubtractStockRecord(
@@ -891,7 +891,7 @@ namespace ALMERO.StockManage.ViewModel
                         SelectAllRetuenGoods.BusinessSource = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().BusinessSource;
                         YWOperateRecordModel model2 = new YWOperateRecordModel()
                         {
-                            OperateType = (int)YWOperateType.OperateTypeSave,
+                            OperateType = YWOperateType.OperateTypeSave,
                             Operator = MELREVIO.Shared.UserCommon.StockUsers.GetStockUser().UserId
                         };
                         ReturnModel result2 = StockConnect.SaveReturnGoodsSubtractStockRecord(
