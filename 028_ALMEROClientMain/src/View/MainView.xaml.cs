@@ -48,7 +48,7 @@ namespace ALMERO.Client.Main.View
         }
 
         /// <summary>
-        /// 模块界面由 NavigateToView.GetModuleView 给出（MainView.Modules.cs，与 NavigateToView 一同进入编译；之前模块按钮不开界面）
+        /// 模块界面由 NavigateToView.GetModuleView 给出（MainView.Modules.cs，与 NavigateToView 一同进入编译）
         /// </summary>
         partial void GetModuleView(string moduleName, ref object view);
     }
