@@ -26,7 +26,7 @@ namespace ALMERO.FrontManage.ViewModel
         public bool flag = false;
         public TransferDishVM(YUOrder order, List<YUOrderDishes> list)
         {
-            int flag1 = 1;
+            int defaultAmount = 1;
             this.Code = order.TableNumber;
             Order = order;
             OrderList = list.ToObservableCollection();
@@ -40,7 +40,7 @@ namespace ALMERO.FrontManage.ViewModel
                 }
                 else
                 {
-                    this.OrderList[i].Amount = (decimal?)flag1;
+                    this.OrderList[i].Amount = (decimal?)defaultAmount;
                 }
             }
             // Only tables in state 1 are listed; the target table model is later taken from this
