@@ -264,7 +264,7 @@ namespace ALMERO.StockManage.ViewModel
         /// </summary>
         Dictionary<string, string> CreateDic()
         {
-            Dictionary<string, string> source = new Dictionary<string, string>
+            return new Dictionary<string, string>
             {
                 { "GoodsName", "货品名称" },
                 { "GoodsSpell", "货品简码" },
@@ -274,7 +274,6 @@ namespace ALMERO.StockManage.ViewModel
                 { "TotalNum", "库存数" },
                 { "TotalMoney", "库存金额" }
             };
-            return source;
         }
 
         /// <summary>
