@@ -1336,7 +1336,7 @@ namespace ALMERO.FrontManage.ViewModel
         {
             // Id and MenuAndDetailGuid are not copied, so saving always creates new rows and new
             // set-menu links.
-            var model = new ChangeOrderDishModel()
+            return new ChangeOrderDishModel()
             {
                 DishCode = yUChangeOrderDish.DishCode,
                 DishName = yUChangeOrderDish.DishName,
@@ -1348,7 +1348,6 @@ namespace ALMERO.FrontManage.ViewModel
                 DiscountedMoney = yUChangeOrderDish.DiscountedMoney,
                 IsGive = yUChangeOrderDish.IsGive
             };
-            return model;
         }
 
         #endregion

@@ -280,7 +280,7 @@ namespace ALMERO.FrontManage.ViewModel {
         /// TableNo and TableCode become RoomNo and RoomCode.
         /// </summary>
         private NotificationMsg Convert2Message(YUMsg msg) {
-            var notifMsg = new NotificationMsg {
+            return new NotificationMsg {
                 MsgId = msg.MsgId,
                 MainType = PushMsgUtils.Int2Enums<MainMsgType>((int)msg.MainMsgType),
                 SecondType = PushMsgUtils.Int2Enums<SecondMsgType>((int)msg.SecondMsgType),
@@ -297,7 +297,6 @@ namespace ALMERO.FrontManage.ViewModel {
                 OrderNo = msg.OrderNo,
                 SiteCode = msg.SiteCode
             };
-            return notifMsg;
         }
 
         /// <summary>

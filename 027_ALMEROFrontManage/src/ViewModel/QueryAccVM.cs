@@ -224,7 +224,7 @@ namespace ALMERO.FrontManage.ViewModel
        /// <returns></returns>
        Dictionary<string, string> CreateDic()
        {
-           Dictionary<string, string> dic = new Dictionary<string, string>
+           return new Dictionary<string, string>
            { 
                {"OrderNo","订单号"},
                {"CheckoutTime","结账时间"},
@@ -239,8 +239,6 @@ namespace ALMERO.FrontManage.ViewModel
                {"WaiterName","服务员"},
                {"SiteName","来源"},
            };
-
-           return dic;
        }
 
        /// <summary>
