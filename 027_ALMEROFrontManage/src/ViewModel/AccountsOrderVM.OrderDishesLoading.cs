@@ -337,8 +337,7 @@ namespace ALMERO.FrontManage.ViewModel
                     }
                     else
                     {
-                        var sur = new OrderSurcharge() { OrderNo = item, Price = prePrice, Type = 5 };
-                        OrderSurchargeList.Add(sur);
+                        OrderSurchargeList.Add(new OrderSurcharge() { OrderNo = item, Price = prePrice, Type = 5 });
                     }
                 }
             }

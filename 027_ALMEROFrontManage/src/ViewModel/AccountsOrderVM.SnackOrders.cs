@@ -529,8 +529,7 @@ namespace ALMERO.FrontManage.ViewModel
                     //返回当前订单关系编号
                     relaCode = models.RelaCode;
                     //返回当前订单
-                    var listOrder = ServiceConnect.FrontConnect.SearchOrderForList(new YUOrder() { OrderNo = orderNo, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).ToList();
-                    OrderAccountCollect.UOrder = listOrder.FirstOrDefault();
+                    OrderAccountCollect.UOrder = ServiceConnect.FrontConnect.SearchOrderForList(new YUOrder() { OrderNo = orderNo, HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).ToList().FirstOrDefault();
                 }
             }
             else

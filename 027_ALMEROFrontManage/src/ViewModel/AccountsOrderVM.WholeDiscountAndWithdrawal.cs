@@ -262,8 +262,7 @@ namespace ALMERO.FrontManage.ViewModel
                         // moved to state 7 along with the cancellation.
                         if (OrderItem.OrderSource ==2)
                         {
-                            var model= new YUReserve { OrderNo = OrderItem.ReserveNo, State = 7 };
-                            if (!FrontConnect.UpdateYUReserve(model))
+                            if (!FrontConnect.UpdateYUReserve(new YUReserve { OrderNo = OrderItem.ReserveNo, State = 7 }))
                             {
                                 NotificationShow.ShowWarningBox("撤台失败！");
                                 return;

@@ -174,8 +174,7 @@ namespace ALMERO.FrontManage.ViewModel
 
                         if (needYouCheck.DialogResult == true)
                         {
-                            var selectmember = needYouCheck._VM.SelectMember;
-                            thisMember = selectmember ?? thisMember;
+                            thisMember = needYouCheck._VM.SelectMember ?? thisMember;
                         }
                     }
 

@@ -155,8 +155,7 @@ namespace ALMERO.FrontManage.ViewModel
                     // ActualReceipt is held in cents; the int division drops the cents before
                     // comparing, e.g. 12345 becomes 123 against the remaining credit.
                     var receipt = (decimal?)(ActualReceipt / DECIMAL_POINT);
-                    var receipt1 = totalM;
-                    if (receipt > receipt1)
+                    if (receipt > totalM)
                     {
                         NotificationShow.ShowWarningBox("单位挂账不能大于单位剩余挂账额度！");
                         // The received amount is cleared so the operator must re-enter one within

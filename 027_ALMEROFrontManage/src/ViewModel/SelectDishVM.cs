@@ -328,8 +328,7 @@ namespace ALMERO.FrontManage.ViewModel
                 }).EasylistDishs;
                 // Only the fixed dishes of a set menu are added. Alternatives (IsAlternative != 0)
                 // are offered later through the replace command.
-                var filterEdishList = menuDishDetailList.Where(x => x.IsAlternative == 0).ToObservableCollection();
-                SetMenuDishDetail(model, filterEdishList);
+                SetMenuDishDetail(model, menuDishDetailList.Where(x => x.IsAlternative == 0).ToObservableCollection());
                 if (is_banquet == 1)
                 {
                     model.OrderNum = tableCount;
