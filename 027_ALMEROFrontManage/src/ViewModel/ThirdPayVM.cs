@@ -132,8 +132,7 @@ namespace ALMERO.FrontManage.ViewModel
             NoticeTxt = "请使用扫描枪扫码用户的条形码/二维码";
             // Takes the first row for the logged-in user and reads its MaxMaleAmount; an empty
             // result or a null amount leaves the limit at 0.
-            var aa = ServiceConnect.UserConnect.SearchLoginUserForList(new SvcModel.User.UserLoginModel() { UserId = User.GetUser().UserId });
-            limits = aa?.FirstOrDefault()?.MaxMaleAmount ?? 0;
+            limits = ServiceConnect.UserConnect.SearchLoginUserForList(new SvcModel.User.UserLoginModel() { UserId = User.GetUser().UserId })?.FirstOrDefault()?.MaxMaleAmount ?? 0;
         }
 
         /// <summary>
