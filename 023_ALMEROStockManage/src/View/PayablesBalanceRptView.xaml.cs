@@ -46,8 +46,7 @@ namespace ALMERO.StockManage.View
         private void Init()
         {
             var sysStartDate = DateTime.Now;
-            var postDate = new DateTime(sysStartDate.Year, sysStartDate.Month, 1);
-            BeginTime = postDate;
+            BeginTime = new DateTime(sysStartDate.Year, sysStartDate.Month, 1);
             // The end date is tomorrow, not the month end, for example a start of 1 March and an
             // end of 11 March when run on 10 March.
             EndinTime = (sysStartDate.Date.AddDays(1));

@@ -187,8 +187,7 @@ namespace ALMERO.StockManage.ViewModel
                 {
                     // SingleOrDefault leaves SelectUnit null when no unit matches CheckUnitCode,
                     // and throws if two units share that code.
-                    var selectModel = checkDetailModel.UnitList.SingleOrDefault(x => x.UnitCode == checkDetailModel.CheckUnitCode);
-                    checkDetailModel.SelectUnit = selectModel;
+                    checkDetailModel.SelectUnit = checkDetailModel.UnitList.SingleOrDefault(x => x.UnitCode == checkDetailModel.CheckUnitCode);
                 }
 
                 // TotalMoney is the sum of each line's DifferenceMoney, so it reflects gains and

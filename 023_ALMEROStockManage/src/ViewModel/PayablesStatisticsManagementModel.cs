@@ -244,8 +244,7 @@ namespace ALMERO.StockManage.ViewModel
         /// </summary>
         private void FreshCategory()
         {
-            var res = StockConnect.SearchSupplierCategoryTreeNodes(new StockModels.ModelSet.SupplierCategoryModel { HotelCode = StockUsers.GetStockUser().HotelCode, WithDetails = true });
-            TreeViewList = BuildTree(res);
+            TreeViewList = BuildTree(StockConnect.SearchSupplierCategoryTreeNodes(new StockModels.ModelSet.SupplierCategoryModel { HotelCode = StockUsers.GetStockUser().HotelCode, WithDetails = true }));
             SelectedTreeNode = TreeViewList.FirstOrDefault();
         }
 
