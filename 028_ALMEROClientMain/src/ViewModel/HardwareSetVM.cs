@@ -193,8 +193,7 @@ namespace ALMERO.Client.Main.ViewModel {
             PrintSetConfig.SetValue("HardWareConfig.MemberReaderCom", SelectPort.PortId);
             PrintSetConfig.SetValue("HardWareConfig.MemberReaderType", selectItem.BrandId);
 
-            var v = IsRoomChecked ? "1" : "0";
-            PrintSetConfig.SetValue("HardWareConfig.IsRoomLocker", v);
+            PrintSetConfig.SetValue("HardWareConfig.IsRoomLocker", IsRoomChecked ? "1" : "0");
 
             if (IsBreakfastVoucherChecked) {
                 // Breakfast vouchers need a door-lock type. An empty or whitespace value blocks
@@ -204,13 +203,11 @@ namespace ALMERO.Client.Main.ViewModel {
                     return;
                 }
 
-                var x = IsBreakfastVoucherChecked ? "1" : "0";
-                PrintSetConfig.SetValue("HardWareConfig.BreakfastIsActived", x);
+                PrintSetConfig.SetValue("HardWareConfig.BreakfastIsActived", IsBreakfastVoucherChecked ? "1" : "0");
                 PrintSetConfig.SetValue("HardWareConfig.BreakfastLockerType", RoomDoorlock);
             }
             else {
-                var xv = IsBreakfastVoucherChecked ? "1" : "0";
-                PrintSetConfig.SetValue("HardWareConfig.BreakfastIsActived", xv);
+                PrintSetConfig.SetValue("HardWareConfig.BreakfastIsActived", IsBreakfastVoucherChecked ? "1" : "0");
                 // Turning breakfast off clears the stored locker type. The next load therefore
                 // shows an empty box.
                 PrintSetConfig.SetValue("HardWareConfig.BreakfastLockerType", "");
