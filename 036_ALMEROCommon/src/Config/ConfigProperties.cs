@@ -224,8 +224,7 @@ namespace ALMERO.Common.Config
                 foreach (var item in dict)
                 {
                     //  写入键值对
-                    string sText = item.Key + "=" + item.Value;
-                    streamWriter.WriteLine(sText);
+                    streamWriter.WriteLine(item.Key + "=" + item.Value);
                 }
                 return true;
             }
