@@ -335,8 +335,7 @@ namespace ALMERO.FrontPrint
             // a new serial.
             if (string.IsNullOrEmpty(printModel1.InvoiceNo))
             {
-                string serialNo = SysConnect.GetSerialCode(printModel1.DocType);
-                printModel1.InvoiceNo = serialNo;
+                printModel1.InvoiceNo = SysConnect.GetSerialCode(printModel1.DocType);
             }
         }
     }
