@@ -233,14 +233,14 @@ namespace ALMERO.FrontManage.AccountsView
         private void More_Click(object sender, RoutedEventArgs e)
         {
             Grid grid1 = (sender as Button).Content as Grid;
-            SetNotEditable(grid1.Children);
+            TogglePopups(grid1.Children);
         }
 
         /// <summary>
         /// Toggles every Popup directly under the button's content grid; other children are
         /// ignored.
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (UIElement uiElement in uiControls)
             {

@@ -18,7 +18,7 @@ namespace AllSysSetting.View
         /// and closing open ones. Nested popups are not reached, and non-Popup children are
         /// ignored.
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (var uiTemp in uiControls)
             {
@@ -46,7 +46,7 @@ namespace AllSysSetting.View
         {
             var btn = sender as Telerik.Windows.Controls.RadButton;
             var grd = btn.ChildrenOfType<Grid>().First();
-            SetNotEditable(grd.Children);
+            TogglePopups(grd.Children);
         }
     }
 }

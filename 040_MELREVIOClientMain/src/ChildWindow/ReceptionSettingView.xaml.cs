@@ -21,7 +21,7 @@ namespace MELREVIO.Client.Main.ChildWindow
         /// <summary>
         /// Toggles each Popup that is a direct child; nested popups are not reached.
         /// </summary>
-        private void SetNotEditable(System.Windows.Controls.UIElementCollection uiControls)
+        private void TogglePopups(System.Windows.Controls.UIElementCollection uiControls)
         {
             foreach (UIElement element in uiControls)
             {
@@ -44,7 +44,7 @@ namespace MELREVIO.Client.Main.ChildWindow
             // First() throws if the button holds no Grid.
             var g = btn.ChildrenOfType<Grid>().First();
 
-            SetNotEditable(g.Children);
+            TogglePopups(g.Children);
         }
 
         #region 交班管理

@@ -31,7 +31,7 @@ namespace MELREVIO.Client.Main.View
         /// 切换弹出框的打开状态
         /// </summary>
         /// <param name="uiControls"></param>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             // Only Popups that are direct children flip their open state; other elements are
             // skipped, and popups nested deeper are not reached.
@@ -57,7 +57,7 @@ namespace MELREVIO.Client.Main.View
             // ChildrenOfType searches the clicked button's visual tree, and First takes the first
             // Grid found, so that Grid must exist and hold the popups directly.
             var group1 = (sender as RadButton).ChildrenOfType<Grid>().First();
-            SetNotEditable(group1.Children);
+            TogglePopups(group1.Children);
         }
         /// <summary>
         /// 班次修改按钮

@@ -33,7 +33,7 @@ namespace MELREVIO.Client.Main.View
         /// Toggles every Popup that is a direct child of the collection: closed ones open, open
         /// ones close. Other elements and popups nested deeper are left as they are.
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (var item in uiControls)
             {
@@ -59,7 +59,7 @@ namespace MELREVIO.Client.Main.View
             // first Grid found supplies the children whose popups are toggled.
             var border = (sender as RadButton).ChildrenOfType<Grid>().First();
 
-            SetNotEditable(border.Children);
+            TogglePopups(border.Children);
         }
 
         private void BtnShift_Click(object sender, RoutedEventArgs e)

@@ -32,7 +32,7 @@ namespace MELREVIO.Client.Main.View
         /// <summary>
         /// Toggles each Popup among the direct children. Other elements are skipped.
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (var item in uiControls)
             {
@@ -57,7 +57,7 @@ namespace MELREVIO.Client.Main.View
             // Sender must be a RadButton containing a Grid, or First throws.
             var border = (sender as RadButton).ChildrenOfType<Grid>().First();
 
-            SetNotEditable(border.Children);
+            TogglePopups(border.Children);
         }
 
         //班次管理

@@ -838,7 +838,7 @@ namespace Reception.AccountsProcessView
             // The button's content is a Grid that holds a Popup. Clicking toggles that popup, so
             // the sub-buttons act as a drop-down menu.
             var popout = (sender as Button).Content as Grid;
-            SetNotEditable(popout.Children);
+            TogglePopups(popout.Children);
         }
         #endregion
 
@@ -852,14 +852,14 @@ namespace Reception.AccountsProcessView
         private void BtnPrint_Click(object sender, RoutedEventArgs e)
         {
             var popout = (sender as Button).Content as Grid;
-            SetNotEditable(popout.Children);
+            TogglePopups(popout.Children);
         }
 
         /// <summary>
         /// 切换按钮内弹出菜单的打开状态
         /// </summary>
         /// <param name="uiControls"></param>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             // Only the Popup children are toggled. The TextBlock label in the same Grid is
             // skipped.
@@ -2110,7 +2110,7 @@ namespace Reception.AccountsProcessView
         private void BtnPart_Click(object sender, RoutedEventArgs e)
         {
             var popout = (sender as Button).Content as Grid;
-            SetNotEditable(popout.Children);
+            TogglePopups(popout.Children);
         }
 
         private void RadButton_Click_SelectKy(object sender, RoutedEventArgs e)

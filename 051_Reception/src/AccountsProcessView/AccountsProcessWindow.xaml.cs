@@ -710,7 +710,7 @@ namespace Reception.AccountsProcessView
             // The "其他" and "打印" buttons hold their menus as a Popup inside the button's Grid
             // content. Clicking the button toggles it.
             Grid grid = (sender as Button).Content as Grid;
-            SetNotEditable(grid.Children);
+            TogglePopups(grid.Children);
         }
 
         /// <summary>
@@ -719,13 +719,13 @@ namespace Reception.AccountsProcessView
         private void BtnPrint_Click(object sender, RoutedEventArgs e)
         {
             Grid grid = (sender as Button).Content as Grid;
-            SetNotEditable(grid.Children);
+            TogglePopups(grid.Children);
         }
 
         /// <summary>
         /// 切换弹出菜单的打开状态
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (UIElement ui in uiControls)
             {

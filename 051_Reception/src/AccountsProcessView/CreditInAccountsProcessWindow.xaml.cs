@@ -530,10 +530,10 @@ namespace Reception.AccountsProcessView
             // The print button's content is a Grid holding the popup. Clicking the button toggles
             // that popup instead of printing; the actual prints come from the popup's buttons.
             Grid grid = (sender as Button).Content as Grid;
-            SetNotEditable(grid.Children);
+            TogglePopups(grid.Children);
         }
 
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (UIElement control in uiControls)
             {

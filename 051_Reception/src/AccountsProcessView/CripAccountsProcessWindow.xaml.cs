@@ -628,10 +628,10 @@ namespace Reception.AccountsProcessView
             // The print button's content is a Grid holding the Popup. Each click toggles that
             // popup open or closed.
             Grid popPanel = (sender as System.Windows.Controls.Button).Content as Grid;
-            SetNotEditable(popPanel.Children);
+            TogglePopups(popPanel.Children);
         }
 
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (var control in uiControls)
             {

@@ -83,14 +83,14 @@ namespace Reception.ChangeOrderView
         }
 
         /// <summary>
-        /// Printflag 0 means print; SetNotEditable saves only in this mode and only once per
+        /// Printflag 0 means print; TogglePopups saves only in this mode and only once per
         /// window.
         /// </summary>
         private void BtnPrint_Click(object sender, RoutedEventArgs e)
         {
             _vm.Printflag = 0;
             var obj = (sender as Button).Content as Grid;
-            SetNotEditable(obj.Children);
+            TogglePopups(obj.Children);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace Reception.ChangeOrderView
         {
             _vm.Printflag = 1;
             var obj = (sender as Button).Content as Grid;
-            SetNotEditable(obj.Children);
+            TogglePopups(obj.Children);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace Reception.ChangeOrderView
         /// mode the first open waits on Save; if Save returns false the popup stays closed and
         /// Recordflag stays 0, so the next click tries again.
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (UIElement con in uiControls)
             {

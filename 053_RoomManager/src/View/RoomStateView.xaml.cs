@@ -322,7 +322,7 @@ namespace RoomManager.View
         /// In spite of its name, this only toggles every Popup that is a direct child of the
         /// collection open or closed. Other children are left untouched.
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (UIElement item in uiControls)
             {
@@ -353,7 +353,7 @@ namespace RoomManager.View
         {
             RadButton btn = sender as RadButton;
             editableGrid = btn.Content as Grid;
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
         }
 
         private void Btn_Orders_Click(object sender, RoutedEventArgs e)
@@ -384,7 +384,7 @@ namespace RoomManager.View
                     roomstate.MaxStateModel.IsLfBtnVisility = Visibility.Collapsed;
                     break;
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
         }
 
 
@@ -442,7 +442,7 @@ namespace RoomManager.View
 
             if (editableGrid != null)
             {
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
             }
 
         }
@@ -495,7 +495,7 @@ namespace RoomManager.View
                     roomstate.MaxStateModel.IsLfBtnVisility = Visibility.Collapsed;
                     break;
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
 
         }
 
@@ -583,7 +583,7 @@ namespace RoomManager.View
 
             // Runs after the dialog. It toggles the popup of the last menu button clicked, which
             // closes the popup opened from this menu.
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -618,7 +618,7 @@ namespace RoomManager.View
             BatchRepairRoomWnd batch = new BatchRepairRoomWnd(new ObservableCollection<RoomManageInfoModel>() { room }, false, 0);
             batch.Owner = Application.Current.MainWindow;
             batch.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -783,7 +783,7 @@ namespace RoomManager.View
                     window.ShowDialog();
                 }
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
             _vm.RefreshMin(roomstate);
         }
@@ -852,7 +852,7 @@ namespace RoomManager.View
             }
 
             new AllianceRoomWindow(roomstate.MaxStateModel).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -866,7 +866,7 @@ namespace RoomManager.View
             RoomMinStateModel roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
 
             new RoomStateRemark(roomstate._room_code).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -903,7 +903,7 @@ namespace RoomManager.View
             {
                 new GuestInformation.View.Black(tf).ShowDialog();
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -937,7 +937,7 @@ namespace RoomManager.View
                     more.ShowDialog();
                 }
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
             _vm.RefreshMin(roomstate);
         }
@@ -949,7 +949,7 @@ namespace RoomManager.View
             {
                 CheckInNo = roomstate.MaxStateModel._order_no
             }), false, roomstate.MaxStateModel._order_no, roomstate.MaxStateModel._room_no, roomstate.MaxStateModel._room_code).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
             _vm.RefreshMin(roomstate);
         }
@@ -967,7 +967,7 @@ namespace RoomManager.View
             var window = new ChangedStandardView(roomstate.MaxStateModel);
             window.Owner = Application.Current.MainWindow;
             window.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -980,7 +980,7 @@ namespace RoomManager.View
         {
             RoomMinStateModel roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
             new RoomManager.ChildWindow.OrderByRemark(roomstate._order_no).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -988,7 +988,7 @@ namespace RoomManager.View
         {
             RoomMinStateModel roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
             new RoomManager.ChildWindow.OrderByOTANo(roomstate._order_no).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -1089,7 +1089,7 @@ namespace RoomManager.View
             var window = new TeamWindow(roomstate.MaxStateModel);
             window.Owner = Application.Current.MainWindow;
             window.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -1128,7 +1128,7 @@ namespace RoomManager.View
             param._room_code = temcode;
             param._room_no = temno;
             desbussines.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -1136,7 +1136,7 @@ namespace RoomManager.View
         {
             RoomMinStateModel roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
             new RoomManager.ChildWindow.ChangeMalePayWindow(roomstate.MaxStateModel._rela_code).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
         }
 
@@ -1159,7 +1159,7 @@ namespace RoomManager.View
             // both open.
             if (wnd.DialogResult == true)
             {
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
                 InitializeMinState(roomstate);
             }
         }
@@ -1184,7 +1184,7 @@ namespace RoomManager.View
             if (!String.IsNullOrWhiteSpace(room.InterfaceCode) && version.Equals("1"))
             {
                 DoorLockProcess.ShowDoorLockUI(arg, 0);
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
                 InitializeMinState(roomstate);
             }
         }
@@ -1208,7 +1208,7 @@ namespace RoomManager.View
                 // Same as issuing a new card, except for the extra mode arguments passed to the
                 // lock UI.
                 DoorLockProcess.ShowDoorLockUI(arg, 1, 0);
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
                 InitializeMinState(roomstate);
             }
         }
@@ -1217,7 +1217,7 @@ namespace RoomManager.View
         {
             var roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
             new Reception.Bussiness.AlterOrderProperty(roomstate.MaxStateModel).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
 
         }
@@ -1226,7 +1226,7 @@ namespace RoomManager.View
         {
             var roomstate = (sender as RadButton).DataContext as RoomMinStateModel;
             new RoomManager.ChildWindow.CreditCheckIn(roomstate.MaxStateModel).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(roomstate);
 
         }
@@ -1432,7 +1432,7 @@ namespace RoomManager.View
             wnd.ShowDialog();
             if (wnd.DialogResult == true)
             {
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
                 InitializeMinState(roomstate);
             }
           

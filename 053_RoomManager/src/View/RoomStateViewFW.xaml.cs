@@ -331,7 +331,7 @@ namespace RoomManager.View
         /// Despite its name, this toggles the IsOpen state of each Popup among the grid's direct
         /// children. Calling it once opens the menu, and calling it again closes it.
         /// </summary>
-        private void SetNotEditable(UIElementCollection uiControls)
+        private void TogglePopups(UIElementCollection uiControls)
         {
             foreach (UIElement element in uiControls)
             {
@@ -355,7 +355,7 @@ namespace RoomManager.View
         {
             var button = sender as RadButton;
             editableGrid = button.Content as Grid;
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
         }
         private void Btn_Orders_Click(object sender, RoutedEventArgs e)
         {
@@ -387,7 +387,7 @@ namespace RoomManager.View
                 default:
                     break;
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
         }
         /// <summary>
         /// Settlement requires the order relation code. Without it, only an error message is shown
@@ -437,7 +437,7 @@ namespace RoomManager.View
             editableGrid = button.Content as Grid;
             if (editableGrid != null)
             {
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
             }
         }
         /// <summary>
@@ -485,7 +485,7 @@ namespace RoomManager.View
                 default:
                     break;
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
         }
         /// <summary>
         /// 置脏状态
@@ -566,7 +566,7 @@ namespace RoomManager.View
             }).ShowDialog();
             // editableGrid was set when the menu opened, so this closes the same popup the item
             // came from.
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(thismodel);
         }
         /// <summary>
@@ -607,7 +607,7 @@ namespace RoomManager.View
             var b = new BatchRepairRoomWnd(p, false, 0);
             b.Owner = Application.Current.MainWindow;
             b.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(thismodel);
         }
         /// <summary>
@@ -772,7 +772,7 @@ namespace RoomManager.View
                 changeRoom.Owner = Application.Current.MainWindow;
                 changeRoom.ShowDialog();
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
             _vm.RefreshMin(model);
         }
@@ -850,7 +850,7 @@ namespace RoomManager.View
             }
             AllianceRoomWindow allianceRoomWindow = new AllianceRoomWindow(thismodel.MaxStateModel);
             allianceRoomWindow.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(thismodel);
         }
         private void RoomStateTitle_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -867,7 +867,7 @@ namespace RoomManager.View
             var thismodel = (itemButton.DataContext as RoomMinStateModel);
 
             new RoomStateRemark(thismodel._room_code).ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(thismodel);
         }
 
@@ -909,7 +909,7 @@ namespace RoomManager.View
             {
                 new Black(archives).ShowDialog();
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
         /// <summary>
@@ -946,7 +946,7 @@ namespace RoomManager.View
                     window.ShowDialog();
                 }
             }
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
             _vm.RefreshMin(model);
 
@@ -957,7 +957,7 @@ namespace RoomManager.View
             var model = (itemButton.DataContext as RoomMinStateModel);
             Together window = new Together(ServiceConnect.UserConnect.SearchUTogether(new TUTogether { CheckInNo = model.MaxStateModel._order_no }), false, model.MaxStateModel._order_no, model.MaxStateModel._room_no, model.MaxStateModel._room_code);
             window.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
             _vm.RefreshMin(model);
         }
@@ -975,7 +975,7 @@ namespace RoomManager.View
             var window = new ChangedStandardView(model.MaxStateModel);
             window.Owner = Application.Current.MainWindow;
             window.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
         private void BtnConvertMember_Click(object sender, RoutedEventArgs e)
@@ -988,7 +988,7 @@ namespace RoomManager.View
             var model = (itemButton.DataContext as RoomMinStateModel);
             var view = new OrderByRemark(model._order_no);
             view.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
         private void BtnOTANo_Click(object sender, RoutedEventArgs e)
@@ -997,7 +997,7 @@ namespace RoomManager.View
             var model = (itemButton.DataContext as RoomMinStateModel);
             var view = new OrderByOTANo(model._order_no);
             view.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
         private void TileRoomState_Loaded(object sender, RoutedEventArgs e)
@@ -1080,7 +1080,7 @@ namespace RoomManager.View
             TeamWindow window = new TeamWindow(model.MaxStateModel);
             window.Owner = Application.Current.MainWindow;
             window.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
         private void Btn_Destine_Click(object sender, RoutedEventArgs e)
@@ -1119,7 +1119,7 @@ namespace RoomManager.View
             viewmodel._room_code = roomCode;
             viewmodel._room_no = roomNo;
             destineBussinessWindow.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
         private void BtnMalePay_Click(object sender, RoutedEventArgs e)
@@ -1128,7 +1128,7 @@ namespace RoomManager.View
             var model = (itemButton.DataContext as RoomMinStateModel);
             ChangeMalePayWindow window = new ChangeMalePayWindow(model.MaxStateModel._rela_code);
             window.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
 
@@ -1159,7 +1159,7 @@ namespace RoomManager.View
             if (!string.IsNullOrWhiteSpace(trroom[0].InterfaceCode))
             {
                 DoorLockProcess.ShowDoorLockUI(doorLockModel, 0, 0);
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
                 InitializeMinState(model);
             }
         }
@@ -1185,7 +1185,7 @@ namespace RoomManager.View
             if (!string.IsNullOrWhiteSpace(trroom[0].InterfaceCode) && islocked.Equals("1"))
             {
                 DoorLockProcess.ShowDoorLockUI(doorLockModel, 0, 0);
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
                 InitializeMinState(model);
             }
         }
@@ -1209,7 +1209,7 @@ namespace RoomManager.View
                 // Same checks as Btn_NewReissueDoorCard_Click, but it passes 1 instead of 0 as the
                 // second argument to ShowDoorLockUI.
                 DoorLockProcess.ShowDoorLockUI(doorLockModel, 1, 0);
-                SetNotEditable(editableGrid.Children);
+                TogglePopups(editableGrid.Children);
                 InitializeMinState(model);
             }
         }
@@ -1220,7 +1220,7 @@ namespace RoomManager.View
             var model = (itemButton.DataContext as RoomMinStateModel);
             var alter = new AlterOrderProperty(model.MaxStateModel);
             alter.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
 
@@ -1230,7 +1230,7 @@ namespace RoomManager.View
             var model = (itemButton.DataContext as RoomMinStateModel);
             CreditCheckIn creditCheckIn = new CreditCheckIn(model.MaxStateModel);
             creditCheckIn.ShowDialog();
-            SetNotEditable(editableGrid.Children);
+            TogglePopups(editableGrid.Children);
             InitializeMinState(model);
         }
         #region 房多帐

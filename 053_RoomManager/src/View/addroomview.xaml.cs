@@ -70,14 +70,14 @@ namespace RoomManager.View
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             viewmodel = this.DataContext as AddRoomViewModel;
-            SetNotEditable(this.RadioButtonList.Children);
+            TogglePopups(this.RadioButtonList.Children);
            
         }
         /// <summary>
         /// Checks the orientation radio button whose Content equals the view model's Toward value;
         /// the other buttons are left as they are.
         /// </summary>
-        private void SetNotEditable(System.Windows.Controls.UIElementCollection uiControls)
+        private void TogglePopups(System.Windows.Controls.UIElementCollection uiControls)
         {
             viewmodel = this.DataContext as AddRoomViewModel;
             foreach (UIElement c in uiControls)
