@@ -364,9 +364,9 @@ namespace SynthesisReport.ServerConnect
             return colls;
         }
         #region 早餐领取统计
-        public static List<MELREVIO.Server.Models.Hotel.THUser> SearchHUser(MELREVIO.Server.Models.Hotel.THUser ww)
+        public static List<MELREVIO.Server.Models.Hotel.THUser> SearchHUser(MELREVIO.Server.Models.Hotel.THUser user)
         {
-            return MELREVIO.Shared.ServiceInvoke.CommonServiceInvoke.Invoke((MELREVIO.Server.Contracts.Hotel.IUserService client) => client.SearchHUser(ww));
+            return MELREVIO.Shared.ServiceInvoke.CommonServiceInvoke.Invoke((MELREVIO.Server.Contracts.Hotel.IUserService client) => client.SearchHUser(user));
         }
 
         /// <summary>

@@ -46,14 +46,14 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细（目前只有查询功能）
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="hotel"></param>
         /// <returns></returns>
-        public static ObservableCollection<THHotel> SearchHHotel(THHotel ww)
+        public static ObservableCollection<THHotel> SearchHHotel(THHotel hotel)
         {
             #region 根据条件查询数据库
             ObservableCollection<THHotel> thHotels = new ObservableCollection<THHotel>();
             // The result is enumerated directly, so a null list from the service throws.
-            foreach (THHotel t in CommonServiceInvoke.Invoke<IHotelService, List<THHotel>>(client => client.SearchHHotel(ww)))
+            foreach (THHotel t in CommonServiceInvoke.Invoke<IHotelService, List<THHotel>>(client => client.SearchHHotel(hotel)))
             {
                 thHotels.Add(t);
             }
@@ -74,29 +74,29 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="hotel"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHHotel(THHotel ww)
+        public static string DeleteHHotel(THHotel hotel)
         {
-            return CommonServiceInvoke.Invoke<IHotelService, string>(client => client.DeleteHHotel(ww));
+            return CommonServiceInvoke.Invoke<IHotelService, string>(client => client.DeleteHHotel(hotel));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="hotel"></param>
         /// <returns></returns>
-        public static string UpdateorAddHHotel(THHotel ww)
+        public static string UpdateorAddHHotel(THHotel hotel)
         {
-            return CommonServiceInvoke.Invoke<IHotelService, string>(client => client.UpdateorAddHHotel(ww));
+            return CommonServiceInvoke.Invoke<IHotelService, string>(client => client.UpdateorAddHHotel(hotel));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="hotel"></param>
         /// <returns></returns>
-        public static bool UpdateHHotel(THHotel ww)
+        public static bool UpdateHHotel(THHotel hotel)
         {
-            return CommonServiceInvoke.Invoke<IHotelService, bool>(client => client.UpdateHHotel(ww));
+            return CommonServiceInvoke.Invoke<IHotelService, bool>(client => client.UpdateHHotel(hotel));
         }
 
 
@@ -106,31 +106,31 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="link"></param>
         /// <returns></returns>
-        public static ObservableCollection<THLink> SearchHLink(THLink ww)
+        public static ObservableCollection<THLink> SearchHLink(THLink link)
         {
             #region 根据条件查询数据库
-            return CommonServiceInvoke.Invoke<IHLinkService, List<THLink>>(client => client.SearchHLink(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IHLinkService, List<THLink>>(client => client.SearchHLink(link)).ToObservableCollection();
             #endregion
         }
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="link"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHLink(THLink ww)
+        public static string DeleteHLink(THLink link)
         {
-            return CommonServiceInvoke.Invoke<IHLinkService, string>(client => client.DeleteHLink(ww));
+            return CommonServiceInvoke.Invoke<IHLinkService, string>(client => client.DeleteHLink(link));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="link"></param>
         /// <returns></returns>
-        public static string UpdateorAddHLink(THLink ww)
+        public static string UpdateorAddHLink(THLink link)
         {
-            return CommonServiceInvoke.Invoke<IHLinkService, string>(client => client.UpdateorAddHLink(ww));
+            return CommonServiceInvoke.Invoke<IHLinkService, string>(client => client.UpdateorAddHLink(link));
         }
         #endregion
 
@@ -138,11 +138,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="payMethod"></param>
         /// <returns></returns>
-        public static ObservableCollection<TUPayMethod> SearchUPayMethod(TUPayMethod ww)
+        public static ObservableCollection<TUPayMethod> SearchUPayMethod(TUPayMethod payMethod)
         {
-            return CommonServiceInvoke.Invoke<IUPayMethodService, List<TUPayMethod>>(client => client.SearchUPayMethod(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IUPayMethodService, List<TUPayMethod>>(client => client.SearchUPayMethod(payMethod)).ToObservableCollection();
         }
         /// <summary>
         /// 详细
@@ -159,29 +159,29 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="payMethod"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteUPayMethod(TUPayMethod ww)
+        public static string DeleteUPayMethod(TUPayMethod payMethod)
         {
-            return CommonServiceInvoke.Invoke<IUPayMethodService, string>(client => client.DeleteUPayMethod(ww));
+            return CommonServiceInvoke.Invoke<IUPayMethodService, string>(client => client.DeleteUPayMethod(payMethod));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="payMethod"></param>
         /// <returns></returns>
-        public static string UpdateorAddUPayMethod(TUPayMethod ww)
+        public static string UpdateorAddUPayMethod(TUPayMethod payMethod)
         {
-            return CommonServiceInvoke.Invoke<IUPayMethodService, string>(client => client.UpdateorAddUPayMethod(ww));
+            return CommonServiceInvoke.Invoke<IUPayMethodService, string>(client => client.UpdateorAddUPayMethod(payMethod));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="payMethod"></param>
         /// <returns></returns>
-        public static bool UpdateUPayMethod(TUPayMethod ww)
+        public static bool UpdateUPayMethod(TUPayMethod payMethod)
         {
-            return CommonServiceInvoke.Invoke<IUPayMethodService, bool>(client => client.UpdateUPayMethod(ww));
+            return CommonServiceInvoke.Invoke<IUPayMethodService, bool>(client => client.UpdateUPayMethod(payMethod));
         }
         #endregion
 
@@ -189,11 +189,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="userRole"></param>
         /// <returns></returns>
-        public static ObservableCollection<THUserRole> SearchHUserRole(THUserRole ww)
+        public static ObservableCollection<THUserRole> SearchHUserRole(THUserRole userRole)
         {
-            return CommonServiceInvoke.Invoke<IUserRoleService, List<THUserRole>>(client => client.SearchHUserRole(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IUserRoleService, List<THUserRole>>(client => client.SearchHUserRole(userRole)).ToObservableCollection();
         }
         /// <summary>
         /// 详细
@@ -208,29 +208,29 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="userRole"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHUserRole(THUserRole ww)
+        public static string DeleteHUserRole(THUserRole userRole)
         {
-            return CommonServiceInvoke.Invoke<IUserRoleService, string>(client => client.DeleteHUserRole(ww));
+            return CommonServiceInvoke.Invoke<IUserRoleService, string>(client => client.DeleteHUserRole(userRole));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="userRole"></param>
         /// <returns></returns>
-        public static string UpdateorAddHUserRole(THUserRole ww)
+        public static string UpdateorAddHUserRole(THUserRole userRole)
         {
-            return CommonServiceInvoke.Invoke<IUserRoleService, string>(client => client.UpdateorAddHUserRole(ww));
+            return CommonServiceInvoke.Invoke<IUserRoleService, string>(client => client.UpdateorAddHUserRole(userRole));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="userRole"></param>
         /// <returns></returns>
-        public static bool UpdateHUserRole(THUserRole ww)
+        public static bool UpdateHUserRole(THUserRole userRole)
         {
-            return CommonServiceInvoke.Invoke<IUserRoleService, bool>(client => client.UpdateHUserRole(ww));
+            return CommonServiceInvoke.Invoke<IUserRoleService, bool>(client => client.UpdateHUserRole(userRole));
         }
         #endregion
 
@@ -238,15 +238,15 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="dept"></param>
         /// <returns></returns>
-        public static ObservableCollection<HDepts> SearchHDept(THDept ww)
+        public static ObservableCollection<HDepts> SearchHDept(THDept dept)
         {
             #region 根据条件查询数据库
 
             //重组数据
             ObservableCollection<HDepts> hDeptsList = new ObservableCollection<HDepts>();
-            List<THDept> tdepts = CommonServiceInvoke.Invoke<IDeptService, List<THDept>>(client => client.SearchHDept(ww));
+            List<THDept> tdepts = CommonServiceInvoke.Invoke<IDeptService, List<THDept>>(client => client.SearchHDept(dept));
             // A null result gives null to the caller rather than an empty collection.
             if (tdepts == null) return null;
 
@@ -278,29 +278,29 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="dept"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHDept(THDept ww)
+        public static string DeleteHDept(THDept dept)
         {
-            return CommonServiceInvoke.Invoke<IDeptService, string>(client => client.DeleteHDept(ww));
+            return CommonServiceInvoke.Invoke<IDeptService, string>(client => client.DeleteHDept(dept));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="dept"></param>
         /// <returns></returns>
-        public static string UpdateorAddHDept(THDept ww)
+        public static string UpdateorAddHDept(THDept dept)
         {
-            return CommonServiceInvoke.Invoke<IDeptService, string>(client => client.UpdateorAddHDept(ww));
+            return CommonServiceInvoke.Invoke<IDeptService, string>(client => client.UpdateorAddHDept(dept));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="dept"></param>
         /// <returns></returns>
-        public static bool UpdateHDept(THDept ww)
+        public static bool UpdateHDept(THDept dept)
         {
-            return CommonServiceInvoke.Invoke<IDeptService, bool>(client => client.UpdateHDept(ww));
+            return CommonServiceInvoke.Invoke<IDeptService, bool>(client => client.UpdateHDept(dept));
         }
         #endregion
 
@@ -309,9 +309,9 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 获取供应商账目
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="unitAccount"></param>
         /// <returns></returns>
-        public static  ObservableCollection<TWUnitAccount> SelectTWUnitAccountDetail(TWUnitAccount ww)
+        public static  ObservableCollection<TWUnitAccount> SelectTWUnitAccountDetail(TWUnitAccount unitAccount)
         {
             ObservableCollection<TWUnitAccount> tWUnit=new ObservableCollection<TWUnitAccount>();
            
@@ -319,7 +319,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
             {
                 DateTime? nulltime = null;
                 List<Hashtable> list =
-               CommonServiceInvoke.Invoke<IWUnitAccountService, List<Hashtable>>(client =>client.SelectTWUnitAccountDetail(ww).ToList());
+               CommonServiceInvoke.Invoke<IWUnitAccountService, List<Hashtable>>(client =>client.SelectTWUnitAccountDetail(unitAccount).ToList());
                 // A null result from the service gives null to the caller, while an empty list
                 // gives an empty collection.
                 if (list == null) return null;
@@ -357,15 +357,15 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 查询角色
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static ObservableCollection<Model.HRole> SearchHRole(THRole ww)
+        public static ObservableCollection<Model.HRole> SearchHRole(THRole role)
         {
             #region 根据条件查询数据库
 
             //重组数据
             ObservableCollection<Model.HRole> hRoleList = new ObservableCollection<Model.HRole>();
-            List<THRole> troles = CommonServiceInvoke.Invoke<IRoleService, List<THRole>>(client => client.SearchHRole(ww));
+            List<THRole> troles = CommonServiceInvoke.Invoke<IRoleService, List<THRole>>(client => client.SearchHRole(role));
             if (troles == null) return null;
 
             foreach (THRole temp in troles)
@@ -388,15 +388,15 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 查询角色
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static ObservableCollection<Model.HRole> GetListHRole(THRole ww)
+        public static ObservableCollection<Model.HRole> GetListHRole(THRole role)
         {
             #region 根据条件查询数据库
 
             //重组数据
             ObservableCollection<Model.HRole> hRoleList = new ObservableCollection<Model.HRole>();
-            List<THRole> troles = CommonServiceInvoke.Invoke<IRoleService, List<THRole>>(client => client.SearchHRole(ww));
+            List<THRole> troles = CommonServiceInvoke.Invoke<IRoleService, List<THRole>>(client => client.SearchHRole(role));
             if (troles == null) return null;
 
             foreach (THRole temp in troles)
@@ -422,9 +422,9 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 查询角色
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static ObservableCollection<Model.HRole> SearchHRoleAndUserRole(THRole ww, THUserRole obj)
+        public static ObservableCollection<Model.HRole> SearchHRoleAndUserRole(THRole role, THUserRole obj)
         {
             try
             {
@@ -432,7 +432,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 //重组数据
                 ObservableCollection<Model.HRole> hRoleList = new ObservableCollection<Model.HRole>();
                 //角色查询
-                List<THRole> troleArr = CommonServiceInvoke.Invoke<IRoleService, List<THRole>>(client => client.SearchHRole(ww));
+                List<THRole> troleArr = CommonServiceInvoke.Invoke<IRoleService, List<THRole>>(client => client.SearchHRole(role));
                 if (troleArr == null) return null;
 
                 foreach (THRole arrtemp in troleArr)
@@ -479,29 +479,29 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHRole(THRole ww)
+        public static string DeleteHRole(THRole role)
         {
-            return CommonServiceInvoke.Invoke<IRoleService, string>(client => client.DeleteHRole(ww));
+            return CommonServiceInvoke.Invoke<IRoleService, string>(client => client.DeleteHRole(role));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static string UpdateorAddHRole(THRole ww)
+        public static string UpdateorAddHRole(THRole role)
         {
-            return CommonServiceInvoke.Invoke<IRoleService, string>(client => client.UpdateorAddHRole(ww));
+            return CommonServiceInvoke.Invoke<IRoleService, string>(client => client.UpdateorAddHRole(role));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static bool UpdateHRole(THRole ww)
+        public static bool UpdateHRole(THRole role)
         {
-            return CommonServiceInvoke.Invoke<IRoleService, bool>(client => client.UpdateHRole(ww));
+            return CommonServiceInvoke.Invoke<IRoleService, bool>(client => client.UpdateHRole(role));
         }
 
         #endregion
@@ -511,18 +511,18 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="rolePerm"></param>
         /// <returns></returns>
-        public static ObservableCollection<THRolePerm> SearchHRolePermByUserId(THRolePerm ww)
+        public static ObservableCollection<THRolePerm> SearchHRolePermByUserId(THRolePerm rolePerm)
         {
             #region 根据条件查询数据库
-            return CommonServiceInvoke.Invoke<IRolePermService, List<THRolePerm>>(client => client.SearchHRolePerm(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IRolePermService, List<THRolePerm>>(client => client.SearchHRolePerm(rolePerm)).ToObservableCollection();
             #endregion
         }
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="thRolePerm"></param>
         /// <returns></returns>
         public static ObservableCollection<HRolePerm> SearchHRolePerm(THRolePerm thRolePerm)
         {
@@ -583,7 +583,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="thRolePerm"></param>
         /// <returns></returns>
         public static ObservableCollection<HRolePerm> GetHRolePerm(THRolePerm thRolePerm)
         {
@@ -652,30 +652,30 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="rolePerm"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHRolePerm(THRolePerm ww)
+        public static string DeleteHRolePerm(THRolePerm rolePerm)
         {
-            return CommonServiceInvoke.Invoke<IRolePermService, string>(client => client.DeleteHRolePerm(ww));
+            return CommonServiceInvoke.Invoke<IRolePermService, string>(client => client.DeleteHRolePerm(rolePerm));
         }
 
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="rolePerm"></param>
         /// <returns></returns>
-        public static string UpdateorAddHRolePerm(THRolePerm ww)
+        public static string UpdateorAddHRolePerm(THRolePerm rolePerm)
         {
-            return CommonServiceInvoke.Invoke<IRolePermService, string>(client => client.UpdateorAddHRolePerm(ww));
+            return CommonServiceInvoke.Invoke<IRolePermService, string>(client => client.UpdateorAddHRolePerm(rolePerm));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="rolePerm"></param>
         /// <returns></returns>
-        public static bool UpdateHRolePerm(THRolePerm ww)
+        public static bool UpdateHRolePerm(THRolePerm rolePerm)
         {
-            return CommonServiceInvoke.Invoke<IRolePermService, bool>(client => client.UpdateHRolePerm(ww));
+            return CommonServiceInvoke.Invoke<IRolePermService, bool>(client => client.UpdateHRolePerm(rolePerm));
         }
         #endregion
 
@@ -684,9 +684,9 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="permission"></param>
         /// <returns></returns>
-        public static ObservableCollection<Model.HPermission> SearchHPermission(THPermission ww)
+        public static ObservableCollection<Model.HPermission> SearchHPermission(THPermission permission)
         {
             try
             {
@@ -695,7 +695,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                 //重组数据
                 ObservableCollection<Model.HPermission> hPermsList = new ObservableCollection<Model.HPermission>();
 
-                List<THPermission> wpers = CommonServiceInvoke.Invoke<IPermissionService, List<THPermission>>(client => client.SearchHPermission(ww));
+                List<THPermission> wpers = CommonServiceInvoke.Invoke<IPermissionService, List<THPermission>>(client => client.SearchHPermission(permission));
                 if (wpers == null) return null;
 
                 foreach (THPermission temp in wpers)
@@ -750,29 +750,29 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="permission"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHPermission(THPermission ww)
+        public static string DeleteHPermission(THPermission permission)
         {
-            return CommonServiceInvoke.Invoke<IPermissionService, string>(client => client.DeleteHPermission(ww));
+            return CommonServiceInvoke.Invoke<IPermissionService, string>(client => client.DeleteHPermission(permission));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="permission"></param>
         /// <returns></returns>
-        public static string UpdateorAddHPermission(THPermission ww)
+        public static string UpdateorAddHPermission(THPermission permission)
         {
-            return CommonServiceInvoke.Invoke<IPermissionService, string>(client => client.UpdateorAddHPermission(ww));
+            return CommonServiceInvoke.Invoke<IPermissionService, string>(client => client.UpdateorAddHPermission(permission));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="permission"></param>
         /// <returns></returns>
-        public static bool UpdateHPermission(THPermission ww)
+        public static bool UpdateHPermission(THPermission permission)
         {
-            return CommonServiceInvoke.Invoke<IPermissionService, bool>(client => client.UpdateHPermission(ww));
+            return CommonServiceInvoke.Invoke<IPermissionService, bool>(client => client.UpdateHPermission(permission));
         }
 
         #endregion
@@ -782,11 +782,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="empl"></param>
         /// <returns></returns>
-        public static ObservableCollection<THEmpl> SearchHEmpl(THEmpl ww)
+        public static ObservableCollection<THEmpl> SearchHEmpl(THEmpl empl)
         {
-            return CommonServiceInvoke.Invoke<IEmplService, List<THEmpl>>(client => client.SearchHEmpl(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IEmplService, List<THEmpl>>(client => client.SearchHEmpl(empl)).ToObservableCollection();
         }
 
         /// <summary>
@@ -906,23 +906,23 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="user"></param>
         /// <returns></returns>
-        public static ObservableCollection<THUser> SearchHUser(THUser ww)
+        public static ObservableCollection<THUser> SearchHUser(THUser user)
         {
             // Sets IsPms to 1 on the caller's own object before the call, so the flag stays set on
             // it afterwards; SearchHUserAll sends the filter unchanged.
-            return CommonServiceInvoke.Invoke<IUserService, List<THUser>>(client => { ww.IsPms = 1; return client.SearchHUser(ww); }).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IUserService, List<THUser>>(client => { user.IsPms = 1; return client.SearchHUser(user); }).ToObservableCollection();
         }
 
         /// <summary>
         /// 详细
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="user"></param>
         /// <returns></returns>
-        public static ObservableCollection<THUser> SearchHUserAll(THUser ww)
+        public static ObservableCollection<THUser> SearchHUserAll(THUser user)
         {
-            return CommonServiceInvoke.Invoke<IUserService, List<THUser>>(client => client.SearchHUser(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IUserService, List<THUser>>(client => client.SearchHUser(user)).ToObservableCollection();
         }
         #endregion
 
@@ -930,29 +930,29 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="user"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteHUser(THUser ww)
+        public static string DeleteHUser(THUser user)
         {
-            return CommonServiceInvoke.Invoke<IUserService, string>(client => client.DeleteHUser(ww));
+            return CommonServiceInvoke.Invoke<IUserService, string>(client => client.DeleteHUser(user));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="user"></param>
         /// <returns></returns>
-        public static string UpdateorAddHUser(THUser ww)
+        public static string UpdateorAddHUser(THUser user)
         {
-            return CommonServiceInvoke.Invoke<IUserService, string>(client => client.UpdateorAddHUser(ww));
+            return CommonServiceInvoke.Invoke<IUserService, string>(client => client.UpdateorAddHUser(user));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="user"></param>
         /// <returns></returns>
-        public static bool UpdateHUser(THUser ww)
+        public static bool UpdateHUser(THUser user)
         {
-            return CommonServiceInvoke.Invoke<IUserService, bool>(client => client.UpdateHUser(ww));
+            return CommonServiceInvoke.Invoke<IUserService, bool>(client => client.UpdateHUser(user));
         }
 
         #endregion
@@ -1123,40 +1123,40 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 取得仓库记录
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="warehouse"></param>
         /// <returns></returns>
-        public static ObservableCollection<TWWarehouse> SearchWWarehouse(TWWarehouse ww, string isAll)
+        public static ObservableCollection<TWWarehouse> SearchWWarehouse(TWWarehouse warehouse, string isAll)
         {
             // When isAll is "1" the filter's Stop is set to 0; this changes the caller's object.
-            if (isAll == "1") ww.Stop = 0;
-            return CommonServiceInvoke.Invoke<IWWarehouseService, List<TWWarehouse>>(client => client.SearchWWarehouse(ww)).ToObservableCollection();
+            if (isAll == "1") warehouse.Stop = 0;
+            return CommonServiceInvoke.Invoke<IWWarehouseService, List<TWWarehouse>>(client => client.SearchWWarehouse(warehouse)).ToObservableCollection();
         }
         /// <summary>
         /// 删除
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="warehouse"></param>
         /// <returns>200000：成功；500000：失败；其他：错误</returns>
-        public static string DeleteWWarehouse(TWWarehouse ww)
+        public static string DeleteWWarehouse(TWWarehouse warehouse)
         {
-            return CommonServiceInvoke.Invoke<IWWarehouseService, string>(client => client.DeleteWWarehouse(ww));
+            return CommonServiceInvoke.Invoke<IWWarehouseService, string>(client => client.DeleteWWarehouse(warehouse));
         }
         /// <summary>
         /// 修改并新增
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="warehouse"></param>
         /// <returns></returns>
-        public static string UpdateorAddWWarehouse(TWWarehouse ww)
+        public static string UpdateorAddWWarehouse(TWWarehouse warehouse)
         {
-            return CommonServiceInvoke.Invoke<IWWarehouseService, string>(client => client.UpdateorAddWWarehouse(ww));
+            return CommonServiceInvoke.Invoke<IWWarehouseService, string>(client => client.UpdateorAddWWarehouse(warehouse));
         }
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="warehouse"></param>
         /// <returns></returns>
-        public static bool UpdateWWarehouse(TWWarehouse ww)
+        public static bool UpdateWWarehouse(TWWarehouse warehouse)
         {
-            return CommonServiceInvoke.Invoke<IWWarehouseService, bool>(client => client.UpdateWWarehouse(ww));
+            return CommonServiceInvoke.Invoke<IWWarehouseService, bool>(client => client.UpdateWWarehouse(warehouse));
         }
         #endregion
 
@@ -2152,11 +2152,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="goods"></param>
         /// <returns></returns>
-        public static bool UpdateWGoods(TWGoods ww)
+        public static bool UpdateWGoods(TWGoods goods)
         {
-            return CommonServiceInvoke.Invoke<IWGoodsService, bool>(client => client.UpdateWGoods(ww));
+            return CommonServiceInvoke.Invoke<IWGoodsService, bool>(client => client.UpdateWGoods(goods));
         }
         #endregion
 
@@ -2336,11 +2336,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 查询酒店更新日志
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="updateLog"></param>
         /// <returns></returns>
-        public static ObservableCollection<THUpdateLog> SearchHUpdateLog(THUpdateLog ww)
+        public static ObservableCollection<THUpdateLog> SearchHUpdateLog(THUpdateLog updateLog)
         {
-            return CommonServiceInvoke.Invoke<IUpdateLogService, List<THUpdateLog>>(client => (client.SearchHUpdateLog(ww).ToList())).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IUpdateLogService, List<THUpdateLog>>(client => (client.SearchHUpdateLog(updateLog).ToList())).ToObservableCollection();
             
         }
         #endregion
@@ -2404,24 +2404,24 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 查询物品类别
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodityCategory"></param>
         /// <returns></returns>
-        public static ObservableCollection<TWCommodityCategory> SearchWCommodityCategory(TWCommodityCategory ww)
+        public static ObservableCollection<TWCommodityCategory> SearchWCommodityCategory(TWCommodityCategory commodityCategory)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, IList<TWCommodityCategory>>(client => client.SearchWCommodityCategory(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, IList<TWCommodityCategory>>(client => client.SearchWCommodityCategory(commodityCategory)).ToObservableCollection();
         }
 
         /// <summary>
         /// 查询物品类别 分页
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodityCategory"></param>
         /// <returns></returns>
-        public static DataPage<TWCommodityCategory> SearchWCommodityCategoryByPage(TWCommodityCategory ww, PageUtil pageUtil)
+        public static DataPage<TWCommodityCategory> SearchWCommodityCategoryByPage(TWCommodityCategory commodityCategory, PageUtil pageUtil)
         {
             DataPage<TWCommodityCategory> commodityCategoryData = new DataPage<TWCommodityCategory>();
             try
             {
-                Page<TWCommodityCategory> wCmPage = CommonServiceInvoke.Invoke<IWCommodityCategoryService, Page<TWCommodityCategory>>(client => client.SearchWCommodityCategoryByPage(ww, pageUtil));
+                Page<TWCommodityCategory> wCmPage = CommonServiceInvoke.Invoke<IWCommodityCategoryService, Page<TWCommodityCategory>>(client => client.SearchWCommodityCategoryByPage(commodityCategory, pageUtil));
                 // Throws if the service returns a null page or a page with a null list.
                 commodityCategoryData.List = wCmPage.List.ToObservableCollection();
                 commodityCategoryData.PageUtil = wCmPage.pageUtil;
@@ -2436,41 +2436,41 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 新增物品类别
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodityCategory"></param>
         /// <returns></returns>
-        public static bool SaveWCommodityCategory(TWCommodityCategory ww)
+        public static bool SaveWCommodityCategory(TWCommodityCategory commodityCategory)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.SaveWCommodityCategory(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.SaveWCommodityCategory(commodityCategory));
         }
 
         /// <summary>
         /// 物品类别级联修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodityCategory"></param>
         /// <returns></returns>
-        public static bool UpdateTWCommodityCategoryEntirety(TWCommodityCategory ww)
+        public static bool UpdateTWCommodityCategoryEntirety(TWCommodityCategory commodityCategory)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.UpdateTWCommodityCategoryEntirety(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.UpdateTWCommodityCategoryEntirety(commodityCategory));
         }
 
         /// <summary>
         /// 物品类别修改
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodityCategory"></param>
         /// <returns></returns>
-        public static bool UpdateWCommodityCategory(TWCommodityCategory ww)
+        public static bool UpdateWCommodityCategory(TWCommodityCategory commodityCategory)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.UpdateWCommodityCategory(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.UpdateWCommodityCategory(commodityCategory));
         }
 
         /// <summary>
         /// 删除物品类别
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodityCategory"></param>
         /// <returns></returns>
-        public static bool DeleteWCommodityCategory(TWCommodityCategory ww)
+        public static bool DeleteWCommodityCategory(TWCommodityCategory commodityCategory)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.DeleteWCommodityCategory(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityCategoryService, bool>(client => client.DeleteWCommodityCategory(commodityCategory));
         }
 
         #endregion
@@ -2510,25 +2510,25 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 物品档案存在数量
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <returns></returns>
-        public static int SearchWCommodityExsit(TWCommodity ww)
+        public static int SearchWCommodityExsit(TWCommodity commodity)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityService, int>(client => client.SearchWCommodityExsit(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityService, int>(client => client.SearchWCommodityExsit(commodity));
         }
 
 
         /// <summary>
         /// 查询物品returnList
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <returns></returns>
-        public static List<TWCommodity> SearchWCommodityForList(TWCommodity ww)
+        public static List<TWCommodity> SearchWCommodityForList(TWCommodity commodity)
         {
             try
             {
                 //获取物品返回list
-                IList<TWCommodity> wCommodityList = CommonServiceInvoke.Invoke<IWCommodityService, IList<TWCommodity>>(client => client.SearchWCommodity(ww));
+                IList<TWCommodity> wCommodityList = CommonServiceInvoke.Invoke<IWCommodityService, IList<TWCommodity>>(client => client.SearchWCommodity(commodity));
                 //物品设置所在营业点
                  for (int i = 0; i < wCommodityList.Count; i++)
                 {
@@ -2559,20 +2559,20 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 查询物品不分页
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <returns></returns>
-        public static ObservableCollection<TWCommodity> SearchWCommodity(TWCommodity ww)
+        public static ObservableCollection<TWCommodity> SearchWCommodity(TWCommodity commodity)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityService, IList<TWCommodity>>(client => client.SearchWCommodity(ww)).ToObservableCollection();
+            return CommonServiceInvoke.Invoke<IWCommodityService, IList<TWCommodity>>(client => client.SearchWCommodity(commodity)).ToObservableCollection();
         }
 
         /// <summary>
         /// 查询物品不分页 Clinet
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <param name="isKZJM">是否空置卷码</param>
         /// <returns></returns>
-        public static ObservableCollection<TWCommodityClinet> SearchWCommodityClinet(TWCommodity ww, bool isKZJM = false)
+        public static ObservableCollection<TWCommodityClinet> SearchWCommodityClinet(TWCommodity commodity, bool isKZJM = false)
         {
             ObservableCollection<TWCommodityClinet> wCommodityList = new ObservableCollection<TWCommodityClinet>();
             try
@@ -2586,11 +2586,11 @@ namespace MELREVIO.Client.Services.ServiceConnect
                         // followed by "00hyf".
                         if (isKZJM)
                         {
-                            if (ww.IsPreviousSet == 0)
+                            if (commodity.IsPreviousSet == 0)
                             {
                                 // The copy keeps the caller's filter unchanged while the flag is
                                 // cleared for the call.
-                                TWCommodity ss = ww.Copy();
+                                TWCommodity ss = commodity.Copy();
                                 //查询所有物品
                                 ss.IsPreviousSet = null;
                                 IList<TWCommodity> _wCommodityList = client.SearchWCommodity(ss);
@@ -2600,7 +2600,7 @@ namespace MELREVIO.Client.Services.ServiceConnect
                             }
                         }
                         
-                            return client.SearchWCommodity(ww);
+                            return client.SearchWCommodity(commodity);
                     });
 
                 foreach (TWCommodity wCommodity in wCommodityList2)
@@ -2626,15 +2626,15 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 查询物品分页
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <returns></returns>
-        public static DataPage<TWCommodity> SearchWCommodityByPage(TWCommodity ww, PageUtil pageUtil)
+        public static DataPage<TWCommodity> SearchWCommodityByPage(TWCommodity commodity, PageUtil pageUtil)
         {
             DataPage<TWCommodity> WCommodityPage = new DataPage<TWCommodity>();
             ObservableCollection<TWCommodity> wCommodityList = new ObservableCollection<TWCommodity>();
             try
             {
-                Page<TWCommodity> wCmPage = CommonServiceInvoke.Invoke<IWCommodityService, Page<TWCommodity>>(client => client.SearchWCommodityByPage(ww, pageUtil));
+                Page<TWCommodity> wCmPage = CommonServiceInvoke.Invoke<IWCommodityService, Page<TWCommodity>>(client => client.SearchWCommodityByPage(commodity, pageUtil));
 
                 var wCommodityList2 = wCmPage.List;
                 //物品设置所在营业点
@@ -2667,31 +2667,31 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <summary>
         /// 新增物品
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <returns></returns>
-        public static bool SaveWCommodity(TWCommodity ww)
+        public static bool SaveWCommodity(TWCommodity commodity)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityService, bool>(client => client.SaveWCommodity(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityService, bool>(client => client.SaveWCommodity(commodity));
         }
 
         /// <summary>
         /// 修改物品
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <returns></returns>
-        public static bool UpdateWCommodity(TWCommodity ww)
+        public static bool UpdateWCommodity(TWCommodity commodity)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityService, bool>(client => client.UpdateWCommodity(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityService, bool>(client => client.UpdateWCommodity(commodity));
         }
 
         /// <summary>
         /// 删除物品
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="commodity"></param>
         /// <returns></returns>
-        public static bool DeleteWCommodity(TWCommodity ww)
+        public static bool DeleteWCommodity(TWCommodity commodity)
         {
-            return CommonServiceInvoke.Invoke<IWCommodityService, bool>(client => client.DeleteWCommodity(ww));
+            return CommonServiceInvoke.Invoke<IWCommodityService, bool>(client => client.DeleteWCommodity(commodity));
         }
 
         #endregion

@@ -58,11 +58,11 @@ namespace MELREVIO.UnitManagement.ServerConnect
         /// <summary>
         /// 获取用户
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="user"></param>
         /// <returns></returns>
-        public static List<THUser> SearchHUserAll(THUser ww)
+        public static List<THUser> SearchHUserAll(THUser user)
         {
-            return CommonServiceInvoke.Invoke<IUserService, List<THUser>>(client => client.SearchHUser(ww));
+            return CommonServiceInvoke.Invoke<IUserService, List<THUser>>(client => client.SearchHUser(user));
         }
         /// <summary>
         /// 查询酒店

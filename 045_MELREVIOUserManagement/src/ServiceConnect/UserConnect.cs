@@ -285,16 +285,16 @@ namespace MELREVIO.UserManagement.ServiceConnect
         /// <summary>
         /// 查询Role
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static List<HRole> GetListHRole(THRole ww)
+        public static List<HRole> GetListHRole(THRole role)
         {
             // Rows are copied field by field into HRole, so a field added to THRole stays out
             // until it is added here too.
             List<HRole> lst = new List<HRole>();
             var ls = CommonServiceInvoke.Invoke<IRoleService, List<THRole>>(client =>
             {
-                return client.SearchHRole(ww);
+                return client.SearchHRole(role);
             });
             // A null service result gives null, not an empty list; callers must check for null.
             if (ls == null)
@@ -320,13 +320,13 @@ namespace MELREVIO.UserManagement.ServiceConnect
         /// <summary>
         /// 修改或者添加
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static string UpdateorAddHRole(THRole ww)
+        public static string UpdateorAddHRole(THRole role)
         {
             return CommonServiceInvoke.Invoke<IRoleService, string>(client =>
             {
-                return client.UpdateorAddHRole(ww);
+                return client.UpdateorAddHRole(role);
             });
         }
         /// <summary>
@@ -398,38 +398,38 @@ namespace MELREVIO.UserManagement.ServiceConnect
         /// <summary>
         /// 删除HRolePerm
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="rolePerm"></param>
         /// <returns></returns>
-        public static string DeleteHRolePerm(THRolePerm ww)
+        public static string DeleteHRolePerm(THRolePerm rolePerm)
         {
             return CommonServiceInvoke.Invoke<IRolePermService, string>(client =>
             {
-                return client.DeleteHRolePerm(ww);
+                return client.DeleteHRolePerm(rolePerm);
             });
         }
 
         /// <summary>
         /// 修改或者添加HRolePerm
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="rolePerm"></param>
         /// <returns></returns>
-        public static string UpdateorAddHRolePerm(THRolePerm ww)
+        public static string UpdateorAddHRolePerm(THRolePerm rolePerm)
         {
             return CommonServiceInvoke.Invoke<IRolePermService, string>(client =>
             {
-                return client.UpdateorAddHRolePerm(ww);
+                return client.UpdateorAddHRolePerm(rolePerm);
             });
         }
         /// <summary>
         /// 删除Role
         /// </summary>
-        /// <param name="ww"></param>
+        /// <param name="role"></param>
         /// <returns></returns>
-        public static string DeleteHRole(THRole ww)
+        public static string DeleteHRole(THRole role)
         {
             return CommonServiceInvoke.Invoke<IRoleService, string>(client =>
             {
-                return client.DeleteHRole(ww);
+                return client.DeleteHRole(role);
             });
         }
         #endregion
