@@ -61,9 +61,9 @@ namespace SocketBase
         /// Tests bit pos counted from 1, e.g. pos 1 is the lowest bit; shift binds tighter than the
         /// AND.
         /// </summary>
-        private static bool IsOne(int ulongNum, int pos)
+        private static bool IsOne(int flags, int pos)
         {
-            return (ulongNum >> pos - 1 & 1) == 1;
+            return (flags >> pos - 1 & 1) == 1;
         }
 
         /// <summary>

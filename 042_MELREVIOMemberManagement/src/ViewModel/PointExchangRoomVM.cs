@@ -276,10 +276,10 @@ namespace MELREVIO.MemberManagement.ViewModel
             SelectEven = EventList.FirstOrDefault();
         }
 
-        private bool IsOne(int ulongNum, int pos)
+        private bool IsOne(int flags, int pos)
         {
             // pos is 1-based: pos 1 tests the lowest bit.
-            return (((ulongNum >> (pos - 1)) & 1) == 1);
+            return (((flags >> (pos - 1)) & 1) == 1);
         }
 
         private bool SavePointLog()

@@ -344,14 +344,14 @@ namespace MarketingManagement.ViewModel
         /// <summary>
         /// 判断指定编码某位是否为1
         /// </summary>
-        /// <param name="ulongNum"></param>
+        /// <param name="flags"></param>
         /// <param name="pos"></param>
         /// <returns></returns>
-        private bool IsOne(int ulongNum, int pos)
+        private bool IsOne(int flags, int pos)
         {
-            // Bit pos counts from 1 at the least significant end. With ulongNum 81 (1010001), pos
+            // Bit pos counts from 1 at the least significant end. With flags 81 (1010001), pos
             // 7 and pos 1 return true and pos 2 returns false.
-            return ((ulongNum >> (pos - 1)) & 1) == 1;
+            return ((flags >> (pos - 1)) & 1) == 1;
         }
 
         private void Init()

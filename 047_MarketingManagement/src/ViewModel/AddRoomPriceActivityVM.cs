@@ -440,11 +440,11 @@ namespace MarketingManagement.ViewModel
             Sunday = IsOne(days.Value, 1);
         }
 
-        private bool IsOne(int ulongNum, int pos)
+        private bool IsOne(int flags, int pos)
         {
             // Tests bit (pos - 1) counted from the least significant end; pos 1 is the lowest bit,
             // pos 7 the value 64.
-            return ((ulongNum >> (pos - 1)) & (1)) == 1;
+            return ((flags >> (pos - 1)) & (1)) == 1;
         }
 #endregion
 
