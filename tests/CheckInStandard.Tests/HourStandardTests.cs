@@ -150,6 +150,16 @@ namespace CheckInStandard.Tests
         }
 
         [Fact]
+        public void AddHour_SaveStaysOffUntilTheHalfPriceTimeIsFilled()
+        {
+            var add = new AddHourVm();
+            add.TrHourRoom = new TRHourRoom { ZName = "午休房", TimeLength = 4, FullPriceTime = 4, MoreThan = 1, MoreThanNormal = 2 };
+            Assert.False(add.SaveCommand.CanExecute(null));
+            add.TrHourRoom.HalfPriceTime = 2;
+            Assert.True(add.SaveCommand.CanExecute(null));
+        }
+
+        [Fact]
         public void HourRoomSet_LoadsPricesOfTheSelectedPlanAndClosesOnlyWhenSaved()
         {
             using (var host = new LocalHost())

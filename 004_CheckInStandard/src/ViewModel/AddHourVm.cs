@@ -726,7 +726,7 @@ namespace CheckInStandard.ViewModel
                 case "_time_length":
                     error = ValidateNum(TrHourRoom.TimeLength.ToString());
                     break;
-                case "_day_full_time":
+                case "_half_price_time":
                     error = ValidateNum(TrHourRoom.HalfPriceTime.ToString());
                     break;
                 case "_full_price_time":
