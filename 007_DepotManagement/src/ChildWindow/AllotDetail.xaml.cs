@@ -114,7 +114,7 @@ namespace DepotManagement.ChildWindow
                             int index = grid.Items.IndexOf(grid.SelectedItem);
                             if (index <= 0)
                                 return;
-                            grid.SelectedItem = grid.Items[index + 1];
+                            grid.SelectedItem = grid.Items[index - 1];
                         }
                         this.wGoods = new WGoods();
                         this.wGoods = grid.SelectedItem as WGoods;
