@@ -107,6 +107,8 @@ namespace DepotManagement.ChildWindow
                         {
                             int index = grid.Items.IndexOf(grid.SelectedItem);
                             //需要把选中行滚动到可视范围要是最后一行无法实现
+                            if (index >= grid.Items.Count - 1)
+                                return;
                             grid.SelectedItem = grid.Items[index + 1];
                         }
                         else if (e.Key == Key.Up)
