@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
@@ -14,14 +15,18 @@ using Xunit;
 
 namespace DepotManagement.Tests
 {
-    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18787 开宿主（basicHttpBinding），DepotHost 承担四个契约</summary>
+    /// <summary>按 App.config 的客户端地址在 127.0.0.1:18787 开宿主（basicHttpBinding），DepotHost 承担各契约</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
         public LocalHost() : base(typeof(DepotHost), 18787,
             (typeof(ICommodityHost), "IWCommodityService"),
             (typeof(ICategoryHost), "IWCommodityCategoryService"),
             (typeof(ISettlementHost), "IHSettlementService"),
-            (typeof(ISysConstantHost), "ISysConstantService"))
+            (typeof(ISysConstantHost), "ISysConstantService"),
+            (typeof(IWarehouseHost), "IWWarehouseService"),
+            (typeof(ISupplierHost), "IWSupplierService"),
+            (typeof(IBankAccountHost), "IBankAccountService"),
+            (typeof(IGoodsHost), "IWGoodsService"))
         {
             DepotHost.Reset();
         }
@@ -60,10 +65,34 @@ namespace DepotManagement.Tests
         [OperationContract] List<THSysConstant> SearchHSysConstants(THSysConstant hSys);
     }
 
+    [ServiceContract(Name = "IWWarehouseService")]
+    public interface IWarehouseHost
+    {
+        [OperationContract] List<TWWarehouse> SearchWWarehouse(TWWarehouse wwarehouse);
+    }
+
+    [ServiceContract(Name = "IWSupplierService")]
+    public interface ISupplierHost
+    {
+        [OperationContract] List<TWSupplier> SearchWSupplier(TWSupplier wSupplier);
+    }
+
+    [ServiceContract(Name = "IBankAccountService")]
+    public interface IBankAccountHost
+    {
+        [OperationContract] List<THBankAccount> SearchHBankAccount(THBankAccount hBankAccount);
+    }
+
+    [ServiceContract(Name = "IWGoodsService")]
+    public interface IGoodsHost
+    {
+        [OperationContract] IList<Hashtable> SearchWGoods(TWGoods wGoods);
+    }
+
     /// <summary>
     /// 本机宿主：商品类别、销售点按名称查，商品分页回 Page 里的行；记下收到的查询与保存
     /// </summary>
-    public class DepotHost : ICommodityHost, ICategoryHost, ISettlementHost, ISysConstantHost
+    public class DepotHost : ICommodityHost, ICategoryHost, ISettlementHost, ISysConstantHost, IWarehouseHost, ISupplierHost, IBankAccountHost, IGoodsHost
     {
         public static List<TWCommodityCategory> Categories;
         public static List<THSettlement> SalePoints;
@@ -138,5 +167,15 @@ namespace DepotManagement.Tests
 
         public List<THSysConstant> SearchHSysConstants(THSysConstant hSys) =>
             new List<THSysConstant> { new THSysConstant { Code = hSys.Code, FirstValue = FrontDeskSale } };
+
+        /// <summary>进货窗体打开时查的仓库、供应商与银行账户：各一个</summary>
+        public List<TWWarehouse> SearchWWarehouse(TWWarehouse wwarehouse) => new List<TWWarehouse> { new TWWarehouse { WarehouseCode = "CK1" } };
+
+        public List<TWSupplier> SearchWSupplier(TWSupplier wSupplier) => new List<TWSupplier> { new TWSupplier { SupplierCode = "GYS1" } };
+
+        public List<THBankAccount> SearchHBankAccount(THBankAccount hBankAccount) => new List<THBankAccount> { new THBankAccount() };
+
+        /// <summary>进货行改了名称即按拼音查货品：查无</summary>
+        public IList<Hashtable> SearchWGoods(TWGoods wGoods) => new List<Hashtable>();
     }
 }

@@ -800,10 +800,9 @@ namespace DepotManagement.ViewModels
             CuttentGoods.InPrice = twGoods.MiniPrice;
             CuttentGoods.InCode = GoodsIn.InCode;
 
-            // The total uses the local default row values, quantity 1 and price 0, not the price
-            // that was just copied from the chosen goods. With those defaults the result is always
-            // 0.
-            CuttentGoods.TotalMoney = (decimal)goodsinDetail.GoodsNum.Value * goodsinDetail.InPrice;
+            // The total is the row's quantity, or the default quantity 1 when none is entered,
+            // times the price just copied from the chosen goods.
+            CuttentGoods.TotalMoney = (decimal)(CuttentGoods.GoodsNum ?? goodsinDetail.GoodsNum).Value * CuttentGoods.InPrice;
 
             IsOpenPop = false;
             IsSave = true;

@@ -1,0 +1,27 @@
+using DepotManagement.ViewModels;
+using Model;
+using Xunit;
+
+namespace DepotManagement.Tests
+{
+    /// <summary>
+    /// 进货窗体（PutInGoodsViewModel）：在弹出的商品表里确定一件商品，该行金额为数量（未填按 1）乘带入的进价
+    /// </summary>
+    public class PutInGoodsTests
+    {
+        [Fact]
+        public void SelectWoods_RowTotalIsQuantityTimesTheChosenGoodsPrice()
+        {
+            using (new LocalHost())
+            {
+                var vm = new PutInGoodsViewModel();
+                vm.CuttentGoods = vm.ObservableCollection[0];
+                vm.CuttentGoods.GoodsNum = 2;
+
+                vm.SelectWoods(new WGoods { GoodsTitle = "矿泉水", GoodsCode = "HP1", MiniPrice = 12.5m });
+
+                Assert.Equal(("矿泉水", 12.5m, 25m), (vm.CuttentGoods.GoodsName, vm.CuttentGoods.InPrice, vm.CuttentGoods.TotalMoney));
+            }
+        }
+    }
+}
