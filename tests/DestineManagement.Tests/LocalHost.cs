@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 using MELREVIO.Server.Models.Hotel;
+using MELREVIO.Server.Models.Room;
 using MELREVIO.Server.Models.User;
 using MELREVIO.Server.Models.Utils;
 using MELREVIO.Server.NewModel.User;
@@ -25,7 +26,8 @@ namespace DestineManagement.Tests
             (typeof(IAccountsHost), "IHAccounts"),
             (typeof(IUserHost), "IUserService"),
             (typeof(IMemberHost), "IUMemberService"),
-            (typeof(IMemberTypeHost), "IUMemberTypeService"))
+            (typeof(IMemberTypeHost), "IUMemberTypeService"),
+            (typeof(IHourRoomHost), "IRRoomHourService"))
         {
             DestineHost.Reset();
         }
@@ -82,10 +84,16 @@ namespace DestineManagement.Tests
         [OperationContract] List<TUMemberType> SearchUMemberType(TUMemberType uMemberType);
     }
 
+    [ServiceContract(Name = "IRRoomHourService")]
+    public interface IHourRoomHost
+    {
+        [OperationContract] List<TRHourRoom> SearchRHourRoom(TRHourRoom trHourRoom);
+    }
+
     /// <summary>
-    /// 本机宿主：回预设的服务器时间、预订行、押金账与员工，记下收到的查询条件
+    /// 本机宿主：回预设的服务器时间、预订行、押金账、员工与钟点房方案，记下收到的查询条件
     /// </summary>
-    public class DestineHost : IUnitMediHost, IServerTimeHost, IReserveHost, IReserveRoomHost, IAccountsHost, IUserHost, IMemberHost, IMemberTypeHost
+    public class DestineHost : IUnitMediHost, IServerTimeHost, IReserveHost, IReserveRoomHost, IAccountsHost, IUserHost, IMemberHost, IMemberTypeHost, IHourRoomHost
     {
         public static DateTime ServerTime;
         public static List<Hashtable> Reserves, Accounts, Members;
@@ -154,5 +162,8 @@ namespace DestineManagement.Tests
         }
 
         public List<THUser> SearchHUser(THUser hUser) => Users.Where(u => hUser.UserId == null || u.UserId == hUser.UserId).ToList();
+
+        /// <summary>钟点房方案：按编码回一条</summary>
+        public List<TRHourRoom> SearchRHourRoom(TRHourRoom trHourRoom) => new List<TRHourRoom> { new TRHourRoom { ZCode = trHourRoom.ZCode, ZName = "钟点四小时" } };
     }
 }

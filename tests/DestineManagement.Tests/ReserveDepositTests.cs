@@ -66,6 +66,19 @@ namespace DestineManagement.Tests
         }
 
         [Fact]
+        public void CheckBookDetails_HourBooking_MarksHourStandardWithItsPlan()
+        {
+            using (new LocalHost())
+            {
+                var item = new DestineManagementBusModel { _Reserve = new TUReserve { OrderNo = "YD1", StandardType = "2", Standard = "ZD4" } };
+
+                new CheckBookWindowViewModel().GetReserveRoomList(item);
+
+                Assert.Equal((true, false, "钟点四小时"), (item.HourStandard, item.PreferentialStandard, item._SelectStandard.StandardName));
+            }
+        }
+
+        [Fact]
         public void ForwardRoomTypes_FirstScreenAndNextPage_ShowEveryRow()
         {
             using (new LocalHost())

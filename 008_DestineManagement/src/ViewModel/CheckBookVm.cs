@@ -300,8 +300,8 @@ namespace DestineManagement.ViewModel
           
             #region 标准显示
             // StandardType decides which source is read and which flag is set: "1" is a normal
-            // standard, "2" a special-room plan with HourStandard set, and "3" an hour-room plan
-            // with PreferentialStandard set.
+            // standard, "3" a special-room plan with PreferentialStandard set, and "2" an hour-room
+            // plan with HourStandard set.
             if (item._Reserve.StandardType.Equals("1"))
             {
                 item.NormalStandard = true;
@@ -326,9 +326,9 @@ namespace DestineManagement.ViewModel
                     item.CheckInStandardObc.Add(checkin);
                 }
             }
-            else if (item._Reserve.StandardType.Equals("2"))
+            else if (item._Reserve.StandardType.Equals("3"))
             {
-                item.HourStandard = true;
+                item.PreferentialStandard = true;
                 var plan = ServiceConnect.RoomConnect.SearchRSpecialRoom(new TRSpecialRoom { PlanCode = item._Reserve.Standard });
                 if (plan.Any())
                 {
@@ -349,9 +349,9 @@ namespace DestineManagement.ViewModel
                     item.CheckInStandardObc.Add(checkin);
                 }
             }
-            else if (item._Reserve.StandardType.Equals("3"))
+            else if (item._Reserve.StandardType.Equals("2"))
             {
-                item.PreferentialStandard = true;
+                item.HourStandard = true;
                 var hourrooms = ServiceConnect.RoomConnect.SearchRHourRoom(new TRHourRoom { ZCode = item._Reserve.Standard });
                 if (hourrooms.Any())
                 {

@@ -203,7 +203,7 @@ namespace DestineManagement.ViewModel
             }
             else if (item._Reserve.StandardType.Equals("3"))
             {
-                item.HourStandard = true;
+                item.PreferentialStandard = true;
                 var specialroom =
                     ServiceConnect.RoomConnect.SearchRSpecialRoom(new TRSpecialRoom {PlanCode = item._Reserve.Standard});
                 if (specialroom.Any())
@@ -225,7 +225,7 @@ namespace DestineManagement.ViewModel
             }
             else if (item._Reserve.StandardType.Equals("2"))
             {
-                item.PreferentialStandard = true;
+                item.HourStandard = true;
                 var hourroom =
                     ServiceConnect.RoomConnect.SearchRHourRoom(new TRHourRoom {ZCode = item._Reserve.Standard});
                 if (hourroom.Any())

@@ -643,8 +643,8 @@ namespace DestineManagement.ViewModel
                 }).First().MediName;
             }
             #region 房价标准
-            // StandardType selects the rate source. "1" uses the hotel standard, "2" sets
-            // HourStandard but reads the special-room plans, and "3" sets PreferentialStandard but
+            // StandardType selects the rate source. "1" uses the hotel standard, "3" sets
+            // PreferentialStandard and reads the special-room plans, and "2" sets HourStandard and
             // reads the hour-room plans. StandardType must not be null, because Equals is called
             // on it.
             if (item._Reserve.StandardType.Equals("1"))
@@ -671,9 +671,9 @@ namespace DestineManagement.ViewModel
                     item.CheckInStandardObc.Add(checkinitem);
                 }
             }
-            else if (item._Reserve.StandardType.Equals("2"))
+            else if (item._Reserve.StandardType.Equals("3"))
             {
-                item.HourStandard = true;
+                item.PreferentialStandard = true;
                 var standardinfolist2 = ServiceConnect.RoomConnect.SearchRSpecialRoom(new TRSpecialRoom { PlanCode = item._Reserve.Standard });
                 if (standardinfolist2.Any())
                 {
@@ -693,9 +693,9 @@ namespace DestineManagement.ViewModel
                     item.CheckInStandardObc.Add(checkinitem);
                 }
             }
-            else if (item._Reserve.StandardType.Equals("3"))
+            else if (item._Reserve.StandardType.Equals("2"))
             {
-                item.PreferentialStandard = true;
+                item.HourStandard = true;
                 var standardinfolist3 = ServiceConnect.RoomConnect.SearchRHourRoom(new TRHourRoom { ZCode = item._Reserve.Standard });
                 if (standardinfolist3.Any())
                 {
