@@ -2496,8 +2496,8 @@ namespace DestineManagement.ViewModel
             set { isbtncancelenable = value; RaisePropertyChanged("IsBtnCancelEnable"); }
         }
         /// <summary>
-        /// Starts disabled and is turned on only after the first cancel or restore call finishes.
+        /// Starts enabled and is turned off only while a cancel or restore call runs.
         /// </summary>
-        private bool isbtncancelenable = false;
+        private bool isbtncancelenable = true;
     }
 }
