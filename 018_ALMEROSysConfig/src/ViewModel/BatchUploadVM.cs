@@ -205,8 +205,8 @@ namespace ALMERO.SysConfig.ViewModel
                     System.IO.StreamReader r = new System.IO.StreamReader(fiList[i].FullName, System.Text.Encoding.Default);
                     fileInfo.ImageFiles = File.ReadAllBytes(fiList[i].FullName);
                     r.Close();
+                    returnList.Add(fileInfo);
                 }
-                returnList.Add(fileInfo);
             }
             return returnList;
         }
