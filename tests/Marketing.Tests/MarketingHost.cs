@@ -28,6 +28,12 @@ namespace Marketing.Tests
         [OperationContract] VerificateResponse SearchCanUseSendLogInfo(YMSendLog sendLog, int? SumConsume, List<YUOrderDishes> orderDishesList, PageUtil pageUtil);
     }
 
+    [ServiceContract(Name = "IMVerificateLogService")]
+    public interface IMVerificateLogServiceHost
+    {
+        [OperationContract] string SaveVoucher(YMVerificateLog verificateLog, YUAccounts account);
+    }
+
     [ServiceContract(Name = "IWWarehouseService")]
     public interface IWWarehouseServiceHost
     {
@@ -53,9 +59,9 @@ namespace Marketing.Tests
     }
 
     /// <summary>
-    /// 本机宿主上 020 调用的契约：礼品查询、新增、修改，礼品出库的仓库、商品、单位与库存查询，礼品发放日志分页查询与发放总数，可用优惠券查询；记下收到的条件，回预设的结果
+    /// 本机宿主上 020 调用的契约：礼品查询、新增、修改，礼品出库的仓库、商品、单位与库存查询，礼品发放日志分页查询与发放总数，可用优惠券查询与核销；记下收到的条件，回预设的结果
     /// </summary>
-    public class MarketingHost : IMGiftServiceHost, IMGiftDeliveryLogServiceHost, IMSendLogServiceHost,
+    public class MarketingHost : IMGiftServiceHost, IMGiftDeliveryLogServiceHost, IMSendLogServiceHost, IMVerificateLogServiceHost,
         IWWarehouseServiceHost, IWGoodsInfoServiceHost, IWGoodsUnitServiceHost, IWGoodsStoreServiceHost
     {
         public static readonly (System.Type, string)[] Endpoints =
@@ -63,6 +69,7 @@ namespace Marketing.Tests
             (typeof(IMGiftServiceHost), "IMGiftService"),
             (typeof(IMGiftDeliveryLogServiceHost), "IMGiftDeliveryLogService"),
             (typeof(IMSendLogServiceHost), "IMSendLogService"),
+            (typeof(IMVerificateLogServiceHost), "IMVerificateLogService"),
             (typeof(IWWarehouseServiceHost), "IWWarehouseService"),
             (typeof(IWGoodsInfoServiceHost), "IWGoodsInfoService"),
             (typeof(IWGoodsUnitServiceHost), "IWGoodsUnitService"),
@@ -75,6 +82,7 @@ namespace Marketing.Tests
         public static int DeliveryTotal;
         public static List<(YMSendLog log, int? sum)> CouponQueries;
         public static VerificateResponse Coupons;
+        public static List<YUAccounts> VoucherAccounts;
         // 礼品出库：仓库、商品、单位与库存（库存按仓库与商品答）
         public static List<WarehouseModel> Warehouses;
         public static List<GoodsModel> Goods;
@@ -91,6 +99,7 @@ namespace Marketing.Tests
             DeliveryTotal = 0;
             CouponQueries = new List<(YMSendLog, int?)>();
             Coupons = new VerificateResponse();
+            VoucherAccounts = new List<YUAccounts>();
             Warehouses = new List<WarehouseModel>();
             Goods = new List<GoodsModel>();
             Units = new List<GoodsUnitModel>();
@@ -134,6 +143,12 @@ namespace Marketing.Tests
         {
             CouponQueries.Add((sendLog, SumConsume));
             return Coupons;
+        }
+
+        public string SaveVoucher(YMVerificateLog verificateLog, YUAccounts account)
+        {
+            VoucherAccounts.Add(account);
+            return "核销成功";
         }
 
         public List<WarehouseModel> SearchWarehouseForList(WarehouseModel warehouse)

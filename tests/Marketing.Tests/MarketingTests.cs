@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using ALMERO.SvcModel.Marketing;
 using ALMERO.SvcModel.User;
 using GalaSoft.MvvmLight.Messaging;
@@ -203,6 +205,30 @@ namespace Marketing.Tests
                 var row = vm.SendLogList.Single();
                 Assert.Equal("C1", row.CouponNo);
                 Assert.Equal("*** 至 " + new DateTime(2030, 1, 31).ToShortDateString(), row.EffectiveDate);
+            }
+        }
+
+        [Fact]
+        public void CouponVerification_ALargerCouponPaysTheWholeTotalToTheCent()
+        {
+            using (Open())
+            {
+                MarketingHost.Coupons = new VerificateResponse
+                {
+                    ResultRemark = "成功",
+                    SendLogForList = new List<YMSendLog> { new YMSendLog { CouponNo = "C1", Money = 200 } }
+                };
+                var vm = new AddCouponVerificateVM(12345, new YUOrder { OrderNo = "D01" }, new List<YUOrderDishes>(), "");
+                vm.DishSearchCommand.Execute("C1");
+                vm.SelectSendLogItem = vm.SendLogList.Single();
+
+                // 核销成功后的提示框（NotificationShow 用 WPF 的 MessageBox）在 Mono 下加载不了 PresentationFramework（命令经反射调用，包一层）
+                Assert.IsType<FileNotFoundException>(Assert.Throws<TargetInvocationException>(() => vm.ComfirmCommand.Execute(null)).InnerException);
+
+                // 面额 200 元大于消费 123.45 元：券按整单 12345 分入账
+                var account = MarketingHost.VoucherAccounts.Single();
+                Assert.Equal("D01", account.OrderNo);
+                Assert.Equal(12345, account.Money);
             }
         }
     }

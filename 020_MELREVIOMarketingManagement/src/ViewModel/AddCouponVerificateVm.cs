@@ -34,9 +34,11 @@ namespace MELREVIO.MarketingManagement.ViewModel
             // An empty batch number is turned into null when querying, so both empty and null mean
             // no batch filter.
             CouponBatchNo = couponBatchNo;
-            // The incoming total is divided by 100 with integer division, e.g. 12345 becomes 123;
-            // fractions are dropped and null stays null.
+            // The incoming total is divided by 100 with integer division for the coupon query, e.g.
+            // 12345 becomes 123; fractions are dropped and null stays null. The payment cap keeps
+            // the whole total in cents.
             sumConsume =SumConsume/ 100;
+            sumConsumeCents = SumConsume;
             orderDishesList = OrderDishesList;
             YUOrderItem = order;
             Refresh();
@@ -129,6 +131,10 @@ namespace MELREVIO.MarketingManagement.ViewModel
         }
         public int? sumConsume = 0;
         /// <summary>
+        /// 消费总额（分），核销入账金额以它为上限
+        /// </summary>
+        int? sumConsumeCents;
+        /// <summary>
         /// 确定核销优惠券
         /// </summary>
         private void ComfirmFunc()
@@ -197,7 +203,7 @@ namespace MELREVIO.MarketingManagement.ViewModel
                 OrderNo = YUOrderItem.OrderNo,
                 BusinessType = "YW-JS-DJQ",
                 BusinessDetail = "代金券(" + SelectSendLogItem.CouponNo + ")",
-                Money =((SelectSendLogItem.Money)>(sumConsume)?sumConsume: SelectSendLogItem.Money) * 100,//代金券面额应小于等于消费总额
+                Money =(SelectSendLogItem.Money * 100 > sumConsumeCents ? sumConsumeCents : SelectSendLogItem.Money * 100),//代金券面额应小于等于消费总额
                 PaymentMethod = "ZFFS-DJQ",
                 ChequeNo = SelectSendLogItem.CouponNo,
                 AccAttr = 1,//账务类型：主账户
