@@ -187,8 +187,8 @@ namespace MELREVIO.CommonWindows.ViewModel
         /// </summary>
         protected override void SaveFunc()
         {
-            // An empty selection and a selection holding any disabled or invalid coupon are both
-            // refused, and the dialog stays open.
+            // An empty selection, a selection holding any disabled or invalid coupon, and a send
+            // amount outside 1 to the remaining count are all refused, and the dialog stays open.
             if (!SelectedCouponManagements.Any())
             {
                 "没有选择优惠券，请重新选择".ShowWarningBox();
@@ -198,6 +198,18 @@ namespace MELREVIO.CommonWindows.ViewModel
             if (!SelectedCouponManagements.All(x => x.IsEnabled && x.IsValid))
             {
                 "已选优惠券无效，请重新设置".ShowWarningBox();
+                return;
+            }
+
+            if (SelectedCouponManagements.Any(x => x.Amount > x.Item.SurpluAmount))
+            {
+                "发放数量不能大于剩余数量".ShowWarningBox();
+                return;
+            }
+
+            if (SelectedCouponManagements.Any(x => x.Amount <= 0))
+            {
+                "发放数量必须大于等于1".ShowWarningBox();
                 return;
             }
 
