@@ -191,8 +191,8 @@ namespace ALMERO.FrontManage.ChildView
             // The helper receives 2 for alipay and 1 for anything else.
             var tool = new SelfHelpToolForPay(accounts,order, _vm.out_trade_no, _vm.SettleType == "alipay" ? 2 : 1, "订单收款");
             tool.ShowDialog();
-            // result is set to true after the helper dialog closes, whatever happened in it.
-            result = true;
+            // result tells the caller whether the helper dialog reported a completed payment.
+            result = tool.isSuccess;
             Close();
 
         }
