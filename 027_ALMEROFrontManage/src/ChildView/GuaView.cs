@@ -39,12 +39,14 @@ namespace ALMERO.FrontManage.ChildView
             this.Owner = Application.Current.MainWindow;
             this._vm = new GuaVM(protocolunitNo,accountSet,  OrderDishesList, OrderSurchargeList, OperationList);
             this.DataContext = this._vm;
-            // Every string message closes this window; result is set only for "CloseGua".
+            // Only "CloseGua" closes this window and sets result to true.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "CloseGua")
-                    result = true; ;
-                this.Close();
+                {
+                    result = true;
+                    this.Close();
+                }
             });
         }
 
