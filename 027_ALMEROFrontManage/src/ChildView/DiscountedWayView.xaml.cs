@@ -29,13 +29,14 @@ namespace ALMERO.FrontManage.ChildView
             InitView(type);
             _vm = new DiscountedWayVM(type, accountSet, OrderDishesList, OrderSurchargeList, OperationList);
             this.DataContext = _vm;
-            // result becomes true only for "CloseDiscountedWay". The Close call sits outside that
-            // if, so the window closes on any string message.
+            // Only "CloseDiscountedWay" closes this window and sets result to true.
             Messenger.Default.Register<string>(this, (msg) =>
             {
                 if (msg == "CloseDiscountedWay")
+                {
                     result = true;
-                this.Close();
+                    this.Close();
+                }
             });
 
         }

@@ -40,13 +40,17 @@ namespace ALMERO.FrontManage.ChildView
             this._vm = new GuaRoomVM(accountSet,  OrderDishesList, OrderSurchargeList, OperationList);
             this.DataContext = this._vm;
             this.gua.Focus();
-            // Any string message closes this window, not only "CloseGuaRoom"; result is set only
-            // for that text.
+            // "CloseGuaRoom" closes this window and sets result to true; "CloseGua", sent after a
+            // checkout, closes it and leaves result as it is.
             Messenger.Default.Register<string>(this, msg =>
             {
                 if (msg == "CloseGuaRoom")
-                    result = true; ;
-                this.Close();
+                {
+                    result = true;
+                    this.Close();
+                }
+                else if (msg == "CloseGua")
+                    this.Close();
             });
         }
 
