@@ -88,7 +88,7 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 resposeGet i_resposeGet = Newtonsoft.Json.JsonConvert.DeserializeObject<resposeGet>(s_responseFromServer);
                 s_responseFromServer = Crypto.GetStringFromBase64(i_resposeGet.customers, Crypto.GetEncoding("UTF8"));
                 s_responseFromServer = i_crypto.Decrypt(s_responseFromServer);
-                u_log.Info("旅客入住信息:"+ s_responseFromServer);
+                u_log.Info("旅客入住信息已解密");
                 i_customers = Newtonsoft.Json.JsonConvert.DeserializeObject<List<customer>>(s_responseFromServer);
             }
             catch (Exception i_ex)
@@ -113,13 +113,13 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 HttpWebRequest i_request = (HttpWebRequest)WebRequest.Create(s_url);
                 Crypto i_crypto = Crypto.Create(Convert.ToInt16("0"), "UTF8", api.Pamram1.pamram1, api.Pamram2.pamram2);
                 string s_json = Newtonsoft.Json.JsonConvert.SerializeObject(checkIn);
-                u_log.Info("chckin参数："+s_json);
+                u_log.Info("chckin参数："+checkIn.room_name);
                 string s_encrypt = i_crypto.Encrypt(s_json);
                 string s_base64 = Crypto.GetBase64FromString(s_encrypt, Crypto.GetEncoding("UTF8"));
                 byte[] b_requestByte = Encoding.ASCII.GetBytes(s_base64);
                 i_request.Method = "POST";
                 i_request.ContentLength = b_requestByte.Length;
-                u_log.Info("参数:" + s_json + ",加密:" + s_encrypt + "，64位加密:" + s_base64);
+                u_log.Info("加密:" + s_encrypt + "，64位加密:" + s_base64);
                 using (Stream s_requestStream = i_request.GetRequestStream())
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
@@ -158,7 +158,7 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 byte[] b_requestByte = Encoding.ASCII.GetBytes(s_base64);
                 i_request.Method = "POST";
                 i_request.ContentLength = b_requestByte.Length;
-                u_log.Info("参数:" + s_json + ",加密:" + s_encrypt + "，64位加密:" + s_base64);
+                u_log.Info("加密:" + s_encrypt + "，64位加密:" + s_base64);
                 using (Stream s_requestStream = i_request.GetRequestStream())
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
@@ -197,7 +197,7 @@ namespace MELREVIO.Server.NewCommon.ApiPolice.JiangXi
                 byte[] b_requestByte = Encoding.ASCII.GetBytes(s_base64);
                 i_request.Method = "POST";
                 i_request.ContentLength = b_requestByte.Length;
-                u_log.Info("参数:" + s_json + ",加密:" + s_encrypt + "，64位加密:" + s_base64);
+                u_log.Info("加密:" + s_encrypt + "，64位加密:" + s_base64);
                 using (Stream s_requestStream = i_request.GetRequestStream())
                 {
                     s_requestStream.Write(b_requestByte, 0, b_requestByte.Length);
