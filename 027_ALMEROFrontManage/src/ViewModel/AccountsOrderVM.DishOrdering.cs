@@ -49,8 +49,9 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 var edit = editDish.FirstOrDefault();
                 // Gift lines keep a negative Amount, so a gift with ViewAmount 2 stores Amount -2.
-                // This is set before the stock checks, so it stays even when a check below returns
-                // early.
+                // This is set before the stock checks, which count it; a check that refuses the
+                // new quantity puts the line back to the Amount kept here.
+                var amountBefore = edit.Amount;
                 edit.Amount = edit.IsGiving == 1 ? -edit.ViewAmount : edit.ViewAmount;
                 // A zero or empty quantity drops a line only when IsWeigh is not 0, and only the
                 // first such line goes. Other lines fall through to the stock checks and the price
@@ -67,21 +68,25 @@ namespace ALMERO.FrontManage.ViewModel
                     SellOutList = SellOutAllMenu.Where(x =>x.DishCode == selectedDish.DishCode).ToObservableCollection();
                     if (SellOutList.Count > 0)
                     {
-                        // A null SelloutNum blocks the dish just like 0. Returning here skips the
-                        // total refresh below, so the bill keeps its old amounts.
+                        // A null SelloutNum blocks the dish just like 0. The line goes back to its
+                        // old quantity, so it still matches the bill's old amounts.
                         if (SellOutList.First().SelloutNum == 0 || SellOutList.First().SelloutNum == null)
                         {
                             NotificationShow.ShowWarningBox("该菜品库存不足");
+                            edit.Amount = amountBefore;
+                            edit.ViewAmount = edit.IsGiving == 1 ? -amountBefore : amountBefore;
                             return;
                         }
                     }
 
                     if (SnackFlag == 0)
                     {
-                        // A false result stops the update, which leaves SumMoney and the bill
-                        // totals unchanged.
+                        // A false result stops the update and puts the line back to its old
+                        // quantity, which SumMoney and the bill totals still hold.
                         if (NoPlaceOrderDishSellOut(selectedDish.DishCode, SellOutAllMenu, false) == false)
                         {
+                            edit.Amount = amountBefore;
+                            edit.ViewAmount = edit.IsGiving == 1 ? -amountBefore : amountBefore;
                             return;
                         }
                     }
@@ -89,6 +94,8 @@ namespace ALMERO.FrontManage.ViewModel
                     {
                         if (SnackOrderDishSellOut(selectedDish, SellOutAllMenu, false) == false)
                         {
+                            edit.Amount = amountBefore;
+                            edit.ViewAmount = edit.IsGiving == 1 ? -amountBefore : amountBefore;
                             return;
                         }
                     }
