@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Threading.Tasks;
 using MELREVIO.Server.Common;
 using Xunit;
 
 namespace ServerCommon.Tests
 {
-    /// <summary>033 MELREVIO：日志业务编号</summary>
+    /// <summary>033 MELREVIO：日志业务编号、去呼呼订单回传</summary>
     public class ServerCommonTests
     {
         [Fact]
@@ -36,5 +39,30 @@ namespace ServerCommon.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public async Task QuhuhuConfirmOrder_PostsTheFieldNamesWithoutSpaces()
+        {
+            typeof(QuhuhuOrder).GetField("url", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "http://127.0.0.1:19714/");
+            typeof(QuhuhuOrder).GetField("pmsId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "P1");
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add("http://127.0.0.1:19714/");
+                listener.Start();
+                Task<string> serve = Task.Run(() =>
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    byte[] reply = System.Text.Encoding.UTF8.GetBytes("{\"code\":\"0\"}");
+                    context.Response.OutputStream.Write(reply, 0, reply.Length);
+                    context.Response.Close();
+                    return body;
+                });
+                string result = new QuhuhuOrder().ConfirmOrder("CH", "H1", "C1", "N1", "G1", "操作员");
+                Assert.Contains("&hotelNo=H1&channelOrderNo=C1&confirmNo=N1&", await serve);
+                Assert.Equal(Constants.SUCCESS, result);
+            }
+        }
+
     }
 }

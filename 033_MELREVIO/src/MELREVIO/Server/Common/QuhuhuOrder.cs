@@ -48,32 +48,32 @@ namespace MELREVIO.Server.Common
             // The path is built as url + pmsId + endpoint, so the QuhuhuUrl setting has to end
             // with a slash.
             String URL = url + pmsId + "/order/confirmOrder.do";
-            // SortedDictionary gives a stable key order for the signature. Keys keep their
-            // trailing spaces, and the signature is computed over those exact strings.
+            // SortedDictionary gives a stable key order for the signature, which is computed over
+            // these exact key strings.
             SortedDictionary<string, string> sParaTemp = new SortedDictionary<string, string>();
-            sParaTemp.Add("version ", version);
-            sParaTemp.Add("pmsId ", pmsId);
-            sParaTemp.Add("channelCode ", channelCode);
-            sParaTemp.Add("hotelNo ", holteCode);
-            sParaTemp.Add("channelOrderNo  ", channelOrderNo);
-            sParaTemp.Add("confirmNo  ", confirmNo);
-            sParaTemp.Add("operatorGuid ", operatorGuid);
-            sParaTemp.Add("operatorName ", operatorName);
+            sParaTemp.Add("version", version);
+            sParaTemp.Add("pmsId", pmsId);
+            sParaTemp.Add("channelCode", channelCode);
+            sParaTemp.Add("hotelNo", holteCode);
+            sParaTemp.Add("channelOrderNo", channelOrderNo);
+            sParaTemp.Add("confirmNo", confirmNo);
+            sParaTemp.Add("operatorGuid", operatorGuid);
+            sParaTemp.Add("operatorName", operatorName);
 
             // The signature covers only the parameters in sParaTemp. The hmac itself is added
             // afterwards, only to the sent set.
             String signHmac = HmacHelper.buildMyHMAC(sParaTemp, TOKEN);
-            // The sent set repeats the signed keys character for character, spaces included. If
-            // either copy changes, the signature and the sent fields no longer match.
+            // The sent set repeats the signed keys character for character. If either copy
+            // changes, the signature and the sent fields no longer match.
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("version ", version);
-            dic.Add("pmsId ", pmsId);
-            dic.Add("channelCode ", channelCode);
-            dic.Add("hotelNo ", holteCode);
-            dic.Add("channelOrderNo  ", channelOrderNo);
-            dic.Add("confirmNo  ", confirmNo);
-            dic.Add("operatorGuid ", operatorGuid);
-            dic.Add("operatorName ", operatorName);
+            dic.Add("version", version);
+            dic.Add("pmsId", pmsId);
+            dic.Add("channelCode", channelCode);
+            dic.Add("hotelNo", holteCode);
+            dic.Add("channelOrderNo", channelOrderNo);
+            dic.Add("confirmNo", confirmNo);
+            dic.Add("operatorGuid", operatorGuid);
+            dic.Add("operatorName", operatorName);
             dic.Add("hmac", signHmac);
             // A duplicate key in either dictionary throws on Add before any request is sent. This
             // happens outside the try, so the caller receives the exception.
@@ -128,30 +128,30 @@ namespace MELREVIO.Server.Common
         {
             String URL = url + pmsId + "/order/refuseOrder.do";
             SortedDictionary<string, string> sParaTemp =new SortedDictionary<string, string>();
-            sParaTemp.Add("version ", version);
-            sParaTemp.Add("pmsId ", pmsId);
-            sParaTemp.Add("channelCode ", channelCode);
-            sParaTemp.Add("hotelNo ", holteCode);
-            sParaTemp.Add("channelOrderNo  ", channelOrderNo);
-            sParaTemp.Add("confirmNo  ", confirmNo);
-            sParaTemp.Add("reasonType ", reasonType);
-            sParaTemp.Add("reason ", reason);
-            sParaTemp.Add("operatorGuid ", operatorGuid);
-            sParaTemp.Add("operatorName ", operatorName);
+            sParaTemp.Add("version", version);
+            sParaTemp.Add("pmsId", pmsId);
+            sParaTemp.Add("channelCode", channelCode);
+            sParaTemp.Add("hotelNo", holteCode);
+            sParaTemp.Add("channelOrderNo", channelOrderNo);
+            sParaTemp.Add("confirmNo", confirmNo);
+            sParaTemp.Add("reasonType", reasonType);
+            sParaTemp.Add("reason", reason);
+            sParaTemp.Add("operatorGuid", operatorGuid);
+            sParaTemp.Add("operatorName", operatorName);
 
             String signHmac = HmacHelper.buildMyHMAC(sParaTemp, TOKEN);
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
-            dic.Add("version ", version);
-            dic.Add("pmsId ", pmsId);
-            dic.Add("channelCode ", channelCode);
-            dic.Add("hotelNo ", holteCode);
-            dic.Add("channelOrderNo  ", channelOrderNo);
-            dic.Add("confirmNo  ", confirmNo);
-            dic.Add("reasonType ", reasonType);
-            dic.Add("reason ", reason);
-            dic.Add("operatorGuid ", operatorGuid);
-            dic.Add("operatorName ", operatorName);
+            dic.Add("version", version);
+            dic.Add("pmsId", pmsId);
+            dic.Add("channelCode", channelCode);
+            dic.Add("hotelNo", holteCode);
+            dic.Add("channelOrderNo", channelOrderNo);
+            dic.Add("confirmNo", confirmNo);
+            dic.Add("reasonType", reasonType);
+            dic.Add("reason", reason);
+            dic.Add("operatorGuid", operatorGuid);
+            dic.Add("operatorName", operatorName);
             dic.Add("hmac", signHmac);
             string strPara = HmacHelper.CreateLinkString(dic);
             try
@@ -195,11 +195,11 @@ namespace MELREVIO.Server.Common
             qunarCheckOrder.version = version;
             qunarCheckOrder.pmsId = pmsId;
             SortedDictionary<string, string> sParaTemp = new SortedDictionary<string, string>();
-            sParaTemp.Add("version ", version);
-            sParaTemp.Add("pmsId ", pmsId);
-            sParaTemp.Add("channelCode ", qunarCheckOrder.channelCode);
-            sParaTemp.Add("hotelNo ", qunarCheckOrder.hotelNo);
-            sParaTemp.Add("channelOrderNo  ", qunarCheckOrder.channelOrderNo);
+            sParaTemp.Add("version", version);
+            sParaTemp.Add("pmsId", pmsId);
+            sParaTemp.Add("channelCode", qunarCheckOrder.channelCode);
+            sParaTemp.Add("hotelNo", qunarCheckOrder.hotelNo);
+            sParaTemp.Add("channelOrderNo", qunarCheckOrder.channelOrderNo);
             // Only version, pmsId, channelCode, hotelNo and channelOrderNo are signed. The other
             // fields of the model go unsigned in the JSON body.
             String signHmac = HmacHelper.buildMyHMAC(sParaTemp, TOKEN);
@@ -249,11 +249,11 @@ namespace MELREVIO.Server.Common
             qunarCheckOrder.version = version;
             qunarCheckOrder.pmsId = pmsId;
             SortedDictionary<string, string> sParaTemp = new SortedDictionary<string, string>();
-            sParaTemp.Add("version ", version);
-            sParaTemp.Add("pmsId ", pmsId);
-            sParaTemp.Add("channelCode ", qunarCheckOrder.channelCode);
-            sParaTemp.Add("hotelNo ", qunarCheckOrder.hotelNo);
-            sParaTemp.Add("channelOrderNo  ", qunarCheckOrder.channelOrderNo);
+            sParaTemp.Add("version", version);
+            sParaTemp.Add("pmsId", pmsId);
+            sParaTemp.Add("channelCode", qunarCheckOrder.channelCode);
+            sParaTemp.Add("hotelNo", qunarCheckOrder.hotelNo);
+            sParaTemp.Add("channelOrderNo", qunarCheckOrder.channelOrderNo);
             String signHmac = HmacHelper.buildMyHMAC(sParaTemp, TOKEN);
             qunarCheckOrder.hmac = signHmac;
 
@@ -298,11 +298,11 @@ namespace MELREVIO.Server.Common
             qunarCheckOrder.version = version;
             qunarCheckOrder.pmsId = pmsId;
             SortedDictionary<string, string> sParaTemp = new SortedDictionary<string, string>();
-            sParaTemp.Add("version ", version);
-            sParaTemp.Add("pmsId ", pmsId);
-            sParaTemp.Add("channelCode ", qunarCheckOrder.channelCode);
-            sParaTemp.Add("hotelNo ", qunarCheckOrder.hotelNo);
-            sParaTemp.Add("channelOrderNo  ", qunarCheckOrder.channelOrderNo);
+            sParaTemp.Add("version", version);
+            sParaTemp.Add("pmsId", pmsId);
+            sParaTemp.Add("channelCode", qunarCheckOrder.channelCode);
+            sParaTemp.Add("hotelNo", qunarCheckOrder.hotelNo);
+            sParaTemp.Add("channelOrderNo", qunarCheckOrder.channelOrderNo);
             String signHmac = HmacHelper.buildMyHMAC(sParaTemp, TOKEN);
             qunarCheckOrder.hmac = signHmac;
 
