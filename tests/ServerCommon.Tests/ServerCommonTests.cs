@@ -1,14 +1,17 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading.Tasks;
 using MELREVIO.Server.Common;
+using MELREVIO.Server.Common.SocketConnect;
 using Xunit;
 
 namespace ServerCommon.Tests
 {
-    /// <summary>033 MELREVIO：日志业务编号、去呼呼订单回传</summary>
+    /// <summary>033 MELREVIO：日志业务编号、去呼呼订单回传、3CJ 中间件收包</summary>
     public class ServerCommonTests
     {
         [Fact]
@@ -64,5 +67,34 @@ namespace ServerCommon.Tests
             }
         }
 
+        [Fact]
+        public void ThreeCJ_TwoFramesInOneReadArePassedOnOneByOne()
+        {
+            var received = new BlockingCollection<string>();
+            var listener = new TcpListener(IPAddress.Loopback, 19713);
+            listener.Start();
+            try
+            {
+                ThreeCJ._ip = "127.0.0.1";
+                ThreeCJ._port = "19713";
+                ThreeCJ._receiveCallBack = (msg, hotelCode) => received.Add(msg);
+                ThreeCJ.Start();
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    server.GetStream().Write(new byte[] { 0x02, (byte)'0', (byte)'3', 0x03, 0x02, (byte)'0', (byte)'4', 0x03 }, 0, 8);
+                    string first, second;
+                    Assert.True(received.TryTake(out first, 5000));
+                    Assert.Equal("03", first);
+                    Assert.True(received.TryTake(out second, 5000));
+                    Assert.Equal("04", second);
+                }
+            }
+            finally
+            {
+                ThreeCJ._receiveCallBack = null;
+                ThreeCJ.dispose();
+                listener.Stop();
+            }
+        }
     }
 }

@@ -58,6 +58,11 @@ namespace MELREVIO.Server.Common.SocketConnect
         static byte[] _msgBuffer = new byte[_bufferSize];
 
         /// <summary>
+        /// 已收到、还未凑成整帧的字节
+        /// </summary>
+        static List<byte> _pending = new List<byte>();
+
+        /// <summary>
         /// 连接3cj服务端入口
         /// </summary>
         public static void Start()
@@ -154,7 +159,9 @@ namespace MELREVIO.Server.Common.SocketConnect
         private static void ReceiveData()
         {
             log.Info("开始接受3CJ服务端的消息");
-            // The state argument is null because the callback uses the static socket.
+            // The state argument is null because the callback uses the static socket. A new
+            // connection starts with no partial frame left from the last one.
+            _pending.Clear();
             clientSocket.BeginReceive(_msgBuffer, 0, _msgBuffer.Length, SocketFlags.None, new AsyncCallback(ReceiveCallback), null);
         }
 
@@ -180,69 +187,78 @@ namespace MELREVIO.Server.Common.SocketConnect
                     byte[] buffer = new byte[REnd];
 
                     Array.Copy(_msgBuffer, 0, buffer, 0, REnd);
-                    log.Info("接受消息成功:");
-                    List<byte> ret = new List<byte>();
-                    // A frame is valid only when the first read byte is 0x02 and the last is 0x03;
-                    // everything between them is the payload. The check assumes one read holds
-                    // exactly one whole frame, so a frame split across reads, or two frames in one
-                    // read, is treated as bad and answered with a rejection.
-                    if (_msgBuffer[0] == 0x02 && _msgBuffer[REnd - 1] == 0x03)
+                    // Reads are gathered in _pending. Each frame, from its 0x02 up to the next 0x03,
+                    // is taken out and handled on its own, so a frame split across reads waits for
+                    // its end and each of several frames in one read is answered.
+                    _pending.AddRange(buffer);
+                    int frameEnd;
+                    while ((frameEnd = _pending.IndexOf(0x03)) >= 0)
                     {
-                        List<byte> retmsg = new List<byte>();
-
-                        for (int i = 1; i < REnd - 1; i++)
+                        byte[] frame = _pending.GetRange(0, frameEnd + 1).ToArray();
+                        _pending.RemoveRange(0, frameEnd + 1);
+                        log.Info("接受消息成功:");
+                        List<byte> ret = new List<byte>();
+                        // A frame is valid only when its first byte is 0x02 and its last is 0x03;
+                        // everything between them is the payload. A frame with bytes before its 0x02
+                        // is treated as bad and answered with a rejection.
+                        if (frame[0] == 0x02 && frame[frame.Length - 1] == 0x03)
                         {
-                            retmsg.Add(_msgBuffer[i]);
-                        }
+                            List<byte> retmsg = new List<byte>();
 
-                        // A read of 3 bytes is a bare control frame: 0x02, one control byte, 0x03.
-                        // Any other control byte at that length is neither logged nor
-                        // acknowledged.
-                        if (REnd == 3)
-                        {
-                            if (retmsg[0] == 0x06)
+                            for (int i = 1; i < frame.Length - 1; i++)
                             {
-                                log.Info("成功收到服务端发送的消息ack");
+                                retmsg.Add(frame[i]);
                             }
-                            else if (retmsg[0] == 0x15)
+
+                            // A frame of 3 bytes is a bare control frame: 0x02, one control byte, 0x03.
+                            // Any other control byte at that length is neither logged nor
+                            // acknowledged.
+                            if (frame.Length == 3)
                             {
-                                log.Info("成功收到服务端发送的消息nak,服务端接受消息失败，准备重新发送消息");
-                                // The rejection resends whatever Send last stored, which may be an
-                                // acknowledgement this side sent rather than the last business
-                                // message.
-                                Send(_sendBuffer);
+                                if (retmsg[0] == 0x06)
+                                {
+                                    log.Info("成功收到服务端发送的消息ack");
+                                }
+                                else if (retmsg[0] == 0x15)
+                                {
+                                    log.Info("成功收到服务端发送的消息nak,服务端接受消息失败，准备重新发送消息");
+                                    // The rejection resends whatever Send last stored, which may be an
+                                    // acknowledgement this side sent rather than the last business
+                                    // message.
+                                    Send(_sendBuffer);
+                                }
+                            }
+                            else
+                            {
+                                string retmsg_str = Encoding.Default.GetString(retmsg.ToArray());
+                                // Any frame longer than 3 bytes is handed to the callback as text
+                                // decoded with the system default code page, together with the hotel
+                                // code, before the acknowledgement goes out.
+                                _receiveCallBack?.Invoke(retmsg_str, _hotelcode);
+
+                                byte head = 0x02;
+                                byte end = 0x03;
+                                byte ack = 0x06;
+                                ret.Add(head);
+                                ret.Add(ack);
+                                ret.Add(end);
+                                // The acknowledgement frame is 0x02 0x06 0x03.
+                                Send(ret.ToArray());
+                                log.Info("发送ACK消息:" + Encoding.Default.GetString(ret.ToArray()));
                             }
                         }
                         else
                         {
-                            string retmsg_str = Encoding.Default.GetString(retmsg.ToArray());
-                            // Any frame longer than 3 bytes is handed to the callback as text
-                            // decoded with the system default code page, together with the hotel
-                            // code, before the acknowledgement goes out.
-                            _receiveCallBack?.Invoke(retmsg_str, _hotelcode);
-
                             byte head = 0x02;
                             byte end = 0x03;
-                            byte ack = 0x06;
+                            byte nak = 0x15;
                             ret.Add(head);
-                            ret.Add(ack);
+                            ret.Add(nak);
                             ret.Add(end);
-                            // The acknowledgement frame is 0x02 0x06 0x03.
+                            // The rejection frame is 0x02 0x15 0x03.
                             Send(ret.ToArray());
-                            log.Info("发送ACK消息:" + Encoding.Default.GetString(ret.ToArray()));
+                            log.Info("发送NAK消息:" + Encoding.Default.GetString(ret.ToArray()));
                         }
-                    }
-                    else
-                    {
-                        byte head = 0x02;
-                        byte end = 0x03;
-                        byte nak = 0x15;
-                        ret.Add(head);
-                        ret.Add(nak);
-                        ret.Add(end);
-                        // The rejection frame is 0x02 0x15 0x03.
-                        Send(ret.ToArray());
-                        log.Info("发送NAK消息:" + Encoding.Default.GetString(ret.ToArray()));
                     }
                     // A fresh buffer is used for each read so the next frame's bytes are not mixed
                     // with the previous one's.
