@@ -79,6 +79,8 @@ namespace AlmeroCommon.Tests
         {
             AssertTable(GetDataFromExcelToDataTableByCOM.ExcelToDateTable(WriteSheet(new HSSFWorkbook(), "a.xls")));
             AssertTable(GetDataFromExcelToDataTableByCOM.ExcelToDateTable(WriteSheet(new XSSFWorkbook(), "a.xlsx")));
+            // 扩展名不区分大小写
+            AssertTable(GetDataFromExcelToDataTableByCOM.ExcelToDateTable(WriteSheet(new HSSFWorkbook(), "A.XLS")));
         }
 
         [Fact]
@@ -86,8 +88,6 @@ namespace AlmeroCommon.Tests
         {
             File.WriteAllText(Path.Combine(dir, "a.csv"), "名称,数量");
             Assert.Empty(GetDataFromExcelToDataTableByCOM.ExcelToDateTable(Path.Combine(dir, "a.csv")).Columns);
-            // 扩展名区分大小写
-            Assert.Empty(GetDataFromExcelToDataTableByCOM.ExcelToDateTable(Path.Combine(dir, "A.XLS")).Columns);
             Assert.Throws<ArgumentOutOfRangeException>(() => GetDataFromExcelToDataTableByCOM.ExcelToDateTable("noextension"));
         }
 

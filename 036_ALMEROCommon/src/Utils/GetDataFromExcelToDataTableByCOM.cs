@@ -24,16 +24,16 @@ namespace ALMERO.Common.Utils
         public static DataTable ExcelToDateTable(string file)
         {
 
-            // The extension is taken from the last dot and compared case-sensitively, so ".XLS" or
-            // a path with no dot in the file name falls through to an empty table; a path with no
-            // dot at all makes Substring throw.
+            // The extension is taken from the last dot and compared ignoring case, so ".XLS" reads
+            // as ".xls"; a path with no dot in the file name falls through to an empty table, and a
+            // path with no dot at all makes Substring throw.
             string fileType = file.Substring(file.LastIndexOf("."));
 
-            if (".xls".Equals(fileType))
+            if (".xls".Equals(fileType, StringComparison.OrdinalIgnoreCase))
             {
                 return ExcelToDateTableForXls(file);
             }
-            else if (".xlsx".Equals(fileType))
+            else if (".xlsx".Equals(fileType, StringComparison.OrdinalIgnoreCase))
             {
                 return ExcelToDateTableForXlsx(file);
             }
