@@ -185,5 +185,18 @@ namespace MemberManagement.Tests
                 Assert.Equal(("礼宾部", "D1", "HBM0001", "H001"), (added.DeptName, added.ParentId, added.DeptCode, added.HotelCode));
             }
         }
+
+        /// <summary>
+        /// 049 修改会员健康档案（EditMemberHealth）：存的性别为 0（未选）时，同未存一样选第一项，保存才读得到所选性别
+        /// </summary>
+        [Fact]
+        public void EditMemberHealth_StoredSexZeroSelectsTheFirstChoice()
+        {
+            using (new LocalHost())
+            {
+                var vm = new global::MemberManagement.ViewModel.EditMemberHealthVm(new MemberHealth { Sex = 0 }, false);
+                Assert.Equal(1, vm.SelectedSex.Id);
+            }
+        }
     }
 }

@@ -36,7 +36,7 @@ namespace MemberManagement.Tests
             (typeof(IUnitAccountHost), "IUnitAccountService"), (typeof(IDeptHost), "IUDeptService"),
             (typeof(IUserHost), "IYUUserService"), (typeof(ISerialCodeHost), "IDSerialCodeService"),
             (typeof(IRoleHost), "IRoleService"), (typeof(IProUnitHost), "IUProUnitService"),
-            (typeof(IUnitMediHost), "IUnitMediService"))
+            (typeof(IUnitMediHost), "IUnitMediService"), (typeof(IHUserHost), "IUserService"))
         {
             MemberHost.Reset();
             StockUsers.SetStockUser(new StockUsersInfo { HotelCode = "H001", HotelName = "西湖宾馆", SiteCode = "S01", UserId = "u01", Name = "王", BusinessSource = 1 });
@@ -138,12 +138,15 @@ namespace MemberManagement.Tests
     [ServiceContract(Name = "IUnitMediService")]
     public interface IUnitMediHost { [OperationContract] string UpdateorAddUProtocolUnit(TUProtocolUnit protocolUnit, List<TUProtocolPrice> protocolPriceList); }
 
+    [ServiceContract(Name = "IUserService")]
+    public interface IHUserHost { [OperationContract] List<THUser> SearchHUser(THUser hUser); }
+
     /// <summary>
     /// 本机宿主：按测试给的数据作答，记下收到的查询与保存
     /// </summary>
     public class MemberHost : IMemberTypeHost, IUMemberTypeHost, ISerialNoHost, IGuestHost, IMemberHost, IUMemberHost, IHUnitAccountHost,
         IMPointLogHost, IMPointExchangeLogHost, IHAccountsHost, IBusinessSiteHost, IMemberConsumeHost, IClassifyHost, IHotelHost,
-        IUnitAccountHost, IDeptHost, IUserHost, ISerialCodeHost, IRoleHost, IProUnitHost, IUnitMediHost
+        IUnitAccountHost, IDeptHost, IUserHost, ISerialCodeHost, IRoleHost, IProUnitHost, IUnitMediHost, IHUserHost
     {
         public static List<MemberTypeModel> MemberTypes;
         public static List<string> DuplicateCards;
@@ -262,6 +265,8 @@ namespace MemberManagement.Tests
             new CyPage.Page<SelectProtocolUnitModel> { List = new List<SelectProtocolUnitModel>(), pageUtil = page };
 
         public string UpdateorAddUProtocolUnit(TUProtocolUnit protocolUnit, List<TUProtocolPrice> protocolPriceList) { Keep(protocolUnit); return "成功"; }
+
+        public List<THUser> SearchHUser(THUser hUser) => new List<THUser>();
 
         public bool UpdateUMemberWithPromotionManual(TUMember uMember, TMPromotionLog tlog, TMPointLog plog, THUnitAccount account)
         {

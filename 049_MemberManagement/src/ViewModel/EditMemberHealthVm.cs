@@ -42,10 +42,10 @@ namespace MemberManagement.ViewModel
                     new SexModel {Id = 1, Sex = Constants.XBN},
                     new SexModel {Id = 2, Sex = Constants.XBV}
                 };
-            // A missing or negative stored sex falls back to the first choice; a positive Id not
-            // in the list leaves SelectedSex null, and SaveMemberHealth then fails reading
-            // SelectedSex.Id.
-            if (!memberHealth.Sex.HasValue || memberHealth.Sex < 0)
+            // A missing, zero (none chosen) or negative stored sex falls back to the first choice;
+            // a positive Id not in the list leaves SelectedSex null, and SaveMemberHealth then
+            // fails reading SelectedSex.Id.
+            if (!memberHealth.Sex.HasValue || memberHealth.Sex <= 0)
                 SelectedSex = SexObc[0];
             else
                 SelectedSex = SexObc.Find(x => x.Id == memberHealth.Sex);
