@@ -79,9 +79,9 @@ namespace MemberManagement.ChildWindow
             };
 
             memberAndGuest.SexList = sexList;
-            // A missing or negative sex value falls back to the first entry. An id that matches
-            // neither entry leaves SexModel null.
-            if (memberAndGuest.TuGuest.Sex < 0 || memberAndGuest.TuGuest.Sex == null)
+            // A missing, zero (none chosen) or negative sex value falls back to the first entry.
+            // An id that matches neither entry leaves SexModel null.
+            if (memberAndGuest.TuGuest.Sex <= 0 || memberAndGuest.TuGuest.Sex == null)
             {
                 memberAndGuest.SexModel = sexList[0];
             }
