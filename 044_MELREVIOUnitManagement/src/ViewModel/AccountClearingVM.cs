@@ -76,7 +76,7 @@ namespace MELREVIO.UnitManagement.ViewModel
                 NotificationShow.ShowWarningBox("结算项不允许为空！");
                 return false;
             }
-            // SettlementList rewrites the shown lines in place before sending.
+            // SettlementList returns rewritten copies of the shown lines for sending.
             string str = ServiceConnect.SaveUnitAccountSet(this.SettlementList().ToArray<THUnitAccount>(), 0, StockUsers.GetStockUser().UserId);
             if (str.Equals(Constants.SUCCESS))
             {
@@ -153,10 +153,10 @@ namespace MELREVIO.UnitManagement.ViewModel
                     };
                     collection.Add(_item);
                 }
-                // This is the same object held in ReceivablesList, not a copy, so the field
-                // changes below persist on screen and a second call sees already rewritten CardNo
-                // and CustomAcc values.
-                THUnitAccount item = account;
+                // A copy of the line held in ReceivablesList, so the field changes below stay off
+                // the screen and a second call, such as a retry after a failed save, still sees
+                // the original CardNo and CustomAcc values.
+                THUnitAccount item = account.Copy();
                 // For a new member-card line the card number moves into CardNo and CustomAcc is
                 // overwritten with the client's archive number on the next line; this must run
                 // after the receipt copy above, which still reads the original CustomAcc.
@@ -438,8 +438,8 @@ namespace MELREVIO.UnitManagement.ViewModel
                     return false;
                 }
                 List<THUnitAccount> list = new List<THUnitAccount>();
-                // SettlementList rewrites the shown lines in place, so it runs after the checks
-                // above and before the branch; a failed save leaves the list already rewritten.
+                // SettlementList rewrites copies of the shown lines; it runs after the checks
+                // above and before the branch, and a failed save leaves the shown lines as they were.
                 List<THUnitAccount> source = this.SettlementList();
                 THUnitAccount account = new THUnitAccount();
                 // Mode 1 settles individually ticked charges; any other mode settles a whole
