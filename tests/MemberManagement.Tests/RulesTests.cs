@@ -25,5 +25,12 @@ namespace MemberManagement.Tests
             b.IsSelected = false;
             Assert.False(root.IsSelected);
         }
+
+        /// <summary>043 同住客人查询条件（TUTogetherNew）：改了本类的属性，IsChanged 即为真</summary>
+        [Fact]
+        public void TogetherNew_SetterMarksChanged()
+        {
+            Assert.True(new MELREVIO.Server.Models.User.TUTogetherNew { ArchivesNo = "A1" }.IsChanged);
+        }
     }
 }

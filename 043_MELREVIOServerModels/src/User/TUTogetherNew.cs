@@ -80,10 +80,11 @@ namespace MELREVIO.Server.Models.User
             set { _isChanged = _isChanged || _remark != value; _remark = value; RaisePropertyChanged("Remark"); }
         }
         /// <summary>
-        /// These setters write to this private field and to _isDeleted below. There is no getter or
-        /// MarkAsDeleted in this class.
+        /// These setters write to this private field, which IsChanged below reads in place of the
+        /// base flag. There is no MarkAsDeleted in this class.
         /// </summary>
         private bool _isChanged;
+        public new bool IsChanged { get { return _isChanged; } }
 
         private bool _isDeleted;
     }
