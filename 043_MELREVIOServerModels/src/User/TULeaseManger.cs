@@ -32,8 +32,8 @@ namespace MELREVIO.Server.Models.User
         }
         private bool _isChanged;
         /// <summary>
-        /// This property has no setter, so it can only become true through the property setters or
-        /// MarkAsDeleted on this instance.
+        /// The private setter serves only the data-contract serializer, so in code it can only become
+        /// true through the property setters or MarkAsDeleted on this instance.
         /// </summary>
         [DataMember]
         public bool IsChanged 
