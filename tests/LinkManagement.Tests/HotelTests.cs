@@ -83,5 +83,29 @@ namespace LinkManagement.Tests
                 Assert.Equal(2, HotelHost.Count("UpdateorAddHHotel"));
             }
         }
+
+        [Fact]
+        public void HotelSave_RefusedAsExisting_CanBeSavedOnceTheNameIsFixed()
+        {
+            Login();
+            using (var host = new LocalHost())
+            {
+                HotelHost.Hotels.Add(new THHotel { HotelCode = "H1", Name = "一店", LinkCode = "L1", Tel = "0571-1" });
+                HotelHost.Reply = "已存在";
+                var vm = new LS_AddHotelInfo_ViewModel("");
+                vm.AddHotel.Name = "一店";
+                vm.AreaCode = "0571";
+                vm.TellPhone = "2";
+                vm.SaveCommand.Execute(null);
+                Assert.Equal("酒店已存在", host.Messages.Last());
+
+                HotelHost.Reply = "成功";
+                vm.AddHotel.Name = "二店";
+                Assert.True(vm.SaveCommand.CanExecute(null));
+                vm.SaveCommand.Execute(null);
+                Assert.Equal("二店", HotelHost.Last<THHotel>("UpdateorAddHHotel").Name);
+                Assert.Equal("保存成功", host.Messages.Last());
+            }
+        }
     }
 }

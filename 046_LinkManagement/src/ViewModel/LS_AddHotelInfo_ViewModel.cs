@@ -60,8 +60,8 @@ namespace LinkManagement.ViewModel
         private string _areacode;
 	        
         /// <summary>
-        /// Starts true and is cleared by Save, which makes validation fail and so blocks a second
-        /// submit from the same dialog.
+        /// Starts true and is cleared by a save the server takes, which makes validation fail and
+        /// so blocks a second submit from the same dialog.
         /// </summary>
         private bool _Comfirm= true;
 
@@ -194,9 +194,6 @@ namespace LinkManagement.ViewModel
         /// </summary>
         private void Save()
         {
-            // Cleared before the size check, so a rejected logo also blocks a resubmit until the
-            // dialog is reopened.
-            _Comfirm = false;
             THHotel _tmpHotel = new THHotel()
             {
                 Id=this.AddHotel.Id,
@@ -237,6 +234,9 @@ namespace LinkManagement.ViewModel
                 }
             }
             string result=ServiceConnect.WareHouseConnect.UpdateorAddHHotel(_tmpHotel);
+            // Only a save the server takes blocks a resubmit; after a failure or a duplicate the
+            // input can be fixed and saved again, as after a rejected logo.
+            _Comfirm = result.Equals(Constants.ERROR0) || result.Equals(Constants.ERROR2);
 
             // The record is already saved at this point; the invalidation message replaces the
             // result message, and the window is neither refreshed nor closed.
