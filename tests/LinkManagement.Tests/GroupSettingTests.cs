@@ -29,5 +29,19 @@ namespace LinkManagement.Tests
                 Assert.Equal(2, HotelHost.Count("LS_SearchHSysConstants"));
             }
         }
+
+        [Fact]
+        public void Filter_ByCategory_ReloadsThatCategory()
+        {
+            using (new LocalHost())
+            {
+                var vm = new LS_GlobalSettingVm(null);
+                vm.FifterCommand.Execute("3");
+
+                Assert.Equal(2, HotelHost.Count("LS_SearchHSysConstants"));
+                var query = HotelHost.Last<THSysConstant>("LS_SearchHSysConstants");
+                Assert.Equal(((int?)3, (short?)1), (query.ParentTab, query.IsLink));
+            }
+        }
     }
 }

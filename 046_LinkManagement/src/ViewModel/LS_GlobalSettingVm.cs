@@ -38,8 +38,8 @@ namespace LinkManagement.ViewModel {
 
         private void ExcuteFifter(string parameter)
         {
-            // A non-numeric parameter leaves _par unchanged and does nothing; only 0 reloads here,
-            // and other numbers take effect on the next Refresh.
+            // A non-numeric parameter reloads nothing (TryParse sets _par to 0); 0 reloads every
+            // setting here, and other numbers reload that category through Refresh.
             if (int.TryParse(parameter, out _par))
             {
                 if (_par == 0)
@@ -55,6 +55,8 @@ namespace LinkManagement.ViewModel {
                     ThSysConstantsCollection = list;
                     ConvertTemplate(ThSysConstantsCollection);
                 }
+                else
+                    Refresh();
             }
         }
         #endregion
