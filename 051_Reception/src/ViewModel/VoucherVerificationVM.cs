@@ -520,7 +520,7 @@ namespace Reception.ViewModel
                     case "YW-SR-FF-ZD"://挂账
                     case "YW-SR-FF-FFZK"://房费折扣
                     case "YW-SR-FF-JCF"://加床房费
-                        ff = Math.Round((ff + THAccounts.Money) ?? 0, 2);
+                        ff = Math.Round((ff + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
 
                     case "YW-SR-XF-KFB"://客房吧
@@ -529,96 +529,96 @@ namespace Reception.ViewModel
                     case "YW-SR-XF-DH"://电话
                     case "YW-SR-XF-KL":
                     case "YW-SR-XF-QT":
-                        xf = Math.Round((xf + THAccounts.Money) ?? 0, 2);
+                        xf = Math.Round((xf + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
 
                     // Dining counts both in its own total and in general consumption, so it is
                     // part of Zxf.
                     case "YW-SR-XF-ALMERO"://餐饮
-                        cy = Math.Round((cy + THAccounts.Money) ?? 0, 2);
-                        xf = Math.Round((xf + THAccounts.Money) ?? 0, 2);
+                        cy = Math.Round((cy + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        xf = Math.Round((xf + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
 
 
                     case "YW-JS-TK-XJ"://退款-现金
-                        xj = Math.Round((xj - THAccounts.Money) ?? 0, 2);
+                        xj = Math.Round((xj - (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-TK-YHK"://退款-银行卡
-                        yhk = Math.Round((yhk - THAccounts.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk - (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     // Deposits count twice: in the tender they were paid with and in the deposit
                     // total. Only the tender part reaches Zsk.
                     case "YW-JS-YJ-XJ"://预缴-现金
-                        xj = Math.Round((xj + THAccounts.Money) ?? 0, 2);
-                        yj = Math.Round((yj + THAccounts.Money) ?? 0, 2);
+                        xj = Math.Round((xj + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
 
                     case "YW-JS-YJ-YHK"://预缴-银行卡
-                        yhk = Math.Round((yhk + THAccounts.Money) ?? 0, 2);
-                        yj = Math.Round((yj + THAccounts.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     // Pre-authorisations go to ysq and yj only. ysq is not part of Zsk.
                     case "YW-JS-YJ-YSQ"://预缴-预授权卡//支付宝预授权、微信预授权
                     case "YW-JS-YJ-AliYSQ":
                     case "YW-JS-YJ-WxYSQ":
-                        ysq = Math.Round((ysq + THAccounts.Money) ?? 0, 2);
-                        yj = Math.Round((yj + THAccounts.Money) ?? 0, 2);
+                        ysq = Math.Round((ysq + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-YJ-HYDB"://预缴-会员担保
-                        hydb = Math.Round((hydb + THAccounts.Money) ?? 0, 2);
-                        yj = Math.Round((yj + THAccounts.Money) ?? 0, 2);
+                        hydb = Math.Round((hydb + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        yj = Math.Round((yj + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-XJ"://收款-现金
-                        xj = Math.Round((xj + THAccounts.Money) ?? 0, 2);
+                        xj = Math.Round((xj + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-YHK"://收款-银行卡
-                        yhk = Math.Round((yhk + THAccounts.Money) ?? 0, 2);
+                        yhk = Math.Round((yhk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-SK-HYK"://收款-会员卡
-                        hyk = Math.Round((hyk + THAccounts.Money) ?? 0, 2);
+                        hyk = Math.Round((hyk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-DW"://结算-挂账-协议单位
-                        dw = Math.Round((dw + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        dw = Math.Round((dw + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-ZJ"://结算-挂账-主顾
-                        zj = Math.Round((zj + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        zj = Math.Round((zj + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-GRR"://结算-挂账-个人团的非房费，非核销
-                        grr = Math.Round((grr + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        grr = Math.Round((grr + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     // The redeemed group charge-offs (GRC, GFC) and third-party receivables stay
                     // out of qtsk. They are subtracted from the balance through othersk.
                     case "YW-JS-GZ-GRC"://结算-挂账-个人团的非房费，核销
-                        grc = Math.Round((grc + THAccounts.Money) ?? 0, 2);
+                        grc = Math.Round((grc + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-GFR"://结算-挂账-非个人团的非房费，非核销
-                        gfr = Math.Round((gfr + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        gfr = Math.Round((gfr + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-GFC"://结算-挂账-非个人团的非房费，核销
-                        gfc = Math.Round((gfc + THAccounts.Money) ?? 0, 2);
+                        gfc = Math.Round((gfc + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-MD"://门店收款
-                        md = Math.Round((md + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        md = Math.Round((md + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-ZP"://转盘收款
-                        zp = Math.Round((zp + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        zp = Math.Round((zp + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-DJJ"://代金券，减少当前应收
-                        djq = Math.Round((djq + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        djq = Math.Round((djq + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-FQ"://房券，减少当前应收
-                        fq = Math.Round((fq + THAccounts.Money) ?? 0, 2);
-                        qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                        fq = Math.Round((fq + (THAccounts.Money ?? 0)) ?? 0, 2);
+                        qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     case "YW-JS-GZ-THIRD":
-                        dsfsk = Math.Round((dsfsk + THAccounts.Money) ?? 0, 2);
+                        dsfsk = Math.Round((dsfsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         break;
                     // Unmatched types are grouped by prefix. Receipts, deposits and DJ types add,
                     // refunds subtract, and anything else also adds to qt and qtsk.
@@ -626,18 +626,18 @@ namespace Reception.ViewModel
                         //收款类
                         if (THAccounts.BusinessType.StartsWith("YW-JS-SK") || THAccounts.BusinessType.StartsWith("YW-JS-YJ") || THAccounts.BusinessType.StartsWith("YW-JS-DJ"))
                         {
-                            qt = Math.Round((qt + THAccounts.Money) ?? 0, 2);
-                            qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                            qt = Math.Round((qt + (THAccounts.Money ?? 0)) ?? 0, 2);
+                            qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         }
                         else if (THAccounts.BusinessType.StartsWith("YW-JS-TK")) //退款类
                         {
-                            qt = Math.Round((qt - THAccounts.Money) ?? 0, 2);
-                            qtsk = Math.Round((qtsk - THAccounts.Money) ?? 0, 2);
+                            qt = Math.Round((qt - (THAccounts.Money ?? 0)) ?? 0, 2);
+                            qtsk = Math.Round((qtsk - (THAccounts.Money ?? 0)) ?? 0, 2);
                         }
                         else
                         {
-                            qt = Math.Round((qt + THAccounts.Money) ?? 0, 2);
-                            qtsk = Math.Round((qtsk + THAccounts.Money) ?? 0, 2);
+                            qt = Math.Round((qt + (THAccounts.Money ?? 0)) ?? 0, 2);
+                            qtsk = Math.Round((qtsk + (THAccounts.Money ?? 0)) ?? 0, 2);
                         }
                         break;
                 }
