@@ -633,7 +633,7 @@ namespace Reception.ViewModel
             {
                 try
                 {
-                    AccountsOrders.DepositMoney = Math.Round((AccountsOrders.DepositMoney + t.Money) ?? 0, 2);
+                    AccountsOrders.DepositMoney = Math.Round((AccountsOrders.DepositMoney + (t.Money ?? 0)) ?? 0, 2);
                     AccountsOrders.PayDeposit = AccountsOrders.DepositMoney;
                 }
                 catch (Exception)

@@ -569,7 +569,7 @@ namespace Reception.ViewModel
                             mesg = mesg + "\n 商品【" + item.GoodTitle + "】库存：" + Convert.ToString(StoreList[0].GoodsStoreNum);
                         }
                     }
-                    AccountsOrders.DepositMoney = Math.Round((AccountsOrders.DepositMoney + item.Money) ?? 0, 2);
+                    AccountsOrders.DepositMoney = Math.Round((AccountsOrders.DepositMoney + (item.Money ?? 0)) ?? 0, 2);
                     AccountsOrders.PayDeposit = AccountsOrders.DepositMoney;
                 }
                 catch (System.Exception ex)
