@@ -174,5 +174,28 @@ namespace RoomManager.Tests
                 Assert.Equal(new[] { "批量保存成功" }, host.Messages);
             }
         }
+
+        [Fact]
+        public void BatchAddRooms_EndNotAboveStart_IsRefusedNotReportedSaved()
+        {
+            using (var host = new LocalHost())
+            {
+                RoomHost.Buildings.AddRange(new[]
+                {
+                    new TRBuilding { Code = "B1", Title = "一号楼", ParentCode = "0" },
+                    new TRBuilding { Code = "F8", Title = "八层", ParentCode = "B1" },
+                });
+                RoomHost.RoomTypes.Add(new TRRoomType { RoomTypeCode = "RT1", RoomTypeTitle = "标准间" });
+                var vm = new AddRoomViewModel(new RoomModel { Room = new TRRoom { Building = "B1", Floor = "F8", RoomTypeCode = "RT1" } });
+                vm.IsBatchAdd = true;
+                vm.RoomNo = "803";
+                vm.RoomNoTo = "801";
+
+                Assert.False(vm.Save());
+
+                Assert.Empty(RoomHost.SavedRooms);
+                Assert.Equal(new[] { "批量增加房间格式有误" }, host.Messages);
+            }
+        }
     }
 }

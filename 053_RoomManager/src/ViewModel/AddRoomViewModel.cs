@@ -338,8 +338,7 @@ namespace RoomManager.ViewModel
                     return false;
                 }
                 string exresult = string.Empty;
-                // When number is 0 or less, no room is created. The code still falls through to
-                // the batch-success message.
+                // When number is 0 or less, no room is created and the batch is refused.
                 if (number > 0)
                 {
                     // The loop is inclusive, so number + 1 rooms are created. Example: 5 gives
@@ -379,6 +378,11 @@ namespace RoomManager.ViewModel
                              }
                         }
                     }
+                }
+                else
+                {
+                    CustomShowMessage.ShowMessage(null, new EventHandlerArgs { Message = "批量增加房间格式有误" });
+                    return false;
                 }
                 if (!string.IsNullOrWhiteSpace(existroomno))
                 {
