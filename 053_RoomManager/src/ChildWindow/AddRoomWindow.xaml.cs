@@ -16,8 +16,9 @@ namespace RoomManager.ChildWindow
             InitializeComponent();
             Owner = Application.Current.MainWindow;
             this.Loaded += this.Window_Loaded;
-            // _vm is never assigned here, so the DataContext stays null unless it is set
-            // elsewhere.
+            // Opens for a new room with no building or floor chosen, as adding a room with no tree
+            // node selected does.
+            _vm = new AddRoomViewModel((Model.BuildingCategory)null);
             this.DataContext = _vm;
         }
         void Window_Loaded(object sender, RoutedEventArgs e)
