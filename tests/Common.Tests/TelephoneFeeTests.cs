@@ -1,8 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
 using Common;
+using Common.TelephoneFee.Sockets;
 using Common.TelephoneFee.TelFee.Product;
 using MELREVIO.Server.Models.Hotel;
 using MELREVIO.Server.NewModel.User;
@@ -40,7 +44,7 @@ namespace Common.Tests
         }
     }
 
-    /// <summary>话单：华为与国威交换机话单的解析，按计费规则算费，通话时长的显示格式</summary>
+    /// <summary>话单：华为与国威交换机话单的解析，按计费规则算费，通话时长的显示格式，3CJ 中间件收包</summary>
     public class TelephoneFeeTests
     {
         public TelephoneFeeTests()
@@ -107,6 +111,36 @@ namespace Common.Tests
             Assert.Equal("00:00:00", TelUtil.getTimeBySeconds(-5));
             // 小时不按 24 折回，超过两位时全部显示
             Assert.Equal("100:00:01", TelUtil.getTimeBySeconds(360001));
+        }
+
+        [Fact]
+        public void ThreeCJSocket_AFrameSplitOverTwoReadsIsPassedOnWhole()
+        {
+            var received = new BlockingCollection<string>();
+            var listener = new TcpListener(IPAddress.Loopback, 19715);
+            listener.Start();
+            try
+            {
+                ThreeCJSocket._ip = "127.0.0.1";
+                ThreeCJSocket._port = "19715";
+                ThreeCJSocket._receiveCallBack = (msg, hotelCode) => received.Add(msg);
+                ThreeCJSocket.Start();
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    server.GetStream().Write(new byte[] { 0x02, (byte)'5', (byte)'7' }, 0, 3);
+                    System.Threading.Thread.Sleep(300);
+                    server.GetStream().Write(new byte[] { (byte)'0', (byte)'1', 0x03 }, 0, 3);
+                    string message;
+                    Assert.True(received.TryTake(out message, 5000));
+                    Assert.Equal("5701", message);
+                }
+            }
+            finally
+            {
+                ThreeCJSocket._receiveCallBack = null;
+                ThreeCJSocket.dispose();
+                listener.Stop();
+            }
         }
     }
 }

@@ -33,6 +33,10 @@ namespace Common.TelephoneFee.Sockets
         /// </summary>
         private static byte[] _sendBuffer = null;
         private static byte[] _msgBuffer = new byte[_bufferSize];
+        /// <summary>
+        /// Bytes received that do not yet make up a whole frame.
+        /// </summary>
+        private static List<byte> _pending = new List<byte>();
 
         public static void Start()
         {
@@ -108,6 +112,8 @@ namespace Common.TelephoneFee.Sockets
         private static void ReceiveData()
         {
             log.Info("开始接受3CJ服务端的消息");
+            // A new connection starts with no partial frame left from the last one.
+            _pending.Clear();
             clientSocket.BeginReceive(_msgBuffer, 0, _msgBuffer.Length, 0, ReceiveCallback, null);
         }
 
@@ -141,64 +147,74 @@ namespace Common.TelephoneFee.Sockets
 
                     log.Info(str2);
 
-                    List<byte> sendPackageMsg = new List<byte>();
-
-                    // A reply counts as one frame only when the whole read starts with STX and
-                    // ends with ETX; a frame split over two reads gets a NAK.
-                    if (_msgBuffer[0] == 0x02 && _msgBuffer[rend - 1] == 0x03)
+                    // Reads are gathered in _pending. Each frame, from its STX up to the next ETX,
+                    // is taken out and handled on its own, so a frame split over two reads waits for
+                    // its end and each of several frames in one read is answered.
+                    _pending.AddRange(buf);
+                    int frameEnd;
+                    while ((frameEnd = _pending.IndexOf(0x03)) >= 0)
                     {
-                        List<byte> bList=new List<byte>();
-                        // Strips STX and ETX, so bList holds rend - 2 bytes.
-                        for (int i = 1; i < rend - 1; i++)
-                        {
-                            bList.Add(_msgBuffer[i]);
-                        }
+                        byte[] frame = _pending.GetRange(0, frameEnd + 1).ToArray();
+                        _pending.RemoveRange(0, frameEnd + 1);
+                        List<byte> sendPackageMsg = new List<byte>();
 
-                        log.Info("REND:"+rend);
-
-                        // An 8-byte frame is treated as an acknowledgement; its second inner byte
-                        // carries ACK or NAK.
-                        if (rend == 8)
+                        // A frame counts only when it starts with STX; one with bytes before its STX
+                        // gets a NAK.
+                        if (frame[0] == 0x02 && frame[frame.Length - 1] == 0x03)
                         {
-                            if (bList[1] == 0x06)
+                            List<byte> bList=new List<byte>();
+                            // Strips STX and ETX, so bList holds frame.Length - 2 bytes.
+                            for (int i = 1; i < frame.Length - 1; i++)
                             {
-                                log.Info("成功收到服务端发送的消息ack");
-                            }else if (bList[1] == 0x15)
+                                bList.Add(frame[i]);
+                            }
+
+                            log.Info("REND:"+rend);
+
+                            // An 8-byte frame is treated as an acknowledgement; its second inner byte
+                            // carries ACK or NAK.
+                            if (frame.Length == 8)
                             {
-                                log.Info("成功收到服务端发送的消息nak,服务端接受消息失败，准备重新发送消息");
-                                // Resends the most recent data message, if one was sent.
-                                if (_sendBuffer != null)
+                                if (bList[1] == 0x06)
                                 {
-                                    Send(_sendBuffer);
+                                    log.Info("成功收到服务端发送的消息ack");
+                                }else if (bList[1] == 0x15)
+                                {
+                                    log.Info("成功收到服务端发送的消息nak,服务端接受消息失败，准备重新发送消息");
+                                    // Resends the most recent data message, if one was sent.
+                                    if (_sendBuffer != null)
+                                    {
+                                        Send(_sendBuffer);
+                                    }
                                 }
+                            }
+                            else
+                            {
+                                string text = Encoding.ASCII.GetString(bList.ToArray());
+                                // The payload is decoded as ASCII and given to the callback along with
+                                // the hotel code before the ACK is sent.
+                                try
+                                {
+                                    _receiveCallBack?.Invoke(text, _hotelcode);
+                                }
+                                catch (Exception ex)
+                                {
+                                    log.Error("处理消息回调异常:" + ex.Message);
+                                }
+
+                                byte ackByte = 0x06;
+                                sendPackageMsg.Add(ackByte);
+                                Send(sendPackageMsg.ToArray());
+                                log.Info("发送ACK消息:" + Encoding.ASCII.GetString(sendPackageMsg.ToArray()));
                             }
                         }
                         else
                         {
-                            string text = Encoding.ASCII.GetString(bList.ToArray());
-                            // The payload is decoded as ASCII and given to the callback along with
-                            // the hotel code before the ACK is sent.
-                            try
-                            {
-                                _receiveCallBack?.Invoke(text, _hotelcode);
-                            }
-                            catch (Exception ex)
-                            {
-                                log.Error("处理消息回调异常:" + ex.Message);
-                            }
-
-                            byte ackByte = 0x06;
-                            sendPackageMsg.Add(ackByte);
+                            byte nakByte = 0x15;
+                            sendPackageMsg.Add(nakByte);
                             Send(sendPackageMsg.ToArray());
-                            log.Info("发送ACK消息:" + Encoding.ASCII.GetString(sendPackageMsg.ToArray()));
+                            log.Info("发送NAK消息:" + Encoding.ASCII.GetString(sendPackageMsg.ToArray()));
                         }
-                    }
-                    else
-                    {
-                        byte nakByte = 0x15;
-                        sendPackageMsg.Add(nakByte);
-                        Send(sendPackageMsg.ToArray());
-                        log.Info("发送NAK消息:" + Encoding.ASCII.GetString(sendPackageMsg.ToArray()));
                     }
 
                     // A fresh buffer makes sure earlier bytes cannot be read as the next frame's
