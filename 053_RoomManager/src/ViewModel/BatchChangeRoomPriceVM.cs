@@ -333,13 +333,13 @@ namespace RoomManager.ViewModel
                     AltelItemList.Remove(AltelItemList.Where(x => x.StandType == 4).FirstOrDefault());
 
                     //限制手动房价打折幅度
-                    if (((THUser)User.GetUser()).AllowManualPrice != 1)
+                    if (((THUser)User.GetUser()).AllowManualPrice != 1 || ((THUser)User.GetUser()).DiscountLowerLimit == null)
                     {
                         CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = "当前用户有手工房价权限,但未设置打折下限" });
                         return;
                     }
                     // DiscountLowerLimit is taken in tenths, so 8 gives 0.8 and a 300 standard
-                    // price cannot go below 240. .Value throws if no limit is set.
+                    // price cannot go below 240.
                     decimal LowerLimit = (decimal)((THUser)User.GetUser()).DiscountLowerLimit.Value / 10;
                     foreach (var r in this.AltelItemList)
                     {
