@@ -203,7 +203,7 @@ namespace RoomManager.ViewModel
                             ServiceConnect.RoomConnect.UpdateorAddRRoomType(rootmodel);
                         }
                         room.TelExt = dt.Rows[i]["电话分机"] == null ? "" : dt.Rows[i]["电话分机"].ToString();
-                        room.TelExt = dt.Rows[i]["电话外线"] == null ? "" : dt.Rows[i]["电话外线"].ToString();
+                        room.OutsideLine = dt.Rows[i]["电话外线"] == null ? "" : dt.Rows[i]["电话外线"].ToString();
                         room.Toward = dt.Rows[i]["朝向"] == null ? "" : dt.Rows[i]["朝向"].ToString();
 
                         // An empty cell leaves the flag at its default. Any other value must
