@@ -336,8 +336,8 @@ namespace RoomManager.ViewModel
         /// </summary>
         public ICommand QueryCommand
         {
-            // A new command object is created on every read; both commands run the same query
-            // starting at the default page.
+            // A new command object is created on every read; the query starts at the default
+            // page.
             get { return new DelegateCommand(ExecQueryCommand); }
         }
 
@@ -346,7 +346,7 @@ namespace RoomManager.ViewModel
         /// </summary>
         public ICommand PageChangedCommand
         {
-            get { return new DelegateCommand(ExecQueryCommand); }
+            get { return new DelegateCommand<object>(o => ExecQueryCommand((int)o, Constants.Pagesize)); }
         }
 
         public void ExecQueryCommand()
