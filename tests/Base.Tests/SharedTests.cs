@@ -1,12 +1,16 @@
 using System;
 using System.Linq;
+using System.Threading;
+using log4net.Appender;
+using log4net.Core;
+using MELREVIO.Shared.Thread;
 using MELREVIO.Shared.UserCommon;
 using MELREVIO.Shared.Utils;
 using Xunit;
 
 namespace Base.Tests
 {
-    /// <summary>MELREVIO.Shared：版本权限、动态排序</summary>
+    /// <summary>MELREVIO.Shared：版本权限、动态排序、后台加载</summary>
     public class SharedTests
     {
         [Fact]
@@ -58,6 +62,19 @@ namespace Base.Tests
             Assert.Equal(12, "A12-3".OrderStringNo());
             Assert.Throws<FormatException>(() => "ABC".OrderStringNo());
             Assert.Equal(-1, ((Row)null).Value(r => r.No, -1));
+        }
+
+        [Fact]
+        public void AsyncLoadData_DoingThrows_ErrorIsLoggedAndDoneStillRuns()
+        {
+            var appender = new MemoryAppender();
+            log4net.Config.BasicConfigurator.Configure(appender);
+            var done = new ManualResetEventSlim();
+
+            new AsyncLoadData().LoadData(() => { throw new InvalidOperationException("读取失败"); }, () => done.Set());
+
+            Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
+            Assert.Contains(appender.GetEvents(), ev => ev.Level == Level.Error && ev.ExceptionObject.Message == "读取失败");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using log4net;
 
 namespace MELREVIO.Shared.Thread
 {
@@ -8,6 +9,7 @@ namespace MELREVIO.Shared.Thread
     /// </summary>
     public class AsyncLoadData
     {
+        private ILog log = LogManager.GetLogger(typeof(AsyncLoadData));
         /// <summary>
         /// Each instance holds one pair of delegates. A second LoadData call replaces both, and an
         /// earlier worker reads the fields only when it runs.
@@ -33,10 +35,15 @@ namespace MELREVIO.Shared.Thread
 
         /// <summary>
         /// This runs on the context LoadData was called from (the UI thread in WPF). It runs even
-        /// when doing threw, and that exception is not rethrown.
+        /// when doing threw: that exception arrives as e.Error and is logged, not rethrown.
         /// </summary>
         void backWork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Exception ex = e.Error;
+                log.Error(ex.Message, ex);
+            }
             _done();
         }
     }
