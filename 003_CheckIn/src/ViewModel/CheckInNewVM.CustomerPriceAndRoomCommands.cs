@@ -48,12 +48,12 @@ namespace CheckIn.ViewModel
                 if (v.DwMenuItems)
                 {
                     state.State = 2;
-                    state.StateList.Add(4);
+                    state.StateList.Add(2);
                 }
                 if (v.HyMenuItems)
                 {
                     state.State = 4;
-                    state.StateList.Add(2);
+                    state.StateList.Add(4);
                 }
             }
             else
