@@ -330,6 +330,7 @@ namespace CheckIn.ViewModel
                 //找到入住订单，这些订单关系只累加名称
                 var tmpOrders = new List<TUOrder>();
                 var tmpOrderRelas = new List<TUOrderRela>();
+                getOrderList = MELREVIO.Client.Services.ServiceConnect.UserConnect.SearchUOrderForList(new TUOrder { Hotelcode = _par.HotelCode }) ?? getOrderList;
                 if (!_par.IsTeam && _par.IsLF)
                 {
                     var tmporderrelapar = new TUOrderRela();
