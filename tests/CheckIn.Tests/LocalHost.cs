@@ -62,7 +62,7 @@ namespace CheckIn.Tests
     }
 
     /// <summary>
-    /// 本机宿主：证件类型常量（身份证 11、护照 93），本店未配公安接口；在住订单、订单分页、早餐券按预设的数据回答；
+    /// 本机宿主：证件类型常量（身份证 11、护照 93），本店未配公安接口（或配了预设的公安接口）；在住订单、订单分页、早餐券按预设的数据回答；
     /// 同来住与早餐券的保存按预设的结果回答；记下收到的查询与保存
     /// </summary>
     public class CheckInHost : ISysConstantHost, IPoliceHost, ITogetherHost, IOrderHost, IBreakfastHost
@@ -75,6 +75,7 @@ namespace CheckIn.Tests
         public static List<TUBreakfastVoucher> Vouchers;
         public static List<object> Queries;
         public static List<TUBreakfastVoucher> SavedVouchers;
+        public static ApiPoliceType Police;
 
         public static void Reset()
         {
@@ -86,6 +87,7 @@ namespace CheckIn.Tests
             Vouchers = new List<TUBreakfastVoucher>();
             Queries = new List<object>();
             SavedVouchers = new List<TUBreakfastVoucher>();
+            Police = null;
         }
 
         public List<THSysConstant> SearchHSysConstants(THSysConstant hSys) => hSys.Type == "ZJ"
@@ -93,7 +95,7 @@ namespace CheckIn.Tests
             : new List<THSysConstant>();
 
         public string GetHaveconfigName(string hotelcode) => null;
-        public ApiPoliceType Getconfig(string policetype, string hotelcode) => null;
+        public ApiPoliceType Getconfig(string policetype, string hotelcode) => Police;
 
         public bool UpdateAndSaveUTogether(List<TUTogether> uTogethers, string roomCode)
         {

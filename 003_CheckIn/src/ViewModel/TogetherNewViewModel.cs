@@ -123,8 +123,7 @@ namespace CheckIn.ViewModel
                     }
                     else
                     {
-                        // tempGuest is overwritten on each pass, so only the last returned
-                        // customer is placed into the rows below.
+                        // Each returned customer is placed into the rows below in turn.
                         foreach (var item in jxCustomers)
                         {
                             tempGuest = new TUGuest();
@@ -138,65 +137,64 @@ namespace CheckIn.ViewModel
                             // A sex value of 1 maps to 1, and every other value maps to 2.
                             tempGuest.Sex = item.sex == 1 ? Convert.ToInt16("1") : Convert.ToInt16("2");
                             tempGuest.CertType = jxPoliceAPI.getIDCardType(item.id_type).ToString();
-                        }
-                        
-                    }
-                    //从表格中读取信息到Togetherobc
-                    //含有记录的情况下,而且读入的信息是一个人
-                    if (TogetherObc.Count > 0 && tempGuest != null)
-                    {
-                        //判断所读取的人是否已经读入
-                        int isread = 0;
-                        foreach (TogetherModel tgModel in TogetherObc)
-                        {
-                            // A guest counts as already present only when both name and
-                            // certificate number match an existing row.
-                            if (tgModel.TuGuest.Name == tempGuest.Name && tgModel.TuGuest.CertNo == tempGuest.CertNo)
+                            //从表格中读取信息到Togetherobc
+                            //含有记录的情况下,而且读入的信息是一个人
+                            if (TogetherObc.Count > 0 && tempGuest != null)
                             {
-                                isread = 1;
-                            }
-                        }
-                        //没有相同信息
-                        if (isread != 1)
-                        {
-                            int isLeftChange = 0;
-                            //顺序寻找左边的那人,找到第一个空的信息对象
-                            foreach (var m in TogetherObc)
-                            {
-                                // A row counts as empty only when both name and certificate number
-                                // are null. The first such row is filled, in list order.
-                                if (m.TuGuest.Name == null && m.TuGuest.CertNo == null)
+                                //判断所读取的人是否已经读入
+                                int isread = 0;
+                                foreach (TogetherModel tgModel in TogetherObc)
                                 {
-                                    //找到下标
-                                    int removeIndex = TogetherObc.IndexOf(m);
-                                    TogetherObc[removeIndex].TuGuest.Name = tempGuest.Name;
-                                    TogetherObc[removeIndex].TuGuest.CertNo = tempGuest.CertNo;
-                                    TogetherObc[removeIndex].TuGuest.Address = tempGuest.Address;
-                                    TogetherObc[removeIndex].TuGuest.Photo = tempGuest.Photo;
-                                    TogetherObc[removeIndex].TuGuest.Nation = tempGuest.Nation;
-                                    TogetherObc[removeIndex].TuGuest.Birthday = tempGuest.Birthday;
-                                    // Any sex code other than 1 is stored as 2.
-                                    TogetherObc[removeIndex].TuGuest.Sex = tempGuest.Sex == Convert.ToInt16("1") ? Convert.ToInt16("1") : Convert.ToInt16("2");
-
-                                    isLeftChange = 1;
-                                    break;
+                                    // A guest counts as already present only when both name and
+                                    // certificate number match an existing row.
+                                    if (tgModel.TuGuest.Name == tempGuest.Name && tgModel.TuGuest.CertNo == tempGuest.CertNo)
+                                    {
+                                        isread = 1;
+                                    }
                                 }
-                            }
-                            //判断条件,没有相同信息并且有,左边有没读满人的时候,要加入左边
-                            if (isLeftChange != 1)
-                            {
-                                // With no empty row, Init appends a blank row at the end, and the
-                                // last index then refers to it.
-                                Init();
-                                // CertType is not copied here, so the new row keeps the default
-                                // document type chosen in Init.
-                                TogetherObc[TogetherObc.Count - 1].TuGuest.Nation = tempGuest.Nation;
-                                TogetherObc[TogetherObc.Count - 1].TuGuest.Name = tempGuest.Name;
-                                TogetherObc[TogetherObc.Count - 1].TuGuest.CertNo = tempGuest.CertNo;
-                                TogetherObc[TogetherObc.Count - 1].TuGuest.Address = tempGuest.Address;
-                                TogetherObc[TogetherObc.Count - 1].TuGuest.Photo = tempGuest.Photo;
-                                TogetherObc[TogetherObc.Count - 1].TuGuest.Birthday = tempGuest.Birthday;
-                                TogetherObc[TogetherObc.Count - 1].TuGuest.Sex = tempGuest.Sex == Convert.ToInt16("1") ? Convert.ToInt16("1") : Convert.ToInt16("2");
+                                //没有相同信息
+                                if (isread != 1)
+                                {
+                                    int isLeftChange = 0;
+                                    //顺序寻找左边的那人,找到第一个空的信息对象
+                                    foreach (var m in TogetherObc)
+                                    {
+                                        // A row counts as empty only when both name and certificate number
+                                        // are null. The first such row is filled, in list order.
+                                        if (m.TuGuest.Name == null && m.TuGuest.CertNo == null)
+                                        {
+                                            //找到下标
+                                            int removeIndex = TogetherObc.IndexOf(m);
+                                            TogetherObc[removeIndex].TuGuest.Name = tempGuest.Name;
+                                            TogetherObc[removeIndex].TuGuest.CertNo = tempGuest.CertNo;
+                                            TogetherObc[removeIndex].TuGuest.Address = tempGuest.Address;
+                                            TogetherObc[removeIndex].TuGuest.Photo = tempGuest.Photo;
+                                            TogetherObc[removeIndex].TuGuest.Nation = tempGuest.Nation;
+                                            TogetherObc[removeIndex].TuGuest.Birthday = tempGuest.Birthday;
+                                            // Any sex code other than 1 is stored as 2.
+                                            TogetherObc[removeIndex].TuGuest.Sex = tempGuest.Sex == Convert.ToInt16("1") ? Convert.ToInt16("1") : Convert.ToInt16("2");
+
+                                            isLeftChange = 1;
+                                            break;
+                                        }
+                                    }
+                                    //判断条件,没有相同信息并且有,左边有没读满人的时候,要加入左边
+                                    if (isLeftChange != 1)
+                                    {
+                                        // With no empty row, Init appends a blank row at the end, and the
+                                        // last index then refers to it.
+                                        Init();
+                                        // CertType is not copied here, so the new row keeps the default
+                                        // document type chosen in Init.
+                                        TogetherObc[TogetherObc.Count - 1].TuGuest.Nation = tempGuest.Nation;
+                                        TogetherObc[TogetherObc.Count - 1].TuGuest.Name = tempGuest.Name;
+                                        TogetherObc[TogetherObc.Count - 1].TuGuest.CertNo = tempGuest.CertNo;
+                                        TogetherObc[TogetherObc.Count - 1].TuGuest.Address = tempGuest.Address;
+                                        TogetherObc[TogetherObc.Count - 1].TuGuest.Photo = tempGuest.Photo;
+                                        TogetherObc[TogetherObc.Count - 1].TuGuest.Birthday = tempGuest.Birthday;
+                                        TogetherObc[TogetherObc.Count - 1].TuGuest.Sex = tempGuest.Sex == Convert.ToInt16("1") ? Convert.ToInt16("1") : Convert.ToInt16("2");
+                                    }
+                                }
                             }
                         }
                     }

@@ -182,64 +182,63 @@ namespace CheckIn.ViewModel
                             Sex = item.sex == 1 ? short.Parse("1") : short.Parse("2"),
                             CertType = guanAn.getIDCardType(item.id_type).ToString()
                         };
-                    }
-
-                    if (this.TogetherObc.Count > 0 && this.tempGuest != null)
-                    {
-                        int smallflag = 0;
-                        foreach (TogetherModel t in this.TogetherObc)
+                        if (this.TogetherObc.Count > 0 && this.tempGuest != null)
                         {
-                            if (t.Together.Name == this.tempGuest.Name &&
-                                t.Together.IdNumber == this.tempGuest.CertNo)
+                            int smallflag = 0;
+                            foreach (TogetherModel t in this.TogetherObc)
                             {
-                                smallflag = 1;
-                            }
-                        }
-                        if (smallflag != 1)
-                        {
-                            int a = 0;
-                            foreach (TogetherModel item in this.TogetherObc)
-                            {
-                                if (item.Together.Name == null && item.Together.IdNumber == null)
+                                if (t.Together.Name == this.tempGuest.Name &&
+                                    t.Together.IdNumber == this.tempGuest.CertNo)
                                 {
-                                    int Index = this.TogetherObc.IndexOf(item);
-                                    this.TogetherObc[Index].Together.Name = this.tempGuest.Name;
-                                    this.TogetherObc[Index].Together.IdNumber = this.tempGuest.CertNo;
-                                    this.TogetherObc[Index].Together.Address = this.tempGuest.Address;
-                                    this.TogetherObc[Index].Together.Photo = this.tempGuest.Photo;
-                                    this.TogetherObc[Index].Together.Picture = this.tempGuest.Picture;
-                                    this.TogetherObc[Index].Together.Birthday = this.tempGuest.Birthday;
-                                    this.TogetherObc[Index].Together.Sex = (this.tempGuest.Sex.HasValue &&
-                                                                            short.Parse(
-                                                                                this.tempGuest.Sex.ToString()) !=
-                                                                            1)
-                                        ? short.Parse("2")
-                                        : short.Parse("1");
-                                    a = 1;
-                                    break;
+                                    smallflag = 1;
                                 }
                             }
-                            if (a != 1)
+                            if (smallflag != 1)
                             {
-                                this.Init();
-                                this.TogetherObc[this.TogetherObc.Count - 1].Together.Name =
-                                    this.tempGuest.Name;
-                                this.TogetherObc[this.TogetherObc.Count - 1].Together.IdNumber =
-                                    this.tempGuest.CertNo;
-                                this.TogetherObc[this.TogetherObc.Count - 1].Together.Address =
-                                    this.tempGuest.Address;
-                                this.TogetherObc[this.TogetherObc.Count - 1].Together.Photo =
-                                    this.tempGuest.Photo;
-                                this.TogetherObc[this.TogetherObc.Count - 1].Together.Picture =
-                                    this.tempGuest.Picture;
-                                this.TogetherObc[this.TogetherObc.Count - 1].Together.Birthday =
-                                    this.tempGuest.Birthday;
-                                this.TogetherObc[this.TogetherObc.Count - 1].Together.Sex =
-                                    (this.tempGuest.Sex.HasValue &&
-                                     short.Parse(this.tempGuest.Sex.ToString()) != 1)
-                                        ? short.Parse("2")
-                                        : short.Parse("1");
-                                return;
+                                int a = 0;
+                                foreach (TogetherModel row in this.TogetherObc)
+                                {
+                                    if (row.Together.Name == null && row.Together.IdNumber == null)
+                                    {
+                                        int Index = this.TogetherObc.IndexOf(row);
+                                        this.TogetherObc[Index].Together.Name = this.tempGuest.Name;
+                                        this.TogetherObc[Index].Together.IdNumber = this.tempGuest.CertNo;
+                                        this.TogetherObc[Index].Together.Address = this.tempGuest.Address;
+                                        this.TogetherObc[Index].Together.Photo = this.tempGuest.Photo;
+                                        this.TogetherObc[Index].Together.Picture = this.tempGuest.Picture;
+                                        this.TogetherObc[Index].Together.Birthday = this.tempGuest.Birthday;
+                                        this.TogetherObc[Index].Together.Sex = (this.tempGuest.Sex.HasValue &&
+                                                                                short.Parse(
+                                                                                    this.tempGuest.Sex.ToString()) !=
+                                                                                1)
+                                            ? short.Parse("2")
+                                            : short.Parse("1");
+                                        a = 1;
+                                        break;
+                                    }
+                                }
+                                if (a != 1)
+                                {
+                                    this.Init();
+                                    this.TogetherObc[this.TogetherObc.Count - 1].Together.Name =
+                                        this.tempGuest.Name;
+                                    this.TogetherObc[this.TogetherObc.Count - 1].Together.IdNumber =
+                                        this.tempGuest.CertNo;
+                                    this.TogetherObc[this.TogetherObc.Count - 1].Together.Address =
+                                        this.tempGuest.Address;
+                                    this.TogetherObc[this.TogetherObc.Count - 1].Together.Photo =
+                                        this.tempGuest.Photo;
+                                    this.TogetherObc[this.TogetherObc.Count - 1].Together.Picture =
+                                        this.tempGuest.Picture;
+                                    this.TogetherObc[this.TogetherObc.Count - 1].Together.Birthday =
+                                        this.tempGuest.Birthday;
+                                    this.TogetherObc[this.TogetherObc.Count - 1].Together.Sex =
+                                        (this.tempGuest.Sex.HasValue &&
+                                         short.Parse(this.tempGuest.Sex.ToString()) != 1)
+                                            ? short.Parse("2")
+                                            : short.Parse("1");
+                                    continue;
+                                }
                             }
                         }
                     }
