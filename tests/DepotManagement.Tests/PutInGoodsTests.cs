@@ -23,5 +23,21 @@ namespace DepotManagement.Tests
                 Assert.Equal(("矿泉水", 12.5m, 25m), (vm.CuttentGoods.GoodsName, vm.CuttentGoods.InPrice, vm.CuttentGoods.TotalMoney));
             }
         }
+
+        [Fact]
+        public void OnDisposeThenRefresh_BoundGridIsGivenTheNewRows()
+        {
+            using (new LocalHost())
+            {
+                var vm = new PutInGoodsViewModel();
+                var shown = vm.ObservableCollection;
+                vm.PropertyChanged += (s, e) => { if (e.PropertyName == "ObservableCollection") shown = vm.ObservableCollection; };
+
+                vm.OnDispose();
+                vm.Refresh();
+
+                Assert.Same(vm.ObservableCollection, shown);
+            }
+        }
     }
 }

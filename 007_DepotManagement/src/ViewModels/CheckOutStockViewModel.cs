@@ -626,7 +626,7 @@ namespace DepotManagement.ViewModels
             {
                 return _obsTwGoodsInDetail ?? (_obsTwGoodsInDetail = new ObservableCollection<GoodsOut>());
             }
-            set { _obsTwGoodsInDetail = value; }
+            set { _obsTwGoodsInDetail = value; RaisePropertyChanged("ObservableCollection"); }
         }
 
         private void twGoods_PropertyChanged(object sender, PropertyChangedEventArgs e)

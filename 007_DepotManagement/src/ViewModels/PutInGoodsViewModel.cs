@@ -164,8 +164,7 @@ namespace DepotManagement.ViewModels
 
                 goods.PropertyChanged += twGoods_PropertyChanged;
                 // OnDispose replaces the row collection, so after a reopen Refresh starts from an
-                // empty list. The collection setter raises no change notification, though, so a
-                // bound view keeps showing the old instance.
+                // empty list, and the bound view is told of the new instance.
                 ObservableCollection.Add(goods);
             }
         }
@@ -764,11 +763,10 @@ namespace DepotManagement.ViewModels
 
                 return _obsTwGoodsInDetail;
             }
-            // No property change is raised here, so replacing the collection is not seen by the
-            // bindings.
             set
             {
                 _obsTwGoodsInDetail = value;
+                RaisePropertyChanged("ObservableCollection");
             }
         }
 
