@@ -555,6 +555,7 @@ namespace DestineManagement.ViewModel
         public void SelectReserveIntimeChange()
         {
             if (SelectedReserveIntime.ReserveDate == null || _flag) return;
+            CustomTimeVis = SelectedReserveIntime.ReserveDate == "自定义" ? Visibility.Visible : Visibility.Hidden;
             SelectReseveOrderList(SelectedReserveIntime, SelectedCheckState, SelectedDestineType, false, Constants.PageIndex, Constants.Pagesize);
         }
 
