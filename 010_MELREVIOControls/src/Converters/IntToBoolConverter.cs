@@ -39,10 +39,11 @@ namespace MELREVIO.Controls.Converters
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             bool flag = (bool)value;
-            // With a parameter, the parameter object itself goes back unchanged whether the flag
-            // is true or false.
+            // With a parameter, the parameter object itself goes back unchanged when the flag is
+            // true; an unchecked option writes nothing, so the value that the checked option
+            // stored stays.
             if (parameter != null)
-                return parameter;
+                return flag ? parameter : Binding.DoNothing;
             // This matches the inverted Convert: true maps to 0 and false to 1.
             if (flag)
                 return 0;
@@ -251,8 +252,9 @@ namespace MELREVIO.Controls.Converters
         {
             bool flag = (bool)value;
             if (parameter != null)
-                return parameter;
-            // True maps to 1 to mirror Convert; a given parameter is returned as is instead.
+                return flag ? parameter : Binding.DoNothing;
+            // True maps to 1 to mirror Convert; a given parameter is returned as is instead when
+            // true, and nothing is written when false.
             if (flag)
                 return 1;
             return 0;
