@@ -33,6 +33,7 @@ namespace Common.CommonViewModel
             OldList = roomList;
             THUser user = (THUser)(User.GetUser());
             HotelCode = user.HotelCode;
+            Creater = user.UserId;
             GetCanSelectList();
         }
 
