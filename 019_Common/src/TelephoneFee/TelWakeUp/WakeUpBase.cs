@@ -98,12 +98,15 @@ namespace Common.TelephoneFee.TelWakeUp
                                     int field4 = 229;
                                     int field5 = 1;
                                     string room = SerialPortOperation.ToSpecifiedText(uClock.RoomMobile, SerialPortOperation.SendMode.Hex, Encoding.UTF8);
-                                    // The sum, room text, hour and minute are joined and read as
-                                    // one hex number, modulo 256, which keeps its last two hex
-                                    // digits: "33938730" gives 0x30. Non-hex text throws.
-                                    int checkSum = Convert.ToInt32(string.Concat(new object[] { field1 + field2 + field3 + field4 + field5, room, hour, minute }), 16) % 256;
+                                    // The sum, room text without its spaces, hour and minute are
+                                    // joined and read as one hex number, modulo 256, which keeps
+                                    // its last two hex digits: "33938730" gives 0x30. Non-hex
+                                    // text throws.
+                                    int checkSum = (int)(Convert.ToInt64(string.Concat(new object[] { field1 + field2 + field3 + field4 + field5, room.Replace(" ", ""), hour, minute }), 16) % 256);
                                     string check = string.Format("{0:x}", checkSum);
-                                    string data = string.Format("{0}{1}{2}{3}{4}{5}{6}{7}{8}", new object[] { field1, field2, field3, field4, field5, room, hour, minute, check });
+                                    // Each number goes as one hex byte, space-separated as
+                                    // SerialPortWrite reads it: 229 is sent as "e5".
+                                    string data = string.Format("{0:x} {1:x} {2:x} {3:x} {4:x} {5} {6:x} {7:x} {8}", new object[] { field1, field2, field3, field4, field5, room, hour, minute, check });
                                     spo.SerialPortWrite(data);
                                     }
                                     finally
