@@ -16,13 +16,14 @@ namespace CommonWindows.Tests
     /// <summary>按 App.config 的客户端地址在 127.0.0.1:19120 开宿主，MemberHost 承担会员契约</summary>
     internal sealed class LocalHost : TestShared.LocalHostBase
     {
-        public LocalHost() : base(typeof(MemberHost), 19120, (typeof(IMemberHost), "IMemberService"), (typeof(IInvoiceHost), "IHInvoiceRecordsService"), (typeof(ISysParaHost), "IDSysParameterService"))
+        public LocalHost() : base(typeof(MemberHost), 19120, (typeof(IMemberHost), "IMemberService"), (typeof(IInvoiceHost), "IHInvoiceRecordsService"), (typeof(ISysParaHost), "IDSysParameterService"), (typeof(IMemberTypeHost), "IMemberTypeService"))
         {
             MemberHost.Invoices = new List<THInvoiceRecords>();
             MemberHost.InvoiceQueries = new List<THInvoiceRecords>();
             MemberHost.Members = new List<MemberModel>();
             MemberHost.Queries = new List<MemberModel>();
             MemberHost.SysParas = new List<SysParaModel>();
+            MemberHost.MemberTypes = new List<MemberTypeModel>();
         }
     }
 
@@ -45,9 +46,17 @@ namespace CommonWindows.Tests
         [OperationContract] List<SysParaModel> SearchSysParameter(SysParaModel sysPara);
     }
 
-    /// <summary>本机宿主：按账号、卡号与状态找会员，记下收到的查询</summary>
-    public class MemberHost : IMemberHost, IInvoiceHost, ISysParaHost
+    [ServiceContract(Name = "IMemberTypeService")]
+    public interface IMemberTypeHost
     {
+        [OperationContract] List<MemberTypeModel> SearchMemberTypeForList(MemberTypeModel model);
+    }
+
+    /// <summary>本机宿主：按账号、卡号与状态找会员，记下收到的查询</summary>
+    public class MemberHost : IMemberHost, IInvoiceHost, ISysParaHost, IMemberTypeHost
+    {
+        public static List<MemberTypeModel> MemberTypes;
+
         public static List<SysParaModel> SysParas;
 
         public static List<THInvoiceRecords> Invoices;
@@ -75,6 +84,10 @@ namespace CommonWindows.Tests
         /// <summary>门店系统参数按编码、酒店与门店找</summary>
         public List<SysParaModel> SearchSysParameter(SysParaModel sysPara) =>
             SysParas.Where(p => p.Code == sysPara.Code && p.HotelCode == sysPara.HotelCode && p.SiteCode == sysPara.SiteCode).ToList();
+
+        /// <summary>会员类型按酒店找（不给酒店时全部）</summary>
+        public List<MemberTypeModel> SearchMemberTypeForList(MemberTypeModel model) =>
+            MemberTypes.Where(t => model.HotelCode == null || t.HotelCode == model.HotelCode).ToList();
 
         private static List<THInvoiceRecords> Matching(THInvoiceRecords q) =>
             Invoices.Where(i => (q.InvoiceType == null || i.InvoiceType == q.InvoiceType) && (q.Name == null || i.Name == q.Name)).ToList();

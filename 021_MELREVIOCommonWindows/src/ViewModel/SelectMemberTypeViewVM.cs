@@ -71,15 +71,16 @@ namespace MELREVIO.CommonWindows.ViewModel
 
         }
         public SelectMemberTypeViewVM(ObservableCollection<MemberTypeModel> selectMemberTypes, string whereHotelCode = null)
-            : this(selectMemberTypes, false, false)
+            : this(selectMemberTypes, false, false, whereHotelCode)
         {
             
         }
 
 
 
-        public SelectMemberTypeViewVM(ObservableCollection<MemberTypeModel> selectMemberTypes, bool ignoreDisabled, bool containSanke)
+        public SelectMemberTypeViewVM(ObservableCollection<MemberTypeModel> selectMemberTypes, bool ignoreDisabled, bool containSanke, string whereHotelCode = null)
         {            
+            _whereHotelCode = whereHotelCode;
             _ignoreDisabledMemberType = ignoreDisabled;
             _containSanke = containSanke;
             // The list is loaded before the earlier choices are applied, so the matching rows
@@ -110,7 +111,7 @@ namespace MELREVIO.CommonWindows.ViewModel
 
             try
             {
-                MemberTypeModel model = new MemberTypeModel();
+                MemberTypeModel model = new MemberTypeModel { HotelCode = _whereHotelCode };
                 if (_ignoreDisabledMemberType)
                 {
                     model.IsDisabled = Convert.ToInt16(StatusFlag.正常);
