@@ -230,7 +230,7 @@ namespace ALMERO.FrontManage.ViewModel
                     condition.HotelCode = User.GetUser().HotelCode;
                     condition.SiteCode = User.GetSiteCode().SiteCode;
                     condition.WhereSiteCode = GetWhereSiteCode();
-                    ShiftPage = ServiceConnect.FrontConnect.SelectShiftReceivablesByIsShiftForPage(condition, new PageUtil(Constants.PageIndex) { Pagesize = Constants.PageSize });
+                    ShiftPage = ServiceConnect.FrontConnect.SelectShiftReceivablesByIsShiftForPage(condition, new PageUtil(Constants.PageIndex) { Pagesize = int.MaxValue });
                     ViewModel.ReceivablesInfoList = ShiftPage.List.ToList();
                     //检测打印机是否已经设置
                     if (string.IsNullOrWhiteSpace(PrintSetConfig.GetShiftPrint()))
