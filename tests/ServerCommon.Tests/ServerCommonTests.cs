@@ -96,5 +96,52 @@ namespace ServerCommon.Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void ThreeCJ_NakResendsTheLastMessageNotTheAck()
+        {
+            var received = new BlockingCollection<string>();
+            var listener = new TcpListener(IPAddress.Loopback, 19713);
+            listener.Start();
+            try
+            {
+                ThreeCJ._ip = "127.0.0.1";
+                ThreeCJ._port = "19713";
+                ThreeCJ._receiveCallBack = (msg, hotelCode) => received.Add(msg);
+                ThreeCJ.Start();
+                using (TcpClient server = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = server.GetStream();
+                    stream.ReadTimeout = 5000;
+                    byte[] message = { 0x02, (byte)'W', (byte)'K', (byte)'1', 0x03 };
+                    // 先收一帧业务消息（连接已通），再由本端发消息，之后服务端发一帧业务消息和一个 NAK
+                    stream.Write(new byte[] { 0x02, (byte)'0', (byte)'3', 0x03 }, 0, 4);
+                    string first;
+                    Assert.True(received.TryTake(out first, 5000));
+                    Assert.Equal(new byte[] { 0x02, 0x06, 0x03 }, ReadBytes(stream, 3));
+                    ThreeCJ.Send(message);
+                    Assert.Equal(message, ReadBytes(stream, 5));
+                    stream.Write(new byte[] { 0x02, (byte)'0', (byte)'4', 0x03, 0x02, 0x15, 0x03 }, 0, 7);
+                    Assert.Equal(new byte[] { 0x02, 0x06, 0x03 }, ReadBytes(stream, 3));
+                    Assert.Equal(message, ReadBytes(stream, 5));
+                }
+            }
+            finally
+            {
+                ThreeCJ._receiveCallBack = null;
+                ThreeCJ.dispose();
+                listener.Stop();
+            }
+        }
+
+        private static byte[] ReadBytes(NetworkStream stream, int count)
+        {
+            byte[] bytes = new byte[count];
+            for (int got = 0; got < count; )
+            {
+                got += stream.Read(bytes, got, count - got);
+            }
+            return bytes;
+        }
     }
 }

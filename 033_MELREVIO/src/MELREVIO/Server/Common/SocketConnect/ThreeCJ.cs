@@ -125,8 +125,12 @@ namespace MELREVIO.Server.Common.SocketConnect
             try
             {
                 log.Info("开始发送消息到3CJ服务端:");
-                // The bytes are kept so a rejection from the server can send them again.
-                _sendBuffer = byteData;
+                // A business message is kept so a rejection from the server can send it again; the
+                // 3-byte ACK/NAK frames this side sends are not kept.
+                if (byteData.Length > 3)
+                {
+                    _sendBuffer = byteData;
+                }
                 clientSocket.BeginSend(byteData, 0, byteData.Length, SocketFlags.None, new AsyncCallback(SendCallback), clientSocket);
             }
             catch (SocketException ex)
@@ -222,10 +226,11 @@ namespace MELREVIO.Server.Common.SocketConnect
                                 else if (retmsg[0] == 0x15)
                                 {
                                     log.Info("成功收到服务端发送的消息nak,服务端接受消息失败，准备重新发送消息");
-                                    // The rejection resends whatever Send last stored, which may be an
-                                    // acknowledgement this side sent rather than the last business
-                                    // message.
-                                    Send(_sendBuffer);
+                                    // The rejection resends the last business message, if one was sent.
+                                    if (_sendBuffer != null)
+                                    {
+                                        Send(_sendBuffer);
+                                    }
                                 }
                             }
                             else
