@@ -41,7 +41,10 @@ namespace AlmeroCommon.Tests
             r1.CreateCell(0).SetCellValue("苹果");
             r1.CreateCell(1).SetCellValue(true);
             r1.CreateCell(2).SetCellValue(3);
-            r1.CreateCell(3).SetCellFormula("C2*2");
+            ICell formula = r1.CreateCell(3);
+            formula.SetCellFormula("C2*2");
+            // 与 Excel 存盘一样，公式带上计算结果
+            formula.SetCellValue(6);
 
             IRow r2 = sheet.CreateRow(2);
             r2.CreateCell(0).SetCellValue("");
@@ -67,8 +70,8 @@ namespace AlmeroCommon.Tests
             Assert.Equal("苹果", dt.Rows[0][0]);
             Assert.Equal("True", dt.Rows[0][1]);
             Assert.Equal("3", dt.Rows[0][2]);
-            // 公式读作公式文本
-            Assert.Equal("=C2*2", dt.Rows[0][3]);
+            // 公式读作其计算结果
+            Assert.Equal("6", dt.Rows[0][3]);
             Assert.Equal("梨", dt.Rows[1][0]);
             Assert.Equal("1.5", dt.Rows[1][2]);
             Assert.Equal(DBNull.Value, dt.Rows[1][3]);

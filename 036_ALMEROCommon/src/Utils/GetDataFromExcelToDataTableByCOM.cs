@@ -205,7 +205,9 @@ namespace ALMERO.Common.Utils
                 // numbers, bool, string, or the error code.
                 if (cell == null)
                     return null;
-                switch (cell.CellType)
+                // A formula cell is read by the type of its cached result, so it gives the value
+                // that the sheet shows.
+                switch (cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType)
                 {
 
                     case CellType.Blank: //BLANK:
@@ -225,8 +227,7 @@ namespace ALMERO.Common.Utils
                         return cell.StringCellValue;
                     case CellType.Error: //ERROR:
                         return cell.ErrorCellValue;
-                    // Formulas are returned as their text with a leading "=", not as their cached
-                    // result.
+                    // Any other type is returned as formula text with a leading "=".
                     case CellType.Formula:
                     default:
                         return "=" + cell.CellFormula;
@@ -242,7 +243,9 @@ namespace ALMERO.Common.Utils
             {
                 if (cell == null)
                     return null;
-                switch (cell.CellType)
+                // A formula cell is read by the type of its cached result, so it gives the value
+                // that the sheet shows.
+                switch (cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType)
                 {
 
 
