@@ -307,9 +307,10 @@ namespace MELREVIO.Client.Main.ViewModel
 
                 string lol = Regex.Replace(fPathStr, pattern, replacement);
                 WebClient wc = new WebClient();
-                wc.DownloadFileAsync(new Uri(lol),
+                // 下载完成后才解压并返回，下载失败即返回 false
+                wc.DownloadFile(new Uri(lol),
                     Path.Combine(saveFilePath, brandType + ".zip"));
-                wc.DownloadFileCompleted += wc_DownloadFileCompleted;
+                wc_DownloadFileCompleted(wc, new AsyncCompletedEventArgs(null, false, wc));
             }
             catch (Exception)
             {
