@@ -234,7 +234,7 @@ namespace CheckIn.ViewModel
                 return;
             }
             //没有折扣下限返回
-            if (hUser.AllowManualPrice == null || hUser.AllowManualPrice != 1)
+            if (hUser.AllowManualPrice == null || hUser.AllowManualPrice != 1 || hUser.DiscountLowerLimit == null)
             {
                 CustomShowMessage.ShowMessage(null, new EventHandlerArgs {Message = "当前用户有手工房价权限,但未设置打折下限"});
                 return;
