@@ -104,9 +104,10 @@ namespace Common.TelephoneFee.TelWakeUp
                                     // text throws.
                                     int checkSum = (int)(Convert.ToInt64(string.Concat(new object[] { field1 + field2 + field3 + field4 + field5, room.Replace(" ", ""), hour, minute }), 16) % 256);
                                     string check = string.Format("{0:x}", checkSum);
-                                    // Each number goes as one hex byte, space-separated as
-                                    // SerialPortWrite reads it: 229 is sent as "e5".
-                                    string data = string.Format("{0:x} {1:x} {2:x} {3:x} {4:x} {5} {6:x} {7:x} {8}", new object[] { field1, field2, field3, field4, field5, room, hour, minute, check });
+                                    // Each field goes as one hex byte, space-separated as
+                                    // SerialPortWrite reads it: 229 is sent as "e5". Hour and
+                                    // minute keep their digits, as in the checksum, so 12 is 0x12.
+                                    string data = string.Format("{0:x} {1:x} {2:x} {3:x} {4:x} {5} {6} {7} {8}", new object[] { field1, field2, field3, field4, field5, room, hour, minute, check });
                                     spo.SerialPortWrite(data);
                                     }
                                     finally
