@@ -307,7 +307,7 @@ namespace MELREVIO.Client.Main.ViewModel
 
                 string lol = Regex.Replace(fPathStr, pattern, replacement);
                 WebClient wc = new WebClient();
-                // 下载完成后才解压并返回，下载失败即返回 false
+                // The download finishes before the unzip and the return, so a failed download returns false.
                 wc.DownloadFile(new Uri(lol),
                     Path.Combine(saveFilePath, brandType + ".zip"));
                 wc_DownloadFileCompleted(wc, new AsyncCompletedEventArgs(null, false, wc));
