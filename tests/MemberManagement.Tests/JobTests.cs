@@ -198,5 +198,20 @@ namespace MemberManagement.Tests
                 Assert.Equal(1, vm.SelectedSex.Id);
             }
         }
+
+        /// <summary>
+        /// 049 修改会员健康档案：服务端只有系统默认卡类（散客）且档案未存卡类时，去掉它后无可选卡类，窗口照常打开、不预选
+        /// </summary>
+        [Fact]
+        public void EditMemberHealth_OnlyTheSystemDefaultCardTypeOpensWithNoTypeChosen()
+        {
+            using (new LocalHost())
+            {
+                MemberHost.MemberTypes.Add(new MemberTypeModel { TypeCode = "T00", TypeName = "散客", SystemDefault = "0" });
+                var vm = new global::MemberManagement.ViewModel.EditMemberHealthVm(new MemberHealth(), false);
+                Assert.Empty(vm.CardTypeObc);
+                Assert.Null(vm.SelectedType);
+            }
+        }
     }
 }

@@ -188,7 +188,7 @@ namespace MemberManagement.Tests
         public string UpdateorAddUMemberType(TUMemberType uMemberType) { Keep(uMemberType); return "成功"; }
 
         public List<TUMemberType> SearchUMemberType(TUMemberType uMemberType) =>
-            MemberTypes.Select(t => new TUMemberType { TypeCode = t.TypeCode, TypeName = t.TypeName }).ToList();
+            MemberTypes.Select(t => new TUMemberType { TypeCode = t.TypeCode, TypeName = t.TypeName, SystemDefault = t.SystemDefault }).ToList();
 
         public string GetSerialNo(string code) => code + (++serial);
 

@@ -62,8 +62,8 @@ namespace MemberManagement.ViewModel
                 if (string.IsNullOrWhiteSpace(memberHealth.MemberTypeCode))
                 {
                     // With no stored type code the first remaining entry is preselected. If the
-                    // removal above emptied the list, this index throws.
-                    SelectedType = CardTypeObc[0];
+                    // removal above emptied the list, SelectedType stays null.
+                    SelectedType = CardTypeObc.FirstOrDefault();
                 }
                 else
                 {
