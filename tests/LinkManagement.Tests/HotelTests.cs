@@ -85,6 +85,17 @@ namespace LinkManagement.Tests
         }
 
         [Fact]
+        public void AddHotel_OpensWhenTheHotelSearchFindsNone()
+        {
+            Login();
+            using (new LocalHost())
+            {
+                var vm = new LS_AddHotelInfo_ViewModel("");
+                Assert.Null(vm.AddHotel.HotelCode);
+            }
+        }
+
+        [Fact]
         public void HotelSave_RefusedAsExisting_CanBeSavedOnceTheNameIsFixed()
         {
             Login();

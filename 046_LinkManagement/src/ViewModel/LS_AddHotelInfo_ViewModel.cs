@@ -104,8 +104,8 @@ namespace LinkManagement.ViewModel
                 // first one supplies the link code and version data for the new record.
                 this.HotelList=ServiceConnect.WareHouseConnect.SearchHHotel(new THHotel(){HotelCode=hotelcode});
 
-                // A null list leaves AddHotel, the phone fields and RegEnable unchanged.
-                if (this.HotelList == null)
+                // A null or empty list leaves AddHotel, the phone fields and RegEnable unchanged.
+                if (!this.HotelList.Any())
                     return;
 
                 AddHotel = new THHotel();
