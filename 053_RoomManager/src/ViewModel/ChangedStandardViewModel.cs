@@ -112,12 +112,11 @@ namespace RoomManager.ViewModel
                     }
                     else
                     {
-                        // FirstOrDefault() is dereferenced directly, so a stored price code that
-                        // no longer exists would throw.
+                        // A stored price code that no longer exists leaves OldPriceName null.
                         OldPriceName = ServiceConnect.HotelConnect.SearchTHRoomPriceCode(new THRoomPriceCode
                         {
                             RoomPriceCode = _roomMaxStateModel.RoomPriceCode
-                        }).FirstOrDefault().PriceName;
+                        }).FirstOrDefault()?.PriceName;
                     }
                 }
             }
