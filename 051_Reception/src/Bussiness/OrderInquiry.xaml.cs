@@ -399,8 +399,8 @@ namespace Reception.Bussiness
                 return;
             }
             // Undoing a checkout is refused if any reversal exists for this order, whatever its
-            // InvoicState. SingleOrDefault throws if there is more than one.
-            var result = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela { RelatedOrderNo = selOrder.OrderNo, InState = "6" }).SingleOrDefault();
+            // InvoicState, however many there are.
+            var result = ServiceConnect.UserConnect.SearchUOrderRela(new TUOrderRela { RelatedOrderNo = selOrder.OrderNo, InState = "6" }).FirstOrDefault();
             if (result != null)
             {
                 Common.Event.CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs() { Message = "存在反结订单,不允许撤销退房!" });
