@@ -207,14 +207,14 @@ namespace Reception.ViewModel
                 + PersonWeChat + PersonAliPay + AuthWeChat + AuthAliPay + Sp + ZP + DJJ + FQ + THIRD + CustomePay;
 
             // Values are mapped by the names shown here, not field for field: Ye is returned
-            // negated, Sp takes Medi, Medi takes CorporateWeChat, ExistDeposit takes YSQ, and
+            // negated, Medi takes CorporateWeChat, ExistDeposit takes YSQ, and
             // OtherReceivables takes Other.
             return new AccountStatistics()
             {
                 Zxf = Zxf,
                 Zsk = Zsk,
                 Ye = -Ye,
-                Sp = Medi,
+                Sp = Sp,
                 ExistDeposit = YSQ,
                 Medi = CorporateWeChat,
                 YHK = YHK,
