@@ -321,8 +321,9 @@ namespace Reception.ViewModel
                 }
                 // Points are charged at 100 per unit of money, so a payment of 12.34 deducts 1234
                 // points, sent as a negative change. The call happens before the bill totals are
-                // updated and before the entry is queued or posted, so a later failure still
-                // leaves the points deducted.
+                // updated and before the entry is queued or posted: a non-success reply from the
+                // server post gives the points back, but a queued entry never saved leaves them
+                // deducted.
                 float Point = Convert.ToSingle(AddHAccounts.Money * bad);
                 //更新会员卡积分
                 MELREVIO.Client.Services.ServiceConnect.HotelConnect.ChangeMemberPoint(AccountsOrders.OrderNo, AccountsOrders.CardNo, -Point, MELREVIO.Server.Common.BigMemberTypeByIntegal.Type.IntegralPay);
@@ -412,6 +413,10 @@ namespace Reception.ViewModel
                     AccountsOrders.Zsk = oldZsk;
                     AccountsOrders.Qtsk = oldQtsk;
                     AccountsOrders.Ye = oldYe;
+                    if (IsIntegrafailure)
+                    {
+                        MELREVIO.Client.Services.ServiceConnect.HotelConnect.ChangeMemberPoint(AccountsOrders.OrderNo, AccountsOrders.CardNo, Convert.ToSingle(AddHAccounts.Money * bad), MELREVIO.Server.Common.BigMemberTypeByIntegal.Type.IntegralPay);
+                    }
                     return false;
                 }
             }
