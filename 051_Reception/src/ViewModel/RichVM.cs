@@ -403,6 +403,24 @@ namespace Reception.ViewModel
                 }
             }
 
+            // The totals as they stand before the reversal, put back when the server refuses it.
+            var oldZsk = AccountsOrders.Zsk;
+            var oldZxf = AccountsOrders.Zxf;
+            var oldXj = AccountsOrders.Xj;
+            var oldYhk = AccountsOrders.Yhk;
+            var oldQtsk = AccountsOrders.Qtsk;
+            var oldHyk = AccountsOrders.Hyk;
+            var oldYe = AccountsOrders.Ye;
+            Action restoreTotals = () =>
+            {
+                AccountsOrders.Zsk = oldZsk;
+                AccountsOrders.Zxf = oldZxf;
+                AccountsOrders.Xj = oldXj;
+                AccountsOrders.Yhk = oldYhk;
+                AccountsOrders.Qtsk = oldQtsk;
+                AccountsOrders.Hyk = oldHyk;
+                AccountsOrders.Ye = oldYe;
+            };
             if (AccountsOrders.Zsk == null)
             {
                 AccountsOrders.Zsk = 0;
@@ -461,7 +479,7 @@ namespace Reception.ViewModel
             string stime = ServiceConnect.HotelConnect.SearchHShiftNo();
             // Tag "1" only adds a local reversal line, tag "2" only adds a settlement-method line,
             // and any other tag posts to the server at once. All three paths change the totals
-            // above first, so a later refusal leaves those changes in place.
+            // above first; a refusal or failure from the server puts them back.
             if (tag.Equals("1"))
             {
                 // A linked credit check-in is cancelled on the server before the local line is
@@ -474,12 +492,14 @@ namespace Reception.ViewModel
                         if (state != Common.Constants.SUCCESS)
                         {
                             CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = "该数据不能冲调,原因:" + state });
+                            restoreTotals();
                             return false;
                         }
                     }
                     catch (Exception ex)
                     {
                         CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = ex.Message });
+                        restoreTotals();
                         return false;
                     }
                 }
@@ -591,7 +611,7 @@ namespace Reception.ViewModel
                 catch(Exception ex)
                 {
                     // Any exception becomes the shown message. Because it never equals SUCCESS,
-                    // the method returns false.
+                    // the totals are put back and the method returns false.
                     rm = ex.Message;
                 }
                 CustomShowMessage.ShowMessage(null, new Common.Event.EventHandlerArgs { Message = rm });
@@ -615,6 +635,7 @@ namespace Reception.ViewModel
                     AccountsOrders.IsVerifyPassword = true;
                     return true;
                 }
+                restoreTotals();
                 return false;
             }
             return true;
