@@ -852,10 +852,10 @@ namespace PrintDocument.DocumentRenderer
                         tRow.Cells.Add(tCell);
 
 
-                        // Unit price = Money / Count. For example, 30 / 3 gives 10.00. A Count of
-                        // "0" throws DivideByZeroException, and a non-integer Count throws
-                        // FormatException.
-                        decimal price = System.Convert.ToDecimal(item.Money) / System.Convert.ToInt32(item.Count);//消费单价
+                        // Unit price = Money / Count. For example, 30 / 3 gives 10.00 and 15 / 1.5
+                        // gives 10.00. A Count of "0" prints a unit price of 0.00.
+                        decimal count = System.Convert.ToDecimal(item.Count);
+                        decimal price = count == 0 ? 0 : System.Convert.ToDecimal(item.Money) / count;//消费单价
 
                         tCell = new TableCell(new Paragraph(new Run(price.ToString("0.00"))));
                         tRow.Cells.Add(tCell);
