@@ -9,7 +9,7 @@ namespace MELREVIO.Server.NewModel.GuestControl
     public class Message
     {
         /// <summary>
-        /// Layout is a 2-digit decimal command code, 4 hex digits, a 20-character hex tag, a
+        /// Layout is a 2-digit hex command code, 4 hex digits, a 20-character hex tag, a
         /// 2-character room state, then endstr as given.
         /// </summary>
         public string GetMessageBody(Cmmand cmd, string datalength, string data, string roomstate, string endstr)
@@ -17,9 +17,9 @@ namespace MELREVIO.Server.NewModel.GuestControl
             // Each ASCII byte of data becomes hex and is left-padded with zeros to 20 characters;
             // a longer result is kept whole, not cut.
             string tagIndex=GetDataTo16(data).PadLeft(20,'0');
-            // The command enum value is written in decimal and padded to two digits, e.g. value 3
-            // gives "03".
-            return ((int)cmd).ToString("d").PadLeft(2, '0')
+            // The command enum value is written in hex and padded to two digits, e.g. value 0x03
+            // gives "03" and 0x81 gives "81".
+            return ((int)cmd).ToString("x").PadLeft(2, '0')
                 + datalength.Length.ToString("x4")
                 + tagIndex
                 + roomstate.PadLeft(2, '0')
