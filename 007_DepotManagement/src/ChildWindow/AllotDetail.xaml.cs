@@ -125,7 +125,9 @@ namespace DepotManagement.ChildWindow
             }
             else if (e.Key == Key.Return)
             {
-                var vm = DataContext as PutInGoodsViewModel;
+                // Enter does nothing until a row has been highlighted with the arrow keys.
+                if (wGoods == null) return;
+                var vm = DataContext as AllotDetailViewModel;
                 vm.SelectWoods(this.wGoods);
             }
         }
