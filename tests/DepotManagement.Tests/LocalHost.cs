@@ -103,6 +103,7 @@ namespace DepotManagement.Tests
         public static List<List<TWCommodity>> SavedBatches, UpdatedBatches;
         public static List<TWCommodityCategory> SavedCategories, UpdatedCategories;
         public static List<TWCommodity> SavedGoods, UpdatedGoods;
+        public static List<TWWarehouse> Warehouses;
         public static bool GoodsReply;
 
         public static void Reset()
@@ -121,6 +122,7 @@ namespace DepotManagement.Tests
             UpdatedCategories = new List<TWCommodityCategory>();
             SavedGoods = new List<TWCommodity>();
             UpdatedGoods = new List<TWCommodity>();
+            Warehouses = new List<TWWarehouse> { new TWWarehouse { WarehouseCode = "CK1" } };
             GoodsReply = true;
         }
 
@@ -168,8 +170,8 @@ namespace DepotManagement.Tests
         public List<THSysConstant> SearchHSysConstants(THSysConstant hSys) =>
             new List<THSysConstant> { new THSysConstant { Code = hSys.Code, FirstValue = FrontDeskSale } };
 
-        /// <summary>进货窗体打开时查的仓库、供应商与银行账户：各一个</summary>
-        public List<TWWarehouse> SearchWWarehouse(TWWarehouse wwarehouse) => new List<TWWarehouse> { new TWWarehouse { WarehouseCode = "CK1" } };
+        /// <summary>进货窗体打开时查的仓库（默认一个）、供应商与银行账户（各一个）</summary>
+        public List<TWWarehouse> SearchWWarehouse(TWWarehouse wwarehouse) => Warehouses;
 
         public List<TWSupplier> SearchWSupplier(TWSupplier wSupplier) => new List<TWSupplier> { new TWSupplier { SupplierCode = "GYS1" } };
 

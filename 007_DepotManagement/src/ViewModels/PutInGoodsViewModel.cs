@@ -266,10 +266,10 @@ namespace DepotManagement.ViewModels
                 {
                     SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
                 }
-                else
+                else if (TwWarehouses.Count > 0)
                 {
-                    // Indexing the first warehouse throws when the list comes back empty. The
-                    // catch block rethrows, so Refresh fails at this point.
+                    // With no warehouses nothing is selected, so GoodsIn.WarehouseCode stays empty
+                    // and the save is refused.
                     SelectTwWarehouse = TwWarehouses[0];
                 }
                 
@@ -338,10 +338,10 @@ namespace DepotManagement.ViewModels
             {
                 twGood.Warehouse_Code = SelectTwWarehouse.WarehouseCode;
             }
-            else
+            else if (TwWarehouses.Count > 0)
             {
-                // The first warehouse is the fallback when none is selected. Unlike the row
-                // handler, this path does not guard against an empty list.
+                // The first warehouse is the fallback when none is selected. With no warehouses
+                // the code stays empty and the check below asks for one.
                 twGood.Warehouse_Code = TwWarehouses[0].WarehouseCode;
             }
 
@@ -379,7 +379,7 @@ namespace DepotManagement.ViewModels
             {
                 twGood.Warehouse_Code = SelectTwWarehouse.WarehouseCode;
             }
-            else
+            else if (TwWarehouses.Count > 0)
             {
                 twGood.Warehouse_Code = TwWarehouses[0].WarehouseCode;
             }
