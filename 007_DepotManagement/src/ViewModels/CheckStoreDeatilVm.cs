@@ -112,10 +112,10 @@ namespace DepotManagement.ViewModels
                 if (!string.IsNullOrEmpty(twGoodsStore.WarehouseCode) && TwWarehouses.Any(a => a.WarehouseCode == twGoodsStore.WarehouseCode))
                 {
                     // A remembered code that no loaded warehouse has falls to the else branch,
-                    // which throws when the list is empty; the catch below rethrows it.
+                    // which selects nothing when the list is empty, so save asks for a warehouse.
                     SelectTwWarehouse = TwWarehouses.First(a => a.WarehouseCode == twGoodsStore.WarehouseCode);
                 }
-                else
+                else if (TwWarehouses.Count > 0)
                 {
                     SelectTwWarehouse = TwWarehouses[0];
                 }
@@ -189,7 +189,7 @@ namespace DepotManagement.ViewModels
                     {
                         twGoods.Warehouse_Code = SelectTwWarehouse.WarehouseCode;
                     }
-                    else
+                    else if (TwWarehouses.Count > 0)
                     {
                         twGoods.Warehouse_Code = TwWarehouses[0].WarehouseCode;
                     }
@@ -232,7 +232,7 @@ namespace DepotManagement.ViewModels
             {
                 twGoods.Warehouse_Code = SelectTwWarehouse.WarehouseCode;
             }
-            else
+            else if (TwWarehouses.Count > 0)
             {
                 twGoods.Warehouse_Code = TwWarehouses[0].WarehouseCode;
             }

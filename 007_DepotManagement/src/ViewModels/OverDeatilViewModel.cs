@@ -373,10 +373,10 @@ namespace DepotManagement.ViewModels
                         {
                             wgoodsList.Warehouse_Code = this.SelectTwWarehouse.WarehouseCode;
                         }
-                        else
+                        else if (TwWarehouses.Count > 0)
                         {
-                            // Unlike GetAllGoods, this fallback does not check the list count, so
-                            // it throws when no warehouses were loaded.
+                            // As in GetAllGoods, with no warehouses loaded the search runs without
+                            // a warehouse filter.
                             wgoodsList.Warehouse_Code = TwWarehouses[0].WarehouseCode;
                         }
                         TwGoodsList = ServiceConnect.WareHouseConnect.SelectTWGoodsStore(wgoodsList, "1");
@@ -582,9 +582,9 @@ namespace DepotManagement.ViewModels
             {
                 wgoodsListview.Warehouse_Code = this.SelectTwWarehouse.WarehouseCode;
             }
-            else
+            else if (TwWarehouses.Count > 0)
             {
-                // Throws when no warehouse is selected and the warehouse list is empty.
+                // With no warehouse selected and none loaded, the search runs without a filter.
                 wgoodsListview.Warehouse_Code = TwWarehouses[0].WarehouseCode;
             }
             ObservableCollection<WGoods> wgood = ServiceConnect.WareHouseConnect.SelectTWGoodsStore(wgoodsListview, "1");
