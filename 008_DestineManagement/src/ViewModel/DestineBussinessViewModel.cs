@@ -2468,8 +2468,8 @@ namespace DestineManagement.ViewModel
                                                                                        days, begin, orderNo, this.RoomPriceCode.SelectedRoomPriceCode.RoomPriceCode);
                 if (RoomPriceCode.SysConstant == "2")
                 {
-                    // The breakfast count is set only on the first row of each type, not on the
-                    // rest.
+                    // The breakfast count is worked out on the first row of each type and copied
+                    // to the rest below.
                     _StandardDestineRoomList[i]._ReserveRoom.BreakfastVoucherNum = orderRoomPriceList[0].BreakFastNum;
                 }
                 else
@@ -2492,6 +2492,7 @@ namespace DestineManagement.ViewModel
                     if (_StandardDestineRoomList[j]._ReserveRoom.RoomtypeCode == roomTypeCode)
                     {
                         _StandardDestineRoomList[j]._ReserveRoom.Price = totalPrice;
+                        _StandardDestineRoomList[j]._ReserveRoom.BreakfastVoucherNum = _StandardDestineRoomList[i]._ReserveRoom.BreakfastVoucherNum;
                         _StandardDestineRoomList[j].DateRoomList.Clear();
                         _StandardDestineRoomList[j].ThReserveOrderPriceList = CtorReserveOrderPrice(orderRoomPriceList, _StandardDestineRoomList[j]._ReserveRoom.OrderNo);
                         // Each row gets its own copy of the daily list, so editing one row's days
