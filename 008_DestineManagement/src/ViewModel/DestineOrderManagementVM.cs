@@ -2131,12 +2131,13 @@ namespace DestineManagement.ViewModel
             var vm = win.DataContext as Common.CommonViewModel.SelectHotelVm;
 
             // The hotel and room types are replaced only when a hotel was picked. The list is
-            // requeried either way. Guest room types (ClassCode 1) are loaded for the new hotel.
+            // requeried either way. The new hotel's room types of this screen's class (meeting
+            // rooms 2, guest rooms 1, as at load) are loaded.
             if (vm.SelectHotel.HotelCode != null)
             {
                 this.Hotel = vm.SelectHotel;
                 //roomtype
-                var roomtypelist = ServiceConnect.RoomConnect.SearchRRoomType(new TRRoomType { HotelCode = this.Hotel.HotelCode, ClassCode = 1 });
+                var roomtypelist = ServiceConnect.RoomConnect.SearchRRoomType(new TRRoomType { HotelCode = this.Hotel.HotelCode, ClassCode = IsMeeting ? (short)2 : (short)1 });
                 this.RoomTypeList.Clear();
                 this.RoomTypeList.Add(new TRRoomType { RoomTypeCode = null, RoomTypeTitle = "全部" });
                 foreach (TRRoomType item in roomtypelist)
