@@ -129,7 +129,8 @@ namespace Common.TelephoneFee.TelWakeUp
                                     int hour = uClock.ClockTime.Value.Hour;
                                     int minute = uClock.ClockTime.Value.Minute;
                                     // Hour and minute are not padded: 7:05 for room 801 gives
-                                    // "Q06*750x801#"; a cancel gives "Q06*801#".
+                                    // "Q06*750x801#"; a cancel gives "Q06*801#". The text goes out
+                                    // as its bytes, turned into the hex tokens SerialPortWrite reads.
                                     string data = "Q06*";
                                     if (uClock.IsOpen == 1)
                                     {
@@ -142,7 +143,7 @@ namespace Common.TelephoneFee.TelWakeUp
                                         data += uClock.RoomMobile;
                                     }
                                     data += "#";
-                                    spo.SerialPortWrite(data);
+                                    spo.SerialPortWrite(SerialPortOperation.ToSpecifiedText(data, SerialPortOperation.SendMode.Hex, Encoding.UTF8));
                                     }
                                     finally
                                     {
