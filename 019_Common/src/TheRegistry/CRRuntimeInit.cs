@@ -100,7 +100,9 @@ namespace Common.TheRegistry
         /// <returns></returns>
         public bool LoopCheckIsInstall()
         {
-            while(true)
+            // Checks every half second for up to ten minutes; an install that fails or never
+            // writes the Path value gives false.
+            for (int i = 0; i < 1200; i++)
             {          
                 if(  IsInstallCRRuntime())
                     {
@@ -108,7 +110,7 @@ namespace Common.TheRegistry
                     }
                 Thread.Sleep(500);
             }
-
+            return false;
         }
         #endregion
 
