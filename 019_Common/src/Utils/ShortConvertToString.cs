@@ -28,7 +28,8 @@ namespace Common.Utils
         }
 
         /// <summary>
-        /// Returns an int 0 or 1, not a short; blank input is passed back unchanged.
+        /// Returns a short 0 or 1, the type of the bound property; blank input is passed back
+        /// unchanged.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -36,9 +37,9 @@ namespace Common.Utils
             if (!string.IsNullOrWhiteSpace(address))
             {
                 if (address.Equals("否"))
-                    return 0;
+                    return (short)0;
                 else
-                    return 1;
+                    return (short)1;
             }
             else
             {
