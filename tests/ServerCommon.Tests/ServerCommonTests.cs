@@ -17,12 +17,20 @@ namespace ServerCommon.Tests
         [Fact]
         public void GetBusinesstype_JoinsCategoryDigitAndSubType()
         {
-            Assert.Equal("Y2-团队入住", Logtype.GetBusinesstype("入住日志", "团队入住"));
-            Assert.Equal("Y7-会员充值", Logtype.GetBusinesstype("会员日志", "会员充值"));
-            Assert.Equal("Y9-临时制卡", Logtype.GetBusinesstype("门锁日志", "临时制卡"));
+            Assert.Equal("Y2-1", Logtype.GetBusinesstype("入住日志", "团队入住"));
+            Assert.Equal("Y7-2", Logtype.GetBusinesstype("会员日志", "会员充值"));
+            Assert.Equal("Y9-4", Logtype.GetBusinesstype("门锁日志", "临时制卡"));
             // 不认识的日志类为 "0"；预订日志里不认识的业务为 "Y0"
             Assert.Equal("0", Logtype.GetBusinesstype("不存在的日志", "预订"));
             Assert.Equal("Y0", Logtype.GetBusinesstype("预订日志", "不存在的业务"));
+        }
+
+        [Fact]
+        public void GetBusinesstype_CodeReadsBackAsTheSubType()
+        {
+            // 编号与日志里存的同形（如 "Y7-2"），日志列表按它显示回原来的业务名，而不是默认的“预订”
+            Assert.Equal("会员充值", Logtype.GetBusinesstypeByChinesse(Logtype.GetBusinesstype("会员日志", "会员充值")));
+            Assert.Equal("撤销结账", Logtype.GetBusinesstypeByChinesse(Logtype.GetBusinesstype("账务日志", "撤销结账")));
         }
 
         [Fact]

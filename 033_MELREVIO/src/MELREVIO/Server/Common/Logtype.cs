@@ -22,25 +22,25 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "取消预订":
-                            // String concatenation calls ToString on the enums, so this part holds
-                            // the member's name, not its number.
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.取消预订; break;
+                            // The sub-type enum is cast to int, so this part holds the member's
+                            // number, as stored and as GetBusinesstypeByChinesse reads it.
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.取消预订; break;
                         case "修改预订":
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.修改预订; break;
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.修改预订; break;
                         case "预订排房":
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.预订排房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.预订排房; break;
                         case "预订账务":
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.预订账务; break;
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.预订账务; break;
                         // The category digit is always followed by a dash and the sub-type enum's
-                        // name.
+                        // number.
                         case "预订":
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.预订; break;
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.预订; break;
                         case "确认预定":
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.确认预定; break;
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.确认预定; break;
                         case "拒绝预定":
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.拒绝预定; break;
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.拒绝预定; break;
                         case "NoShow":
-                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + Constants.YdddLog.NoShow; break;
+                            busZNH = Constants.LogType.Y.ToString() + 1 + "-" + (int)Constants.YdddLog.NoShow; break;
                         // An unknown sub-type still gets the prefix, followed by the numeric value
                         // of a LogType member and no dash.
                         default:
@@ -53,20 +53,20 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "团队入住":
-                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + Constants.Rzddlog.团队入住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + (int)Constants.Rzddlog.团队入住; break;
                         // Bookings that are checked in use the walk-in member here.
                         case "预订入住":
-                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + Constants.Rzddlog.直接入住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + (int)Constants.Rzddlog.直接入住; break;
                         case "直接入住":
-                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + Constants.Rzddlog.直接入住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + (int)Constants.Rzddlog.直接入住; break;
                         case "OTA去哪儿入住":
-                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + Constants.Rzddlog.OTA去哪儿入住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + (int)Constants.Rzddlog.OTA去哪儿入住; break;
                         case "艺龙入住":
-                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + Constants.Rzddlog.艺龙入住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + (int)Constants.Rzddlog.艺龙入住; break;
                         case "携程入住":
-                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + Constants.Rzddlog.携程入住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + (int)Constants.Rzddlog.携程入住; break;
                         case "携程闪住":
-                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + Constants.Rzddlog.携程闪住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 2 + "-" + (int)Constants.Rzddlog.携程闪住; break;
                         default:
                             // This default uses LogType.Z instead of Y, unlike the booking default
                             // above.
@@ -77,15 +77,15 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "走结":
-                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + Constants.TfLog.走结; break;
+                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + (int)Constants.TfLog.走结; break;
                         case "结账退房":
-                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + Constants.TfLog.结账退房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + (int)Constants.TfLog.结账退房; break;
                         case "OTA去哪儿退房":
-                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + Constants.TfLog.OTA去哪儿退房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + (int)Constants.TfLog.OTA去哪儿退房; break;
                         case "艺龙退房":
-                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + Constants.TfLog.艺龙退房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + (int)Constants.TfLog.艺龙退房; break;
                         case "携程退房":
-                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + Constants.TfLog.携程退房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 5 + "-" + (int)Constants.TfLog.携程退房; break;
                         default:
                             busZNH = Constants.LogType.Y.ToString() + Convert.ToString((int)Constants.LogType.X); break;
                     }
@@ -94,11 +94,11 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "押金":
-                            busZNH = Constants.LogType.Y.ToString() + 4 + "-" + Constants.ZwLog.押金; break;
+                            busZNH = Constants.LogType.Y.ToString() + 4 + "-" + (int)Constants.ZwLog.押金; break;
                         case "收款结算":
-                            busZNH = Constants.LogType.Y.ToString() + 4 + "-" + Constants.ZwLog.收款结算; break;
+                            busZNH = Constants.LogType.Y.ToString() + 4 + "-" + (int)Constants.ZwLog.收款结算; break;
                         case "撤销结账":
-                            busZNH = Constants.LogType.Y.ToString() + 4 + "-" + Constants.ZwLog.撤销结账; break;
+                            busZNH = Constants.LogType.Y.ToString() + 4 + "-" + (int)Constants.ZwLog.撤销结账; break;
                         default:
                             busZNH = Constants.LogType.Y.ToString() + Convert.ToString((int)Constants.LogType.W); break;
                     }
@@ -107,35 +107,35 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "续住":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.续住; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.续住; break;
                         case "换房":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.换房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.换房; break;
                         case "更改入住标准":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.更改入住标准; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.更改入住标准; break;
                         case "团队":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.团队; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.团队; break;
                         case "更改客人信息":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.更改客人信息; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.更改客人信息; break;
                         case "更改房价":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.更改房价; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.更改房价; break;
                         case "更改订单所属":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.更改订单所属; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.更改订单所属; break;
                         case "联房":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.联房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.联房; break;
                         case "退出联房":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.退出联房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.退出联房; break;
                         case "退出团队":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.退出团队; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.退出团队; break;
                         case "零消费退房":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.零消费退房; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.零消费退房; break;
                         case "取消自动计费":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.取消自动计费; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.取消自动计费; break;
                         case "更改订单备注":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.更改订单备注; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.更改订单备注; break;
                         case "修改OTA订单号":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.修改OTA订单号; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.修改OTA订单号; break;
                         case "房卡续时":
-                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + Constants.OrderYdLog.房卡续时; break;
+                            busZNH = Constants.LogType.Y.ToString() + 3 + "-" + (int)Constants.OrderYdLog.房卡续时; break;
                         default:
                             busZNH = Constants.LogType.Y.ToString() + Convert.ToString((int)Constants.LogType.V); break;
                     }
@@ -144,21 +144,21 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "中介":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.中介; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.中介; break;
                         case "会员":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.会员; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.会员; break;
                         case "单位":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.单位; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.单位; break;
                         case "交班":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.交班; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.交班; break;
                         case "账套撤销结账":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.账套撤销结账; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.账套撤销结账; break;
                         case "修改接单员":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.修改接单员; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.修改接单员; break;
                         case "房管":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.房管; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.房管; break;
                         case "修改备注":
-                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + Constants.Other.修改备注; break;
+                            busZNH = Constants.LogType.Y.ToString() + 6 + "-" + (int)Constants.Other.修改备注; break;
                         default:
                             busZNH = Constants.LogType.Y.ToString() + Convert.ToString((int)Constants.LogType.U); break;
                     }
@@ -167,17 +167,17 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "制会员卡":
-                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + Constants.MemberLog.制会员卡; break;
+                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + (int)Constants.MemberLog.制会员卡; break;
                         case "补会员卡":
-                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + Constants.MemberLog.补会员卡; break;
+                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + (int)Constants.MemberLog.补会员卡; break;
                         case "会员充值":
-                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + Constants.MemberLog.会员充值; break;
+                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + (int)Constants.MemberLog.会员充值; break;
                         case "会员注销":
-                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + Constants.MemberLog.会员注销; break;
+                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + (int)Constants.MemberLog.会员注销; break;
                         case "会员挂失":
-                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + Constants.MemberLog.会员挂失; break;
+                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + (int)Constants.MemberLog.会员挂失; break;
                         case "会员恢复":
-                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + Constants.MemberLog.会员恢复; break;
+                            busZNH = Constants.LogType.Y.ToString() + 7 + "-" + (int)Constants.MemberLog.会员恢复; break;
                         default:
                             busZNH = Constants.LogType.Y.ToString() + Convert.ToString((int)Constants.LogType.T); break;
                     }
@@ -186,9 +186,9 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "走结结算":
-                            busZNH = Constants.LogType.Y.ToString() + 8 + "-" + Constants.LdLog.走结结算; break;
+                            busZNH = Constants.LogType.Y.ToString() + 8 + "-" + (int)Constants.LdLog.走结结算; break;
                         case "反结账":
-                            busZNH = Constants.LogType.Y.ToString() + 8 + "-" + Constants.LdLog.反结账; break;
+                            busZNH = Constants.LogType.Y.ToString() + 8 + "-" + (int)Constants.LdLog.反结账; break;
                         default:
                             busZNH = Constants.LogType.Y.ToString() + Convert.ToString((int)Constants.LogType.S); break;
                     }
@@ -197,15 +197,15 @@ namespace MELREVIO.Server.Common
                     switch (smallbusinestype)
                     {
                         case "续住制卡":
-                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + Constants.LockLog.续住制卡; break;
+                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + (int)Constants.LockLog.续住制卡; break;
                         case "门锁清卡":
-                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + Constants.LockLog.门锁清卡; break;
+                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + (int)Constants.LockLog.门锁清卡; break;
                         case "新发卡":
-                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + Constants.LockLog.新发卡; break;
+                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + (int)Constants.LockLog.新发卡; break;
                         case "预定提前发卡":
-                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + Constants.LockLog.预定提前发卡; break;
+                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + (int)Constants.LockLog.预定提前发卡; break;
                         case "临时制卡":
-                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + Constants.LockLog.临时制卡; break;
+                            busZNH = Constants.LogType.Y.ToString() + 9 + "-" + (int)Constants.LockLog.临时制卡; break;
                         default:
                             busZNH = Constants.LogType.Y.ToString() + Convert.ToString((int)Constants.LogType.R); break;
                     }
