@@ -183,8 +183,8 @@ namespace MELREVIO.Server.Common.SocketConnect
                     // here.
                     return;
                 }
-                // Only SocketException is caught below, so other exceptions from this callback are
-                // not logged here.
+                // Any exception is caught and logged below, as when dispose releases the socket
+                // while this read is pending and EndReceive meets a disposed or null socket.
                 int REnd = clientSocket.EndReceive(ar);
                 if (REnd > 0)
                 {
@@ -277,7 +277,7 @@ namespace MELREVIO.Server.Common.SocketConnect
                     dispose();
                 }
             }
-            catch (SocketException ex)
+            catch (Exception ex)
             {
                 log.Error("接受消息异常:" + ex.Message);
             }
