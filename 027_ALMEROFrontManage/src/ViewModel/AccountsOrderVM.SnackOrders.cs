@@ -93,9 +93,14 @@ namespace ALMERO.FrontManage.ViewModel
                 if (winReplace.vm.IsSave)
                 {
                     // Reloads the chosen dish from the on-shelf, not-deleted catalogue to take its
-                    // own unit and price. If nothing matches, dd is null and the assignments below
-                    // throw.
+                    // own unit and price. If nothing matches, the swap is refused, as an order with
+                    // such a dish is.
                     var dd = ServiceConnect.SysConnect.SearchDish(new DishModel() { DishCode = winReplace.vm.SelectEasyMenuDish.DishCode, IsHitShelve = 1, HotelCode = ALMERO.Common.User.GetSiteCode().HotelCode, SiteCode = ALMERO.Common.User.GetSiteCode().SiteCode, IsDelete = 0 }, null).List.FirstOrDefault();
+                    if (dd == null)
+                    {
+                        NotificationShow.ShowWarningBox("菜品已下架或删除,不允许替换！");
+                        return;
+                    }
 
                     selectedDish.DishName = winReplace.vm.SelectEasyMenuDish.DishName;
                     selectedDish.DishCode = winReplace.vm.SelectEasyMenuDish.DishCode;

@@ -500,6 +500,12 @@ namespace ALMERO.FrontManage.ViewModel
                         SiteCode = User.GetSiteCode().SiteCode,
                         IsDelete = 0
                     }, null).List.FirstOrDefault();
+                    // A chosen dish since taken off the shelf or deleted is refused, as an order with one is.
+                    if (selectedDish == null)
+                    {
+                        NotificationShow.ShowWarningBox("菜品已下架或删除,不允许替换！");
+                        return;
+                    }
 
                     // The swap edits the detail line in place, so its guid and OrderNumber still
                     // tie it to the same slot for later swaps.
