@@ -81,9 +81,10 @@ namespace ALMERO.FrontManage.ChildView
              
              decimal amount = 0m;
              // Text that does not parse leaves zero, so it fails the greater-than-zero check the
-             // same way as typing 0; "1.5" passes, "-2" and "abc" fail.
+             // same way as typing 0; "1.5" passes, "-2" and "abc" fail. A reservation dish (mode 1)
+             // holds a whole count, so there "1.5" fails too.
              decimal.TryParse(txtAmount.Text.Trim(),out amount);
-             if (amount <= 0m)
+             if (amount <= 0m || (_vm.OrderType == 1 && amount != decimal.Truncate(amount)))
              {
                  NotificationShow.ShowWarningBox("请正确输入菜品数量！");
                  this.Activate();

@@ -180,7 +180,7 @@ namespace ALMERO.FrontManage.ViewModel
             {
                 // This line is overwritten by the TempDishName assignment two lines below.
                 _rserveTempDish.DishName = OriginalDishName;
-                // The cast throws when Amount is null and drops any fractional quantity.
+                // The view lets through only a whole amount above zero here, so the cast loses nothing.
                 _rserveTempDish.OrderNum = (int)Amount;
                 _rserveTempDish.DishName = TempDishName;
                 _rserveTempDish.Price = (int)(decimal.Parse(_price) * 100);
