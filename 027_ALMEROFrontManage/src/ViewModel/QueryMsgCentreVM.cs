@@ -609,7 +609,7 @@ namespace ALMERO.FrontManage.ViewModel
                                 pringBillModel.PrintTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                 pringBillModel.SiteCode = User.GetSiteCode().SiteCode;
                                 //账单备注
-                                pringBillModel.BillRemark = FrontConnect.SearchSysParameterForList(new ALMERO.SvcModel.Dining.SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault().FirstValue;
+                                pringBillModel.BillRemark = FrontConnect.SearchSysParameterForList(new ALMERO.SvcModel.Dining.SysParaModel { Code = "P-BILL", HotelCode = User.GetSiteCode().HotelCode, SiteCode = User.GetSiteCode().SiteCode }).FirstOrDefault()?.FirstValue;
                                 string customerSource = string.Empty;
                                 // A protocol unit name takes priority over a member name when both
                                 // are present.
