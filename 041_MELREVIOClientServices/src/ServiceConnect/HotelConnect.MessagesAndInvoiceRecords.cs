@@ -303,8 +303,8 @@ namespace MELREVIO.Client.Services.ServiceConnect
         /// <returns>返回实体</returns>
         public static Server.ThirdMember.MemberByBlance ChangeMemberPoint(string orderno, string cardno, Double money, BigMemberTypeByIntegal.Type type)
         {
-            // The type argument selects whether points are added or taken off, so money is passed
-            // as given rather than signed here.
+            // The sign of money says whether points are added or taken off (callers pass a
+            // negative amount to deduct); type names the reason. Money is passed as given.
             return CommonServiceInvoke.Invoke<IHotelService, Server.ThirdMember.MemberByBlance>(cl => cl.ChangeMemberPoint(orderno, cardno, money, type));
         }
 
